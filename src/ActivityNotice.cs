@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+
+/// <summary>
+/// Empty component; it has no behaviour of its own.
+/// </summary>
+public class ActivityNotice : MonoBehaviour {
+
+}

@@ -1,0 +1,31 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class AutoDirectPossingBallAICondition : HoldingBallAICondition
+{
+	public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
+	{
+		// Sign of the opposing goal along z, +1 or -1.
+		var zFlag = currentBaller.theOtherTeam.goalmouthCenterPoint.z > 0.0f ? 1 : -1;
+		// True when the holder stands on the opposing goal's side; at z of exactly 0 this divides
+		// zero by zero and is false.
+		var z = (double)currentBaller.transform.position.z / (double)Mathf.Abs(currentBaller.transform.position.z) ==
+		        zFlag;
+		Baller[] ballers = currentBaller.team.ballers;
+		var flag = false;
+		for (var index = 0; index < ballers.Length; ++index)
+		{
+			Baller b = ballers[index];
+			if (b != currentBaller.team.GKBaller && b != currentBaller)
+			{
+				// Needs z true, yet line 126 needs z false, so flag and !z never hold together.
+				if (z && Mathf.Abs(b.transform.position.z) > 20.5f)
+				{
+					flag = true;
+					break;
+				}
+			}
+		}
+		return currentBaller == CoreGameManager.current.possessingBaller && flag && !z;
+	}
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Variant for random number 6; the defender answers with a big grab.
+/// </summary>
+public class BlockTackle6AI : BlockTackle2AI
+{
+	public BlockTackle6AI()
+	{
+		ratio += 6f / 10f;
+	}
+
+	protected override bool think(Baller currentBaller)
+	{
+		return currentBaller.isDribblingThinkOK && currentBaller.blockTackleRandomNumber == 6;
+	}
+
+	protected override void exeGrab(Baller currentBaller, Baller defender)
+	{
+        exeActionAI(defender, typeof(BreakThroughBigGrabAI).ToString());
+	}
+
+	protected override void setParams(Baller currentBaller, Baller defender)
+	{
+		Vector3 point = new Vector3(currentBaller.transform.position.x, 0f, currentBaller.theOtherTeam.goalmouthCenterPoint.z);
+		currentBaller.TurnToAtOnce(point);
+		// Side is worked out after turning so it is relative to the new facing; positive local x
+		// selects L.
+		bool flag = currentBaller.transform.InverseTransformPoint(defender.transform.position).x > 0f;
+		param = AnimatorParam.BlockTackle6;
+		stateName = flag ? (param.stateName + "L") : (param.stateName + "R");
+		delayTime = param.hitTime + param.waitingTimeWhenEnding;
+		// Ball state names must match the side chosen for the animator state.
+		ballStateName = flag ? "BlockTackle6L" : "BlockTackle6R";
+	}
+}

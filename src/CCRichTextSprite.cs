@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CCRichTextSprite : MonoBehaviour
+{
+    public CCRichTextItem item;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CCUITip : MonoBehaviour
+{
+    protected virtual void Awake()
+    {
+    }
+
+    void OnDestroy()
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+public class CardClub : CCTableEnity {
+
+	[CCTableCol]
+	public string footballerClub;
+	[CCTableCol]
+	public int resId;
+	[CCTableCol]
+	public string abbreviation;
+}

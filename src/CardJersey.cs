@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class CardJersey  : GroupBaseData
+{
+	[CCTableCol]
+	public CardJerseyType type;
+}

@@ -1,0 +1,5 @@
+public class CardLeague : CCTableEnity {
+
+	[CCTableCol]
+	public string name;
+}

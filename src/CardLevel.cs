@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Card level table. It adds nothing to UpgradeLevel.
+/// </summary>
+public class CardLevel : UpgradeLevel
+{
+}

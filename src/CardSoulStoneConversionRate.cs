@@ -1,0 +1,4 @@
+public class CardSoulStoneConversionRate : CCTableEnity {
+	[CCTableCol]
+	public float conversionRate;
+}

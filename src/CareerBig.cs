@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Big career stage; it holds up to three star thresholds, each with a reward.
+/// </summary>
+public class CareerBig : CCTableEnity
+{
+    [CCTableCol]
+    public string name;
+    [CCTableCol]
+    public int resId;
+    [CCTableCol]
+    public int rewards;
+    [CCTableCol]
+    public int fullStar1;
+    [CCTableCol]
+    public int fullStarRewards1;
+    [CCTableCol]
+    public int fullStar2;
+    [CCTableCol]
+    public int fullStarRewards2;
+    [CCTableCol]
+    public int fullStar3;
+    [CCTableCol]
+    public int fullStarRewards3;
+    [CCTableCol]
+    public int clubLevel;
+    [CCTableCol]
+    public Vector3 posOnEarth;
+    [CCTableCol]
+    public string memo;
+    [CCTableCol]
+    public string ambientLight;
+
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Table row with no extra columns.
+/// </summary>
+public class ClubTextrue : CCTableEnity
+{
+}

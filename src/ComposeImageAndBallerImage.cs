@@ -1,0 +1,17 @@
+public class ComposeImage
+{
+}
+
+public class ComposeBallerImage
+{
+}
+
+public class ComposeYear
+{
+
+
+}
+
+public class CardNew
+{
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Country grouping data.
+/// </summary>
+public class CountryData : GroupBaseData{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Reward text for a cup.
+/// </summary>
+public class CupMatchRewardInfo : CCAsyncNetEntity
+{
+	[CCAsyncResponse]
+	public string contexts;
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+/// <summary>
+/// Empty behaviour; its lifecycle hooks do nothing.
+/// </summary>
+public class DrawCardTextImage : MonoBehaviour
+{
+    // Use this for initialization
+    private void Start()
+    {
+
+    }
+	
+	// Update is called once per frame
+    private void Update() 
+    {
+        
+    }
+}

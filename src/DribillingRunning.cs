@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses BreakThroughForwardAI behaviour unchanged.
+/// </summary>
+public class DribillingRunning : BreakThroughForwardAI
+{
+    public DribillingRunning()
+    {
+    }
+}

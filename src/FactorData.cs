@@ -1,0 +1,14 @@
+using Sproto;
+
+/// <summary>
+/// Creates its baller data eagerly, so baller is set after construction.
+/// </summary>
+public class FactorData
+{
+    public BallerFactorData baller;
+
+    public FactorData()
+    {
+        baller = CCEntityFactory.create<BallerFactorData>();
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Table row with no columns of its own.
+/// </summary>
+public class Festival:CCTableEnity
+{
+
+}

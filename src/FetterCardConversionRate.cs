@@ -1,0 +1,4 @@
+public class FetterCardConversionRate : CCTableEnity {
+	[CCTableCol]
+	public float conversionRate;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Ball behaviour with empty Start and Update.
+/// </summary>
+public class GameBall : MonoBehaviour
+{
+	void Start ()
+	{
+	
+	}
+	
+	void Update ()
+	{
+	}
+}

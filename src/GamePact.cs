@@ -1,0 +1,8 @@
+/// <summary>
+/// Row holding an agreement text.
+/// </summary>
+public class GamePact:CCAsyncNetEntity
+{
+	[CCTableCol]
+	public string memo;
+}

@@ -1,0 +1,4 @@
+public class GoldenAwardsMatchLineupData : Lineup
+{
+
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class GuideStep5_44 : GuideStepEvents
+{
+    // Use this for initialization
+    void Awake ()
+    {
+	
+	}
+
+    // Update is called once per frame
+    void Update ()
+    {
+        // Closes the step on the first frame in which step 544 is needed.
+        if (GM.current.playerClub.needGuide(544))
+        {
+            UIExtend.CCClose(transform, true);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using System;
+using CCSingleton;
+
+[System.Serializable]
+	public class GuildTaskData : CCSingleton<GuildTaskData>  {
+		public int TaskLimit;//最多的任务数
+	}

@@ -1,0 +1,10 @@
+using FDGCommon.Matches;
+using Framework;
+
+/// <summary>
+/// Reuses the home-page rank item unchanged for world-boss rankings.
+/// </summary>
+public class GuildWorldBossRankItem : RankHomePageItem
+{
+
+}

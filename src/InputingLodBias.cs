@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets the LOD bias both in the stored data and at runtime.
+/// </summary>
+public class InputingLodBias : InputBase
+{
+    protected override void doSomething(QualitySetData qualitySetData, float num)
+    {
+        qualitySetData.lodBias = num;
+        QualitySettings.lodBias = num;
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Despite the class name, this writes lodBias, the same field InputingLodBias writes.
+/// </summary>
+public class InputingMaximumLODLevel : InputBase
+{
+    protected override void doSomething(QualitySetData qualitySetData, float num)
+    {
+        qualitySetData.lodBias = num;
+        QualitySettings.lodBias = num;
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Despite the class name, this changes the time scale. A value of 0 pauses scaled time.
+/// </summary>
+public class InputingPixelLight : InputBase
+{
+    protected override void doSomething(QualitySetData qualitySetData, float num)
+    {
+        qualitySetData.timeScale = num;
+        Time.timeScale = num;//改时间比例
+    }
+}

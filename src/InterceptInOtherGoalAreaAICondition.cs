@@ -1,0 +1,13 @@
+using UnityEngine;
+
+
+public class InterceptInOtherGoalAreaAICondition : InterceptByOtherAICondition
+{
+	/// <summary>
+	/// Always false regardless of position or phase.
+	/// </summary>
+	public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
+    {
+		return false;
+    }
+}

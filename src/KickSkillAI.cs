@@ -1,0 +1,144 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using LitJson;
+using UnityEngine;
+
+/// <summary>
+/// Flying-kick tackle: chases the last defender found for this baller, plays a left or right kick
+/// toward them and resolves a side tackle whose success is rolled against SideTackleSuccessRate.
+/// </summary>
+public class KickSkillAI : TackleSkillAI
+{
+	private const string KickL = "KickL";
+
+	private const string KickR = "KickR";
+
+	public KickSkillAI()
+	{
+		level = 200;
+		ratio = 0.1112f;
+		param = AnimatorParam.Kick;
+		type = AIType.Initiative;
+		priority = AIPriority.HighesetHigher;
+	}
+
+	protected override IEnumerator execute(Baller currentBaller)
+	{
+		lastDefinder_ = getLastDefinder(currentBaller);
+		// Gives up when the target is the rival goalkeeper, this baller itself, or a teammate; a
+		// null target passes this check.
+		if (lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || (bool)lastDefinder_ && lastDefinder_.team == currentBaller.team)
+		{
+			yield break;
+		}
+		Baller target = lastDefinder_;
+		followTimeLimit = 20f;
+		// Chase lasts until within 1.5 units or 20 seconds of game time have run out, whichever
+		// comes first.
+		while (currentBaller.disBetweenTwoPoints(currentBaller.transform.position, target.transform.position) > 1.5f && followTimeLimit > 0f)
+		{
+			// Aborts mid-chase once our side regains the ball, the match leaves Normal state or
+			// the AI is stopped.
+			if (currentBaller.team.myTeamBestDefender == null || CoreGameManager.current.matchState != MatchState.Normal || currentBaller.stopAI || CoreGameManager.current.lastHoldingBaller.team == currentBaller.team)
+			{
+				stopThisAi(currentBaller);
+				yield break;
+			}
+			currentBaller.ForwardTo(target.transform.position, currentBaller.getMaxVelocity(), target.transform.position);
+			yield return new WaitForEndOfFrame();
+			followTimeLimit -= GM.current.deltaTime;
+		}
+		Transform leftFootTransform = currentBaller.leftFootTransform;
+		Transform rightFootTransform = currentBaller.rightFootTransform;
+		GameObject gameObject = CoreGameManager.current.showSkillEffect(rightFootTransform, 106);
+		string path2 = "Audio/skillAudio/";
+		string soundEffectId2 = currentBaller.data.skills[0].soundEffectId;
+		CMM.current.playSoundEffectBackup1(path2 + soundEffectId2);
+		Vector3 vector = currentBaller.transform.InverseTransformPoint(target.transform.position);
+		// A negative local x means the target is on this baller's left, so the left-foot clip is
+		// chosen; exactly zero counts as right.
+		string text = ((!(vector.x < 0f)) ? KickR : KickL);
+		float duration = 1.7199999f;
+		target.lastGrabOrSlideBaller = currentBaller;
+		doPassiveSkill(currentBaller, target);
+		Vector3 position = target.transform.position;
+		// Unless the two are moving roughly head-on (cosine at or below -0.5), aim 0.6 units ahead
+		// of the target along its velocity.
+		if (Vector3.Dot(currentBaller.GetComponent<Rigidbody>().velocity.normalized, target.GetComponent<Rigidbody>().velocity.normalized) > -0.5f)
+		{
+			position = target.transform.position + target.GetComponent<Rigidbody>().velocity.normalized * 0.6f;
+		}
+		currentBaller.TurnToAtOnce(position);
+		currentBaller.setTempVelocity(Vector3.zero, 0f, 0f);
+		currentBaller.useRootMotionBySkill = true;
+		// Range(1, 100) on ints yields 1..99, so the roll is 0.01..0.99; a success rate of 1 or
+		// more always slides.
+		bool isSlide = UnityEngine.Random.Range(1, 100) / 100f < SideTackleSuccessRate(currentBaller, lastDefinder_, false) ? true : false;
+		// Any of these dribble states on the target overrides a successful roll, so the tackle
+		// never slides.
+		if (target.skillDribblingAIForbitStealTime > 0f)
+		{
+			isSlide = false;
+		}
+		if (target.isSkillXiaoFeiXiao() || target.isSkillKuangFeng() || target.isSkillLvYinJingLing())
+		{
+			isSlide = false;
+		}
+		if (target.isSkillMessiLighting() && UnityEngine.Random.Range(1, 100) < 50)
+		{
+			CoreGameManager.current.showSkillEffect(currentBaller.transform, 2241);
+			CoreGameManager.current.addBuffDelay(target, currentBaller);
+		}
+		bool valueReturn = true;
+		Vector3 position2 = currentBaller.transform.position;
+		currentBaller.animator.Play(text, 0, 0f);
+		// Update(0) applies the new clip at once so the foot transforms are posed before the
+		// effect is parented to them.
+		currentBaller.animator.Update(0f);
+		bool flag = vector.x < 0f;
+		if ((bool)gameObject)
+		{
+			if (flag)
+			{
+				gameObject.transform.SetParent(leftFootTransform);
+			}
+			else
+			{
+				gameObject.transform.SetParent(rightFootTransform);
+			}
+			gameObject.transform.localPosition = Vector3.zero;
+		}
+		if ((bool)gameObject)
+		{
+			showOrHideEffect(gameObject, open: true);
+		}
+		ConsumeEnergy(target, currentBaller);
+		if (isSlide)
+		{
+			CoreGameManager.current.consumeExtEnergy(target);
+		}
+		float num = 2f;
+		// Tackle end point lies 2 units from this baller toward the aim point, measured from where
+		// it stood when the kick began.
+		Vector3 latestMovePoint = currentBaller.transform.position + (position - position2).normalized * num;
+		doSideTackle(currentBaller, target, isSlide, valueReturn, latestMovePoint, true, true);
+		float num2 = 0f;
+		// Holds the skill for the full clip length, with no early exit on match state.
+		while (num2 < duration)
+		{
+			num2 += GM.current.deltaTime;
+			yield return new WaitForEndOfFrame();
+		}
+		if ((bool)gameObject)
+		{
+			showOrHideEffect(gameObject, open: false);
+		}
+		stopThisAi(currentBaller);
+	}
+
+	public IEnumerator sav(Baller P0)
+	{
+		return base.execute(P0);
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// League chat line; it adds nothing to BigChatSentence.
+/// </summary>
+public class LeagueChatSentence : BigChatSentence
+{
+
+
+}

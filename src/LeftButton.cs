@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Shared base for left-side joystick buttons.
+/// </summary>
+public class LeftButton : JoystickButton {
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Table row type without extra columns.
+/// </summary>
+public class MatchTypeInfo : CCTableEnity
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty class with no members.
+/// </summary>
+public class NewCupMathLogo
+{	
+}

@@ -1,0 +1,128 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+
+namespace PRIVORA.Pomelo.DotNetClient
+{
+    /// <summary>
+    /// All state is static, so one connect attempt may run at a time; starting another before its
+    /// callback fires overwrites the shared socket, callback and event.
+    /// </summary>
+    class TimeOutSocket
+    {
+        private static Exception socketexception;
+        private static bool IsConnectionSuccessful = false;
+        private static Socket socket_;
+        private static Action<Socket, Exception> callBack_;
+        private static int timeoutMiliSecond_;
+        private static readonly ManualResetEvent TimeoutObject = new ManualResetEvent(false);
+
+        /// <summary>
+        /// Attempts to connect to a remote endpoint with a timeout.
+        /// </summary>
+        /// <param name="remoteEndPoint">The remote endpoint to connect to.</param>
+        /// <param name="timeoutMiliSecond">Timeout in milliseconds.</param>
+        public static void TryConnect(IPEndPoint remoteEndPoint, AddressFamily addressFamily, int timeoutMiliSecond, Action<Socket, Exception> callBack, CMDebugState tState)
+        {
+            // Reset event to initial state.
+            TimeoutObject.Reset();
+            // Cleared so a previous attempt's error is not reported for this one.
+            socketexception = null;
+
+            callBack_ = callBack;
+            timeoutMiliSecond_ = timeoutMiliSecond;
+
+			if (addressFamily == AddressFamily.InterNetworkV6)
+			{
+				socket_ = new Socket(System.Net.Sockets.AddressFamily.InterNetworkV6, System.Net.Sockets.SocketType.Stream, 
+					System.Net.Sockets.ProtocolType.Tcp);
+			}
+			else
+			{
+				// Create socket.
+				socket_ = new Socket(System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream,
+					System.Net.Sockets.ProtocolType.Tcp);
+			}
+
+            // The timeout applies only in Async mode; Sync blocks until Connect returns or throws.
+            if (tState == CMDebugState.Sync)
+            {
+                try
+                {
+                    socket_.Connect(remoteEndPoint);
+                }
+                catch (Exception e)
+                {
+                    socketexception = e;
+                    socket_.Close();
+                    socket_ = null;
+                }
+                if (callBack_ != null)
+                {
+                    callBack_(socket_, socketexception);
+                }
+            }
+            else if (tState == CMDebugState.Async)
+            {
+                // Start an asynchronous connect operation.
+                socket_.BeginConnect(remoteEndPoint.Address, remoteEndPoint.Port,
+                    CallBackMethod, socket_);
+
+                // The wait runs on a pool thread so the caller is not blocked; the callback is
+                // invoked from that thread.
+                ThreadPool.QueueUserWorkItem(threadWait);
+            }
+        }
+
+        private static void threadWait(System.Object state)
+        {
+            // True means the connect finished in time, successfully or not; IsConnectionSuccessful
+            // tells which.
+            if (TimeoutObject.WaitOne(timeoutMiliSecond_, false))
+            {
+                if (!IsConnectionSuccessful)
+                {
+                    socket_.Close();
+                    socket_ = null;
+                }
+            }
+            else
+            {
+                socket_.Close();
+                socket_ = null;
+                socketexception = new TimeoutException();
+            }
+            if (callBack_ != null)
+            {
+                callBack_(socket_, socketexception);
+            }
+        }
+
+        private static void CallBackMethod(IAsyncResult asyncresult)
+        {
+            try
+            {
+                IsConnectionSuccessful = false;
+                Socket tcpclient = asyncresult.AsyncState as Socket;
+
+                if (tcpclient != null)
+                {
+                    tcpclient.EndConnect(asyncresult);
+                    IsConnectionSuccessful = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                IsConnectionSuccessful = false;
+                socketexception = ex;
+            }
+            finally
+            {
+                // Signalled in finally so the waiting thread wakes on both success and failure.
+                TimeoutObject.Set();
+            }
+        }
+    }
+}

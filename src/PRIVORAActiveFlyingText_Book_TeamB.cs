@@ -1,0 +1,6 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PRIVORAActiveFlyingText_Book_TeamB : PRIVORAActiveFlyingText_TeamB
+{
+}

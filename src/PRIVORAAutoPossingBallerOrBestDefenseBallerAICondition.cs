@@ -1,0 +1,13 @@
+public class PRIVORAAutoPossingBallerOrBestDefenseBallerAICondition : PRIVORAPossingBallAICondition
+{
+	public override bool ready(PRIVORABaller currentBaller, DFCAI<PRIVORABaller> ai, object arg)
+	{
+		// Fails only when the base check fails and the player is not the best defender during an
+		// opponent attack.
+		if (!base.ready(currentBaller, ai, arg) && (currentBaller != currentBaller.team.myTeamBestDefender || PRIVORACoreGameManager.current.lastHoldingBaller.team != currentBaller.theOtherTeam))
+		{
+			return false;
+		}
+		return true;
+	}
+}

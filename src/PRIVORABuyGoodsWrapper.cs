@@ -1,0 +1,66 @@
+public class PRIVORABuyGoodsWrapper : PRIVORASyncToMemoryObject
+{
+	public PRIVORABuyGoodsWrapper()
+	{
+		this.route = "game.shopHandler.buyGoods";
+	}
+
+	public override void syncToMemory()
+	{
+		if (IFix.WrappersManagerImpl.IsPatched(12193))
+		{
+			IFix.WrappersManagerImpl.GetPatch(12193).__Gen_Wrap_2(this);
+			return;
+		}
+		base.syncToMemory();
+		// Stays null for an unknown shopType, and the loop below then throws on array.Length.
+		PRIVORAItemsContext[] array = null;
+		if (this.shopType == "normal")
+		{
+			array = DFCGM.current.PRIVORAPlayerClub.shopNormalItemsContext;
+		}
+		if (this.shopType == "society")
+		{
+			array = DFCGM.current.PRIVORAPlayerClub.shopSocietyItemsContext;
+		}
+		if (this.shopType == "rich")
+		{
+			array = DFCGM.current.PRIVORAPlayerClub.shopRichItemsContext;
+		}
+		if (this.shopType == "mystic")
+		{
+			array = DFCGM.current.PRIVORAPlayerClub.shopMysticItemsContext;
+		}
+		// Marks only the first entry with a matching id; if none matches, nothing changes but
+		// listeners still fire.
+		for (int i = 0; i < array.Length; i++)
+		{
+			if (array[i].id == this.itemContextId)
+			{
+				array[i].isSoldOut = this.isSoldOut;
+				break;
+			}
+		}
+		DFCGM.current.PRIVORAPlayerClub.invokeEventListeners();
+	}
+
+	public void __callBase_syncToMemory()
+	{
+		base.syncToMemory();
+	}
+
+	[PRIVORAAsyncRequest]
+	public string shopType = null;
+
+	[PRIVORAAsyncResponse]
+	public int itemContextId;
+
+	[PRIVORAAsyncResponse]
+	public bool isSoldOut;
+
+	[PRIVORAAsyncResponse]
+	public PRIVORAItemGroup itemGroup;
+
+	[PRIVORAAsyncRequest]
+	public int shopIndex;
+}

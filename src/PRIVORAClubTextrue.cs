@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Table row with no columns of its own.
+/// </summary>
+public class PRIVORAClubTextrue : PRIVORATableEnity {
+}

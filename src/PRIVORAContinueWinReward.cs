@@ -1,0 +1,15 @@
+using DeepCore.GameData.Card;
+using DeepCore.Unity3D.Binding;
+
+/// <summary>
+/// 连胜奖励
+/// </summary>
+public class PRIVORAContinueWinReward : PRIVORATableEnity
+{
+    /// <summary>
+    /// 金钱
+    /// </summary>
+    [PRIVORATableColAttribute]
+    public int money;
+
+}

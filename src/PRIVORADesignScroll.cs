@@ -1,0 +1,22 @@
+using DeepCore.GameData.Card;
+
+/// <summary>
+/// 设计图
+/// </summary>
+public class PRIVORADesignScroll : PRIVORAItem
+{
+
+	/// <summary>
+	/// 技能ID
+	/// </summary>
+	[PRIVORATableColAttribute]
+	public int enchantmentNumber;
+
+	/// <summary>
+	/// Tags the row as a design scroll.
+	/// </summary>
+	public PRIVORADesignScroll()
+	{
+		this.type = PRIVORAClassType.PRIVORADesignScroll;
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Defines the <see cref="PRIVORADisplayNoBgItem" />
+/// </summary>
+public class PRIVORADisplayNoBgItem : PRIVORADisplayItem
+{
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityTimer;
+
+/// <summary>
+/// Team-skill form of Fallen Leaves; only the ratio differs from its base.
+/// </summary>
+public class PRIVORAFallenLeavesTeamSkillAI : PRIVORAFallenLeavesAI
+{
+	public PRIVORAFallenLeavesTeamSkillAI()
+		: base()
+	{
+		level = 200;
+		ratio = 0.11201f;
+        type = DFCAIType.Initiative;
+		stateNameL = "ShootWhileL";
+		stateNameR = "ShootWhileR";
+		ballFlyFxid = "2302";
+	}
+
+
+	protected override GameObject getFX(PRIVORABaller currentBaller, bool left)
+	{
+
+		return PRIVORACoreGameManager.current.showSkillEffect(currentBaller.transform, 2301);
+	}
+}

@@ -1,0 +1,114 @@
+using UnityEngine;
+
+/// <summary>
+/// Trails the ball carrier, or the ball, from a fixed offset beside it, keeping to whichever side
+/// of the target the camera is already on.
+/// </summary>
+public class PRIVORAFollowCameraController : PRIVORACameraBaseController
+{
+	private const float lookAtDamp = 5f;
+
+	[SerializeField]
+	private Vector3 localPosRight = new Vector3(3f, 2f, 3f);
+
+	private Vector3 velocity;
+
+	private const float followDamp = 1f;
+
+	/// <summary>
+	/// Possession wins over the ball, and the kinetic ball is used when that mode is on. Goal kick,
+	/// celebration and foul states then override this choice.
+	/// </summary>
+	public override Transform getLookTarget()
+	{
+		Transform transform;
+		if ((bool)PRIVORACoreGameManager.current.possessingBaller)
+		{
+			transform = PRIVORACoreGameManager.current.possessingBaller.transform;
+		}
+		else if (PRIVORACoreGameManager.current.isUseKinetic())
+		{
+			transform = PRIVORACoreGameManager.current.kFootball.transform;
+		}
+		else
+		{
+			transform = PRIVORACoreGameManager.current.football.transform;
+		}
+		if (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.GoalKick)
+		{
+			transform = PRIVORACoreGameManager.current.lastHoldingBaller.transform;
+		}
+		else if (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Celebrate)
+		{
+			transform = PRIVORACoreGameManager.current.lastShootBaller.transform;
+		}
+		else if (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Fouling)
+		{
+			// A foul with no recorded fouler falls back to the ball.
+			if ((bool)PRIVORACoreGameManager.current.foulBaller)
+			{
+				transform = PRIVORACoreGameManager.current.foulBaller.transform;
+			}
+			else
+			{
+				transform = PRIVORACoreGameManager.current.football.transform;
+			}
+		}
+		return transform;
+	}
+
+	public override void correctCamera()
+	{
+		Transform transform = PRIVORACoreGameManager.current.switchCameras.getObjectByIndex(PRIVORACoreGameManager.current.switchCameras.lastIndex).transform;
+		Transform lookTarget = getLookTarget();
+		// Aims 1.2 units above the target's pivot instead of at its feet.
+		Vector3 vector = Vector3.up * 1.2f;
+		Vector3 vector2 = lookTarget.position - base.transform.position + vector;
+		// LookRotation needs a non-zero direction, so when the camera sits on the aim point the
+		// rotation is left unchanged.
+		if (vector2.magnitude < 0.001f)
+		{
+			Debug.Log("PRIVORAFollowCameraController： Look rotation viewing vector is zero -->" + vector2.magnitude);
+			return;
+		}
+		Quaternion rotation = Quaternion.LookRotation(lookTarget.position - base.transform.position + vector);
+		base.transform.rotation = rotation;
+		// Takes its position from the last switched-to camera, so the cut keeps that framing while
+		// turning to face the target.
+		base.transform.position = transform.position;
+	}
+
+	private void LateUpdate()
+	{
+		Transform lookTarget = getLookTarget();
+		float num = 1f;
+		UnityEngine.Vector3 lookPos = UnityEngine.Vector3.up * 1.2f;
+		UnityEngine.Vector3 vector = lookTarget.position - base.transform.position + lookPos;
+		if (vector.magnitude < 0.001f)
+		{
+			UnityEngine.Debug.Log("2 PRIVORAFollowCameraController： Look rotation viewing vector is zero -->" + vector.magnitude);
+			return;
+		}
+		UnityEngine.Quaternion destLookRot = UnityEngine.Quaternion.LookRotation(lookTarget.position - base.transform.position + lookPos);
+		base.transform.rotation = UnityEngine.Quaternion.Slerp(base.transform.rotation, destLookRot, CMM.current.deltaTime * 5f);
+		// Camera position in the target's local space; a negative x means the camera is on the
+		// target's left.
+		UnityEngine.Vector3 cp = lookTarget.InverseTransformPoint(base.transform.position);
+		UnityEngine.Vector3 pos = localPosRight;
+		if (cp.x < 0f)
+		{
+			// Mirrors the side offset so the camera stays on its current side instead of swinging
+			// across, e.g. (3,2,3) becomes (-3,2,3).
+			pos.x *= -1f;
+		}
+		UnityEngine.Vector3 pos2 = lookTarget.TransformPoint(pos);
+		UnityEngine.Vector3 vector2 = UnityEngine.Vector3.SmoothDamp(base.transform.position, pos2, ref velocity, num);
+		// Height is pinned to the offset's y rather than the target's, so jumps do not lift the
+		// camera.
+		vector2.y = localPosRight.y;
+		base.transform.position = vector2;
+		UnityEngine.Vector3 target = new UnityEngine.Vector3(10f, 90f, 0f);
+		UnityEngine.Vector3 vector3 = UnityEngine.Vector3.SmoothDamp(base.transform.rotation.eulerAngles, target, ref velocity, 1f, 2f);
+		base.transform.rotation = UnityEngine.Quaternion.Euler(vector3);
+	}
+}

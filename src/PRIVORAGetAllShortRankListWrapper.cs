@@ -1,0 +1,25 @@
+#if UNITY_EDITOR || UNITY_WEBGL
+using PRIVORA.Model;
+#else
+using com.tencent.PRIVORA.Model;
+#endif
+
+[PRIVORAAsync]
+public class PRIVORAGetAllShortRankListWrapper : PRIVORASyncToMemoryObject {
+    
+    [PRIVORAAsyncResponse]
+    public PRIVORAHomePageRankData[] qualifyRankList;
+
+    [PRIVORAAsyncResponse]
+    public PRIVORAHomePageRankData clubRankInfo;
+
+    public PRIVORAGetAllShortRankListWrapper() {
+        route = "game.rankHandler.getAllShortRankList";
+    }
+
+    public override void syncToMemory()
+    {        
+        base.syncToMemory();
+    }
+	
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+#if SharedDLL
+using UnityEngine.UI.Extensions;
+#endif
+using UniLinq;
+using Spine.Unity;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Web;
+using System.Net.Http;
+#pragma warning disable
+
+public class PRIVORAGetPaymentTransId:PRIVORASyncToMemoryObject {
+
+    [PRIVORAAsyncRequest] public string rechargeId;
+    [PRIVORAAsyncRequest] public int giveClubId;
+    [PRIVORAAsyncRequest] public int giveClubAreaId;
+   
+    [PRIVORAAsyncResponse] public float amount;
+    [PRIVORAAsyncResponse] public string oursTransId;
+    [PRIVORAAsyncResponse] public string noticeUrl;
+    [PRIVORAAsyncResponse] public string appId;
+
+    public PRIVORAGetPaymentTransId(){
+        route = "game.paymentHandler.getTransId";
+    }
+
+    public override void syncToMemory(){
+        base.syncToMemory();
+    }
+
+}

@@ -1,0 +1,32 @@
+#if UNITY_EDITOR || UNITY_WEBGL
+using PRIVORA.Model;
+#else
+using com.tencent.PRIVORA.Model;
+#endif
+
+[PRIVORAAsync]
+public class PRIVORAGetSocietyRankListWrapper : PRIVORASyncToMemoryObject {
+
+	[PRIVORAAsyncResponse]
+	public PRIVORASocietyRankData[] societyRanklist;
+
+	[PRIVORAAsyncResponse]
+	public PRIVORASocietyRankData selfInfo;
+
+    [PRIVORAAsyncRequest]
+    public int societyId;
+
+    [PRIVORAAsyncResponse]
+    public PRIVORAApplySocietyInfo[] applySocietyInfos;
+    
+    public PRIVORAGetSocietyRankListWrapper() {
+		route = "game.rankHandler.getSocietyRankList";
+	}
+
+    public override void syncToMemory()
+    {        
+        DFCGM.current.PRIVORAPlayerClub.applySocietyInfos = applySocietyInfos;
+        base.syncToMemory();
+    }
+	
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using UnityEngine;
+using System.Collections;
+using IFix;
+
+/// <summary>
+/// Points the guidance rect at the task-to-qualify target after the first frame's layout.
+/// </summary>
+public class PRIVORAGuideClickTaskToQualify : MonoBehaviour {
+
+    public RectGuidanceController rect;
+    public RectTransform target;
+    IEnumerator Start()
+    {
+        if (WrappersManagerImpl.IsPatched(7247))
+        {
+            return WrappersManagerImpl.GetPatch(7247).__Gen_Wrap_11(this);
+        }
+        return SetTargetAtEndOfFrame();
+    }
+
+    IEnumerator SetTargetAtEndOfFrame()
+    {
+        // Earlier the target's rect may not be laid out yet.
+        yield return new WaitForEndOfFrame();
+        rect.SetTarget(this.target);
+    }
+}

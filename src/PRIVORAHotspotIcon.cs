@@ -1,0 +1,6 @@
+/// <summary>
+/// Table entity with no columns of its own; anything it carries comes from PRIVORATableEnity.
+/// </summary>
+public class PRIVORAHotspotIcon : PRIVORATableEnity
+{
+}

@@ -1,0 +1,7 @@
+using DFHotFixer;
+using UnityEngine;
+
+public class PRIVORAOpinionThanksBoard : PRIVORAMaskBehaviour
+{
+
+}

@@ -1,0 +1,83 @@
+using UnityEngine;
+using System.Collections;
+using LitJson;
+using System.Collections.Generic;
+using IFix;
+public class PRIVORARefereeInGoalAreaAI : PRIVORARefereeBallerAI
+{
+	public PRIVORARefereeInGoalAreaAI()
+    {
+		this.level++;
+		this.param = PRIVORAAnimatorParam.AirVolley;
+	}
+
+	/// <summary>
+	/// True while the referee stands deeper than the goal-area line. For example, with Length 100
+	/// and GoalAreaWidth 5, that means |z| &gt; 45.
+	/// </summary>
+	protected override bool think(PRIVORABaller currentBaller)
+	{
+		if(IFix.WrappersManagerImpl.IsPatched(13764))    
+		{    
+		    return IFix.WrappersManagerImpl.GetPatch(13764).__Gen_Wrap_30(this, currentBaller);    
+		}    
+		return Mathf.Abs(currentBaller.transform.position.z) > DFCGM.current.field.Length * 0.5f - DFCGM.current.field.GoalAreaWidth;
+	}
+
+	protected override IEnumerator execute(PRIVORABaller currentBaller)
+	{
+		if(IFix.WrappersManagerImpl.IsPatched(13765))    
+		{    
+		    return IFix.WrappersManagerImpl.GetPatch(13765).__Gen_Wrap_95(this, currentBaller);    
+		}    
+		return this.executeRoutine(currentBaller);
+	}
+
+	private IEnumerator executeRoutine(PRIVORABaller currentBaller)
+	{
+		Vector3 vector = PRIVORACoreGameManager.current.football.transform.position;
+		// The target z is clamped to ±31, with the sign taken from teamA's attack direction rather
+		// than the ball's.
+		if (Mathf.Abs(vector.z) > 31f)
+		{
+			vector.z = 31f * PRIVORACoreGameManager.current.teamA.attackForward.z;
+		}
+		// Keeps the referee 5 to 15 units sideways from the ball. The offset is pushed outward,
+		// away from x = 0, and applied only when the current gap falls outside that band.
+		if (Mathf.Abs(vector.x - currentBaller.transform.position.x) < 5f)
+		{
+			if (vector.x > 0f)
+			{
+				vector.x += 5f;
+			}
+			else
+			{
+				vector.x -= 5f;
+			}
+		}
+		else if (Mathf.Abs(vector.x - currentBaller.transform.position.x) > 15f)
+		{
+			if (vector.x > 0f)
+			{
+				vector.x += 15f;
+			}
+			else
+			{
+				vector.x -= 15f;
+			}
+		}
+		base.onBeforeRealExecute(currentBaller, null);
+		// The referee moves at speed 4 while facing the same point it runs to.
+		currentBaller.ForwardTo(vector, 4f, vector);
+		yield return new WaitForFixedUpdate();
+		yield break;
+	}
+	public bool nif(PRIVORABaller currentBaller)
+	{
+		return base.think(currentBaller);
+	}
+	public IEnumerator nig(PRIVORABaller currentBaller)
+	{
+		return base.execute(currentBaller);
+	}
+}

@@ -1,0 +1,10 @@
+public class PRIVORARestraintConsumptionBloodAICondition : PRIVORATriggerAICondition
+{
+    /// <summary>
+    /// Always returns false, so this trigger stays inactive.
+    /// </summary>
+    public override bool ready(PRIVORABaller currentBaller, DFCAI<PRIVORABaller> ai, System.Object arg)
+    {
+        return false;
+    }
+}

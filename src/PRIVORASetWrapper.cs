@@ -1,0 +1,7 @@
+using UnityEngine;
+using LitJson;
+
+public class PRIVORASetWrapper : PRIVORASyncToMemoryObject
+{	
+
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker component with no behaviour.
+/// </summary>
+public class PRIVORAShootCameraLateral : PRIVORAShootCamera
+{
+}

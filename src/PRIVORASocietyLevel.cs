@@ -1,0 +1,6 @@
+/// <summary>
+/// Society level table row.
+/// </summary>
+public class PRIVORASocietyLevel : PRIVORAUpgradeLevel
+{
+}

@@ -1,0 +1,54 @@
+using IFix.Core;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// 战队资金控制器
+/// </summary>
+
+public class PRIVORASocietyMoneyController : PRIVORAMoneyController {
+
+    /// <summary>
+    /// When set, the value comes from setValue instead of the player's club data.
+    /// </summary>
+    [SerializeField]
+    protected bool needSetValue;
+    private int value_;
+
+    protected override void onStartReady()
+    {
+        base.onStartReady();
+        tipDataId = 8;
+    }
+
+    protected override int realValue()
+    {
+        if (needSetValue)
+        {
+            return value_;
+        }
+        // A player without a society shows 0 funds.
+        if (DFCGM.current.PRIVORAPlayerClub.society != null)
+        {
+            return DFCGM.current.PRIVORAPlayerClub.society.societyMoney;
+        }
+
+        return 0;
+    }
+
+    /// <summary>
+    /// Clicking shows a fixed tooltip text.
+    /// </summary>
+    protected override IEnumerator onSyncClick()
+    {
+        CMM.current.ui.showTipMessage("公会资金", transform);
+        yield break;
+    }
+
+    public void setValue(int value)
+    {
+        value_ = value;
+    }
+
+
+}

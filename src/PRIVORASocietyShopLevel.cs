@@ -1,0 +1,6 @@
+/// <summary>
+/// Society shop level table row.
+/// </summary>
+public class PRIVORASocietyShopLevel : PRIVORAUpgradeLevel
+{
+}

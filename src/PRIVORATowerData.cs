@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// Tower stage: preset opponent lineup plus per-card gear parsed from cardArmor.
+/// </summary>
+public class PRIVORATowerData : PRIVORAAsyncNetEntity
+{
+	[PRIVORATableCol]
+	public string name;
+
+	[PRIVORATableCol]
+	public int type;
+
+	[PRIVORATableCol]
+	public string title;
+
+	[PRIVORATableCol]
+	public int lineupId;
+
+	[PRIVORATableCol]
+	public string cardArmor;
+
+	[PRIVORATableCol]
+	public int cardLimits;
+
+	private PRIVORALineupItem[] cardArmor_;
+
+	private DFCNPCTeamTower teamTower_;
+
+	private List<PRIVORALineupItem> privoRaLineupItem = new List<PRIVORALineupItem>();
+
+	private List<PRIVORACard> allCard = new List<PRIVORACard>();
+
+	[PRIVORAIgnore]
+	public PRIVORALineupItem[] cardArmors
+	{
+		// cardArmor is "cardId,itemType,itemId" entries split by '/'; a trailing '/' is ignored.
+		// "1001,2,30/" gives one item with card 1001, type 2, item 30. Parsed once; "" and "0"
+		// mean no gear, giving null.
+		get
+		{
+			if (cardArmor_ == null && cardArmor != "" && cardArmor != "0")
+			{
+				string[] array = cardArmor.Split('/');
+				int num = array.Length;
+				if (array[num - 1] == "")
+				{
+					num = array.Length - 1;
+				}
+				cardArmor_ = new PRIVORALineupItem[num];
+				for (int i = 0; i < num; i++)
+				{
+					string[] array2 = array[i].Split(',');
+					cardArmor_[i] = new PRIVORALineupItem();
+					cardArmor_[i].id = 1;
+					cardArmor_[i].cardId = int.Parse(array2[0]);
+					cardArmor_[i].itemId = int.Parse(array2[2]);
+					cardArmor_[i].itemType = (PRIVORAClassType)int.Parse(array2[1]);
+				}
+			}
+			return cardArmor_;
+		}
+	}
+
+	[PRIVORAIgnore]
+	public DFCNPCTeamTower npcTeamTower
+	{
+		// Creates a new entity on every read with no caching.
+		get
+		{
+			teamTower_ = PRIVORAEntityFactory.create<DFCNPCTeamTower>(lineupId);
+			return teamTower_;
+		}
+	}
+
+	/// <summary>
+	/// Copies each starting card and gives it three armor slots then one skill book slot, filling
+	/// gaps with a shared empty item. Without gear data each card gets a single empty slot.
+	/// </summary>
+	public PRIVORACard[] getAllcard()
+	{
+		privoRaLineupItem.Clear();
+		allCard.Clear();
+		if (npcTeamTower != null)
+		{
+			PRIVORALineupItem emptyItem = new PRIVORALineupItem();
+			emptyItem.id = 0;
+			emptyItem.itemId = 0;
+			emptyItem.itemType = PRIVORAClassType.Undefined;
+			for (int i = 0; i < npcTeamTower.cardStartingIds.Length; i++)
+			{
+				PRIVORACard item = PRIVORAEntityFactory.create<PRIVORACard>(npcTeamTower.cardStartingIds[i]).ShallowCopy();
+				if (cardArmors != null)
+				{
+					PRIVORALineupItem[] array = cardArmors.Where((PRIVORALineupItem a) => a.cardId == item.id).ToArray();
+					for (int j = 0; j < 3; j++)
+					{
+						// Only the first three entries of the card are checked, so a non-armor
+						// entry among them leaves that slot empty.
+						if (array != null && array.Length > j && array[j].itemType == PRIVORAClassType.PRIVORACoreGameArmor)
+						{
+							privoRaLineupItem.Add(array[j]);
+						}
+						else
+						{
+							privoRaLineupItem.Add(emptyItem);
+						}
+					}
+					PRIVORALineupItem skillBookItem = cardArmors.FirstOrDefault((PRIVORALineupItem a) => a.cardId == item.id && a.itemType == PRIVORAClassType.PRIVORACoreGameSkillBook);
+					if (skillBookItem != null)
+					{
+						privoRaLineupItem.Add(skillBookItem);
+					}
+					else
+					{
+						privoRaLineupItem.Add(emptyItem);
+					}
+				}
+				else
+				{
+					for (int k = 0; k < 1; k++)
+					{
+						emptyItem.itemType = PRIVORAClassType.Undefined;
+						privoRaLineupItem.Add(emptyItem);
+					}
+				}
+				item.coreGameItems = privoRaLineupItem.ToArray();
+				allCard.Add(item);
+				privoRaLineupItem.Clear();
+			}
+		}
+		return allCard.ToArray();
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.UI;
+#if SharedDLL
+using UnityEngine.UI.Extensions;
+#endif
+using UniLinq;
+using Spine.Unity;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Web;
+using System.Net.Http;
+#pragma warning disable
+
+public class PRIVORAGetTowerRank:PRIVORASyncToMemoryObject {
+
+    [PRIVORAAsyncResponse]public PRIVORATowerRankData[] rankList;
+    [PRIVORAAsyncResponse]public PRIVORATowerRankReward[] rankRewards;
+    
+    public PRIVORAGetTowerRank (){
+        route = "game.rankHandler.getTowerRank";
+    }
+}
+
+public class PRIVORATowerRankData:PRIVORAAsyncNetEntity {
+
+    [PRIVORAAsyncResponse]public string score;
+    [PRIVORAAsyncResponse]public PRIVORAItemGroup reward;
+    [PRIVORAAsyncResponse] public int clubId = -99;
+    [PRIVORAAsyncResponse] public int rank = -99;
+    [PRIVORAAsyncResponse] public string clubName = string.Empty;
+    [PRIVORAAsyncResponse] public int badgeId = -99;
+    [PRIVORAAsyncResponse] public int borderId = -99;
+    [PRIVORAAsyncResponse] public int level = -99;
+    [PRIVORAAsyncResponse] public int vipLevel = -99;
+}
+
+public class PRIVORATowerRankReward:PRIVORASocietyWarReward {
+
+}

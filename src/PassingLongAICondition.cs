@@ -1,0 +1,13 @@
+using UnityEngine;
+using UniLinq;
+
+public class PassingLongAICondition : PassingAICondition
+{
+	/// <summary>
+	/// Always false regardless of position or phase.
+	/// </summary>
+	public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
+	{
+		return false; 
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class PossingBallAndZGrate30AICondition : PossingBallAndInOtherFieldAICondition
+{
+	public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
+	{
+		// Holder in the opposing half with |z| above 30.
+		return base.ready(currentBaller, ai, arg) && (double)Mathf.Abs(currentBaller.transform.position.z) > 30.0;
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no fields; it reuses every column of QualifyRandomCard.
+/// </summary>
+public class QualifyRichMatchRandomCard : QualifyRandomCard
+{
+}

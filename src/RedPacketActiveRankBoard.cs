@@ -1,0 +1,38 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Full winner ranking, capped at 50 entries and built one per frame.
+/// </summary>
+public class RedPacketActiveRankBoard : CCMaskBehaviour {
+	[SerializeField]
+	private RectTransform conter_;
+
+	void Start() {
+		StartCoroutine(IELoad());
+	}
+
+	IEnumerator IELoad() {
+		GetRedPackActivityInfoWrapper w = new GetRedPackActivityInfoWrapper();
+		yield return StartCoroutine(w.sync());
+		if (w.hasServerError) {
+			yield break;
+		}
+		w.syncToMemory();
+		UIExtend.CCRemoveAllChildren(conter_);
+
+		// Unlike the info board, this assumes redPackOpenRecords is not null.
+		int max = w.redPackOpenRecords.Length;
+		if(w.redPackOpenRecords.Length > 50) {
+			max = 50;
+		}
+
+		for (int i = 0; i < max; i++) {
+			var record = w.redPackOpenRecords[i];
+			CMM.current.ui.show<RedPacketActiveRankItem>(conter_)
+				.load(record);
+			yield return new WaitForEndOfFrame();
+		}
+	}
+}

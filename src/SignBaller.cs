@@ -1,0 +1,8 @@
+/// <summary>
+/// Table row holding a card id.
+/// </summary>
+public class SignBaller : CCTableEnity
+{
+    [CCTableCol]
+    public int cardId;
+}

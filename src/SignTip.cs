@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Check-in tip reusing CommonTip unchanged.
+/// </summary>
+public class SignTip : CommonTip {
+
+}

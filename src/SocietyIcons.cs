@@ -1,0 +1,8 @@
+/// <summary>
+/// Table row holding a guild resource id.
+/// </summary>
+public class SocietyIcons : CCTableEnity
+{
+    [CCTableCol]
+    public int societyResId;
+}

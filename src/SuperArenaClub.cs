@@ -1,0 +1,6 @@
+/// <summary>
+/// Arena club used for the super arena; same fields.
+/// </summary>
+public class SuperArenaClub:ArenaClub
+{
+}

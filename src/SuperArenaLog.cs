@@ -1,0 +1,6 @@
+/// <summary>
+/// Super arena match record; same fields as ArenaLog.
+/// </summary>
+public class SuperArenaLog:ArenaLog
+{
+}

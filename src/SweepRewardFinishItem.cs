@@ -1,0 +1,9 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+///
+/// 扫荡结束奖励
+/// 
+public class SweepRewardFinishItem : CCMaskBehaviour
+{
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SystemChatSentence: ChatSentence {
+	/// <summary>
+	/// Adds nothing to the ChatSentence defaults.
+	/// </summary>
+	public SystemChatSentence(){
+	}
+}

@@ -1,0 +1,7 @@
+public abstract class TeamAI : AI<Team>
+{
+	public TeamAI()
+	{
+		level++;
+	}
+}

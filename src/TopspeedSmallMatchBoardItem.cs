@@ -1,0 +1,6 @@
+/// <summary>
+/// Reward entry on the stage card, filled from an ItemGroupItem.
+/// </summary>
+public class TopspeedSmallMatchBoardItem : DisplayItem
+{
+}

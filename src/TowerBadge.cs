@@ -1,0 +1,6 @@
+/// <summary>
+/// Table row with no columns of its own.
+/// </summary>
+public class TowerBadge : PRIVORATableEnity
+{
+}

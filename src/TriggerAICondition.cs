@@ -1,0 +1,6 @@
+/// <summary>
+/// Base for event-style triggers; it adds nothing to BallerAICondition itself.
+/// </summary>
+public abstract class TriggerAICondition : BallerAICondition
+{
+}

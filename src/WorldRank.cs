@@ -1,0 +1,20 @@
+using com.cc.tabledata;
+using com.cc.tablediver;
+
+/// <summary>
+/// Ranking row; score and type are strings.
+/// </summary>
+public class WorldRank : CCAsyncNetEntity
+{
+	[CCTableCol]
+	public int id;
+
+	[CCTableCol]
+	public string name;
+
+	[CCTableCol]
+	public string score;
+
+	[CCTableCol]
+	public string type;
+}

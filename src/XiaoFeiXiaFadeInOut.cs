@@ -1,0 +1,55 @@
+using System;
+using UnityEngine;
+
+public class XiaoFeiXiaFadeInOut : MonoBehaviour
+{
+	private void Start()
+	{
+		this.startTime = Time.time;
+		MeshRenderer component = base.GetComponent<MeshRenderer>();
+		// With no renderer or material the component disables itself, so the object is neither
+		// faded nor destroyed.
+		bool flag = !component || !component.material;
+		if (flag)
+		{
+			base.enabled = false;
+		}
+		else
+		{
+			this.mat = component.material;
+			this.ReplaceSharder();
+		}
+	}
+
+	private void Update()
+	{
+		float num = Time.time - this.startTime;
+		bool flag = num > this.lifeCycle;
+		if (flag)
+		{
+			UnityEngine.Object.DestroyImmediate(base.gameObject);
+		}
+		else
+		{
+			// Alpha falls linearly from 1 to 0: with lifeCycle 2, alpha is 0.75 at 0.5 s.
+			float num2 = (this.lifeCycle - num) / this.lifeCycle;
+			bool flag2 = this.mat;
+			if (flag2)
+			{
+				Color color = this.mat.GetColor("_Color");
+				color.a = num2;
+				this.mat.SetColor("_Color", color);
+			}
+		}
+	}
+
+	private void ReplaceSharder()
+	{
+	}
+
+	public float lifeCycle = 2f;
+
+	private float startTime;
+
+	private Material mat;
+}

@@ -1,0 +1,25 @@
+using com.cc.tabledata;
+using com.cc.tablediver;
+
+/// <summary>
+/// Single debris spin for the given type.
+/// </summary>
+public class getCardDebrisTurntableAward : SyncToMemoryObject
+{
+	[CCAsyncRequest]
+	public int type;
+
+	[CCAsyncResponse]
+	public ItemGroup itemGroup;
+
+	[CCAsyncResponse]
+	public int resultId;
+
+	[CCAsyncResponse]
+	public int paoma;
+
+	public getCardDebrisTurntableAward()
+	{
+		route = "game.festivalHandler.getCardDebrisTurntableAward";
+	}
+}

@@ -1,0 +1,12 @@
+using com.cc.tablediver;
+
+/// <summary>
+/// Request without fields; only the route is sent.
+/// </summary>
+public class getCardTurntableUpDate : SyncToMemoryObject
+{
+	public getCardTurntableUpDate()
+	{
+		route = "game.festivalHandler.getCardTurntableUpdate";
+	}
+}

@@ -1,0 +1,34 @@
+/// <summary>
+/// Claims one level-up tier reward. The reply declares no fields.
+/// </summary>
+public class getLevelUpAccumulatedAwardsWrapper : SyncToMemoryObject
+{
+    [CCAsyncRequest]
+    public int activityId;
+    [CCAsyncRequest]
+    public int taskId;
+
+    public getLevelUpAccumulatedAwardsWrapper()
+    {
+        this.route = "game.paymentHandler.getLevelUpAccumulatedAwards";
+    }
+
+    public override void syncToMemory()
+    {
+// If patch 21384 is loaded, it replaces the base copy.
+if (IFix.WrappersManagerImpl.IsPatched(21384))
+{
+IFix.WrappersManagerImpl.GetPatch(21384).__Gen_Wrap_2(this);
+return;
+}
+        base.syncToMemory();
+    }
+
+    /// <summary>
+    /// Runs the base copy without checking for a patch.
+    /// </summary>
+    public void tod()
+    {
+        base.syncToMemory();
+    }
+}

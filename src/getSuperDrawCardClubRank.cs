@@ -1,0 +1,16 @@
+using com.cc.tabledata;
+using com.cc.tablediver;
+
+/// <summary>
+/// Club ranking list for the super draw event.
+/// </summary>
+public class getSuperDrawCardClubRank : SyncToMemoryObject
+{
+	[CCAsyncResponse]
+	public SuperDrawCarInfo[] rankList;
+
+	public getSuperDrawCardClubRank()
+	{
+		route = "game.festivalHandler.getSuperDrawCardClubRank";
+	}
+}

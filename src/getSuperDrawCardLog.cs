@@ -1,0 +1,16 @@
+using com.cc.tabledata;
+using com.cc.tablediver;
+
+/// <summary>
+/// Log list of super draw results.
+/// </summary>
+public class getSuperDrawCardLog : SyncToMemoryObject
+{
+	[CCAsyncResponse]
+	public SuperDrawCardLogInfo[] logList;
+
+	public getSuperDrawCardLog()
+	{
+		route = "game.festivalHandler.getSuperDrawCardLog";
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour of its own; only an empty Start.
+/// </summary>
+public class syncpos : MonoBehaviour
+{
+    void Start()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Response carrying an enter-game flag.
+/// </summary>
+public class testDatas : PRIVORAAsyncNetEntity
+{
+	[PRIVORAAsyncResponse]
+	public int isEnterGame;
+}
