@@ -1,17 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using IGGSDK;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
-using System.Numerics;
 using LitJson;
 using UnityEngine.Rendering;
-using YouWinSDK;
-using java.util;
 using Random = UnityEngine.Random;
 
 public class ActivityBoard : CCMaskBehaviour

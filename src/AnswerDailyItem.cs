@@ -3,6 +3,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using IFix.Core;
+using GFDataCenter;
 public class AnswerDailyItem : MonoBehaviour {
 	[SerializeField]
 	protected Button gotoBtn_;

@@ -1,5 +1,3 @@
-using CC;
-using CC.FIFA;
 using IFix;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using CC;
 using UniLinq;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using GFDataCenter;
 
 public class ArmorInfoBoard: CCMaskBehaviour, IBackBoard {
     [SerializeField]

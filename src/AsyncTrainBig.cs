@@ -1,4 +1,3 @@
-using com.cc.tablediver;
 
 /// <summary>
 /// Activity match response extended with its id and match list.

@@ -3,7 +3,6 @@ using System.Collections;
 using DG.Tweening;
 using UniLinq;
 using System;
-using DG.Tweening.Core;
 
 /// <summary>
 /// Moves an attacking player toward a target area chosen from his card position and his team's

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
+using GFDataCenter;
 
 public class AutoPlay : CCButtonClickBehaviour {
 

@@ -1,8 +1,6 @@
 using IFix;
 using IFix.Core;
 using LitJson;
-using MyFrameWork.FSM;
-using MyFrameWork.Tools;
 using System;
 using System.Linq;
 using UnityEngine;

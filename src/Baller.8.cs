@@ -533,7 +533,7 @@ public partial class Baller : Character
 		CoreGameManager.current.drawCircle(base.transform.position, base.GetComponent<Rigidbody>().velocity.normalized, radius, 36);
 	}
 
-	private IEnumerator recoverySkinnedMeshMaterial(float t)
+	private IEnumerator recoverySkinnedMeshMaterialIe(float t)
 	{
 		// Any restore scheduled through Invoke under this method name is cancelled first.
 		// Otherwise it could fire while this wait is running.

@@ -52,7 +52,7 @@ public class BallerAppearanceAI : SingleAI
 		Team theirTeam = CoreGameManager.current.teamB;
 
         //球缩进场外
-		CC2020Common.Entities.Football.Football football = CoreGameManager.current.football;
+		Football football = CoreGameManager.current.football;
 		football.transform.position = new Vector3(-500,0,0);
 
 		//相机

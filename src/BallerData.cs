@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CC;
 
 [Serializable]
 public class BallerData : CCAsyncNetEntity{

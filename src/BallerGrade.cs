@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using CC;
 using System.Linq;
 using IFix.Core;
 

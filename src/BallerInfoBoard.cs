@@ -609,7 +609,7 @@ public class BallerInfoBoard : CCMaskBehaviour, IBeginDragHandler, IEndDragHandl
 
     protected IEnumerator submitGuide()
     {
-        var guideWrapper = new GuideNotForceWrapper();
+        var guideWrapper = new GFDataCenter.GuideNotForceWrapper();
 
         guideWrapper.guideIds = "1601,1602,1603,1604,1605";
         yield return StartCoroutine(guideWrapper.sync());
@@ -846,12 +846,12 @@ public class BallerInfoBoard : CCMaskBehaviour, IBeginDragHandler, IEndDragHandl
             positionImg_.sprite = CMM.current.ui.createSprite<CardPostion>((int)card_.footballerPosition1.mini());
 
             var position_temp = GM.current.playerClub.getCardPosChName(card_.footballerPosition1);
-            if (card_.footballerPosition2 != CardPosition.NONE)
+            if (card_.footballerPosition2 != 0)
             {
                 position_temp = position_temp + "  " + GM.current.playerClub.getCardPosChName(card_.footballerPosition2);
             }
 
-            if (card_.footballerPosition3 != CardPosition.NONE)
+            if (card_.footballerPosition3 != 0)
             {
                 position_temp = position_temp + "  " + GM.current.playerClub.getCardPosChName(card_.footballerPosition3);
             }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using CC;
 
 [Serializable]
 public class BallerLocalData : CCTableEnity{

@@ -1,5 +1,3 @@
-using ZalsaRex.DNGame;
-using ZalsaRex.DNGame.Data;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using SoccerGame;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using CC.Core;
 
 /// <summary>
 /// Profile border row; whether it is unlocked comes from the club's border ids.

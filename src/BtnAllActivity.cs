@@ -49,7 +49,7 @@ public class BtnAllActivity : CCButtonClickBehaviour
         // the board does not open.
         if (GM.current.playerClub.needGuide(574) && !GM.current.playerClub.needGuide(577))
         {
-            var guide = new GuideNotForceWrapper();
+            var guide = new GFDataCenter.GuideNotForceWrapper();
             guide.guideIds = "577";
             yield return StartCoroutine(guide.sync());
             if (guide.hasServerError)

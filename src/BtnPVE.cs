@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using GFDataCenter;
 
 /// <summary>
 /// Lobby button for the campaign screen, unlocked from club level 3 (level &gt; 2); below that it

@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
+using GFDataCenter;
 
 /// <summary>
 /// Lobby button for the arena, unlocked from club level 6; the level check runs before any guide

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 using DG.Tweening;
 using System.Collections.Generic;
+using GFDataCenter;
 
 
 public class BtnTask : CCButtonClickBehaviour

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using DG.Tweening;
+using GFDataCenter;
 
 public class BtnTopspeed : CCButtonClickBehaviour
 {

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using UniLinq;
+using GFDataCenter;
 
 /// <summary>
 /// Lets the user sign a card by spending one owned special item chosen from those configured for

@@ -2,7 +2,6 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using Common;
 
 /// <summary>
 /// Festival shop panel for the soul-stone box. It shows dates, price, required VIP level and up to

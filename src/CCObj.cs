@@ -7,6 +7,8 @@ public class CCObj
 {
     protected static readonly DateTime  default_time = new DateTime(2010,1,1,1,1,1);
     protected const int default_value = -99;
+    protected const int default_int = default_value;
+    protected const int default_intValue = default_value;
     /// <summary>
     /// Lists every public field, then every public property, as " name:value"; throws if a listed
     /// property has no public getter.

@@ -3,13 +3,7 @@ using IFix.Core;
 using UnityEngine;
 using System;
 using System.Text;
-using Res;
-using Network;
 using System.Collections;
-using Multiplayer;
-using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.Storage;
-using CodeStage.AntiCheat.Detectors;
 using UnityEngine.UI;
 using UnityEngine.Networking;
 using LitJson;
@@ -17,17 +11,6 @@ using SimpleJson;
 using System.Collections.Generic;
 using System.IO;
 using UniLinq;
-public enum CMLoginType
-{
-    Sdk,
-    Account,
-    Phone,
-    Visitor,
-    WeChat,
-    Steam,
-    QQGame,
-
-}
 
 public class CMM : CMMBaseManager
 {
@@ -1649,12 +1632,12 @@ public class CMM : CMMBaseManager
         }
         LastSceneLevel = CurrentSceneLevel;
         TargetSceneLevel = newLevel;
-        if (newLevel < CMSceneLevel.Login)
+        if (newLevel < CMSceneLevel.Logon)
         {
             LoadNextSceneLevel();
             return;
         }
-        if (CMM.current.isPRIVORAChangeAccount || newLevel >= CMSceneLevel.HOME)
+        if (CMM.current.isPRIVORAChangeAccount || newLevel >= CMSceneLevel.PRIVORALoading)
         {
             CMM.current.isPRIVORAChangeAccount = false;
             CurrentSceneLevel = CMSceneLevel.PRIVORALoading;

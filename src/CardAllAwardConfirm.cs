@@ -4,6 +4,7 @@ using IFix;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using GFDataCenter;
 
 /// <summary>
 /// Claim popup for one milestone. It lists the rewards, and on confirm it claims the task from the

@@ -6,6 +6,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using SuperScrollView;
 using UniLinq;
+using GFDataCenter;
 
 /// <summary>
 /// Collection board. Each tab that implements ICardAllData supplies its own card list; with no such

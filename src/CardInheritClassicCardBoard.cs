@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using FormulaObject;
 using UniLinq;
-using UMM;
 using UnityEngine;
 using UnityEngine.UI;
 

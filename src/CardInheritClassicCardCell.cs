@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using UMM;
 using UnityEngine;
 
 public class CardInheritClassicCardCell : MonoBehaviour

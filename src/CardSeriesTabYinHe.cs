@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UniLinq;
-using UniRx;
 using DG.Tweening;
-using UniRx.Triggers;
 
 /// <summary>
 /// Tab for the card series whose composeId is 10; lists its cards and counts how many the player

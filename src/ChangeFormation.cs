@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using NS = NCMB;
 
 /// <summary>
 /// Steps through the club's formationIds in a ring and saves the chosen id to the server or

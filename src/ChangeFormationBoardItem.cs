@@ -1,4 +1,3 @@
-using MyUI;
 using System;
 using System.Collections;
 using System.Collections.Generic;

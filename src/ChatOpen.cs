@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 
-using proto;
  
 /// <summary>
 /// Toggles the chat panel between a collapsed height of 110 and an open height of 191, rotating the

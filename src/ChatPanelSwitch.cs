@@ -1,7 +1,6 @@
 using UnityEngine; 
 using UnityEngine.UI; 
 
-using proto;
 
 public class ChatPanelSwitch : CCMaskBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI; 
 using System.Collections;
 using System.Collections.Generic;
-using proto;
 
 /// <summary>
 /// Player card for a chat sender; every field comes from the message's expand data via the player

@@ -1,6 +1,5 @@
 using UnityEngine; 
 using UnityEngine.UI; 
-using proto;
 
 public class ChatReportBoard : MonoBehaviour
 {

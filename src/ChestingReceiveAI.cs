@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CCKinetic;
 
 /// <summary>
 /// 这是第一版胸停球AI，现在不使用

@@ -1,4 +1,3 @@
-using ZalsaRex.DNGame.Data;
 using UnityEngine;
 
 /// <summary>

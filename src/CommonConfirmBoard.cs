@@ -1,5 +1,4 @@
 using System.Collections;
-using LinqTools;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -177,8 +177,6 @@ public static class CCText
     public const string Constructing = "[DEBUG ONLY]\n当前功能正在制作中, 暂时不可用";
 }
 
-public delegate void CCVoidFunc();
-
 public enum CMDebugState
 {
     ASync = 0,

@@ -295,7 +295,7 @@ public class CommonTip : CCMaskBehaviour
             comment.gameObject.SetActive(true);
             comment.text = tipData.comment;
         }
-        if (tipData.priceType != CCComm.CurrencyType.none)
+        if (tipData.priceType != PriceType.None)
         {
             // The icon type is taken from tipData.id cast to ClassType, not from priceType.
             Sprite priceType = CMM.current.ui.createSprite((ClassType)tipData.id, 0);

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using CoreGame;
 
 /// <summary>
 /// Skip button that ends the timeout and, when the speed-up guide is running, closes that guide

@@ -12,7 +12,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
     /// Plays the phase-change splash and runs action while it covers the screen. Only the
     /// non-client side shows it; when pvpState is "runasclient" the action is never run.
     /// </summary>
-    IEnumerator displaySplash(System.Action action)
+    IEnumerator displaySplashPhase(System.Action action)
     {
         if (GM.current.playerClub.pvpState != "runasclient")
         {
@@ -186,7 +186,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         guide01.gameObject.SetActive(false);
         // The player reset and the next dialogue run behind the splash, so the jump in positions
         // is hidden.
-        StartCoroutine(displaySplash(() =>
+        StartCoroutine(displaySplashPhase(() =>
         {
             resetTrainGame3PersonPass();
             CMM.current.ui.show<GuideCommonMatchSpeak>().loadData(new int[] { 59, 60 });
@@ -237,7 +237,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         guide01.gameObject.SetActive(false);
 
 
-        var noForceWrapper = new GuideNotForceWrapper();
+        var noForceWrapper = new GFDataCenter.GuideNotForceWrapper();
         noForceWrapper.guideIds = "51,52,53,54,55,60,61,62,63,64,65,560,561,562,563";
         // On a server error the coroutine stops here, so the player stays in the match and nothing
         // is written to memory.
@@ -288,7 +288,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
         guide01.gameObject.SetActive(false);
-        StartCoroutine(displaySplash(() =>
+        StartCoroutine(displaySplashPhase(() =>
         {
             CMM.current.ui.show<GuideStep1_23>();
             resetTrainGame2PersonPass();
@@ -312,7 +312,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
         guide01.gameObject.SetActive(false);
-        StartCoroutine(displaySplash(() =>
+        StartCoroutine(displaySplashPhase(() =>
         {
             resetTrainGame3PersonPass();
             CMM.current.ui.show<GuideCommonMatchSpeak>().loadData(new int[] { 60 });
@@ -354,7 +354,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
         DestroyImmediate(guide01.gameObject);
-        StartCoroutine(displaySplash(() =>
+        StartCoroutine(displaySplashPhase(() =>
         {
             resetDownPassCenterGame();
         }));

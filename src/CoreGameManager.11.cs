@@ -86,7 +86,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         yield return new WaitForEndOfFrame();
     }
 
-    private IEnumerator displaySplash(Action resetBlock)
+    private IEnumerator repeatDuringSplash(Action resetBlock)
     {
         // Calls resetBlock on every frame for about two seconds of game time, so whatever it
         // resets stays pinned while the splash is shown.
@@ -129,7 +129,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 
         // The reset splash is started without waiting for it; the loop below waits the same two
         // seconds so the state change happens after the splash ends.
-        StartCoroutine(displaySplash(() => resetLongPassBallGame()));
+        StartCoroutine(repeatDuringSplash(() => resetLongPassBallGame()));
 
         float t = 0;
         while (t < 2.0f)
@@ -146,6 +146,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 
         yield return new WaitForEndOfFrame();
     }
+#if false // lesser copy of resetLongPassBallGame: the built one is in CoreGameManager.4.cs
     public void resetLongPassBallGame()
     {
         // Only the first teamA baller and the second teamB baller get the new curve: 0.1, 0, 3, 3,
@@ -167,6 +168,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         teamB.ballers[1].progressTimeCurve3.endPointIn = 0;
 
     }
+#endif
 
     private IEnumerator longPassTrainMatchFinish()
     {
@@ -361,7 +363,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         // resets only once.
         if (CoreGameManager.current.hasEnterHalfTime)
         {
-            yield return StartCoroutine(displaySplash(() => {
+            yield return StartCoroutine(repeatDuringSplash(() => {
                 if (GM.current.playerClub.isChangeBaller)
                 {
                     GM.current.playerClub.isChangeBaller = false;
@@ -379,7 +381,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
             }
             else
 			{
-                yield return StartCoroutine(displaySplash(() => {
+                yield return StartCoroutine(repeatDuringSplash(() => {
                     if (GM.current.playerClub.isChangeBaller)
                     {
                         GM.current.playerClub.isChangeBaller = false;
@@ -402,6 +404,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
             matchState = MatchState.Normal;
         }
     }
+#if false // lesser copy of initpvpballerpos: the built one is in CoreGameManager.8.cs
     public void initpvpballerpos()
     {
         if (GM.current.playerClub.pvpState == "runasclient")
@@ -441,6 +444,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
             }
         }
     }
+#endif
 
     private IEnumerator secondHalfStart()
     {

@@ -6,8 +6,7 @@ using UniLinq;
 using LitJson;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using UnityEngine.Assertions;
-using Match.UnionBallerEditor.Runtime;
+using GFDataCenter;
 
 public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
     /// <summary>

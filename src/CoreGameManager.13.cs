@@ -6,14 +6,14 @@ using UnityEngine;
 
 public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 {
-	private sealed partial class AwakeRoutine : IEnumerator<object>, IEnumerator, IDisposable
+	private sealed partial class LeagueMatchDismissRoutine : IEnumerator<object>, IEnumerator, IDisposable
 	{
 		object IEnumerator.Current
 		{
 			[System.Diagnostics.DebuggerHidden]
 			get
 			{
-				return this.aghx;
+				return this.currentValue;
 			}
 		}
 	}

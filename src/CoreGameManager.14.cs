@@ -2,14 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Gaia;
-using MessageProto;
-using PathologicalGames;
 using UnityEngine;
-using WX;
+using GFDataCenter;
 
 public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 {
+#if false // a fragment of an iterator whose other parts are lost; nothing uses it
 	private sealed partial class ese : System.Collections.Generic.IEnumerator<object>, System.Collections.IEnumerator, System.IDisposable
 	{
 		object System.Collections.IEnumerator.Current
@@ -21,6 +19,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 			}
 		}
 	}
+#endif
 	/// <summary>
 	/// Coroutine state machine: it submits the golden awards result, waits for sync, records
 	/// success or failure in GM.current.submitWrapperType and then opens the result board. Reset is

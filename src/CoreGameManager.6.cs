@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using DisneyMobile.CoreUnlimited;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
@@ -114,6 +113,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         StartCoroutine(kickOff(GM.current.playerClub.pvp_kickoffteam));
     }
 
+#if false // lesser copy of kickOff: the built one is in CoreGameManager.11.cs
     /// <summary>
     /// 开球的顺序如下： 
     /// 1：重置球员和球的位置，以及做开球前的准备
@@ -149,6 +149,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         //启动主罚队的跑动
         kickOffTeam.attakingBallKickoff();
     }
+#endif
 
     /// <summary>
     /// This is a thin wrapper so callers need no coroutine of their own.

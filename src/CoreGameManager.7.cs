@@ -1,4 +1,3 @@
-using HT.Framework;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using UnityEngine.Events;
 using Spine.Unity;
 using Spine;
 using DG.Tweening;
-using Common;
 using System.Collections.Generic;
 
 /// <summary>

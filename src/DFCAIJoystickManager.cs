@@ -1,4 +1,3 @@
-using DFramework;
 using UnityEngine;
 
 // 操作摇杆的AI管理类

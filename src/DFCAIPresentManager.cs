@@ -1,4 +1,3 @@
-using DFramework;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;

@@ -1,12 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using FairyGUIExtension;
 using DG.Tweening;
-using DG.Tweening.Plugins.Core.PathCore;
-using DG.Tweening.Plugins.Options;
-using FairyGUI;
-using cs;
 using UnityEngine.EventSystems;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyUI;
 
 /// <summary>
 /// Defence version of the tactics area: takes the coach's two defend tactics and the lineup's

@@ -3,10 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UniLinq;
-using CodeStage.AntiCheat.ObscuredTypes;
-using DateTran;
 using DG.Tweening;
-using GameSys.CardEx;
 
 /// <summary>
 /// Card-drawing screen with five tabs whose order matches btnsSelect_: 0 normal, 1 time-limited, 2

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Empty behaviour; its lifecycle hooks do nothing.

@@ -425,7 +425,7 @@ public class DrawTenPanel : CCMaskBehaviour
         }
 
         GM.current.SendGuideTaskId("钻石抽重建");
-        var wrapper = new resetGuideStateWrapper();
+        var wrapper = new GFDataCenter.resetGuideStateWrapper();
         wrapper.guideIdArray = "6100,6101,6200,6201,6202,6203,6204";
         yield return StartCoroutine(wrapper.sync());
         if (wrapper.hasServerError)

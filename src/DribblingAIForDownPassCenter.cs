@@ -2,9 +2,7 @@ using UniLinq;
 using System.Collections;
 using UnityEngine;
 using System;
-using DRCSCoreData;
 using System.Collections.Generic;
-using UnityEngine.Animations;
 /// <summary>
 /// Dribbling . Dribbling AI.
 /// 带球的AI基类

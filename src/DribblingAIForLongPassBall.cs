@@ -1,5 +1,4 @@
 #pragma warning disable 109
-using SampleVoice;
 using System;
 using System.Collections;
 using UnityEngine;

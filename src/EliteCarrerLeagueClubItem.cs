@@ -6,8 +6,6 @@ using Vector2 = UnityEngine.Vector2;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using AppStore;
-using Coffee.UIEffects;
 
 /// <summary>
 /// One row in an elite chapter's stage list. It shows the badge, name and stars, up to two drop

@@ -28,7 +28,7 @@ public class EliteCarrerMatchBoard : AutoEnableChildrenBehaviour<CCBoardCloseCon
             yield return new WaitForEndOfFrame();
         }
         var matchInfo = new EliteCareerMatchInfoWrapper();
-        matchInfo.matchType = (int)PlayType.EliteCarrer;
+        matchInfo.matchType = (int)MatchType.EliteCarrer;
         yield return StartCoroutine(matchInfo.sync());
 
         // On a server error nothing is written to memory, and the earlier cached info stays in

@@ -7,9 +7,7 @@ using System.Collections.Generic;
 using SimpleJson;
 using LitJson;
 
-using UniRx;
 using UniLinq;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public class EnchantBoard : CCMaskBehaviour
 {

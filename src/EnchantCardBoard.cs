@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UniLinq;
 using System.Collections;
-using sw.cc;
 
 public class EnchantCardBoard : MonoBehaviour
 {

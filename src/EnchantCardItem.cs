@@ -1,4 +1,3 @@
-using sw.cc;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using sw.cc;
 using UnityEngine;
 using UnityEngine.UI;
 

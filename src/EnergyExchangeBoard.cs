@@ -1,5 +1,4 @@
 using System.Collections;
-using sw.cc;
 using UnityEngine;
 using UnityEngine.UI;
 using UniLinq;

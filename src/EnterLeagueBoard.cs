@@ -1,4 +1,3 @@
-using BestHTTP;
 using LitJson;
 using System.Collections;
 using System.Collections.Generic;
@@ -53,7 +52,7 @@ public class EnterLeagueBoard : MonoBehaviour
     /// </summary>
     IEnumerator guide()
     {
-        var sync = new GuideNotForceWrapper() { guideIds = "5140,5141" };
+        var sync = new GFDataCenter.GuideNotForceWrapper() { guideIds = "5140,5141" };
         yield return StartCoroutine(sync.sync());
 
         if (sync.hasServerError)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Sproto;
 
 /// <summary>
 /// Force-quits a match. careerSmallId identifies the stage.

@@ -1,4 +1,3 @@
-using Sproto;
 
 /// <summary>
 /// Creates its baller data eagerly, so baller is set after construction.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Distributed;
 
 /// <summary>
 /// Keeps the Football object in step with whichever source is moving the ball and decides when it

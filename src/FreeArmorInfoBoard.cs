@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using MathGeoLib;
-using wotvffm.common;
-using wotvffm.entity;
 using UniLinq;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using wotvffm.entity;
 using UnityEngine.EventSystems;
-using wotvffm.common;
 
 /// <summary>
 /// Tile showing an equipment item or a fragment; tapping opens the item card or the fragment's

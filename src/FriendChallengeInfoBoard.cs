@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using CCLib;
 
 //---------------------------------------------
 // 好友对战记录面板

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CCLib;
 
 //---------------------------------------------
 // 好友对战记录面板

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using CCLib;
 
 //---------------------------------------------
 // 好友挑战进入对战面板

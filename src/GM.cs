@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using SimpleJson;
+using GFDataCenter;
 
 // NOTE: GM 的主要目的是负责整个游戏的具体控命
 // GM并不是应用程序的入口，场景的入口(entry)必须自行指定

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using GFDataCenter;
 
 /// <summary>
 /// Tutorial panel shown after a lost match that asks the player to name the club, offers suggested

@@ -1,4 +1,3 @@
-using com.cc.tablediver;
 
 /// <summary>
 /// Request type selects the wheel; club and world chat lists return separately.

@@ -110,7 +110,7 @@ public class GoldedAwardsRote : MonoBehaviour {
 		// The choice is set locally before the request, so it stays set even if the server returns
 		// an error.
 		GM.current.playerClub.goldenAwardsRoteId = goldenRote_.id;//钻石购买的黄金比例
-		var setGoldRoteWrapper = new setGoldRoteWrapper();
+		var setGoldRoteWrapper = new GFDataCenter.setGoldRoteWrapper();
 		setGoldRoteWrapper.goldenAwardsRoteId = goldenRote_.id;//钻石购买的黄金比例
 		yield return StartCoroutine(setGoldRoteWrapper.sync());
 		if (setGoldRoteWrapper.hasServerError) {

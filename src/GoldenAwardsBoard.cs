@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UniLinq;
 using UnityEngine.UI;
 using UnityEngine;
+using GFDataCenter;
 
 public class GoldenAwardsBoard : CCMaskBehaviour
 {

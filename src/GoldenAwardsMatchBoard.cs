@@ -2,6 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using IFix;
+using GFDataCenter;
 public class GoldenAwardsMatchBoard : CCMaskBehaviour
 {
     [SerializeField]

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using UnityEngine.Events;
 
 using System.Linq;
+using GFDataCenter;
 
 public partial class GoldenAwardsMatchResultBoard : MonoBehaviour {
 	#region [Property]

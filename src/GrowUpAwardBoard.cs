@@ -1,7 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using cc;
-using cc.pb.msgs;
 using UnityEngine.UI;
 
 /// <summary>

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using cc;
-using cc.pb.msgs;
 using DG.Tweening;
 
 /// <summary>
@@ -24,7 +22,7 @@ public class GrowUpAwardItem : MonoBehaviour
 
     public void loadData(AsyncActivities asyncActivities)
     {
-        state_ = (cc.pb.msgs.ActiveState)asyncActivities.state;
+        state_ = (ActiveState)asyncActivities.state;
         number_.text = string.Format("x{0}",asyncActivities.itemGroupStr.firstGroupItem.number);
         // costCount is shown as the player level required to claim this reward.
         name_.text = string.Format("达到{0}级即可领取", asyncActivities.costCount);

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using GFDataCenter;
 
 /// <summary>
 /// Tutorial board that lists the star cards returned by the server, shows the selected card's

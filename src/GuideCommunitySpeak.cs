@@ -1,12 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
-using CCTrunk;
 using DG.Tweening;
-using gamesvr;
 using Spine.Unity;
 using UniLinq;
 using UnityEngine;
 using UnityEngine.UI;
+using GFDataCenter;
 
 /// <summary>
 /// Dialog screen that steps through a list of guide text lines on each tap, then reports the

@@ -1,4 +1,3 @@
-using CCTrunk;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;

@@ -1,8 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using CCTrunk;
 using DG.Tweening;
 using UnityEngine;
+using GFDataCenter;
 
 /// <summary>
 /// Victory screen after the first match; it reports the whole opening guide chain and returns to

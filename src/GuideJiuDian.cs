@@ -1,4 +1,5 @@
 using System.Collections;
+using GFDataCenter;
 
 /// <summary>
 /// Hotel scene. It marks guides 5100 to 5104 as not forced, then fades out and may open the

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using GFDataCenter;
 
 /// <summary>
 /// Beach scene. It marks guides 140 to 145 as not forced, then restores the ambient light and opens

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using GFDataCenter;
 
 public class GuideStep1_1 : GuideStep
 {

@@ -5,6 +5,7 @@ using Debug = UnityEngine.Debug;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using GFDataCenter;
 
 public class GuideStep1_50 : GuideStep
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using cn.sharesdk.unity3d;
 
 /// <summary>
 /// 恭喜获得出战资格

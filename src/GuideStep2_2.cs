@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Debug = UnityEngine.Debug;
 using DG.Tweening;
+using GFDataCenter;
 
 /// <summary>
 /// 生日祝贺2

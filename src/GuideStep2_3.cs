@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Debug = UnityEngine.Debug;
 using DG.Tweening;
+using GFDataCenter;
 
 /// <summary>
 /// 生涯开始

@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Debug = UnityEngine.Debug;
 using DG.Tweening;
+using GFDataCenter;
 
 /// <summary>
 /// 选择队徽

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Debug = UnityEngine.Debug;
 using DG.Tweening;
+using GFDataCenter;
 
 /// <summary>
 /// 老虎机按钮

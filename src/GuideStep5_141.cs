@@ -1,3 +1,4 @@
+using GFDataCenter;
 public class GuideStep5_141 : GuideStep
 {
 	// Use this for initialization

@@ -1,3 +1,4 @@
+using GFDataCenter;
 public class GuideStep5_142 : GuideStep
 {
     // Use this for initialization

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using GFDataCenter;
 
 public class GuideStep5_95 : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using FGF;
 
 /// <summary>
 /// Board for a guild's chat group number: members with privilege below 3 edit and save it, the rest

@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using ZalsaRex.DNGame;
 using UnityEngine;
 using UnityEngine.UI;
-using FGF;
 
 /// <summary>
 /// Panel asking guild members to lend a card of a chosen position and quality, limited by the

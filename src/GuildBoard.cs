@@ -4,9 +4,6 @@ using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using λ;
-using CodeStage.AntiCheat.ObscuredTypes;
-using LuaInterface;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
 

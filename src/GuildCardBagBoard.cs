@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using CodeStage.AntiCheat.ObscuredTypes;
-using λ;
 
 /// <summary>
 /// Lists the player's cards that can be lent to the guild.

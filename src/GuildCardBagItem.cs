@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using CodeStage.AntiCheat.ObscuredTypes;
-using λ;
 
 /// <summary>
 /// One row in the lendable card list; clicking it opens the lend dialog.

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using cn.sharesdk.unity3d;
 using DG.Tweening;
 using IFix;
 using LitJson;
@@ -152,7 +151,7 @@ public class GuildChoosePlayerBoard : CCMaskBehaviour
 		if (this.isCup_)
 		{
 			GM.current.lastShowBoard = "CupMatchGuildSignUpBoard";
-			CMM.current.ui.showScale<CupMatchGuildSignUpBoard>(null);
+			CMM.current.ui.showScale<CupMatchGuildSignUpBoard>();
 		}
 		UIExtend.CCClose(base.transform, true);
 	}
@@ -223,7 +222,7 @@ public class GuildChoosePlayerBoard : CCMaskBehaviour
 		CMM.current.ui.showSingletonMessage("报名成功！", 1.5f);
 		this.isExe1 = false;
 		GM.current.lastShowBoard = "CupMatchGuildBorad";
-		CMM.current.ui.showScale<CupMatchGuildBorad>(null);
+		CMM.current.ui.showScale<CupMatchGuildBorad>();
 		UIExtend.CCClose(base.transform, true);
 		yield break;
 	}

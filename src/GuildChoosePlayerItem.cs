@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using cn.sharesdk.unity3d;
 using IFix;
 using LitJson;
 using UnityEngine;

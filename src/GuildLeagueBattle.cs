@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using SimpleJson;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// League view for the player's guild: the round, one button per team, and the prepare, fighting or

@@ -1,8 +1,6 @@
 using UnityEngine.UI;
 using UnityEngine;
 using SimpleJson;
-using CodeStage.AntiCheat.ObscuredTypes;
-using AdvancedInspector;
 
 /// <summary>
 /// Button for one league team; gray and not selectable while the team has not signed up.

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine;
 using UnityEngine.UI;
 using UniLinq;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public class GuildLeagueTopBoard : CCMaskBehaviour {
 	[SerializeField]

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using Boomlagoon.JSON;
 using System.Collections.Generic;
 
 public class GuildLogBoard : MonoBehaviour {

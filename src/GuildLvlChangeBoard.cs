@@ -2,9 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using StateTypes = GuildMember.StateTypes;
-using CCMap;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Dialog for changing one member's rank: the deputy toggle promotes, any other toggle choice

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using cc;
-using cc.pb.msgs;
 
 /// <summary>
 /// Guild ranking panel: loads reward timing once, then lists guild rankings with the player's own

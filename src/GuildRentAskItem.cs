@@ -125,11 +125,11 @@ public class GuildRentAskItem : MonoBehaviour
             LendName_.text = societyLeaseInfo.societyLeaseId < 0 && societyLeaseInfo.societyLeaseId != -99 ?
                 string.Format("<color=red>{0}</color>", societyLeaseInfo.lendName) : societyLeaseInfo.lendName;
             var str = GM.current.playerClub.getCardPosChName(card_.footballerPosition1);
-            if (card_.footballerPosition2 != FootballPosition.None)
+            if (card_.footballerPosition2 != 0)
             {
                 str+=" "+GM.current.playerClub.getCardPosChName(card_.footballerPosition2);
             }
-            if (card_.footballerPosition3 != FootballPosition.None)
+            if (card_.footballerPosition3 != 0)
             {
                 str+=" "+GM.current.playerClub.getCardPosChName(card_.footballerPosition3);
             }

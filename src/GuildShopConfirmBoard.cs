@@ -1,4 +1,5 @@
 using System.Collections;
+using GFDataCenter;
 public class GuildShopConfirmBoard : ShopConfirmBoard {
 
 	protected override IEnumerator OnBuy ()

@@ -1,5 +1,3 @@
-using FDGCommon.Matches;
-using Framework;
 
 /// <summary>
 /// Reuses the home-page rank item unchanged for world-boss rankings.

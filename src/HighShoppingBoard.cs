@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using cc;
-using cc.pb.msgs;
 using UnityEngine.UI;
 using DG.Tweening;
 

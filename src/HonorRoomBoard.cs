@@ -4,6 +4,7 @@ using UniLinq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using GFDataCenter;
 
 /// <summary>
 /// Trophy room screen for one club: builds four quality rows and offers claim-all to the player's

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Kendo.Extend;
-using UnityStandardAssets.ImageEffects;
 using UnityEngine.Networking;
 /// <summary>
 /// APP活动引导

@@ -7,7 +7,6 @@ using UniLinq;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 
 public class ItemBagItemDetail : BagItemDetail
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using com.ootii.Messages;
 using UniLinq;
 
 public class ItemBagSoulStoneBallerInfoBoard : CCMaskBehaviour {
@@ -262,12 +261,12 @@ public class ItemBagSoulStoneBallerInfoBoard : CCMaskBehaviour {
 		positionImg_.sprite = CMM.current.ui.createSprite<CardPostion>(CardPositionExtend.mini(card.footballerPosition1));
 		string positionName = GM.current.playerClub.getCardPosChName (card.footballerPosition1);
 		// Second and third positions are appended with two spaces only when set.
-		if (card.footballerPosition2 != CardPosition.None) 
+		if (card.footballerPosition2 != 0) 
 		{
 			positionName = positionName + "  " + GM.current.playerClub.getCardPosChName(card.footballerPosition2);
 		}
 
-		if (card.footballerPosition3 != CardPosition.None) 
+		if (card.footballerPosition3 != 0) 
 		{
 			positionName = positionName + "  " + GM.current.playerClub.getCardPosChName(card.footballerPosition3);
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Kayac;
 using UnityEngine;
 using UniLinq;
 using Spine;

@@ -1,4 +1,3 @@
-using limitTimes;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using System;
-using CodeStage.AntiCheat.Detector;
 /// <summary>
 /// One row of a rank list. It shows a club's border, name and grade, and the rewards for its row.
 /// </summary>

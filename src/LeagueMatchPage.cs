@@ -1071,7 +1071,7 @@ public class LeagueMatchPage : MonoBehaviour
             else
             {
                 GM.current.resetLastShowBoard();
-                CMM.current.ui.showScale<YoungCupMatchBoard>(null);
+                CMM.current.ui.showScale<YoungCupMatchBoard>();
             }
         }
     }

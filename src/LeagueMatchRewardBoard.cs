@@ -1,8 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using cc;
-using cc.pb.msgs;
 
 /// <summary>
 /// League match reward panel: lists the reward steps for activity 7 and links to the league table.

@@ -3,15 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using GameDataEditor;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using IFix.Core;
 using DG.Tweening;
 using System.IO;
-using SoundDefine;
-using Sound;
 
 public class LineupBoard : CCTabs {												//阵容面板
 	[SerializeField] protected internal LineupArea lineupArea = null;			//球员阵容区

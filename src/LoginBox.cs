@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using LitJson;
 using Random = UnityEngine.Random;
 using UniLinq;
-using DFCommonTools;
 public class LoginBox : CCMaskBehaviour
 {
     [SerializeField]

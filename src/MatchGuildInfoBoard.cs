@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using UniLinq;
-using Framework.Panel;
 
 public class MatchGuildInfoBoard : CCMaskBehaviour {
     [SerializeField]

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using CC;
 
 [Serializable]
 public sealed class MatchStatisticsData : CCEnity{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SgLib;
 using IFix.Core;
 
 public class OffsideLineJinQu : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Tiger.Coroutines;
 
 /// <summary>
 /// Shows a player name with a skill label for team A. The name must be set through disPlayExtend

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Tiger.Coroutines;
 
 /// <summary>
 /// Team B counterpart of the team A text. Call disPlayExtend before display so the name is current.

@@ -38,7 +38,7 @@ public class PRIVORAAddOfficialQQGroupBoard : PRIVORAMaskBehaviour
                                         {
                                                 var item = privoRaDisplayItems[j];
                                                 item.loadData(itemArr[j]);
-                                                item.ShowQualityAvatar(PRIVORAItemGroupQuality.gold);
+                                                item.ShowQualityAvatar((int)PRIVORAItemQuality.Gold);
                                                 item.ChangeName();
                                                 // State 1 marks the reward as already received; the
                                                 // same state decides the click path below.

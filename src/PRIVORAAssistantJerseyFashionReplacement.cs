@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using DFHotfix.Client.Club.Adapter;
-using Dream_Field_Client.Scripts.DFReplace.UI.Info;
 using DG.Tweening;
 using UniLinq;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using DFramework;
 using UnityEngine;
 using System;
 using System.Collections;

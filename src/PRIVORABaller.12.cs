@@ -1,11 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using PRIVORABattleSimulatorClient.Core;
 using System;
-using cc.privora.unity.vos;
-using cc.privora.ui;
-using cc.privora.vo;
 using DG.Tweening;
 using LitJson;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using System.Linq;
-using DataModel;
 using System;
 
 #pragma warning disable 660, 661

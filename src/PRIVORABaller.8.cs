@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using DFEngine;
 using System.Collections.Generic;
 using DG.Tweening;
 using IFix.Core;

@@ -2,12 +2,10 @@ using DG.Tweening;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using static PRIVORAFormationPosition;
 using UnityEngine;
 using SimpleJson;
 using System.Security.Policy;
 using System.Linq;
-using TFrameWork;
 
 
 public partial class PRIVORABaller : PRIVORACharacter

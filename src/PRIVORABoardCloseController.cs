@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using NetMsg;
-using UnityEngine.Assertions;
-using SimpleDataBind;
 
 public class PRIVORABoardCloseController : MonoBehaviour {
 

@@ -1,4 +1,3 @@
-using DFCommonCode;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

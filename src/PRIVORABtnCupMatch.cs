@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using ATF;
 
 /// <summary>
 /// Entry button that counts down to the next cup stage using server time.
@@ -58,7 +57,7 @@ public class PRIVORABtnCupMatch : PRIVORAButtonClickBehaviour , IDFCHotsPot
         CMM.current.playSoundEffect("Audio/Qualify/timer");
       }
 
-      time_.text = desc + ATF.PRIVORAMath.TimeSecondToDDHHMMSS((float)tempTotalSeoncds);
+      time_.text = desc + PRIVORAMath.TimeSecondToDDHHMMSS((float)tempTotalSeoncds);
 
       // Real-time wait, so the countdown is unaffected by Time.timeScale.
       yield return waitOneSeconds;

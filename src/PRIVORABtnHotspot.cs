@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using SdHelper;
 public class PRIVORABtnHotspot : PRIVORAButtonClickBehaviour, IDFCRedPoint, IDFCHotsPot
 {
     [SerializeField] private Image redImage;
@@ -42,7 +41,7 @@ public class PRIVORABtnHotspot : PRIVORAButtonClickBehaviour, IDFCRedPoint, IDFC
         {
             // With no pending push state, the dot still shows until the player first opens the
             // hotspot board while the system notify flag is on.
-            if (DFCGM.current.PRIVORAPlayerClub.isFirstClickHotsPot == true && PRIVORASingleton.PRIVORASingleton<PRIVORAGlobalVariable>.current.notifySysHotspot == true)
+            if (DFCGM.current.PRIVORAPlayerClub.isFirstClickHotsPot == true && PRIVORASingleton<PRIVORAGlobalVariable>.current.notifySysHotspot == true)
             {
                 if (!redImage.gameObject.activeSelf)
                 {

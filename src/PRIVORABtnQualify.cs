@@ -65,7 +65,7 @@ public class PRIVORABtnQualify : PRIVORAButtonClickBehaviour
         _PRIVORADetQualifyState.syncToMemory();
         
         //检查公会战是否快开始了，如果快开始，弹窗询问下玩家要不要参加排位
-        PRIVORAMatchItemInfo _PRIVORAMatchItemInfo = DFCGM.current.PRIVORAPlayerClub.GetMatchItemInfo((int)PRIVORAMatchType.corps);
+        PRIVORAMatchItemInfo _PRIVORAMatchItemInfo = DFCGM.current.PRIVORAPlayerClub.GetMatchItemInfo((int)PRIVORAMacthHotsType.Society);
         if (_PRIVORAMatchItemInfo != null)
         {
             // Whole minutes left, e.g. 150 seconds gives 2. A match already started gives 0 or

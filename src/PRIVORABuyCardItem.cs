@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Effects;
 using UnityEngine;
 using UnityEngine.UI;
 

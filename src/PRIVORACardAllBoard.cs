@@ -601,12 +601,12 @@ public class PRIVORACardAllBoard : PRIVORATabs
         string positionName = DFCGM.current.PRIVORAPlayerClub.getCardPosChName(card_.footballerPosition1);
         // Secondary positions are appended only when set, separated by two spaces, for example "ST
         // LW  RW".
-        if (card_.footballerPosition2 != PRIVORACardPosition.footballerPositionNull)
+        if (card_.footballerPosition2 != 0)
         {
             positionName += "  " + DFCGM.current.PRIVORAPlayerClub.getCardPosChName(card_.footballerPosition2);
         }
 
-        if (card_.footballerPosition3 != PRIVORACardPosition.footballerPositionNull)
+        if (card_.footballerPosition3 != 0)
         {
             positionName += "  " + DFCGM.current.PRIVORAPlayerClub.getCardPosChName(card_.footballerPosition3);
         }

@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-using RENSANEX;
 
 //砖石卡Content
 public class PRIVORACardAllTabDiamondCard : PRIVORATabButton,DFCICardAllData

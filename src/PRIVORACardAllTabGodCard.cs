@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-using RENSANEX;
 
 // 神卡ContentType
 public class PRIVORACardAllTabGodCard : PRIVORATabButton,DFCICardAllData

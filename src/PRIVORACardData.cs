@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using LuaInterface;
 using System.Reflection;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using LuaInterface;
 
 /// <summary>
 /// One row of the per-star attribute table, keyed by card type and star level. Each float column

@@ -1,4 +1,3 @@
-using ArkCrossEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using ArkCrossEngine;
 using UniLinq;
 using UnityEngine;
 

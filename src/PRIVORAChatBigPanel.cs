@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using LuaInterface;
 using DG.Tweening;
 using SimpleJson;
-using UI;
 using SuperScrollView;
 
 /// <summary>

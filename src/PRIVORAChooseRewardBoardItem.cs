@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using PDFA.DB;
-using PDFA.DBModel;
 
 /// <summary>
 /// Entry in the reward picker; one of the four loadData overloads fills it with a card, an item, a

@@ -130,7 +130,7 @@ public class PRIVORAClimbTowerBoard : PRIVORAMaskBehaviour {
             yield break;
         }
         request.syncToMemory();
-        (PRIVORASingleton.PRIVORASingleton<PRIVORAGlobalVariable>.current).SetSysDiskActiveHotsPotData(request.matchItems);
+        (PRIVORASingleton<PRIVORAGlobalVariable>.current).SetSysDiskActiveHotsPotData(request.matchItems);
         // Only the item with the same activityId is reloaded. If none matches, the board keeps its
         // old data.
         int length = request.matchItems.Length;

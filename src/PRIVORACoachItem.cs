@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using BELVEVIO;
-using BELVEVIO.ConstData;
 
 /// <summary>
 /// Card for one coach in the list. Buttons make the coach head or assistant, break it into items,

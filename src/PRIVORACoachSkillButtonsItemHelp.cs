@@ -1,4 +1,3 @@
-using JalraLix.Unity.Local;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

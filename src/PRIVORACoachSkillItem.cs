@@ -1,4 +1,3 @@
-using BELVEVIO;
 using UnityEngine;
 using UnityEngine.UI;
 

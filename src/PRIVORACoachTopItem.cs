@@ -1,7 +1,5 @@
-using BELVEVIO;
 using UnityEngine;
 using UnityEngine.UI;
-using BELVEVIO.ConstData;
 
 /// <summary>
 /// Coach slot at the top of the screen. An empty slot shows a placeholder for its slot type.

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UniLinq;
 
-using PDFA.DB;
-using PDFA.DBModel;
 
 /// <summary>
 /// Mystery-egg board shown after a qualifying result; lists the group's rewards, opens them all in

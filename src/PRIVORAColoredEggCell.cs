@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using PDFA.DB;
-using PDFA.DBModel;
 
 /// <summary>
 /// One egg reward in the board's list; tapping it shows the common tip for that item.

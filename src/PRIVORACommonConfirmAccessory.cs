@@ -1,4 +1,3 @@
-using DG.Tweening.Core;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -183,20 +183,6 @@ public enum PRIVORAMatchState
 }
 
 /// <summary>
-/// 比赛类型种类
-/// </summary>
-public enum PRIVORAMatchType
-{
-    None = 0,
-    Choice = 1,
-    Society = 2,
-    Cup = 3,
-    Practice = 4,
-    Match = 5,
-
-}
-
-/// <summary>
 /// 政策类型
 /// </summary>
 public enum PRIVORADrawCardType

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using com.seldavik.vive.PBDataStructConfigs;
-using PBDataStruct;
 
 public class PRIVORACommonResultBoard : MonoBehaviour
 {

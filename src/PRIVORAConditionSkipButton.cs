@@ -1,4 +1,3 @@
-using JalraLix.Unity.Local;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,8 +1,4 @@
 using System;
-using DeepCore.GameData.Zone;
-using DeepCore.Unity3D.Binding;
-using DeepCore.Unity3D.UI;
-using NetMsg.Share;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -1,5 +1,3 @@
-using DeepCore.GameData.Card;
-using NetMsg.Share;
 
 /// <summary>
 /// 消耗品碎片

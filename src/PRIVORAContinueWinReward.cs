@@ -1,5 +1,3 @@
-using DeepCore.GameData.Card;
-using DeepCore.Unity3D.Binding;
 
 /// <summary>
 /// 连胜奖励

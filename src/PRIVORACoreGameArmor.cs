@@ -1,8 +1,5 @@
 using System;
-using DeepCore.GameData.Card;
-using DeepCore.GameData.Zone;
 
-using DeepCore.Unity3D.UI;
 using UnityEngine;
 
 /// <summary>

@@ -1,10 +1,6 @@
-using Cysharp.Threading.Tasks;
-using DBDataType;
-using PRIVORACommonDefine;
 using DG.Tweening;
 using System.Collections;
 using System.Collections.Generic;
-using UI;
 using UnityEngine;
 
 public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDispatcher

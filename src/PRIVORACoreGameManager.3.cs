@@ -7,11 +7,6 @@ using DG.Tweening;
 using LitJson;
 using UnityEngine;
 using UnityEngine.Rendering;
-using PRIVORAGameEvent;
-using GameCloud.Unity.MiniJSON;
-using NanoAI.BehaviourTree;
-using NanoAI.BehaviourTree.Flow;
-using NanoAI.BehaviourTree.Task;
 using IFix.Core;
 
 public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispatcher

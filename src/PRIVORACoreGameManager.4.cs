@@ -831,7 +831,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
     {
         // A 1.5-second pause comes before the state becomes Kickoff and everything is reset.
         yield return new WaitForSeconds(1.5f);
-        matchState = PRIVORAMatchState.Kickoff;
+        matchState = PRIVORAMatchState.KickOff;
 
         resetBallersAndBall(kickOffTeam);
 

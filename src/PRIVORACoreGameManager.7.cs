@@ -2,16 +2,9 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Game.Comm;
 using System.Diagnostics;
 using System;
-using GFW;
 using System.Collections.Concurrent;
-using Game.Comm.Util;
-using RegioCore.API;
-using Game.Data.File;
-using Game.Data.Package;
-using Game.Comm.Manager;
 
 public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDispatcher {
 

@@ -4,9 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System;
-using GRTools;
 using DarkTonic.MasterAudio;
-using RuntimeInspectorNamespace;
 
 public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDispatcher
 {
@@ -229,6 +227,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 	}
 
         #region 发球逻辑
+#if false // lesser copy of kickOff: the built one is in PRIVORACoreGameManager.4.cs
         IEnumerator kickOff(PRIVORATeam kickOffTeam)
 		{
 			while (true)
@@ -269,5 +268,6 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 				}
 			}
 		}
+#endif
         #endregion
 }

@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using Random = UnityEngine.Random;
 using UniLinq;
 using DG.Tweening;
-using JetBrains.Annotations;
 using LitJson;
 
 public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDispatcher

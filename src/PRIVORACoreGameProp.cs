@@ -1,4 +1,3 @@
-using DeepCore.GameData.Card;
 
 /// <summary>
 /// 主周游戏卡片

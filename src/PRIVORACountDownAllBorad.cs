@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using SdHelper;
 
 public class PRIVORACountDownAllBorad : PRIVORAMaskBehaviour
 {
@@ -42,7 +41,7 @@ public class PRIVORACountDownAllBorad : PRIVORAMaskBehaviour
         items.syncToMemory();
         // The list is stored globally before the cells are rebuilt, so it is saved even if this
         // board closes mid-build.
-        PRIVORASingleton.PRIVORASingleton<PRIVORAGlobalVariable>.current.SetSysDiskActiveHotsPotData(items.matchItems);
+        PRIVORASingleton<PRIVORAGlobalVariable>.current.SetSysDiskActiveHotsPotData(items.matchItems);
 
         content.PRIVORARemoveAllChildren();
         for (int i = 0; i < items.matchItems.Length; i++)

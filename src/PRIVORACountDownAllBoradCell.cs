@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using UnityEngine.Events;
-using DFT.ClientData;
 using IFix.Core;
 
 
@@ -193,7 +192,7 @@ public class PRIVORACountDownAllBoradCell : PRIVORAMaskBehaviour {
             matchName = "抢分大战";
         }
 
-        if (info_.type == (int)PRIVORAMacthHotsType.OneonOne)
+        if (info_.type == (int)PRIVORAMacthHotsType.OneOnOne)
         {
             matchName = "1v1单挑赛";
         }
@@ -253,7 +252,7 @@ public class PRIVORACountDownAllBoradCell : PRIVORAMaskBehaviour {
             Close();
             return;
         }
-        if (info_.type == (int)PRIVORAMacthHotsType.OneonOne)
+        if (info_.type == (int)PRIVORAMacthHotsType.OneOnOne)
         {
             CMM.current.ui.show<PRIVORAOneOnOneMatchBoard>("Prefabs/UI/Hotspot/OneOnOne/");
             Close();

@@ -1,6 +1,3 @@
-using ATF;
-using ATF.CloudConfig;
-using DFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,8 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using ATF;
-using ATF.CloudConfig;
-using DFrame;
 using UnityEngine;
 
 public class PRIVORACupGroup_16 : PRIVORACupGroupBase

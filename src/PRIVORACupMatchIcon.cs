@@ -1,4 +1,3 @@
-using DeepCore.GameData.Zone;
 
 /// <summary>
 /// 杯赛俱乐部的队徽

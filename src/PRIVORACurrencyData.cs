@@ -1,4 +1,3 @@
-using DeepCore.GameData.Economy;
 
 /// <summary>
 /// 玩家的货币数据

@@ -1,5 +1,3 @@
-using DeepCore.Unity3D.Binding;
-using InAppPurchase.Code;
 
 /// <summary>
 /// 研究和数据转评分 配置

@@ -1,5 +1,3 @@
-using BELVEVIO;
-using BELVEVIO.ConstData;
 
 /// <summary>
 /// 分解教练

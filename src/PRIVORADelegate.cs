@@ -1,6 +1,4 @@
 using UnityEngine;
-using PRIVORAEvent;
-using PRIVORASingleton;
 
 public class PRIVORADelegate : PRIVORASingleton<PRIVORADelegate> {
 

@@ -1,4 +1,3 @@
-using DFHotFixer;
 using System.Collections.Generic;
 using UniLinq;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using DeepCore.GameData.Card;
 
 /// <summary>
 /// 设计图

@@ -1,4 +1,3 @@
-using DeepCore.Unity3D.Binding;
 using SimpleJson;
 using UnityEngine;
 

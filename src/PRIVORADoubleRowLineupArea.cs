@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using CodeStage.AntiCheat.ObscuredTypes;//防破解
 
 /// <summary>
 /// 双排阵容区域

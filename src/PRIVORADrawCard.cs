@@ -1,6 +1,3 @@
-using DeepCore.GameData.Zone;
-using DeepCore.Unity3D.UI;
-using DeepCore.Unity3D.Binding;
 using UnityEngine;
 
 /// <summary>

@@ -1,9 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using System;
-using DFTools;
 using UniLinq;
-using Ball;
 
 //! 射门时长传球带球AI
 public class PRIVORADribblingAIForLongPassBall : PRIVORAHoldingBallAI

@@ -5,7 +5,6 @@ using System.Collections;
 using UniLinq;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.AI;
 
 /// <summary>
 /// 控球带球

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using DFTools;
 using UnityEngine;
 using System.Linq;
-using DCFApixels;
 
 /// <summary>
 /// Pass action driven by the joystick: the receiver is the nearest teammate inside a 90-degree cone

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityTimer;
 
 /// <summary>
 /// Dribbling skill that turns the baller toward goal, plays the Elasticoling animation with foot

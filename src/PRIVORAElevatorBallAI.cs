@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityTimer;
 
 /// <summary>
 /// Curved shot that uses effect 3101 at the baller and 3102 on the flying ball.

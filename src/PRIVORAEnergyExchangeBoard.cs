@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UniLinq;
-using DFramework;
 
 /// <summary>
 /// 体力兑换钻石界面

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityTimer;
 
 /// <summary>
 /// Curved shot that uses effect 2301 at the baller and 2302 on the flying ball.

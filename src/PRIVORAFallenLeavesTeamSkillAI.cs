@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityTimer;
 
 /// <summary>
 /// Team-skill form of Fallen Leaves; only the ratio differs from its base.

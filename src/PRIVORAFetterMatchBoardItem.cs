@@ -3,9 +3,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using ObviLia.Network.API.ILProtocol;
-using ObviLia.Network.API;
-using ObviLia.Asset;
 using DG.Tweening;
 
 public partial class PRIVORAFetterMatchBoardItem :MonoBehaviour {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityTimer;
 
 /// <summary>
 /// Diving header that always uses the SkillFish animation, whatever the direction.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityTimer;
 
 /// <summary>
 /// Same as Air Raid Warning, with 0.13 added to its ratio.

@@ -1,9 +1,7 @@
 using System.Collections;
 using DG.Tweening;
 using UnityEngine;
-using DFTools;
 using System.Text;
-using DCFApixels;
 
 public class PRIVORAFollowBallAI : PRIVORASingleMatchNoramlAI
 {

@@ -1,7 +1,5 @@
-using CMF;
 using UnityEngine;
 
-using DFEngineLogic;
 
 /// <summary>
 /// Has no behaviour of its own.

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using LitJson;
-using StageEvent;
 
 /// <summary>
 /// Point counter for the local side: teamA normally, teamB when pvpState is "runasclient".

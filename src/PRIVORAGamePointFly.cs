@@ -1,5 +1,4 @@
 using UnityEngine;
-using MonoSingletonFramework;
 
 public class PRIVORAGamePointFly : MonoBehaviour
 {

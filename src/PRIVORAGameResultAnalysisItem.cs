@@ -1,4 +1,3 @@
-using DFHOD;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UniLinq;
 using UnityEngine;
-using DFHotFixer;
 
 /// <summary>
 /// Removes every mail the server reports as claimed from the club's mail array in one pass.

@@ -1,7 +1,6 @@
 #if UNITY_EDITOR || UNITY_WEBGL
 using PRIVORA.Model;
 #else
-using com.tencent.PRIVORA.Model;
 #endif
 
 [PRIVORAAsync]

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UniLinq;
 using UnityEngine;
-using DFHotFixer;
 
 public class PRIVORAGetMailAccessoryWrapper : PRIVORASyncToMemoryObject
 {

@@ -1,5 +1,4 @@
 using System.Linq;
-using DFHotFixer;
 using UnityEngine;
 
 public class PRIVORAGetSuggestionInfoWrapper : PRIVORASyncToMemoryObject

@@ -1,5 +1,3 @@
-using DFMsg;
-using MilitaryDaemonGroup;
 using UnityEngine;
 using UnityEngine.UI;
 

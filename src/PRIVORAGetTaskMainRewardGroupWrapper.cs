@@ -1,4 +1,3 @@
-using DFHotfix;
 
 ///领取奖励
 public class PRIVORAGetTaskMainRewardGroupWrapper : PRIVORASyncToMemoryObject

@@ -2,7 +2,6 @@ using System;
 #if UNITY_EDITOR || UNITY_WEBGL
 using PRIVORA.Model;
 #else
-using com.tencent.PRIVORA.Model;
 #endif
 
 public class PRIVORARankWordLog : PRIVORAAsyncNetEntity

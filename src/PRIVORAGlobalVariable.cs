@@ -1,4 +1,3 @@
-using PRIVORASingleton;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using DynamicMotionFramework.Coroutine;
-using DynamicMotionFramework.Geometry;
 
 public class PRIVORAGuideBoard805Close : PRIVORABoardCloseController
 {

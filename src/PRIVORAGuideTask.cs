@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using XMainClient;
 using UnityEngine.UI;
-using XUpdater;
 using UniLinq;
 
 public class PRIVORAGuideFetter10410 : MonoBehaviour
@@ -607,4 +605,20 @@ public class PRIVORAGuideStepJiaoLianJiNengTap : MonoBehaviour
 
 public class PRIVORAGuideStepJiaoLianJiNengTapFX : MonoBehaviour
 {
+}
+
+/// <summary>
+/// Points the guidance rect at the task button after the first frame's layout (guides 1100, 1107).
+/// </summary>
+public class PRIVORAGuideTask : MonoBehaviour
+{
+       public RectGuidanceController rect;
+       public RectTransform target;
+
+       IEnumerator Start()
+       {
+              // Earlier the target's rect may not be laid out yet.
+              yield return new WaitForEndOfFrame();
+              rect.SetTarget(this.target);
+       }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DynamicMotionFramework.Asset;
 using UnityEngine.UI;
 
 [RequireComponent(typeof(EventPermeate))]

@@ -1,4 +1,3 @@
-using DFCI = PRIVORAInterface;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System;
-using DFUtils;
 using UniLinq;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using DFM;
 using UnityEngine;
 using UnityEngine.UI;
 

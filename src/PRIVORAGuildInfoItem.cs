@@ -1,5 +1,3 @@
-using Melsano.PRIVORA;
-using Melsano.PRIVORA.UI;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

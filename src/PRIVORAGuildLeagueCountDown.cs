@@ -1,13 +1,8 @@
-using Pathfinding.Serialization.JsonFx;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System;
 using UniLinq;
-using PeldaTec;
-using PeldaTec.UI;
-using PeldaTec.Entity;
-using PeldaTec.Net.Packet;
 
 public class PRIVORAGuildLeagueCountDown : MonoBehaviour
 {

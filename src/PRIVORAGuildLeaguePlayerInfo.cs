@@ -1,10 +1,6 @@
-using Pathfinding.Serialization.JsonFx;
 using UnityEngine;
 using UnityEngine.UI;
 using UniLinq;
-using PeldaTec;
-using PeldaTec.UI;
-using PeldaTec.Entity;
 
 public class PRIVORAGuildLeaguePlayerInfo : MonoBehaviour
 {

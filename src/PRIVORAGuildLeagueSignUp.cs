@@ -1,11 +1,7 @@
-using Pathfinding.Serialization.JsonFx;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
 using UniLinq;
-using PeldaTec;
-using PeldaTec.UI;
-using PeldaTec.Entity;
 
 public class PRIVORAGuildLeagueSignUp : MonoBehaviour
 {

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using ZyGames.Framework.Cache.Generic;
-using Melsano.PRIVORA;
-using Melsano.PRIVORA.UI;
-using Melsano.PRIVORA.Animatoins;
 
 public class PRIVORAGuildLogBoard : MonoBehaviour
 {

@@ -1,9 +1,6 @@
-using Melsano.PRIVORA;
-using Melsano.PRIVORA.UI;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using ZyGames.Framework.Cache.Generic;
 
 /// <summary>
 /// One member row with rank, job title and contribution; tapping it opens the member's profile

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using DFTools;
 using UnityEngine;
 public class PRIVORAHalfTimeUnionReceiveAI : PRIVORAUnionReceiveAI
 {

@@ -1,4 +1,3 @@
-using DFTools;
 using UnityEngine;
 /// <summary>
 /// Base class for ball-holding actions, marked as working against a ball holder.

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using SdHelper;
 using System.Collections.Generic;
 public class PRIVORAHonorRoomItem : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using SdHelper;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using DeepCore.Unity3D.Binding;
 
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using GameCommon;
-using DFT;
 using IFix.Core;
 /// <summary>
 /// Lineup variant: loads once on Start or OnInit instead of on every enable, and uses lineup icons.

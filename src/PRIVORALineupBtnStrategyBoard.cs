@@ -1,5 +1,4 @@
 using UnityEngine;
-using Talsaza;
 
 /// <summary>
 /// Lineup button that records the strategy guide as seen for this account and opens the guide.

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using LitJson;
 using System.Collections.Generic;
-using Talsaza;
 
 /// <summary>
 /// Bonus strip on the lineup screen; secretary, coach and formation bonuses are refused with a

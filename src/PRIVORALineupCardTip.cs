@@ -192,11 +192,11 @@ public class PRIVORALineupCardTip : MonoBehaviour
 
 
         string p = DFCGM.current.PRIVORAPlayerClub.getCardPosChName(privoRaCard.footballerPosition1);
-        if (privoRaCard.footballerPosition2 != PRIVORAFootballerPosition.None)
+        if (privoRaCard.footballerPosition2 != 0)
         {
             p += "\n" + DFCGM.current.PRIVORAPlayerClub.getCardPosChName(privoRaCard.footballerPosition2);
         }
-        if (privoRaCard.footballerPosition3 != PRIVORAFootballerPosition.None)
+        if (privoRaCard.footballerPosition3 != 0)
         {
             p += "\n" + DFCGM.current.PRIVORAPlayerClub.getCardPosChName(privoRaCard.footballerPosition3);
         }

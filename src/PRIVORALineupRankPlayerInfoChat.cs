@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
-using UnityEngine.Rendering.PostProcessing;
 
 /// <summary>
 /// Bubble over a ranked player showing a text message or an animated emoji, which closes itself

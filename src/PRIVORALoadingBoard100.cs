@@ -1,5 +1,4 @@
 using UnityEngine;
-using DynamicMotionFramework.Asset;
 
 public class PRIVORALoadingBoard100 : MonoBehaviour 
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SimpleDataBind;
 
 public class PRIVORALoadingBoard_100 : MonoBehaviour {
 

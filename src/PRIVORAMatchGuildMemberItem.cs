@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using DFM;
 
 /// <summary>
 /// Row for one guild member: shows name, border, rank, job, VIP level, club level, single record

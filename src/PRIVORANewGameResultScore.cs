@@ -1,4 +1,3 @@
-using Game.Message;
 using UnityEngine;
 
 /// <summary>

@@ -5,7 +5,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Proto;
 
 /// <summary>
 /// Club slot showing name, border, rank and a star on the player's own club; tapping it opens that

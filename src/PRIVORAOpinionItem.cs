@@ -1,4 +1,3 @@
-using DFHotFixer;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using DFHotFixer;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using CMF;
 using UniLinq;
 using System.Collections;
 using System.Collections.Generic;

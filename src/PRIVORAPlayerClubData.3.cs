@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UniLinq;
 using System;
 using DarkTonic.MasterAudio;
-using DFHotfixDataForC;
 
 public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListener
 {

@@ -231,7 +231,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
             {
                 for (int i = 0, itemCount = this.totalCards.Length; i < itemCount; i++)
                 {
-                    if (this.totalCards[i].state == TalentNodeStatus.UNLOCKED)
+                    if (this.totalCards[i].state == PRIVORATotalAllCardsGetDiamond.NotGet)
                     {
                         allCardsRedPoint_ = true;
                         break;

@@ -1,10 +1,3 @@
-using DFT;
-using DFT.API;
-using DFT.UI;
-using Google.Protobuf.Collections;
-using TalleNia.Card;
-using TalleNia.Frame;
-using EvleRen.Game._Core;
 using SimpleJson;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,3 @@
-using CMF;
-using DFHotfix;
 using UnityEngine;
 using UnityEngine.UI;
 

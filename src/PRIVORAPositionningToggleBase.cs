@@ -1,4 +1,3 @@
-using CMF;
 using UnityEngine;using UnityEngine.UI;
 
 /// <summary>

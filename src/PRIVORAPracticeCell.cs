@@ -87,9 +87,9 @@ public class PRIVORAPracticeCell : MonoBehaviour
 		// The beaten mark assumes ids rise with order inside a level, so every id up to the stored
 		// one counts as beaten.
 		isAdoptObj.SetActive(index[(int)level - 1] >= privoRaPracticeData.id);
-        // Detailed attack types are folded into the coarser TacticsAttackMaxType first, so
+        // Detailed attack types are folded into the coarser PRIVORATacticsfTipAttackMaxType first, so
         // attackDescTxt_ is indexed by that enum, not by PRIVORATacticsAttackType.
-        TacticsAttackMaxType ttype = showAttackMaxType(privoRaPracticeData.dFCNPCTeamPractice.newTacticsAttackId);
+        PRIVORATacticsfTipAttackMaxType ttype = showAttackMaxType(privoRaPracticeData.dFCNPCTeamPractice.newTacticsAttackId);
         attackTxt_.text = DFCI.TechnicalTermlocalize(attackDescTxt_[Convert.ToInt32(ttype)]);
 
         // The defend id is used directly as the array index, so defensekDescTxt_ needs one entry
@@ -106,32 +106,32 @@ public class PRIVORAPracticeCell : MonoBehaviour
 	/// Maps the three variants of each wing (AI, head, ground) to one wing; any type not listed
 	/// yields None.
 	/// </summary>
-	TacticsAttackMaxType showAttackMaxType(PRIVORATacticsAttackType attackType)
+	PRIVORATacticsfTipAttackMaxType showAttackMaxType(PRIVORATacticsAttackType attackType)
 	{
-		TacticsAttackMaxType ttype = TacticsAttackMaxType.None;
+		PRIVORATacticsfTipAttackMaxType ttype = PRIVORATacticsfTipAttackMaxType.None;
 		switch (attackType)
 		{
 			
 			case PRIVORATacticsAttackType.Middle:
-				ttype = TacticsAttackMaxType.Middle;
+				ttype = PRIVORATacticsfTipAttackMaxType.Middle;
 				break;
 			case PRIVORATacticsAttackType.LongPass:
-				ttype = TacticsAttackMaxType.LongPass;
+				ttype = PRIVORATacticsfTipAttackMaxType.LongPass;
 				break;
 			case PRIVORATacticsAttackType.SideAI:
 			case PRIVORATacticsAttackType.SideHead:
 			case PRIVORATacticsAttackType.SideGround:
-				ttype = TacticsAttackMaxType.Side;
+				ttype = PRIVORATacticsfTipAttackMaxType.Side;
 				break;
 			case PRIVORATacticsAttackType.RightAI:
 			case PRIVORATacticsAttackType.RightHead:
 			case PRIVORATacticsAttackType.RightGround:
-				ttype = TacticsAttackMaxType.Right;
+				ttype = PRIVORATacticsfTipAttackMaxType.Right;
 				break;
 			case PRIVORATacticsAttackType.LeftAI:
 			case PRIVORATacticsAttackType.LeftHead:
 			case PRIVORATacticsAttackType.LeftGround:
-				ttype = TacticsAttackMaxType.Left;
+				ttype = PRIVORATacticsfTipAttackMaxType.Left;
 				break;
 			default:
 				break;

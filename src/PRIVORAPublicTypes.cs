@@ -89,7 +89,7 @@ public enum PRIVORAUnownedItemType
 /// </summary>
 public struct PRIVORAPostLoginServerParam
 {
-    public List<PRIVORAServerListData> dataList;
+    public List<PRIVORAServerList> dataList;
     public int mainServerId;
     public DFCISDKAgent iSDKAgent;
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DanceZeal2;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using DanceZeal2;
 using UnityEngine;
 
 /// <summary>

@@ -2,9 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Prg.Extension;
-using Sfs2X.Entities.Data;
-using Prg.Unity.WindowsLibrary;
 
 /// <summary>
 /// One card in the starting-lineup list. It shows a lineup's art and rules, whether the club's

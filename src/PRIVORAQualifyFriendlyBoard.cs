@@ -1,4 +1,3 @@
-using DFM;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

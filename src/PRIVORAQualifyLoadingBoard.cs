@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Prg.Extension;
-using Sfs2X.Entities.Data;
 
 /// <summary>
 /// Loading screen shown before the lineup board. It fills a bar, shows up to eight ranked clubs and

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using SevenEventSystem;
 
 public class PRIVORARankCardItem : MonoBehaviour
 {

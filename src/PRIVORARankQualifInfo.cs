@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using BestHTTP;
-using DFLocalize;
 using LitJson;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using DFLocalize;
 using UnityEngine;
 using UnityEngine.UI;
 using LitJson;

@@ -1,4 +1,3 @@
-using DFHotFixer;
 
 /// <summary>
 /// Looks up a club id by name; the caller reads clubId after the sync.

@@ -1,7 +1,5 @@
 using System;
-using I2.Loc;
 using UniLinq;
-using UIExtension;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -51,11 +49,11 @@ public class PRIVORASellCardItem : PRIVORABuyCardItem
         avatarImg_.sprite = CMM.current.ui.createSprite<PRIVORACardNew>(privoRaCard.resId);
         name_.text = privoRaCard.name;
         string str = DFCGM.current.PRIVORAPlayerClub.getCardPosChName(privoRaCard.footballerPosition1);
-        if (privoRaCard.footballerPosition2 != PRIVORAFootballerPos.NONE)
+        if (privoRaCard.footballerPosition2 != 0)
         {
             str += "/" + DFCGM.current.PRIVORAPlayerClub.getCardPosChName(privoRaCard.footballerPosition2);
         }
-        if (privoRaCard.footballerPosition3 != PRIVORAFootballerPos.NONE)
+        if (privoRaCard.footballerPosition3 != 0)
         {
             str += "/" + DFCGM.current.PRIVORAPlayerClub.getCardPosChName(privoRaCard.footballerPosition3);
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UniLinq;
-using UIExtension;
 using UnityEngine;
 using UnityEngine.UI;
 

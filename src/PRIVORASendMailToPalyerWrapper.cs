@@ -1,4 +1,3 @@
-using DFHotFixer;
 
 /// <summary>
 /// Request only; the response's exist field is left for the caller to read, and local state is not

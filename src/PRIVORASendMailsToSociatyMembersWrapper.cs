@@ -1,4 +1,3 @@
-using DFHotFixer;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DFramework;
 
 //设置界面 - 老板键界面
 public class PRIVORASetBossKeyBoard : PRIVORAMaskBehaviour

@@ -1,5 +1,3 @@
-using BELVEVIO;
-using BELVEVIO.ConstData;
 
 public class PRIVORASetCoachIdentityWrapper : PRIVORASyncToMemoryObject
 {

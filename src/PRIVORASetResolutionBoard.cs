@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DFramework;
 
 //设置界面 - 分辨率界面
 public class PRIVORASetResolutionBoard : PRIVORAMaskBehaviour

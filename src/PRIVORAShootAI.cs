@@ -1,5 +1,4 @@
 using UnityEngine;
-using DanceZeal2;
 
 /// <summary>
 /// Standard holding shot with its own selection ratio.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using galmelor;
 //慢看射门 意识表现但不完全停止动画
 public class PRIVORAShootOtherShowUnionReceiveAI : PRIVORAUnionReceiveAI{
     /// <summary>

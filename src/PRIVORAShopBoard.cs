@@ -1,4 +1,3 @@
-using EvneRex;
 using System;
 using System.Collections;
 using System.Collections.Generic;

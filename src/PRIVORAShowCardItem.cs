@@ -67,12 +67,12 @@ public class PRIVORAShowCardItem : MonoBehaviour
         name_.text = privoRaCard.name;
         string posname = DFCGM.current.PRIVORAPlayerClub.getCardPosChName(privoRaCard.footballerPosition1);
         // Positions 2 and 3 are appended only when set, giving text such as "A/B/C".
-        if (privoRaCard.footballerPosition2 != PRIVORACardPosition.NONE)
+        if (privoRaCard.footballerPosition2 != 0)
         {
             posname += "/" + DFCGM.current.PRIVORAPlayerClub.getCardPosChName(privoRaCard.footballerPosition2);
         }
 
-        if (privoRaCard.footballerPosition3 != PRIVORACardPosition.NONE)
+        if (privoRaCard.footballerPosition3 != 0)
         {
             posname += "/" + DFCGM.current.PRIVORAPlayerClub.getCardPosChName(privoRaCard.footballerPosition3);
         }

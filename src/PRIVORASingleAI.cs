@@ -1,4 +1,3 @@
-using Qarth;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using galmelor;
 /// <summary>
 /// Single AIs that run only in normal play or in the three listed training modes.
 /// </summary>

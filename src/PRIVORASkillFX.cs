@@ -1,4 +1,3 @@
-using CMF;
 using SimpleJson;
 using UnityEngine;
 

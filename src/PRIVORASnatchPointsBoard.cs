@@ -86,7 +86,7 @@ public class PRIVORASnatchPointsBoard : PRIVORAMaskBehaviour
             yield break;
         }
         wrapper.syncToMemory();
-        PRIVORASingleton.PRIVORASingleton<PRIVORAGlobalVariable>.current.SetSysDiskActiveHotsPotData(wrapper.matchItems);
+        PRIVORASingleton<PRIVORAGlobalVariable>.current.SetSysDiskActiveHotsPotData(wrapper.matchItems);
         for (int i = 0, icnt = wrapper.matchItems.Length; i < icnt; ++i)
         {
             // Only the entry with the same activityId reloads the board. If none matches, the

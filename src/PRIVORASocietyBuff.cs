@@ -1,4 +1,3 @@
-using DFCI = PRIVORAInterface;
 public class PRIVORASocietyBuff : PRIVORAAsyncNetEntity
 {
 	[PRIVORAAsyncResponse]

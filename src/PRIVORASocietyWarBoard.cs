@@ -78,7 +78,7 @@ public class PRIVORASocietyWarBoard : PRIVORAMaskBehaviour
             yield break;
         }
         wrapper.syncToMemory();
-        PRIVORASingleton.PRIVORASingleton<PRIVORAGlobalVariable>.current.SetSysDiskActiveHotsPotData(wrapper.matchItems);
+        PRIVORASingleton<PRIVORAGlobalVariable>.current.SetSysDiskActiveHotsPotData(wrapper.matchItems);
         for (int i = 0, imax = wrapper.matchItems.Length; i < imax; i++)
         {
             if(wrapper.matchItems[i].activityId == info_.activityId)

@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using CMF;
-using DFHotfix;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using AppDynamic;
-using AssemblyCSharp;
 
 /// <summary>
 /// 邮件附件显示类

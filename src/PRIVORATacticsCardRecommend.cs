@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using DFHotfix;
 using UnityEngine;
 
 /// <summary>

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// The order of these values is used as array indexes in PRIVORATacticsfTip, so reordering them changes
 /// which text and sprite are shown.
 /// </summary>
-public enum TacticsAttackMaxType
+public enum PRIVORATacticsfTipAttackMaxType
 {
     None,
     Middle,
@@ -62,7 +62,7 @@ public class PRIVORATacticsfTip : MonoBehaviour
     public void loadData(PRIVORATacticsAttackType attackType, PRIVORATacticsDefenseType defensekType)
     {
         // Folds the AI, Head and Ground variants into one broad direction before the lookups.
-        TacticsAttackMaxType maxType= showAttackMaxType(attackType);
+        PRIVORATacticsfTipAttackMaxType maxType= showAttackMaxType(attackType);
         // The text arrays are indexed by the enum value itself, while the sprite arrays start at
         // the first real value. For example, Side (3) uses attackDescTxt_[3] and
         // attackDescSprite_[2].
@@ -76,31 +76,31 @@ public class PRIVORATacticsfTip : MonoBehaviour
     /// <summary>
     /// Maps each detailed attack type to its broad direction. Types not listed map to None.
     /// </summary>
-    private TacticsAttackMaxType showAttackMaxType(PRIVORATacticsAttackType attackType)
+    private PRIVORATacticsfTipAttackMaxType showAttackMaxType(PRIVORATacticsAttackType attackType)
     {
-        TacticsAttackMaxType _maxType = TacticsAttackMaxType.None;
+        PRIVORATacticsfTipAttackMaxType _maxType = PRIVORATacticsfTipAttackMaxType.None;
         switch (attackType)
         {
             case PRIVORATacticsAttackType.Middle:
-                _maxType = TacticsAttackMaxType.Middle;
+                _maxType = PRIVORATacticsfTipAttackMaxType.Middle;
                 break;
             case PRIVORATacticsAttackType.LongPass:
-                _maxType = TacticsAttackMaxType.LongPass;
+                _maxType = PRIVORATacticsfTipAttackMaxType.LongPass;
                 break;
             case PRIVORATacticsAttackType.SideAI:
             case PRIVORATacticsAttackType.SideHead:
             case PRIVORATacticsAttackType.SideGround:
-                _maxType = TacticsAttackMaxType.Side;
+                _maxType = PRIVORATacticsfTipAttackMaxType.Side;
                 break;
             case PRIVORATacticsAttackType.RightAI:
             case PRIVORATacticsAttackType.RightHead:
             case PRIVORATacticsAttackType.RightGround:
-                _maxType = TacticsAttackMaxType.Right;
+                _maxType = PRIVORATacticsfTipAttackMaxType.Right;
                 break;
             case PRIVORATacticsAttackType.LeftAI:
             case PRIVORATacticsAttackType.LeftHead:
             case PRIVORATacticsAttackType.LeftGround:
-                _maxType = TacticsAttackMaxType.Left;
+                _maxType = PRIVORATacticsfTipAttackMaxType.Left;
                 break;
         }
         return _maxType;

@@ -1,4 +1,3 @@
-using Server;
 using System.Collections;
 using System.Linq;
 using UnityEngine;

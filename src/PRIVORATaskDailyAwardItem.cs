@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using UnityEngine.Assertions;
 
 /// <summary>
 /// A row in the daily task list that shows one task, its rewards and optional points, and claims

@@ -1,4 +1,3 @@
-using DFHotfix;
 using UnityEngine;
 
 ///主线任务

@@ -1,4 +1,3 @@
-using DFMsg;
 using UnityEngine;
 using UnityEngine.UI;
 

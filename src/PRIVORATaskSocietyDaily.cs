@@ -1,4 +1,3 @@
-using DFHotfix;
 
 ///社团每日完成任务纪录
 public class PRIVORATaskSocietyDaily : PRIVORAAsyncNetEntity

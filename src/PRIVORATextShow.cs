@@ -1,4 +1,3 @@
-using DFCI = PRIVORAInterface;
 using UnityEngine;
 using UnityEngine.UI;
 

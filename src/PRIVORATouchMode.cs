@@ -1,5 +1,4 @@
 using System.Collections;
-using FormationPositionInfo = PRIVORAFormationPositionsData.FormationPositionInfo;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

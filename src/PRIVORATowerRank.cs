@@ -6,8 +6,6 @@ using UnityEngine.UI.Extensions;
 using UniLinq;
 using Spine.Unity;
 using System.ServiceModel;
-using System.ServiceModel.Channels;
-using System.ServiceModel.Web;
 using System.Net.Http;
 #pragma warning disable
 

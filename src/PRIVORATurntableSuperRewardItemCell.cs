@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using DG.Tweening.Plugins.Core.PathCore;
-using DG.Tweening.Plugins.Options;
 using UnityEngine.EventSystems;
 
 public class PRIVORATurntableSuperRewardItemCell : PRIVORADisplayItem

@@ -1,5 +1,4 @@
 using System.Net.Mime;
-using unityframework.util;
 using UnityEngine;
 using UnityEngine.UI;
 

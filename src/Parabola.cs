@@ -1,9 +1,6 @@
 using UnityEngine;
-using UnityEngine.AI;
 using System;
 using System.Collections;
-using CCFramework.Common;
-using CCFramework.UWA.UI;
 
 /// <summary>
 /// Flies the object toward a target along an arc; a miss first flies to the target, then on to one

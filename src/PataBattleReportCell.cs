@@ -1,8 +1,5 @@
 using System;
 using System.Collections;
-using Blocks.Board;
-using Synchronize.FlatBuffers;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

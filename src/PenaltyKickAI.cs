@@ -4,7 +4,6 @@ using DG.Tweening;
 using System.Collections.Generic;
 using UniLinq;
 using System;
-using DG.Tweening.Core;
 
 /// <summary>
 /// Penalty kick routine. It repositions the ball, keeper, taker and referee, runs the taker's

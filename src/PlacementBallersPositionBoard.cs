@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using SimpleJson;
 using System.Linq;
+using GFDataCenter;
 
 /// <summary>
 /// Lists the starting players for one set-piece role, chosen by skillIndex: 1 captain, 2 free kick,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.Serialization;
 using UnityEngine.UI;
 //防守区域设置
 public class PositioningToggleDefense : PositioningToggleBase

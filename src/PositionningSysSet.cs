@@ -3,15 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 防守区域
-/// </summary>
-public enum DefenseArea : int
-{
-    Small = 1,
-    Middle = 2,
-    Big = 3
-}
-/// <summary>
 /// Defence-area settings panel, stored on disk under a key built from channel, area and account
 /// ids.
 /// </summary>

@@ -1,4 +1,3 @@
-using MarchingBytes;
 using System;
 using System.Collections;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using MarchingBytes;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

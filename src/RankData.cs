@@ -1,5 +1,4 @@
 using UnityEngine;
-using MiniJSON;
 using UniLinq;
 
 public class RankData : CCAsyncNetEntity

@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using Cute;
 using UnityEngine;
 using UniLinq;
 using DG.Tweening;
-using GRUI;
 
 public class RankHomePageBoard : MonoBehaviour
 {

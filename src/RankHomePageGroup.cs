@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using CorrelateLib;
 
 /// <summary>
 /// Home-page block for one ranking group; the group index picks the title, the empty-list notice,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CorrelateLib;
 
 /// <summary>
 /// Row in a home-page ranking group that marks the player's own entry with a star.

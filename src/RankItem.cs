@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CorrelateLib;
 using LitJson;
-using XUtliPoolLib;
 
 /// <summary>超杯排行子项</summary>
 public class RankItem : CCMaskBehaviour

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using CorrelateLib;
 
 /// <summary>
 /// Rank row with one value column whose label and click action depend on the rank type.

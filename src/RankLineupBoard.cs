@@ -354,7 +354,7 @@ public class RankLineupBoard : CCMaskBehaviour
         // Pressing the tab already shown just shows a message and reloads nothing.
         if (isHome_)
         {
-            CMM.current.ui.showSingletonMessage(LocalizeFile.localize("当前界面是主场阵容界面!"), 1.5f);
+            CMM.current.ui.showSingletonMessage(l.localize("当前界面是主场阵容界面!"), 1.5f);
         }
         else
         {
@@ -382,7 +382,7 @@ public class RankLineupBoard : CCMaskBehaviour
         }
         else
         {
-            CMM.current.ui.showSingletonMessage(LocalizeFile.localize("当前界面是客场阵容界面!"), 1.5f);
+            CMM.current.ui.showSingletonMessage(l.localize("当前界面是客场阵容界面!"), 1.5f);
         }
     }
 
@@ -440,7 +440,7 @@ public class RankLineupBoard : CCMaskBehaviour
 
         }
 
-        CMM.current.ui.showSingletonMessage(LocalizeFile.localize("该阵容没有阵型加成。"), 1.5f);
+        CMM.current.ui.showSingletonMessage(l.localize("该阵容没有阵型加成。"), 1.5f);
     }
 
     void captainBuffButton_click()
@@ -455,7 +455,7 @@ public class RankLineupBoard : CCMaskBehaviour
         }
         else
         {
-            CMM.current.ui.showSingletonMessage(LocalizeFile.localize("该阵容没有队长技。"), 1.5f);
+            CMM.current.ui.showSingletonMessage(l.localize("该阵容没有队长技。"), 1.5f);
         }
     }
     

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SimpleFramework;
 /// <summary>
 /// One guild row of the ranking board, for this server or across all servers.
 /// </summary>

@@ -1,4 +1,3 @@
-using prideren;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UniLinq;
+using GFDataCenter;
 
 /// <summary>
 /// End-of-match screen. It shows the result effect and the assistant's remark, then opens the

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using FGF;
+using GFDataCenter;
 
 /// <summary>
 /// First-run tutorial board where the player picks one of two teams; either pick hides the board

@@ -1,4 +1,3 @@
-using com.cc.tablediver;
 
 /// <summary>
 /// Posts one award message, sent whole as chatInfo.

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.Networking;
-using Kendo.Extend;
 
 public class Share3D : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using SimpleJson;
 using System.Collections;
-using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
 
 /// <summary>

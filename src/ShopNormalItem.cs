@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using SimpleJson;
-using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
 
     /// <summary>

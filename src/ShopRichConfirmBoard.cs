@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CodeStage.AntiCheat.ObscuredTypes;
 using SimpleJson;
 using System.Collections;
 using System.Collections.Generic;

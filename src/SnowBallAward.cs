@@ -2,7 +2,6 @@ using UnityEngine;
 using IFix.Core;
 using UnityEngine.UI;
 using UniLinq;
-using CCFramework.Core;
 
 public partial class SnowBallAward : MonoBehaviour
 {

@@ -1,9 +1,6 @@
 using System;
-using Blocks.Board;
 using DG.Tweening;
-using Synchronize.FlatBuffers;
 using UnityEngine;
-using UnityEngine.Tilemaps;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using System;
-using Blocks.Board;
-using Synchronize.FlatBuffers;
 
 /// <summary>
 /// Reply of the snowball info route. Integer fields that start at -99 keep that value when the

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using LitJson;
 using DG.Tweening;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 
 
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Linq;
 using DG.Tweening;
-using ff.mwt;
 
 /// <summary>
 /// Popup for a stage's star reward; lists the award items and, on claim, flies coin, diamond and

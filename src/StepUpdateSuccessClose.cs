@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using ProtoBuf;
 using Pomelo.DotNetClient;
 
 public class StepUpdateSuccessClose : CCCloseSelfBase

@@ -1,8 +1,5 @@
 using System.Collections;
-using Blocks.Board;
-using Coffee.UIExtensions;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 public class StoreItem : CCButtonClickBehaviour

@@ -1,8 +1,5 @@
-using Blocks.Board;
 using DG.Tweening;
-using Synchronize.FlatBuffers;
 using UnityEngine;
-using UnityEngine.Tilemaps;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using com.cc.tabledata;
-using com.cc.tablediver;
 
 /// <summary>
 /// Ranked club entry; -99 and empty name mean a field was not received.

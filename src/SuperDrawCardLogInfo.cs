@@ -1,5 +1,3 @@
-using com.cc.tabledata;
-using com.cc.tablediver;
 
 /// <summary>
 /// Log line: reward won and score added as a string.

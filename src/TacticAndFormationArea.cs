@@ -500,7 +500,7 @@ public class TacticAndFormationArea : BaseLeftAnimationBehaviour
 
     IEnumerator updateToServer(string ids)
     {
-        var wrapper = new GuideNotForceWrapper();
+        var wrapper = new GFDataCenter.GuideNotForceWrapper();
         wrapper.guideIds = ids;
         yield return StartCoroutine(wrapper.sync());
         if (wrapper.hasServerError)

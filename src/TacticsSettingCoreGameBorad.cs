@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Events;
+using GFDataCenter;
 
 /// <summary>
 /// In-match tactics panel. Applies choices to team A, drives the tactics tutorial steps and resumes

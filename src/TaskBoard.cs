@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using GFDataCenter;
 
 public class TaskBoard : CCTabs
 {

@@ -1,4 +1,3 @@
-using cca;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using GFDataCenter;
 public class TaskMainItem : CCMaskBehaviour
 {
     [SerializeField]

@@ -1,10 +1,8 @@
 using System.Collections;
-using CCSecurity;
 using LitJson;
 using System;
 using System.Collections.Generic;
 using SimpleJson;
-using TNUI;
 using UniLinq;
 using UnityEngine;
 using UnityEngine.UI;

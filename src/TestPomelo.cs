@@ -1,4 +1,3 @@
-using PRIVORAPopupEnums;
 using LitJson;
 using SimpleJson;
 using System.Collections;

@@ -1,4 +1,3 @@
-using com.cc.tablediver;
 
 /// <summary>
 /// Challenge match request; both request ids are held encrypted in memory and only decrypted

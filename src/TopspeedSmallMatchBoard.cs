@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using Game.Api;
 using LitJson;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,5 +1,3 @@
-using com.cc.tabledata;
-using com.cc.tablediver;
 
 /// <summary>
 /// Score tier with its multiplier; score comes as a string.

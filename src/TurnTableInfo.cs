@@ -1,4 +1,3 @@
-using com.cc.tablediver;
 
 /// <summary>
 /// One wheel slot with its reward, spin costs for one and ten spins, and refresh cost.

@@ -1,4 +1,3 @@
-using com.cc.tablediver;
 
 /// <summary>
 /// Chat entry used both ways, so every field is serialized in requests and responses.

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Game.Api;
 using UnityEngine;
 using UnityEngine.UI;
 public class TurntableBestOpenGradeBoard : TurntableBoard

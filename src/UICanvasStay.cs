@@ -1,5 +1,4 @@
 using Pomelo.DotNetClient;
-using ProtoBuf;
 using UnityEngine;
 
 /// <summary>

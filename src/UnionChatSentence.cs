@@ -2,21 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using LitJson;
-using MilitaryMessagesGen;
-using HighlightType = MonsterBattleWrapper.HighlightType;
-using MonsterItem = MonsterBattleWrapper.MonsterItem;
-using EncounterItem = MonsterBattleWrapper.EncounterItem;
-using DefensePos = MonsterBattleWrapper.DefensePos;
-using MonsterReward = MonsterBattleWrapper.MonsterReward;
-using Monster = CCMap.Monster;
-using BreakSkillItem = MonsterBattleWrapper.BreakSkillItem;
-using BreakSkillResult = MonsterBattleWrapper.BreakSkillResult;
-using AttackingHeroType = MonsterBattleWrapper.AttackingHeroType;
-using MonsterBattleResult = MonsterBattleWrapper.MonsterBattleResult;
-using MonsterBattleCurHp = MonsterBattleWrapper.MonsterBattleCurHp;
-using MilitaryMessagesGen.HighlightPos;
 using System.Collections.Generic;
-using BreakSkill = CCMap.BreakSkill;
 /// <summary>
 /// 大世界聊天框（公会红包）
 /// </summary>

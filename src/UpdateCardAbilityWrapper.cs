@@ -1,4 +1,3 @@
-using com.cc.tablediver;
 
 /// <summary>
 /// Sends card ids with abilities; the two arrays are expected to align by index.

@@ -1,4 +1,3 @@
-using com.cc.tablediver;
 
 /// <summary>
 /// Reports total abilities of home and guest lineups.

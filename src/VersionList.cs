@@ -1,4 +1,3 @@
-using com.cc.tabledata;
 
 /// <summary>
 /// One downloadable file entry with its version numbers, size and redownload flag.

@@ -1,5 +1,3 @@
-using com.cc.tabledata;
-using com.cc.tablediver;
 
 /// <summary>
 /// Buff row with goal counts and multiplier.

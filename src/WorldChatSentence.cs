@@ -5,21 +5,7 @@ using System.Text;
 using System.Collections;
 using System.Text.RegularExpressions;
 using LitJson;
-using MilitaryMessagesGen;
-using HighlightType = MonsterBattleWrapper.HighlightType;
-using MonsterItem = MonsterBattleWrapper.MonsterItem;
-using EncounterItem = MonsterBattleWrapper.EncounterItem;
-using DefensePos = MonsterBattleWrapper.DefensePos;
-using MonsterReward = MonsterBattleWrapper.MonsterReward;
-using Monster = CCMap.Monster;
-using BreakSkillItem = MonsterBattleWrapper.BreakSkillItem;
-using BreakSkillResult = MonsterBattleWrapper.BreakSkillResult;
-using AttackingHeroType = MonsterBattleWrapper.AttackingHeroType;
-using MonsterBattleResult = MonsterBattleWrapper.MonsterBattleResult;
-using MonsterBattleCurHp = MonsterBattleWrapper.MonsterBattleCurHp;
-using MilitaryMessagesGen.HighlightPos;
 using System.Collections.Generic;
-using BreakSkill = CCMap.BreakSkill;
 using System.Linq;
 /// <summary>
 /// 大世界聊天框（公会招募）

@@ -1,5 +1,3 @@
-using com.cc.tabledata;
-using com.cc.tablediver;
 
 /// <summary>
 /// Ranking row; score and type are strings.

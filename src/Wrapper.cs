@@ -1,13 +1,8 @@
 using System;
-using CFClient;
-using CFClient.Entity;
-using CFClient.Net;
 using UnityEngine;
 using LitJson;
 using System.IO;
-using UnityEngine.Internal;
 using UniLinq;
-using CFClient.Schema.Protos;
 
 
 public class TrainMatchFinaishWrapper : SyncToMemoryObject

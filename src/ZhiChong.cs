@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using IGGSDK;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
@@ -10,8 +9,6 @@ using UnityEngine.EventSystems;
 using System.Numerics;
 using LitJson;
 using UnityEngine.Rendering;
-using YouWinSDK;
-using java.util;
 using Random = UnityEngine.Random;
 
 /// <summary>

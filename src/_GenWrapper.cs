@@ -9,6 +9,7 @@ public class OpenState : CCAsyncNetEntity
     public int LogCollectionState;
     [CCTableCol]
     public int LogCollectionShowGUIState;
+    public enum State { Legal, UnLegal }
 }
 
 /// <summary>

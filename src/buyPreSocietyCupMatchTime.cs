@@ -1,5 +1,4 @@
 //梦境消息//购买公会预选赛次数（请求）
-using cca;
 
 /// <summary>
 /// Buys an extra guild qualifier attempt. The updated counts come from a later info query.

@@ -1,4 +1,3 @@
-using com.cc.tablediver;
 
 /// <summary>
 /// Request without fields; only the route is sent.

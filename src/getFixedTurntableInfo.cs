@@ -1,5 +1,3 @@
-using com.cc.tabledata;
-using com.cc.tablediver;
 
 /// <summary>
 /// Fixed prize wheel info response; luck arrives alongside the wheel entries.

@@ -1,5 +1,3 @@
-using com.cc.tabledata;
-using com.cc.tablediver;
 
 /// <summary>
 /// Spin on the sequence wheel; the client sends turnTableIndex and receives the result.

@@ -1,6 +1,4 @@
 using System;
-using com.cc.tabledata;
-using com.cc.tablediver;
 
 /// <summary>
 /// Super draw wheel info; end and server times arrive as DateTime values.

@@ -1,4 +1,3 @@
-using com.cc.tablediver;
 
 /// <summary>
 /// Request without fields; the route alone triggers the update.

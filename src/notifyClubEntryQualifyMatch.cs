@@ -19,7 +19,7 @@ public class notifyClubEntryQualifyMatch : PRIVORASyncToMemoryObject
 		base.syncToMemory();
 		// Only non-default values overwrite the player club, so a notify missing either field
 		// keeps the earlier value.
-		if (matchType != PRIVORAGameMatchType.none)
+		if (matchType != PRIVORAGameMatchType.None)
 		{
 			DFCGM.current.PRIVORAPlayerClub.matchType = (PRIVORAGameMatchType)matchType;
 		}

@@ -1,5 +1,4 @@
 using System.Collections;
-using GameUtils;
 using UnityEngine;
 using UnityEngine.UI;
 

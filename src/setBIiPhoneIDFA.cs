@@ -1,4 +1,3 @@
-using com.cc.tablediver;
 
 /// <summary>
 /// Device identifiers sent to the player handler; reply gives new server id and currency.

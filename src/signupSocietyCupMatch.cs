@@ -1,5 +1,4 @@
 //梦境消息//公会杯赛报名（请求）
-using cca;
 
 /// <summary>
 /// Sends the chosen club ids for a guild cup. Nothing is copied into the save.

@@ -4,8 +4,6 @@ using IFix;
 using DG.Tweening;
 using System.Linq;
 
-namespace DFWorldCup
-{
     /// <summary>
     /// Long-range power shot: waits out any pass still in flight, plays the effect and a left or
     /// right strike animation in three timed stages, then strikes the ball toward a computed goal
@@ -285,4 +283,3 @@ namespace DFWorldCup
 
        
     }
-}

@@ -1,8 +1,6 @@
 using UnityEngine;
 using IFix;
 
-namespace DFWorldCup
-{
     public class PRIVORASuYaSkillAI : PRIVORANormalShootSkillAI
     {
         public PRIVORASuYaSkillAI()
@@ -11,4 +9,3 @@ namespace DFWorldCup
             ratio += 0.36221f;
         }
     }
-}

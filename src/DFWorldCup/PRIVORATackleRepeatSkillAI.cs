@@ -1,8 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using IFix;
-namespace DFWorldCup
-{
     /// <summary>
     /// Slide tackle that chases the last ball holder, resolves success once, and if it succeeds
     /// chases the loose ball.
@@ -189,4 +187,3 @@ namespace DFWorldCup
             yield break;
         }
     }
-}

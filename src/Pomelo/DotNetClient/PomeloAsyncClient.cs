@@ -139,7 +139,7 @@ namespace Pomelo.DotNetClient
                     callBack_(socket_, socketexception);
                 }
             }
-            else if (tState == CMDebugState.None)
+            else if (tState == CMDebugState.ASync)
             {
                 socket_.BeginConnect(remoteEndPoint.Address, remoteEndPoint.Port, CallBackMethod, socket_);
 

@@ -48,7 +48,7 @@ namespace PRIVORA.Pomelo.DotNetClient
             {
                 // Native connector path: 0 means connected. The protocol gets no socket, and any
                 // other result is reported as a timeout whatever the cause.
-                if (PRIVORA.IPV6Manager.connectSserver(host, port.ToString()) == 0)
+                if (IPV6Manager.connectSserver(host, port.ToString()) == 0)
                 {
                     protocol = new Protocol(this, null, debugState);
                     protocol.start(null, handshakeCallback_);
@@ -64,7 +64,7 @@ namespace PRIVORA.Pomelo.DotNetClient
             AddressFamily addressFamily = AddressFamily.InterNetwork;
             // IPAddress.Parse below needs a literal address, so the host is turned into one here
             // together with its family.
-            PRIVORA.IPV6Manager.GetIpType(host, port.ToString(), out ipv6, out addressFamily);
+            IPV6Manager.GetIpType(host, port.ToString(), out ipv6, out addressFamily);
             IPV6ServerIP = ipv6;
             // Seconds become milliseconds with the fraction dropped, e.g. 2.5 gives 2500.
             TimeOutSocket.TryConnect(new IPEndPoint(System.Net.IPAddress.Parse(ipv6), port), addressFamily, (int)(timeOutSeconds * 1000), onResult, debugState);

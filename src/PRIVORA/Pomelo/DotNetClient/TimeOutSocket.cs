@@ -64,7 +64,7 @@ namespace PRIVORA.Pomelo.DotNetClient
                     callBack_(socket_, socketexception);
                 }
             }
-            else if (tState == CMDebugState.Async)
+            else if (tState == CMDebugState.ASync)
             {
                 // Start an asynchronous connect operation.
                 socket_.BeginConnect(remoteEndPoint.Address, remoteEndPoint.Port,

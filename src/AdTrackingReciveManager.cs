@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// Asks the Android TalkingData AdTracking plugin for its device id and OS version. This PC build
+/// carries no Android plugin, so, as in JpushManager, the native requests have empty bodies.
+/// </summary>
+public class AdTrackingReciveManager : MonoBehaviour
+{
+    private static AdTrackingReciveManager current_;
+    private const string OBJ_NAME = "_AdTrackingReciveManager";
+
+    public static AdTrackingReciveManager current
+    {
+        get
+        {
+            if (!current_)
+            {
+                GameObject gameObject = GameObject.Find(OBJ_NAME);
+                if (!gameObject)
+                {
+                    gameObject = new GameObject(OBJ_NAME);
+                    gameObject.hideFlags = HideFlags.HideAndDontSave;
+                    DontDestroyOnLoad(gameObject);
+                }
+                current_ = gameObject.AddComponent<AdTrackingReciveManager>();
+            }
+            return current_;
+        }
+    }
+
+    public void AdTrackingtdidAndroid()
+    {
+
+    }
+
+    public void AdTrackingOSVersionAndroid()
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Sends a friend application to applyClubId.
+/// </summary>
+public class AddFriendApplyWrapper : SyncToMemoryObject
+{
+    [CCAsyncRequest]
+    public int applyClubId;
+
+    public AddFriendApplyWrapper()
+    {
+        this.route = "game.friendHandler.addFriendApply";
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Camera fade component that GM carries (GM.cameraFade).
+/// </summary>
+public class CCCameraFade : MonoBehaviour
+{
+}

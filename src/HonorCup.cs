@@ -1,0 +1,6 @@
+/// <summary>
+/// Names the image folder of createSprite<HonorCup>.
+/// </summary>
+public class HonorCup
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Names the image folder of createSprite<HonorLevel>.
+/// </summary>
+public class HonorLevel
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Names the image folder of createSprite<LineupTipBGImage>.
+/// </summary>
+public class LineupTipBGImage
+{
+}

@@ -1,0 +1,22 @@
+/// <summary>
+/// Moves the armor of cardId2 to cardId1 when one replaces the other in the lineup; isResult non-
+/// zero means the server refused.
+/// </summary>
+public class PRIVORAChangeArmorWrapper : PRIVORASyncToMemoryObject
+{
+    [PRIVORAAsyncRequest]
+    public PRIVORAGameMatchType matchType;
+    [PRIVORAAsyncRequest]
+    public int isTeamMateLineup;
+    [PRIVORAAsyncRequest]
+    public int cardId1;
+    [PRIVORAAsyncRequest]
+    public int cardId2;
+    [PRIVORAAsyncResponse]
+    public int isResult;
+
+    public PRIVORAChangeArmorWrapper()
+    {
+        route = "game.matchHandler.changeArmor";
+    }
+}

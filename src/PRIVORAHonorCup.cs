@@ -1,0 +1,6 @@
+/// <summary>
+/// Names the image folder of createSprite<PRIVORAHonorCup>.
+/// </summary>
+public class PRIVORAHonorCup
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Names the image folder of createSprite<PRIVORAHonorLevel>.
+/// </summary>
+public class PRIVORAHonorLevel
+{
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Ranked match result of the guide match.
+/// </summary>
+public class PRIVORAQualifyGuideResulthWrapper : PRIVORAQualifyResulthWrapper
+{
+    public PRIVORAQualifyGuideResulthWrapper()
+    {
+        route = "game.matchHandler.guideOverMatch";
+    }
+}

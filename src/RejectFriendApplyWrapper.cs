@@ -1,0 +1,13 @@
+/// <summary>
+/// Rejects the friend application of applyClubId.
+/// </summary>
+public class RejectFriendApplyWrapper : SyncToMemoryObject
+{
+    [CCAsyncRequest]
+    public int applyClubId;
+
+    public RejectFriendApplyWrapper()
+    {
+        this.route = "game.friendHandler.rejectFriendApply";
+    }
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Caches what the match loads from asset bundles.
+/// </summary>
+public static class ResourcesManager
+{
+    /// <summary>
+    /// Animation clip of each animator state, by bundle and state name.
+    /// </summary>
+    public static readonly AnimatorStates animatorStatesDic = new AnimatorStates();
+
+    public class AnimatorStates
+    {
+        private readonly Dictionary<AssetBundle, Dictionary<string, AnimationClip>> clips_ =
+            new Dictionary<AssetBundle, Dictionary<string, AnimationClip>>();
+
+        /// <summary>
+        /// The clip is loaded from the bundle under the state's name on first use, then kept.
+        /// </summary>
+        public AnimationClip this[AssetBundle bundle, string stateName]
+        {
+            get
+            {
+                Dictionary<string, AnimationClip> states;
+                if (!clips_.TryGetValue(bundle, out states))
+                {
+                    states = new Dictionary<string, AnimationClip>();
+                    clips_.Add(bundle, states);
+                }
+                AnimationClip clip;
+                if (!states.TryGetValue(stateName, out clip))
+                {
+                    clip = bundle.LoadAsset<AnimationClip>(stateName);
+                    states.Add(stateName, clip);
+                }
+                return clip;
+            }
+        }
+    }
+}

@@ -1,0 +1,904 @@
+// Stand-in for the Unity engine: the runtime behind the object model (object registry, activation and the
+// MonoBehaviour messages, Destroy, Instantiate, SendMessage, scenes, the frame loop). Driven by EngineHost.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    internal static class Engine
+    {
+        internal const BindingFlags InstanceAll = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        static readonly List<GameObject> s_GameObjects = new List<GameObject>();
+        static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
+        static readonly List<KeyValuePair<Object, float>> s_PendingDestroy = new List<KeyValuePair<Object, float>>();
+        internal static int s_FixedStepCount;
+        internal static bool s_InEndOfFrame;
+
+        // ---------------------------------------------------------------- registry
+
+        internal static void Reset()
+        {
+            foreach (GameObject go in s_GameObjects.ToArray())
+                if (!go.m_Destroyed) MarkDestroyed(go);
+            s_GameObjects.Clear();
+            s_Behaviours.Clear();
+            s_PendingDestroy.Clear();
+            s_FixedStepCount = 0;
+            s_InEndOfFrame = false;
+            Coroutines.Clear();
+            Invoker.Clear();
+            Scenes.Reset();
+        }
+
+        internal static void RegisterGameObject(GameObject go)
+        {
+            s_GameObjects.Add(go);
+            if (go.m_IsAsset) go.m_SceneHandle = 0;
+            else
+            {
+                go.m_SceneHandle = Scenes.ActiveHandle;
+                go.m_ActiveInHierarchyState = true;
+            }
+            Scenes.Roots(go.m_SceneHandle).Add(go.m_Transform);
+        }
+
+        internal static IEnumerable<GameObject> LiveGameObjects()
+        {
+            for (int i = 0; i < s_GameObjects.Count; i++)
+            {
+                GameObject go = s_GameObjects[i];
+                if (!go.m_Destroyed && !go.m_IsAsset) yield return go;
+            }
+        }
+
+        internal static List<MonoBehaviour> Behaviours { get { return s_Behaviours; } }
+
+        internal static T[] ToArray<T>(Component[] components)
+        {
+            T[] result = new T[components.Length];
+            for (int i = 0; i < components.Length; i++) result[i] = (T)(object)components[i];
+            return result;
+        }
+
+        // ---------------------------------------------------------------- components
+
+        internal static Component CreateComponent(Type type, GameObject go)
+        {
+            ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            if (ctor == null) throw new UnityException("Cannot create a component of type " + type.FullName + ": it has no parameterless constructor.");
+            Component c = (Component)RuntimeHelpers.GetUninitializedObject(type);
+            c.m_GameObject = go;
+            try
+            {
+                ctor.Invoke(c, BindingFlags.DoNotWrapExceptions, null, null, null);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
+            return c;
+        }
+
+        internal static Component AddComponent(GameObject go, Type componentType)
+        {
+            if (componentType == null) throw new ArgumentNullException("componentType");
+            if (go.m_Destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+            if (!typeof(Component).IsAssignableFrom(componentType))
+            {
+                Debug.LogError("AddComponent asking for \"" + componentType.Name + "\" which is not a Unity engine type.");
+                return null;
+            }
+            if (componentType.IsAbstract || componentType.IsInterface || componentType.ContainsGenericParameters)
+            {
+                Debug.LogError("Cannot add component of type '" + componentType.Name + "' because it is abstract.");
+                return null;
+            }
+            if (componentType == typeof(Transform)) return go.m_Transform;
+            if (componentType == typeof(RectTransform)) return MakeRectTransform(go);
+
+            if (componentType.IsDefined(typeof(DisallowMultipleComponent), true))
+            {
+                foreach (Component existing in go.m_Components)
+                    if (!existing.m_Destroyed && existing.GetType() == componentType)
+                    {
+                        Debug.LogWarning("Can't add component '" + componentType.Name + "' to " + go.name + " because such a component is already added to the game object!");
+                        return null;
+                    }
+            }
+            foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                {
+                    if (t == null || go.GetComponent(t) != null) continue;
+                    if (t.IsAbstract) continue;
+                    AddComponent(go, t);
+                }
+            }
+
+            Component c = CreateComponent(componentType, go);
+            go.m_Components.Add(c);
+            if (c is MonoBehaviour mb)
+            {
+                s_Behaviours.Add(mb);
+                Sync(mb);
+            }
+            return c;
+        }
+
+        internal static RectTransform MakeRectTransform(GameObject go)
+        {
+            if (go.m_Transform is RectTransform rt) return rt;
+            Transform old = go.m_Transform;
+            rt = (RectTransform)CreateComponent(typeof(RectTransform), go);
+            rt.m_Parent = old.m_Parent;
+            List<Transform> siblings = Siblings(old);
+            int index = siblings.IndexOf(old);
+            if (index >= 0) siblings[index] = rt;
+            foreach (Transform child in old.m_Children)
+            {
+                child.m_Parent = rt;
+                rt.m_Children.Add(child);
+            }
+            old.m_Children.Clear();
+            rt.TakeOver(old);
+            go.m_Components[go.m_Components.IndexOf(old)] = rt;
+            go.m_Transform = rt;
+            old.m_Destroyed = true;
+            return rt;
+        }
+
+        // ---------------------------------------------------------------- messages
+
+        static readonly Dictionary<Type, Dictionary<string, MethodInfo[]>> s_MethodCache = new Dictionary<Type, Dictionary<string, MethodInfo[]>>();
+
+        // Every instance method of that name on the type and its bases below MonoBehaviour, most derived first.
+        internal static MethodInfo[] Methods(Type type, string name)
+        {
+            Dictionary<string, MethodInfo[]> byName;
+            if (!s_MethodCache.TryGetValue(type, out byName))
+            {
+                byName = new Dictionary<string, MethodInfo[]>();
+                s_MethodCache[type] = byName;
+            }
+            MethodInfo[] found;
+            if (byName.TryGetValue(name, out found)) return found;
+            var list = new List<MethodInfo>();
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
+            {
+                foreach (MethodInfo m in t.GetMethods(InstanceAll))
+                {
+                    if (m.Name != name || m.IsGenericMethodDefinition || m.IsAbstract) continue;
+                    bool overridden = false;
+                    foreach (MethodInfo seen in list)
+                        if (seen.GetBaseDefinition() == m.GetBaseDefinition() && m.IsVirtual) { overridden = true; break; }
+                    if (!overridden) list.Add(m);
+                }
+            }
+            found = list.ToArray();
+            byName[name] = found;
+            return found;
+        }
+
+        static MethodInfo Message(Type type, string name)
+        {
+            foreach (MethodInfo m in Methods(type, name))
+                if (m.GetParameters().Length == 0) return m;
+            return null;
+        }
+
+        static MethodInfo Message1(Type type, string name, Type argType)
+        {
+            foreach (MethodInfo m in Methods(type, name))
+            {
+                ParameterInfo[] ps = m.GetParameters();
+                if (ps.Length == 1 && ps[0].ParameterType.IsAssignableFrom(argType)) return m;
+            }
+            return null;
+        }
+
+        internal static object Call(object target, MethodInfo m, object[] args)
+        {
+            try
+            {
+                return m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e, target as Object);
+                return null;
+            }
+        }
+
+        // Calls a parameterless message such as "Update"; returns false when the type has none.
+        internal static bool CallMessage(MonoBehaviour mb, string name)
+        {
+            MethodInfo m = Message(mb.GetType(), name);
+            if (m == null) return false;
+            object result = Call(mb, m, null);
+            if (result is IEnumerator routine && mb && mb.gameObject.activeInHierarchy) Coroutines.Start(mb, routine, null);
+            return true;
+        }
+
+        internal static void CallMessage(MonoBehaviour mb, string name, bool arg)
+        {
+            MethodInfo m = Message1(mb.GetType(), name, typeof(bool));
+            if (m != null) Call(mb, m, new object[] { arg });
+            else CallMessage(mb, name);
+        }
+
+        internal static bool HasMessage(Type type, string name) { return Message(type, name) != null; }
+
+        internal static bool SendMessage(GameObject go, string methodName, object value, SendMessageOptions options)
+        {
+            bool received = false;
+            foreach (Component c in go.m_Components.ToArray())
+            {
+                if (c.m_Destroyed || !(c is MonoBehaviour mb)) continue;
+                MethodInfo target = null;
+                object[] args = null;
+                MethodInfo zero = null;
+                foreach (MethodInfo m in Methods(mb.GetType(), methodName))
+                {
+                    ParameterInfo[] ps = m.GetParameters();
+                    if (ps.Length == 1 && target == null)
+                    {
+                        Type pt = ps[0].ParameterType;
+                        if (value == null ? !pt.IsValueType : pt.IsInstanceOfType(value))
+                        {
+                            target = m;
+                            args = new object[] { value };
+                        }
+                    }
+                    else if (ps.Length == 0 && zero == null) zero = m;
+                }
+                if (target == null || (value == null && zero != null)) { if (zero != null) { target = zero; args = null; } }
+                if (target == null) continue;
+                received = true;
+                Call(mb, target, args);
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            return received;
+        }
+
+        internal static IEnumerator CallCoroutineMethod(MonoBehaviour mb, string methodName, object value)
+        {
+            foreach (MethodInfo m in Methods(mb.GetType(), methodName))
+            {
+                if (!typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) continue;
+                ParameterInfo[] ps = m.GetParameters();
+                if (ps.Length == 0) return (IEnumerator)Call(mb, m, null);
+                if (ps.Length == 1 && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value)))
+                    return (IEnumerator)Call(mb, m, new[] { value });
+            }
+            Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+            return null;
+        }
+
+        internal static bool InvokeByName(MonoBehaviour mb, string methodName)
+        {
+            MethodInfo m = Message(mb.GetType(), methodName);
+            if (m == null) return false;
+            object result = Call(mb, m, null);
+            if (result is IEnumerator routine && mb && mb.gameObject.activeInHierarchy) Coroutines.Start(mb, routine, null);
+            return true;
+        }
+
+        // ---------------------------------------------------------------- activation
+
+        // Brings a behaviour's Awake / OnEnable / OnDisable state in line with its object and enabled flag.
+        internal static void Sync(MonoBehaviour mb)
+        {
+            if (mb.m_Destroyed) return;
+            GameObject go = mb.m_GameObject;
+            if (go.activeInHierarchy)
+            {
+                if (!mb.m_Awoken)
+                {
+                    mb.m_Awoken = true;
+                    CallMessage(mb, "Awake");
+                    if (mb.m_Destroyed || !go.activeInHierarchy) return;
+                }
+                if (mb.m_Enabled && !mb.m_OnEnableCalled)
+                {
+                    mb.m_OnEnableCalled = true;
+                    CallMessage(mb, "OnEnable");
+                }
+                else if (!mb.m_Enabled && mb.m_OnEnableCalled)
+                {
+                    mb.m_OnEnableCalled = false;
+                    CallMessage(mb, "OnDisable");
+                }
+            }
+            else if (mb.m_OnEnableCalled)
+            {
+                mb.m_OnEnableCalled = false;
+                CallMessage(mb, "OnDisable");
+            }
+        }
+
+        internal static void BehaviourEnabledChanged(Behaviour b)
+        {
+            if (b is MonoBehaviour mb) Sync(mb);
+        }
+
+        // Recomputes activeInHierarchy below go and sends Awake/OnEnable or OnDisable where it changed.
+        internal static void UpdateActivation(GameObject go)
+        {
+            var changed = new List<GameObject>();
+            Transform parent = go.m_Transform.m_Parent;
+            bool parentActive = parent == null || parent.gameObject.m_ActiveInHierarchyState;
+            Recompute(go, parentActive, changed);
+            foreach (GameObject g in changed)
+            {
+                if (g.m_Destroyed) continue;
+                bool active = g.m_ActiveInHierarchyState;
+                foreach (Component c in g.m_Components.ToArray())
+                {
+                    if (!(c is MonoBehaviour mb) || mb.m_Destroyed) continue;
+                    if (g.m_ActiveInHierarchyState != active) break;
+                    Sync(mb);
+                    if (!active)
+                    {
+                        Coroutines.StopAll(mb);
+                    }
+                }
+            }
+        }
+
+        static void Recompute(GameObject go, bool parentActive, List<GameObject> changed)
+        {
+            bool state = !go.m_IsAsset && go.m_ActiveSelf && parentActive;
+            if (state != go.m_ActiveInHierarchyState)
+            {
+                go.m_ActiveInHierarchyState = state;
+                changed.Add(go);
+            }
+            foreach (Transform child in go.m_Transform.m_Children)
+                Recompute(child.gameObject, state, changed);
+        }
+
+        // ---------------------------------------------------------------- hierarchy
+
+        internal static List<Transform> Siblings(Transform t)
+        {
+            if (t.m_Parent != null) return t.m_Parent.m_Children;
+            return Scenes.Roots(t.gameObject.m_SceneHandle);
+        }
+
+        internal static void Reparent(Transform t, Transform newParent)
+        {
+            GameObject go = t.gameObject;
+            int sceneHandle = t.root.gameObject.m_SceneHandle;
+            Siblings(t).Remove(t);
+            Transform oldParent = t.m_Parent;
+            t.m_Parent = newParent;
+            if (newParent == null)
+            {
+                go.m_SceneHandle = sceneHandle;
+                Scenes.Roots(sceneHandle).Add(t);
+            }
+            else
+            {
+                newParent.m_Children.Add(t);
+                bool asset = newParent.gameObject.m_IsAsset;
+                if (asset != go.m_IsAsset) SetAsset(go, asset);
+            }
+            if (oldParent != null) oldParent.ChildrenChanged();
+            if (newParent != null) newParent.ChildrenChanged();
+            UpdateActivation(go);
+        }
+
+        static void SetAsset(GameObject go, bool asset)
+        {
+            go.m_IsAsset = asset;
+            foreach (Transform child in go.m_Transform.m_Children) SetAsset(child.gameObject, asset);
+        }
+
+        // Moves a finished asset-built hierarchy (a scene entry, or a clone) into the active scene and activates it.
+        internal static void PlaceInScene(GameObject root, int sceneHandle)
+        {
+            Scenes.Roots(root.m_SceneHandle).Remove(root.m_Transform);
+            root.m_SceneHandle = sceneHandle;
+            SetAsset(root, false);
+            if (root.m_Transform.m_Parent == null) Scenes.Roots(sceneHandle).Add(root.m_Transform);
+        }
+
+        internal static GameObject FindGameObject(string name)
+        {
+            if (name == null) return null;
+            if (name.IndexOf('/') < 0)
+            {
+                foreach (GameObject go in LiveGameObjects())
+                    if (go.activeInHierarchy && go.name == name) return go;
+                return null;
+            }
+            bool rooted = name.StartsWith("/");
+            string[] parts = name.Trim('/').Split('/');
+            foreach (GameObject go in LiveGameObjects())
+            {
+                if (!go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
+                Transform t = go.m_Transform;
+                bool ok = true;
+                for (int i = parts.Length - 2; i >= 0; i--)
+                {
+                    t = t.m_Parent;
+                    if (t == null || t.name != parts[i]) { ok = false; break; }
+                }
+                if (ok && (!rooted || t.m_Parent == null)) return go;
+            }
+            return null;
+        }
+
+        internal static Object[] FindObjectsOfType(Type type, bool firstOnly)
+        {
+            var list = new List<Object>();
+            if (type == typeof(GameObject) || type == typeof(Object))
+            {
+                foreach (GameObject go in LiveGameObjects())
+                    if (go.activeInHierarchy) { list.Add(go); if (firstOnly) return list.ToArray(); }
+                if (type == typeof(GameObject)) return list.ToArray();
+            }
+            foreach (GameObject go in LiveGameObjects())
+            {
+                if (!go.activeInHierarchy) continue;
+                foreach (Component c in go.m_Components)
+                {
+                    if (c.m_Destroyed || !type.IsInstanceOfType(c)) continue;
+                    list.Add(c);
+                    if (firstOnly) return list.ToArray();
+                }
+            }
+            return list.ToArray();
+        }
+
+        // ---------------------------------------------------------------- destroy
+
+        internal static void Destroy(Object obj, float t)
+        {
+            if (ReferenceEquals(obj, null) || obj.m_Destroyed) return;
+            if (obj is GameObject go && go.m_IsAsset && go.m_Transform.m_Parent == null && Resources.IsCachedAsset(go))
+            {
+                Debug.LogError("Destroying assets is not permitted to avoid data loss.");
+                return;
+            }
+            if (obj is Transform)
+            {
+                Debug.LogError("Can't destroy Transform component of '" + obj.name + "'. If you want to destroy the game object, please call 'Destroy' on the game object instead. Destroying the transform component is not allowed.");
+                return;
+            }
+            s_PendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + Math.Max(0f, t)));
+        }
+
+        internal static void DestroyImmediate(Object obj)
+        {
+            if (ReferenceEquals(obj, null) || obj.m_Destroyed) return;
+            if (obj is Transform)
+            {
+                Debug.LogError("Can't destroy Transform component of '" + obj.name + "'. If you want to destroy the game object, please call 'Destroy' on the game object instead. Destroying the transform component is not allowed.");
+                return;
+            }
+            DestroyNow(obj);
+        }
+
+        internal static void ProcessPendingDestroys(bool all)
+        {
+            if (s_PendingDestroy.Count == 0) return;
+            var due = new List<Object>();
+            for (int i = 0; i < s_PendingDestroy.Count; i++)
+            {
+                if (all || s_PendingDestroy[i].Value <= Time.time)
+                {
+                    due.Add(s_PendingDestroy[i].Key);
+                    s_PendingDestroy.RemoveAt(i);
+                    i--;
+                }
+            }
+            foreach (Object o in due) DestroyNow(o);
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if (obj.m_Destroyed) return;
+            if (obj is GameObject go) DestroyGameObject(go);
+            else if (obj is Component c) DestroyComponent(c);
+            else obj.m_Destroyed = true;
+        }
+
+        static void DestroyGameObject(GameObject go)
+        {
+            var all = new List<GameObject>();
+            Collect(go, all);
+            // Leave the hierarchy first, so the parent no longer lists it.
+            if (go.m_Transform.m_Parent != null)
+            {
+                Transform p = go.m_Transform.m_Parent;
+                p.m_Children.Remove(go.m_Transform);
+                go.m_Transform.m_Parent = null;
+                p.ChildrenChanged();
+            }
+            else Scenes.Roots(go.m_SceneHandle).Remove(go.m_Transform);
+            foreach (GameObject g in all) g.m_ActiveInHierarchyState = false;
+            foreach (GameObject g in all)
+                foreach (Component c in g.m_Components.ToArray())
+                    if (c is MonoBehaviour mb && !mb.m_Destroyed && mb.m_OnEnableCalled)
+                    {
+                        mb.m_OnEnableCalled = false;
+                        CallMessage(mb, "OnDisable");
+                    }
+            foreach (GameObject g in all)
+                foreach (Component c in g.m_Components.ToArray())
+                    if (c is MonoBehaviour mb && !mb.m_Destroyed && mb.m_Awoken)
+                        CallMessage(mb, "OnDestroy");
+            foreach (GameObject g in all) MarkDestroyed(g);
+        }
+
+        static void Collect(GameObject go, List<GameObject> all)
+        {
+            all.Add(go);
+            foreach (Transform child in go.m_Transform.m_Children) Collect(child.gameObject, all);
+        }
+
+        static void MarkDestroyed(GameObject g)
+        {
+            foreach (Component c in g.m_Components)
+            {
+                if (c is MonoBehaviour mb)
+                {
+                    Coroutines.StopAll(mb);
+                    Invoker.Cancel(mb, null);
+                }
+                c.m_Destroyed = true;
+            }
+            g.m_Destroyed = true;
+            g.m_ActiveInHierarchyState = false;
+        }
+
+        static void DestroyComponent(Component c)
+        {
+            GameObject go = c.m_GameObject;
+            if (c is MonoBehaviour mb)
+            {
+                if (mb.m_OnEnableCalled)
+                {
+                    mb.m_OnEnableCalled = false;
+                    CallMessage(mb, "OnDisable");
+                }
+                if (mb.m_Awoken && !mb.m_Destroyed) CallMessage(mb, "OnDestroy");
+                Coroutines.StopAll(mb);
+                Invoker.Cancel(mb, null);
+            }
+            c.m_Destroyed = true;
+            if (go != null) go.m_Components.Remove(c);
+        }
+
+        // Drops destroyed entries from the registries.
+        internal static void Compact()
+        {
+            s_GameObjects.RemoveAll(g => g.m_Destroyed);
+            s_Behaviours.RemoveAll(b => b.m_Destroyed);
+        }
+
+        internal static void DontDestroyOnLoad(Object target)
+        {
+            if (ReferenceEquals(target, null)) throw new ArgumentNullException("target", "The Object you want to keep is null.");
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go == null) return;
+            if (go.m_Transform.m_Parent != null)
+            {
+                Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+                return;
+            }
+            if (go.m_IsAsset) return;
+            Scenes.Roots(go.m_SceneHandle).Remove(go.m_Transform);
+            go.m_SceneHandle = Scenes.DontDestroyOnLoadHandle;
+            Scenes.Roots(go.m_SceneHandle).Add(go.m_Transform);
+        }
+
+        // ---------------------------------------------------------------- instantiate
+
+        internal static Object Instantiate(Object original, Transform parent, bool worldSpace, Vector3? position, Quaternion? rotation)
+        {
+            if (ReferenceEquals(original, null) || original.m_Destroyed)
+                throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+            if (source == null)
+            {
+                Object copy = original.CloneAsset();
+                copy.name = original.name + "(Clone)";
+                return copy;
+            }
+            var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            GameObject root = CloneTree(source, map);
+            root.name = source.name + "(Clone)";
+            foreach (KeyValuePair<Object, Object> pair in map)
+                if (pair.Key is Component src && !(src is Transform)) CopyFields(src, (Component)pair.Value, map);
+
+            Transform rt = root.m_Transform;
+            Transform st = source.m_Transform;
+            Vector3 worldPos = st.position;
+            Quaternion worldRot = st.rotation;
+            if (parent != null && !parent.m_Destroyed)
+            {
+                PlaceInScene(root, parent.root.gameObject.m_SceneHandle);
+                Scenes.Roots(root.m_SceneHandle).Remove(rt);
+                rt.m_Parent = parent;
+                parent.m_Children.Add(rt);
+                if (parent.gameObject.m_IsAsset) SetAsset(root, true);
+                if (position.HasValue) { rt.position = position.Value; rt.rotation = rotation.Value; }
+                else if (worldSpace) { rt.position = worldPos; rt.rotation = worldRot; }
+                parent.ChildrenChanged();
+            }
+            else
+            {
+                PlaceInScene(root, Scenes.ActiveHandle);
+                if (position.HasValue) { rt.position = position.Value; rt.rotation = rotation.Value; }
+            }
+            UpdateActivation(root);
+            Object result;
+            return map.TryGetValue(original, out result) ? result : root;
+        }
+
+        static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
+        {
+            var go = new GameObject(src.name, true);
+            go.m_ActiveSelf = src.m_ActiveSelf;
+            go.tag = src.tag;
+            go.layer = src.layer;
+            go.hideFlags = src.hideFlags;
+            go.isStatic = src.isStatic;
+            map[src] = go;
+            Transform st = src.m_Transform;
+            if (st is RectTransform srt)
+            {
+                RectTransform crt = MakeRectTransform(go);
+                crt.CopyRectFrom(srt);
+            }
+            Transform ct = go.m_Transform;
+            ct.m_LocalPosition = st.m_LocalPosition;
+            ct.m_LocalRotation = st.m_LocalRotation;
+            ct.m_LocalScale = st.m_LocalScale;
+            map[st] = ct;
+            foreach (Component c in src.m_Components)
+            {
+                if (c is Transform || c.m_Destroyed) continue;
+                Component clone = CreateComponent(c.GetType(), go);
+                go.m_Components.Add(clone);
+                if (c is Behaviour b) ((Behaviour)clone).m_Enabled = b.m_Enabled;
+                if (clone is MonoBehaviour mb) s_Behaviours.Add(mb);
+                map[c] = clone;
+            }
+            foreach (Transform child in st.m_Children)
+            {
+                GameObject childClone = CloneTree(child.gameObject, map);
+                Scenes.Roots(childClone.m_SceneHandle).Remove(childClone.m_Transform);
+                childClone.m_Transform.m_Parent = ct;
+                ct.m_Children.Add(childClone.m_Transform);
+            }
+            return go;
+        }
+
+        // ---- field copying (what Unity's serialization would carry over to a clone) ----
+
+        static readonly object Skip = new object();
+        static readonly Dictionary<Type, FieldInfo[]> s_CopyFields = new Dictionary<Type, FieldInfo[]>();
+        static readonly Assembly s_EngineAssembly = typeof(Engine).Assembly;
+
+        static bool IsCoreBase(Type t)
+        {
+            return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)
+                || t == typeof(Transform) || t == typeof(RectTransform) || t == typeof(object);
+        }
+
+        internal static bool IsSerializedField(FieldInfo f)
+        {
+            if (f.IsStatic || f.IsLiteral || f.IsInitOnly) return false;
+            if (f.IsNotSerialized) return false;
+            return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+        }
+
+        static FieldInfo[] FieldsToCopy(Type type)
+        {
+            FieldInfo[] fields;
+            if (s_CopyFields.TryGetValue(type, out fields)) return fields;
+            var list = new List<FieldInfo>();
+            for (Type t = type; t != null && !IsCoreBase(t); t = t.BaseType)
+            {
+                bool engineType = t.Assembly == s_EngineAssembly;
+                foreach (FieldInfo f in t.GetFields(InstanceAll))
+                {
+                    if (f.IsStatic || f.IsLiteral || f.IsInitOnly) continue;
+                    if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                    if (engineType || IsSerializedField(f)) list.Add(f);
+                }
+            }
+            fields = list.ToArray();
+            s_CopyFields[type] = fields;
+            return fields;
+        }
+
+        static void CopyFields(object src, object dst, Dictionary<Object, Object> map)
+        {
+            foreach (FieldInfo f in FieldsToCopy(src.GetType()))
+            {
+                object v = CopyValue(f.GetValue(src), map, 0);
+                if (!ReferenceEquals(v, Skip)) f.SetValue(dst, v);
+            }
+        }
+
+        static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
+        {
+            if (v == null) return null;
+            if (v is Object uo)
+            {
+                Object mapped;
+                return map.TryGetValue(uo, out mapped) ? mapped : uo;
+            }
+            Type type = v.GetType();
+            if (type.IsValueType || v is string) return v;
+            if (v is Delegate) return Skip;
+            if (v is Array arr)
+            {
+                Type et = type.GetElementType();
+                if (arr.Rank != 1) return arr.Clone();
+                Array copy = Array.CreateInstance(et, arr.Length);
+                for (int i = 0; i < arr.Length; i++)
+                {
+                    object e = CopyValue(arr.GetValue(i), map, depth + 1);
+                    copy.SetValue(ReferenceEquals(e, Skip) ? arr.GetValue(i) : e, i);
+                }
+                return copy;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList list = (IList)Activator.CreateInstance(type);
+                foreach (object item in (IList)v)
+                {
+                    object e = CopyValue(item, map, depth + 1);
+                    list.Add(ReferenceEquals(e, Skip) ? item : e);
+                }
+                return list;
+            }
+            if (type.Assembly == typeof(object).Assembly || type.Namespace != null && type.Namespace.StartsWith("System")) return Skip;
+            if (type.IsSerializable)
+            {
+                if (depth > 7) return null;
+                object copy;
+                ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                copy = ctor != null ? ctor.Invoke(null) : RuntimeHelpers.GetUninitializedObject(type);
+                for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                    foreach (FieldInfo f in t.GetFields(InstanceAll))
+                    {
+                        if (!IsSerializedField(f) || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                        object e = CopyValue(f.GetValue(v), map, depth + 1);
+                        if (!ReferenceEquals(e, Skip)) f.SetValue(copy, e);
+                    }
+                return copy;
+            }
+            if (type.Assembly == s_EngineAssembly) return Skip;
+            return v;
+        }
+
+        // ---------------------------------------------------------------- placeholders and scene entries
+
+        // Fills the null serialized reference fields that a prefab or scene would have set with blank children.
+        internal static void FillWidgetFields(Component c, int depth, List<Type> chain)
+        {
+            Type type = c.GetType();
+            chain.Add(type);
+            for (Type t = type; t != null && !IsCoreBase(t); t = t.BaseType)
+            {
+                if (t.Assembly == s_EngineAssembly) continue;
+                foreach (FieldInfo f in t.GetFields(InstanceAll))
+                {
+                    if (!IsSerializedField(f) || f.IsDefined(typeof(HideInInspector), false)) continue;
+                    Type ft = f.FieldType;
+                    object current = f.GetValue(c);
+                    if (ft.IsArray)
+                    {
+                        if (current == null && IsWidgetType(ft.GetElementType()) && ft.GetArrayRank() == 1)
+                            f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                        continue;
+                    }
+                    if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+                    {
+                        if (current == null && IsWidgetType(ft.GetGenericArguments()[0]))
+                            f.SetValue(c, Activator.CreateInstance(ft));
+                        continue;
+                    }
+                    if (!IsWidgetType(ft)) continue;
+                    if (current is Object o && o) continue;
+                    if (ft != typeof(GameObject) && !typeof(Transform).IsAssignableFrom(ft) && (ft.IsAbstract || chain.Contains(ft))) continue;
+                    bool ownType = ft.Assembly != s_EngineAssembly && typeof(MonoBehaviour).IsAssignableFrom(ft);
+                    if (ownType && depth >= MaxFillDepth) continue;
+                    GameObject child = NewChild(c.gameObject, f.Name, ft == typeof(RectTransform));
+                    object value;
+                    if (ft == typeof(GameObject)) value = child;
+                    else if (typeof(Transform).IsAssignableFrom(ft)) value = child.m_Transform;
+                    else
+                    {
+                        Component added = AddComponent(child, ft);
+                        value = added;
+                        if (added != null && ownType) FillWidgetFields(added, depth + 1, chain);
+                    }
+                    if (value != null) f.SetValue(c, value);
+                }
+            }
+            chain.RemoveAt(chain.Count - 1);
+        }
+
+        internal const int MaxFillDepth = 3;
+
+        static bool IsWidgetType(Type t)
+        {
+            return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
+        }
+
+        static GameObject NewChild(GameObject parent, string name, bool rect)
+        {
+            var child = new GameObject(name, parent.m_IsAsset);
+            if (rect || parent.m_Transform is RectTransform) MakeRectTransform(child);
+            Scenes.Roots(child.m_SceneHandle).Remove(child.m_Transform);
+            child.m_Transform.m_Parent = parent.m_Transform;
+            parent.m_Transform.m_Children.Add(child.m_Transform);
+            child.m_SceneHandle = parent.m_SceneHandle;
+            return child;
+        }
+
+        // Builds a GameObject named after the type that carries it, as a prefab or scene would, without running
+        // any message (the object is built as an asset).
+        internal static GameObject BuildBlank(string name, Type[] componentTypes, bool rect)
+        {
+            var go = new GameObject(name, true);
+            if (rect) MakeRectTransform(go);
+            foreach (Type t in componentTypes)
+            {
+                if (t == null) continue;
+                Component c = AddComponent(go, t);
+                if (c != null) FillWidgetFields(c, 0, new List<Type>());
+            }
+            return go;
+        }
+
+        static readonly Dictionary<string, Type> s_TypeByName = new Dictionary<string, Type>();
+
+        // Finds a type by simple (or full) name across the loaded assemblies, the game's before the engine's.
+        internal static Type FindTypeByName(string name, Type baseType)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            string key = baseType.FullName + ":" + name;
+            Type found;
+            if (s_TypeByName.TryGetValue(key, out found)) return found;
+            var assemblies = new List<Assembly>();
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (a == s_EngineAssembly || a.IsDynamic) continue;
+                string an = a.GetName().Name;
+                if (an.StartsWith("System") || an.StartsWith("Microsoft") || an == "mscorlib" || an == "netstandard") continue;
+                assemblies.Add(a);
+            }
+            assemblies.Add(s_EngineAssembly);
+            foreach (Assembly a in assemblies)
+            {
+                Type[] types;
+                try { types = a.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types; }
+                foreach (Type t in types)
+                {
+                    if (t == null || t.IsAbstract || t.ContainsGenericParameters || !baseType.IsAssignableFrom(t)) continue;
+                    if (TypeNameMatches(t, name)) { found = t; break; }
+                }
+                if (found != null) break;
+            }
+            s_TypeByName[key] = found;
+            return found;
+        }
+
+        internal static bool TypeNameMatches(Type t, string name) { return t.Name == name || t.FullName == name; }
+    }
+}

@@ -1,0 +1,263 @@
+// Stand-in for the Unity engine: EngineHost, the Unity player's part that the start (and a test) plays.
+//
+// The start registers the scene list, loads scene 0 and runs frames:
+//     EngineHost.RegisterScene(0, "Splash", typeof(SplashController));
+//     EngineHost.AddToScene(0, "Canvas", typeof(Canvas), typeof(CMUICanvas));
+//     ...
+//     EngineHost.LoadScene(0);
+//     EngineHost.Run();                 // frames until Application.Quit, paced at Application.targetFrameRate
+// A test uses RunFrame / RunFrames / RunUntil with a set FrameStep, and Reset between tests.
+//
+// - RegisterScene(buildIndex, name, entry types): each entry component type becomes a root GameObject named
+//   after the type, carrying it; AddToScene adds a root object with several components. A RectTransform is
+//   added only where a component requires one ([RequireComponent]). As with a
+//   placeholder prefab, before Awake runs the entry's null serialized reference fields (public or
+//   [SerializeField]; not static, readonly, [NonSerialized] or [HideInInspector]) whose type is GameObject,
+//   Transform, RectTransform or a Component type are set to a new child object named after the field (carrying
+//   that component; own MonoBehaviour types are filled the same way, 3 levels deep, skipping a type already
+//   being filled above); null arrays and List<> of those types become empty. AddComponent at run time fills
+//   nothing, as in Unity.
+// - One frame (RunFrame): the clock advances by FrameStep (or the measured real time when FrameStep is 0),
+//   scaled by Time.timeScale and capped at Time.maximumDeltaTime; then the fixed steps that fit (Start of new
+//   behaviours, FixedUpdate, WaitForFixedUpdate), Start of new behaviours, Update, Invoke timers, coroutines
+//   (null, WaitForSeconds, CustomYieldInstruction, AsyncOperation, Coroutine), LateUpdate,
+//   WaitForEndOfFrame, Destroy, and a scene load asked for during the frame.
+// - With a FrameStep set, Time.realtimeSinceStartup follows the simulated clock too.
+//
+// For the other stand-in parts (same assembly): the internal events AfterFixedUpdate (each fixed step, after
+// FixedUpdate: physics), AfterUpdate (after Update and coroutines, before LateUpdate: animation) and
+// AfterReset (clear your static state) are raised here.
+using System;
+using System.Diagnostics;
+using System.Threading;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public static class EngineHost
+    {
+        static readonly Stopwatch s_Real = Stopwatch.StartNew();
+        static double s_LastFrameReal = -1;
+        static float s_FrameStep;
+
+        internal static event Action AfterFixedUpdate;
+        internal static event Action AfterUpdate;
+        internal static event Action AfterReset;
+
+        // Seconds of unscaled time per frame; 0 measures real time between frames.
+        public static float FrameStep
+        {
+            get { return s_FrameStep; }
+            set
+            {
+                s_FrameStep = Math.Max(0f, value);
+                bool simulated = s_FrameStep > 0f;
+                if (simulated && !Time.s_Simulated) Time.s_SimulatedRealtime = Time.realtimeSinceStartup;
+                Time.s_Simulated = simulated;
+            }
+        }
+
+        // Where Application.persistentDataPath (and so the PlayerPrefs file) points.
+        public static string PersistentDataPath
+        {
+            get { return Application.persistentDataPath; }
+            set { Application.s_PersistentDataPath = value; PlayerPrefs.Forget(); }
+        }
+
+        // The Resources folder (default: AppContext.BaseDirectory/Resources).
+        public static string ResourcesPath
+        {
+            get { return Resources.Root; }
+            set { Resources.s_Root = value; Resources.ClearCache(); }
+        }
+
+        // Whether Debug.Log writes to the console (Application.logMessageReceived fires either way).
+        public static bool LogToConsole
+        {
+            get { return Debug.s_ToConsole; }
+            set { Debug.s_ToConsole = value; }
+        }
+
+        public static bool QuitRequested { get { return Application.s_QuitRequested; } }
+
+        public static void RegisterScene(int buildIndex, string name, params Type[] entryComponents)
+        {
+            Scenes.Register(buildIndex, name, entryComponents);
+        }
+
+        // Adds to a registered scene one more root object, named objectName, carrying these components in order
+        // (for an object that holds several, such as a Canvas with its manager).
+        public static void AddToScene(int buildIndex, string objectName, params Type[] components)
+        {
+            Scenes.AddObject(buildIndex, objectName, components);
+        }
+
+        // Loads a registered scene at once (the start's first scene); in-game loads go through SceneManager.
+        public static void LoadScene(int buildIndex)
+        {
+            Scenes.LoadNow(buildIndex);
+            Time.s_LevelLoadTime = Time.s_Time;
+        }
+
+        public static void RunFrame()
+        {
+            AdvanceClock();
+            Time.s_FrameCount++;
+            FixedSteps();
+            Starts();
+            Each("Update");
+            Invoker.Run();
+            Coroutines.Run(Coroutines.Phase.Update);
+            Raise(AfterUpdate);
+            Each("LateUpdate");
+            Engine.s_InEndOfFrame = true;
+            Coroutines.Run(Coroutines.Phase.EndOfFrame);
+            Engine.s_InEndOfFrame = false;
+            Engine.ProcessPendingDestroys(false);
+            int loadedBefore = SceneManager.GetActiveScene().handle;
+            Scenes.ProcessPending();
+            if (SceneManager.GetActiveScene().handle != loadedBefore) Time.s_LevelLoadTime = Time.s_Time;
+            Engine.Compact();
+        }
+
+        public static void RunFrames(int count)
+        {
+            for (int i = 0; i < count; i++) RunFrame();
+        }
+
+        // Runs frames until the condition holds (checked before each frame); false if maxFrames ran out first.
+        public static bool RunUntil(Func<bool> condition, int maxFrames = 100000)
+        {
+            for (int i = 0; i < maxFrames; i++)
+            {
+                if (condition()) return true;
+                RunFrame();
+            }
+            return condition();
+        }
+
+        // Runs frames until Application.Quit is called, at Application.targetFrameRate (60 when unset), then quits.
+        public static void Run()
+        {
+            while (!Application.s_QuitRequested)
+            {
+                double start = s_Real.Elapsed.TotalSeconds;
+                RunFrame();
+                int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
+                double wait = 1.0 / fps - (s_Real.Elapsed.TotalSeconds - start);
+                if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
+            }
+            Quit();
+        }
+
+        // What the player does on quitting: OnApplicationQuit, Application.quitting, every object destroyed
+        // (OnDisable, OnDestroy), PlayerPrefs saved.
+        public static void Quit()
+        {
+            foreach (MonoBehaviour mb in Engine.Behaviours.ToArray())
+                if (mb && mb.gameObject.activeInHierarchy) Engine.CallMessage(mb, "OnApplicationQuit");
+            Application.RaiseQuitting();
+            foreach (int h in Scenes.LoadedHandles()) Scenes.Unload(h);
+            Scenes.Unload(Scenes.DontDestroyOnLoadHandle);
+            Engine.ProcessPendingDestroys(true);
+            Engine.Compact();
+            PlayerPrefs.Save();
+        }
+
+        // Sends OnApplicationPause(paused) to every active behaviour, as when the player is sent to the background.
+        public static void SetApplicationPause(bool paused)
+        {
+            foreach (MonoBehaviour mb in Engine.Behaviours.ToArray())
+                if (mb && mb.gameObject.activeInHierarchy) Engine.CallMessage(mb, "OnApplicationPause", paused);
+        }
+
+        // Sends OnApplicationFocus(focused) to every active behaviour.
+        public static void SetApplicationFocus(bool focused)
+        {
+            Application.isFocused = focused;
+            foreach (MonoBehaviour mb in Engine.Behaviours.ToArray())
+                if (mb && mb.gameObject.activeInHierarchy) Engine.CallMessage(mb, "OnApplicationFocus", focused);
+        }
+
+        // Drops every object, scene, timer, cached asset and the clock (no messages are sent): a fresh engine.
+        public static void Reset()
+        {
+            Engine.Reset();
+            Scenes.ClearDefinitions();
+            Time.Reset();
+            Time.s_Simulated = s_FrameStep > 0f;
+            Resources.ClearCache();
+            PlayerPrefs.Forget();
+            Application.s_QuitRequested = false;
+            s_LastFrameReal = -1;
+            Raise(AfterReset);
+        }
+
+        static void Raise(Action hook)
+        {
+            if (hook == null) return;
+            try { hook(); }
+            catch (Exception e) { Debug.LogException(e); }
+        }
+
+        static void AdvanceClock()
+        {
+            double now = s_Real.Elapsed.TotalSeconds;
+            float step;
+            if (Time.captureFramerate > 0) step = 1f / Time.captureFramerate;
+            else if (s_FrameStep > 0f) step = s_FrameStep;
+            else step = s_LastFrameReal < 0 ? 1f / 60f : (float)(now - s_LastFrameReal);
+            s_LastFrameReal = now;
+            if (Time.s_Simulated) Time.s_SimulatedRealtime += step;
+            float capped = Math.Min(step, Time.maximumDeltaTime);
+            Time.s_UnscaledDeltaTime = step;
+            Time.s_UnscaledTime += step;
+            Time.s_DeltaTime = capped * Time.s_TimeScale;
+            Time.s_Time += Time.s_DeltaTime;
+            Time.s_SmoothDeltaTime = Time.s_FrameCount == 0 ? Time.s_DeltaTime : Time.s_SmoothDeltaTime + (Time.s_DeltaTime - Time.s_SmoothDeltaTime) * 0.2f;
+        }
+
+        static void FixedSteps()
+        {
+            float fdt = Time.s_FixedDeltaTime;
+            while (Time.s_FixedTime + fdt <= Time.s_Time + 1e-6f)
+            {
+                Time.s_FixedTime += fdt;
+                Time.s_FixedUnscaledTime += Time.s_TimeScale > 0f ? fdt / Time.s_TimeScale : fdt;
+                Time.s_InFixedTimeStep = true;
+                try
+                {
+                    Starts();
+                    Each("FixedUpdate");
+                    Raise(AfterFixedUpdate);
+                    Engine.s_FixedStepCount++;
+                    Coroutines.Run(Coroutines.Phase.Fixed);
+                }
+                finally
+                {
+                    Time.s_InFixedTimeStep = false;
+                }
+            }
+        }
+
+        static void Starts()
+        {
+            foreach (MonoBehaviour mb in Engine.Behaviours.ToArray())
+            {
+                if (mb.m_Started || !mb.m_Awoken || !mb.isActiveAndEnabled) continue;
+                mb.m_Started = true;
+                Engine.CallMessage(mb, "Start");
+            }
+        }
+
+        static void Each(string message)
+        {
+            foreach (MonoBehaviour mb in Engine.Behaviours.ToArray())
+            {
+                if (!mb.m_Started || !mb.isActiveAndEnabled) continue;
+                if (!Engine.HasMessage(mb.GetType(), message)) continue;
+                Engine.CallMessage(mb, message);
+            }
+        }
+    }
+}

@@ -1,0 +1,261 @@
+// Stand-in for the Unity engine: Resources and TextAsset. Text assets are read from the Resources folder
+// beside the program (AppContext.BaseDirectory/Resources/<path>.txt|.bytes|.json|...; EngineHost.ResourcesPath
+// changes the folder). No prefab or art is shipped, so:
+// - a GameObject (or untyped) load of a path with no text file gives a blank prefab placeholder: a GameObject
+//   named after the last path segment, with a RectTransform, carrying the component whose type name is that
+//   segment (found by simple name, the game's types first), its widget fields filled as EngineHost describes;
+//   it stays out of every scene (no messages run on it) and Instantiate clones it;
+// - a component-typed load gives that component on the placeholder (added to it if the segment names no type);
+// - any other asset type (Sprite, Texture2D, AudioClip, Material, ...) gives a blank instance made with its
+//   parameterless constructor, named after the last path segment.
+// Every result is cached per path and type, as Unity returns the same asset each time.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] m_Bytes;
+        string m_Text;
+
+        public TextAsset() : this("") { }
+        public TextAsset(string text)
+        {
+            m_Text = text ?? "";
+            m_Bytes = Encoding.UTF8.GetBytes(m_Text);
+        }
+        internal TextAsset(string name, byte[] bytes)
+        {
+            this.name = name;
+            m_Bytes = bytes;
+        }
+
+        public string text
+        {
+            get
+            {
+                if (m_Text == null)
+                {
+                    using (var reader = new StreamReader(new MemoryStream(m_Bytes), Encoding.UTF8, true))
+                        m_Text = reader.ReadToEnd();
+                }
+                return m_Text;
+            }
+        }
+        public byte[] bytes { get { return m_Bytes; } }
+        public long dataSize { get { return m_Bytes.Length; } }
+        public override string ToString() { return text; }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        internal Object m_Asset;
+        public Object asset { get { return m_Asset; } }
+    }
+
+    public static class Resources
+    {
+        static readonly string[] TextExtensions = { ".txt", ".bytes", ".json", ".xml", ".csv", ".html", ".htm", ".yaml", ".fnt", ".tsv" };
+        static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+        static readonly HashSet<Object> s_Assets = new HashSet<Object>();
+        internal static string s_Root;
+
+        internal static string Root { get { return s_Root ?? Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+
+        internal static void ClearCache()
+        {
+            s_Cache.Clear();
+            s_Assets.Clear();
+        }
+
+        internal static bool IsCachedAsset(Object o) { return s_Assets.Contains(o); }
+
+        static string LastSegment(string path)
+        {
+            string p = path.Replace('\\', '/').TrimEnd('/');
+            int slash = p.LastIndexOf('/');
+            return slash < 0 ? p : p.Substring(slash + 1);
+        }
+
+        // The text file for a resource path, matching names without regard to case as Unity does.
+        static string FindTextFile(string path)
+        {
+            string root = Root;
+            string rel = path.Replace('\\', '/').Trim('/');
+            foreach (string ext in TextExtensions)
+            {
+                string direct = Path.Combine(root, rel + ext);
+                if (File.Exists(direct)) return direct;
+            }
+            if (!Directory.Exists(root)) return null;
+            string[] parts = rel.Split('/');
+            string dir = root;
+            for (int i = 0; i < parts.Length - 1; i++)
+            {
+                string next = null;
+                foreach (string d in Directory.GetDirectories(dir))
+                    if (string.Equals(Path.GetFileName(d), parts[i], StringComparison.OrdinalIgnoreCase)) { next = d; break; }
+                if (next == null) return null;
+                dir = next;
+            }
+            string last = parts[parts.Length - 1];
+            foreach (string f in Directory.GetFiles(dir))
+            {
+                string ext = Path.GetExtension(f);
+                if (Array.IndexOf(TextExtensions, ext.ToLowerInvariant()) < 0) continue;
+                if (string.Equals(Path.GetFileNameWithoutExtension(f), last, StringComparison.OrdinalIgnoreCase)) return f;
+            }
+            return null;
+        }
+
+        // Resource paths are not case-sensitive.
+        static string Key(string kind, string path) { return kind + ":" + path.Replace('\\', '/').Trim('/').ToLowerInvariant(); }
+
+        static T Cached<T>(string key, Func<T> make) where T : Object
+        {
+            Object o;
+            if (s_Cache.TryGetValue(key, out o) && o) return (T)o;
+            T made = make();
+            if (made != null)
+            {
+                s_Cache[key] = made;
+                s_Assets.Add(made);
+            }
+            return made;
+        }
+
+        static TextAsset LoadText(string path)
+        {
+            return Cached(Key("text", path), () =>
+            {
+                string file = FindTextFile(path);
+                return file == null ? null : new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllBytes(file));
+            });
+        }
+
+        static GameObject LoadPrefab(string path)
+        {
+            return Cached(Key("prefab", path), () =>
+            {
+                string name = LastSegment(path);
+                Type t = Engine.FindTypeByName(name, typeof(Component));
+                return Engine.BuildBlank(name, new[] { t }, true);
+            });
+        }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (path == null) throw new ArgumentNullException("path");
+            Type type = systemTypeInstance ?? typeof(Object);
+            if (type == typeof(Object) || type == typeof(TextAsset))
+            {
+                TextAsset text = LoadText(path);
+                if (text != null || type == typeof(TextAsset)) return text;
+            }
+            if (type == typeof(Object) || type == typeof(GameObject)) return LoadPrefab(path);
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject prefab = LoadPrefab(path);
+                Component c = prefab.GetComponent(type);
+                if (c == null && !type.IsAbstract)
+                {
+                    c = Engine.AddComponent(prefab, type);
+                    if (c != null) Engine.FillWidgetFields(c, 0, new List<Type>());
+                }
+                return c;
+            }
+            if (!typeof(Object).IsAssignableFrom(type) || type.IsAbstract) return null;
+            return Cached(Key("asset:" + type.FullName, path), () =>
+            {
+                ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                if (ctor == null)
+                {
+                    Debug.LogWarning("Resources.Load: no blank " + type.Name + " can be made for '" + path + "'.");
+                    return null;
+                }
+                Object o = (Object)ctor.Invoke(null);
+                o.name = LastSegment(path);
+                return o;
+            });
+        }
+
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            Object[] all = LoadAll(path, typeof(T));
+            T[] result = new T[all.Length];
+            for (int i = 0; i < all.Length; i++) result[i] = (T)all[i];
+            return result;
+        }
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            var list = new List<Object>();
+            Type type = systemTypeInstance ?? typeof(Object);
+            if (type != typeof(Object) && type != typeof(TextAsset)) return list.ToArray();
+            string rel = path.Replace('\\', '/').Trim('/');
+            string dir = Path.Combine(Root, rel);
+            if (Directory.Exists(dir))
+            {
+                var files = new List<string>(Directory.GetFiles(dir, "*", SearchOption.AllDirectories));
+                files.Sort(StringComparer.Ordinal);
+                foreach (string f in files)
+                {
+                    if (Array.IndexOf(TextExtensions, Path.GetExtension(f).ToLowerInvariant()) < 0) continue;
+                    string sub = Path.GetRelativePath(Root, f).Replace('\\', '/');
+                    sub = sub.Substring(0, sub.Length - Path.GetExtension(sub).Length);
+                    TextAsset t = LoadText(sub);
+                    if (t != null) list.Add(t);
+                }
+            }
+            else
+            {
+                TextAsset t = LoadText(path);
+                if (t != null) list.Add(t);
+            }
+            return list.ToArray();
+        }
+
+        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
+        public static ResourceRequest LoadAsync(string path, Type type)
+        {
+            var request = new ResourceRequest();
+            request.m_Asset = Load(path, type);
+            request.SetDone();
+            return request;
+        }
+
+        public static void UnloadAsset(Object assetToUnload) { }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            var op = new AsyncOperation();
+            op.SetDone();
+            return op;
+        }
+
+        public static Object[] FindObjectsOfTypeAll(Type type)
+        {
+            var list = new List<Object>();
+            foreach (Object o in s_Assets)
+                if (o && type.IsInstanceOfType(o)) list.Add(o);
+            foreach (Object o in Engine.FindObjectsOfType(type, false))
+                if (!list.Contains(o)) list.Add(o);
+            return list.ToArray();
+        }
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            Object[] all = FindObjectsOfTypeAll(typeof(T));
+            T[] result = new T[all.Length];
+            for (int i = 0; i < all.Length; i++) result[i] = (T)all[i];
+            return result;
+        }
+    }
+}

@@ -1,0 +1,116 @@
+// Stand-in for the Unity engine (UI): UnityEngine.Events, the UnityAction delegates and the UnityEvent family.
+// Only runtime listeners exist (there are no scenes or prefabs to hold persistent ones), so the persistent
+// members report none. Invoke calls the listeners present when it starts, in the order they were added.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
+    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
+
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        readonly List<Delegate> m_Calls = new List<Delegate>();
+
+        protected UnityEventBase() { }
+
+        public int GetPersistentEventCount() { return 0; }
+
+        public void RemoveAllListeners() { m_Calls.Clear(); }
+
+        protected void AddCall(Delegate call)
+        {
+            if (call != null) m_Calls.Add(call);
+        }
+
+        // Unity removes every runtime listener with the same target and method.
+        protected void RemoveCall(Delegate call)
+        {
+            if (call == null) return;
+            m_Calls.RemoveAll(d => d.Target == call.Target && d.Method == call.Method);
+        }
+
+        // The listeners present when Invoke starts; one added or removed by a listener counts from the next Invoke.
+        protected List<Delegate> PrepareInvoke() { return new List<Delegate>(m_Calls); }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        public UnityEvent() { }
+
+        public void AddListener(UnityAction call) { AddCall(call); }
+
+        public void RemoveListener(UnityAction call) { RemoveCall(call); }
+
+        public void Invoke()
+        {
+            foreach (Delegate d in PrepareInvoke()) ((UnityAction)d)();
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public UnityEvent() { }
+
+        public void AddListener(UnityAction<T0> call) { AddCall(call); }
+
+        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (Delegate d in PrepareInvoke()) ((UnityAction<T0>)d)(arg0);
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0, T1> : UnityEventBase
+    {
+        public UnityEvent() { }
+
+        public void AddListener(UnityAction<T0, T1> call) { AddCall(call); }
+
+        public void RemoveListener(UnityAction<T0, T1> call) { RemoveCall(call); }
+
+        public void Invoke(T0 arg0, T1 arg1)
+        {
+            foreach (Delegate d in PrepareInvoke()) ((UnityAction<T0, T1>)d)(arg0, arg1);
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0, T1, T2> : UnityEventBase
+    {
+        public UnityEvent() { }
+
+        public void AddListener(UnityAction<T0, T1, T2> call) { AddCall(call); }
+
+        public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveCall(call); }
+
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2)
+        {
+            foreach (Delegate d in PrepareInvoke()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0, T1, T2, T3> : UnityEventBase
+    {
+        public UnityEvent() { }
+
+        public void AddListener(UnityAction<T0, T1, T2, T3> call) { AddCall(call); }
+
+        public void RemoveListener(UnityAction<T0, T1, T2, T3> call) { RemoveCall(call); }
+
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3)
+        {
+            foreach (Delegate d in PrepareInvoke()) ((UnityAction<T0, T1, T2, T3>)d)(arg0, arg1, arg2, arg3);
+        }
+    }
+}
