@@ -57,6 +57,10 @@ public abstract class AI<T> : MonoBehaviour {
 
 	protected abstract void onBeforeRealExecute(T target, T next);
 
+	protected void onBeforeRealExecute(T target) {
+		onBeforeRealExecute(target, default(T));
+	}
+
 	protected abstract void onAfterRealExecute(T target);
 
 	public virtual void executeWithoutBody(T target) {

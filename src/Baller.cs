@@ -361,7 +361,7 @@ public partial class Baller : Character
     {
         get
         {
-            if (Baller.print3)
+            if (print3)
             {
                 Debug.Log(data.name + (Time.time - lastReceiveBallTime));
             }

@@ -693,8 +693,8 @@ public class BallerExpCardBoard : MonoBehaviour
     IEnumerator updateLineupAbility()
     {
         UpdateLineupAbilityWrapper updateLineupAbility = new UpdateLineupAbilityWrapper();
-        updateLineupAbility.guestTatolAbility = GM.current.playerClub.getLineupCardsAbillity(FieldSide.Guest);
-        updateLineupAbility.homeTatolAbility = GM.current.playerClub.getLineupCardsAbillity(FieldSide.Home);
+        updateLineupAbility.guestTatolAbility = GM.current.playerClub.getLineupCardsAbillity(1);
+        updateLineupAbility.homeTatolAbility = GM.current.playerClub.getLineupCardsAbillity(0);
 
         yield return StartCoroutine(updateLineupAbility.sync());
         if (updateLineupAbility.hasServerError)

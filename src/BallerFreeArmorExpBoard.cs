@@ -462,8 +462,8 @@ public class BallerFreeArmorExpBoard : MonoBehaviour
   IEnumerator updateLineupAbility()
   {
     var wrapper = new UpdateLineupAbilityWrapper();
-    wrapper.guestTatolAbility = GM.current.playerClub.getLineupCardsAbillity(GameConfig.TeamType.GUEST);
-    wrapper.homeTatolAbility = GM.current.playerClub.getLineupCardsAbillity(GameConfig.TeamType.HOME);
+    wrapper.guestTatolAbility = GM.current.playerClub.getLineupCardsAbillity(1);
+    wrapper.homeTatolAbility = GM.current.playerClub.getLineupCardsAbillity(0);
     yield return StartCoroutine(wrapper.sync());
     if (wrapper.hasServerError)
       yield break;

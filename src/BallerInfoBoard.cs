@@ -1119,7 +1119,7 @@ public class BallerInfoBoard : CCMaskBehaviour, IBeginDragHandler, IEndDragHandl
             var ui = armorsTran_.GetChild(i).GetComponent<ArmorUI>();
             ui.getAvatar().gameObject.SetActive(true);
             ui.loadData(card_, card_.armors[i], i + 1);
-            if (!card_.isWearing(card_.armors[i], i + 1) && ItemExtend.getComTree(card_.armors[i]).getOwnItemNumber() > 0 &&
+            if (!card_.isWearing(card_.armors[i], i + 1) && card_.armors[i].getComTree().getOwnItemNumber() > 0 &&
                 card_.level >= card_.armors[i].limitLevel)
             {
                 canWearList_.Add(i + 1);

@@ -167,7 +167,7 @@ public class BreakThroughGrabAI : BreakThroughForwardAI
                         }
                         else
                         {
-                            if (possessBall.currentExeAI != null && possessBall.data.skills[0].currentExeBehavior != null && possessBall.data.skills[0].currentExeBehavior.behavior != null && possessBall.currentExeAI.GetType().FullName.Equals(possessBall.data.skills[0].currentExeBehavior.behavior.className) && possessBall.data.skills[0].skillType == (int)AISkillType.Active)
+                            if (possessBall.currentExeAI != null && possessBall.data.skills[0].currentExeBehavior != null && possessBall.data.skills[0].currentExeBehavior.behavior != null && possessBall.currentExeAI.GetType().FullName.Equals(possessBall.data.skills[0].currentExeBehavior.behavior.className) && possessBall.data.skills[0].skillType == 4)
                             {
                                 //像球员用技能等防守过程，不发生撞击断球
                             }

@@ -60,6 +60,10 @@ public abstract class Character : MonoBehaviour
 
     public bool print1;
 
+    public bool print3;
+
+    public bool debugPrint;
+
     protected float maxVelocity;
 
     /// <summary>

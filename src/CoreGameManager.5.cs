@@ -56,7 +56,7 @@ public partial class CoreGameManager : MonoBehaviour
                         {
                             if (teamABaller.isUnLock(1))
                             {
-                                CardSkillConditionAI conditionAI = skill.triggerAICondition;
+                                BallerAICondition conditionAI = skill.triggerAICondition;
                                 if (conditionAI != null)
                                 {
                                     if (conditionAI.executeOnceLimit())
@@ -541,25 +541,25 @@ public partial class CoreGameManager : MonoBehaviour
             // line.
             if (goldenBoyBaller.theOtherTeam.teamStatisticData.shootInGoalAreaNumber - goldenBoyBaller.team.teamStatisticData.shootInGoalAreaNumber > 2)
             {
-                CMM.current.playCommentary(GamePoolKey.c__48youUtmp + UnityEngine.Random.Range(1, 3).ToString(), 1);
+                CMM.current.playCommentary(CommentaryAudioNames.AudioName._48___ + UnityEngine.Random.Range(1, 3).ToString(), 1);
             }
             else if (current.teamA.score - current.teamB.score == 1 && current.teamB.score > 0)
             {
                 if (goldenBoyBaller.team.teamStatisticData.shootInGoalAreaNumber - goldenBoyBaller.theOtherTeam.teamStatisticData.shootInGoalAreaNumber > 0 && goldenBoyBaller.theOtherTeam.teamStatisticData.shootInGoalAreaNumber > 0)
                 {
-                    CMM.current.playCommentary(GamePoolKey.c__47youUtmp + UnityEngine.Random.Range(1, 3).ToString(), 1);
+                    CMM.current.playCommentary(CommentaryAudioNames.AudioName._47___ + UnityEngine.Random.Range(1, 3).ToString(), 1);
                 }
                 else if (goldenBoyBaller.team.teamStatisticData.shootInGoalAreaNumber == goldenBoyBaller.theOtherTeam.teamStatisticData.shootInGoalAreaNumber && goldenBoyBaller.team.teamStatisticData.shootInGoalAreaNumber > 0)
                 {
-                    CMM.current.playCommentary(GamePoolKey.c__46p, 1);
+                    CMM.current.playCommentary(CommentaryAudioNames.AudioName._46___, 1);
                 }
                 else if (goldenBoyBaller.statisticData.goalCount == 2)
                 {
-                    CMM.current.playCommentary(GamePoolKey.c__42interim + UnityEngine.Random.Range(1, 3).ToString(), 1);
+                    CMM.current.playCommentary(CommentaryAudioNames.AudioName._42___ + UnityEngine.Random.Range(1, 3).ToString(), 1);
                 }
                 else if (goldenBoyBaller.statisticData.goalCount == 3)
                 {
-                    CMM.current.playCommentary(GamePoolKey.c__43three + UnityEngine.Random.Range(1, 3).ToString(), 1);
+                    CMM.current.playCommentary(CommentaryAudioNames.AudioName._43___ + UnityEngine.Random.Range(1, 3).ToString(), 1);
                 }
                 else if (goldenBoyBaller.statisticData.goalCount > 3 || goldenBoyBaller.team.teamStatisticData.shootInGoalAreaNumber - goldenBoyBaller.theOtherTeam.teamStatisticData.shootInGoalAreaNumber > 2)
                 {
@@ -567,11 +567,11 @@ public partial class CoreGameManager : MonoBehaviour
                     // two lines.
                     if (UnityEngine.Random.Range(0, 101) < 50)
                     {
-                        CMM.current.playCommentary(GamePoolKey.c__44down + UnityEngine.Random.Range(1, 4).ToString(), 1);
+                        CMM.current.playCommentary(CommentaryAudioNames.AudioName._44___ + UnityEngine.Random.Range(1, 4).ToString(), 1);
                     }
                     else
                     {
-                        CMM.current.playCommentary(GamePoolKey.c__45other + UnityEngine.Random.Range(1, 3).ToString(), 1);
+                        CMM.current.playCommentary(CommentaryAudioNames.AudioName._45___ + UnityEngine.Random.Range(1, 3).ToString(), 1);
                     }
                 }
                 else
@@ -583,25 +583,25 @@ public partial class CoreGameManager : MonoBehaviour
             {
                 if (goldenBoyBaller.team.teamStatisticData.shootInGoalAreaNumber == goldenBoyBaller.theOtherTeam.teamStatisticData.shootInGoalAreaNumber && goldenBoyBaller.team.teamStatisticData.shootInGoalAreaNumber > 0)
                 {
-                    CMM.current.playCommentary(GamePoolKey.c__46p, 1);
+                    CMM.current.playCommentary(CommentaryAudioNames.AudioName._46___, 1);
                 }
                 else if (goldenBoyBaller.statisticData.goalCount == 2)
                 {
-                    CMM.current.playCommentary(GamePoolKey.c__42interim + UnityEngine.Random.Range(1, 3).ToString(), 1);
+                    CMM.current.playCommentary(CommentaryAudioNames.AudioName._42___ + UnityEngine.Random.Range(1, 3).ToString(), 1);
                 }
                 else if (goldenBoyBaller.statisticData.goalCount == 3)
                 {
-                    CMM.current.playCommentary(GamePoolKey.c__43three + UnityEngine.Random.Range(1, 3).ToString(), 1);
+                    CMM.current.playCommentary(CommentaryAudioNames.AudioName._43___ + UnityEngine.Random.Range(1, 3).ToString(), 1);
                 }
                 else if (goldenBoyBaller.statisticData.goalCount > 3 || goldenBoyBaller.team.teamStatisticData.shootInGoalAreaNumber - goldenBoyBaller.theOtherTeam.teamStatisticData.shootInGoalAreaNumber > 2)
                 {
                     if (UnityEngine.Random.Range(0, 101) < 50)
                     {
-                        CMM.current.playCommentary(GamePoolKey.c__44down + UnityEngine.Random.Range(1, 4).ToString(), 1);
+                        CMM.current.playCommentary(CommentaryAudioNames.AudioName._44___ + UnityEngine.Random.Range(1, 4).ToString(), 1);
                     }
                     else
                     {
-                        CMM.current.playCommentary(GamePoolKey.c__45other + UnityEngine.Random.Range(1, 3).ToString(), 1);
+                        CMM.current.playCommentary(CommentaryAudioNames.AudioName._45___ + UnityEngine.Random.Range(1, 3).ToString(), 1);
                     }
                 }
                 else
@@ -614,19 +614,19 @@ public partial class CoreGameManager : MonoBehaviour
         {
             if (goldenBoyBaller.team.teamStatisticData.shootInGoalAreaNumber == goldenBoyBaller.theOtherTeam.teamStatisticData.shootInGoalAreaNumber && goldenBoyBaller.team.teamStatisticData.shootInGoalAreaNumber > 0)
             {
-                CMM.current.playCommentary(GamePoolKey.c__49p + UnityEngine.Random.Range(1, 3).ToString(), 1);
+                CMM.current.playCommentary(CommentaryAudioNames.AudioName._49___ + UnityEngine.Random.Range(1, 3).ToString(), 1);
             }
             else if (goldenBoyBaller.statisticData.goalCount == 2)
             {
-                CMM.current.playCommentary(GamePoolKey.c__42interim + UnityEngine.Random.Range(1, 3).ToString(), 1);
+                CMM.current.playCommentary(CommentaryAudioNames.AudioName._42___ + UnityEngine.Random.Range(1, 3).ToString(), 1);
             }
             else if (goldenBoyBaller.statisticData.goalCount == 3)
             {
-                CMM.current.playCommentary(GamePoolKey.c__43three + UnityEngine.Random.Range(1, 3).ToString(), 1);
+                CMM.current.playCommentary(CommentaryAudioNames.AudioName._43___ + UnityEngine.Random.Range(1, 3).ToString(), 1);
             }
             else if (goldenBoyBaller.statisticData.goalCount > 3)
             {
-                CMM.current.playCommentary(GamePoolKey.c__44down + UnityEngine.Random.Range(1, 4).ToString(), 1);
+                CMM.current.playCommentary(CommentaryAudioNames.AudioName._44___ + UnityEngine.Random.Range(1, 4).ToString(), 1);
             }
             else
             {

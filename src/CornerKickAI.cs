@@ -18,7 +18,7 @@ public class CornerKickAI : GoalKickAI
     {
         // Runs only during the CornerKick state, when this AI is idle and enabled and its target
         // is not busy.
-        return CoreGameManager.current.matchState == MatchState.CornerKick && (aiEnabled && executeState == ExecuteState.Idle && !isTargetBusy(currentBaller));
+        return CoreGameManager.current.matchState == MatchState.CornerKick && (aiEnabled && executeState == AIExecuteState.NotSet && !isTargetBusy(currentBaller));
     }
     protected override bool think(Baller currentBaller)
     {

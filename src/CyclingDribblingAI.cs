@@ -21,8 +21,8 @@ public class CyclingDribblingAI : MarseilleTurnDribblingAI
 	public CyclingDribblingAI()
 	{
 		ratio += 0.1f;
-		sev = "CyclingL";
-		sew = "CyclingR";
+		leftStateName = "CyclingL";
+		rightStateName = "CyclingR";
 		param = AnimatorParam.SkillCycle;
 	}
 
@@ -32,7 +32,7 @@ public class CyclingDribblingAI : MarseilleTurnDribblingAI
 		string value = currentBaller.data.skills[0].soundEffectId;
 		CMM.current.playSoundEffectBackup1(string.Concat("Audio/skillAudio/", value));
 		currentBaller.isHeadIKEnabled = false;
-		string hAnimationName = sev;
+		string hAnimationName = leftStateName;
 		bool flag = false;
 		// When this succeeds, the breakthrough camera opens and steal protection is set, and the
 		// loop below lets the player be stopped only once that protection has run out.

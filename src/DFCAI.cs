@@ -54,9 +54,9 @@ public abstract class DFCAI<T> : MonoBehaviour {
 	public abstract bool tick(T target);
 
 	protected virtual bool ready(T target) {
-		// Only a stopped, enabled AI with a free target may start, which prevents overlapping
+		// Only a waiting, enabled AI with a free target may start, which prevents overlapping
 		// runs.
-		return aiEnabled && executeState == DFCAIExecuteState.Stop && !isTargetBusy(target);
+		return aiEnabled && executeState == DFCAIExecuteState.Waiting && !isTargetBusy(target);
 	}
 
 	protected abstract bool think(T target);
@@ -72,6 +72,10 @@ public abstract class DFCAI<T> : MonoBehaviour {
 	protected abstract void passiveSkill(T target, string className);
 
 	protected abstract void onBeforeRealExecute(T target, T next);
+
+	protected void onBeforeRealExecute(T target) {
+		onBeforeRealExecute(target, default(T));
+	}
 
 	protected abstract void onAfterRealExecute(T target);
 

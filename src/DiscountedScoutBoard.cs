@@ -166,7 +166,7 @@ public class DiscountedScoutBoard : MonoBehaviour
     private void ruleClick()
     {
         CMM.current.playSoundEffect("Audio/hitButton");
-        CMM.current.ui.show<RuleBoard>().onload(ActicityRuleType.Discounted);
+        CMM.current.ui.show<RuleBoard>().onload((int)RuleType.DiscountedScout);
     }
     public void setMyParent(AllActivityBoard allActivityBoard)
     {

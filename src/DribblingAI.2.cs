@@ -266,14 +266,14 @@ public class DribblingAI : HoldingBallAI {
                     //发起进攻
                     UnityEngine.Random.Range(0, 100);
                     if (playerPosX < -14) {
-                        CMM.current.playCommentary(LogAIType._17take_ball_left, CommentPriority.NONE);
+                        CMM.current.playCommentary(CommentaryAudioNames.AudioName._17take_ball_left, 2);
                     } else if (playerPosX <= 14) {
-                        CMM.current.playCommentary(LogAIType._18take_ball_mid, CommentPriority.NONE);
+                        CMM.current.playCommentary(CommentaryAudioNames.AudioName._18take_ball_mid, 2);
                     } else if (playerPosX > 14) {
-                        CMM.current.playCommentary(LogAIType._19take_ball_right, CommentPriority.NONE);
+                        CMM.current.playCommentary(CommentaryAudioNames.AudioName._19take_ball_right, 2);
                     }
                     // Appends a number 1 or 2 to the line key to pick a variant.
-                    CMM.current.playCommentary(LogAIType._20___ + "" + UnityEngine.Random.Range(1, 3), CommentPriority.NONE);
+                    CMM.current.playCommentary(CommentaryAudioNames.AudioName._20___ + "" + UnityEngine.Random.Range(1, 3), 2);
                 }
             }
             //---日志AI结束---

@@ -277,18 +277,18 @@ public class DribblingAIForLongPassBall : HoldingBallAI
                     // above 14 is right.
                     if (_positionX < -14.0f)
                     {
-                        CMM.current.playCommentary("_17take_ball_left", QuestionType.NONE);
+                        CMM.current.playCommentary("_17take_ball_left", 2);
                     }
                     else if (_positionX <= 14.0f)
                     {
-                        CMM.current.playCommentary("_18take_ball_mid", QuestionType.NONE);
+                        CMM.current.playCommentary("_18take_ball_mid", 2);
                     }
                     else if (_positionX > 14.0f)
                     {
-                        CMM.current.playCommentary("_19take_ball_right", QuestionType.NONE);
+                        CMM.current.playCommentary("_19take_ball_right", 2);
                     }
                     // Random.Range(1,3) picks suffix 1 or 2.
-                    CMM.current.playCommentary("_20___" + UnityEngine.Random.Range(1,3),QuestionType.NONE);
+                    CMM.current.playCommentary("_20___" + UnityEngine.Random.Range(1,3), 2);
                 }
             }
             currentBaller.isNormalDribbling = true;

@@ -502,7 +502,7 @@ public class DribblingAIGuide : HoldingBallAI
         CardSkill skill = baller.data.skills[0];// skill|PAS
         // Skips re-arming when the baller is already running the AI named by its first skill's
         // DaQiu behavior.
-        if (baller.currentExeAI != null && skill.currentExeBehavior != null && skill.currentExeBehavior.behavior != null && (baller.currentExeAI.GetType().FullName).ToString().Equals(skill.currentExeBehavior.behavior.className) && skill.skillType == (int)AISkillType.DaQiu)
+        if (baller.currentExeAI != null && skill.currentExeBehavior != null && skill.currentExeBehavior.behavior != null && (baller.currentExeAI.GetType().FullName).ToString().Equals(skill.currentExeBehavior.behavior.className) && skill.skillType == 4)
         {
             return;
         }

@@ -204,7 +204,7 @@ public partial class EightDirection : MonoBehaviour, IBeginDragHandler, IEndDrag
             if (distance > 150) {
                               distance = 150;
                           }
-            joystickButton_.transform.localPosition = InterfaceGameManager.current.NormalizeCopy(dis) * distance;
+            joystickButton_.transform.localPosition = dis.normalized * distance;
             
         
             joystickH = (float)dis.x / 100;

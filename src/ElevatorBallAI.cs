@@ -7,8 +7,8 @@ public class ElevatorBallAI : CurveOfACrescentMoonAI
 		this.level = 200;
 		this.ratio = 0.1119f;
 		this.type = AIType.Initiative;
-		this.leftAnimator = "ShootWhileL";
-		this.rightAnimator = "ShootWhileR";
+		this.rqy = "ShootWhileL";
+		this.rqz = "ShootWhileR";
 		// The ball-flight effect id is a string, while the cast effect id in getFX is an int.
 		this.ballFlyFxid = "3102";
 	}

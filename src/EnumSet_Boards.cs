@@ -108,18 +108,23 @@ public enum Entity_type
 }
 
 /// <summary>
-/// RuleMemo id of the discounted scout rules.
-/// </summary>
-public static class ActicityRuleType
-{
-    public const int Discounted = 12;
-}
-
-/// <summary>
 /// ItemColor frame of items that have no quality of their own (badges, jerseys, secretary
 /// clothes).
 /// </summary>
 public enum ItemQuality
 {
     None = 5,
+}
+
+/// <summary>
+/// Positions of the fields in a friend challenge string ("=" separated, read with
+/// PlayerClubData.getAttributeStringValue).
+/// </summary>
+public static class SocietyFriendChallengeRatio
+{
+    public const int kRoomId = 0;
+    public const int kBadgeId = 1;
+    public const int kBorderId = 2;
+    public const int kInviteClubName = 3;
+    public const int kInviteRoomId = 4;
 }

@@ -37,7 +37,7 @@ public abstract class ExUnionAI : ExAI
 
     protected override bool ready(Baller currentBaller)
     {
-        return currentBaller.gameObject.activeSelf && aiEnabled && executeState == AIItemState.Idle && !isTargetBusy(currentBaller) && currentBaller.onGround;
+        return currentBaller.gameObject.activeSelf && aiEnabled && executeState == AIExecuteState.NotSet && !isTargetBusy(currentBaller) && currentBaller.onGround;
     }
 
     public override bool tick(Baller currentBaller)

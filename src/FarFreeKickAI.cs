@@ -172,7 +172,7 @@ public class FarFreeKickAI : SingleMatchNoramlAI
         delta = 0f;
         // Skill 0 can only interrupt the kick when its type is SkillType.上前 and it has an
         // executable behaviour.
-        if (currentBaller.data.skills[0] != null && currentBaller.data.skills[0].currentExeBehavior != null && currentBaller.data.skills[0].currentExeBehavior.behavior != null && currentBaller.data.skills[0].skillType == SkillType.上前)
+        if (currentBaller.data.skills[0] != null && currentBaller.data.skills[0].currentExeBehavior != null && currentBaller.data.skills[0].currentExeBehavior.behavior != null && currentBaller.data.skills[0].skillType == 6)
         {
             // Auto play and the teamB side decide by odds; otherwise the human player gets a tap
             // window.

@@ -7,7 +7,11 @@ public class GameOverRemindList : BaseTipData
     [CCTableCol]
     public int gameResult;
     [CCTableCol]
+    public string actionId;
+    [CCTableCol]
     public float actionTime;
+    [CCTableCol]
+    public float waitTime;
     [CCTableCol]
     public int faceId;
     [CCTableCol]

@@ -135,3 +135,21 @@ public class DFCgetUnShowCardInfoWrapper : PRIVORASyncToMemoryObject
         }
     }
 }
+
+/// <summary>
+/// A trophy of the honor room: its tier (qualityId), its place in the tier (order) and the score
+/// one trophy is worth.
+/// </summary>
+public class HonorRoom : CCTableEnity
+{
+    [CCTableCol]
+    public string name;
+    [CCTableCol]
+    public int score;
+    [CCTableCol]
+    public int qualityId;
+    [CCTableCol]
+    public int resId;
+    [CCTableCol]
+    public int order;
+}

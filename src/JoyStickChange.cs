@@ -8,6 +8,8 @@ public partial class JoyStickChange : MonoBehaviour, IBeginDragHandler, IDragHan
     [SerializeField]
     protected GameObject getParent_;
     [SerializeField]
+    protected Camera UICamera_;
+    [SerializeField]
     protected Button joystickButton_;
     
     /// <summary>

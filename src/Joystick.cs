@@ -6,6 +6,8 @@ public partial class JoyStick : MonoBehaviour, IBeginDragHandler, IDragHandler, 
 
     [SerializeField]
     protected GameObject getParent_;
+    [SerializeField]
+    protected Camera UICamera_;
 
     Vector3 normalCenter;
 

@@ -14,8 +14,8 @@ public class MagicSambaDribblingAI : MarseilleTurnDribblingAI
     public MagicSambaDribblingAI()
 	{
 		this.ratio += 0.3f;
-		this.sev = "MagicSambaL";
-		this.sew = "MagicSambaR";
+		this.leftStateName = "MagicSambaL";
+		this.rightStateName = "MagicSambaR";
 		this.param = AnimatorParam.SkillRainBow;
 	}
 
@@ -50,7 +50,7 @@ public class MagicSambaDribblingAI : MarseilleTurnDribblingAI
 			CoreGameManager.current.openBreakthrowCamera(0.2f, 2.3f, new Vector3(-7f, 2f, 5f), new Vector3(7f, 2f, 4f));
 			currentBaller.resetSkillDribblingAIForbitStealTime();
 		}
-		string stateName = this.sev;
+		string stateName = this.leftStateName;
 		currentBaller.TurnToAtOnce(currentBaller.theOtherTeam.goalmouthCenterPoint);
 
         currentBaller.useRootMotionBySkill = true;

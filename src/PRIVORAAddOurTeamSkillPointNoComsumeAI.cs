@@ -94,7 +94,7 @@ public class PRIVORAAddOurTeamSkillPointNoComsumeAI : PRIVORASingleMatchNoramlAI
         while (timer <= t)
         {
             rectTransform.transform.position = origin + (((timer / t) * target2));
-            yield return MMM;
+            yield return mms;
             timer = timer + CMM.current.deltaTime;
         }
         // Same scaling as executeWithoutBody, so the shown number matches the points added there.

@@ -48,7 +48,7 @@ public class PRIVORAAfterGoalAI : PRIVORAMoodAI {
 		currentBaller.animator.Update(0.0f);
 		// Holds the celebration until the goal state ends or the AI is stopped.
 		while (!currentBaller.stopAI && PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Goal) {
-			yield return waitForEndOfFrame;
+			yield return mms;
 		}
 		
 		currentBaller.animator.Play("Waiting");

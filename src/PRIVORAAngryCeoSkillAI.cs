@@ -80,7 +80,7 @@ public class PRIVORAAngryCeoSkillAI : PRIVORAHeadingShootSkillAI
                 }
                 currentBaller.ForwardTo(newPassPosition, currentBaller.getMaxVelocity(), newPassPosition);
                 currentMagnitude = dis;
-                yield return MMM;
+                yield return mms;
                 timer = timer + CMM.current.deltaTime;
             }
         }
@@ -118,7 +118,7 @@ public class PRIVORAAngryCeoSkillAI : PRIVORAHeadingShootSkillAI
                     yield break;
                 }
                 currentMagnitude = dis2;
-                yield return MMM;
+                yield return mms;
                 timer2 = timer2 + CMM.current.deltaTime;
             }
         }
@@ -182,7 +182,7 @@ public class PRIVORAAngryCeoSkillAI : PRIVORAHeadingShootSkillAI
                         CMM.current.playSoundEffectBackup4("Audio/headShootNormal");
                     }
                 }
-                yield return MMM;
+                yield return mms;
             }
             this.onBeforeRealExecute(currentBaller, null);
             if (isKickWhenExecute == true)
@@ -222,7 +222,7 @@ public class PRIVORAAngryCeoSkillAI : PRIVORAHeadingShootSkillAI
                     this.stopThisAi(currentBaller);
                     yield break;
                 }
-                yield return MMM;
+                yield return mms;
             }
             stopThisAi(currentBaller);
         }
@@ -265,7 +265,7 @@ public class PRIVORAAngryCeoSkillAI : PRIVORAHeadingShootSkillAI
                             currentBaller.setTempVelocity(Vector3.zero, 2.5f, 0f);
                         }
                     }
-                    yield return MMM;
+                    yield return mms;
                 }
                 if (currentBaller.IsEnterArea(passPosition, 0.2f) == false)
                 {
@@ -329,7 +329,7 @@ public class PRIVORAAngryCeoSkillAI : PRIVORAHeadingShootSkillAI
                     // The effect follows the root-motion movement frame by frame.
                     effect2.transform.position += currentBaller.animator.deltaPosition;
                 }
-                yield return MMM;
+                yield return mms;
                 timer = timer + CMM.current.deltaTime;
             }
             PRIVORACoreGameManager.current.footBallAnimatorController.stopAnimator();
@@ -363,7 +363,7 @@ public class PRIVORAAngryCeoSkillAI : PRIVORAHeadingShootSkillAI
                     stopThisAiFootShoot(currentBaller);
                     yield break;
                 }
-                yield return MMM;
+                yield return mms;
             }
             stopThisAiFootShoot(currentBaller);
             shootPoint = new Vector3();

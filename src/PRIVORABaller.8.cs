@@ -226,11 +226,11 @@ public partial class PRIVORABaller : PRIVORACharacter
                    if (wrapper_ != null && wrapper_.pr > 0)  //buff wrapper real data
                    {
                        float pr_ = wrapper_.pr;
-                       if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == PRIVORACardProperty.BUFF_COMPOSITE.iD)
+                       if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == 67)
                        {
                            pr_ = wrapper_.realValue;
                        }
-                       if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == PRIVORACardProperty.BUFF_TIME.iD)
+                       if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == 82)
                           wrapper_.buff.duration = wrapper_.realValue;
                        // A buff fires only if the roll passes and the wrapper's level is strictly
                        // above the buff's beginLevel; equal levels never fire.
@@ -274,11 +274,11 @@ public partial class PRIVORABaller : PRIVORACharacter
                 if (wrapper_ != null && wrapper_.pr > 0)  //buff wrapper real data
                 {
                     float pr_ = wrapper_.pr;
-                    if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == PRIVORACardProperty.BUFF_COMPOSITE.iD)
+                    if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == 67)
                     {
                         pr_ = wrapper_.realValue;
                     }
-                    if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == PRIVORACardProperty.BUFF_TIME.iD)
+                    if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == 82)
                         wrapper_.buff.duration = wrapper_.realValue;
                     if (UnityEngine.Random.Range(0, 100f) < pr_ && wrapper_.level > wrapper_.buff.beginLevel)
                     {
@@ -319,11 +319,11 @@ public partial class PRIVORABaller : PRIVORACharacter
                 if (wrapper_ != null && wrapper_.pr > 0)  //buff wrapper real data
                 {
                     float pr_ = wrapper_.pr;
-                    if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == PRIVORACardProperty.BUFF_COMPOSITE.iD)
+                    if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == 67)
                     {
                         pr_ = wrapper_.realValue;
                     }
-                    if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == PRIVORACardProperty.BUFF_TIME.iD)
+                    if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == 82)
                         wrapper_.buff.duration = wrapper_.realValue;
                     if (UnityEngine.Random.Range(0, 100f) < pr_ && wrapper_.level > wrapper_.buff.beginLevel)
                     {
@@ -391,14 +391,14 @@ public partial class PRIVORABaller : PRIVORACharacter
                     float pr_ = wrapper_.pr;
                     // For a composite buff the chance comes from realValue, not pr; pr only has to
                     // be above zero to let the wrapper in.
-                    if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == PRIVORACardProperty.BUFF_COMPOSITE.iD)
+                    if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == 67)
                     {
                         pr_ = wrapper_.realValue;
                     }
                     // A timed buff gets its duration overwritten with realValue on every roll,
                     // before the roll, so it changes the shared buff data even when the roll
                     // fails.
-                    if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == PRIVORACardProperty.BUFF_TIME.iD)
+                    if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == 82)
                         wrapper_.buff.duration = wrapper_.realValue;
                     // Random.Range(0, 100f) returns 0 to 100, so pr_ is a percentage: pr_ 30
                     // passes about 30 times in 100, pr_ 100 or more almost always passes, and pr_

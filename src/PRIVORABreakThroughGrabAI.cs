@@ -180,7 +180,7 @@ public class PRIVORABreakThroughGrabAI : PRIVORABreakThroughForwardAI
                             if (!(holder.currentExeAI != null && holder.data.skills[0].currentExeBehavior != null &&
                                 holder.data.skills[0].currentExeBehavior.behavior != null && holder.currentExeAI.GetType().FullName.Equals(
                                     holder.data.skills[0].currentExeBehavior.behavior.className)
-                                    && holder.data.skills[0].skillType == (float)PRIVORABreakThroughType.Dribble))
+                                    && holder.data.skills[0].skillType == 4))
                             {
                                 // If the ball's collider is disabled, canGrab stays true.
                                 if (football.GetComponent<Collider>().enabled)

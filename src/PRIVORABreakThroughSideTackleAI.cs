@@ -127,7 +127,7 @@ public class PRIVORABreakThroughSideTackleAI : PRIVORABreakThroughForwardAI
             while (fakeTimer < lenght)
             {
                 fakeTimer += CMM.current.deltaTime;
-                yield return _cacheWait;
+                yield return mms;
             }
 
             stopThisAi(currentBaller);
@@ -302,7 +302,7 @@ public class PRIVORABreakThroughSideTackleAI : PRIVORABreakThroughForwardAI
         while (timer < lastHoldingBallerAnimWaitTime)
         {
             timer += CMM.current.deltaTime;
-            yield return _cacheWait;
+            yield return mms;
         }
 
         stopThisAi(currentBaller);

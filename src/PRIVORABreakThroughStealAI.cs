@@ -141,14 +141,14 @@ public class PRIVORABreakThroughStealAI : PRIVORABreakThroughSideTackleAI
             while (deltaTime < param.hitTime)
             {
                 deltaTime += CMM.current.deltaTime;
-                yield return waitForEndOfFrame;
+                yield return mms;
             }
 
             deltaTime = 0;
             while (deltaTime < param.waitingTimeWhenEnding)
             {
                 deltaTime += CMM.current.deltaTime;
-                yield return waitForEndOfFrame;
+                yield return mms;
             }
 
             stopThisAi(currentBaller);
@@ -301,7 +301,7 @@ public class PRIVORABreakThroughStealAI : PRIVORABreakThroughSideTackleAI
                     yield break;
                 }
 
-                yield return waitForEndOfFrame;
+                yield return mms;
                 deltaTimes += CMM.current.deltaTime;
             }
             stopThisAiForFall(currentBaller);
@@ -336,7 +336,7 @@ public class PRIVORABreakThroughStealAI : PRIVORABreakThroughSideTackleAI
                 shootOrPassing = true;
             }
 
-            yield return waitForEndOfFrame;
+            yield return mms;
         }
 
         if (missed)
@@ -493,7 +493,7 @@ public class PRIVORABreakThroughStealAI : PRIVORABreakThroughSideTackleAI
                 yield break;                
             }
 
-            yield return waitForEndOfFrame;
+            yield return mms;
             deltaTime1 += CMM.current.deltaTime;
         }
         stopThisAi(currentBaller);

@@ -83,7 +83,7 @@ public class PRIVORABuyCardItem : MonoBehaviour
 
     protected int index_;
 
-    protected PRIVORAGuideTip guideTip_;
+    protected PRIVORAGuideTipType guideTip_;
 
     private PRIVORABuyCardItemBoard PRIVORABuyCardItemBoard_;
 
@@ -160,12 +160,12 @@ public class PRIVORABuyCardItem : MonoBehaviour
         return buyCardInfo_;
     }
 
-    public void setGuideTip(PRIVORAGuideTip guideTip) 
+    public void setGuideTip(PRIVORAGuideTipType guideTip) 
     {
         guideTip_ = guideTip;
     }
 
-    public PRIVORAGuideTip getGuideTip() 
+    public PRIVORAGuideTipType getGuideTip() 
     {
         return guideTip_;
     }

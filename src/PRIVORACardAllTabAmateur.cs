@@ -60,7 +60,7 @@ public class PRIVORACardAllTabAmateur : PRIVORATabButton,DFCICardAllData
 					PRIVORACard privoRaCard = selectedCards [index1];
 					for(int index2=0;index2<DFCGM.current.PRIVORAPlayerClub.totalCards.Length;index2++)
 					{
-						PRIVORAPlayerCardEntity privoRaPlayerCardEntity=DFCGM.current.PRIVORAPlayerClub.totalCards[index2];
+						PRIVORATotalCards privoRaPlayerCardEntity=DFCGM.current.PRIVORAPlayerClub.totalCards[index2];
 						if(privoRaCard.id==privoRaPlayerCardEntity.cardId){
 							index++;
 							break;

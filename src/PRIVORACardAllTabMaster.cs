@@ -111,7 +111,7 @@ public class PRIVORACardAllTabMaster : PRIVORATabButton ,DFCICardAllData
         //取交集
         if (selectedCards != null)
         {
-            PRIVORAPlayerClub player = DFCGM.current.PRIVORAPlayerClub;
+            PRIVORAPlayerClubData player = DFCGM.current.PRIVORAPlayerClub;
             for (int i1 = 0, ilen1 = selectedCards.Length; i1 < ilen1; i1++)
             {
                 // The break counts each selected card once even if the player holds several

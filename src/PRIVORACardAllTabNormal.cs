@@ -86,7 +86,7 @@ public class PRIVORACardAllTabNormal : PRIVORATabButton ,DFCICardAllData
         //取交集
         if (selectedCards != null)
         {
-            PRIVORAPlayerClub player = DFCGM.current.PRIVORAPlayerClub;
+            PRIVORAPlayerClubData player = DFCGM.current.PRIVORAPlayerClub;
             for (int i1 = 0, ilen1 = selectedCards.Length; i1 < ilen1; i1++)
             {
                 // The break makes duplicate copies of one owned card count once.

@@ -115,7 +115,7 @@ public class PRIVORACardAllTabStar : PRIVORATabButton ,DFCICardAllData
         //取交集
         if (selectedCards != null)
         {
-            PRIVORAPlayerClub player = DFCGM.current.PRIVORAPlayerClub;
+            PRIVORAPlayerClubData player = DFCGM.current.PRIVORAPlayerClub;
             for (int i1 = 0, ilen1 = selectedCards.Length; i1 < ilen1; i1++)
             {
                 for (int i2 = 0, ilen2 = player.totalCards.Length; i2 < ilen2; i2++)

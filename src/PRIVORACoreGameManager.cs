@@ -81,7 +81,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
     public IEnumerator closeDisplaySplash(Action action)
     {
         if (!splashObj) yield break;
-        splashObj.close();
+        splashObj.hide();
 
         yield return new WaitForSeconds(PRIVORAGameConfig.SPLASH_SHOW_TIME);
 

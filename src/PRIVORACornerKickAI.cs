@@ -22,7 +22,7 @@ public class PRIVORACornerKickAI : PRIVORAGoalKickAI
     protected override bool ready(PRIVORABaller currentBaller)
     {
         return ((PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.CornerKick) &&
-            (aiEnabled && (executeState == DFCAIExecuteState.wait)) &&
+            (aiEnabled && (executeState == DFCAIExecuteState.Waiting)) &&
             !isTargetBusy(currentBaller));
     }
 

@@ -11,8 +11,8 @@ public class PRIVORACurveOfACrescentMoonAI : PRIVORAShootWhileHoldingAI {
         ratio = 0.1118f;
         type = DFCAIType.Initiative;
         param = PRIVORAAnimatorParam.ShootWhileHolding;
-        rlc = "ShootWhileL";		//动画左
-        rld = "ShootWhileR";	//动画右
+        leftShootAnimName = "ShootWhileL";		//动画左
+        rightShootAnimName = "ShootWhileR";	//动画右
         ballFlyFxid = "3072";
     }
 
@@ -83,7 +83,7 @@ public class PRIVORACurveOfACrescentMoonAI : PRIVORAShootWhileHoldingAI {
             left = true;
         }
 
-        string aniName = left ? rlc : rld;
+        string aniName = left ? leftShootAnimName : rightShootAnimName;
 
         // Update(0) applies the first frame at once so the pose matches before anything else runs
         // this frame.

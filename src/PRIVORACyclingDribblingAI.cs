@@ -13,8 +13,8 @@ public class PRIVORACyclingDribblingAI : PRIVORAMarseilleTurnDribblingAI
 	public PRIVORACyclingDribblingAI() {
 		// Adds to the ratio inherited from the base constructor rather than replacing it.
 		ratio += 0.1f;
-		lc = "CyclingL";
-		ld = "CyclingR";
+		stateNameL_ = "CyclingL";
+		stateNameR_ = "CyclingR";
 		param = PRIVORAAnimatorParam.SkillCycle;
 	}
 	
@@ -26,7 +26,7 @@ public class PRIVORACyclingDribblingAI : PRIVORAMarseilleTurnDribblingAI
 		
 		currentBaller.isHeadIKEnabled = false;
 		
-		string animName = this.lc;
+		string animName = this.stateNameL_;
 		bool isGrab = false;//是否有抢球者
 		
 		// If a defender steps in to grab, the breakthrough camera opens and a steal-protection

@@ -174,13 +174,13 @@ public class PRIVORADribblingAIGuide : PRIVORAHoldingBallAI {
             if(PRIVORACoreGameManager.current.teamA == currentBaller.team && ( currentBaller.transform.position.z - 0.0f <= 0.5f || Mathf.Abs( currentBaller.transform.position.z - 10.0f ) <= 0.5f || Mathf.Abs( currentBaller.transform.position.z - 20.0f ) <= 0.5f || Mathf.Abs( currentBaller.transform.position.z - 30.0f ) <= 0.5f )) {
                 int n = UnityEngine.Random.Range( 0, 100 );
                 if(currentBaller.transform.position.x < -14) {
-                    CMM.current.playCommentary( "_17take_ball_left" , (int) CMMClip.EventType.CornerKick );
+                    CMM.current.playCommentary( "_17take_ball_left" , 2 );
                 } else if(currentBaller.transform.position.x >= -14 && currentBaller.transform.position.x <= 14) {
-                    CMM.current.playCommentary( "_18take_ball_mid" , (int) CMMClip.EventType.CornerKick );
+                    CMM.current.playCommentary( "_18take_ball_mid" , 2 );
                 } else if(currentBaller.transform.position.x > 14) {
-                    CMM.current.playCommentary( "_19take_ball_right" , (int) CMMClip.EventType.CornerKick );
+                    CMM.current.playCommentary( "_19take_ball_right" , 2 );
                 }
-                CMM.current.playCommentary( "_20___" + UnityEngine.Random.Range( 1 , 3 ).ToString() , (int) CMMClip.EventType.CornerKick );
+                CMM.current.playCommentary( "_20___" + UnityEngine.Random.Range( 1 , 3 ).ToString() , 2 );
             }
 
 
@@ -490,7 +490,7 @@ public class PRIVORADribblingAIGuide : PRIVORAHoldingBallAI {
         }
         PRIVORACardSkill active = baller.data.skills[0];
         // Does nothing if the baller is already running its active skill's behaviour.
-        if(baller.currentExeAI != null && active.currentExeBehavior != null && active.currentExeBehavior.behavior != null && baller.currentExeAI.GetType().FullName.ToString().Equals( active.currentExeBehavior.behavior.className ) && active.skillType == PRIVORACardSkillType.Active) {
+        if(baller.currentExeAI != null && active.currentExeBehavior != null && active.currentExeBehavior.behavior != null && baller.currentExeAI.GetType().FullName.ToString().Equals( active.currentExeBehavior.behavior.className ) && active.skillType == 4) {
             return;
         }
 

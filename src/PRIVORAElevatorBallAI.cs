@@ -12,8 +12,8 @@ public class PRIVORAElevatorBallAI : PRIVORACurveOfACrescentMoonAI
 		level = 200;
 		ratio = 0.1119f;
 		type = DFCAIType.Initiative;
-		stateNameL = "ShootWhileL";
-		stateNameR = "ShootWhileR";
+		leftShootAnimName = "ShootWhileL";
+		rightShootAnimName = "ShootWhileR";
 		ballFlyFxid = "3102";
 	}
 

@@ -11,8 +11,8 @@ public class PRIVORAFallenLeavesAI : PRIVORACurveOfACrescentMoonAI
 		level = 200;
 		ratio = 0.112f;
 		type = DFCAIType.Initiative;
-		stateNameL = "ShootWhileL";
-		stateNameR = "ShootWhileR";
+		leftShootAnimName = "ShootWhileL";
+		rightShootAnimName = "ShootWhileR";
 		ballFlyFxid = "2302";
 	}
 

@@ -11,8 +11,8 @@ public class PRIVORAFallenLeavesTeamSkillAI : PRIVORAFallenLeavesAI
 		level = 200;
 		ratio = 0.11201f;
         type = DFCAIType.Initiative;
-		stateNameL = "ShootWhileL";
-		stateNameR = "ShootWhileR";
+		leftShootAnimName = "ShootWhileL";
+		rightShootAnimName = "ShootWhileR";
 		ballFlyFxid = "2302";
 	}
 

@@ -22,7 +22,7 @@ public class PRIVORAFreeKickAI : PRIVORASingleMatchNoramlAI
         return
             PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.FreeKick &&
             aiEnabled &&
-            this.executeState == DFCAIExecuteState.Inactivate &&
+            this.executeState == DFCAIExecuteState.ReadyForExecuting &&
             !this.isTargetBusy(currentBaller);
     }
 

@@ -127,7 +127,7 @@ public class PRIVORAItemsLevelUp : MonoBehaviour
                 }
                 DFCGM.current.PRIVORAPlayerClub.replaceArmor(lineupItem_);
                 DFCGM.current.PRIVORAPlayerClub.isChangeBaller = true;
-                privoRaLineupBoard_.tacticAndFormationArea.OnCardPositionChanged(PositionType.Substitution);
+                privoRaLineupBoard_.tacticAndFormationArea.OnCardPositionChanged(2);
                 privoRaLineupBoard_.PRIVORALineupItemsBoard_.updateData(-99, false);
                 result_.sprite = results_[0];
                 // Looks up the next upgrade step for the new item; null means the item is at its

@@ -13,6 +13,8 @@ public class PRIVORAJoyStick : MonoBehaviour, IBeginDragHandler, IDragHandler, I
     /// </summary>
     [SerializeField]
     protected GameObject getParent_;
+    [SerializeField]
+    protected Camera UICamera_;
     Vector3 normalCenter;
     /// <summary>
     /// Static, so every joystick instance shares one heading, and it survives between drags until a

@@ -8,6 +8,8 @@ public partial class PRIVORAJoyStickChange : MonoBehaviour ,IBeginDragHandler, I
 	/// from this object, not from the knob.
 	/// </summary>
 	[SerializeField]protected GameObject getParent_;
+	[SerializeField]
+	protected Camera UICamera_;
 	[SerializeField]protected Button joystickButton_;
 	private Vector3 normalCenter;
 	/// <summary>

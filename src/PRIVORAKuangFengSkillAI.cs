@@ -257,7 +257,7 @@ public class PRIVORAKuangFengSkillAI : PRIVORADribblingAI
                 yield break;
             }
 
-            yield return frame;
+            yield return mms;
             startTime += CMM.current.deltaTime;
         }
     }

@@ -82,7 +82,7 @@ public class PRIVORALongBallSkillAI : PRIVORAShootWhileHoldingAI
                 stopThisAi(currentBaller);
                 yield break;
             }
-            yield return frame;
+            yield return mms;
             startTime += CMM.current.deltaTime;
         }
 
@@ -129,7 +129,7 @@ public class PRIVORALongBallSkillAI : PRIVORAShootWhileHoldingAI
                 yield break;
             }
 
-            yield return frame;
+            yield return mms;
             startTime += CMM.current.deltaTime;
         }
 
@@ -143,7 +143,7 @@ public class PRIVORALongBallSkillAI : PRIVORAShootWhileHoldingAI
                 stopThisAi(currentBaller);
                 yield break;
             }
-            yield return frame;
+            yield return mms;
             startTime += CMM.current.deltaTime;
         }
         stopThisAi(currentBaller);

@@ -76,7 +76,7 @@ public class PRIVORALongPassGoalAreaSkillAI : PRIVORAPassAI
                 yield break;
             }
             startTime += CMM.current.deltaTime;
-            yield return frame;
+            yield return mms;
         }
         onAnimationExecuting(currentBaller);
 
@@ -123,7 +123,7 @@ public class PRIVORALongPassGoalAreaSkillAI : PRIVORAPassAI
             }
 
             startTime += CMM.current.deltaTime;
-            yield return frame;
+            yield return mms;
         }
 
         stopThisAi(currentBaller);

@@ -14,8 +14,8 @@ public class PRIVORAMagicSambaDribblingAI : PRIVORAMarseilleTurnDribblingAI
     {
         // Adds to the base class ratio, so it is 0.3 higher than the Marseille-turn dribble.
         ratio += 0.3f;
-        L_ = "MagicSambaL";
-        R_ = "MagicSambaR";
+        stateNameL_ = "MagicSambaL";
+        stateNameR_ = "MagicSambaR";
         param = PRIVORAAnimatorParam.SkillRainBow;
     }
 
@@ -57,8 +57,8 @@ public class PRIVORAMagicSambaDribblingAI : PRIVORAMarseilleTurnDribblingAI
             currentBaller.resetSkillDribblingAIForbitStealTime();
         }
 
-        // Always the left variant; R_ is set but never played here.
-        string animName = L_;
+        // Always the left variant; stateNameR_ is set but never played here.
+        string animName = stateNameL_;
 
         currentBaller.TurnToAtOnce(currentBaller.theOtherTeam.goalmouthCenterPoint);
         currentBaller.useRootMotionBySkill = true;

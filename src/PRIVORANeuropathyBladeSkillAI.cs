@@ -11,8 +11,8 @@ public class PRIVORANeuropathyBladeSkillAI : PRIVORAShootWhileHoldingAI
         ratio = 0.1118f;
         param = PRIVORAAnimatorParam.OuterFlying;
         type = DFCAIType.Initiative;
-        actionLeftName = param.stateName + "L";
-        actionRightName = param.stateName + "R";
+        leftShootAnimName = param.stateName + "L";
+        rightShootAnimName = param.stateName + "R";
     }
 
     /// <summary>
@@ -107,7 +107,7 @@ public class PRIVORANeuropathyBladeSkillAI : PRIVORAShootWhileHoldingAI
         }
         currentBaller.useRootMotionBySkill = true;
         currentBaller.animator.SetFloat(param.paramName, param.startParamValue);
-        var actionName = left ? actionLeftName : actionRightName;
+        var actionName = left ? leftShootAnimName : rightShootAnimName;
         currentBaller.animator.Play(actionName, 0, 0.0f);
         currentBaller.animator.Update(0f);
         PRIVORACoreGameManager.current.stopKinetic();

@@ -15,10 +15,10 @@ public class PRIVORANormalShoot2SkillAI : PRIVORAShootWhileHoldingAI
 		this.ratio += 0.3622f;
 		this.type = DFCAIType.Initiative;
 		this.param = PRIVORAAnimatorParam.SkillNormalShoot2;
-		// nlc is the left-foot clip and nld the right-foot clip; the choice between them is made
-		// in executeShoot.
-		this.nlc = "SkillNormalShoot2L";
-		this.nld = "SkillNormalShoot2R";
+		// leftShootAnimName is the left-foot clip and rightShootAnimName the right-foot clip; the
+		// choice between them is made in executeShoot.
+		this.leftShootAnimName = "SkillNormalShoot2L";
+		this.rightShootAnimName = "SkillNormalShoot2R";
 	}
 	protected override System.Collections.IEnumerator execute(PRIVORABaller currentBaller)
 	{
@@ -136,7 +136,7 @@ public class PRIVORANormalShoot2SkillAI : PRIVORAShootWhileHoldingAI
 			posOffset = new Vector3(-0.4f, 0.11f, 0.659f);
 		}
 		currentBaller.useRootMotionBySkill = true;
-		string clipAndIndexName = isLeftLeg ? this.nlc : this.nld;
+		string clipAndIndexName = isLeftLeg ? this.leftShootAnimName : this.rightShootAnimName;
 		currentBaller.animator.Play(clipAndIndexName, 0, 0f);
 		// Update(0) applies the first clip frame now, so the foot pose matches the ball placement
 		// on the next line.

@@ -114,7 +114,7 @@ public class PRIVORANormalShootSkillAI : PRIVORAShootWhileHoldingAI
 		this.beginAnimation(currentBaller);
 		Vector3 converPosition = currentBaller.transform.InverseTransformPoint(shootPosition);
 		bool isLeftLeg = converPosition.x * currentBaller.team.attackForward.z < 0f;
-		string name = isLeftLeg ? this.nlc : this.nld;
+		string name = isLeftLeg ? this.leftShootAnimName : this.rightShootAnimName;
 		currentBaller.animator.Play(name, 0, 0f);
 		currentBaller.animator.Update(0f);
 		football.resetRigidbodyVelocity();

@@ -13,8 +13,8 @@ public class PRIVORAOuterFlyingImmortalAI : PRIVORAShootWhileHoldingAI
         ratio = 0.1118f;
         param = PRIVORAAnimatorParam.OuterFlying;
         type = DFCAIType.Initiative;
-        nlc = param.stateName + "L";
-        nld = param.stateName + "R";
+        leftShootAnimName = param.stateName + "L";
+        rightShootAnimName = param.stateName + "R";
     }
 
     protected override void beginAnimation(PRIVORABaller currentBaller)
@@ -111,7 +111,7 @@ public class PRIVORAOuterFlyingImmortalAI : PRIVORAShootWhileHoldingAI
         // 复制动作
         currentBaller.useRootMotionBySkill = true;
         currentBaller.animator.SetFloat(param.paramName, param.startParamValue);
-        string animationName = isLeftOrRight ? nlc : nld;
+        string animationName = isLeftOrRight ? leftShootAnimName : rightShootAnimName;
         currentBaller.animator.Play(animationName, 0, 0.0f);
         // Update(0) applies the new state in this frame, so the foot bone positions are valid
         // before the ball is placed.

@@ -13,8 +13,8 @@ public class PRIVORAPushShootAI : PRIVORAShootWhileHoldingAI
 		ratio = 0.331f;
 		level++;
         param = PRIVORAAnimatorParam.PushShoot;
-		stateNameL = "ShootPushL";
-		stateNameR = "ShootPushR";
+		leftShootAnimName = "ShootPushL";
+		rightShootAnimName = "ShootPushR";
 	}
 
 	/// <summary>
@@ -159,11 +159,11 @@ public class PRIVORAPushShootAI : PRIVORAShootWhileHoldingAI
         string stateName;
         if (isPlayInsteLeg)
         {
-            stateName = stateNameL;
+            stateName = leftShootAnimName;
         }
         else 
 		{
-            stateName = stateNameR;
+            stateName = rightShootAnimName;
         }
         currentBaller.animator.Play(stateName, 0, 0f);
         currentBaller.animator.Update(0f);

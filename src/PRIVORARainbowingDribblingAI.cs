@@ -17,8 +17,8 @@ public class PRIVORARainbowingDribblingAI : PRIVORAMarseilleTurnDribblingAI
         // Adds on top of the base dribble chance.
         ratio += 0.3f;
 
-        nyz = "RainbowingL";
-        nza = "RainbowingR";
+        stateNameL_ = "RainbowingL";
+        stateNameR_ = "RainbowingR";
 
         param = PRIVORAAnimatorParam.SkillRainBow;
     }
@@ -62,7 +62,7 @@ public class PRIVORARainbowingDribblingAI : PRIVORAMarseilleTurnDribblingAI
 
         string animationName;
         // Only the left-hand animation is ever played here.
-        animationName = nyz;
+        animationName = stateNameL_;
 
         currentBaller.TurnToAtOnce(currentBaller.theOtherTeam.goalmouthCenterPoint);
         currentBaller.useRootMotionBySkill = true;

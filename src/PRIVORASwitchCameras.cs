@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class PRIVORASwitchCameras : PRIVORASwitchEnableObject
 {
+  public Camera current;
+
   private bool isClose;
 
   protected override void Start()

@@ -1238,7 +1238,7 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 							            {
 							                for (int m = 0; m < baller.data.armorSkillItems.Length; m++)
 							                {
-							                    ArmorSkillItem armorSkillItem = baller.data.armorSkillItems[m];
+							                    PRIVORALineupItem armorSkillItem = baller.data.armorSkillItems[m];
 							                    if (armorSkillItem.itemId > 0)
 							                    {
 							                        for (int n = 0; n < item.coreGameArmor.Length; n++)

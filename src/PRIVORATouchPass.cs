@@ -31,7 +31,7 @@ public partial class PRIVORATouchPass : MonoBehaviour
         if (PRIVORACoreGameManager.current.teamA == PRIVORACoreGameManager.current.currentAttackingTeam && !isTouchUI_)
         {
             //获取3d摄像机
-            WorldCamera_ = PRIVORACoreGameManager.current.switchCameras.current;
+            Camera WorldCamera_ = PRIVORACoreGameManager.current.switchCameras.current;
             RaycastHit hit;
             // Only objects on the 3DCore layer are hit, within 1000 units.
             LayerMask layer = 1 << LayerMask.NameToLayer("3DCore");

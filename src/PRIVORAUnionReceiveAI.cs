@@ -24,7 +24,7 @@ public abstract class PRIVORAUnionReceiveAI : PRIVORASingleMatchNoramlAI
     {
         // Runs only from the initial execute state, so a receive already under way is never
         // restarted.
-        return currentBaller.gameObject.activeSelf && aiEnabled && executeState == PRIVORAExecuteState.EXECUTING_STATE_INIT && !isTargetBusy(currentBaller) && currentBaller.onGround;
+        return currentBaller.gameObject.activeSelf && aiEnabled && executeState == DFCAIExecuteState.Waiting && !isTargetBusy(currentBaller) && currentBaller.onGround;
     }
 
     public override bool tick(PRIVORABaller currentBaller)

@@ -16,8 +16,8 @@ public class PRIVORAWorldBallSkillAI : PRIVORAShootWhileHoldingAI
 		base.type = DFCAIType.Initiative;
 		// The state name with an L or R suffix is picked per shot from the side the target lies
 		// on.
-		this.nlc = base.param.stateName + "L";
-		this.nld = base.param.stateName + "R";
+		this.leftShootAnimName = base.param.stateName + "L";
+		this.rightShootAnimName = base.param.stateName + "R";
 	}
 
 	protected override void beginAnimation(PRIVORABaller currentBaller)
@@ -106,7 +106,7 @@ public class PRIVORAWorldBallSkillAI : PRIVORAShootWhileHoldingAI
 		}
 		currentBaller.useRootMotionBySkill = true;
 		currentBaller.animator.SetFloat(this.param.paramName, this.param.startParamValue);
-		string text = (!flag) ? this.nld : this.nlc;
+		string text = (!flag) ? this.rightShootAnimName : this.leftShootAnimName;
 		currentBaller.animator.Play(text, 0, 0f);
 		// Update(0) applies the first frame of the new state now, before the ball is placed
 		// against the pose.
@@ -181,7 +181,7 @@ public class PRIVORAWorldBallSkillAI : PRIVORAShootWhileHoldingAI
 
 	protected override UnityEngine.Vector3 getFootballPos(PRIVORABaller currentBaller)
 	{
-		DirectionData directionData = base.genDirData(currentBaller, PRIVORACoreGameManager.current.football);
+		PRIVORADirData directionData = base.genDirData(currentBaller, PRIVORACoreGameManager.current.football);
 		Vector3 vector = (directionData.dir > 0f) ? Vector3.left : Vector3.right;
 		// Example: 0.3 forward, 0.11 up and 0.4 to the side opposite the sign of dir, in the
 		// baller's local space.

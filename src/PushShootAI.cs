@@ -10,8 +10,8 @@ public class PushShootAI : ShootWhileHoldingAI
         level++;
         param = AnimatorParam.PushShoot;
 
-        leftStateName = "ShootPushL";
-        rightStateName = "ShootPushR";
+        rqy = "ShootPushL";
+        rqz = "ShootPushR";
     }
 
     protected override Vector3 getStandPos(Vector3 fallPos, Baller currentBaller, Football football)
@@ -179,7 +179,7 @@ public class PushShootAI : ShootWhileHoldingAI
 
         currentBaller.animator.SetFloat("OPLeg", dirData.dir);
         beginAnimation(currentBaller);
-        string name = isLPush ? leftStateName : rightStateName;
+        string name = isLPush ? rqy : rqz;
         currentBaller.animator.Play(name, 0, 0);
         currentBaller.animator.Update(0);
 

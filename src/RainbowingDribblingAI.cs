@@ -13,8 +13,8 @@ public class RainbowingDribblingAI : MarseilleTurnDribblingAI
     {
         // Adds to the ratio set by the base constructor rather than replacing it.
         ratio += 0.3f;
-        sev = "RainbowingL";
-        sew = "RainbowingR";
+        leftStateName = "RainbowingL";
+        rightStateName = "RainbowingR";
         param = AnimatorParam.SkillRainBow;
     }
     private bool Left_=true;
@@ -49,7 +49,7 @@ public class RainbowingDribblingAI : MarseilleTurnDribblingAI
             CoreGameManager.current.openBreakthrowCamera(0.2f, 3f, new Vector3(-7f, 2f, 5f), new Vector3(7f, 2f, 4f));
             currentBaller.resetSkillDribblingAIForbitStealTime();
         }
-        var animationToPlay = sev;
+        var animationToPlay = leftStateName;
         // The turn has to happen before the animation starts, because root motion then carries the
         // player along the new facing.
         currentBaller.TurnToAtOnce(currentBaller.theOtherTeam.goalmouthCenterPoint);

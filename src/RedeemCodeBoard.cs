@@ -32,7 +32,7 @@ public class RedeemCodeBoard : CCMaskBehaviour {
         }
         else
         {
-            CMM.current.ui.showSingletonMessage(string.Format(Localization.localize("请输入兑换码!")), 1.5f);
+            CMM.current.ui.showSingletonMessage(string.Format(l.localize("请输入兑换码!")), 1.5f);
             CMM.current.playSoundEffect("Audio/waringEffect");
         }
     }

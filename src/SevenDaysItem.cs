@@ -66,7 +66,7 @@ public class SevenDaysItem : CCMaskBehaviour {
         {
             day = "三十";
         }
-        return string.Format(Localization.localize("第{0}天"), day);
+        return string.Format(l.localize("第{0}天"), day);
     }
 
     public void loadData(SevenDays sevenDay)

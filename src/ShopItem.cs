@@ -215,7 +215,7 @@ public class ShopItem : CCMaskBehaviour {
 					Card card = cards[i];
 					if (!GM.current.playerClub.isRentCardId(card.id)) {
 						for (int k = 0, l = card.armors.Length; k < l; k++) {
-							CardArmor cardArmor = card.armors[k];
+							Armor cardArmor = card.armors[k];
 							if (cardArmor.id == item.id && card.getValue<int>("armorId" + (k + 1)) == 0) {
 								greenPoint_.gameObject.SetActive(true);
 								break;

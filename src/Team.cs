@@ -83,6 +83,11 @@ public class Team : MonoBehaviour
     public Baller currentHeadingDefenseBaller;
 
     /// <summary>
+    /// 上次进球庆祝动作的序号 (AfterGoalAI)
+    /// </summary>
+    public int lastAfterGoalIndex;
+
+    /// <summary>
     /// 比分
     /// </summary>
     public int score;

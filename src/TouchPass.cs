@@ -37,7 +37,7 @@ public partial class TouchPass : MonoBehaviour
         }
         if (CoreGameManager.current.teamA == CoreGameManager.current.currentAttackingTeam && isTouchUI_ == false)
         {
-            WorldCamera_ = CoreGameManager.current.switchCameras.current;
+            Camera WorldCamera_ = CoreGameManager.current.switchCameras.current;
             RaycastHit hit;
             // Raycast only against the 3DCore layer, up to 1000 units.
             LayerMask layerMask = 1 << LayerMask.NameToLayer("3DCore");

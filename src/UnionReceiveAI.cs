@@ -21,7 +21,7 @@ public abstract class UnionReceiveAI : SingleMatchNoramlAI
     /// </summary>
     protected override bool ready(Baller currentBaller)
     {
-        return currentBaller.gameObject.activeSelf && aiEnabled && executeState == Baller.CommonState.none && !isTargetBusy(currentBaller) && currentBaller.onGround;
+        return currentBaller.gameObject.activeSelf && aiEnabled && executeState == AIExecuteState.NotSet && !isTargetBusy(currentBaller) && currentBaller.onGround;
     }
 
     /// <summary>

@@ -72,7 +72,7 @@ public class VipGiftItemConfirm : CCMaskBehaviour
                         {
                             var guideSpeak = CMM.current.ui.show<GuideShowContextSpeak>();
                             guideSpeak.setSignBoardCard(card);
-                            guideSpeak.showMessage(string.Format(Localization.localize("哇，我们竟然能签下<color=red>{0}</color>！等一下要进行签约仪式，您一定要帅帅的出席喔。"), card.name), 117);
+                            guideSpeak.showMessage(string.Format(l.localize("哇，我们竟然能签下<color=red>{0}</color>！等一下要进行签约仪式，您一定要帅帅的出席喔。"), card.name), 117);
                         }
                     }
                 }

@@ -11,8 +11,8 @@ public class WorldBallSkillAI : ShootWhileHoldingAI {
 		this.ratio = 0.1118f;
 		this.param = AnimatorParam.OuterFlying;
 		this.type = AIType.Initiative;
-		this.stateNameL = param.stateName + "L";
-		this.stateNameR = param.stateName + "R";
+		this.rqy = param.stateName + "L";
+		this.rqz = param.stateName + "R";
 	}
 
 	/// <summary>
@@ -112,7 +112,7 @@ public class WorldBallSkillAI : ShootWhileHoldingAI {
 
 			currentBaller.useRootMotionBySkill = true;
 			currentBaller.animator.SetFloat (this.param.paramName, this.param.startParamValue);
-			string stateName = isLeft ? this.stateNameL : this.stateNameR;
+			string stateName = isLeft ? this.rqy : this.rqz;
 			currentBaller.animator.Play (stateName, 0, 0f);
 			// Update(0) applies the state at once, so the ball can be placed on the posed foot in
 			// the same frame.
@@ -214,7 +214,7 @@ public class WorldBallSkillAI : ShootWhileHoldingAI {
 			return IFix.WrappersManagerImpl.GetPatch (20372).__Gen_Wrap_755 (this, currentBaller);
 		}
 		{
-			OnCollisionDataSkillShoot data = this.genDirData (currentBaller, CoreGameManager.current.football);
+			DirData data = this.genDirData (currentBaller, CoreGameManager.current.football);
 			// The ball sits 0.4 m to the left or right depending on the sign of dir, 0.3 m ahead
 			// and 0.11 m up.
 			Vector3 sideOffset = data.dir > 0f ? Vector3.left : Vector3.right;

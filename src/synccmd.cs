@@ -14,7 +14,7 @@ public class synccmd : MonoBehaviour
     /// </summary>
     public void btnclick(JoyState state)
     {
-        JoystickSensitiveResponse soft = CoreGameManager.current.eightDirection;
+        EightDirections soft = CoreGameManager.current.eightDirection;
         var selectedball = CoreGameManager.current.selectedBaller;//获取当前选中球
         int selectindex;
 

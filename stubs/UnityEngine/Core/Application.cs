@@ -113,7 +113,6 @@ namespace UnityEngine
         }
 
         public static string version { get; internal set; } = "1.0";
-        public static string unityVersion { get { return "2018.4.0f1"; } }
         public static string identifier { get; internal set; } = "com.DefaultCompany.Game";
         public static string productName { get; internal set; } = "Game";
         public static string companyName { get; internal set; } = "DefaultCompany";
@@ -133,10 +132,6 @@ namespace UnityEngine
         public static void LoadLevel(int index) { SceneManager.LoadScene(index, LoadSceneMode.Single); }
         [Obsolete("Use SceneManager.LoadScene")]
         public static void LoadLevel(string name) { SceneManager.LoadScene(name, LoadSceneMode.Single); }
-        [Obsolete("Use SceneManager.LoadScene")]
-        public static void LoadLevelAdditive(int index) { SceneManager.LoadScene(index, LoadSceneMode.Additive); }
-        [Obsolete("Use SceneManager.LoadScene")]
-        public static void LoadLevelAdditive(string name) { SceneManager.LoadScene(name, LoadSceneMode.Additive); }
         [Obsolete("Use SceneManager.LoadSceneAsync")]
         public static AsyncOperation LoadLevelAsync(int index) { return SceneManager.LoadSceneAsync(index, LoadSceneMode.Single); }
         [Obsolete("Use SceneManager.LoadSceneAsync")]
@@ -145,7 +140,5 @@ namespace UnityEngine
         public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
         [Obsolete("Use SceneManager to determine what scenes have been loaded")]
         public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
-        [Obsolete("Use SceneManager.sceneCountInBuildSettings")]
-        public static int levelCount { get { return SceneManager.sceneCountInBuildSettings; } }
     }
 }

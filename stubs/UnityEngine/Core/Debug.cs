@@ -19,7 +19,6 @@ namespace UnityEngine
         static readonly object s_Lock = new object();
 
         public static bool isDebugBuild { get { return false; } }
-        public static bool developerConsoleVisible { get; set; }
 
         internal static void Write(LogType type, string message, string stackTrace)
         {
@@ -78,6 +77,5 @@ namespace UnityEngine
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
 
         public static void Break() { }
-        public static void ClearDeveloperConsole() { }
     }
 }

@@ -110,6 +110,7 @@ namespace UnityEngine
             Coroutines.Run(Coroutines.Phase.Update);
             Raise(AfterUpdate);
             Each("LateUpdate");
+            Canvas.ForceUpdateCanvases();
             Engine.s_InEndOfFrame = true;
             Coroutines.Run(Coroutines.Phase.EndOfFrame);
             Engine.s_InEndOfFrame = false;

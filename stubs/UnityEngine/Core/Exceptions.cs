@@ -17,20 +17,6 @@ namespace UnityEngine
         public MissingReferenceException(string message, Exception innerException) : base(message, innerException) { }
     }
 
-    public class MissingComponentException : SystemException
-    {
-        public MissingComponentException() : base("A Unity Runtime error occurred!") { }
-        public MissingComponentException(string message) : base(message) { }
-        public MissingComponentException(string message, Exception innerException) : base(message, innerException) { }
-    }
-
-    public class UnassignedReferenceException : SystemException
-    {
-        public UnassignedReferenceException() : base("A Unity Runtime error occurred!") { }
-        public UnassignedReferenceException(string message) : base(message) { }
-        public UnassignedReferenceException(string message, Exception innerException) : base(message, innerException) { }
-    }
-
     public enum HideFlags
     {
         None = 0,

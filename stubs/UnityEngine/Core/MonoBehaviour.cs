@@ -12,7 +12,6 @@ namespace UnityEngine
         internal bool m_OnEnableCalled;
 
         public bool useGUILayout { get; set; } = true;
-        public bool runInEditMode { get; set; }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {

@@ -52,7 +52,6 @@ namespace UnityEngine
         }
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float smoothDeltaTime { get { return s_SmoothDeltaTime; } }
-        public static float maximumParticleDeltaTime { get; set; } = 0.03f;
         public static float timeScale
         {
             get { return s_TimeScale; }
@@ -63,10 +62,8 @@ namespace UnityEngine
             }
         }
         public static int frameCount { get { return s_FrameCount; } }
-        public static int renderedFrameCount { get { return s_FrameCount; } }
         // With a set frame step the engine's clock is simulated, and so is real time.
         public static float realtimeSinceStartup { get { return s_Simulated ? s_SimulatedRealtime : (float)s_Clock.Elapsed.TotalSeconds; } }
-        public static double realtimeSinceStartupAsDouble { get { return s_Simulated ? s_SimulatedRealtime : s_Clock.Elapsed.TotalSeconds; } }
         public static int captureFramerate { get; set; }
         public static bool inFixedTimeStep { get { return s_InFixedTimeStep; } }
     }

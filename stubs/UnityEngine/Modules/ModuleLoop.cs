@@ -23,13 +23,13 @@ namespace UnityEngine
         {
             if (Physics.autoSimulation) Physics.Simulate(Time.fixedDeltaTime);
             foreach (Animator a in Object.FindObjectsOfType<Animator>())
-                if (a.updateMode == AnimatorUpdateMode.AnimatePhysics) a.Update(Time.fixedDeltaTime);
+                if (a.updateMode == AnimatorUpdateMode.AnimatePhysics && a.enabled) a.Update(Time.fixedDeltaTime);
         }
 
         private static void FrameStep()
         {
             foreach (Animator a in Object.FindObjectsOfType<Animator>())
-                if (a.updateMode != AnimatorUpdateMode.AnimatePhysics && a) a.Tick();
+                if (a.updateMode != AnimatorUpdateMode.AnimatePhysics && a && a.enabled) a.Tick();
         }
     }
 }
