@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Up and down arrows of a scrolling honor-room row.
+/// </summary>
+public class DrawUpDown : MonoBehaviour
+{
+}
