@@ -401,6 +401,8 @@ public class CCMoveBy : CCActionInterval
 /// </summary>
 public partial class CCResizeByAP : CCActionInterval
 {
+    protected Vector2 deltaVector_;
+    protected Vector2 originSizeDelta_;
     protected RectTransform rectTrans_;
     public CCResizeByAP(Vector2 deltaVec, float duration) : base()
     {

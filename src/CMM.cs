@@ -2549,7 +2549,7 @@ public class CMM : CMMBaseManager
             yield break;
         }
         string goodstokenurl = gettransId.goodstokenurl;
-        bool qqPaySandBox = gettransId.qqPaySandBox;
+        int qqPaySandBox = gettransId.qqPaySandBox;
         DFCGM.current.PRIVORAPlayerClub.lastOurTransId = gettransId.oursTransId;
         DFCGM.current.saveOurTransIdData(DFCGM.current.PRIVORAPlayerClub.lastOurTransId);
 
@@ -2681,7 +2681,7 @@ public class CMM : CMMBaseManager
             return;
         }
         isLogined = false;
-        CMM.current.ui.showSingletonMessage(l.localize("初始化失败，请重新启动游戏"), 1.5f, null, null);
+        CMM.current.ui.showSingletonMessage(l.localize("初始化失败，请重新启动游戏"), 1.5f);
         var confirmBoard = CMM.current.ui.showPRIVORAScale<PRIVORAConfirmBoard>("Prefabs/Common/", "初始化失败，请检查steam并重新启动游戏", "");
         confirmBoard.OnConfirm = () =>
         {
@@ -2871,7 +2871,7 @@ public class CMM : CMMBaseManager
             return;
         }
         current.isPaymentOver = true;
-        CMM.current.ui.showSingletonMessage(l.localize("充值失败"), 1.5f, null);
+        CMM.current.ui.showSingletonMessage(l.localize("充值失败"), 1.5f);
     }
     private void OnPaySuccess()
     {
@@ -2987,7 +2987,7 @@ public class CMM : CMMBaseManager
             return;
         }
         current.isPaymentOver = true;
-        CMM.current.ui.showSingletonMessage(l.localize("充值取消"), 1.5f, null);
+        CMM.current.ui.showSingletonMessage(l.localize("充值取消"), 1.5f);
     }
     private void OnOpenQQFailed()
     {
@@ -2996,7 +2996,7 @@ public class CMM : CMMBaseManager
             IFix.WrappersManagerImpl.GetPatch(817).__Gen_Wrap_2(this);
             return;
         }
-        CMM.current.ui.showSingletonMessage(l.localize("跳转QQ失败，请检查是否安装QQ！"), 1.5f, null);
+        CMM.current.ui.showSingletonMessage(l.localize("跳转QQ失败，请检查是否安装QQ！"), 1.5f);
     }
     private void OnWeChatUninstalled()
     {
@@ -3007,11 +3007,11 @@ public class CMM : CMMBaseManager
         }
         if (int.Parse(CCSDKManager.current.getWechatUninstalledType()) == 1)
         {
-            CMM.current.ui.showSingletonMessage(l.localize("安装微信后才能使用微信登录功能，请安装微信！"), 1.5f, null);
+            CMM.current.ui.showSingletonMessage(l.localize("安装微信后才能使用微信登录功能，请安装微信！"), 1.5f);
         }
         else if (int.Parse(CCSDKManager.current.getWechatUninstalledType()) == 2)
         {
-            CMM.current.ui.showSingletonMessage(l.localize("安装微信后才能使用微信支付功能，请安装微信！"), 1.5f, null);
+            CMM.current.ui.showSingletonMessage(l.localize("安装微信后才能使用微信支付功能，请安装微信！"), 1.5f);
         }
     }
     void OnIDFACallBack()

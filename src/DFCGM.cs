@@ -35,7 +35,7 @@ public class DFCGM : PRIVORAGameManager
     public string lastShowBoardPath;
     public bool needShowBoard = false;
     public bool isEntry = true;
-    public PlayMainActorState playFirstEnterGameMainActor = null;
+    public PlayMainActorState? playFirstEnterGameMainActor = null;
     public PRIVORAObjectPool DFCobjectPool = null;
     public DateTime countDownTime;
     public int seconds;
@@ -1997,7 +1997,7 @@ public class DFCGM : PRIVORAGameManager
     public IEnumerator reNotifyClubWaitMatch()
     {
         PRIVORAMatchItemInfo mi = PRIVORAPlayerClub.GetMatchItemInfo(8);
-        if (mi != null && PRIVORAPlayerClub.waitMatchType == PRIVORAGameMatchType.UndefinedGame
+        if (mi != null && PRIVORAPlayerClub.waitMatchType == PRIVORAGameMatchType.None
             && PRIVORAPlayerClub.matchType != PRIVORAGameMatchType.Society && PRIVORAPlayerClub.matchType != PRIVORAGameMatchType.Cup
             && PRIVORAPlayerClub.matchType != PRIVORAGameMatchType.CupDoubleRow)
         {

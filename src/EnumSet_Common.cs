@@ -429,6 +429,7 @@ public enum SubmitWrapperType
     UnSubmit,  //未提交状态
     SubmitFail,  //提交失败
     SubmitSuccess,  //提交成功
+    None,
 }
 public enum RefreshFetterType
 {

@@ -29,6 +29,11 @@ public class PRIVORACardItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
     [SerializeField]
     protected GameObject dragCardBack_;
     /// <summary>
+    /// Marks a bench card the team-mate of a double-row match is selling.
+    /// </summary>
+    [SerializeField]
+    protected GameObject chatSell_;
+    /// <summary>
     /// Shown on the pitch cards the dragged card may swap with.
     /// </summary>
     public GameObject canChangeFX_;
@@ -154,6 +159,14 @@ public class PRIVORACardItem : MonoBehaviour, IBeginDragHandler, IDragHandler, I
     {
         var tipBoard = CMM.current.ui.show<PRIVORAGuideTipBoard>("Prefabs/UI/Guide/", parent);
         tipBoard.loadData(new PRIVORAGuideTipObject { cardItem = this, tipType = tipType }, bgType);
+    }
+
+    /// <summary>
+    /// Shows whether the team-mate is selling this card (PRIVORALineupBoard.getSellCardIds).
+    /// </summary>
+    public void loadChatSellCardData()
+    {
+        chatSell_.SetActive(lineupBoard.getSellCardIds().Contains(card_.id));
     }
 
     public void hideDragCardBack()

@@ -282,8 +282,8 @@ public enum PRIVORAFormationPropertyEffectType
 public enum PRIVORAGameMatchType
 {
     /// <summary>
-    /// 5 is unused. FetterGuide (9998) and Novice (9999) sit far outside the normal range and match
-    /// the same numbers in PRIVORALineupMatchType.
+    /// FetterGuide (9998) and Novice (9999) sit far outside the normal range and match the same
+    /// numbers in PRIVORALineupMatchType.
     /// </summary>
     None = 0,
     // 排位赛
@@ -294,6 +294,7 @@ public enum PRIVORAGameMatchType
     Society = 3,
     // 训练赛(移除)
     Practice = 4,
+    Cup3 = 5,
     Friendly = 6,//友谊赛
     DoubleRow = 7,//双排赛
     //双代付英雄挑战赛（塔位置开放赛)
@@ -1003,6 +1004,7 @@ public enum PRIVORACardJerseyType
 // 卡牌位置
 public enum PRIVORACardPostion
 {
+    none = 0,
     GK = 1,
     LB = 2,
     CB = 3,

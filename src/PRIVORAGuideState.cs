@@ -8,6 +8,12 @@ public class PRIVORAGuideState : PRIVORAAsyncNetEntity
     [PRIVORATableCol]
     public string context;//描述信息
     [PRIVORATableCol]
+    public string actionId;
+    [PRIVORATableCol]
+    public float actionTime;
+    [PRIVORATableCol]
+    public float waitTime;
+    [PRIVORATableCol]
     public string voice;
     [PRIVORAAsyncResponse]
     public int state;

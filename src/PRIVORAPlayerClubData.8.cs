@@ -158,7 +158,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
         PRIVORASysDiskPracticeCustomData myLinup = PRIVORADiskDataFactory.createFromDisk< PRIVORASysDiskPracticeCustomData > (prefix+ "_PRIVORASysDiskPracticeCustomData");
         if (myLinup != null)
         {
-            myLinup.privoRaLineup = DFCGM.current.PRIVORAPlayerClub.lineup;
+            myLinup.privoRaLineup = (PRIVORAQualifyStartTeam)DFCGM.current.PRIVORAPlayerClub.lineup;
             myLinup.privoRaLineupItem = DFCGM.current.PRIVORAPlayerClub.privoRaMyLineupItems;
 
 
@@ -167,7 +167,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
         {
             myLinup = new PRIVORASysDiskPracticeCustomData();
 
-            myLinup.privoRaLineup = DFCGM.current.PRIVORAPlayerClub.lineup;
+            myLinup.privoRaLineup = (PRIVORAQualifyStartTeam)DFCGM.current.PRIVORAPlayerClub.lineup;
             myLinup.privoRaLineupItem = DFCGM.current.PRIVORAPlayerClub.privoRaMyLineupItems;
 
         }

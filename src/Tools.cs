@@ -26,7 +26,7 @@ public static class TransformExtend
     /// Only the first matching component type is toggled: Renderer, then GUITexture, then
     /// CanvasRenderer alpha.
     /// </summary>
-    internal static void setTransformVisible( Transform trans, bool isVisible )
+    internal static void setTransformVisible(this Transform trans, bool isVisible )
     {
         if (trans.gameObject.GetComponent<Renderer>() != null)
         {

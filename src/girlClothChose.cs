@@ -271,6 +271,54 @@ public class girlClothChose : MonoBehaviour
         openCloseEyes = true;
         yield return new WaitForEndOfFrame();
     }
+    private void onlyAnimator(string actionId, float actionTime, float waitTime, int faceId)
+    {
+        BabyFace face = babyFaces_.FirstOrDefault(a => a.id == faceId);
+        StartCoroutine(exeAnimator(actionId, actionTime, waitTime, face));
+    }
+
+    private void stopAnimator()
+    {
+        babydress.Play("Wait");
+    }
+
+    /// <summary>
+    /// type 0 plays the state directly with no face change; any other type runs the timed action
+    /// with a face.
+    /// </summary>
+    public void pageAnimator(int secretaryClothId, AssistantMemo assistantMemo)
+    {
+        stopAnimator();
+        setPosition();
+        if (assistantMemo.type != 0)
+        {
+            onlyAnimator(assistantMemo.action, assistantMemo.actionTime, assistantMemo.waitTime, assistantMemo.faceId);
+        }
+        else
+        {
+            babydress.Play(assistantMemo.action);
+        }
+    }
+
+    /// <summary>
+    /// Left maps to positive x and Right to negative x.
+    /// </summary>
+    public void setPosition()
+    {
+        if (GM.current.playerClub.girlPosion == AssistantMemoPosition.Main)
+        {
+            transform.localPosition = new Vector3(0, 0, 0);
+        }
+        else if (GM.current.playerClub.girlPosion == AssistantMemoPosition.Left)
+        {
+            transform.localPosition = new Vector3(1.1f, 0, 0);
+        }
+        else if (GM.current.playerClub.girlPosion == AssistantMemoPosition.Right)
+        {
+            transform.localPosition = new Vector3(-1.1f, 0, 0);
+        }
+    }
+
     public void playGirlFaceAnimation(float actionTime,int faceId)
     {
         StartCoroutine(IEPlayGirlFaceAnimation(actionTime, faceId));

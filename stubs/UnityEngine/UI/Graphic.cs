@@ -131,6 +131,30 @@ namespace UnityEngine.UI
         {
             if (!IsActive()) return;
             m_OnDirtyVertsCallback?.Invoke();
+            UpdateGeometry();
+        }
+
+        // Builds the element's mesh as Unity's canvas rebuild does: OnPopulateMesh, then each mesh modifier.
+        protected virtual void UpdateGeometry()
+        {
+            using (var vh = new VertexHelper())
+            {
+                OnPopulateMesh(vh);
+                foreach (IMeshModifier modifier in GetComponents<IMeshModifier>()) modifier.ModifyMesh(vh);
+            }
+        }
+
+        protected virtual void OnPopulateMesh(VertexHelper vh)
+        {
+            Rect r = rectTransform.rect;
+            Color32 c = color;
+            vh.Clear();
+            vh.AddVert(new Vector3(r.xMin, r.yMin), c, new Vector4(0, 0));
+            vh.AddVert(new Vector3(r.xMin, r.yMax), c, new Vector4(0, 1));
+            vh.AddVert(new Vector3(r.xMax, r.yMax), c, new Vector4(1, 1));
+            vh.AddVert(new Vector3(r.xMax, r.yMin), c, new Vector4(1, 0));
+            vh.AddTriangle(0, 1, 2);
+            vh.AddTriangle(2, 3, 0);
         }
 
         public virtual void SetMaterialDirty()

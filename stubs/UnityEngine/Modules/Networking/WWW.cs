@@ -42,6 +42,38 @@ namespace UnityEngine
 
         public override bool keepWaiting { get { return !job_.Done; } }
 
+        // The downloaded sound as a clip: a PCM WAV file gives its length and samples; other data an empty clip.
+        public AudioClip GetAudioClip(bool threeD)
+        {
+            byte[] data = bytes;
+            int channels = 1, frequency = 44100, bits = 16, start = -1, size = 0;
+            for (int i = 12; data.Length >= 12 && i + 8 <= data.Length; i += 8 + BitConverter.ToInt32(data, i + 4))
+            {
+                string id = Encoding.ASCII.GetString(data, i, 4);
+                if (id == "fmt ")
+                {
+                    channels = BitConverter.ToInt16(data, i + 10);
+                    frequency = BitConverter.ToInt32(data, i + 12);
+                    bits = BitConverter.ToInt16(data, i + 22);
+                }
+                else if (id == "data")
+                {
+                    start = i + 8;
+                    size = Math.Min(BitConverter.ToInt32(data, i + 4), data.Length - start);
+                    break;
+                }
+            }
+            int samples = start < 0 || bits != 16 ? 0 : size / 2 / Math.Max(1, channels);
+            AudioClip clip = AudioClip.Create(url, samples, Math.Max(1, channels), frequency, false);
+            if (samples > 0)
+            {
+                var pcm = new float[samples * channels];
+                for (int k = 0; k < pcm.Length; k++) pcm[k] = BitConverter.ToInt16(data, start + 2 * k) / 32768f;
+                clip.SetData(pcm, 0);
+            }
+            return clip;
+        }
+
         // null while running and on success; Unity's message for a failed connection or an HTTP error status.
         public string error
         {
