@@ -10,7 +10,7 @@ public class AITestController : BallerController {
 	protected override void creatAIs() {
 		// Only the first controller to run starts the match and hides every baller; later ones
 		// skip this.
-		if(CoreGameManager.current.timeState == MatchTimeState.Ready){
+		if(CoreGameManager.current.timeState == MatchTimeState.Unstarted){
             CoreGameManager.current.StartGame(MatchTimeState.FirstHalf);
 
             foreach(Baller baller2 in CoreGameManager.current.teamA.ballers)

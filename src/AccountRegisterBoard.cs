@@ -170,7 +170,7 @@ public class AccountRegisterBoard : CCMaskBehaviour
         {
             yield break;
         }
-        CMM.current.pomelo.ConnectGate(CMM.current.accountServer.host, CMM.current.accountServer.port);
+        CMPomeloManager.current.ConnectGate(CMM.current.accountServer.host, CMM.current.accountServer.port);
         float time = 0;
         while (!CMM.current.getConnectGateState())
         {
@@ -264,7 +264,7 @@ public class AccountRegisterBoard : CCMaskBehaviour
         {
             yield break;
         }
-        CMM.current.pomelo.ConnectGate(CMM.current.accountServer.host, CMM.current.accountServer.port);
+        CMPomeloManager.current.ConnectGate(CMM.current.accountServer.host, CMM.current.accountServer.port);
         float time = 0;
         while (! CMM.current.getConnectGateState())
         {

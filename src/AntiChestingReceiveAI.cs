@@ -315,7 +315,7 @@ public class AntiChestingReceiveAI : BreakThroughForwardAI
                 // Whole-number roll from 1 to 100 scaled to 0.01 to 1.00, so a success rate of 1
                 // always wins and a rate of 0 never does.
                 float ran = UnityEngine.Random.Range(1, 101) / 100.0f;
-                float successRate = CoreGameManager.current.SpotSuccessRate(attackBaller, defenseBaller);
+                float successRate = CoreGameManager.current.SpotSuccessRate(attackBaller, defenseBaller, null);
                 if (ran <= successRate)
                 {
                     finalResult = true;

@@ -88,7 +88,7 @@ public class ArenaMatchLogBoard : CCMaskBehaviour {
             level =  "钻石";
         }
 
-        return $"{"{0}联赛".localize(level)}";
+        return string.Format("{0}联赛".localize(), level);
     }
 
     /// <summary>
@@ -113,7 +113,7 @@ public class ArenaMatchLogBoard : CCMaskBehaviour {
         clubBorderA_.transform.SetParent(clubBorderTransA_.transform, false);
 
         var borderAvter = clubBorderA_.GetComponent<BorderAvter>();
-        borderAvter.load(badgeId, MatchType.None, false, localNoDonate:true, localNoBorderDonate:true);
+        borderAvter.load(badgeId, MatchType.None, false, true, true);
         // -99 is passed for both values here, and also as the last argument of GetBorderId for the
         // opponent.
         borderAvter.loadWorldRank(-99, -99);
@@ -186,7 +186,7 @@ public class ArenaMatchLogBoard : CCMaskBehaviour {
 
         var borderAvter = clubBorderB_.GetComponent<BorderAvter>();
         borderAvter.loadWorldRank(arenaClub.id, -99);
-        borderAvter.load(arenaClub.badgeId, MatchType.None, false, localNoDonate:true, localNoBorderDonate:true);
+        borderAvter.load(arenaClub.badgeId, MatchType.None, false, true, true);
 
         for(int i = 0, l = arenaSettlementTab.Length; i < l; i++){
             if(cupNumbers < 1){

@@ -8,7 +8,7 @@ public class AttackScopeAIController : MonoBehaviour {
 	bool enableTeamB_;
 	IEnumerator Start() {
         initBallPos = CoreGameManager.current.football.transform.position;
-        if (CoreGameManager.current.timeState == MatchTimeState.Ready) {
+        if (CoreGameManager.current.timeState == MatchTimeState.Unstarted) {
             CoreGameManager.current.StartGame(MatchTimeState.FirstHalf);
             if (!enableTeamB_) {
                 // Waiting one frame lets the started match finish its setup before team B is

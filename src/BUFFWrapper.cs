@@ -46,6 +46,49 @@ public sealed class BUFFWrapper : CCObj
     }
 
     /// <summary>
+    /// 表参数: the value the buff table gives this buff (the timed tactics set it).
+    /// </summary>
+    public int tableParam0;
+
+    // The baller the buff is on (attachOwner), so it can be taken off again.
+    private Baller owner_;
+
+    /// <summary>
+    /// A wrapper of the buff with this id at level 1, always applying, aimed at targetType. The
+    /// caster is the baller it is made for.
+    /// </summary>
+    public static BUFFWrapper Allocate(int buffId, BUFFTARGETTYPE targetType, Baller caster)
+    {
+        BUFFWrapper wrapper = new BUFFWrapper();
+        wrapper.buff = CCEntityFactory.create<Buff>(buffId);
+        wrapper.target = (int)targetType;
+        wrapper.pr = 100f;
+        wrapper.level = 1f;
+        return wrapper;
+    }
+
+    /// <summary>
+    /// Puts the buff on the baller (Baller.addBuff).
+    /// </summary>
+    public void attachOwner(Baller owner)
+    {
+        owner_ = owner;
+        owner.addBuff(this);
+    }
+
+    /// <summary>
+    /// Takes the buff off the baller it was put on, undoing its stat change.
+    /// </summary>
+    public void removeFromOwner()
+    {
+        if (owner_ != null)
+        {
+            owner_.removeBuff(this);
+            owner_ = null;
+        }
+    }
+
+    /// <summary>
     /// Copies every field reported by getFieldNames into a new wrapper.
     /// </summary>
     public BUFFWrapper clone()

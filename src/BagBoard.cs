@@ -24,6 +24,8 @@ public class BagBoard : CCTabs
 
     private float minHeight = 470f;
     private float scrollBarLastValue = 1;
+    private Vector2 topLeft;
+    private Vector2 detalSize;
 
     public BagBoard()
     {
@@ -42,7 +44,7 @@ public class BagBoard : CCTabs
         CMM.current.playSoundEffect("Audio/hitButton");
         // Tab 4 releases CardSoulStone items; every other tab releases FetterCard items, though
         // the button only shows on tabs 4 and 5.
-        ClassType classType = num == 4 ? ClassType.CardSoulStone : ClassType.FetterCard;
+        ClassType classType = num == 4 ? ClassType.CardSoulStone : ClassType.FetterLevelUpDebris;
         float money = 0;
         List<int> idList = new List<int>();
         List<int> numberList = new List<int>();

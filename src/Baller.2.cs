@@ -435,7 +435,7 @@ public partial class Baller : Character
 	/// Undoes a wrapper the same way addBuff applied it: the delta from taking it out of the
 	/// combined value is written back, so it is normally negative.
 	/// </summary>
-	private void removeBuff(BUFFWrapper buffWrapper)
+	public void removeBuff(BUFFWrapper buffWrapper)
 	{
 		if(buffWrapper == null || buffWrapper.buff == null)
 			return;
@@ -926,5 +926,79 @@ public partial class Baller : Character
 	{
 		// -1 for the left foot, 1 for the right.
 		return (currentFrontFoot() == leftFootTransform? -1f : 1f);
+	}
+
+	/// <summary>
+	/// 训练赛加成: the kind of drill buff the training games put on this baller, and the values
+	/// they raise and clear. The "mother" value holds the attack buff, "he" the pass/short-pass
+	/// buffs and "she" the miss/control buffs.
+	/// </summary>
+	public BuffType trainBuffType;
+	public float motherBuffValue;
+	public float heBuffValue;
+	public float sheBuffValue;
+
+	public void setBuffType(BuffType type)
+	{
+		trainBuffType = type;
+	}
+
+	public void resetMotherBuffValueForTrainGame()
+	{
+		motherBuffValue = 0f;
+	}
+
+	public void makeBuffMotherCallback(float value)
+	{
+		motherBuffValue += value;
+	}
+
+	public void resetHeBuffValue()
+	{
+		heBuffValue = 0f;
+	}
+
+	public void makeHeBuffCallback(float value)
+	{
+		heBuffValue += value;
+	}
+
+	public void resetSheBuffValue()
+	{
+		sheBuffValue = 0f;
+	}
+
+	public void makeSheBuffCallback(float value)
+	{
+		sheBuffValue += value;
+	}
+
+	/// <summary>
+	/// Clears the drill buff from the two-person training game: its kind and all three values.
+	/// </summary>
+	public void resetTrainGame2PersonHeartbeatBuffEffect()
+	{
+		trainBuffType = default(BuffType);
+		motherBuffValue = 0f;
+		heBuffValue = 0f;
+		sheBuffValue = 0f;
+	}
+
+	/// <summary>
+	/// The shot strength of the card, the value the attack drill buff is raised by.
+	/// </summary>
+	public float attackPower()
+	{
+		return data.shootStrength;
+	}
+
+	/// <summary>
+	/// Starts the match copy of the card data again from the card, as syncData does, so buffs
+	/// added to it during a drill are gone.
+	/// </summary>
+	public void resetSkillDataCopy()
+	{
+		dataTemp = data.clone<CardData>();
+		dataTempRevise = new CardDataTempRevise(this);
 	}
 }

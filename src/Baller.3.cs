@@ -57,6 +57,13 @@ public partial class Baller : Character
 			}
 		}
 	}
+	/// <summary>
+	/// Turns the baller's colliders (triggers) back on after a move that had them off.
+	/// </summary>
+	public void RecoverTriggerDis()
+	{
+		setColiderState(true);
+	}
 	[IFix.Core.IDTag(0)]
 	public   bool isColliding(Baller other) { if(IFix.WrappersManagerImpl.IsPatched(20571)) { return IFix.WrappersManagerImpl.GetPatch(20571).__Gen_Wrap_30(this, other); } return false;}
 	[IFix.Core.IDTag(1)]
@@ -809,5 +816,45 @@ public partial class Baller : Character
 			return;
 		}
 		GKSaveDribblingBallAction(CoreGameManager.current.kFootball.velocity, this.transform.position, targetPos);
+	}
+
+	/// <summary>
+	/// 持球的手: the bone the ball is parented to when the baller grips it.
+	/// </summary>
+	public Transform handRoot
+	{
+		get { return rightHandTransform != null ? rightHandTransform : transform; }
+	}
+
+	/// <summary>
+	/// World position where a gripped ball sits: the gripping hand.
+	/// </summary>
+	public Vector3 GetGripBallWorldPos()
+	{
+		return handRoot.position;
+	}
+
+	/// <summary>
+	/// Keeps an x coordinate on the pitch: it is clamped to the touchlines.
+	/// </summary>
+	public float adjustTransformX(float x)
+	{
+		float halfWidth = GM.current.field.Width * 0.5f;
+		return Mathf.Clamp(x, -halfWidth, halfWidth);
+	}
+
+	public bool IsPlayingAnimationState(string stateName)
+	{
+		return animator.GetCurrentAnimatorStateInfo(0).IsName(stateName);
+	}
+
+	/// <summary>
+	/// The ball has been put in this baller's hand: he holds it, and the ball collider is off
+	/// ("held") as everywhere in the match.
+	/// </summary>
+	public void BallGripSetOn()
+	{
+		CoreGameManager.current.lastHoldingBaller = this;
+		CoreGameManager.current.football.setColliderEnabled(false);
 	}
 }

@@ -41,7 +41,7 @@ public partial class Baller : Character
     public void kickLineBall(Vector3 target)
     {
         Football football = CoreGameManager.current.football;
-        football.setColliderEnabled(enabled: true);
+        football.setColliderEnabled(true);
         football.closeGoalCheck();
         football.flyToLineBall(target);
         CoreGameManager.current.lastKickedBaller = this;
@@ -50,7 +50,7 @@ public partial class Baller : Character
     public void kickBall(Vector3 target, float heightOffset = 0.2f, bool isShoot = false)
     {
         Football football = CoreGameManager.current.football;
-        football.setColliderEnabled(enabled: true);
+        football.setColliderEnabled(true);
         bool flag = false;
         // A target in the opponent's goal area or in the goal counts as a possible goal. Shots
         // always enable the goal check.
@@ -80,7 +80,7 @@ public partial class Baller : Character
     public void highKickBall(Vector3 target)
     {
         Football football = CoreGameManager.current.football;
-        football.setColliderEnabled(enabled: true);
+        football.setColliderEnabled(true);
         football.flyTHighBall(target);
         CoreGameManager.current.lastKickedBaller = this;
     }
@@ -88,7 +88,7 @@ public partial class Baller : Character
     public void headPassKickBall(Vector3 target)
     {
         Football football = CoreGameManager.current.football;
-        football.setColliderEnabled(enabled: true);
+        football.setColliderEnabled(true);
         football.flyForHeadingPass(target);
         CoreGameManager.current.lastKickedBaller = this;
     }
@@ -96,7 +96,7 @@ public partial class Baller : Character
     public void headShootKickBall(Vector3 target, float flytime)
     {
         Football football = CoreGameManager.current.football;
-        football.setColliderEnabled(enabled: true);
+        football.setColliderEnabled(true);
         football.openGoalCheck();
         football.shootPoint = target;
         football.flyToHeadshoot(target, flytime);
@@ -106,7 +106,7 @@ public partial class Baller : Character
     public void kineticShootBall(Vector3 target)
     {
         Football football = CoreGameManager.current.football;
-        football.setColliderEnabled(enabled: true);
+        football.setColliderEnabled(true);
         team.data.addUpShootFactor();
         playKickBallAudio();
         football.openGoalCheck();
@@ -118,7 +118,7 @@ public partial class Baller : Character
     public void grabKickBall(Vector3 target)
     {
         Football football = CoreGameManager.current.football;
-        football.setColliderEnabled(enabled: true);
+        football.setColliderEnabled(true);
         bool flag = false;
         if (theOtherTeam.isInGoalArea(target) || GM.current.field.isGoal(target))
         {
@@ -139,7 +139,7 @@ public partial class Baller : Character
     public void longBallSkillAIKickBall(Vector3 target)
     {
         Football football = CoreGameManager.current.football;
-        football.setColliderEnabled(enabled: true);
+        football.setColliderEnabled(true);
         football.openGoalCheck();
         football.flyToLongBallSkillAIAI(target);
         CoreGameManager.current.lastKickedBaller = this;
@@ -148,7 +148,7 @@ public partial class Baller : Character
     public void LongPassGoalAreaSkillAIKickBall(Vector3 target, float actionTime)
     {
         Football football = CoreGameManager.current.football;
-        football.setColliderEnabled(enabled: true);
+        football.setColliderEnabled(true);
         football.openGoalCheck();
         football.flyToLongPassGoalAreaSkillAI(target, actionTime);
         CoreGameManager.current.lastKickedBaller = this;
@@ -157,7 +157,7 @@ public partial class Baller : Character
     public void LongPassGroundKickBall(Vector3 target)
     {
         Football football = CoreGameManager.current.football;
-        football.setColliderEnabled(enabled: true);
+        football.setColliderEnabled(true);
         football.openGoalCheck();
         football.flyToLongPassGound(target);
         CoreGameManager.current.lastKickedBaller = this;
@@ -166,7 +166,7 @@ public partial class Baller : Character
     public void GodSeePassGroundKickBall(Vector3 target, float actionTime)
     {
         Football football = CoreGameManager.current.football;
-        football.setColliderEnabled(enabled: true);
+        football.setColliderEnabled(true);
         football.openGoalCheck();
         football.flyTGodSeePassGound(target, actionTime);
         CoreGameManager.current.lastKickedBaller = this;

@@ -442,7 +442,7 @@ public partial class Baller : Character
         return findControllerAI<T>() != null;
     }
 
-    public void tryInvokingReceiveAI<T>(UnionBallers ub) where T : UnionReceiveAI
+    public void tryInvokingReceiveAI<T>(UnionBallers ub = null) where T : UnionReceiveAI
     {
         var ai = findControllerAI<T>();
         if (ai != null)

@@ -73,6 +73,12 @@ public partial class Baller : Character
     //用于判断第一次短传反击传中，要射门，反击传中的标记
     public bool isDribblingThinkShootOK = false;
 
+    //正在普通带球 (set by the dribbling AIs while the holder runs with the ball)
+    public bool isNormalDribbling = false;
+
+    //训练赛时是否由AI控制 (the drills switch it off for the selected baller when they close)
+    public bool useAI = false;
+
     //禁止躲避传球的AI
     public bool lockAntiChestingReceiveAI = false;
 

@@ -653,7 +653,7 @@ public class BallerController : MonoBehaviour, ICCFixedUpdateSource
             }
             else if (CoreGameManager.current.matchState == MatchState.TrainGame2PersonPass
                 || CoreGameManager.current.matchState == MatchState.TrainGame3PersonPass
-                || CoreGameManager.current.matchState == MatchState.None
+                || CoreGameManager.current.matchState == MatchState.Unknow
                 )
             {
                 if (baller.DaShiFXObj.gameObject.activeSelf)
@@ -848,7 +848,7 @@ public class BallerController : MonoBehaviour, ICCFixedUpdateSource
                         // skills[0] is ever considered here.
                         if (baller.data.star >= 1 && baller.data.activeSkillPoints <= baller.team.data.points
                             && !baller.isExeActiveSkill
-                            && skillObj != null && skillObj.triggerAICondition != null && skillObj.triggerAICondition.ready(baller, baller.currentExeAI))
+                            && skillObj != null && skillObj.triggerAICondition != null && skillObj.triggerAICondition.ready(baller, baller.currentExeAI, null))
                         {
                             bool isNeedSetSkillEx = false;
                             if (baller.team == CoreGameManager.current.teamA && baller.randomSkillRate < baller.MatchSkillHomeOdds)
@@ -951,7 +951,7 @@ public class BallerController : MonoBehaviour, ICCFixedUpdateSource
                         // where it is ready.
                         if ((skillObj.triggerAICondition.executeOnceLimit() && !skillObj.triggerAICondition.hasExecute) || !skillObj.triggerAICondition.executeOnceLimit())
                         {
-                            if (skillObj.triggerAICondition.ready(baller, baller.currentExeAI))
+                            if (skillObj.triggerAICondition.ready(baller, baller.currentExeAI, null))
                             {
                                 string skillName = skillObj.name;
                                 int resId = skillObj.resId;

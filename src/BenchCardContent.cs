@@ -9,6 +9,9 @@ public partial class BenchCardContent : MonoBehaviour
         intervalPos = new Vector2(98f, 0f);
     }
 
+    private Vector2 startPos;
+    private Vector2 intervalPos;
+
     private void Start()
     {
     }

@@ -95,7 +95,7 @@ public class BreakThroughGrabAI : BreakThroughForwardAI
             {
                 if (CoreGameManager.current.teamA == currentBaller.team && currentBaller.transform.position.z < -30f)
                 {
-                    CMM.current.playCommentary("_33defence_bad");
+                    CMM.current.playCommentary("_33defence_bad", 2);
                 }
                 if (CoreGameManager.current.teamB == currentBaller.team)
                 {
@@ -240,7 +240,7 @@ public class BreakThroughGrabAI : BreakThroughForwardAI
                 {
                     if (CoreGameManager.current.teamA == currentBaller.team && currentBaller.transform.position.z < -30f)
                     {
-                        CMM.current.playCommentary("_33defence_bad");
+                        CMM.current.playCommentary("_33defence_bad", 2);
                     }
                     if (CoreGameManager.current.teamB == currentBaller.team)
                     {

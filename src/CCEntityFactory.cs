@@ -99,6 +99,14 @@ public static class CCEntityFactory
         }
         throw new CCNotfoundException(string.Format("id :{0}, name:{1}", id, name));
     }
+    /// <summary>
+    /// Destroys the given component at the end of the frame.
+    /// </summary>
+    public static void destroy(Component comp)
+    {
+        UnityEngine.Object.Destroy(comp);
+    }
+
     // 获取所有类型源
     public static T[] createBySource<T>() where T : CCEnity, new()
     {

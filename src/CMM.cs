@@ -28,6 +28,16 @@ public class CMM : CMMBaseManager
         }
     }
 
+    /// <summary>
+    /// Sound of each skill effect, by effect id.
+    /// </summary>
+    public static readonly PRIVORACardSkillFXIDSoundDic PRIVORACardSkillFXIDSoundDic1 = new PRIVORACardSkillFXIDSoundDic();
+
+    /// <summary>
+    /// Loads the result panels of the match service.
+    /// </summary>
+    public static readonly ResourceManager resourceManager = new ResourceManager();
+
     static CMM()
     {
         GameObject go = findRootGameObject();
@@ -83,6 +93,7 @@ public class CMM : CMMBaseManager
     public CMUICanvas ui;
     public UICanvasStay uiStay;
     public UIPomeloErrorBoard uiPomeloErrorBoard;
+    public CMTouchAstrict touchAstrict = new CMTouchAstrict();
     public AudioSource backgroudMusic;
     public AudioSource soundEffect;
     public AudioSource commentary;

@@ -426,6 +426,32 @@ public class Card : CardBase {
 		return returnB;
 	}
 
+	/// <summary>
+	/// This card as a CardModel of a lineup slot: one skill for each of skill slots 1 to 5 that
+	/// holds a skill, at that slot's skill level.
+	/// </summary>
+	public CardModel toSoloCard()
+	{
+		CardModel model = new CardModel();
+		model.mid = id;
+		model.name = name;
+		System.Collections.Generic.List<CardModel.Skill> skills = new System.Collections.Generic.List<CardModel.Skill>();
+		for (int i = 1; i <= 5; i++)
+		{
+			int skillId = getValue<int>("skillId" + i);
+			if (skillId > 0)
+			{
+				CardModel.Skill skill = new CardModel.Skill();
+				skill.skillId = skillId;
+				skill.skillName = CCEntityFactory.create<CardSkill>(skillId).name;
+				skill.activeSkillLevel = getValue<int>("skillLevel" + i);
+				skills.Add(skill);
+			}
+		}
+		model.skills = skills.ToArray();
+		return model;
+	}
+
 }
 
 /// <summary>

@@ -50,7 +50,7 @@ public class CareerMatchContent : MonoBehaviour
         leagueClubContent_.gameObject.SetActive(false);
 
         // Collapses to the compact info size; the club area is hidden just above.
-        transform.CCResizeToAPQueued(new Vector2(424f, 280f));
+        transform.runAction(new CCResizeToAP(new Vector2(424f, 280f), 0.04f));
 
         var careerBig = CCEntityFactory.create<CareerBig>(leagueId);
         leagueName_.text = leagueId.ToString() + "." + careerBig.name;
@@ -98,7 +98,7 @@ public class CareerMatchContent : MonoBehaviour
         leagueClubContent_.gameObject.SetActive(true);
 
         // Grows to the taller size needed to fit the club list and reward panel.
-        transform.CCResizeToAPQueued(new Vector2(424f, 460f), 0f, 20);
+        transform.runAction(new CCEaseExponentialOut(new CCResizeToAP(new Vector2(424f, 460f), 0.5f)));
         leagueClubList_.loadData(leagueId);
 
         careerBigAward_.loadData(leagueId);

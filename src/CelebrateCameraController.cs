@@ -8,6 +8,7 @@ public class CelebrateCameraController : CameraBaseController
 	private Baller shooter_;
 
 	private Animator ani;
+	private Camera cam;
 	private int layerIndex_;
 
 	public override void correctCamera()

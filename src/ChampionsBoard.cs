@@ -214,13 +214,13 @@ public class ChampionsBoard : MonoBehaviour
     }
     protected void LoadWorldlisthData()
     {
-        HomePageRankData[] rankWorld = GM.current.playerClub.GetHomePageRankData<RankWorldListInfo>(GM.current.playerClub.LoadingWorldList);
+        HomePageRankData[] rankWorld = GM.current.playerClub.GetHomePageRankData<RankWorldListInfo>(GM.current.playerClub.LoadingWorldList, null, true, 10);
         rankHomePageGroup1_.gameObject.SetActive(true);
         rankHomePageGroup1_.load((int)HomePageRankType.World, rankWorld);
     }
     protected void LoadSocietyData()
     {
-        HomePageRankData[] rankWorld = GM.current.playerClub.GetHomePageRankData<RankData>(GM.current.playerClub.LoadingSocietyList);
+        HomePageRankData[] rankWorld = GM.current.playerClub.GetHomePageRankData<RankData>(GM.current.playerClub.LoadingSocietyList, null, true, 10);
         rankHomePageGroup2_.gameObject.SetActive(true);
         rankHomePageGroup2_.load((int)HomePageRankType.Grade, rankWorld);
     }

@@ -51,7 +51,7 @@ public class ChatFriendInfoBoard : MonoBehaviour {
         GM.current.playerClub.yunvaFriendUserId = asyncFriend_.yunvaUserId;
         GM.current.playerClub.challengeFriendClubId = asyncFriend_.friendClubId;
         var badge = CCEntityFactory.create<ClubTeamLogo>(asyncFriend.badgeId);
-        avatarImage_.sprite = CMM.current.ui.createSprite(badge.resType, badge.resId);
+        avatarImage_.sprite = CMM.current.ui.createSprite((ClassType)badge.resType, badge.resId);
         nameText_.text = asyncFriend.clubName;
         clubLevelText_.text = asyncFriend.clubLevel.ToString();
     }
@@ -181,7 +181,7 @@ public class ChatFriendInfoBoard : MonoBehaviour {
             GM.current.playerClub.yunvaFriendUserId = asyncFriend_.yunvaUserId;
             GM.current.playerClub.challengeFriendClubId = asyncFriend_.friendClubId;
             var badge = CCEntityFactory.create<ClubTeamLogo>(asyncFriend_.badgeId);
-            avatarImage_.sprite = CMM.current.ui.createSprite(badge.resType, badge.resId);
+            avatarImage_.sprite = CMM.current.ui.createSprite((ClassType)badge.resType, badge.resId);
             nameText_.text = asyncFriend_.clubName;
             clubLevelText_.text = asyncFriend_.clubLevel.ToString();
         }
@@ -191,7 +191,7 @@ public class ChatFriendInfoBoard : MonoBehaviour {
             clubLevelText_.text = GM.current.playerClub.getClubLevel(data.expand);
             nameText_.text = GM.current.playerClub.getClubNmae(data.expand);
             var badge = CCEntityFactory.create<ClubTeamLogo>(int.Parse(GM.current.playerClub.getClubBadgeId(data.expand)));
-            avatarImage_.sprite = CMM.current.ui.createSprite(badge.resType, badge.resId);
+            avatarImage_.sprite = CMM.current.ui.createSprite((ClassType)badge.resType, badge.resId);
         }
         b_friendList = false;
     }

@@ -36,7 +36,7 @@ public class ChatFriendItem : MonoBehaviour {
     public void loadData(AsyncFriend asyncFriend) {
         asyncFriend_ = asyncFriend;
         var badge = CCEntityFactory.create<ClubTeamLogo>(asyncFriend.badgeId);
-        avatarImage_.sprite = CMM.current.ui.createSprite(badge.resType, badge.resId);
+        avatarImage_.sprite = CMM.current.ui.createSprite((ClassType)badge.resType, badge.resId);
         nameText_.text = asyncFriend.clubName;
         clubLevelText_.text = asyncFriend.clubLevel.ToString();
         // Loading any row hides the board's offline section first, and it is shown again only if

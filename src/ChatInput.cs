@@ -29,7 +29,7 @@ public class ChatInput : MonoBehaviour {
                 StartCoroutine(sendGMCommed(conent));
             }
             else {
-                CMM.current.im.send(conent);
+                GM.current.im.send(conent);
             }
 
 

@@ -117,7 +117,7 @@ public class ChestingReceiveAI : TakePassAI
         string stateName = param.stateName;
         // The L or R suffix comes from which side of the baller the opponent's goal centre lies.
         stateName += currentBaller.transform.InverseTransformPoint(currentBaller.theOtherTeam.goalmouthCenterPoint).x < 0 ? "L" : "R";
-        controllerStateName = stateName;
+        string controllerStateName = stateName;
 
         currentBaller.isHeadIKEnabled = false;
         currentBaller.setTempVelocity(Vector3.zero, 0);
@@ -154,7 +154,7 @@ public class ChestingReceiveAI : TakePassAI
 
         CoreGameManager.current.footBallAnimatorController.playStateName(currentBaller, controllerStateName);
         string openingSong = "CardName/" + currentBaller.baseData.sound;
-        CMM.current.playCommentary(openingSong);
+        CMM.current.playCommentary(openingSong, 1);
         // The int Range excludes its upper bound, so this yields 1 or 2.
         int playerKickVoice = UnityEngine.Random.Range(1, 3);
         CMM.current.soundEffect.volume = 1f;

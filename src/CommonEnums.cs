@@ -123,6 +123,7 @@ public enum BagItemType
 public enum BarrageType
 {
     CupMatch = 0,
+    Normal = 0,
     Currency = 1,
 }
 
@@ -158,6 +159,12 @@ public enum BuffType
 {
     Formation = 1,
     Guild = 2,
+    // 训练赛加成 (training drills, CoreGameManager.4)
+    LargeAttack = 3,
+    LargePass = 4,
+    LargeMiss = 5,
+    LargeShortPass = 6,
+    LargeControl = 7,
 }
 
 public enum ButtonType
@@ -266,6 +273,7 @@ public enum CardPostion
     CB = 3,
     RB = 4,
     CDM = 5,
+    CD = 5,
     CM = 6,
     LM = 7,
     RM = 8,
@@ -329,6 +337,7 @@ public enum ChatChannel
     LeagueMatch = 9,
     GM = 10,
     Nono = 11,
+    TianTi = 12,
 }
 
 public enum ChatMatchType
@@ -406,6 +415,7 @@ public enum ClassType
     WarmUpMatchAvatar = 302,
     Skill = 303,
     ResetLevel = 401,
+    Exp = 402,
 }
 
 // 云消息种类

@@ -54,7 +54,7 @@ public class CommonMatchResultBoard : MonoBehaviour {
         analysisButton_.interactable = false;
 
         var nbaClub = CCEntityFactory.create<ClubTeamLogo>(GM.current.playerClub.badgeId);
-        clubImageOur_.sprite = CMM.current.ui.createSprite(nbaClub.resType, nbaClub.resId);
+        clubImageOur_.sprite = CMM.current.ui.createSprite((ClassType)nbaClub.resType, nbaClub.resId);
         clubNameOur_.text = GM.current.playerClub.name;
         // The old level and energy are captured from the settlement here so the level-up board can
         // show them at the end.

@@ -380,11 +380,13 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         {
             yield return new WaitForEndOfFrame();
         }
-        // The finish dialog and promotion board are shown in turn, 0.6 s and 1.1 s apart, before
-        // the flags are cleared and the hub scene loads.
-        var dialog = CMManager.current.ui.show<DownPassCenterTrainMatchFinish>();
+        // The drill's finish is reported to the server, then the promotion board shows 0.6 s
+        // later and stays 1.1 s before the flags are cleared and the hub scene loads.
+        var dialog = new DownPassCenterTrainMatchFinish();
+        yield return StartCoroutine(dialog.sync());
+        if (!dialog.hasServerError) dialog.syncToMemory();
         yield return new WaitForSeconds(0.6f);
-        var dialog2 = CMManager.current.ui.show<PromoteSuccessBoard>();
+        var dialog2 = CMM.current.ui.show<PromoteSuccessBoard>();
         dialog2.loadData(15);
         yield return new WaitForSeconds(1.1f);
         CMM.current.soundEffectBackup2.loop = false;

@@ -429,7 +429,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				return true;
 			case 1:
 				state = -1;
-				CoreGameManager.current.showOrHideBallFx(value: true, ballSkillName);
+				CoreGameManager.current.showOrHideBallFx(true, ballSkillName);
 				CoreGameManager.current.football.isFx = true;
 				CoreGameManager.current.football.fxDuration = duration;
 				return false;

@@ -467,19 +467,19 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
     }
     private void submitLeagueMatchInfo()
     {
-        StartCoroutine(doSubmitLeagueMatchInfo());
+        StartCoroutine(enterLeagueMatchState());
     }
     public void submitArenaMatchInfo()
     {
-        StartCoroutine(doSubmitArenaMatchInfo());
+        StartCoroutine(enterArenaMatchState());
     }
     public void startTrainGame2Person()
     {
-        StartCoroutine(startTrainGame2PersonNow());
+        StartCoroutine(initTrainGame2PersonPass());
     }
     private void startTrainGame3Person()
     {
-        StartCoroutine(startTrainGame3PersonNow());
+        StartCoroutine(initTrainGame3PersonPass());
     }
     private void closeTrainGame3Person()
     {

@@ -16,20 +16,20 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
     /// </summary>
     IEnumerator closeTrainGame3PersonNow() {
         yield return null;
-        for (int i = 0; i < teamA.ballers.Count; i++) {
+        for (int i = 0; i < teamA.ballers.Length; i++) {
             Baller currentBaller = teamA.ballers[i];
-            if (currentBaller.data.isGoalKeeper) continue;
-            // Matching is by shirt number in data, not by list index, so it picks the same players
-            // however the list is ordered.
-            if (currentBaller.data.number == 9 || currentBaller.data.number == 10) {
+            if (currentBaller is GoalKeeper) continue;
+            // Matching is by the baller's slot in the team (Baller.index), the slots the drill
+            // places on the pitch.
+            if (currentBaller.index == 9 || currentBaller.index == 10) {
                 currentBaller.setBuffType(BuffType.LargeAttack);
                 currentBaller.resetMotherBuffValueForTrainGame();
                 currentBaller.makeBuffMotherCallback(currentBaller.attackPower());
             }
         }
-        for (int i = 0; i < teamB.ballers.Count; i++) {
+        for (int i = 0; i < teamB.ballers.Length; i++) {
             Baller currentBaller = teamB.ballers[i];
-            if (currentBaller.data.number == 0 || currentBaller.data.number == 7 || currentBaller.data.number == 1) {
+            if (currentBaller.index == 0 || currentBaller.index == 7 || currentBaller.index == 1) {
                 currentBaller.setBuffType(BuffType.LargeAttack);
                 yield return new WaitForSeconds(0.2f);
                 currentBaller.resetMotherBuffValueForTrainGame();
@@ -49,9 +49,9 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
     IEnumerator resetTrainGame2PersonNow() {
         yield return null;
 
-        for (int i = 0; i < teamB.ballers.Count; i++) {
+        for (int i = 0; i < teamB.ballers.Length; i++) {
             Baller currentBaller = teamB.ballers[i];
-            if (currentBaller.data.isGoalKeeper) {
+            if (currentBaller is GoalKeeper) {
                 currentBaller.resetTrainGame2PersonHeartbeatBuffEffect();
                 // Only goalkeepers are detached from their parent and have their HP restored;
                 // every team B baller is then hidden.
@@ -73,11 +73,10 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
         selectedBaller.useAI = false;
         lastHoldingBaller = null;
         selectedBaller = null;
-        for (int i = 0; i < teamA.ballers.Count; i++) {
+        for (int i = 0; i < teamA.ballers.Length; i++) {
             Baller currentBaller = teamA.ballers[i];
-            // isGoalKeeper is read before data is set to null below. Reordering these lines, or
-            // resetting again, dereferences null data.
-            if (currentBaller.data.isGoalKeeper) {
+            // The keeper gets its HP back before its data is cleared below.
+            if (currentBaller is GoalKeeper) {
                 currentBaller.initHPValue();
             }
             removeSkillEffect(currentBaller.transform);
@@ -98,7 +97,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
     /// neither detached nor have HP reset. ids is not used.
     /// </summary>
     IEnumerator resetTrainGame3PersonNow(int[] ids) {
-        for (int i = 0; i < teamB.ballers.Count; i++) {
+        for (int i = 0; i < teamB.ballers.Length; i++) {
             Baller currentBaller = teamB.ballers[i];
             currentBaller.gameObject.SetActive(false);
         }
@@ -113,9 +112,9 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
         selectedBaller.useAI = false;
         lastHoldingBaller = null;
         selectedBaller = null;
-        for (int i = 0; i < teamA.ballers.Count; i++) {
+        for (int i = 0; i < teamA.ballers.Length; i++) {
             Baller currentBaller = teamA.ballers[i];
-            if (currentBaller.data.isGoalKeeper) {
+            if (currentBaller is GoalKeeper) {
                 currentBaller.initHPValue();
             }
             removeSkillEffect(currentBaller.transform);
@@ -216,11 +215,11 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
 	IEnumerator startDownPassCenterGameNow() {
         yield return null;
 
-		for (int i = 0; i < teamA.ballers.Count; i++) {
+		for (int i = 0; i < teamA.ballers.Length; i++) {
 			Baller currentBaller = teamA.ballers[i];
-            // Shirt numbers 7 and 10 get a pass buff with value 5; everyone else gets a miss buff
+            // Slots 7 and 10 get a pass buff with value 5; everyone else gets a miss buff
             // with value 2. This applies to both teams.
-            if(currentBaller.data.number == 7 || currentBaller.data.number == 10 ) {
+            if(currentBaller.index == 7 || currentBaller.index == 10 ) {
                 currentBaller.setBuffType(BuffType.LargePass);
                 currentBaller.resetHeBuffValue();
                 currentBaller.makeHeBuffCallback(5);
@@ -230,9 +229,9 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
                 currentBaller.makeSheBuffCallback(2);
             }
 		}
-		for (int i = 0; i < teamB.ballers.Count; i++) {
+		for (int i = 0; i < teamB.ballers.Length; i++) {
 			Baller currentBaller = teamB.ballers[i];
-            if(currentBaller.data.number == 7 || currentBaller.data.number == 10 ) {
+            if(currentBaller.index == 7 || currentBaller.index == 10 ) {
                 currentBaller.setBuffType(BuffType.LargePass);
                 currentBaller.resetHeBuffValue();
                 currentBaller.makeHeBuffCallback(5);
@@ -288,22 +287,22 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
 	}
 
 	IEnumerator doDownPassCenterGameFailedNow(int[] ids) {
-		// Clears the copied skill data and both buff values on every baller before reporting. The
-		// 1-second wait delays doPassGameFinished.
-		for (int i = 0; i < teamA.ballers.Count; i++) {
+		// Clears the copied skill data and both buff values on every baller; after 1 second the
+		// drill is replayed with the guide lines given by ids.
+		for (int i = 0; i < teamA.ballers.Length; i++) {
 			Baller currentBaller = teamA.ballers[i];
             currentBaller.resetSkillDataCopy();
             currentBaller.resetHeBuffValue();
             currentBaller.resetSheBuffValue();
 		}
-		for (int i = 0; i < teamB.ballers.Count; i++) {
+		for (int i = 0; i < teamB.ballers.Length; i++) {
 			Baller currentBaller = teamB.ballers[i];
             currentBaller.resetSkillDataCopy();
             currentBaller.resetHeBuffValue();
             currentBaller.resetSheBuffValue();
 		}
 		yield return new WaitForSeconds(1f);
-		RuntimeConfig.instance.doPassGameFinished(ids);
+		StartCoroutine(replayDownPassCenterTrainGame(ids));
 	}
 
 	void closeDownPassCenterGame() {
@@ -312,7 +311,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
 
 	IEnumerator closeDownPassCenterGameNow() {
 
-		for (int i = 0; i < teamB.ballers.Count; i++) {
+		for (int i = 0; i < teamB.ballers.Length; i++) {
 			Baller currentBaller = teamB.ballers[i];
 			currentBaller.gameObject.SetActive(false);
 		}
@@ -327,14 +326,13 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
 		selectedBaller.useAI = false;
 		lastHoldingBaller = null;
 		selectedBaller = null;
-		for (int i = 0; i < teamA.ballers.Count; i++) {
+		for (int i = 0; i < teamA.ballers.Length; i++) {
 			Baller currentBaller = teamA.ballers[i];
-			if (currentBaller.data.isGoalKeeper) {
+			if (currentBaller is GoalKeeper) {
 				currentBaller.initHPValue();
 			}
 			removeSkillEffect(currentBaller.transform);
-			// data is cleared after the goalkeeper check reads it; a second close would throw on
-			// null data.
+			// The keeper gets its HP back before its data is cleared.
 			currentBaller.data = null;
 			currentBaller.gameObject.SetActive(false);
 		}
@@ -351,29 +349,29 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
 	IEnumerator startLongPassBallNow() {
         yield return null;
 
-		for (int i = 0; i < teamA.ballers.Count; i++) {
+		for (int i = 0; i < teamA.ballers.Length; i++) {
 			Baller currentBaller = teamA.ballers[i];
-			// Number 1 gets the short-pass buff (5) and number 10 the control buff (2). On team B,
+			// Slot 1 gets the short-pass buff (5) and slot 10 the control buff (2). On team B,
 			// 0 gets pass and 7 gets miss.
-			if (currentBaller.data.number == 1) {
+			if (currentBaller.index == 1) {
                 currentBaller.setBuffType(BuffType.LargeShortPass);
                 currentBaller.resetHeBuffValue();
                 currentBaller.makeHeBuffCallback(5);
 			}
-            if (currentBaller.data.number == 10) {
+            if (currentBaller.index == 10) {
                 currentBaller.setBuffType(BuffType.LargeControl);
                 currentBaller.resetSheBuffValue();
                 currentBaller.makeSheBuffCallback(2);
 			}
 		}
-		for (int i = 0; i < teamB.ballers.Count; i++) {
+		for (int i = 0; i < teamB.ballers.Length; i++) {
 			Baller currentBaller = teamB.ballers[i];
-			if (currentBaller.data.number == 0) {
+			if (currentBaller.index == 0) {
                 currentBaller.setBuffType(BuffType.LargePass);
                 currentBaller.resetHeBuffValue();
                 currentBaller.makeHeBuffCallback(5);
 			}
-            if (currentBaller.data.number == 7) {
+            if (currentBaller.index == 7) {
                 currentBaller.setBuffType(BuffType.LargeMiss);
                 currentBaller.resetSheBuffValue();
                 currentBaller.makeSheBuffCallback(2);
@@ -428,20 +426,20 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
 	}
 
 	IEnumerator doLongPassBallGameFailedNow(int[] ids) {
-		for (int i = 0; i < teamA.ballers.Count; i++) {
+		for (int i = 0; i < teamA.ballers.Length; i++) {
 			Baller currentBaller = teamA.ballers[i];
             currentBaller.resetSkillDataCopy();
             currentBaller.resetHeBuffValue();
             currentBaller.resetSheBuffValue();
 		}
-		for (int i = 0; i < teamB.ballers.Count; i++) {
+		for (int i = 0; i < teamB.ballers.Length; i++) {
 			Baller currentBaller = teamB.ballers[i];
             currentBaller.resetSkillDataCopy();
             currentBaller.resetHeBuffValue();
             currentBaller.resetSheBuffValue();
 		}
 		yield return new WaitForSeconds(1f);
-		RuntimeConfig.instance.doPassGameFinished(ids);
+		StartCoroutine(trainLongPassBallFootballTakeDown(ids));
 	}
 
 	void closeLongPassBallGame() {
@@ -449,7 +447,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
 	}
 
 	IEnumerator closeLongPassBallGameNow() {
-		for (int i = 0; i < teamB.ballers.Count; i++) {
+		for (int i = 0; i < teamB.ballers.Length; i++) {
 			Baller currentBaller = teamB.ballers[i];
 			currentBaller.gameObject.SetActive(false);
 		}
@@ -464,9 +462,9 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
 		selectedBaller.useAI = false;
 		lastHoldingBaller = null;
 		selectedBaller = null;
-		for (int i = 0; i < teamA.ballers.Count; i++) {
+		for (int i = 0; i < teamA.ballers.Length; i++) {
 			Baller currentBaller = teamA.ballers[i];
-			if (currentBaller.data.isGoalKeeper) {
+			if (currentBaller is GoalKeeper) {
 				currentBaller.initHPValue();
 			}
 			removeSkillEffect(currentBaller.transform);

@@ -432,7 +432,7 @@ public partial class CoreGameManager : MonoBehaviour
                 GM.current.playerClub.needGuide(611) && !GM.current.playerClub.needGuide(612))
             {
                 current.setTimeScale(0);
-                CMM.current.ui.show<GuideCommonMatchSpeak>().loadData(612);
+                CMM.current.ui.show<GuideCommonMatchSpeak>().loadData(new int[] { 612 });
             }
         }
 
@@ -757,6 +757,8 @@ public partial class CoreGameManager : MonoBehaviour
         {
             yield return null;
         }
+        // The team that conceded kicks off.
+        StartCoroutine(kickOff(lastGoalTeam == teamA ? teamB : teamA));
     }
 
     public void resetRandomIndex()

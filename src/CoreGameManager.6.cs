@@ -229,9 +229,9 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             this.timeState = MatchTimeState.SecondHalf;
             this.modifyTeamFieldDatas(this.timeState);
 
-            HUD.current.setActiveStatusBar(!this.getIsPVe2());
+            HUD.current.setActiveStatusBar(currentMatchType != MatchType.GuildWorldBoss);
 
-            VideoController.current.ShowTile(this.getIsPVe2());
+            VideoController.current.ShowTile(currentMatchType == MatchType.GuildWorldBoss);
 
             GM.current.getCurrentFormationData();
         }
@@ -507,7 +507,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         {
             // In league matches with an open transfer state, the flow waits for skill data and
             // then clears that state so it does not carry over into the next match.
-            if (GM.current.playerClub.state.transferOpenfire != null && GM.current.getMatchType() == GameMatchType.LEAGUE_MATCH_TYPE)
+            if (GM.current.playerClub.state.transferOpenfire != null && currentMatchType == MatchType.League)
             {
                 while (GM.current.playerClub.run_asserver_skilltwist == null)
                 {
@@ -528,77 +528,77 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             }
         }
 
-        if (HUD.current.getIsPVp())
+        if (currentMatchType == MatchType.PVP)
         {
             // In PVP the reward panel is shown only after the final turn and is hidden otherwise.
             if (GM.current.playerClub.run_match_turn == GameCommon.GLOBAL.PVP_TURN_COUNT)
-                GM.current.getCenterUi_MainPlayerRewardPanel_().showPanel();
+                CMM.current.ui.show<CenterUi_MainPlayerRewardPanel_>().showPanel();
             else
-                GM.current.getCenterUi_MainPlayerRewardPanel_().hidePanel();
+                CMM.current.ui.show<CenterUi_MainPlayerRewardPanel_>().hidePanel();
         }
-        else if (HUD.current.getIsPVe())
+        else if (currentMatchType != MatchType.PVP)
         {
             // The first mode that matches wins. Order matters where one mode's checks could
             // overlap with another's.
-            if (HUD.current.getIsCity())
+            if (currentMatchType == MatchType.Carrer)
             {
                 this.StartCoroutine(popListCarrarResultPanel());
             }
-            else if (HUD.current.getIsTopsped())
+            else if (currentMatchType == MatchType.Topspeed)
             {
                 this.StartCoroutine(popListTopspeedResultPanel());
             }
-            else if (HUD.current.getIsYoungCup())
+            else if (currentMatchType == MatchType.YoungCup)
             {
                 this.StartCoroutine(popListYoungCupResultPanel());
             }
-            else if (HUD.current.getIsLeague())
+            else if (currentMatchType == MatchType.League)
             {
                 this.StartCoroutine(popListLeagueResultPanel());
             }
-            else if (HUD.current.getIsQualifying())
+            else if (currentMatchType == MatchType.Qualifying)
             {
                 this.StartCoroutine(popListQualifyingResultPanel());
             }
-            else if (HUD.current.getIsPata())
+            else if (currentMatchType == MatchType.Pata)
             {
                 this.StartCoroutine(popListPataResultPanel());
             }
-            else if (HUD.current.getIsCup())
+            else if (currentMatchType == MatchType.CupRacePreliminary)
             {
                 this.StartCoroutine(popListCupMatchResultPanel());
             }
-            else if (HUD.current.getIsGuildCup_GuildMatch())
+            else if (currentMatchType == MatchType.GuildCupRacePreliminary)
             {
                 this.StartCoroutine(popListCupMatchGuildResultPanel());
             }
-            else if (HUD.current.getIsGuildCup_GrpoupMatch())
+            else if (currentMatchType == MatchType.GuildCupRaceRound)
             {
                 this.StartCoroutine(popListCupMatchGuildGropResultPanel());
             }
-            else if (HUD.current.getIsPKCup())
+            else if (currentMatchType == MatchType.PKMatch)
             {
                 this.StartCoroutine(PKMatchResultPanel());
             }
-            else if (this.getIsPVe2())
+            else if (currentMatchType == MatchType.GuildWorldBoss)
             {
                 // The play count goes up before the result panel opens.
                 GM.current.playerClub.state.ladderTournamentPlayCount++;
                 this.StartCoroutine(GuildWorldBossResultPanel());
             }
-            else if (HUD.current.getIsTopArena())
+            else if (currentMatchType == MatchType.Arena)
             {
                 this.StartCoroutine(popListArenaResultPanel());
             }
-            else if (HUD.current.getIsLadder())
+            else if (currentMatchType == MatchType.LadderTournament)
             {
                 this.StartCoroutine(popListLadderTournamentResultPanel());
             }
-            else if (HUD.current.getIsTactician())
+            else if (currentMatchType == MatchType.Tactician)
             {
                 this.StartCoroutine(popListTacticianResultPanel());
             }
-            else if (HUD.current.getIsGuildBattle())
+            else if (currentMatchType == MatchType.GuildBattle)
             {
                 this.StartCoroutine(popListGuildBattleResultPanel());
             }
@@ -611,7 +611,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         {
             while (true)
             {
-                if (HUD.current.getIsYoungCup())
+                if (currentMatchType == MatchType.YoungCup)
                 {
                     break;
                 }
@@ -744,7 +744,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
                 }
             }
 
-            Baller ballerCardGK = teamA.GK.GetComponent<Baller>();
+            Baller ballerCardGK = teamA.GKBaller;
             // The logic id is made by joining digit strings, not by adding numbers. For example, a
             // logic value of 3 and buff id 107 give 3107.
             GM.current.playerClub.teamDataA.currentNewTacticsBuff = BUFFWrapper.Allocate(int.Parse(((int)TBUFFLOGICID.BUFF).ToString() + GM.current.playerClub.teamDataA.newTacticsBuffId.ToString()), (BUFFTARGETTYPE)11, ballerCardGK);
@@ -752,7 +752,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             GM.current.playerClub.teamDataA.currentNewTacticsBuff.tableParam0 = skillvalue;
             GM.current.playerClub.teamDataA.currentNewTacticsBuff.attachOwner(ballerCardGK);
 
-            CoreGameManager.current.preAddBuffs(ballerCardGK, null, GM.current.playerClub.teamDataA.currentNewTacticsBuff);
+            CoreGameManager.current.preAddBuffs(ballerCardGK, null, GM.current.playerClub.teamDataA.currentNewTacticsBuff, null);
             // The wait converts milliseconds to seconds, so 5000 becomes 5 seconds.
             yield return new WaitForSeconds(skiptime / 1000f);
             GM.current.playerClub.teamDataA.currentNewTacticsBuff.removeFromOwner();
@@ -797,13 +797,13 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
                             }
                         }
                     }
-                    Baller ballerCardGK = teamA.GK.GetComponent<Baller>();
+                    Baller ballerCardGK = teamA.GKBaller;
                     TeamData.currentTacticianData.tacticianSkillList[GM.current.playerClub.teamDataA.newTacticsNum - 1].skillBuffWrapper = BUFFWrapper.Allocate(int.Parse(((int)TBUFFLOGICID.BUFF).ToString() + TeamData.currentTacticianData.tacticianSkillList[GM.current.playerClub.teamDataA.newTacticsNum - 1].skillInfo.skillId[i].add_buff), (BUFFTARGETTYPE)11, ballerCardGK);
 
                     TeamData.currentTacticianData.tacticianSkillList[GM.current.playerClub.teamDataA.newTacticsNum - 1].skillBuffWrapper.tableParam0 = skillvalue;
                     TeamData.currentTacticianData.tacticianSkillList[GM.current.playerClub.teamDataA.newTacticsNum - 1].skillBuffWrapper.attachOwner(ballerCardGK);
 
-                    CoreGameManager.current.preAddBuffs(ballerCardGK, null, TeamData.currentTacticianData.tacticianSkillList[GM.current.playerClub.teamDataA.newTacticsNum - 1].skillBuffWrapper);
+                    CoreGameManager.current.preAddBuffs(ballerCardGK, null, TeamData.currentTacticianData.tacticianSkillList[GM.current.playerClub.teamDataA.newTacticsNum - 1].skillBuffWrapper, null);
                 }
                 yield return new WaitForSeconds(skiptime / 1000f);
                 for (int i = 0; i < TeamData.currentTacticianData.tacticianSkillList[GM.current.playerClub.teamDataA.newTacticsNum - 1].skillInfo.skillId.Length; i++)
@@ -828,6 +828,17 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
     }
 
     /// <summary>
+    /// 比赛被刷新(中断)的方式, read by showYW; None while the match runs normally.
+    /// </summary>
+    public RefreashMatchType generalButNotKickBall = RefreashMatchType.None;
+
+    /// <summary>
+    /// Set while the result screen is still refreshing, so realTimeOut does not ask for the
+    /// closing touch yet.
+    /// </summary>
+    public bool floatRefreshResult;
+
+    /// <summary>
     /// Waits a frame, then shows the end-of-match title that fits the refresh type. Any other type
     /// shows nothing.
     /// </summary>
@@ -836,7 +847,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         yield return new WaitForEndOfFrame();
         if (generalButNotKickBall == RefreashMatchType.GeneralRefreashType)
         {
-            if (HUD.current.getIsPVe())
+            if (currentMatchType != MatchType.PVP)
                 UiManager.current.getAlertPanel().alertMessage(CurrentLanguageLoader.getCurrentLanguageLoader().getText("Ui_Alert_Talk31"));
 
             HUD.current.getPopTitle().setText(CurrentLanguageLoader.getCurrentLanguageLoader().getText("Ui_Title_MatchNoExecuteEnd"),
@@ -845,16 +856,16 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         }
         else if (generalButNotKickBall == RefreashMatchType.ForecRefreashType)
         {
-            if (HUD.current.getIsPVe())
+            if (currentMatchType != MatchType.PVP)
                 UiManager.current.getAlertPanel().alertMessage(CurrentLanguageLoader.getCurrentLanguageLoader().getText("Ui_Alert_Talk31"));
 
             HUD.current.getPopTitle().setText(CurrentLanguageLoader.getCurrentLanguageLoader().getText("Ui_Title_MatchForceEnd"),
                 CurrentLanguageLoader.getCurrentLanguageLoader().getText("Ui_Title_MatchForceEnd1"),
-                (x) => { HUD.current.skipRestTime(); }, Button1Action: (x) => { GM.current.ExitGame(); });
+                (x) => { HUD.current.skipRestTime(); }, Button1Action: (x) => { CMM.current.ui.show<ExitGameWarningBoard>(); });
         }
         else if (generalButNotKickBall == RefreashMatchType.PVPRefreashType)
         {
-            if (HUD.current.getIsPVe())
+            if (currentMatchType != MatchType.PVP)
                 UiManager.current.getAlertPanel().alertMessage(CurrentLanguageLoader.getCurrentLanguageLoader().getText("Ui_Alert_Talk31"));
 
             HUD.current.getPopTitle().setText(CurrentLanguageLoader.getCurrentLanguageLoader().getText("Ui_Title_MatchNoExecuteEnd"),
@@ -885,7 +896,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             flag = false;
         }
 
-        CenterUi_Match_MatchResultPanel_ getcenterUi_Match_MatchResultPanel_ = GM.current.getCenterUi_Match_MatchResultPanel_();
+        CenterUi_Match_MatchResultPanel_ getcenterUi_Match_MatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_MatchResultPanel_>();
         getcenterUi_Match_MatchResultPanel_.showPanel();
         if (flag)
         {
@@ -921,7 +932,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             flag = false;
         }
 
-        CenterUi_Match_TopspeedMatchResultPanel_ getcenterUi_Match_TopspeedMatchResultPanel_ = GM.current.getCenterUi_Match_TopspeedMatchResultPanel_();
+        CenterUi_Match_TopspeedMatchResultPanel_ getcenterUi_Match_TopspeedMatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_TopspeedMatchResultPanel_>();
         getcenterUi_Match_TopspeedMatchResultPanel_.showPanel();
         if (flag)
         {
@@ -955,7 +966,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             flag = false;
         }
 
-        CenterUi_Match_YoungCupMatchResultPanel_ getcenterUi_Match_YoungCupMatchResultPanel_ = GM.current.getCenterUi_Match_YoungCupMatchResultPanel_();
+        CenterUi_Match_YoungCupMatchResultPanel_ getcenterUi_Match_YoungCupMatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_YoungCupMatchResultPanel_>();
         getcenterUi_Match_YoungCupMatchResultPanel_.showPanel();
         if (flag)
         {
@@ -997,7 +1008,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        CenterUi_Match_LeagueMatchResultPanel_ getcenterUi_Match_LeagueMatchResultPanel_ = GM.current.getCenterUi_Match_LeagueMatchResultPanel_();
+        CenterUi_Match_LeagueMatchResultPanel_ getcenterUi_Match_LeagueMatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_LeagueMatchResultPanel_>();
         getcenterUi_Match_LeagueMatchResultPanel_.showPanel();
     }
 
@@ -1024,7 +1035,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         }
 
         CenterUi_Match_QualifyingMatchResultPanel_ getcenterUi_Match_QualifyingMatchResultPanel_ =
-            GM.current.getCenterUi_Match_QualifyingMatchResultPanel_();
+            CMM.current.ui.show<CenterUi_Match_QualifyingMatchResultPanel_>();
         getcenterUi_Match_QualifyingMatchResultPanel_.showPanel();
         if (flag)
         {
@@ -1058,7 +1069,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             flag = false;
         }
 
-        CenterUi_Match_PataMatchResultPanel_ getcenterUi_Match_PataMatchResultPanel_ = GM.current.getCenterUi_Match_PataMatchResultPanel_();
+        CenterUi_Match_PataMatchResultPanel_ getcenterUi_Match_PataMatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_PataMatchResultPanel_>();
         getcenterUi_Match_PataMatchResultPanel_.showPanel();
         if (flag)
         {
@@ -1094,7 +1105,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             flag = false;
         }
 
-        CenterUi_Match_CupMatchResultPanel_ getcenterUi_Match_CupMatchResultPanel_ = GM.current.getCenterUi_Match_CupMatchResultPanel_();
+        CenterUi_Match_CupMatchResultPanel_ getcenterUi_Match_CupMatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_CupMatchResultPanel_>();
         getcenterUi_Match_CupMatchResultPanel_.showPanel();
         if (flag)
         {
@@ -1128,7 +1139,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             flag = false;
         }
 
-        CenterUi_Match_CupMatchGuildResultPanel_ getcenterUi_Match_CupMatchGuildResultPanel_ = GM.current.getCenterUi_Match_CupMatchGuildResultPanel_();
+        CenterUi_Match_CupMatchGuildResultPanel_ getcenterUi_Match_CupMatchGuildResultPanel_ = CMM.current.ui.show<CenterUi_Match_CupMatchGuildResultPanel_>();
         getcenterUi_Match_CupMatchGuildResultPanel_.showPanel();
         if (flag)
         {
@@ -1163,7 +1174,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         }
 
         CenterUi_Match_CupMatchGuildGropResultPanel_ getcenterUi_Match_CupMatchGuildGropResultPanel_ =
-            GM.current.getCenterUi_Match_CupMatchGuildGropResultPanel_();
+            CMM.current.ui.show<CenterUi_Match_CupMatchGuildGropResultPanel_>();
         getcenterUi_Match_CupMatchGuildGropResultPanel_.showPanel();
         if (flag)
         {
@@ -1197,7 +1208,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             flag = false;
         }
 
-        CenterUi_Match_CupMatchGropResultPanel_ getcenterUi_Match_CupMatchGropResultPanel_ = GM.current.getCenterUi_Match_CupMatchGropResultPanel_();
+        CenterUi_Match_CupMatchGropResultPanel_ getcenterUi_Match_CupMatchGropResultPanel_ = CMM.current.ui.show<CenterUi_Match_CupMatchGropResultPanel_>();
         getcenterUi_Match_CupMatchGropResultPanel_.showPanel();
         if (flag)
         {
@@ -1230,7 +1241,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             flag = false;
         }
 
-        CenterUi_Match_PKMatchResultPanel_ getCenterUi_Match_PKMatchResultPanel = GM.current.getCenterUi_Match_PKMatchResultPanel_();
+        CenterUi_Match_PKMatchResultPanel_ getCenterUi_Match_PKMatchResultPanel = CMM.current.ui.show<CenterUi_Match_PKMatchResultPanel_>();
         getCenterUi_Match_PKMatchResultPanel.showPanel();
         if (flag)
         {
@@ -1263,7 +1274,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             flag = false;
         }
 
-        CenterUi_Match_GuildWorldBossResultPanel_ getCenterUi_Match_WorldBossResultPanel = GM.current.getCenterUi_Match_GuildWorldBossResultPanel_();
+        CenterUi_Match_GuildWorldBossResultPanel_ getCenterUi_Match_WorldBossResultPanel = CMM.current.ui.show<CenterUi_Match_GuildWorldBossResultPanel_>();
         getCenterUi_Match_WorldBossResultPanel.showPanel();
         if (flag)
         {
@@ -1298,7 +1309,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         }
 
         CenterUi_Match_ArenaMatchResultPanel_ getcenterUi_Match_TopspeedMatchResultPanel_ =
-            GM.current.getCenterUi_Match_ArenaMatchResultPanel_();
+            CMM.current.ui.show<CenterUi_Match_ArenaMatchResultPanel_>();
         getcenterUi_Match_TopspeedMatchResultPanel_.showPanel();
         if (flag)
         {
@@ -1333,7 +1344,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         }
 
         CenterUi_Match_LadderMatchResultPanel_ getcenterUi_Match_LadderMatchResultPanel_
-            = GM.current.getCenterUi_Match_LadderMatchResultPanel_();
+            = CMM.current.ui.show<CenterUi_Match_LadderMatchResultPanel_>();
         getcenterUi_Match_LadderMatchResultPanel_.showPanel();
         if (flag)
         {
@@ -1368,7 +1379,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         }
 
         CenterUi_Match_TacticianMatchResultPanel_ getcenterUi_Match_TacticianMatchResultPanel_
-            = GM.current.getCenterUi_Match_TacticianMatchResultPanel_();
+            = CMM.current.ui.show<CenterUi_Match_TacticianMatchResultPanel_>();
         getcenterUi_Match_TacticianMatchResultPanel_.showPanel();
         if (flag)
         {
@@ -1403,7 +1414,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         }
 
         CenterUi_Match_GuildBattleReslutPanel_ getGuildBattleResultPanel_
-            = GM.current.getCenterUI_Match_GuildBattleResultPanel();
+            = CMM.current.ui.show<CenterUi_Match_GuildBattleReslutPanel_>();
         getGuildBattleResultPanel_.showPanel();
         if (flag)
         {
@@ -1441,7 +1452,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             flag = false;
         }
 
-        CenterUi_Match_GoldenAwardsMatchResultPanel_ getcenterUi_Match_GoldenAwardsMatchResultPanel_ = GM.current.getCenterUi_Match_GoldenAwardsMatchResultPanel_();
+        CenterUi_Match_GoldenAwardsMatchResultPanel_ getcenterUi_Match_GoldenAwardsMatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_GoldenAwardsMatchResultPanel_>();
         getcenterUi_Match_GoldenAwardsMatchResultPanel_.showPanel();
         if (flag)
         {
@@ -1475,7 +1486,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             flag = false;
         }
 
-        CenterUi_Match_PVPMatchResultPanel_ getCenterUi_Main_PVPResultPanel_ = GM.current.getCenterUi_Main_PVPResultPanel_();
+        CenterUi_Match_PVPMatchResultPanel_ getCenterUi_Main_PVPResultPanel_ = CMM.current.ui.show<CenterUi_Match_PVPMatchResultPanel_>();
         getCenterUi_Main_PVPResultPanel_.showPanel();
         if (flag)
         {
@@ -1510,7 +1521,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         }
 
         CenterUi_Match_EliteMatchResultPanel_ getcenterUi_Match_LeagueMatchResultPanel_
-            = GM.current.getCenterUi_Match_EliteMatchResultPanel_();
+            = CMM.current.ui.show<CenterUi_Match_EliteMatchResultPanel_>();
         getcenterUi_Match_LeagueMatchResultPanel_.showPanel();
         if (flag)
         {
@@ -1545,7 +1556,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         }
 
         CenterUi_Match_FriendChallengeResultPanel_ getcenterUi_Match_FriendChallengeResultPanel_
-            = GM.current.getCenterUi_Match_FriendChallengeResultPanel_();
+            = CMM.current.ui.show<CenterUi_Match_FriendChallengeResultPanel_>();
         getcenterUi_Match_FriendChallengeResultPanel_.showPanel();
         if (flag)
         {

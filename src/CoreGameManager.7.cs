@@ -644,11 +644,11 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         // The flight starts from the ball's position after the delay, not at the time of the call.
         yield return new WaitForSeconds(time);
         Transform transform;
-        // When the main controller holds the ball, the flight goes via its own goalkeeper instead
+        // When the selected (player-controlled) baller holds the ball, the flight goes via its own goalkeeper instead
         // of the holder.
-        if (this.possessingBaller == CoreGameManager.current.mainController)
+        if (this.possessingBaller == CoreGameManager.current.selectedBaller)
         {
-            transform = CoreGameManager.current.mainController.team.GKBaller.transform;
+            transform = CoreGameManager.current.selectedBaller.team.GKBaller.transform;
         }
         else
         {
@@ -656,8 +656,8 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         }
         Vector3 direction;
         // The end point lies 500 units ahead of the goalkeeper along the attack direction.
-        direction = (CoreGameManager.current.mainController.team.attackForward) * 500;
-        Vector3 vector = direction + CoreGameManager.current.mainController.team.GKBaller.transform.position;
+        direction = (CoreGameManager.current.selectedBaller.team.attackForward) * 500;
+        Vector3 vector = direction + CoreGameManager.current.selectedBaller.team.GKBaller.transform.position;
         CCBallFlyWay ccballFlyWay = new CCBallFlyWay(CoreGameManager.current.football.transform.position, transform.position, vector, BallParabolaType.KICK, duration, false, true);
         CoreGameManager.current.football.setNumericalAnim(ccballFlyWay);
         // Waits out the flight so the listeners are cleared only once the animation has stopped.

@@ -706,6 +706,23 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 
     public int slowType;
 
+    /// <summary>
+    /// 中路推进的底线: |z| of the goal lines, which the centre-pass drill dribbles towards.
+    /// </summary>
+    public float ceneterBanEndLine
+    {
+        get { return GM.current.field.Length * 0.5f; }
+    }
+
+    /// <summary>
+    /// The asset bundle the match animations come from (ResourcesManager.animatorStatesDic reads
+    /// clip lengths from it); set by whoever loads that bundle.
+    /// </summary>
+    public static AssetBundle localAssetBundle;
+
+    // 特写镜头打开前的当前相机, restored when the close-up closes.
+    private Camera lastCurrentCamera;
+
     private SkipButtonShootCamera boardSkipButtonShootCamera;
 
     private SkipButtonHeadShootCamera boardSkipButtonHeadShootCamera;
@@ -883,7 +900,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
     public IEnumerator displaySplash_pvpclient()
     {
         yield return new WaitForSeconds(2.0f);
-        Action action = this.do_pvpclient_start;
+        Action action = this.pvpdokickoff;
         yield return splashObj.flyin_FX;
 
         yield return new WaitForSeconds(0f);

@@ -221,7 +221,7 @@ public class CornerKickAI : GoalKickAI
         // team.
         Baller theOtherHoldingBaller = CoreGameManager.current.lastHoldingBaller;
         theOtherHoldingBaller.theOtherTeam.myTeamBestDefender = null;
-        theOtherHoldingBaller.theOtherTeam.findBestDefenderBaller(theOtherHoldingBaller);
+        theOtherHoldingBaller.theOtherTeam.findBestDefenderBaller(theOtherHoldingBaller, false);
 
         // This 0.1 s wait is taken off the closing wait below, so the total after the kick is
         // waitingTimeWhenEnding.

@@ -326,7 +326,7 @@ public class CountDownAllBoradCell : CCMaskBehaviour
         }
         // The club's society id must come from the server before deciding which guild screen to
         // open.
-        SendMessage gotoItGuild = new getClubSocietyIdWrapper();
+        SyncToMemoryObject gotoItGuild = new getClubSocietyIdWrapper();
         yield return StartCoroutine(gotoItGuild.sync());
         if (gotoItGuild.hasServerError) {
             yield break;
@@ -350,7 +350,7 @@ public class CountDownAllBoradCell : CCMaskBehaviour
     }
 
     IEnumerator GotoCupMatchBorad() {
-        SendMessage sendMessage = new getCupMatchInfo{
+        SyncToMemoryObject sendMessage = new getCupMatchInfo{
             matchId = info_.matchId
         };
         yield return StartCoroutine(sendMessage.sync());
@@ -423,7 +423,7 @@ public class CountDownAllBoradCell : CCMaskBehaviour
     }
 
     IEnumerator GotoGuildCupMatchBorad() {
-        SendMessage sendMessage = new getSocietyCupMatchInfo{
+        SyncToMemoryObject sendMessage = new getSocietyCupMatchInfo{
             matchId = info_.matchId
         };
         yield return StartCoroutine(sendMessage.sync());

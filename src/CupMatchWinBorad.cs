@@ -74,7 +74,7 @@ public class CupMatchWinBorad : CCMaskBehaviour
 		}
 
 		ClubTeamLogo clubTeamLogo = CCEntityFactory.create<ClubTeamLogo>(GM.current.playerClub.badgeId);
-		image_.sprite = CMM.current.ui.createSprite(clubTeamLogo.resType, clubTeamLogo.resId);
+		image_.sprite = CMM.current.ui.createSprite((ClassType)clubTeamLogo.resType, clubTeamLogo.resId);
 
 		nameText_.text = GM.current.playerClub.name;
 		clubImg1_.materials[0].mainTexture = CMM.current.ui.createTexture2D<ClubTextrue>(clubTeamLogo.resId);

@@ -82,7 +82,7 @@ public class CurveOfACrescentMoonAI : ShootWhileHoldingAI
 		currentBaller.animator.Update(0f);
 		onAnimationExecuting(currentBaller);
 		GameObject FX = getFX(currentBaller, left);
-		CoreGameManager.current.showOrHideEffect(FX, flag: true);
+		CoreGameManager.current.showOrHideEffect(FX, true);
 		CoreGameManager.current.stopKinetic();
 		// The ball is frozen only after kinetic updates stop; freezing it earlier could let
 		// physics move it again.
@@ -122,21 +122,21 @@ public class CurveOfACrescentMoonAI : ShootWhileHoldingAI
 			CoreGameManager.current.loadGrassFX();
 			CoreGameManager.current.ballFlyDelayTime("3072", 0.2f, 0.5f);
 			CoreGameManager.current.lastHoldingBaller = currentBaller;
-			football.setColliderEnabled(enabled: true);
+			football.setColliderEnabled(true);
 			currentBaller.freeKickBallByResult(freeKickShootResult);
 		}
 		for (float t = param.waitingTimeWhenEnding; t > 0f; )
 		{
 			if (currentBaller.stopAI || CoreGameManager.current.matchState == MatchState.Fouls || CoreGameManager.current.matchState == MatchState.Fouling)
 			{
-				CoreGameManager.current.showOrHideEffect(FX, flag: false);
+				CoreGameManager.current.showOrHideEffect(FX, false);
 				stopThisAi(currentBaller);
 				yield break;
 			}
 			t -= GM.current.deltaTime;
 			yield return new WaitForEndOfFrame();
 		}
-		CoreGameManager.current.showOrHideEffect(FX, flag: false);
+		CoreGameManager.current.showOrHideEffect(FX, false);
 		stopThisAi(currentBaller);
 	}
 

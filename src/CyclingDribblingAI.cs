@@ -109,7 +109,7 @@ public class CyclingDribblingAI : MarseilleTurnDribblingAI
 		CoreGameManager.current.footBallAnimatorController.stopAnimator();
 		currentBaller.useRootMotionBySkill = false;
 		currentBaller.skillDribblingAIForbitStealTime = -1f;
-		football.setCollosionEnabled(flag: true);
+		football.setCollosionEnabled(true);
 		currentBaller.isHeadIKEnabled = true;
 		if (currentBaller.stopTickMoveTo)
 		{

@@ -35,6 +35,8 @@ public class DFCGM : PRIVORAGameManager
     public string lastShowBoardPath;
     public bool needShowBoard = false;
     public bool isEntry = true;
+    public bool enterGoto;
+    public bool enterPRIVORAGoto;
     public PlayMainActorState? playFirstEnterGameMainActor = null;
     public PRIVORAObjectPool DFCobjectPool = null;
     public DateTime countDownTime;
@@ -51,6 +53,30 @@ public class DFCGM : PRIVORAGameManager
     public string DFClastShowBoard;
     public readonly float TIME_SCALE = 1.8f;
     public int[] skillIds = new int[] { 124, 243, 195, 223 };
+    /// <summary>
+    /// Folder of the big skill effect prefabs, which are named by effect id.
+    /// </summary>
+    public string SkillFXBig = "Prefabs/PRIVORACoreGame/PRIVORASkillEffect/PRIVORASkill/";
+    /// <summary>
+    /// Set at half time: the match is in its second half.
+    /// </summary>
+    public bool isSecondTime;
+
+    /// <summary>
+    /// At half time every baller of both teams goes back to its formation position: the formation
+    /// of the first half is the one the second half starts from.
+    /// </summary>
+    public void cloneFormationFromFirstTimeToLastHalfTime()
+    {
+        PRIVORATeam[] teams = { PRIVORACoreGameManager.current.teamA, PRIVORACoreGameManager.current.teamB };
+        foreach (PRIVORATeam team in teams)
+        {
+            foreach (PRIVORABaller baller in team.ballers)
+            {
+                baller.dynamicFormationPosition = baller.formationPosition;
+            }
+        }
+    }
 
     /// <summary>
     /// Lazy singleton. It reuses the object named _PRIVORA_GM if one exists. Otherwise it creates the

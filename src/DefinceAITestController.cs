@@ -5,7 +5,7 @@ using System;
 public class DefinceAITestController : BallerController {
 	protected override void creatAIs() {
 		// Retries every 0.04 seconds until the match leaves the Ready state.
-		if(CoreGameManager.current.timeState == MatchTimeState.Ready){
+		if(CoreGameManager.current.timeState == MatchTimeState.Unstarted){
 			Invoke("creatAIs",0.04f);
 			return;
 		}

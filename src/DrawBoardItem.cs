@@ -444,7 +444,7 @@ public class DrawBoardItem : MonoBehaviour
 			// A single draw looks only at the first item of the returned group. Its rarity decides
 			// whether the animated reveal board or the plain result list is shown.
 			Card card = CCEntityFactory.create<Card>(drawCardsWrapper.itemGroup.firstGroupItem.id);
-			FIFAAbilityEnum cardFIFAAbility = GM.current.playerClub.getCardFIFAAbility(card);
+			FIFAAbilityEnum cardFIFAAbility = (FIFAAbilityEnum)GM.current.playerClub.getCardFIFAAbility(card);
 			if (drawCardsWrapper.itemGroup.firstGroupItem.type == ClassType.Card || drawCardsWrapper.itemGroup.firstGroupItem.type == ClassType.FetterLevelUpDebris)
 			{
 				if (cardFIFAAbility == FIFAAbilityEnum.DiamondCard || cardFIFAAbility == FIFAAbilityEnum.GodCard || cardFIFAAbility == FIFAAbilityEnum.Legend)
@@ -471,7 +471,7 @@ public class DrawBoardItem : MonoBehaviour
 				{
 					DrawCardBoard drawCardBoard2 = CMM.current.ui.showScale<DrawCardBoard>();
 					drawCardBoard2.loadData(drawCard_);
-					yield return StartCoroutine(drawCardBoard2.loadData(card, showTag: true, showSouls: true, card.name, drawCardsWrapper.itemGroup.firstGroupItem.number));
+					yield return StartCoroutine(drawCardBoard2.loadData(card, true, true, card.name, drawCardsWrapper.itemGroup.firstGroupItem.number));
 				}
 				else
 				{
@@ -512,7 +512,7 @@ public class DrawBoardItem : MonoBehaviour
 			for (int i = 0; i < drawCardsWrapper.itemGroup.groupItems.Length; i++)
 			{
 				Card card2 = CCEntityFactory.create<Card>(drawCardsWrapper.itemGroup.groupItems[i].id);
-				FIFAAbilityEnum cardFIFAAbility = GM.current.playerClub.getCardFIFAAbility(card2);
+				FIFAAbilityEnum cardFIFAAbility = (FIFAAbilityEnum)GM.current.playerClub.getCardFIFAAbility(card2);
 				if (cardFIFAAbility == FIFAAbilityEnum.GodCard)
 				{
 					addCardSoulStoneHorse("神级", "red", card2.name, drawCardsWrapper.itemGroup.groupItems[i].type);
@@ -564,7 +564,7 @@ public class DrawBoardItem : MonoBehaviour
 		if (drawCard_.times == 1)
 		{
 			Card card = CCEntityFactory.create<Card>(drawCardsWrapper.itemGroup.firstGroupItem.id);
-			FIFAAbilityEnum cardFIFAAbility = GM.current.playerClub.getCardFIFAAbility(card);
+			FIFAAbilityEnum cardFIFAAbility = (FIFAAbilityEnum)GM.current.playerClub.getCardFIFAAbility(card);
 			if (drawCardsWrapper.itemGroup.firstGroupItem.type == ClassType.Card || drawCardsWrapper.itemGroup.firstGroupItem.type == ClassType.FetterLevelUpDebris)
 			{
 				if (cardFIFAAbility == FIFAAbilityEnum.DiamondCard || cardFIFAAbility == FIFAAbilityEnum.GodCard || cardFIFAAbility == FIFAAbilityEnum.Legend)
@@ -586,7 +586,7 @@ public class DrawBoardItem : MonoBehaviour
 				{
 					DrawCardBoard drawCardBoard2 = CMM.current.ui.showScale<DrawCardBoard>();
 					drawCardBoard2.loadData(drawCard_);
-					yield return StartCoroutine(drawCardBoard2.loadData(card, showTag: true, showSouls: true, card.name, drawCardsWrapper.itemGroup.firstGroupItem.number));
+					yield return StartCoroutine(drawCardBoard2.loadData(card, true, true, card.name, drawCardsWrapper.itemGroup.firstGroupItem.number));
 				}
 				else
 				{
@@ -631,7 +631,7 @@ public class DrawBoardItem : MonoBehaviour
 				yield break;
 			}
 			guide.syncToMemory();
-			GM.current.playerClub.resetGuides(6202, 6203, 6204);
+			GM.current.playerClub.resetGuides(new int[] { 6202, 6203, 6204 });
 			Debug.Log(GM.current.playerClub.needGuide(6201));
 			if (!GM.current.playerClub.getResetState())
 			{

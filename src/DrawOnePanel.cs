@@ -59,7 +59,7 @@ public class DrawOnePanel : CCMaskBehaviour {
 				yield return StartCoroutine(drawCardBoard.loadData(card,true,false,"",0));
 				var drawPanelCard=CMM.current.ui.show<DrawPanelCard>(itemObject_);
 				if (GM.current.showUIAnimator)
-					TransformExtend.runAction(drawPanelCard.transform,new CCFadeAllTo(0.01f));
+					TransformExtend.runAction(drawPanelCard.transform,new CCFadeAllTo(0.01f, 0f));
 				drawPanelCard.loadData(card);
 				if (GM.current.showUIAnimator) {
 					TransformExtend.runAction(drawPanelCard.transform,new CCSequence(new CCDelayTime(0.3f),new CCFadeAllTo(1,1f)));
@@ -72,7 +72,7 @@ public class DrawOnePanel : CCMaskBehaviour {
 				yield return StartCoroutine(drawCardBoard.loadData(playerCard,true,true,playerCard.name,itemGroup.firstGroupItem.number));
 				var drawPanelItem=CMM.current.ui.show<DrawPanelItem>(this.itemObject_);
 				if (GM.current.showUIAnimator)
-					TransformExtend.runAction(drawPanelItem.transform,new CCFadeAllTo(0.01f));
+					TransformExtend.runAction(drawPanelItem.transform,new CCFadeAllTo(0.01f, 0f));
 				drawPanelItem.loadData(itemGroup.firstGroupItem);
 				if (GM.current.showUIAnimator) {
 					TransformExtend.runAction(drawPanelItem.transform,new CCSequence(new CCDelayTime(0.3f),new CCFadeAllTo(1,1f)));

@@ -374,18 +374,18 @@ public class DribblingAIForDownPassCenter : HoldingBallAI
                     // Left, middle and right are split at x = ±14.
                     if (tempDistanceX < -14)
                     {
-                        CMM.current.playCommentary("_17take_ball_left");
+                        CMM.current.playCommentary("_17take_ball_left", 2);
                     }
                     else if (tempDistanceX >= -14 && tempDistanceX <= 14)
                     {
-                        CMM.current.playCommentary("_18take_ball_mid");
+                        CMM.current.playCommentary("_18take_ball_mid", 2);
                     }
                     else if (tempDistanceX > 14)
                     {
-                        CMM.current.playCommentary("_19take_ball_right");
+                        CMM.current.playCommentary("_19take_ball_right", 2);
                     }
                     // Random.Range(1, 3) with ints gives 1 or 2.
-                    CMM.current.playCommentary("_20___" + UnityEngine.Random.Range(1, 3));
+                    CMM.current.playCommentary("_20___" + UnityEngine.Random.Range(1, 3), 2);
                 }
             }
 

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 public class DribblingBallAIController : MonoBehaviour {
 
 	IEnumerator Start () {
-		while(CoreGameManager.current.timeState == MatchTimeState.Ready) {
+		while(CoreGameManager.current.timeState == MatchTimeState.Unstarted) {
 			yield return new WaitForEndOfFrame();
 		}
 		// Ballers are placed 8 apart along z from -40; every second one alternates 3 left or

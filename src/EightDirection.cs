@@ -288,6 +288,9 @@ public partial class EightDirection : MonoBehaviour, IBeginDragHandler, IEndDrag
     private bool isDrag;
  
     private Vector3 startPos;
+    private Vector2 dragStartPosition;
+    private Vector2 dragEndPosition;
+    private Vector2 dragPos;
 
     bool isTouch;
 

@@ -71,11 +71,11 @@ public class ElasticolingDribblingAI : MarseilleTurnDribblingAI
 		this.Left_ = true;
 		if (this.stateName == this.stateNameL_)
 		{
-			CoreGameManager.current.showOrHideBallerFx(currentBaller.leftFootTransform, state: true);
+			CoreGameManager.current.showOrHideBallerFx(currentBaller.leftFootTransform, true, "108");
 		}
 		else
 		{
-			CoreGameManager.current.showOrHideBallerFx(currentBaller.rightFootTransform, state: true);
+			CoreGameManager.current.showOrHideBallerFx(currentBaller.rightFootTransform, true, "108");
 		}
 		// In the centre-pass training state the receiver is always teamB.ballers[7], so that team
 		// needs at least eight ballers.
@@ -150,20 +150,20 @@ public class ElasticolingDribblingAI : MarseilleTurnDribblingAI
 		}
 		this.stopThisAi(currentBaller);
 		currentBaller.tryInvokingPassiveSkill("BreakThroughSuccAICondition");
-		CMM.current.playCommentary("_26past" + Random.Range(1, 4).ToString());
+		CMM.current.playCommentary("_26past" + Random.Range(1, 4).ToString(), 2);
 	}
 
 	protected override void stopThisAi(Baller currentBaller)
 	{
 		Football football = CoreGameManager.current.football;
 		CoreGameManager.current.closeBreakthrowCamera();
-		CoreGameManager.current.showOrHideBallerFx(currentBaller.leftFootTransform, state: false);
-		CoreGameManager.current.showOrHideBallerFx(currentBaller.rightFootTransform, state: false);
+		CoreGameManager.current.showOrHideBallerFx(currentBaller.leftFootTransform, false, "108");
+		CoreGameManager.current.showOrHideBallerFx(currentBaller.rightFootTransform, false, "108");
 		CoreGameManager.current.footBallAnimatorController.stopAnimator();
 		currentBaller.useRootMotionBySkill = false;
 		// A value of -1 leaves the forbid-steal window already expired for the next skill.
 		currentBaller.skillDribblingAIForbitStealTime = -1f;
-		football.setCollosionEnabled(state: true);
+		football.setCollosionEnabled(true);
 		currentBaller.isHeadIKEnabled = true;
 		// Both feet's effects are hidden because either one may have been shown.
 		if (currentBaller.stopTickMoveTo)

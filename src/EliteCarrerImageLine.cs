@@ -18,6 +18,10 @@ public partial class EliteCarrerImageLine : MonoBehaviour {
 	private const float MaxAngle = 45;
 	private const float MinWidth = 100;
 
+	private Vector2 startWorldPos_;
+	private Vector2 endWorldPos_;
+	private Vector2 endCanvasPos_;
+
 
 	// Use this for initialization
 	void Awake () {

@@ -244,6 +244,7 @@ public enum RankType
     RankStrengthStar = 4,//战力排行明星数量
     RankArena = 5,//竞技赛排行
     RankArenaCupRealTime = 6,//本周欧冠冠军排行
+    RankArenaCup = 6,
     RankArenaCupLastTime = 7,//上周欧冠冠军排行
     RankArenaBigWinNow = 8,//本周连胜拿下数量排行
     RankArenaShootNow = 9,//本周进球数量
@@ -516,7 +517,8 @@ public enum SaveType
     GoalIn,     //射门击中球门门框
     HasSaved,   //射门被守住，手套与球接触，球门网动
     HasPushed,  //射门被守住，守门员扑球
-    ShooOnDefenderBody  // 球射到对方禁区防守人身上
+    ShooOnDefenderBody,  // 球射到对方禁区防守人身上
+    GoalLine    // 射门只算出落点, 不踢出球 (Baller2.freeKickBallByResult)
 }
 
 /// <summary> 射门有几种射门表现形式 </summary>
@@ -534,6 +536,7 @@ public enum ShootButtonColors
     /// GREEN 1, YELLOW 2 and RED 3 follow from NONO = 0.
     /// </summary>
     NONO = 0, // 无色
+    NONE = 0,
     GREEN,
     YELLOW,
     RED,
@@ -767,7 +770,8 @@ public enum SocietyPrivilege
     Leader = 1, //会长
     ViceLeader = 2,  //副会长
     Normal = 3,  //成员
-    Newpeople = 4  //新人
+    Newpeople = 4, //新人
+    ElderMember = 5,
 }
 
 //面板刷新方式
@@ -785,7 +789,8 @@ public enum SocietyPos
     /// </summary>
     Pos_Top, //1号位Balleristar
     Pos_Normal, //普通位  Ballerbronze，silver，  gold
-    Pos_First  //3号位  admin
+    Pos_First, //3号位  admin
+    Pos_Second = 3,
 }
 
 /// <summary>
@@ -859,13 +864,15 @@ public enum SocietyState
 {
     Normal = 0,
     Dissolving = 1,
+    dissolution = 1,
     Dissolved = 2
 }
 
 public enum SocietyTaskState
 {
     Uncompleted = 0,
-    Completed = 1
+    Completed = 1,
+    UnDisplayed = 2,
 }
 
 public enum SocietyTaskType

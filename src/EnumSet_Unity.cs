@@ -40,6 +40,7 @@ public enum RedPacketType
     /// 普通红包
     /// </summary>
     Normal,
+    Ordinary = 0,
     /// <summary>
     /// 手气红包
     /// </summary>

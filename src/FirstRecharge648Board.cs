@@ -179,7 +179,7 @@ public class FirstRecharge648Board : MonoBehaviour
 
     private void readyGetBtn_Click()
     {
-        CMM.current.ui.showSingletonMessage(i18n.localize("已领取该奖励"), 1.5f);
+        CMM.current.ui.showSingletonMessage(l.localize("已领取该奖励"), 1.5f);
      }
 
     /// <summary>

@@ -301,7 +301,7 @@ public class FirstRechargeBoard : MonoBehaviour
 
     private void readyGetBtn_Click()
     {
-        CMM.current.ui.showSingletonMessage(i18n.localize("已领取该奖励"), 1.5f);
+        CMM.current.ui.showSingletonMessage(l.localize("已领取该奖励"), 1.5f);
      }
 
     /// <summary>

@@ -35,7 +35,7 @@ public class FixedPointPassSkillAI : PassAI
 		{
 			CoreGameManager.current.matchState = MatchState.Normal;
 		}
-		currentBaller.setBodyColliderEnabled(state: false);
+		currentBaller.setBodyColliderEnabled(false);
 		Football football = CoreGameManager.current.football;
 		currentBaller.setTempVelocity(Vector3.zero);
 		nextBaller_ = this.findPassedBaller(currentBaller);
@@ -116,7 +116,7 @@ public class FixedPointPassSkillAI : PassAI
 		CMM.current.playSoundEffect(soundEffectPath);
 
 		this.onAnimationExecuting(currentBaller);
-		currentBaller.setFootIK(state: true);
+		currentBaller.setFootIK(true);
 		this.isKickWhenExecute = true;
 		this.onBeforeRealExecute(currentBaller, nextBaller_);
 		currentBaller.team.lastPassBaller = currentBaller;
@@ -158,11 +158,11 @@ public class FixedPointPassSkillAI : PassAI
 		{
 			if (this.nextBaller_ != null && currentBaller.team == this.nextBaller_.team)
 			{
-				CMM.current.playCommentary("_21pass");
+				CMM.current.playCommentary("_21pass", 2);
 			}
 			else if (this.nextBaller_ == null)
 			{
-				CMM.current.playCommentary("_22pass_miss");
+				CMM.current.playCommentary("_22pass_miss", 2);
 			}
 		}
 		elapsedTime = 0f;

@@ -26,6 +26,14 @@ public class FootBallAnimatorController : MonoBehaviour
         animotor_.Update(0);
     }
 
+    /// <summary>
+    /// The controller of the match ball, which copies this animator's ball pose.
+    /// </summary>
+    public FootballController footballController
+    {
+        get { return CoreGameManager.current.football.GetComponent<FootballController>(); }
+    }
+
     public void stopAnimator()
     {
         resetBall();

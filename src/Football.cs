@@ -530,6 +530,34 @@ public class Football : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// 传球的目标队友; cleared while the ball is steered back to a hand (CoreGameManager.4).
+    /// </summary>
+    public Baller teamMate;
+
+    /// <summary>
+    /// 轨迹线: draws the path the ball is about to fly (set on the prefab).
+    /// </summary>
+    public TrajectoryLine trajectoryLine;
+
+    /// <summary>
+    /// 数值动画: the scripted flight the ball is following, if any (see setNumericalAnim).
+    /// </summary>
+    public CCBallFlyWay numericalAnim { get; private set; }
+
+    /// <summary>
+    /// Puts the ball on a scripted flight; a flight already running is cancelled first.
+    /// </summary>
+    public void setNumericalAnim(CCBallFlyWay anim)
+    {
+        if (numericalAnim != null)
+        {
+            numericalAnim.CancelPreMoveTask();
+        }
+        numericalAnim = anim;
+        StartCoroutine(anim.run(transform));
+    }
+
     #endregion
 
     #region Private Methods

@@ -56,6 +56,28 @@ public class FootballController : MonoBehaviour
     }
 
 
+    /// <summary>
+    /// Puts the football exactly where what drives it has it now (the ball animator, or the
+    /// kinetic ball), without waiting for the next Update.
+    /// </summary>
+    public void RecoverFootBallAccurate()
+    {
+        GameObject source = null;
+        if (CoreGameManager.current.isUseFootBallAnimator)
+        {
+            source = animatorFootball;
+        }
+        else if (CoreGameManager.current.isUseKinetic())
+        {
+            source = kFootball;
+        }
+        if (source != null)
+        {
+            football.transform.position = source.transform.position;
+            football.transform.rotation = source.transform.rotation;
+        }
+    }
+
     void Update()
     {
         if (CoreGameManager.current.football.shootStarting == false)

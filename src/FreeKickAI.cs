@@ -96,7 +96,7 @@ public class FreeKickAI : SingleMatchNoramlAI
         currentBaller.team.freezeOrUnfreezeBallers(currentBaller.team.ballers, true);
         currentBaller.theOtherTeam.freezeOrUnfreezeBallers(currentBaller.theOtherTeam.ballers, true);
         currentBaller.resetTempVelocity(0f, 0f);
-        CMM.current.playCommentary("_38freekick" + Random.Range(1, 4).ToString());
+        CMM.current.playCommentary("_38freekick" + Random.Range(1, 4).ToString(), 1);
         // The clip only plays when the kick belongs to teamB; its file name gets a suffix chosen
         // by club state or match type.
         if (CoreGameManager.current.matchState == MatchState.FreeKick && CoreGameManager.current.lastHoldingBaller.team == CoreGameManager.current.teamB)

@@ -14,7 +14,7 @@ public class FreeKickBoard : CCMaskBehaviour {
 	/// </summary>
 	IEnumerator CloseThis() {
         yield return new WaitForSeconds(1.5f);
-        UIExtend.CCClose(GetComponent<Animator>());
+        UIExtend.CCClose(GetComponent<Animator>().transform);
         yield return new WaitForSeconds(0.4f);
         Destroy(gameObject);
     }

@@ -46,7 +46,7 @@ public class FrictionTest : MonoBehaviour
     {
         // Starts the first half only if the match has not begun, then hides team B so no players
         // touch the ball.
-        if (CoreGameManager.current.timeState == MatchTimeState.ReadyToStart)
+        if (CoreGameManager.current.timeState == MatchTimeState.Unstarted)
         {
             CoreGameManager.current.StartGame(MatchTimeState.FirstHalf);
             CoreGameManager.current.teamB.transform.parent.gameObject.SetActive(false);

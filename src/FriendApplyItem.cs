@@ -43,7 +43,7 @@ public class FriendApplyItem : MonoBehaviour
         asyncFriend_ = asyncFriend;
 
         ClubTeamLogo logo = CCEntityFactory.create<ClubTeamLogo>(asyncFriend.badgeId);
-        avatarImage_.sprite = CMM.current.ui.createSprite(logo.resType, logo.resId);
+        avatarImage_.sprite = CMM.current.ui.createSprite((ClassType)logo.resType, logo.resId);
         nameText_.text = asyncFriend.clubName;
         clubLevelText_.text = asyncFriend.clubLevel.ToString();
         strengthText_.text = asyncFriend.strength.ToString();

@@ -50,9 +50,9 @@ public class FriendChallengeInfoItem : MonoBehaviour
 		challengeMatchLogInfo_ = challengeMatchLogInfo;
 
 		var ourClubBadge = CCEntityFactory.create<ClubTeamLogo>(challengeMatchLogInfo.ourClubBadgeId);
-		ourBadgeImage_.sprite = CMM.current.ui.createSprite(ourClubBadge.resType, ourClubBadge.resId);
+		ourBadgeImage_.sprite = CMM.current.ui.createSprite((ClassType)ourClubBadge.resType, ourClubBadge.resId);
 		var opponentClubBadge = CCEntityFactory.create<ClubTeamLogo>(challengeMatchLogInfo.ourClubBadgeId);
-		opponentBadgeImage_.sprite = CMM.current.ui.createSprite(ourClubBadge.resType, opponentClubBadge.resId);
+		opponentBadgeImage_.sprite = CMM.current.ui.createSprite((ClassType)ourClubBadge.resType, opponentClubBadge.resId);
 		ourClubName_.text = challengeMatchLogInfo.ourClubName;
 		opponentClubName_.text = challengeMatchLogInfo.awayClubName;
 		ourClubLevel_.text = challengeMatchLogInfo.ourClubLevel.ToString();

@@ -97,7 +97,7 @@ public class FriendChallengeMatchBoard : CCMaskBehaviour
 			supportClub_.text = "无";
 		}
 		ClubTeamLogo crest = CCEntityFactory.create<ClubTeamLogo>(GM.current.playerClub.badgeId);
-		club_.sprite = CMM.current.ui.createSprite(crest.resType, crest.resId);
+		club_.sprite = CMM.current.ui.createSprite((ClassType)crest.resType, crest.resId);
 
 		StartCoroutine(getChallengeClubInfo());
 	}
@@ -143,7 +143,7 @@ public class FriendChallengeMatchBoard : CCMaskBehaviour
 			supportClubOpponent_.text = "无";
 		}
 		ClubTeamLogo crest = CCEntityFactory.create<ClubTeamLogo>(challengeBadgeId_);
-		clubOpponent_.sprite = CMM.current.ui.createSprite(crest.resType, crest.resId);
+		clubOpponent_.sprite = CMM.current.ui.createSprite((ClassType)crest.resType, crest.resId);
 	}
 
 	void shareBoardButton_click()

@@ -30,6 +30,7 @@ public class FriendChatSentence : ChatSentence
     private RectTransform chatPlayerInfoContent_;
     private ChatPlayerInfo chatPlayerInfo_;
     private float elapsedTime_;
+    private ChatData ugp;
 
     protected override void Awake()
     {

@@ -56,6 +56,45 @@ public class GM : ZalsaRexManager
     
     public PlayerClubData playerClub = null;
     [SerializeField] public ConfigData configData;
+
+    /// <summary>
+    /// 镜头参数 and 通用参数: the match's camera timings and AI settings.
+    /// </summary>
+    public readonly CameraConfig cam_m = new CameraConfig();
+    public readonly CommonConfig commonCfg = new CommonConfig();
+
+    /// <summary>
+    /// 玩家比赛信息: what the player has spent energy on in matches.
+    /// </summary>
+    public readonly PlayerMatchInfo PlayerMatchInfo = new PlayerMatchInfo();
+
+    /// <summary>
+    /// 技能表: the skill and buff rows the timed tactics read.
+    /// </summary>
+    public static readonly SkillCreator SkillCreator = new SkillCreator();
+
+    /// <summary>
+    /// Clears the substitution mark of every baller of both teams, so a new half starts with none.
+    /// </summary>
+    public void resetTeamSubstituteStatus()
+    {
+        foreach (Baller baller in CoreGameManager.current.teamA.ballers)
+        {
+            baller.isChangeBaller = false;
+        }
+        foreach (Baller baller in CoreGameManager.current.teamB.ballers)
+        {
+            baller.isChangeBaller = false;
+        }
+    }
+
+    /// <summary>
+    /// The formation the player's team is playing.
+    /// </summary>
+    public Formation getCurrentFormationData()
+    {
+        return playerClub.teamDataA.lineup.formation;
+    }
     
     public ConfirmBoard confirmBoard;
     

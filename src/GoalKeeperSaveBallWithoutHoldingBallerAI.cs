@@ -154,7 +154,7 @@ public class GoalKeeperSaveBallWithoutHoldingBallerAI : GoalKeeperScopeAI
             CoreGameManager.current.possessingBaller.tryInvokingReceiveAI<ByBreakThroughTacklingFall>(new UnionBallers(keeper));
 
         keeper.displayFootballAvatar();
-        CMM.current.playCommentary("_34keeper_save1");
+        CMM.current.playCommentary("_34keeper_save1", 1);
         CoreGameManager.current.lastHoldingBaller = keeper;
 
         // Collider is re-enabled only once the ball sits in the hand.

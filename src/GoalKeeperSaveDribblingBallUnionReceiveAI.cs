@@ -32,7 +32,7 @@ public class GoalKeeperSaveDribblingBallUnionReceiveAI : GoalKeeperShootBallUnio
         // Sign of the own goal's z; it mirrors the 51.5 retreat point into the keeper's own half.
         var teamMate = (int)(goalKeeper.team.goalmouthCenterPoint.z / Mathf.Abs(goalKeeper.team.goalmouthCenterPoint.z));
         // First step: fall back to the goal-line point before closing on the dribbler.
-        uesrTargetPosition_ = new Vector3(0, 0, 51.5f * teamMate);
+        var uesrTargetPosition_ = new Vector3(0, 0, 51.5f * teamMate);
         // No time limit; the loop only ends on arrival or when one of the stop checks below fires.
         while (goalKeeper.disBetweenTwoPoints(goalKeeper.transform.position, uesrTargetPosition_) > 1f)
         {
@@ -93,7 +93,7 @@ public class GoalKeeperSaveDribblingBallUnionReceiveAI : GoalKeeperShootBallUnio
         goalKeeper.animator.SetLayerWeight(1, 1.0f);
         goalKeeper.displayFootballAvatar();
 
-        CMM.current.playCommentary("_34keeper_save1");
+        CMM.current.playCommentary("_34keeper_save1", 1);
 
         if (goalKeeper.isHoldBallByHand)
         {

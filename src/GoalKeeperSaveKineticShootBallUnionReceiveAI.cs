@@ -91,7 +91,7 @@ public class GoalKeeperSaveKineticShootBallUnionReceiveAI : GoalKeeperShootBallU
             && !GM.current.playerClub.needGuide(604))
         {
             GuideCommonMatchSpeak guide = CMM.current.ui.show<GuideCommonMatchSpeak>();
-            guide.loadData(604);
+            guide.loadData(new int[] { 604 });
             while (!guide.isRealClose)
             {
                 // Time scale is held at 0 every frame while the hint is open, in case anything

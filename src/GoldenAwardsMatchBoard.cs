@@ -56,7 +56,7 @@ public class GoldenAwardsMatchBoard : CCMaskBehaviour
         clubAvatar_.sprite = CMM.current.ui.createSprite<CardCountry>(goldenAwardsTeam.resId);
         clubName_.text = goldenAwardsTeam.name;
         clubDescription_.text = goldenAwardsTeam.memoInfo;
-        selfTotalAbility_.text = GM.current.playerClub.getLineupCardsAbillity().ToString();
+        selfTotalAbility_.text = GM.current.playerClub.getLineupCardsAbillity(0).ToString();
     }
     public void setParentBoard(GoldenAwardsBoard goldenAwardsBoard)
     {

@@ -72,7 +72,7 @@ public class GuideCommunitySpeak : CCMaskBehaviour {
     /// <summary>
     /// An empty array leaves currentIndex at -1, so refreshId shows nothing.
     /// </summary>
-    public void loadData (int[] guideIds) {
+    public void loadData (params int[] guideIds) {
         guideIds_ = guideIds;
         if (guideIds_.Length >= 1) {
             currentIndex = 0;

@@ -9,6 +9,12 @@ using UnityEngine.UI;
 /// </summary>
 public class GuideStep : GuideStepEvents
 {
+    /// <summary>
+    /// Guide id of the league race table step: while it is needed, the league entry opens the race
+    /// table instead of the sign-up notice (as LeagueMatchPage does with 5144).
+    /// </summary>
+    public const int LeagueRaceTable = 5144;
+
     [UnityEngine.SerializeField]
     protected Button handPosButton_;
 

@@ -67,7 +67,7 @@ public class GuideYongCupWin : GuideMatch
         }
 
         ClubTeamLogo logo = CCEntityFactory.create<ClubTeamLogo>(GM.current.playerClub.badgeId);
-        image_.sprite = CMM.current.ui.createSprite(logo.resType, logo.resId);
+        image_.sprite = CMM.current.ui.createSprite((ClassType)logo.resType, logo.resId);
         nameText_.text = GM.current.playerClub.name;
 
         clubImg1_.materials[0].mainTexture = CMM.current.ui.createTexture2D<ClubTextrue>(logo.resId);

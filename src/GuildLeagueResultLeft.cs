@@ -69,7 +69,7 @@ public class GuildLeagueResultLeft : MonoBehaviour {
 					continue;
 				}
 
-				var item = CMM.current.ui.show(cardExpsRealContent_, prefabAnalysisItem);
+				var item = CMM.current.ui.show<GameResultCardItem>(cardExpsRealContent_, prefabAnalysisItem);
 				item.loadData (card, goalCounts);
 				// wrapperItem holds the values before the match and card the values after, so the
 				// bar runs from the old exp and level to the new ones.
@@ -117,7 +117,7 @@ public class GuildLeagueResultLeft : MonoBehaviour {
 					continue;
 				}
 
-				var item = CMM.current.ui.show(cardExpsRealContent_, prefabAnalysisItem);
+				var item = CMM.current.ui.show<GameResultCardItem>(cardExpsRealContent_, prefabAnalysisItem);
 				item.loadData (card, goalCounts);
 				// Old and new values are both the card's current ones, so the bar only shows the
 				// present level without a level-up.

@@ -85,7 +85,7 @@ public class GuildLeagueResultMiddle : MonoBehaviour {
 					theirValue = string.Format ("{0}", clubMatchDetail.their.getValue<int>(key));
 				}
 
-				var item = CMM.current.ui.show(analysisRealContent_, prefabAnalysisItem);
+				var item = CMM.current.ui.show<GameResultAnalysisItem>(analysisRealContent_, prefabAnalysisItem);
 				item.loadData (MatchData.NameKeys [key], ourValue, theirValue);
 				// Even rows hide their background, so the rows alternate.
 				if(i % 2 == 0)

@@ -36,7 +36,7 @@ public class GuildRankItem : MonoBehaviour
 			this.rank_.text = rankData.rank.ToString();
 			this.guildName_.text = rankData.clubName;
 			this.guildStrength_.text = rankData.highest.ToString();
-			SocietyIcons societyIcons = CCEntityFactory.create<SocietyIcons>(new int?(rankData.borderId));
+			SocietyIcons societyIcons = CCEntityFactory.create<SocietyIcons>(rankData.borderId);
 			this.guildBadge_.sprite = CMM.current.ui.createSprite<SocietyIcons>(societyIcons.societyResId);
 			// Old reward icons are cleared first, so reloading a row never stacks rewards.
 			UIExtend.CCRemoveAllChildren(this.reward_);

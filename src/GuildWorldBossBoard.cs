@@ -136,7 +136,7 @@ public class GuildWorldBossBoard : MonoBehaviour
 		if (async.hasServerError) yield break;
 		
 		async.syncToMemory();
-		var homePageRankDataArr = GM.current.playerClub.GetHomePageRankData<WorldBossGuildInfo>(async.rankList);
+		var homePageRankDataArr = GM.current.playerClub.GetHomePageRankData<WorldBossGuildInfo>(async.rankList, null, true);
 
 		GuildGroup_.load(5, homePageRankDataArr);
 	}
@@ -150,7 +150,7 @@ public class GuildWorldBossBoard : MonoBehaviour
 		if (async.hasServerError) yield break;
 
 		async.syncToMemory();
-		var homePageRankDataArr = GM.current.playerClub.GetHomePageRankData<WorldBossClubInfo>(async.rankList);
+		var homePageRankDataArr = GM.current.playerClub.GetHomePageRankData<WorldBossClubInfo>(async.rankList, null, true);
 
 		ClubGroup_.load(6, homePageRankDataArr);
 	}

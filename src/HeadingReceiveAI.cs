@@ -48,7 +48,7 @@ public class HeadingReceiveAI : TakePassAI
                 this.stopThisAi(currentBaller);
                 yield break;
             }
-            currentBaller.ForwardTo(target, currentBaller.getMaxVelocity(), new Vector3?(target));
+            currentBaller.ForwardTo(target, currentBaller.getMaxVelocity(), target);
             yield return new WaitForEndOfFrame();
             this.currentMagnitude = num3;
             t += GM.current.deltaTime;

@@ -15,6 +15,11 @@ public partial class HotAirBalloon :MonoBehaviour
 	/// </summary>
 	private int CurrentIndex=0;
 
+	/// <summary>
+	/// 热气球图片
+	/// </summary>
+	private Texture[] hotAirBalloonTextures_;
+
 	void Start ()
 	{
 	    // Two slots, filled by index from the files named _cup1 and _cup2.

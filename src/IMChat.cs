@@ -215,6 +215,20 @@ public class IMChat : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Sends a line the player typed as world chat (ChatInput), the way the small chat panel does.
+    /// </summary>
+    public void send(string message)
+    {
+        addChat(new ChatData
+        {
+            message = message,
+            userNickName = GM.current.playerClub.name,
+            channel = ChatChannel.Wolrd,
+            channelId = string.Format("{0}={1}", GM.current.playerClub.getAreaId(), ChatChannel.Wolrd.ToString())
+        }, false);
+    }
+
     private IEnumerator send(ChatData chat)
     {
         if (GM.current.playerClub == null)

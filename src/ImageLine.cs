@@ -39,6 +39,12 @@ public partial class ImageLine : MonoBehaviour
 
     private const float MinWidth = 100.0f;
 
+    private Vector2 startWorldPos_;
+
+    private Vector2 endWorldPos_;
+
+    private Vector2 endCanvasPos_;
+
     void Start()
     {
         DrawEnd(endTrans_.position);

@@ -258,7 +258,7 @@ public class ItemBagSoulStoneBallerInfoBoard : CCMaskBehaviour {
 			composeYear_.gameObject.SetActive (false);
 		}
 
-		positionImg_.sprite = CMM.current.ui.createSprite<CardPostion>(CardPositionExtend.mini(card.footballerPosition1));
+		positionImg_.sprite = CMM.current.ui.createSprite<CardPostion>((int)CardPositionExtend.mini(card.footballerPosition1));
 		string positionName = GM.current.playerClub.getCardPosChName (card.footballerPosition1);
 		// Second and third positions are appended with two spaces only when set.
 		if (card.footballerPosition2 != 0) 

@@ -28,6 +28,9 @@ public partial class JoyStickChange : MonoBehaviour, IBeginDragHandler, IDragHan
 
     Vector3 dragPos;
 
+    Vector2 dragEndPosition;
+    Vector2 dragStartPosition;
+
     bool isTouch = false;
 
     void Awake()

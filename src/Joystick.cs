@@ -64,6 +64,9 @@ public partial class JoyStick : MonoBehaviour, IBeginDragHandler, IDragHandler, 
         }
     }
 
+    Vector2 dragEndPosition;
+    Vector2 dragStartPosition;
+
     //**************************************** interface
     public void OnBeginDrag(PointerEventData eventData) {
         isDrag = true;

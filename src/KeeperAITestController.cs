@@ -8,7 +8,7 @@ public class KeeperAITestController : BallerController {
 
 	protected override void creatAIs() {
 
-		if(CoreGameManager.current.timeState == MatchTimeState.Ready){
+		if(CoreGameManager.current.timeState == MatchTimeState.Unstarted){
 			CoreGameManager.current.StartGame(MatchTimeState.FirstHalf);
 			// With both teams off, their common parent is hidden; otherwise only the unwanted team
 			// is.

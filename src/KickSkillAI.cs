@@ -111,7 +111,7 @@ public class KickSkillAI : TackleSkillAI
 		}
 		if ((bool)gameObject)
 		{
-			showOrHideEffect(gameObject, open: true);
+			showOrHideEffect(gameObject, true);
 		}
 		ConsumeEnergy(target, currentBaller);
 		if (isSlide)
@@ -132,7 +132,7 @@ public class KickSkillAI : TackleSkillAI
 		}
 		if ((bool)gameObject)
 		{
-			showOrHideEffect(gameObject, open: false);
+			showOrHideEffect(gameObject, false);
 		}
 		stopThisAi(currentBaller);
 	}

@@ -72,7 +72,7 @@ public class KingSkillAI : LongBallSkillAI
 		string soundEffectId2 = currentBaller.data.skills[0].soundEffectId;
 		CMM.current.playSoundEffectBackup1(path2 + soundEffectId2);
 		// Body collider is off during the shot; stopThisAi turns it back on.
-		currentBaller.setBodyColliderEnabled(b: false);
+		currentBaller.setBodyColliderEnabled(false);
 		SaveType shootResult = currentBaller.getShootResult();
 		Vector3 shootingPoint = currentBaller.getShootingPoint(shootResult);
 		bool isBreakThrow = false;
@@ -129,7 +129,7 @@ public class KingSkillAI : LongBallSkillAI
 			yield break;
 		}
 		CoreGameManager.current.footBallAnimatorController.stopAnimator();
-		football.setCollosionEnabled(b: true);
+		football.setCollosionEnabled(true);
 		CoreGameManager.current.lastShootBaller = currentBaller;
 		// An inactive ball at release time ends the skill without shooting.
 		if (!football.gameObject.activeSelf)
@@ -144,7 +144,7 @@ public class KingSkillAI : LongBallSkillAI
 		}
 		CoreGameManager.current.ballFlyDelayTime("320", 0.1f, 0.5f);
 		CoreGameManager.current.lastHoldingBaller = currentBaller;
-		football.setColliderEnabled(b: true);
+		football.setColliderEnabled(true);
 		shootBallMoveing(currentBaller);
 		// In guide state 115, before 116 is closed, the shot is forced to score and 116 is closed
 		// so this happens once.
@@ -177,12 +177,12 @@ public class KingSkillAI : LongBallSkillAI
 	protected override void stopThisAi(Baller currentBaller)
 	{
 		CoreGameManager.current.closeBreakthrowCamera();
-		currentBaller.setBodyColliderEnabled(b: true);
+		currentBaller.setBodyColliderEnabled(true);
 		currentBaller.isHeadIKEnabled = false;
 		CoreGameManager.current.footBallAnimatorController.stopAnimator();
 		currentBaller.useRootMotionBySkill = false;
 		Football football = CoreGameManager.current.football;
-		football.setCollosionEnabled(b: true);
+		football.setCollosionEnabled(true);
 		football.isNeedResetingBallPosition = true;
 		currentBaller.skillDribblingAIForbitStealTime = -1f;
 		// Head IK ends enabled, because this later assignment overrides the false set above.

@@ -27,6 +27,8 @@ public partial class LeagueAvatarsGuide : MonoBehaviour, IPointerDownHandler, IP
     /// </summary>
     private float doubleClickCheckDeltaTime_;
 
+    private Vector2 doubleClickCheckLastPos_;
+
     /// <summary>
     /// indicate if the rotate was one auto effect
     /// </summary>

@@ -325,7 +325,7 @@ public class LeagueGameResultBoard : MonoBehaviour
         this.confirmButton_.gameObject.SetActive(true);
         // The button starts at zero scale so the scale action grows it in.
         this.confirmButton_.localScale = Vector3.zero;
-        this.confirmButton_.runAction(new CCScaleTo(duration: 1f, scale: 0.1f));
+        this.confirmButton_.runAction(new CCScaleTo(1f, 0.1f));
         // switchBoard is started once automatically, which flips isCardExpsContentShow from true
         // to false and loads the analysis list as well.
         this.StartCoroutine(switchBoard());

@@ -41,7 +41,7 @@ public class LeagueLevelUpBoard : CCMaskBehaviour
         btn_.onClick.AddListener(click);
 
         ClubTeamLogo ctl = CCEntityFactory.create<ClubTeamLogo>(GM.current.playerClub.badgeId);
-        image_.sprite = CMM.current.ui.createSprite(ctl.resType, ctl.resId);
+        image_.sprite = CMM.current.ui.createSprite((ClassType)ctl.resType, ctl.resId);
 
         nameText_.text = GM.current.playerClub.name;
 

@@ -568,12 +568,12 @@ public class LeagueMatchPage : MonoBehaviour
         LeftToMain componentInChildren = base.transform.parent.GetComponentInChildren<LeftToMain>();
         if (componentInChildren != null)
         {
-            componentInChildren.transform.CCClose(true, null);
+            componentInChildren.transform.CCClose(true);
         }
         RightToMain componentInChildren2 = base.transform.parent.GetComponentInChildren<RightToMain>();
         if (componentInChildren2 != null)
         {
-            componentInChildren2.transform.CCClose(true, null);
+            componentInChildren2.transform.CCClose(true);
         }
         if (GM.current.playerClub.needGuide(2504) && !GM.current.playerClub.needGuide(2601))
         {

@@ -26,7 +26,7 @@ public class LongPassLMAndRMReceiveAI : TakePassAI
                 this.stopThisAi(currentBaller);
                 yield break;
             }
-            currentBaller.ForwardTo(vector2, currentBaller.getMaxVelocity(), new Vector3?(vector2));
+            currentBaller.ForwardTo(vector2, currentBaller.getMaxVelocity(), vector2);
             yield return new WaitForEndOfFrame();
         }
         this.stopThisAi(currentBaller);

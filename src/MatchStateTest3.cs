@@ -9,7 +9,7 @@ public class MatchStateTest3 : MonoBehaviour
     // Use this for initialization
     private IEnumerator Start()
     {
-        if (CoreGameManager.current.timeState == MatchTimeState.Before)
+        if (CoreGameManager.current.timeState == MatchTimeState.Unstarted)
         {
             CoreGameManager.current.StartGame(MatchTimeState.FirstHalf);
         }

@@ -142,13 +142,13 @@ public class NoBgRewardItem : MonoBehaviour
 			case ClassType.FreeArmorMaterial:
 			{
 				// These types resolve to an Item whose own type and resId pick the sprite.
-				Item item = CCEntityFactory.create(type, new int?(itemGroupItem.id)) as Item;
+				Item item = CCEntityFactory.create(type, itemGroupItem.id) as Item;
 				this.itemImage_.sprite = CMM.current.ui.createSprite(item.type, item.resId);
 				break;
 			}
 			case ClassType.Badge:
 			{
-				ClubTeamLogo clubTeamLogo = CCEntityFactory.create<ClubTeamLogo>(new int?(itemGroupItem.id));
+				ClubTeamLogo clubTeamLogo = CCEntityFactory.create<ClubTeamLogo>(itemGroupItem.id);
 				this.itemImage_.sprite = CMM.current.ui.createSprite((ClassType)clubTeamLogo.resType, clubTeamLogo.resId);
 				// Kept so click shows the logo tooltip; it is never cleared, so a later non-badge
 				// load on the same object still shows this logo.
@@ -157,20 +157,20 @@ public class NoBgRewardItem : MonoBehaviour
 			}
 			case ClassType.Jersey:
 			{
-				CardJersey cardJersey = CCEntityFactory.create<CardJersey>(new int?(itemGroupItem.id));
+				CardJersey cardJersey = CCEntityFactory.create<CardJersey>(itemGroupItem.id);
 				this.itemImage_.sprite = CMM.current.ui.createSprite<CardJersey>(cardJersey.resId);
 				return;
 			}
 			case ClassType.SecretaryCloth:
 			{
-				AssistantJersey assistantJersey = CCEntityFactory.create<AssistantJersey>(new int?(itemGroupItem.id));
+				AssistantJersey assistantJersey = CCEntityFactory.create<AssistantJersey>(itemGroupItem.id);
 				// Secretary outfits take their sprite from badgeId, not resId.
 				this.itemImage_.sprite = CMM.current.ui.createSprite<AssistantJersey>(assistantJersey.badgeId);
 				return;
 			}
 			case ClassType.SecretaryFashionCloth:
 			{
-				AssistantJerseyFashion assistantJerseyFashion = CCEntityFactory.create<AssistantJerseyFashion>(new int?(itemGroupItem.id));
+				AssistantJerseyFashion assistantJerseyFashion = CCEntityFactory.create<AssistantJerseyFashion>(itemGroupItem.id);
 				this.itemImage_.sprite = CMM.current.ui.createSprite<AssistantJerseyFashion>(assistantJerseyFashion.badgeId);
 				return;
 			}

@@ -78,7 +78,7 @@ public class PRIVORAAllActivityBoard : PRIVORAMaskBehaviour, IDFCRedPoint
         // A pending activeType opens that event's tab directly. This relies on the enum value
         // equalling the tab index, and OnClick then resets activeType to Null so later openings
         // fall back to the defaults below.
-        if (DFCGM.current.PRIVORAPlayerClub.activeType != PRIVORAActiveType.Null)
+        if (DFCGM.current.PRIVORAPlayerClub.activeType != (int)PRIVORAActiveType.Null)
         {
             OnClick((int)DFCGM.current.PRIVORAPlayerClub.activeType);
             return;
@@ -120,7 +120,7 @@ public class PRIVORAAllActivityBoard : PRIVORAMaskBehaviour, IDFCRedPoint
         controlBoardShow(index);
 		CMM.current.playSoundEffect("Audio/hitButton");
 		// Clears the one-shot jump request so it is used only once.
-		DFCGM.current.PRIVORAPlayerClub.activeType = PRIVORAActiveType.Null;
+		DFCGM.current.PRIVORAPlayerClub.activeType = (int)PRIVORAActiveType.Null;
 
 		if (index == 0)
         {

@@ -56,11 +56,23 @@ public class PRIVORAAnswerItem : MonoBehaviour
     }
 
     /// <summary>
-    /// isRight is not used here; the coroutine only waits for the board's mask.
+    /// The board is masked before the request, and the next question loads only after a
+    /// successful sync; on a server error getAnswerNew is never called.
     /// </summary>
     IEnumerator setAnswer(int isRight)
     {
-        yield return GetComponentInParent<PRIVORAAnswerBoard>().setMask();
+        GetComponentInParent<PRIVORAAnswerBoard>().setMask();
+        PRIVORASetAnswerWrapper wrapper = new PRIVORASetAnswerWrapper();
+        wrapper.type = (int)answerType_;
+        wrapper.right = isRight;
+        yield return StartCoroutine(wrapper.sync());
+        if (wrapper.hasServerError)
+        {
+            yield break;
+        }
+        wrapper.syncToMemory();
+        yield return new WaitForEndOfFrame();
+        GetComponentInParent<PRIVORAAnswerBoard>().getAnswerNew();
     }
 
     public void showFx()

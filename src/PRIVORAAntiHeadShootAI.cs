@@ -86,7 +86,7 @@ public class PRIVORAAntiHeadShootAI : PRIVORABreakThroughForwardAI
 		PRIVORACoreGameManager.current.lastHoldingBaller.isLastHoldingBallerStealed = false;
 
 		if (currentBaller.isJiaoQiuZhanShu ()) {
-			currentBaller.showBuffFX ("40042");
+			currentBaller.showBuffFX ("40042", 5f);
 		}
 
 		currentMagnitude = 999999;
@@ -306,7 +306,7 @@ public class PRIVORAAntiHeadShootAI : PRIVORABreakThroughForwardAI
 			}
 			if (distance2 <= distanceScope) {
 				float rate = Random.Range (1, 101) / 100f;
-				float headSpotSuccessRate = PRIVORACoreGameManager.current.HeadSpotSuccessRate (PRIVORACoreGameManager.current.lastPassingBaller, defenseBaller);
+				float headSpotSuccessRate = PRIVORACoreGameManager.current.HeadSpotSuccessRate (PRIVORACoreGameManager.current.lastPassingBaller, defenseBaller, null);
 				if (rate <= headSpotSuccessRate) {
 					result = true;
 					attackBaller.isLastHoldingBallerStealed = true;

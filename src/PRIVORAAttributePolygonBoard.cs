@@ -192,13 +192,13 @@ public class PRIVORAAttributePolygonBoard : MonoBehaviour
 			float valueMax = list [index] [index2];
 			//第二个位置可能是0号位nobody
 			float valueMax2 = 0;
-			if (privoRaCard.footballerPosition2 != PRIVORACardPostion.nobody) {
+			if (privoRaCard.footballerPosition2 != PRIVORACardPostion.none) {
 				int i2 = (int)privoRaCard.footballerPosition2 - 1;
 				valueMax2 = list [index] [i2];
 			}
 			//第三个位置可能是0号位nobody
 			float valueMax3 = 0;
-			if (privoRaCard.footballerPosition3 != PRIVORACardPostion.nobody) {
+			if (privoRaCard.footballerPosition3 != PRIVORACardPostion.none) {
 				int i3 = (int)privoRaCard.footballerPosition3 - 1;
 				valueMax3 = list [index] [i3];
 			}

@@ -134,6 +134,29 @@ public partial class PRIVORABaller : PRIVORACharacter
     /// -99 is the unset value here as well, matching the attack ordering fields.
     /// </summary>
     public int IdleDefenseAISortNumber = -99;
+    /// <summary>
+    /// The spot PRIVORAIdleDefenseAI is moving this baller to; it is kept between frames of that AI.
+    /// </summary>
+    public Vector3 newPosition;
+    /// <summary>
+    /// Set by the dribbling AIs while the baller dribbles the ordinary way.
+    /// </summary>
+    public bool isNormalDribbling;
+    /// <summary>
+    /// The AI a baller goes back to after a training drill has driven it; the drills clear it when
+    /// they reset.
+    /// </summary>
+    public DFCAI<PRIVORABaller> backState;
+    /// <summary>
+    /// The baller's card as the match service has it in the lineup; null when the match does not
+    /// come from that service.
+    /// </summary>
+    public CardModel cardModel;
+
+    public CardModel.Skill[] cardSkills
+    {
+        get { return cardModel.skills; }
+    }
 
     List<int> teamSkillIds = new List<int>();
 

@@ -11,9 +11,9 @@ public partial class PRIVORABaller : PRIVORACharacter
         var myCorrectedPos = this.transform.position;
     	var otherCorrectedPos = other.transform.position;
     	// The collision test uses only the first collider, which is cast to CapsuleCollider and
-    	// would throw for any other type. Radii are scaled by this.scale and compared in world
+    	// would throw for any other type. Radii are scaled by the x scale and compared in world
     	// distance, so a baller's height does not count.
-    	float tSumRadius = this.scale * ((CapsuleCollider)this.allColliders_[0]).radius + other.scale * ((CapsuleCollider)other.allColliders_[0]).radius;
+    	float tSumRadius = this.transform.localScale.x * ((CapsuleCollider)this.allColliders_[0]).radius + other.transform.localScale.x * ((CapsuleCollider)other.allColliders_[0]).radius;
     	float tDis = (myCorrectedPos - otherCorrectedPos).magnitude;
         return tDis <= tSumRadius;
     }
@@ -555,7 +555,7 @@ public partial class PRIVORABaller : PRIVORACharacter
         float valueToSet = actValue;
 
         //体力值最少会保留最少1点（扣血）
-        if (bloodChangeType == PRIVORABloodChangeType.CUT && data.lowHPPer > 0)
+        if (bloodChangeType == PRIVORABloodChangeType.DECREASE && data.lowHPPer > 0)
         {
 //           消除上限对效果的影响
             float lowHPPer = baller.data.lowHPPer / 100;
@@ -576,7 +576,7 @@ public partial class PRIVORABaller : PRIVORACharacter
             // number and damage as a positive one, whatever sign the caller passed.
             valueToSet = -Mathf.Abs(valueToSet);
         }
-        else if (bloodChangeType == PRIVORABloodChangeType.CUT)
+        else if (bloodChangeType == PRIVORABloodChangeType.DECREASE)
         {
             valueToSet = Mathf.Abs(valueToSet);
         }

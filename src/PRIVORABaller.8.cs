@@ -179,7 +179,7 @@ public partial class PRIVORABaller : PRIVORACharacter
         return skillAI_ != null;
     }
 
-    public void tryInvokingReceiveAI<T>(PRIVORAUnionBallers ub) where T : PRIVORAUnionReceiveAI
+    public void tryInvokingReceiveAI<T>(PRIVORAUnionBallers ub = null) where T : PRIVORAUnionReceiveAI
     {
         T t_ = this.findControllerAI<T>();
         if (t_ != null)

@@ -365,6 +365,19 @@ public partial class PRIVORABaller : PRIVORACharacter
         animator.SetFloat("LateralAmount", lateralAmount);
     }
 
+    /// <summary>
+    /// Takes a pass from passer in a drill: the scripted run stops (the animator is left on forward
+    /// and lateral until steering takes over again) and this baller becomes the holder of the ball.
+    /// </summary>
+    public void OnBallerReceived(PRIVORABaller passer, float forward, float lateral)
+    {
+        resetTempVelocity(forward, lateral);
+        PRIVORACoreGameManager.current.lastPassingBaller = passer;
+        PRIVORACoreGameManager.current.receivingBaller = null;
+        PRIVORACoreGameManager.current.lastHoldingBaller = this;
+        PRIVORACoreGameManager.current.possessingBaller = this;
+    }
+
     public void TickMoveTo()
     {
         if (print1)

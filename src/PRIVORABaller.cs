@@ -645,8 +645,9 @@ public partial class PRIVORABaller : PRIVORACharacter
     IEnumerator showSkillEffect(PRIVORABaller currentBaller, PRIVORACardSkill cardSkill)
     {
         string audio = CMM.PRIVORACardSkillFXIDSoundDic1.getValue(cardSkill.fxId.ToString());
+        DFCFXPositionType fxPosition = (DFCFXPositionType)cardSkill.fxPosition;
 
-        if (!StringHelper.isNullOrBlank(audio))
+        if (!string.IsNullOrWhiteSpace(audio))
         {
             // Both activeSelf and activeInHierarchy are checked on the player and the team so that
             // no sound plays from hidden objects.
@@ -662,7 +663,7 @@ public partial class PRIVORABaller : PRIVORACharacter
         SkillFXBigObj = PRIVORAGameManager.loadAsset<GameObject>(DFCGM.current.SkillFXBig + cardSkill.fxId.ToString());
         // The streamer position needs no prefab, since it changes the body material instead of
         // attaching an object, so it goes ahead even when fx is null.
-        if (fx != null || cardSkill.fxPosition == DFCFXPositionType.streamerEffects)
+        if (fx != null || fxPosition == DFCFXPositionType.streamerEffects)
         {
             // This looks up the body part or parts that held the previous effect, using the same
             // position mapping as the placement code below.
@@ -764,69 +765,69 @@ public partial class PRIVORABaller : PRIVORACharacter
 
             // Positions that come in pairs attach one copy to each side through the second parent;
             // any position not listed falls back to the player's root transform.
-            if (cardSkill.fxPosition == DFCFXPositionType.bodyTranform)
+            if (fxPosition == DFCFXPositionType.bodyTranform)
             {
                 parentTransform = bodyTranform;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.currentPosition)
+            else if (fxPosition == DFCFXPositionType.currentPosition)
             {
                 parentTransform = transform;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.headTranform)
+            else if (fxPosition == DFCFXPositionType.headTranform)
             {
                 parentTransform = headTranform;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.leftFootTransform)
+            else if (fxPosition == DFCFXPositionType.leftFootTransform)
             {
                 parentTransform = leftFootTransform;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.leftHandTransform)
+            else if (fxPosition == DFCFXPositionType.leftHandTransform)
             {
                 parentTransform = leftHandTransform;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.leftLowLegTranform)
+            else if (fxPosition == DFCFXPositionType.leftLowLegTranform)
             {
                 parentTransform = leftLowLegTranform;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.pelvis)
+            else if (fxPosition == DFCFXPositionType.pelvis)
             {
                 parentTransform = pelvis;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.rightFootTransform)
+            else if (fxPosition == DFCFXPositionType.rightFootTransform)
             {
                 parentTransform = rightFootTransform;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.rightHandTransform)
+            else if (fxPosition == DFCFXPositionType.rightHandTransform)
             {
                 parentTransform = rightHandTransform;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.rightLowLegTranform)
+            else if (fxPosition == DFCFXPositionType.rightLowLegTranform)
             {
                 parentTransform = rightLowLegTranform;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.bothHandTransform)
+            else if (fxPosition == DFCFXPositionType.bothHandTransform)
             {
                 parentTransform = leftHandTransform;
                 parentTransform1 = rightHandTransform;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.bothFootTransform)
+            else if (fxPosition == DFCFXPositionType.bothFootTransform)
             {
                 parentTransform = leftFootTransform;
                 parentTransform1 = rightFootTransform;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.bothLowLegTransform)
+            else if (fxPosition == DFCFXPositionType.bothLowLegTransform)
             {
                 parentTransform = leftLowLegTranform;
                 parentTransform1 = rightLowLegTranform;
             }
-            else if (cardSkill.fxPosition == DFCFXPositionType.streamerEffects)
+            else if (fxPosition == DFCFXPositionType.streamerEffects)
             {
                 parentTransform = null;
                 parentTransform1 = null;
                 // The streamer look swaps in a flash material for 5 seconds and attaches no prefab
                 // object.
                 idleFlashMaterial = CMM.current.ui.createMaterial(AssetBank.mat1481_pifujw_tq);
-                SkinnedMeshRenderer skinnedMeshRenderer = gameObject.SearchOnlySelfComponent<SkinnedMeshRenderer>();
+                SkinnedMeshRenderer skinnedMeshRenderer = gameObject.GetComponent<SkinnedMeshRenderer>();
 
 
                 if (skinnedMeshRenderer != null)
@@ -850,7 +851,7 @@ public partial class PRIVORABaller : PRIVORACharacter
 
             // The position is recorded before instantiating, so the next skill looks up the
             // parents that were chosen here.
-            lastFXPosition = cardSkill.fxPosition;
+            lastFXPosition = fxPosition;
 
             if (parentTransform != null)
             {
@@ -1137,8 +1138,8 @@ public partial class PRIVORABaller : PRIVORACharacter
     IEnumerator showBuffEffect(PRIVORABaller giveBaller, PRIVORABaller getBaller, DFCBUFFWrapper buff, bool preInit)
     {
         //下面这个行为，已经在英雄技能时候用过，现在只有英雄技能用
-        string fx = CMM.PRIVORACardSkillFXIDSoundDic1.getValue(buff.getCastBuffFXID()).ToString();
-        if (!StringHelper.isNullOrBlank(fx))
+        string fx = CMM.PRIVORACardSkillFXIDSoundDic1.getValue(buff.buff.fxId.ToString()).ToString();
+        if (!string.IsNullOrWhiteSpace(fx))
         {
             if (gameObject.activeSelf && team.gameObject.activeSelf && gameObject.activeInHierarchy && team.gameObject.activeInHierarchy)
             {

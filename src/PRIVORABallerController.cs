@@ -556,7 +556,7 @@ public class PRIVORABallerController : MonoBehaviour,IDFCFixedUpdateSource
                         cutbooldDetalTime = 0;
                         baller.cutBloodGKBallerCount--;
                         var tmpValue = baller.hpMaxValue * 0.05f;
-                        baller.consumeEnergy(tmpValue, flogUI: true);
+                        baller.consumeEnergy(tmpValue, true);
                     }
                 }
             }
@@ -571,7 +571,7 @@ public class PRIVORABallerController : MonoBehaviour,IDFCFixedUpdateSource
 
                     var tmpValue = baller.data.cutBloodFiveSecond;
                     baller.cutBloodFiveSecondCount++;
-                    baller.consumeEnergy(tmpValue, flogUI: true);
+                    baller.consumeEnergy(tmpValue, true);
                     cutBloodFiveSecondDetalTime = 0;
                 }
                 cutBloodFiveSecondDetalTime += CMM.current.deltaTime;

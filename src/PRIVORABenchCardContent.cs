@@ -11,6 +11,8 @@ using UnityEngine.UI;
 
 public partial class PRIVORABenchCardContent : MonoBehaviour
 {
+    private Vector2 startPos;
+    private Vector2 intervalPos;
 
     /// <summary>
     /// The first card sits at x = -292 and each next one is 98 units further right.

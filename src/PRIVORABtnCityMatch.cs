@@ -74,7 +74,7 @@ public class PRIVORABtnCityMatch : PRIVORAButtonClickBehaviour {
 
         DFCGM.current.saveCityMatch();
 
-        PRIVORAMatchItemInfo info = DFCGM.current.PRIVORAPlayerClub.GetMatchItemInfo(MatchType.CityMatch);
+        PRIVORAMatchItemInfo info = DFCGM.current.PRIVORAPlayerClub.GetMatchItemInfo((int)MatchType.CityMatch);
         if (info != null)
         {
             // Minutes until the guild match; the integer division drops seconds, so 119 seconds

@@ -180,6 +180,7 @@ public sealed class PRIVORACardData : PRIVORACardValue
     public int skillLevel5;
     public int steps;   //阶级
     public int height; //身高
+    public int heroShape; // body shape of the baller's model; the referee's gesture in the drills depends on it
     public int FIFAAbility;//FIFA能力
     public int cardNumber;//卡片编号  
     public int skillHomeOdds; //主场出技能的几率
@@ -199,6 +200,30 @@ public sealed class PRIVORACardData : PRIVORACardValue
     /// Copies every public field whose name also exists on the source record, then resolves the
     /// skills. Fields missing on the source keep their defaults.
     /// </summary>
+    /// <summary>
+    /// The card values as they came from the network; the card data holds them itself.
+    /// </summary>
+    public PRIVORACardData networkData
+    {
+        get { return this; }
+    }
+
+    /// <summary>
+    /// Takes over the values of a card of the match service: every field that the card has under
+    /// the same name and type.
+    /// </summary>
+    public void updateBaseValue(Card card)
+    {
+        foreach (FieldInfo fi in GetType().GetFields())
+        {
+            FieldInfo cardField = card.GetType().GetField(fi.Name);
+            if (cardField != null && cardField.FieldType == fi.FieldType)
+            {
+                fi.SetValue(this, cardField.GetValue(card));
+            }
+        }
+    }
+
     public static PRIVORACardData create(PRIVORAEnity card)
     {
         PRIVORACardData s = new PRIVORACardData();

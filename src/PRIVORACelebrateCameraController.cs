@@ -10,6 +10,8 @@ public class PRIVORACelebrateCameraController : PRIVORACameraBaseController
 
 	private Animator ani;
 
+	private Camera cam;
+
 	private int layerIndex_;
 
 	public override void correctCamera(){

@@ -1,6 +1,6 @@
 /// <summary>
-/// Moves the armor of cardId2 to cardId1 when one replaces the other in the lineup; isResult non-
-/// zero means the server refused.
+/// Moves the armor of each card of cardId2 to the card at the same index of cardId1 when one replaces
+/// the other in the lineup; isResult non-zero means the server refused.
 /// </summary>
 public class PRIVORAChangeArmorWrapper : PRIVORASyncToMemoryObject
 {
@@ -9,9 +9,9 @@ public class PRIVORAChangeArmorWrapper : PRIVORASyncToMemoryObject
     [PRIVORAAsyncRequest]
     public int isTeamMateLineup;
     [PRIVORAAsyncRequest]
-    public int cardId1;
+    public int[] cardId1;
     [PRIVORAAsyncRequest]
-    public int cardId2;
+    public int[] cardId2;
     [PRIVORAAsyncResponse]
     public int isResult;
 

@@ -257,7 +257,7 @@ public class PRIVORAChatManager : MonoBehaviour
 
     public void SendChatInfo(string message,
                             PRIVORAChatChannel chatChannel,
-                            PRIVORAChatType chatType,
+                            PRIVORAChatType chatType = PRIVORAChatType.Text,
                             int isFirst = 0,
                             PRIVORAChatRedPackMsg chatRedPackMsg = null,
                             PRIVORAChatSocietyRecruitMsg chatSocietyRecruitMsg = null,

@@ -83,7 +83,7 @@ public class PRIVORACityMatchRankBorad : PRIVORAMaskBehaviour
         private void onInitializeItem(GameObject go, int dataIndex)
         {
                 PRIVORACityMatchRankItem item = go.transform.GetComponent<PRIVORACityMatchRankItem>();
-                item.load(allCityMatchRankList[dataIndex]);  //刷新item信息
+                item.load(allCityMatchRankList[dataIndex], false);  //刷新item信息
                 // Row 0 is reloaded with the flag set only when it holds the club's own entry,
                 // matching the insert above.
                 if (dataIndex == 0 && selfRankInfo.rank > 0)

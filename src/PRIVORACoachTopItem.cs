@@ -6,6 +6,11 @@ using UnityEngine.UI;
 /// </summary>
 public class PRIVORACoachTopItem : PRIVORACoachItem
 {
+    [SerializeField]
+    protected Text name_;
+    [SerializeField]
+    protected Transform coachSkillTrans_;
+
     public void loadTopData(PRIVORACoach coach, PRIVORACoachItemType coachItemType)
     {
         if(coach == null || coach.id <= 0)

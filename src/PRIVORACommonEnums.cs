@@ -101,6 +101,7 @@ public enum PRIVORATaskType
 {
     DailyTask = 1,
     WeekTask = 2,
+    DAILY = 2,
     Achievement = 3,
     PlayerAchievement = 4,
     InternationalCompetitionChallenges = 5,
@@ -148,6 +149,8 @@ public enum PRIVORAMatchState
 {
     // 未知
     Unknow = 0,
+    NotStart = 0,
+    None = 0,
     WaitingForRealState = 1,
     // 正常进行
     Normal = 2,
@@ -180,6 +183,8 @@ public enum PRIVORAMatchState
     TrainGame3PersonPass = 23,
     TrainGameDownPassCenter = 24,
     TrainLongPassBall = 25,
+    // Shooting drill.
+    TrainGameShootFootBall = 26,
 }
 
 /// <summary>
@@ -246,6 +251,7 @@ public enum PRIVORAMacthHotsType
     SnatchPoints = 17, //社别夺分赛
     ClimbTower = 18, //试炼之塔
     OneOnOne = 19, //1vs1新活动功能
+    Exchange = 20,
 }
 
 /// <summary>
@@ -304,6 +310,7 @@ public enum PRIVORAGameMatchType
     City = 10,
     //1vs1荣耀王座
     OneOnOne = 11,
+    PractisePVE = 12,
 
     //特殊值
     FetterGuide = 9998,
@@ -405,17 +412,37 @@ public enum PRIVORAGuideStateType
     GuideBadge = 10,//引导勋章
     GuideCloth = 20,//引导设置战袍
     GuideSpeakToCoach = 100,//引导聊天到教练
+    Guide100 = 100,
     GuideClickCoachBtn = 200,//引导点击教练按钮
+    Guide200 = 200,
     GuideMainCoachSpeak = 201,//引导主教练讲话
+    Guide201 = 201,
     GuideClickMainCoach = 202,//引导点击主教练
+    Guide202 = 202,
     GuideAssistantCoachSpeak = 203,//引导副教练讲话
+    Guide203 = 203,
     GuideClickAssistantCoach = 205,//引导点击副教练
+    Guide205 = 205,
+    Guide206 = 206,
     GuideClickCoachBack = 207,//引导点击闪现
+    Guide207 = 207,
     GuideSpeakToQualify = 300,//引导聊天到排位赛
+    Guide300 = 300,
+    Guide303 = 303,
     GuideBuyCardMX = 304,//引导购买球员马希
+    Guide400 = 400,
+    Guide500 = 500,
+    Guide504 = 504,
     GuideQualify1Match = 506,//引导打第一场排位赛
+    Guide506 = 506,
     GuideQualify1MatchTapCoachSkill509 = 509,//引导排位赛开始之前告诉玩家可点击教练技能（无球）
     GuideQualify1MatchTapCoachSkill510 = 510,//引导排位赛开始之前告诉玩家可点击教练技能（控球）
+    Guide600 = 600,
+    Guide800 = 800,
+    Guide802 = 802,
+    Guide805 = 805,
+    Guide900 = 900,
+    Guide903 = 903,
     Guide1000 = 1000,//引导10
     Guide1001 = 1001,//引导11
     Guide1002 = 1002,//引导12
@@ -435,14 +462,28 @@ public enum PRIVORAGuideStateType
     Guide1106 = 1106,//适配 高光时刻战斗 之主客队属性对比；
     Guide1107 = 1107,//适配 高光时刻战斗 之解读对方AI；
     Guide1108 = 1108,//适配 高光时刻战斗 之教练技能；
+    Guide1200 = 1200,
+    Guide1300 = 1300,
     GuideSpeakCloseWeakGuidance = 1400,//弱引导关闭站裁讲话
+    Guide1400 = 1400,
     GuideClickBtnSet = 1401,//弱引导点击设置
     GuideClickBtnFuntionWeakGuidance = 1402,//弱引导点击功能
+    Guide1402 = 1402,
+    Guide10100 = 10100,
+    Guide10200 = 10200,
+    Guide10202 = 10202,
+    Guide10203 = 10203,
+    Guide10204 = 10204,
+    Guide10206 = 10206,
+    Guide10207 = 10207,
     GuideSpeakToFetter = 10300,//聊天到羁绊
+    Guide10300 = 10300,
     GuideClickBtnStrategy = 10301,//点击战术
+    Guide10301 = 10301,
     GuideClickBtnCardAll = 10302,//点击球员图鉴
     GuideClickBtnFetter = 10303,//点击羁绊
     GuideFetterSpeak = 10304,//引导页羁绊-杰卡斯讲话
+    Guide10304 = 10304,
     GuideFetter10400 = 10400,//HT象征图标指引
     GuideFetter10401 = 10401,//马希象征图标指引
     GuideFetter10402 = 10402,//凯恩象征图标指引
@@ -476,6 +517,8 @@ public enum PRIVORAGuideTipType
     PosWrong = 12,                //卡牌ui引导卡牌位置错误
     TacticsWrong = 13,             //卡牌ui引导战术没装备
     ArmorWrong = 18,               //卡牌ui引导护甲没装备           
+    FIFAAttacking = 19,
+    FIFADefense = 20,
 }
 
 public enum PRIVORAGuideTipBgType
@@ -557,6 +600,7 @@ public enum PRIVORAChatType
     Qualifying,
     //空
     None,
+    AllPeopleSystem = 9,
 }
 
 /// <summary>
@@ -600,7 +644,8 @@ public enum PRIVORACoachSkillState
     //可用
     Ready,
     //已使用（球员射门时将所有教练技能进度置为“已使用”）
-    Done
+    Done,
+    None = 5,
 }
 
 /// <summary>
@@ -835,8 +880,15 @@ public enum DFCAIPriority
 public enum PRIVORAActiveState
 {
     recharge = 0,
+    none = 0,
+    readyGet = 0,
+    undone = 0,
+    uncomplete = 0,
+    irreceivable = 0,
+    doing = 0,
     getted = 1,
     complete = 2,
+    over = 3,
     blueVip = 3,
     specialBlueVip = 4,
     yearBlueVip = 5,
@@ -849,6 +901,7 @@ public enum PRIVORAActiveState
 public enum PRIVORAActiveType
 {
     None = 0,
+    Null = 0,
     FirstRecharge = 1,
     EveryDayRecharge = 2,
     SevenDayRecharge = 3,
@@ -871,6 +924,9 @@ public enum PRIVORAActiveType
     BlueVipNovice = 64,
     BlueVipUpgrade = 65,
     BlueVipEveryDay = 66,
+    EveryDaySign = 67,
+    Pentagram = 68,
+    SevenDaySign = 69,
     LanternRiddles = 1000,
     LeagueHome = 7,
     StrengthAward = 8,
@@ -920,6 +976,7 @@ public enum PRIVORAArenaMatchLogState
 public enum PRIVORAAssistantMemoPosition
 {
     Main = 0,
+    Center = 0,
     Left = 1,
     Right = 2,
 }
@@ -937,6 +994,7 @@ public enum PRIVORAAssistantPropertyEffectType
 public enum PRIVORAAttributeType
 {
     Value = 0,
+    Normal = 0,
     Percent = 1,
 }
 
@@ -951,6 +1009,7 @@ public enum PRIVORABagItemType
 public enum PRIVORABarrageType
 {
     CupMatch = 0,
+    Chat = 0,
     Currency = 1,
 }
 
@@ -1005,6 +1064,7 @@ public enum PRIVORACardJerseyType
 public enum PRIVORACardPostion
 {
     none = 0,
+    nobody = 0,
     GK = 1,
     LB = 2,
     CB = 3,
@@ -1172,6 +1232,7 @@ public enum PRIVORAMacthType
     Friendly = 6,
     Tower = 8,
     OneOnOne = 11,
+    Exchange = 12,
 }
 
 #endregion

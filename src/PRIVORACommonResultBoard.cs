@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
 
-public class PRIVORACommonResultBoard : MonoBehaviour
+public class PRIVORACommonResultBoard : MonoBehaviour, DFCIResultPanel
 {
     [SerializeField]
     protected Transform clubBorderTransA_;
@@ -142,6 +142,17 @@ public class PRIVORACommonResultBoard : MonoBehaviour
         PRIVORACoreGameManager.current.saveMatchResultInfo();
 
         DFCGM.current.PRIVORAPlayerClub.lastBattleWin = ourGoal_ > enemyGoal;
+    }
+
+    /// <summary>
+    /// Fills the board with the result of the match just played, as at the end of an ordinary
+    /// match.
+    /// </summary>
+    public IEnumerator initResultPanel()
+    {
+        PRIVORACoreGameManager gm = PRIVORACoreGameManager.current;
+        loadData(DFCGM.current.PRIVORAPlayerClub.teamDataB, gm.teamA.score, gm.teamB.score, gm.teamA.teamStatisticData, gm.teamB.teamStatisticData);
+        yield break;
     }
 
     void LoadTeamB()

@@ -149,11 +149,11 @@ public class PRIVORACommunityController : MonoBehaviour {
 				CCDelayTime c1 = new CCDelayTime(baseDelayTime + 2 + 0.3f * (gsCount - 1 - i));
 				// Overshoots to 1.3 scale over 0.3s, then settles to 1 over 0.2s after a 0.1s
 				// pause.
-				CCScaleTo b1 = new CCScaleTo(1.3f, 0.3f);
-				CCDelayTime c = new CCDelayTime(0.1f);
+				CCScaleTo bT = new CCScaleTo(1.3f, 0.3f);
+				CCDelayTime cT = new CCDelayTime(0.1f);
 				CCScaleTo d1 = new CCScaleTo(1f, 0.2f);
 
-				CCSequence seq1 = new CCSequence(aT, c1, b1, c, d1);
+				CCSequence seq1 = new CCSequence(aT, c1, bT, cT, d1);
 				gs.transform.runAction(seq1);
 			}
 		}
@@ -327,7 +327,7 @@ public class PRIVORACommunityController : MonoBehaviour {
 		else if (!DFCGM.current.PRIVORAPlayerClub.passGuide(200))//点击体育场建筑
 		{
             DFCGM.current.playFirstEnterGameMainActor = PlayMainActorState.GuideBeforeActor;
-			CMM.current.ui.show<PRIVORAGuideClickCoachBtn>("Prefabs/UI/Guide/").onLoad();
+			CMM.current.ui.show<PRIVORAGuideClickCoachBtn>("Prefabs/UI/Guide/").onLoad(true);
 		}
 
         // First entry after login: resets per-session state and loads shared data in sequence

@@ -9,7 +9,7 @@ using UnityEngine;
 public class PRIVORACoreGameArmor : PRIVORAItem
 {
     /// <summary>
-    /// Chooses how the stat values are shown. Normal displays "+5", Percent displays "+5%".
+    /// Chooses how the stat values are shown. Value displays "+5", Percent displays "+5%".
     /// </summary>
     [PRIVORATableColAttribute] 
     public PRIVORAAttributeType attributeType;
@@ -149,7 +149,7 @@ public class PRIVORACoreGameArmor : PRIVORAItem
     
         
     /// <summary>
-    /// Builds one line per stat that is above zero. Rows whose attributeType is neither Normal nor
+    /// Builds one line per stat that is above zero. Rows whose attributeType is neither Value nor
     /// Percent produce an empty string.
     /// </summary>
     public string getFriendlyAttributeText()
@@ -163,7 +163,7 @@ public class PRIVORACoreGameArmor : PRIVORAItem
             // Zero and negative values are left out of the text.
             if (v > 0)
             {
-                if (this.attributeType == PRIVORAAttributeType.Normal)
+                if (this.attributeType == PRIVORAAttributeType.Value)
                     sbText.AppendLine(string.Format("{0} +{1}", DFCI.TechnicalTermlocalize(PRIVORACardBase.AttributeFriendlyNames[i]), v));
                 else if (this.attributeType == PRIVORAAttributeType.Percent)
                     sbText.AppendLine(string.Format("{0} +{1}%", DFCI.TechnicalTermlocalize(PRIVORACardBase.AttributeFriendlyNames[i]), v));

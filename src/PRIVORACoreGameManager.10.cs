@@ -70,6 +70,37 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		}
 	}
 
+	/// <summary>
+	/// Runs under the splash before the second-half kick-off: a lineup change queued during the
+	/// match is applied, then the ballers and ball are placed for team B, which kicks off the second
+	/// half (as in StartGame).
+	/// </summary>
+	private void handleSecondHalfComingSplash()
+	{
+		if (DFCGM.current.PRIVORAPlayerClub.isExeChangeBaller)
+		{
+			DFCGM.current.PRIVORAPlayerClub.isExeChangeBaller = false;
+			changeTeamBaller();
+			ShowChangeTeamBallerBoard();
+		}
+		resetBallersAndBall(teamB);
+	}
+
+	/// <summary>
+	/// Runs under the splash before the kick-off after a goal: a queued lineup change is applied,
+	/// then the team that conceded is placed for the kick-off (as in kickOffAfterGoal).
+	/// </summary>
+	private void handleScoreAfterSplash()
+	{
+		if (DFCGM.current.PRIVORAPlayerClub.isExeChangeBaller)
+		{
+			DFCGM.current.PRIVORAPlayerClub.isExeChangeBaller = false;
+			changeTeamBaller();
+			ShowChangeTeamBallerBoard();
+		}
+		resetBallersAndBall(lastGoalTeam == teamA ? teamB : teamA);
+	}
+
 	private IEnumerator doWhenFirstHalfEnd()
 	{
 		firstHalfMatchElapsedTime = CoreGameFirstHalfMatchRealTime;

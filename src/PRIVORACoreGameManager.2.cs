@@ -72,6 +72,8 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
     {
     
         yield return null;
+        // The match data is ready once every object has woken; PRIVORAGameStart waits for this.
+        yield return StartCoroutine(startGameRuntime());
        
     }
 
@@ -502,7 +504,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 
         // The ball is placed on the passer's aim line, 62 units across at x = 31. Worked number: a
         // yaw of -31 reads back as 329, and tan(329°) ≈ -0.601, so z = goalkeeper z + 18.6.
-        football.transform.position = new Vector3(31f, 0.145f, teamA.ballers[8].theGoalkeeper.transform.position.z - 31f * Mathf.Tan(Mathf.Deg2Rad * teamA.ballers[8].transform.eulerAngles.y));
+        football.transform.position = new Vector3(31f, 0.145f, teamA.ballers[8].theOtherTeam.GKBaller.transform.position.z - 31f * Mathf.Tan(Mathf.Deg2Rad * teamA.ballers[8].transform.eulerAngles.y));
 
         if (FollowPlayerAndVerticalLine.current != null)
         {

@@ -86,12 +86,12 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			{
 				// The running speed is fixed at 25 whatever the distance, because the direction is
 				// normalized.
-				baller2.setTempVelocity((team.ballers[8].transform.position - baller2.position).normalized * 25f, 0f, 0.2f);
+				baller2.setTempVelocity((team.ballers[8].transform.position - baller2.transform.position).normalized * 25f, 0f, 0.2f);
 				isBallerPassed = true;
 			}
 			time -= Time.deltaTime;
 		}
-		switchCameras.sequence_game_player.Play();
+		switchCameras.openCameraNow();
 		PRIVORAGameUI.current.timePanel.transform.position = PRIVORAGameUI.current.timePanel.originPosition;
 		PRIVORAGameUI.current.timePanel.startTimer();
 		HFDebug.Log("Player time:" + (9.2f - time));
@@ -122,7 +122,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 		}
 		// The joystick and ball collider come back only after the 0.8 s wait, so the player cannot
 		// act while the receive plays out.
-		DFCGM.current.skillController.enableJoystick();
+		joystickButtons.resumeNormal();
 		football.setColliderEnabled(true);
 		HFDebug.Log("Waitting time:" + (11.3f - time));
 		lastHoldingBaller = teamA.ballers[1];
@@ -174,12 +174,12 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			yield return null;
 			if (!isBallerPassed && time <= 1.5f)
 			{
-				baller2.setTempVelocity((team.ballers[8].transform.position - baller2.position).normalized * 25f, 0f, 0.2f);
+				baller2.setTempVelocity((team.ballers[8].transform.position - baller2.transform.position).normalized * 25f, 0f, 0.2f);
 				isBallerPassed = true;
 			}
 			time -= Time.deltaTime;
 		}
-		switchCameras.sequence_game_player.Play();
+		switchCameras.openCameraNow();
 		PRIVORAGameUI.current.timePanel.transform.position = PRIVORAGameUI.current.timePanel.originPosition;
 		PRIVORAGameUI.current.timePanel.startTimer();
 		HFDebug.Log("Player time:" + (9.2f - time));
@@ -209,7 +209,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 		lastHoldingBaller = teamA.ballers[1];
 		selectedBaller = teamA.ballers[1];
 		lastShootBaller = teamA.ballers[8];
-		DFCGM.current.skillController.enableJoystick();
+		joystickButtons.resumeNormal();
 		football.setColliderEnabled(true);
 	}
 
@@ -259,9 +259,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 
 	private IEnumerator doLongPassBallGameFailedNow(int[] ids)
 	{
-		if (DFCGM.current.skillController != null)
+		if (joystickButtons != null)
 		{
-			DFCGM.current.skillController.disableJoystick();
+			joystickButtons.trainClose();
 		}
 		teamB.ballers[7].backState = null;
 		teamA.ballers[1].backState = null;
@@ -276,7 +276,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			if (football.isGrounded)
 			{
 				football.rgidbodyVelocity = Vector3.zero;
-				football.setRigiboadytrue(1f);
+				football.setRigiboadytrue();
 				football.rgidbody.AddForce(new Vector3(0f, 1f, 0f), ForceMode.VelocityChange);
 			}
 			if (timeOut > 1f)
@@ -303,8 +303,8 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			// The referee is loaded once and then reused. Its position and facing are set only on
 			// that first creation.
 			refereeBaller = UnityEngine.Object.Instantiate(PRIVORAGameManager.loadAsset<PRIVORARefereeBaller>("EquipmentCache/PRIVORACoreGame/PRIVORARefereeBaller"));
-			refereeBaller.setPosition(teamB.ballers[ids[0]].transform.position);
-			refereeBaller.lookAt(teamB.ballers[ids[0]].transform.position + ((teamA.data.attackDirection == PRIVORADirectionOfAttack.FromLeftToRight) ? Vector3.right : (-Vector3.right)).normalized);
+			refereeBaller.transform.position = teamB.ballers[ids[0]].transform.position;
+			refereeBaller.TurnToAtOnce(teamB.ballers[ids[0]].transform.position + ((teamA.directionOfAttack == PRIVORADirectionOfAttack.FromLeftToRight) ? Vector3.right : (-Vector3.right)).normalized);
 			refereeBaller.setAnimState(7);
 		}
 		refereeBaller.gameObject.SetActive(true);
@@ -312,7 +312,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 		// for heroShape 1, or of state 6 otherwise.
 		while (true)
 		{
-			if (teamA.ballers[ids[2]].ballerData.heroShape == 1)
+			if (teamA.ballers[ids[2]].data.heroShape == 1)
 			{
 				if (refereeBaller.channel0.State == 7 && refereeBaller.channel0.normalizedTime >= 0.9f)
 				{
@@ -382,10 +382,10 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 		lastHoldingBaller = teamA.ballers[9];
 		lastShootBaller = teamA.ballers[9];
 		resetLongPassBallGame();
-		switchCameras.closeGameplayCameras();
+		switchCameras.closeCameraNow();
 		// The game returns to PreStart only after the gameplay cameras are closed.
-		DFCGM.current.gameState = PRIVORAGameState.PreStart;
-		PRIVORAMessageHelper.Show(PRIVORALocalization.Get("TIP_CLOSE_LOONGPASS_GAME"));
+		matchState = PRIVORAMatchState.PreStart;
+		CMM.current.ui.showSingletonMessage(l.localize("TIP_CLOSE_LOONGPASS_GAME"));
 	}
 
 	public void startKinetic()
@@ -467,7 +467,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			if (football.isGrounded)
 			{
 				football.rgidbodyVelocity = Vector3.zero;
-				football.setRigiboadytrue(1f);
+				football.setRigiboadytrue();
 				football.rgidbody.AddForce(new Vector3(0f, 1f, 0f), ForceMode.VelocityChange);
 			}
 			if (timeOut > 1f)
@@ -489,6 +489,19 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 		// whatever the distance.
 		football.setTempPredictVelocity((currentBaller.transform.position - football.position).normalized * factor * 10f, 0f, 0.2f);
 		StartCoroutine(reSetFootColliderEnabled());
+	}
+
+	/// <summary>
+	/// Turns the ball's collider back on once a ball sent off with it turned off is back on the
+	/// ground, so ballers can take it again.
+	/// </summary>
+	private IEnumerator reSetFootColliderEnabled()
+	{
+		while (!football.isGrounded)
+		{
+			yield return null;
+		}
+		football.setColliderEnabled(true);
 	}
 
 	public void StartGame(PRIVORAMatchTimeState matchTimeState)
@@ -517,7 +530,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 				// value.
 				string name = text;
 				object value = list.Max((PRIVORACardValue a) => a.getValue<object>(name));
-				dataValueMax.setValue<object>(name, value);
+				dataValueMax.setValue(name, value);
 			}
 			PRIVORABaller[] array = teamA.ballers;
 			foreach (PRIVORABaller privoRaBaller in array)
@@ -568,7 +581,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			{
 				string name = text;
 				object value = list.Max((PRIVORACardValue a) => a.getValue<object>(name));
-				dataValueMax.setValue<object>(name, value);
+				dataValueMax.setValue(name, value);
 			}
 			PRIVORABaller[] array = teamA.ballers;
 			foreach (PRIVORABaller privoRaBaller in array)
@@ -618,7 +631,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			{
 				string name2 = text2;
 				object value2 = list2.Max((PRIVORACardValue a) => a.getValue<object>(name2));
-				dataValueMax.setValue<object>(name2, value2);
+				dataValueMax.setValue(name2, value2);
 			}
 			foreach (PRIVORABaller privoRaBaller3 in teamA.ballers)
 			{
@@ -669,7 +682,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			{
 				string name3 = text3;
 				object value3 = list3.Max((PRIVORACardValue a) => a.getValue<object>(name3));
-				dataValueMax.setValue<object>(name3, value3);
+				dataValueMax.setValue(name3, value3);
 			}
 			foreach (PRIVORABaller privoRaBaller5 in teamA.ballers)
 			{

@@ -848,10 +848,10 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         // HalfTime is set first, so fouls and outs in the 1.5-second wait are ignored or cleared.
         matchState = PRIVORAMatchState.HalfTime;
         yield return new WaitForSeconds(1.5f);
-        refereeBaller.resetPosition();
-        // Each team is told whether it attacked first, using teamA's record for both.
-        teamA.displayHalfTimeFormation(teamA == teamA.firstHalfAttackingTeam);
-        teamB.displayHalfTimeFormation(teamB == teamA.firstHalfAttackingTeam);
+        refereeBaller.resetPosition(teamB);
+        // Each team is told whether it was the attacking team latched at the end of the first half.
+        teamA.displayKickOffFormation(teamA == lastAttackingTeam);
+        teamB.displayKickOffFormation(teamB == lastAttackingTeam);
         DFCGM.current.isSecondTime = true;
 
         // Done after the second-half flag is set.

@@ -375,7 +375,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 										{
 											b = b + "/" + c.skillName;
 										}
-										if (CMM.DEBUGMODE)
+										if (CMM.current.getDebugState())
 											Debug.LogWarning(array[i].cardModel.name + "替换技能后的球员技能" + b);
 									}
 								}
@@ -383,7 +383,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 						if (posCard.Count == 0) { break; }
 						// A card in posCard that matched no baller in the array only gets this
 						// log, and only in debug mode.
-						if (!isHaveCard && CMM.DEBUGMODE)
+						if (!isHaveCard && CMM.current.getDebugState())
 						{ Debug.LogError(item.name + item.id + "木有"); }
 					}
 
@@ -465,7 +465,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			string timespent = jsonData["timespent"].ToString();
 			NewGetResultView getResultClass = new NewGetResultView();
 			getResultClass.action = actionWww;
-			getResultClass.views = viewsWww;
+			getResultClass.views = new[] { viewsWww };
 			getResultClass.update_start = updateStartJson;
 			getResultClass.update_end = updateEndJson;
 			getResultClass.update_objects = updateObjectsJson;
@@ -517,7 +517,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			string timespent = jsonData["timespent"].ToString();
 			NewGetResultView getResultClass = new NewGetResultView();
 			getResultClass.action = actionWww;
-			getResultClass.views = viewsWww;
+			getResultClass.views = new[] { viewsWww };
 			getResultClass.update_start = updateStartJson;
 			getResultClass.update_end = updateEndJson;
 			getResultClass.update_objects = updateObjectsJson;

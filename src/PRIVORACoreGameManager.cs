@@ -695,6 +695,8 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
     public bool needShowBreakthrowCamera;
     public bool willShowBreakthrowCamera;
     PRIVORASkipButtonBreakthrowCamera boardSkipButtonBreakthrowCamera;
+    // The gameplay camera to go back to when a shot, skill or corner camera closes.
+    private Camera lastCurrentCamera;
     private PRIVORAShootButtonColors shootButtonColor_;
 
     [SerializeField] private bool keepIdle_;

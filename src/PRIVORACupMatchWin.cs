@@ -18,6 +18,8 @@ public class PRIVORACupMatchWin : PRIVORAMaskBehaviour {
 	[SerializeField]
 	protected MeshRenderer dangban_;
 	[SerializeField]
+	protected Texture cityTexture_;
+	[SerializeField]
 	protected GameObject[] xiZhuangs_;
 
 	private PRIVORAAssistantJerseyFashion assistantJersey;
@@ -84,8 +86,6 @@ public class PRIVORACupMatchWin : PRIVORAMaskBehaviour {
 
     public void ShowReward(int rank, PRIVORAItemGroupItem firstGroupItem, int cityMatchTypeId)
     {
-        // cityTexture_ is not declared in this file; it must come from PRIVORAMaskBehaviour or another
-        // part of this class.
         dangban_.materials[0].SetTexture("_MainTex", cityTexture_);
         cityMatchTypeId_ = cityMatchTypeId;
         rank_ = rank;

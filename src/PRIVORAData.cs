@@ -281,6 +281,7 @@ public enum PRIVORARankType
 public enum PRIVORARedPacketType
 {
     Normal = 0,  // 普通
+    Common = 0,
     Luck = 1,  // 手气
 }
 
@@ -472,6 +473,8 @@ public enum PRIVORASaveType
     HasPushed = 4,
     // 射门时射到后卫身体了.
     ShooOnDefenderBody = 5,
+    // The shot is only prepared (shootData filled), not kicked, and the keeper is not triggered.
+    TimeOut = 6,
 }
 
 /// <summary>
@@ -499,6 +502,7 @@ public enum PRIVORASevendayTaskDailyState
     Undefined = -1,
     /// 等待领取
     Waiting = 0,
+    Untriggered = 0,
     /// 可领取
     CanGet = 1,
     /// 已领取
@@ -864,6 +868,16 @@ public enum PRIVORATaskDailyType
 
     // 参与进行1v1对战
     COMPLETE_SINGLE,
+    STRENGTHEN = 27,
+    PRACTICE = 28,
+    LOCATION = 29,
+    POSITION_WEAKEN = 30,
+    ORG = 31,
+    CLUB_TRAIN = 32,
+    COMPOSE = 33,
+    SHOP = 34,
+    QUALIFIYING = 35,
+    RENT_CHANGE = 36,
 
 }
 
@@ -1182,8 +1196,11 @@ public enum FIFAAbilityEnum
 {
     Amateur = 1,  //业余
     Normal, //普通
+    BronzeCard = 2,
     Star, // 明星
+    SilverCard = 3,
     Master,// 大师
+    GoldCard = 4,
     Legend,// 传奇
     DiamondCard,  //钻石卡
     GodCard, //金卡
@@ -1323,7 +1340,8 @@ public enum GiftState
     //已经领取
     getted,
     //全部完成
-    complete
+    complete,
+    error = 3,
 }
 
 public enum SelleTorPayType
@@ -1371,7 +1389,9 @@ public enum GuildMatchesRankType
 public enum GuildRandomNameType
 {
     FirstName = 1,
+    名字部分一 = 1,
     SecondName,
+    名字部分二 = 2,
 }
 
 /// <summary>
@@ -1402,6 +1422,7 @@ public enum HotspotRankType
     LadderTournamentRank = 0,//天梯赛
     TacticianRank = 1,//主教练
     TacticianRankCup = 2,//主教练杯赛
+    PVPArenaRank = 3,
 }
 
 public interface IBackBoard
@@ -1642,6 +1663,7 @@ public enum LeagueState
 {
     //主队占优
     Home = 0,
+    SELF_IS_HOME = 0,
     //客队占优
     Guest = 1
 }
@@ -1661,12 +1683,15 @@ public enum LevelType
 public enum LineupMatchType
 {
     None = 0,
+    common = 0,
     Tactics = 1,
     Battle = 2,
+    LadderBetsMatch = 3,
 }
 public enum LineupType
 {
     None = 0, 
+    US = 0,
     //排位赛类型，
     LineupWarmUpMatch = 1,
     //巅峰7000类型，
@@ -1767,6 +1792,7 @@ public enum MatchState
 {
     /// 未知
     Unknow = 0,
+    Init = 0,
 
     //未定义，等待服务器消息同步当前状态
     WaitingForRealState,
@@ -1777,6 +1803,7 @@ public enum MatchState
     KickOff,       //开球
     //球进门状态
     Goal,          //进球
+    EventGoal = 4,
     /// <summary>
     /// All MatchState values after Unknow are implicit, which makes AfterGoal 5 and Celebrate 6.
     /// Adding a state anywhere above shifts all of these numbers.
@@ -1817,6 +1844,7 @@ public enum MatchState
     // 新手引导状态.
     TrainGameBeforeStart,  // 开球状态.
     TrainGame2PersonPass,  // 出球状态.
+    CoreGame = 22,
     TrainGame3PersonPass,  // 寻找机会状态.
     TrainGameDownPassCenter,  // 中路推进.
     TrainLongPassBall, //  长传球过程
@@ -1861,6 +1889,7 @@ public enum MatchType
     YoungCup = 7,
     /// 巅峰7000
     Topspeed = 8,
+    MatchType_Topspeed = 8,
     /// 新手引导
     Guide = 9,
     /// PVP ,
@@ -1893,6 +1922,8 @@ public enum MatchType
     Pata = 23,
     /// 主教练.
     Tactician = 24,
+    FootballShow = 25,
+    CityMatch = 26,
 }
 
 /// <summary>

@@ -491,7 +491,7 @@ public class PRIVORADoubleRowLineupBoard : PRIVORAMaskBehaviour, IDFCLineUp
 		string txt = string.Format("是否退出组队？");
 		PRIVORAConfirmBoard PRIVORAConfirmBoard = CMM.current.ui.showPRIVORAScale<PRIVORAConfirmBoard>(
 							"Prefabs/Common/",
-							string.Format(DFCI.localize(txt), 50), "");
+							string.Format(DFCI.DFClocalize(txt), 50), "");
 		PRIVORAConfirmBoard.OnConfirm = () =>
 		{
 			//退出

@@ -23,6 +23,9 @@ public partial class PRIVORAEightDirection : MonoBehaviour, IBeginDragHandler, I
     // 是否点在摇杆上
     bool isDrag = false;
     Vector3 startPos;
+    Vector2 dragStartPosition;
+    Vector2 dragEndPosition;
+    Vector2 dragPos;
 
     bool isTouch = false;
     int index_;

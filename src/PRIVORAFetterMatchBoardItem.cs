@@ -25,6 +25,7 @@ public partial class PRIVORAFetterMatchBoardItem :MonoBehaviour {
 	private PRIVORACardFetter privoRaCardFetter_;
 	private ServerCardFetter serverCardFetter_;
 	private Transform parent_;
+	private Vector2 offset_;
 	private bool single;
 	private bool pre;
 	private bool showPre_;

@@ -516,8 +516,115 @@ public class PRIVORAFootball : MonoBehaviour
     }
 
 
+    /// <summary>
+    /// The ball's world position.
+    /// </summary>
+    public Vector3 position
+    {
+        get => transform.position;
+        set => transform.position = value;
+    }
+
+    public Rigidbody rgidbody => GetComponent<Rigidbody>();
+
+    public Vector3 rgidbodyVelocity
+    {
+        get => rgidbody.velocity;
+        set => rgidbody.velocity = value;
+    }
+
+    /// <summary>
+    /// True while physics moves the ball (its rigidbody is not kinematic).
+    /// </summary>
+    public bool isRigidbody => !rgidbody.isKinematic;
+
+    /// <summary>
+    /// True while the ball lies or rolls on the pitch: its centre is no more than its radius above
+    /// the ground (the restarts place it at 0.11).
+    /// </summary>
+    public bool isGrounded => transform.position.y <= realRadius + 0.01f;
+
+    /// <summary>
+    /// Seconds since the ball was last sent off with setTempPredictVelocity.
+    /// </summary>
+    public float timeElapsed { get; private set; }
+
+    /// <summary>
+    /// While above zero the ball keeps the velocity it had when it was kicked; counted down in
+    /// Update.
+    /// </summary>
+    public float forceMoveForwardTimer;
+    private Vector3 kickVelocity_;
+
+    /// <summary>
+    /// The baller who kicked the ball last; null when nobody did (a drill kicks it by itself).
+    /// </summary>
+    public PRIVORABaller kicker;
+
+    /// <summary>
+    /// Aims the ball with velocity: it is kept as the ball's current velocity and, while physics
+    /// moves the ball, given to the rigidbody. forward and lateral are the animator amounts of the
+    /// same call on a baller and do not apply to a ball.
+    /// </summary>
+    public void setTempVelocity(Vector3 velocity, float forward, float lateral)
+    {
+        currentVelocity = velocity;
+        if (isRigidbody)
+        {
+            rgidbody.velocity = velocity;
+        }
+    }
+
+    /// <summary>
+    /// Sends the ball off at velocity: physics takes the ball over (the collider is left as the
+    /// caller set it) so it flies on by itself, and timeElapsed starts again. forward and lateral
+    /// do not apply to a ball.
+    /// </summary>
+    public void setTempPredictVelocity(Vector3 velocity, float forward, float lateral)
+    {
+        rgidbody.isKinematic = false;
+        rgidbody.useGravity = true;
+        rgidbody.velocity = velocity;
+        currentVelocity = velocity;
+        timeElapsed = 0f;
+    }
+
+    /// <summary>
+    /// Turns the ball about the level axis across its direction of travel, by turns per second.
+    /// </summary>
+    public void addSpin(float turnsPerSecond)
+    {
+        Vector3 direction = currentVelocity;
+        direction.y = 0f;
+        if (direction.sqrMagnitude < 0.0001f)
+        {
+            return;
+        }
+        Vector3 axis = Vector3.Cross(Vector3.up, direction.normalized);
+        transform.Rotate(axis, turnsPerSecond * 360f * Time.deltaTime, Space.World);
+    }
+
+    /// <summary>
+    /// The ball is kicked by baller (null: by nobody): its holder lets go of it, physics takes it
+    /// over, and its present velocity is kept for forceMoveForwardTimer.
+    /// </summary>
+    public void kickedBy(PRIVORABaller baller)
+    {
+        kicker = baller;
+        setColliderEnabled(true);
+        setRigiboadytrue();
+        kickVelocity_ = rgidbody.velocity;
+    }
+
     private void Update()
     {
+        timeElapsed += Time.deltaTime;
+        if (forceMoveForwardTimer > 0f)
+        {
+            forceMoveForwardTimer -= Time.deltaTime;
+            rgidbody.velocity = kickVelocity_;
+        }
+
         // keepIdle is cleared as soon as nothing is flying any more.
         if (PRIVORACoreGameManager.current.keepIdle && !PRIVORACoreGameManager.current.isFlying()) PRIVORACoreGameManager.current.keepIdle = false;
 

@@ -48,6 +48,12 @@ public partial class PRIVORAFootballFieldController : MonoBehaviour
 	private Texture2D[] Acaodis_;
 
 	[SerializeField]
+	private Texture2D shenHeTexture1_;
+
+	[SerializeField]
+	private Texture2D shenHeTexture2_;
+
+	[SerializeField]
 	private MeshRenderer AcaodiMeshRenderer_;
 
 	private int homeScore_;
@@ -71,7 +77,7 @@ public partial class PRIVORAFootballFieldController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs as a coroutine so it can wait for the match to leave NONE before reading team badges.
+	/// Runs as a coroutine so it can wait for the match to leave Unknow before reading team badges.
 	/// </summary>
 	private IEnumerator Start()
 	{
@@ -83,7 +89,7 @@ public partial class PRIVORAFootballFieldController : MonoBehaviour
 		}
 		// On a first entry before the match starts, the scoreboard shows zeros at once instead of
 		// staying blank during the wait; the badge stays hidden.
-		if(PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.NONE && DFCGM.current.PRIVORAPlayerClub.isFirstEnterGame())
+		if(PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Unknow && DFCGM.current.PRIVORAPlayerClub.isFirstEnterGame())
 		{
 			PRIVORAClubTeamLogo homeTeamImage = PRIVORAEntityFactory.create<PRIVORAClubTeamLogo>(DFCGM.current.PRIVORAPlayerClub.teamDataA.badgeId);
 			PRIVORAClubTeamLogo awayTeamImage = PRIVORAEntityFactory.create<PRIVORAClubTeamLogo>(DFCGM.current.PRIVORAPlayerClub.teamDataB.badgeId);
@@ -102,7 +108,7 @@ public partial class PRIVORAFootballFieldController : MonoBehaviour
 			this.initScore(this.awayScoreTen11_, 0);
 			this.initScore(this.awayScoreUnit11_, 0);
 		}
-		while(PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.NONE)
+		while(PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Unknow)
 		{
 			yield return new WaitForEndOfFrame();
 		}
@@ -198,7 +204,7 @@ public partial class PRIVORAFootballFieldController : MonoBehaviour
 	/// </summary>
 	private void LateUpdate()
 	{
-		if(PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.NONE)
+		if(PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Unknow)
 		{
 			return;
 		}

@@ -88,6 +88,7 @@ public class PRIVORAFormation : PRIVORABaseTipData
                 this.positions_ = PRIVORAEntityFactory.createBySource<PRIVORAFormationPosInfo>(string.Format("PRIVORAData/PRIVORATables/PRIVORAFormation/{0}", this.id));
             return this.positions_; 
         }
+        set { this.positions_ = value; }
     }
     [PRIVORAIgnore]
     public PRIVORAFormationPosInfo[] lineupPositions

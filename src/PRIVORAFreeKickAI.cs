@@ -113,7 +113,7 @@ public class PRIVORAFreeKickAI : PRIVORASingleMatchNoramlAI
         currentBaller.theOtherTeam.freezeOrUnfreezeBallers(currentBaller.theOtherTeam.ballers, true);
         currentBaller.resetTempVelocity();
 
-        CMM.current.playCommentary("_38freekick" + UnityEngine.Random.Range(1, 4).ToString());
+        CMM.current.playCommentary("_38freekick" + UnityEngine.Random.Range(1, 4).ToString(), 1);
         if (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.FreeKick && PRIVORACoreGameManager.current.lastHoldingBaller.team == PRIVORACoreGameManager.current.teamB)
         {
             string corner = "Audio/_40OurTeamCornerBall";

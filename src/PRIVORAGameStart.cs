@@ -105,37 +105,37 @@ public class PRIVORAGameStart : MonoBehaviour
 
 	void playGameStartCommentary()
 	{
-		CMM.current.playCommentary("1_start_1_2");
+		CMM.current.playCommentary("1_start_1_2", 1);
 		// The roll is in 0..70, so each of the seven lines below has a 10 in 71 chance; a roll of
 		// exactly 70 adds no second line.
 		int kd = UnityEngine.Random.Range(0, 71);
 		if (kd < 10)
 		{
-			CMM.current.playCommentary("2_start_1_1");
+			CMM.current.playCommentary("2_start_1_1", 1);
 		}
 		else if (kd < 20)
 		{
-			CMM.current.playCommentary("2_start_2_2");
+			CMM.current.playCommentary("2_start_2_2", 1);
 		}
 		else if (kd < 30)
 		{
-			CMM.current.playCommentary("2_start_3_1");
+			CMM.current.playCommentary("2_start_3_1", 1);
 		}
 		else if (kd < 40)
 		{
-			CMM.current.playCommentary("3_start_1_1");
+			CMM.current.playCommentary("3_start_1_1", 1);
 		}
 		else if (kd < 50)
 		{
-			CMM.current.playCommentary("3_start_2_2");
+			CMM.current.playCommentary("3_start_2_2", 1);
 		}
 		else if (kd < 60)
 		{
-			CMM.current.playCommentary("3_start_3_1");
+			CMM.current.playCommentary("3_start_3_1", 1);
 		}
 		else if (kd < 70)
 		{
-			CMM.current.playCommentary("4_start_1_2");
+			CMM.current.playCommentary("4_start_1_2", 1);
 		}
 	}
 }

@@ -8,7 +8,7 @@ public class PRIVORAGoalKeeper : PRIVORABaller {
 	public Vector3 shootVelecity1 = Vector3.one;                         //射门时候的方向
 	public Vector3 shootStartPoint1 = Vector3.zero;
 	public Vector3 shootEndPoint1 = Vector3.zero;
-	public PRIVORASaveType saveType1 = PRIVORASaveType.DT_None;//守门员的扑球类型
+	public PRIVORASaveType saveType1 = PRIVORASaveType.None;//守门员的扑球类型
 
 	public PRIVORABaller lastShootBaller1;//最后一个射门的球员
 	public bool isHeadShoot = false;

@@ -168,7 +168,8 @@ public class PRIVORAGuideCommonMatchSpeak : CCMaskBehaviour {
 	/// </summary>
 	protected IEnumerator OnHandPosClick(){
 		if (IFix.WrappersManagerImpl.IsPatched(7311)) {
-			return IFix.WrappersManagerImpl.GetPatch(7311).__Gen_Wrap_11(this);
+			yield return IFix.WrappersManagerImpl.GetPatch(7311).__Gen_Wrap_11(this);
+			yield break;
 		}
 		
 		if (this.guideIds_ [0] == 10000) {
@@ -237,7 +238,8 @@ public class PRIVORAGuideCommonMatchSpeak : CCMaskBehaviour {
 
 	private IEnumerator updateToServer(string ids){
 		if (IFix.WrappersManagerImpl.IsPatched(7316)) {
-			return IFix.WrappersManagerImpl.GetPatch(7316).__Gen_Wrap_95(this, ids);
+			yield return IFix.WrappersManagerImpl.GetPatch(7316).__Gen_Wrap_95(this, ids);
+			yield break;
 		}
 		
 		var task = new PRIVORAGuideNotForceWrapper ();
@@ -257,7 +259,8 @@ public class PRIVORAGuideCommonMatchSpeak : CCMaskBehaviour {
 	/// </summary>
 	protected IEnumerator exeAnimator(string actionId,float actionTime,float waitTime) {
 		if (IFix.WrappersManagerImpl.IsPatched(5822)) {
-			return IFix.WrappersManagerImpl.GetPatch(5822).__Gen_Wrap_561(this, actionId, actionTime, waitTime);
+			yield return IFix.WrappersManagerImpl.GetPatch(5822).__Gen_Wrap_561(this, actionId, actionTime, waitTime);
+			yield break;
 		}
 		
 		float stepWaitTime = 0f;

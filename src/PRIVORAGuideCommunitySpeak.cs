@@ -61,7 +61,7 @@ public class PRIVORAGuideCommunitySpeak : PRIVORAMaskBehaviour {
 	/// 根据传入的受理id值回来 UIGUIDE列表. 
 	/// </summary>
 	/// <param name="guideIds">id数组.</param>
-	public void loadData( int[] guideIds  ) {
+	public void loadData( params int[] guideIds  ) {
 		guideIds_ = guideIds ;
 		
 		if(guideIds_.Length >=1){

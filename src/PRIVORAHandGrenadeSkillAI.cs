@@ -130,7 +130,7 @@ public class PRIVORAHandGrenadeSkillAI : PRIVORALineBallEightDirectionAI
             for (int i = 0, j = resultList.ToArray().Length; i < j; i++)
             {
                 // Only the first skill in the player's data is checked, and it must exist.
-                if (resultList[i].data.skills[0].skillType == PRIVORASkillType.PriorBallerFight)
+                if (resultList[i].data.skills[0].skillType == 5)
                 {
                     specialResultList.Add(resultList[i]);
                 }

@@ -22,6 +22,8 @@ public partial class PRIVORAJoyStickChange : MonoBehaviour ,IBeginDragHandler, I
 	private bool isDrag;
 	private Vector3 startPos;
 	private Vector3 dragPos;
+	private Vector2 dragStartPosition;
+	private Vector2 dragEndPosition;
 	private bool isTouch;
 	void Awake(){
 		isDrag = false;

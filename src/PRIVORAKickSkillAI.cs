@@ -135,7 +135,7 @@ public class PRIVORAKickSkillAI : PRIVORATackleSkillAI
         Vector3 moveToDire = (lookAtPos - currentPosition) .normalized;
         // The tackle resolves toward a point 1 unit from the kicker along the aim direction.
         var vacancyPosition = currentBaller.transform.position + moveToDire * vacancyDistance;
-        doSideTackle(currentBaller, lastDefinder, tackleSuccess, canSkillSuccess, vacancyPosition);
+        doSideTackle(currentBaller, lastDefinder, tackleSuccess, canSkillSuccess, vacancyPosition, true, true);
         // Animation runs its full 1.72 seconds with no abort checks.
         while (playedTime < offTime)
         {

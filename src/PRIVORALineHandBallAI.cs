@@ -172,7 +172,7 @@ public class PRIVORALineHandBallAI : PRIVORASingleMatchNoramlAI
 							isOkRandomSkill = true;
 						}
 						if (isOkRandomSkill &&
-						    skillCondition.ready(currentBaller, playerSkillAI) &&
+						    skillCondition.ready(currentBaller, playerSkillAI, null) &&
 						    currentBaller.data.activeSkillPoints <= currentBaller.team.data.points)
 						{
 							this.stopThisAi(currentBaller);
@@ -190,7 +190,7 @@ public class PRIVORALineHandBallAI : PRIVORASingleMatchNoramlAI
 					{
 						DFCAI<PRIVORABaller> playerSkillAI = currentBaller.findSkillAI();
 						if (currentBaller.isUnLock(1) &&
-							skillCondition.ready(currentBaller, playerSkillAI) &&
+							skillCondition.ready(currentBaller, playerSkillAI, null) &&
 							currentBaller.data.activeSkillPoints <= currentBaller.team.data.points)
 						{
 							// Three-second window; a tap ends this AI and leaves the throw to
@@ -236,7 +236,7 @@ public class PRIVORALineHandBallAI : PRIVORASingleMatchNoramlAI
 					{
 						var teamSkillAI = currentBaller.findTeamSkillAI(teamSkill.currentExeBehavior.behavior.className);
 						
-						if (teamSkill.triggerAICondition.ready(currentBaller, teamSkillAI))
+						if (teamSkill.triggerAICondition.ready(currentBaller, teamSkillAI, null))
 						{
 							this.stopThisAi(currentBaller);
 							this.exeTeamSkill(currentBaller, teamSkill);

@@ -34,6 +34,7 @@ public partial class PRIVORALineUpFetterItem : MonoBehaviour
     private PRIVORACardFetter privoRaCardFetter_;
     private ServerCardFetter serverCardFetter_;
     private Transform parent_;
+    private Vector2 offset_;
     private bool single = false;
     private bool showTip_ = true;
     private bool pre = false;
@@ -106,8 +107,6 @@ public partial class PRIVORALineUpFetterItem : MonoBehaviour
         single = true;
         showTip_ = showTip;
         parent_ = parent;
-        // offset_ is not declared in this file, so it must come from another part of this partial
-        // class.
         offset_ = offset;
         fetterOpen_ = fetterOpen;
         if (cardFetter == null) {

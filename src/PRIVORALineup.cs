@@ -23,6 +23,11 @@ public class PRIVORALineup : PRIVORADiskDataBase
     public int isCoachTacticChanging;
     public PRIVORATacticsDefenseType newSettingTacticsDefendId;
 
+    /// <summary>
+    /// The cards of the lineup on the match service, by position.
+    /// </summary>
+    public System.Collections.Generic.Dictionary<int, Card> positionCard = new System.Collections.Generic.Dictionary<int, Card>();
+
 
     /// <summary>
     /// start 11 cards
@@ -93,6 +98,19 @@ public class PRIVORALineup : PRIVORADiskDataBase
             }
             return cardStarting_;
         }
+    }
+
+    /// <summary>
+    /// The starting player whose card has this id, or null when that card is not in the starting
+    /// ids.
+    /// </summary>
+    public PRIVORALineupPlayer GetLineupPlayerById(int id)
+    {
+        if (System.Array.IndexOf(cardStartingIds, id) < 0)
+        {
+            return null;
+        }
+        return new PRIVORALineupPlayer { card = getCardBaseById(id) };
     }
 
     public int getTotalAbillity()

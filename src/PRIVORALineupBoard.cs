@@ -1201,6 +1201,13 @@ public class PRIVORALineupBoard : PRIVORATabs {
 			localCardStartingIds[i] = lineup_.cardStartingIds[i];
 		}
 	}
+
+	// Forgets the cached starting ids, so that the rebuild after a sale takes the lineup fetched again.
+	public void ClearLineUpIds(){
+		for (int i = 0; i < localCardStartingIds.Length; i++) {
+			localCardStartingIds[i] = 0;
+		}
+	}
 	
 	// 球员卡池 已经上阵切换时 让对应的缓存id相互交换
 	public  void swapOnLineupCard(int cardId1, int cardId2) {

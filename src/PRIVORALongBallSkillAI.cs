@@ -64,7 +64,7 @@ public class PRIVORALongBallSkillAI : PRIVORAShootWhileHoldingAI
         effect.transform.rotation = currentBaller.transform.rotation;
 
         string pattern = Random.Range(0, 100) < 50 ? L : R;
-        currentBaller.animator.Play(state: pattern, layer: 0, normalizedTime: 0);
+        currentBaller.animator.Play(pattern, layer: 0, normalizedTime: 0);
         // Update(0) applies the new state this frame, so the pose matches before the first yield.
         currentBaller.animator.Update(0);
 

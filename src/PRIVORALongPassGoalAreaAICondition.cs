@@ -17,9 +17,9 @@ public class PRIVORALongPassGoalAreaAICondition : PRIVORAThroughPassAICondition
 			PRIVORABaller[] otherTempBallers = currentBaller.team.ballers.Where(a => a.positionType == PRIVORACardPostionMini.ST && a != currentBaller && a.transform.position.z * a.team.attackForward.z > 0.0f).ToArray();
 			if (otherTempBallers.Length != 0)
 			{
-				// Strikers whose first skill is LongPassGoalArea are preferred; otherwise any
+				// Strikers that carry the LongPassGoalArea skill are preferred; otherwise any
 				// candidate is picked at random.
-				PRIVORABaller[] bs = otherTempBallers.Where(a => a.data.skills[0] != null && a.data.skills[0].skillType == PRIVORASkillType.LongPassGoalArea).ToArray();
+				PRIVORABaller[] bs = otherTempBallers.Where(a => a.data.skills[0] != null && a.isSkillLongPassGoalArea()).ToArray();
 				if (bs.Length != 0)
 				{
 					int index = PRIVORAMath.RandaomA_B(0, bs.Length);

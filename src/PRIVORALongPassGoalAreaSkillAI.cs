@@ -57,7 +57,7 @@ public class PRIVORALongPassGoalAreaSkillAI : PRIVORAPassAI
         currentBaller.useRootMotionBySkill = true;
         currentBaller.animator.SetFloat(param.paramName, param.startParamValue);
         string pattern = currentBaller.isLeftOfMe(newBallPosition) ? L : R;
-        currentBaller.animator.Play(state: pattern, layer: 0, normalizedTime: 0);
+        currentBaller.animator.Play(pattern, layer: 0, normalizedTime: 0);
         currentBaller.animator.Update(0);
 
         PRIVORACoreGameManager.current.stopKinetic();

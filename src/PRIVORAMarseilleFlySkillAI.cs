@@ -178,7 +178,7 @@ public class PRIVORAMarseilleFlySkillAI : PRIVORADribblingAI
                 CMM.current.playSoundEffect("Audio/_21KickBall2");
             currentBaller.lastPassBallTime = Time.time;
             currentBaller.animator.SetFloat(param.paramName, param.endParamValue);
-            currentBaller.passBall(newPositionForBall, nextBaller);
+            currentBaller.passBall(newPositionForBall, nextBaller, PRIVORAPassType.Normal);
 
             nextBaller = null;
             newPositionForBall = default;

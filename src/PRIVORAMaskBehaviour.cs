@@ -21,6 +21,12 @@ public class PRIVORAMaskBehaviour : MonoBehaviour, IDFCMask
     [PRIVORAInsColor(0, 1, 0, "遮挡上侧货币内容")]
     public bool displayUponTopLine = true;
 
+    /// <summary>
+    /// Size of a selected and an unselected tab button (set by the tab boards).
+    /// </summary>
+    protected Vector2 selectedSize;
+    protected Vector2 unselectedSize;
+
     #region CountDown
     IEnumerator AllCountDownTime_;
     /// <summary>

@@ -195,6 +195,21 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 
     }
 
+    /// <summary>
+    /// Fetches the line-up of the current match type from the server again
+    /// (DFCGM.IEGetLineupFromServer), then calls onLoaded.
+    /// </summary>
+    public void GetLineupData(Action onLoaded)
+    {
+        DFCGM.current.StartCoroutine(getLineupDataRoutine(onLoaded));
+    }
+
+    private System.Collections.IEnumerator getLineupDataRoutine(Action onLoaded)
+    {
+        yield return DFCGM.current.StartCoroutine(DFCGM.current.IEGetLineupFromServer());
+        onLoaded();
+    }
+
     public void loadSelfLineupData(bool isSelf)
     {
         DFCGM.current.PRIVORAPlayerClub.privoRaLineupItems = null;
@@ -708,5 +723,39 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
             return privoRaArenaClub;
         }
         return null;
+    }
+
+    /// <summary>
+    /// The match being played on the match service (its id names the match there); null outside
+    /// such a match.
+    /// </summary>
+    public PRIVORAEnity currentMatch;
+
+    /// <summary>
+    /// The club's team match and team group on the match service. With both known, the new tactics
+    /// of a match are taken from newTacticsDatas instead of being asked for.
+    /// </summary>
+    public JsonData teamMatch;
+    public JsonData teamGroup;
+
+    /// <summary>
+    /// New tactics formations by match id.
+    /// </summary>
+    public Dictionary<int, FormationData> newTacticsDatas = new Dictionary<int, FormationData>();
+
+    /// <summary>
+    /// Training level of each skill slot of the lineup's cards, in slot order (key: skill id,
+    /// value: level).
+    /// </summary>
+    public List<KeyValuePair<int, int>> cardSkillTrainingLevel = new List<KeyValuePair<int, int>>();
+
+    /// <summary>
+    /// The new tactics formation kept for a match, or null.
+    /// </summary>
+    public FormationData getNewTacticsData(int matchId)
+    {
+        FormationData data;
+        newTacticsDatas.TryGetValue(matchId, out data);
+        return data;
     }
 }

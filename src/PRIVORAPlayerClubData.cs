@@ -744,6 +744,12 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
     public PRIVORACard[] qualifyStartCards;
     [PRIVORAAsyncResponse]
     public PRIVORALienupInfo[] dFClineupList;
+    /// <summary>
+    /// Ids of the cards picked for the player automatically (not placed by hand); selling one of
+    /// them makes the sell board fetch the line-up again.
+    /// </summary>
+    [PRIVORAAsyncResponse]
+    public int[] autoSelectCardIDs = new int[0];
     [PRIVORAAsyncResponse]
     public int selectIndex;
     [PRIVORAAsyncResponse]

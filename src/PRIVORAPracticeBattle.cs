@@ -129,7 +129,7 @@ public class PRIVORAPracticeBattle : PRIVORAButtonClickBehaviour
         privoRaTeamData_A_.jerseyId = DFCGM.current.PRIVORAPlayerClub.jerseyId;
         privoRaTeamData_A_.borderId = DFCGM.current.PRIVORAPlayerClub.borderId;
         privoRaTeamData_A_.points = 10;
-        privoRaTeamData_A_.lineup = privoRaLineup_.cloneField();
+        privoRaTeamData_A_.lineup = privoRaLineup_.cloneField<PRIVORALineup>();
         // The starting ids get a copy of their own array, so later edits to the board's lineup do
         // not change team A's lineup.
         privoRaTeamData_A_.lineup.cardStartingIds = new int[privoRaLineup_.cardStartingIds.Length];

@@ -12,6 +12,8 @@ public partial class PRIVORARadarPanel : MonoBehaviour
 
     private RectTransform ballTrans_;
 
+    private Vector2 factor_;
+
     /// <summary>
     /// dirL_ and dirB_ are the minimap's parent positions for the side and the "F" camera views.
     /// </summary>

@@ -279,7 +279,7 @@ public class PRIVORARankLineupBoard : PRIVORAMaskBehaviour {
     void towerBuffButton_click()
     {
         CMM.current.playSoundEffect("Audio/hitButton");
-        CMM.current.ui.show<PRIVORATowerBuffBoard>("Prefabs/UI/Hotspot/Tower/").LoadData(DFCI.DFClocalize("胜利加成"),buffArray_);
+        CMM.current.ui.show<PRIVORATowerBuffBoard>("Prefabs/UI/Hotspot/Tower/").LoadData(DFCI.DFClocalize("胜利加成"),buffArray_, 0);
     }
     public void SetCopyActive()
     {

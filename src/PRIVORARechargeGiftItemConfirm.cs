@@ -59,7 +59,7 @@ public class PRIVORARechargeGiftItemConfirm : PRIVORAMaskBehaviour
                     for (int k = 0, length2 = cards.Length; k < length2; k++)
                     {
                         int cardId = card.id;
-                        string sourceId = cards[k].cardId;
+                        int sourceId = cards[k].cardId;
                     }
                 }
             }

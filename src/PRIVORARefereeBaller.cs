@@ -32,6 +32,52 @@ public class PRIVORARefereeBaller : PRIVORABaller {
     }
 
     /// <summary>
+    /// Layer 0 of the referee's animator as the drills read it: the gesture state last set with
+    /// setAnimState, and how far the animator's current state has played (1 = once through).
+    /// </summary>
+    public sealed class AnimChannel
+    {
+        private readonly PRIVORARefereeBaller referee_;
+
+        public AnimChannel(PRIVORARefereeBaller referee)
+        {
+            referee_ = referee;
+        }
+
+        public int State
+        {
+            get { return referee_.animator.GetInteger("State"); }
+        }
+
+        public float normalizedTime
+        {
+            get { return referee_.animator.GetCurrentAnimatorStateInfo(0).normalizedTime; }
+        }
+    }
+
+    AnimChannel channel0_;
+
+    public AnimChannel channel0
+    {
+        get
+        {
+            if (channel0_ == null)
+            {
+                channel0_ = new AnimChannel(this);
+            }
+            return channel0_;
+        }
+    }
+
+    /// <summary>
+    /// Puts the referee's animator into a gesture state (its integer parameter State).
+    /// </summary>
+    public void setAnimState(int state)
+    {
+        animator.SetInteger("State", state);
+    }
+
+    /// <summary>
     /// Fixed referee speeds are set before the base conversion so they are used there.
     /// </summary>
     protected override void ConvertMoveTarget(){

@@ -305,7 +305,7 @@ public class PRIVORASendRedPacketBoard : PRIVORAMaskBehaviour
         data.clubId = DFCGM.current.PRIVORAPlayerClub.id;
         data.clubIdArr = DFCGM.current.PRIVORAPlayerClub.selectSendClubIDs.ToArray();
         data.societyId = DFCGM.current.PRIVORAPlayerClub.societyId;
-        if (redPacketType_ == PRIVORARedPacketType.Common)
+        if (redPacketType_ == PRIVORARedPacketType.Normal)
         {
             // Same cost formula as synchroSocietyMoney, so the confirm board shows what the label
             // showed.

@@ -221,7 +221,7 @@ public class PRIVORASysMailItem : PRIVORAMaskBehaviour {
         for (ii = 0; ii < chars.Length; ii++)
         {
             font.GetCharacterInfo(chars[ii], out characterInfo,titleText_.fontSize);
-            int charWidth = currentLength + characterInfo.width;
+            int charWidth = currentLength + (int)characterInfo.width;
             if (charWidth > maxWidth)
             {
                 // Example with maxWidth 200: at 190 a 20-wide char reaches 210, which is 10 over
@@ -240,7 +240,7 @@ public class PRIVORASysMailItem : PRIVORAMaskBehaviour {
             }
             else
             {
-                currentLength += characterInfo.width;
+                currentLength += (int)characterInfo.width;
             }
         }
         return input.Substring(0, ii);
@@ -261,7 +261,7 @@ public class PRIVORASysMailItem : PRIVORAMaskBehaviour {
         foreach (char c in message.ToCharArray())
         {
             font.GetCharacterInfo(c, out characterInfo, titleText_.fontSize);
-            totalLength += characterInfo.width;
+            totalLength += (int)characterInfo.width;
         }
 
         return totalLength;

@@ -668,10 +668,10 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 				cards[j].isNew = 0;
 			}
 			lineupBoard_.loadData(privoRaLineup, cards, lineupMatchType_);
-			lineupBoard_.refreshCaptainSkill(isForce: true);
+			lineupBoard_.refreshCaptainSkill(true);
 			DFCGM.current.getPracticeFetters(DFCGM.current.PRIVORAPlayerClub.matchAttrs, lineupBoard_.generateCardStartingIds(), lineupBoard_.getCards(), DFCGM.current.PRIVORAPlayerClub.fetterOpen);
 			lineupBoard_.UpdateFetter(DFCGM.current.PRIVORAPlayerClub.matchAttrs);
-			lineupBoard_.privoRaLineupBoardTop_.setBtnActive(value: false);
+			lineupBoard_.privoRaLineupBoardTop_.setBtnActive(false);
 			if (PRIVORAGlobalVariable.notifyLineupOnKey && DFCGM.current.PRIVORAPlayerClub.matchType == PRIVORAGameMatchType.Practice)
 			{
 				PRIVORAGlobalVariable.notifyLineupOnKey = false;

@@ -752,4 +752,9 @@ public class PRIVORATaskBoard : PRIVORATabs, IDFCRedPoint
 		DFCGM.current.lastShowBoard = "PRIVORAPracticeBoard";
         DFCGM.current.lastShowBoardPath = "Prefabs/UI/Practice/";
 	}
+
+	public void OnCloseClick()
+	{
+		UIDFCExtend.PRIVORAClose(transform, true);
+	}
 }

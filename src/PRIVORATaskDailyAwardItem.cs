@@ -233,7 +233,7 @@ public class PRIVORATaskDailyAwardItem : PRIVORAMaskBehaviour
 			CMM.current.ui.showScale<PRIVORACoachBoard> ("Prefabs/UI/Coach/");
 		}
 		if (taskDaily_.taskDailyTabs.gotoType == (int)PRIVORATaskDailyType.PRACTICE || taskDaily_.taskDailyTabs.gotoType == (int)PRIVORATaskDailyType.LOCATION || taskDaily_.taskDailyTabs.gotoType == (int)PRIVORATaskDailyType.POSITION_WEAKEN) {		
-			GetComponentInParent<PRIVORATaskBoard> ().GotoPractice (taskDaily_.taskDailyTabs.gotoType, taskDaily_.taskDailyTabs.gotoId);
+			GetComponentInParent<PRIVORATaskBoard> ().GotoPractice (taskDaily_.taskDailyTabs.gotoType, taskDaily_.taskDailyTabs.gotoId, false);
 		}
 		if (taskDaily_.taskDailyTabs.gotoType == (int)PRIVORATaskDailyType.ORG) {		
 			GetComponentInParent<PRIVORATaskBoard> ().GotoGuild(PRIVORAGuildGoto.GuildInfo);

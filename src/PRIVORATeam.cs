@@ -581,6 +581,25 @@ public class PRIVORATeam : MonoBehaviour {
 
 	#region Public Methods
 
+	/// <summary>
+	/// The team's outfield ballers, without its goalkeeper.
+	/// </summary>
+	public PRIVORABaller[] normalBallers {
+		get { return ballers == null ? null : ballers.Where(b => b != GKBaller).ToArray(); }
+	}
+
+	/// <summary>
+	/// Moves every active baller one step at once (toward its target, or by the velocity a drill has
+	/// set), for drills that drive the players frame by frame.
+	/// </summary>
+	public void updateBallersPosition() {
+		for (int i = 0, count = ballers.Length; i < count; i++) {
+			if (ballers[i] != null && ballers[i].gameObject.activeSelf) {
+				ballers[i].TickMoveTo();
+			}
+		}
+	}
+
 	public void addTeamPoint(int point) {
 		if (point < 0) {
 			// Points never drop below zero. For example, 3 points minus 5 stay at 0.

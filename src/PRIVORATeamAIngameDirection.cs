@@ -6,6 +6,10 @@ public partial class PRIVORATeamAIngameDirection : MonoBehaviour
     protected Color Color_;
     private float deltaOffsetY_ = 0;
     private Material material_;
+    [SerializeField]
+    private Texture attackTexture_;
+    [SerializeField]
+    private Texture defenseTexture_;
     /// <summary>
     /// Subclasses can override Awake, canBreak and getBaller.
     /// </summary>

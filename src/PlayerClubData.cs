@@ -1300,6 +1300,29 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 
 	public bool isHuangMaVSBaSaGame;
 	public bool isTrainGame;
+	/// <summary>
+	/// 训练赛中关闭强制通用引导 (cleared when the centre-pass drill ends).
+	/// </summary>
+	public bool disableHardCommonGuide;
+	/// <summary>
+	/// 赛后状态: what is still pending for the club after a match.
+	/// </summary>
+	public ClubMatchState state = new ClubMatchState();
+	/// <summary>
+	/// PVP as the host: the result of the match once it is known (our goals, their goals), the
+	/// skill change the server sends, and the turn being played.
+	/// </summary>
+	public int[] runmatchresult;
+	public object run_asserver_skilltwist;
+	public int run_match_turn;
+
+	/// <summary>
+	/// As the PVP host, takes the result of the match just played.
+	/// </summary>
+	public void run_asserver_matchResult()
+	{
+		runmatchresult = new int[] { CoreGameManager.current.teamA.score, CoreGameManager.current.teamB.score };
+	}
 
 	public bool isDownPassCenterGame;
 	public bool isLongPassBallGame;
@@ -2417,6 +2440,14 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 		}
 		return null;
 
+	}
+
+	/// <summary>
+	/// 根据id获取助理服装.
+	/// </summary>
+	public AssistantJersey GetAssistantJersey(int id)
+	{
+		return CCEntityFactory.create<AssistantJersey>(id);
 	}
 	#endregion
 	/// <summary>

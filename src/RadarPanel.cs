@@ -11,6 +11,7 @@ public partial class RadarPanel : MonoBehaviour
     Vector3 dirL_ = new Vector3(0, 88, 0);
     Vector3 dirB_ = new Vector3(0, 110, 0);
     bool isL_ = true;
+    Vector2 factor_;
     IEnumerator Start()
     {
 

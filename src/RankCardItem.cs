@@ -152,7 +152,7 @@ public class RankCardItem : MonoBehaviour
 		countryImage_.sprite = CMM.current.ui.createSprite<CardCountry>(card.countryId);
 		// First call (isColor false) picks the glow effect: 4 shows purple, 5 shows yellow.
 		// Neither effect is hidden again here, so a reused card keeps an earlier glow.
-		showFIFAAbility = GM.current.playerClub.getCardFIFAAbility(card, isColor: false);
+		showFIFAAbility = GM.current.playerClub.getCardFIFAAbility(card, false);
 		if (showFIFAAbility == 4)
 		{
 			effectPurplr_.gameObject.SetActive(value: true);
@@ -163,7 +163,7 @@ public class RankCardItem : MonoBehaviour
 		}
 		// Second call overwrites the field with the colour value that the frame sprites and the
 		// captain/rent checks use later.
-		showFIFAAbility = GM.current.playerClub.getCardFIFAAbility(card, isColor: true);
+		showFIFAAbility = GM.current.playerClub.getCardFIFAAbility(card, true);
 		// Frame sprite ids: plain cards use the colour value, composed cards add 10; each cell
 		// sprite is the frame id plus 100. For example colour 3 gives 3/103 plain and 13/113
 		// composed.
@@ -291,7 +291,7 @@ public class RankCardItem : MonoBehaviour
 		{
 			BagCardUIWrapper bagCardUIWrapper = new BagCardUIWrapper(new Card[1] { card_
 			}, 0);
-			CMM.current.ui.show<BallerInfoBoard>().loadData(bagCardUIWrapper, isShop: true);
+			CMM.current.ui.show<BallerInfoBoard>().loadData(bagCardUIWrapper, true);
 		}
 		else
 		{

@@ -86,7 +86,7 @@ public class RankPKMatchInfo : CCMaskBehaviour
             isBtnClcik = false;
             yield break;
         }
-        wr.syncToMemory<GetSocietyClubInfoByIdWrapper>();
+        wr.syncToMemory();
         {
             ArenaClub enemy = new ArenaClub();
             enemy.id = rankPKMatchListInfo_.clubId;

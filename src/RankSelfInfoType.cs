@@ -265,7 +265,7 @@ public class RankSelfInfoType : RankItem
             yield break;
         }
 
-        wr.syncToMemory<GetSocietyClubInfoByIdWrapper>();
+        wr.syncToMemory();
         {
             ArenaClub enemy = new ArenaClub();
             enemy.id = rankData_.clubId;

@@ -12,6 +12,12 @@ public class RefereeBaller : Baller
     /// </summary>
     private Vector3 rightStartPos_ = new Vector3(-6.83f, 0, 6.55f);
 
+    /// <summary>
+    /// 裁判左右两边站着的球员 (set in the scene); the training drills hide them.
+    /// </summary>
+    public Baller[] ballerLefts = new Baller[0];
+    public Baller[] ballerRights = new Baller[0];
+
     protected override void Init_Start()
     {
         base.Init_Start();

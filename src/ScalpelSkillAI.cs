@@ -250,7 +250,7 @@ public class ScalpelSkillAI : PassAI
     protected void executeTarget(Baller currentBaller, Vector3 newPositionForBall)
     {
         CoreGameManager.current.addBuffDelay(currentBaller, nextBaller_);
-        currentBaller.passBall(newPositionForBall, nextBaller_);
+        currentBaller.passBall(newPositionForBall, nextBaller_, PassType.RestrictedArea);
         if (CoreGameManager.current.matchState == MatchState.Normal)
         {
             // Commentary picks the success line only when the receiver is a teammate.

@@ -286,7 +286,7 @@ public class SkillLevelUpTip : BalerInfoBoardBase
         // Gold exactly equal to the cost is also rejected.
         if (skillUp_.cost >= GM.current.playerClub.money) {
 			CMM.current.playSoundEffect ("Audio/waringEffect"); 
-			CMM.current.ui.show<CurrencyNotEnough>().loadData(ClassType.Money,string.Format(l.localize("金币不足！使用点金手？"), skillUp_.cost - GM.current.roomManager.currentClub.money));
+			CMM.current.ui.show<CurrencyNotEnough>().loadData(ClassType.Money,string.Format(l.localize("金币不足！使用点金手？"), skillUp_.cost - GM.current.playerClub.money));
             yield break;
         }
 

@@ -329,7 +329,7 @@ public class SmallChatPanelNew : SmallChatBoard {
 		} else {
 			data = data_.channelDatas ();
 		}
-		yield return StartCoroutine (reloadChats ( data ,false,true));
+		yield return StartCoroutine (reloadChats ( data ,false,true,false));
 		busy = false;
 	}
 

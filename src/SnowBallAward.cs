@@ -41,6 +41,7 @@ public partial class SnowBallAward : MonoBehaviour
     private bool isStart;
     private float scaleNumber;
     private bool isShoot_;
+    private Texture awardSprite_;
     //避免重复点击
     private bool b_isClicked = false;
     // Use this for initialization

@@ -72,7 +72,7 @@ public class SpringChangeDressBoard : MonoBehaviour
 		var kofActivityLevel = CMM.current.activitiesGoto.FirstOrDefault ((KOFActivitiesGoto obj) => obj.id == 19);
 		if (GM.current.playerClub.level >= kofActivityLevel.level) {
 			CMM.current.ui.show<ShopGoldenAwardsBoard> ();
-			((GetComponentInParent<AllActivityBoard> ()).transform.CCClose ());
+			(GetComponentInParent<AllActivityBoard> ()).transform.CCClose ();
 		} else {
 			CMM.current.ui.showSingletonMessage (string.Format ("等级达到{0}后开放", kofActivityLevel.level));
 		}

@@ -132,6 +132,16 @@ public class SwitchCameras : MonoBehaviour
         current.gameObject.GetComponent<CameraBaseController>().correctCamera();
     }
 
+    /// <summary>
+    /// After a snap (correctCurrentCamera) the active view goes back to following smoothly: it is
+    /// switched off and on again so its controller starts over from the corrected pose.
+    /// </summary>
+    public void setSmoothTime()
+    {
+        activeOrInactiveCamera(false);
+        activeOrInactiveCamera(true);
+    }
+
     public void activeOrInactiveCamera(bool active)
     {
         if (current == null)

@@ -54,7 +54,7 @@ public class TakePassAI : UnionReceiveAI
             }
             else if (UnityEngine.Random.Range(1, 101) > 70)
             {
-                CMM.current.playCommentary("_24catch_area3");
+                CMM.current.playCommentary("_24catch_area3", 1);
             }
             else
             {

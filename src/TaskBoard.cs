@@ -441,7 +441,7 @@ public class TaskBoard : CCTabs
                     {
                         CMM.current.ui.show<AnswerDailyItem>(contentTrans_).load(getAnswerWrapper, AnswerType.LanternRiddles);
                     }
-                    CMM.current.ui.show<TaskDailyItem>(contentTrans_).loadData(tm);
+                    CMM.current.ui.show<TaskDailyItem>(contentTrans_).loadData(tm, false);
                     yield return new WaitForEndOfFrame();
                 }
                 // When the last such entry is the final task, num equals the length and the loop
@@ -468,7 +468,7 @@ public class TaskBoard : CCTabs
                 for (int i = 0, iMax = asyncTaskDailys.Length; i < iMax; i++)
                 {
                     var tm = asyncTaskDailys[i];
-                    CMM.current.ui.show<TaskDailyItem>(contentTrans_).loadData(tm);
+                    CMM.current.ui.show<TaskDailyItem>(contentTrans_).loadData(tm, false);
                     yield return new WaitForEndOfFrame();
                 }
             }

@@ -19,6 +19,22 @@ public class Team : MonoBehaviour
 
     [SerializeField]
     public MatchData teamStatisticData;
+
+    /// <summary>
+    /// 比赛概况: name and figures of this team for the match summaries.
+    /// </summary>
+    public TeamName TeamName
+    {
+        get
+        {
+            if (teamName_ == null)
+            {
+                teamName_ = new TeamName(this);
+            }
+            return teamName_;
+        }
+    }
+    private TeamName teamName_;
     [SerializeField]
     public float lastControlFootBallTime;
     public TeamData data;

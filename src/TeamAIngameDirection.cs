@@ -62,6 +62,9 @@ public partial class TeamAIngameDirection : MonoBehaviour
     }
 
     Material material_;
+    // 进攻/防守时标记的贴图 (set on the prefab)
+    [SerializeField] Texture attackTexture_;
+    [SerializeField] Texture defenseTexture_;
     protected virtual Baller getBaller()
     {
         // 进攻状态

@@ -83,6 +83,24 @@ public class TeamData : CCAsyncNetEntity
     [CCAsyncResponse]
     public int guildSecretaryClothId = -99;
 
+    /// <summary>
+    /// 新战术 (timed tactics): the tactic in play (1-based), each tactic's time in ms, the time of the
+    /// one running, the id of the buff it gives and that buff while it is on.
+    /// </summary>
+    public int newTacticsNum = 1;
+    public int[] newTacticsSkillTime = new int[3];
+    public int newTacticsCurrentSkillTimer;
+    public int newTacticsBuffId;
+    public BUFFWrapper currentNewTacticsBuff;
+    /// <summary>
+    /// 球卡: the ball the team plays with, if it has one.
+    /// </summary>
+    public Ball BallCards;
+    /// <summary>
+    /// 主教练战术: the tactics of the tactician match being played.
+    /// </summary>
+    public static TacticianSkillSet currentTacticianData;
+
     public void addUpShootFactor()
     {
         this.shootFactor += 1f;

@@ -131,4 +131,6 @@ public partial class UVAnimActive : MonoBehaviour
 	private int count;
 
 	private float countTime;
+
+	private Vector2 textureOffset;
 }

@@ -17,6 +17,7 @@ public partial class UVAnimationFix : MonoBehaviour
     private float lastTime;
     private Material material_self;
     private float averageTime;
+    private Vector2 textureOffset;
     private int count;
     private bool isEmit;
     void OnEnable()

@@ -195,8 +195,8 @@ public class WorldBallSkillAI : ShootWhileHoldingAI {
 		}
 		{
 			Football ball = CoreGameManager.current.football;
-			// Grass effect is loaded here; its return value is not used.
-			GameObject grassFXLoad = CoreGameManager.current.loadGrassFX ();
+			// Grass effect under the ball at the moment of the kick.
+			CoreGameManager.current.loadGrassFX ();
 			// 如果魔笛buff存在 魔笛飞行音效
 			if (currentBaller.isMoDiBuff ()) {
 				// Extra flight sound with no delay when that buff is present, in addition to the

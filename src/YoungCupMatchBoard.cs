@@ -150,10 +150,10 @@ public class YoungCupMatchBoard : CCMaskBehaviour
         ClubTeamLogo badge = CCEntityFactory.create<ClubTeamLogo>(GM.current.playerClub.badgeId);
         // The same badge goes into all four slots the player's club can occupy: entry, first win,
         // second win and champion.
-        playerSprite.sprite = CMM.current.ui.createSprite(badge.resType, badge.resId);
-        playerWinSprite.sprite = CMM.current.ui.createSprite(badge.resType, badge.resId);
-        playerWin2Sprite.sprite = CMM.current.ui.createSprite(badge.resType, badge.resId);
-        playerGuanJunSprite.sprite = CMM.current.ui.createSprite(badge.resType, badge.resId);
+        playerSprite.sprite = CMM.current.ui.createSprite((ClassType)badge.resType, badge.resId);
+        playerWinSprite.sprite = CMM.current.ui.createSprite((ClassType)badge.resType, badge.resId);
+        playerWin2Sprite.sprite = CMM.current.ui.createSprite((ClassType)badge.resType, badge.resId);
+        playerGuanJunSprite.sprite = CMM.current.ui.createSprite((ClassType)badge.resType, badge.resId);
 
         yield return new WaitForEndOfFrame();
     }

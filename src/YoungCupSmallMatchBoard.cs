@@ -124,7 +124,7 @@ public class YoungCupSmallMatchBoard : CCMaskBehaviour
         YoungCupMatchWrapper wrapper = new YoungCupMatchWrapper
         {
             careerSmallId = cupMatchSmall_.id,
-            matchType = MatchType.YoungCup,
+            matchType = (int)MatchType.YoungCup,
         };
 
         yield return StartCoroutine(wrapper.sync());

@@ -131,6 +131,42 @@ public abstract class ZalsaRexManager : MonoBehaviour {
     }
 
     /// <summary>
+    /// Takes the transform out of its parent, to the top of the scene, keeping its world pose.
+    /// </summary>
+    public static void removeFromParent(Transform trans)
+    {
+        trans.SetParent(null, true);
+    }
+
+    /// <summary>
+    /// 角度传球: the velocity that carries a ball over delta (target minus start) when launched
+    /// angle degrees above the horizontal, under gravity without drag, and the flight time.
+    /// rising tells that the target is above the start; lift is added to the target's height.
+    /// When the angle is too flat to reach the target the ball is aimed straight at it.
+    /// </summary>
+    public static AnglePass anglePassToVector(Vector3 delta, int angle, bool rising, float lift)
+    {
+        AnglePass pass = new AnglePass();
+        Vector3 flat = new Vector3(delta.x, 0f, delta.z);
+        float d = flat.magnitude;
+        float h = (rising ? Mathf.Abs(delta.y) : -Mathf.Abs(delta.y)) + lift;
+        float g = Mathf.Abs(Physics.gravity.y);
+        float rad = angle * Mathf.Deg2Rad;
+        float cos = Mathf.Cos(rad);
+        float below = 2f * cos * cos * (d * Mathf.Tan(rad) - h);
+        if (d <= 0f || below <= 0f)
+        {
+            pass.velocity = delta;
+            pass.time = 1f;
+            return pass;
+        }
+        float speed = Mathf.Sqrt(g * d * d / below);
+        pass.velocity = flat.normalized * speed * cos + Vector3.up * speed * Mathf.Sin(rad);
+        pass.time = d / (speed * cos);
+        return pass;
+    }
+
+    /// <summary>
     /// 释放所有缓存的资源。
     /// </summary>
     public static void ReleaseAllCache() {

@@ -473,7 +473,7 @@ public class PRIVORAChatBigClubPart : MonoBehaviour
             // index. With 3 sprites, id 5 gives index 3 and so presidentSprites_[2], and id 1
             // gives presidentSprites_[0]. The check just above keeps the id above 0, so the index
             // never drops below 0.
-            var index =(int)( data.chatClubMsg.societyPrivilegeId > presidentSprites_.Length ? (PRIVORASocietyPrivilege)presidentSprites_.Length : data.chatClubMsg.societyPrivilegeId);
+            var index =(int)( (int)data.chatClubMsg.societyPrivilegeId > presidentSprites_.Length ? (PRIVORASocietyPrivilege)presidentSprites_.Length : data.chatClubMsg.societyPrivilegeId);
             president_.sprite = presidentSprites_[index - 1];
         }
 

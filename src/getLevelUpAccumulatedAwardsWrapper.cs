@@ -1,5 +1,5 @@
 /// <summary>
-/// Claims one level-up tier reward. The reply declares no fields.
+/// Claims one level-up tier reward; the reply carries the items given.
 /// </summary>
 public class getLevelUpAccumulatedAwardsWrapper : SyncToMemoryObject
 {
@@ -7,6 +7,8 @@ public class getLevelUpAccumulatedAwardsWrapper : SyncToMemoryObject
     public int activityId;
     [CCAsyncRequest]
     public int taskId;
+    [CCAsyncResponse]
+    public ItemGroup itemGroupStr;
 
     public getLevelUpAccumulatedAwardsWrapper()
     {

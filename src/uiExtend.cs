@@ -24,6 +24,14 @@ public static class UIExtend
         );
     }
 
+    /// <summary>
+    /// Shows or hides the game object that holds the component.
+    /// </summary>
+    public static void CCSetActive(this Component comp, bool active)
+    {
+        comp.gameObject.SetActive(active);
+    }
+
     public static void CCClose(this Transform trans, bool isPlaySound = true)
     {
         if(isPlaySound)

@@ -134,8 +134,8 @@ using System.Linq;
             float shortDis = 12f;
 
             float mydis = currentBaller.disBetweenTwoPoints(football.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
-            shootResult = currentBaller.getShootResult();
-            shootPoint = currentBaller.getShootingPoint(shootResult);
+            PRIVORASaveType shootResult = currentBaller.getShootResult();
+            Vector3 shootPoint = currentBaller.getShootingPoint(shootResult);
 
             // The local x of the shoot point is multiplied by the attack direction's z, so the
             // side stays consistent for both attacking directions; 1 selects L.

@@ -246,6 +246,11 @@ namespace UniLinq
             return SysLinq.Enumerable.Max(source, selector);
         }
 
+        public static TResult Max<TSource, TResult>(this IEnumerable<TSource> source, Func<TSource, TResult> selector)
+        {
+            return SysLinq.Enumerable.Max(source, selector);
+        }
+
         public static int Min(this IEnumerable<int> source)
         {
             return SysLinq.Enumerable.Min(source);

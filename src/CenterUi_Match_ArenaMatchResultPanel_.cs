@@ -1,0 +1,6 @@
+/// <summary>
+/// 竞技场结算面板 (CoreGameManager.6).
+/// </summary>
+public class CenterUi_Match_ArenaMatchResultPanel_ : CenterUiMatchResultPanel
+{
+}

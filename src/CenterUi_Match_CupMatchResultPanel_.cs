@@ -1,0 +1,6 @@
+/// <summary>
+/// 杯赛训练赛结算面板 (CoreGameManager.6).
+/// </summary>
+public class CenterUi_Match_CupMatchResultPanel_ : CenterUiMatchResultPanel
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 精英生涯结算面板 (CoreGameManager.6).
+/// </summary>
+public class CenterUi_Match_EliteMatchResultPanel_ : CenterUiMatchResultPanel
+{
+}

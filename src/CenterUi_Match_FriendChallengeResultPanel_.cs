@@ -1,0 +1,6 @@
+/// <summary>
+/// 好友约战结算面板 (CoreGameManager.6).
+/// </summary>
+public class CenterUi_Match_FriendChallengeResultPanel_ : CenterUiMatchResultPanel
+{
+}

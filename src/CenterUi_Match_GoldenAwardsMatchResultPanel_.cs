@@ -1,0 +1,6 @@
+/// <summary>
+/// 冠军赏金赛结算面板 (CoreGameManager.6).
+/// </summary>
+public class CenterUi_Match_GoldenAwardsMatchResultPanel_ : CenterUiMatchResultPanel
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 巅峰7000结算面板 (CoreGameManager.6).
+/// </summary>
+public class CenterUi_Match_TopspeedMatchResultPanel_ : CenterUiMatchResultPanel
+{
+}
