@@ -7,7 +7,7 @@ using System.Text;
 /// DES-CBC with PKCS7 padding and Base64 text for data saved on the device. The 8-character key
 /// the caller gives is both the key and the IV.
 /// </summary>
-public static class StringEncryption
+public class StringEncryption
 {
     public static string EncryptDES(string encryptString, string encryptKey)
     {
