@@ -55,7 +55,7 @@ public class CCPomeloManager : MonoBehaviour
 
     private const float timeOutSeconds = 10f;
 
-    private bool isError = false;
+    private volatile bool isError = false;
 
     public bool isConnectGateOK = false;
 
@@ -212,8 +212,8 @@ public class CCPomeloManager : MonoBehaviour
 
         if (jo.GetType() == typeof(ExceptionJsonObject))
         {
-            isError = true;
             currentException_ = ((ExceptionJsonObject)jo).Exception;
+            isError = true;
             Debug.Log("OnGateConnected Err:" + currentException_.ToString());
             return;
         }
@@ -228,8 +228,8 @@ public class CCPomeloManager : MonoBehaviour
     {
         if (jo.GetType() == typeof(ExceptionJsonObject))
         {
-            isError = true;
             currentException_ = ((ExceptionJsonObject)jo).Exception;
+            isError = true;
             return;
         }
         SimpleJson.JsonObject msssJson = new SimpleJson.JsonObject();
@@ -249,8 +249,8 @@ public class CCPomeloManager : MonoBehaviour
         
         if (jo.GetType() == typeof(ExceptionJsonObject))
         {
-            isError = true;
             currentException_ = ((ExceptionJsonObject)jo).Exception;
+            isError = true;
             Debug.Log("OnGateRequest Err:" + currentException_.ToString());
             return;
         }
@@ -264,8 +264,8 @@ public class CCPomeloManager : MonoBehaviour
         }
         else
         {
-            isError = true;
             currentException_ = new CCPomeloServerException("connecting gate has some error");
+            isError = true;
             return;
         }
         
@@ -356,8 +356,8 @@ public class CCPomeloManager : MonoBehaviour
     {
         if (jo.GetType() == typeof(ExceptionJsonObject))
         {
-            isError = true;
             currentException_ = ((ExceptionJsonObject)jo).Exception;
+            isError = true;
             return;
         }
         int code = Convert.ToInt32(jo["code"]);
@@ -370,8 +370,8 @@ public class CCPomeloManager : MonoBehaviour
         else
         {
             string eMsg = string.Format("CCPomeloManager::OnConnectorRequested: jo:{0} currentMessage_:{1}", jo.ToString(), currentMessage_.ToString());
-            isError = true;
             currentException_ = new CCPomeloServerException(eMsg, code);
+            isError = true;
             return;
         }
         currentMessage_.result = msg;

@@ -56,7 +56,7 @@ public class CMPomeloManager : MonoBehaviour
 
     private const float timeOutSeconds = 10f;
 
-    private bool isError = false;
+    private volatile bool isError = false;
 
     public bool isConnectGateOK = false;
 
@@ -211,8 +211,8 @@ public class CMPomeloManager : MonoBehaviour
 
         if (jo.GetType() == typeof(ExceptionJsonObject))
         {
-            isError = true;
             currentException_ = ((ExceptionJsonObject)jo).Exception;
+            isError = true;
             Debug.Log("OnGateConnected Err:" + currentException_.ToString());
             return;
         }
@@ -227,8 +227,8 @@ public class CMPomeloManager : MonoBehaviour
     {
         if (jo.GetType() == typeof(ExceptionJsonObject))
         {
-            isError = true;
             currentException_ = ((ExceptionJsonObject)jo).Exception;
+            isError = true;
             return;
         }
         SimpleJson.JsonObject msssJson = new SimpleJson.JsonObject();
@@ -248,8 +248,8 @@ public class CMPomeloManager : MonoBehaviour
         
         if (jo.GetType() == typeof(ExceptionJsonObject))
         {
-            isError = true;
             currentException_ = ((ExceptionJsonObject)jo).Exception;
+            isError = true;
             Debug.Log("OnGateRequest Err:" + currentException_.ToString());
             return;
         }
@@ -263,8 +263,8 @@ public class CMPomeloManager : MonoBehaviour
         }
         else
         {
-            isError = true;
             currentException_ = new CMPomeloServerException("connecting gate has some error");
+            isError = true;
             return;
         }
         
@@ -353,8 +353,8 @@ public class CMPomeloManager : MonoBehaviour
     {
         if (jo.GetType() == typeof(ExceptionJsonObject))
         {
-            isError = true;
             currentException_ = ((ExceptionJsonObject)jo).Exception;
+            isError = true;
             return;
         }
         int code = Convert.ToInt32(jo["code"]);
@@ -367,8 +367,8 @@ public class CMPomeloManager : MonoBehaviour
         else
         {
             string eMsg = string.Format("CMPomeloManager::OnConnectorRequested: jo:{0} currentMessage_:{1}", jo.ToString(), currentMessage_.ToString());
-            isError = true;
             currentException_ = new CMPomeloServerException(eMsg, code);
+            isError = true;
             return;
         }
         currentMessage_.result = msg;

@@ -257,7 +257,8 @@ namespace Pomelo.DotNetClient
                     return;
                 }
                 heartbeatMs_ = sys["heartbeat"] == null ? 0 : (long)(Convert.ToDouble(sys["heartbeat"]) * 1000);
-                var dict = sys["dict"] as JsonObject;
+                object value;
+                var dict = sys.TryGetValue("dict", out value) ? value as JsonObject : null;
                 if (dict != null)
                 {
                     foreach (KeyValuePair<string, object> entry in dict)
@@ -267,7 +268,7 @@ namespace Pomelo.DotNetClient
                         codeRoutes_[routeCode] = entry.Key;
                     }
                 }
-                var protos = sys["protos"] as JsonObject;
+                var protos = sys.TryGetValue("protos", out value) ? value as JsonObject : null;
                 if (protos != null)
                 {
                     useProtos(protos["client"] as JsonObject ?? new JsonObject(), protos["server"] as JsonObject ?? new JsonObject());
@@ -286,7 +287,8 @@ namespace Pomelo.DotNetClient
                 shutdown(e);
                 return;
             }
-            deliver(callback, reply["user"] as JsonObject ?? new JsonObject());
+            object user;
+            deliver(callback, (reply.TryGetValue("user", out user) ? user as JsonObject : null) ?? new JsonObject());
         }
 
         private void onData(byte[] bytes)

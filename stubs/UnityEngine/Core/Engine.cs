@@ -824,6 +824,8 @@ namespace UnityEngine
                     {
                         Component added = AddComponent(child, ft);
                         value = added;
+                        // A blank button holds a label, as Unity's default button does.
+                        if (added is UnityEngine.UI.Button) AddComponent(NewChild(child, "Text", true), typeof(UnityEngine.UI.Text));
                         if (added != null && ownType) FillWidgetFields(added, depth + 1, chain);
                     }
                     if (value != null) f.SetValue(c, value);

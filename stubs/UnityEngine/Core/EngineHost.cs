@@ -14,9 +14,12 @@
 //   placeholder prefab, before Awake runs the entry's null serialized reference fields (public or
 //   [SerializeField]; not static, readonly, [NonSerialized] or [HideInInspector]) whose type is GameObject,
 //   Transform, RectTransform or a Component type are set to a new child object named after the field (carrying
-//   that component; own MonoBehaviour types are filled the same way, 3 levels deep, skipping a type already
+//   that component, a Button with a Text label child as Unity's default button has; own MonoBehaviour types are filled the same way, 3 levels deep, skipping a type already
 //   being filled above); null arrays and List<> of those types become empty. AddComponent at run time fills
-//   nothing, as in Unity.
+//   nothing, as in Unity. An object name "A/B" puts B under the object A registered before it (where A or an
+//   object above it already holds a B, the blank made for a field of that name, that B is moved under A).
+// - RegisterPrefab / AddToPrefab give a prefab that the code loads by path its hierarchy, where the blank
+//   placeholder won't do.
 // - One frame (RunFrame): the clock advances by FrameStep (or the measured real time when FrameStep is 0),
 //   scaled by Time.timeScale and capped at Time.maximumDeltaTime; then the fixed steps that fit (Start of new
 //   behaviours, FixedUpdate, WaitForFixedUpdate), Start of new behaviours, Update, Invoke timers, coroutines
@@ -90,6 +93,19 @@ namespace UnityEngine
         public static void AddToScene(int buildIndex, string objectName, params Type[] components)
         {
             Scenes.AddObject(buildIndex, objectName, components);
+        }
+
+        // Gives the prefab at a Resources path a shape other than the blank placeholder: a root carrying these
+        // components (the objects under it follow with AddToPrefab).
+        public static void RegisterPrefab(string path, params Type[] rootComponents)
+        {
+            Resources.AddToShape(path, "", rootComponents, true);
+        }
+
+        // Adds to a registered prefab an object under its root ("A/B": under its object A) carrying these components.
+        public static void AddToPrefab(string path, string objectPath, params Type[] components)
+        {
+            Resources.AddToShape(path, objectPath, components, false);
         }
 
         // Loads a registered scene at once (the start's first scene); in-game loads go through SceneManager.
@@ -185,6 +201,7 @@ namespace UnityEngine
         {
             Engine.Reset();
             Scenes.ClearDefinitions();
+            Resources.ClearShapes();
             Time.Reset();
             Time.s_Simulated = s_FrameStep > 0f;
             Resources.ClearCache();

@@ -6,6 +6,7 @@
 //   segment (found by simple name, the game's types first), its widget fields filled as EngineHost describes;
 //   it stays out of every scene (no messages run on it) and Instantiate clones it;
 // - a component-typed load gives that component on the placeholder (added to it if the segment names no type);
+// - a path that the start gave a shape (EngineHost.RegisterPrefab / AddToPrefab) is built to that shape instead;
 // - any other asset type (Sprite, Texture2D, AudioClip, Material, ...) gives a blank instance made with its
 //   parameterless constructor, named after the last path segment.
 // Every result is cached per path and type, as Unity returns the same asset each time.
@@ -137,13 +138,40 @@ namespace UnityEngine
             });
         }
 
+        // Prefab shapes given by the start (EngineHost.RegisterPrefab / AddToPrefab): per path, the root's components
+        // and the objects under it ("A/B" puts B under A), each with the components it carries.
+        static readonly Dictionary<string, List<KeyValuePair<string, Type[]>>> s_Shapes = new Dictionary<string, List<KeyValuePair<string, Type[]>>>();
+
+        internal static void AddToShape(string path, string objectPath, Type[] components, bool restart)
+        {
+            string key = Key("prefab", path);
+            List<KeyValuePair<string, Type[]>> shape;
+            if (restart || !s_Shapes.TryGetValue(key, out shape)) s_Shapes[key] = shape = new List<KeyValuePair<string, Type[]>>();
+            shape.Add(new KeyValuePair<string, Type[]>((objectPath ?? "").Trim('/'), components ?? new Type[0]));
+            s_Cache.Remove(key);
+        }
+
+        internal static void ClearShapes() { s_Shapes.Clear(); }
+
         static GameObject LoadPrefab(string path)
         {
             return Cached(Key("prefab", path), () =>
             {
                 string name = LastSegment(path);
-                Type t = Engine.FindTypeByName(name, typeof(Component));
-                return Engine.BuildBlank(name, new[] { t }, true);
+                List<KeyValuePair<string, Type[]>> shape;
+                if (!s_Shapes.TryGetValue(Key("prefab", path), out shape))
+                    return Engine.BuildBlank(name, new[] { Engine.FindTypeByName(name, typeof(Component)) }, true);
+                GameObject root = Engine.BuildBlank(name, shape[0].Key.Length == 0 ? shape[0].Value : new Type[0], true);
+                foreach (KeyValuePair<string, Type[]> o in shape)
+                {
+                    if (o.Key.Length == 0) continue;
+                    int slash = o.Key.LastIndexOf('/');
+                    Transform parent = slash < 0 ? root.transform : root.transform.Find(o.Key.Substring(0, slash));
+                    if (parent == null) throw new ArgumentException("Prefab '" + path + "': no object '" + o.Key.Substring(0, slash) + "' to hold '" + o.Key + "'.");
+                    GameObject child = Engine.BuildBlank(o.Key.Substring(slash + 1), o.Value, true);
+                    Engine.Reparent(child.transform, parent);
+                }
+                return root;
             });
         }
 

@@ -302,6 +302,15 @@ namespace UnityEngine
             SceneManager.RaiseSceneUnloaded(new Scene(handle));
         }
 
+        static Transform FindBuilt(List<GameObject> roots, string path)
+        {
+            int slash = path.IndexOf('/');
+            string rootName = slash < 0 ? path : path.Substring(0, slash);
+            foreach (GameObject go in roots)
+                if (go.name == rootName) return slash < 0 ? go.m_Transform : go.m_Transform.Find(path.Substring(slash + 1));
+            return null;
+        }
+
         static void Load(Definition def, LoadSceneMode mode)
         {
             Scene oldActive = new Scene(ActiveHandle);
@@ -315,12 +324,29 @@ namespace UnityEngine
 
             // Build every entry first (as a prefab would be), then activate them: Awake and OnEnable run per
             // object in order, Start before the first Update.
+            // An object named by a path ("Canvas/LoginBoard") goes under the object at that path built before it
+            // (a root, then its children by name), as in a scene's hierarchy. Where one of the path's objects
+            // already holds a child of that name (the blank made for a field), that child is moved there instead.
             var roots = new List<GameObject>();
             foreach (KeyValuePair<string, Type[]> o in def.objects)
             {
-                GameObject go = Engine.BuildBlank(o.Key, o.Value, false);
+                int slash = o.Key.LastIndexOf('/');
+                Transform parent = slash < 0 ? null : FindBuilt(roots, o.Key.Substring(0, slash));
+                if (slash >= 0 && parent == null) throw new ArgumentException("Scene " + def.buildIndex + ": no object '" + o.Key.Substring(0, slash) + "' to hold '" + o.Key + "'.");
+                string name = o.Key.Substring(slash + 1);
+                Transform made = null;
+                for (Transform a = parent; a != null && made == null; a = a.parent) made = a.Find(name);
+                if (made != null)
+                {
+                    Engine.Reparent(made, parent);
+                    foreach (Type t in o.Value)
+                        if (made.gameObject.GetComponent(t) == null) Engine.AddComponent(made.gameObject, t);
+                    continue;
+                }
+                GameObject go = Engine.BuildBlank(name, o.Value, parent is RectTransform);
                 Engine.PlaceInScene(go, info.handle);
-                roots.Add(go);
+                if (parent == null) roots.Add(go);
+                else Engine.Reparent(go.m_Transform, parent);
             }
             foreach (GameObject go in roots)
                 if (!go.m_Destroyed) Engine.UpdateActivation(go);

@@ -90,7 +90,15 @@ namespace UnityEngine
             }
         }
 
-        public static string deviceModel { get { return "PC"; } }
+        // As Unity gives it on a desktop: "product (maker)" from the machine's DMI data where it can be read.
+        public static string deviceModel
+        {
+            get
+            {
+                string Read(string f) { try { return System.IO.File.ReadAllText("/sys/class/dmi/id/" + f).Trim(); } catch (Exception) { return null; } }
+                return (Read("product_name") ?? "Desktop PC") + " (" + (Read("sys_vendor") ?? "unknown") + ")";
+            }
+        }
         public static string deviceName { get { return Environment.MachineName; } }
         public static DeviceType deviceType { get { return DeviceType.Desktop; } }
         public static string operatingSystem { get { return System.Runtime.InteropServices.RuntimeInformation.OSDescription; } }
