@@ -201,9 +201,10 @@ public sealed class PRIVORACardData : PRIVORACardValue
     /// skills. Fields missing on the source keep their defaults.
     /// </summary>
     /// <summary>
-    /// The card values as they came from the network; the card data holds them itself.
+    /// The card values as they came from the network; the card data holds them itself. Internal, so
+    /// clone and ToString, which walk the public members, do not follow it back into this object.
     /// </summary>
-    public PRIVORACardData networkData
+    internal PRIVORACardData networkData
     {
         get { return this; }
     }

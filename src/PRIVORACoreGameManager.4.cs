@@ -829,13 +829,10 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 
     IEnumerator kickOff(PRIVORATeam kickOffTeam)
     {
-        // A 1.5-second pause comes before the state becomes Kickoff and everything is reset.
+        // A 1.5-second pause comes before the kick-off itself: gameOver sets KickOff, resets the
+        // ballers and ball, and ends in KickStart, the state KickStartAI starts play from.
         yield return new WaitForSeconds(1.5f);
-        matchState = PRIVORAMatchState.KickOff;
-
-        resetBallersAndBall(kickOffTeam);
-
-        yield return null;
+        yield return StartCoroutine(gameOver(kickOffTeam));
     }
 
     void halfTime()
@@ -856,5 +853,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 
         // Done after the second-half flag is set.
         DFCGM.current.cloneFormationFromFirstTimeToLastHalfTime();
+        // The break ends with the first-half-end board and the second half's kick-off by team B.
+        yield return StartCoroutine(doWhenFirstHalfEnd());
     }
 }

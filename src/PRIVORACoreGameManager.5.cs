@@ -259,6 +259,8 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			waitTime -= Time.deltaTime;
 			yield return null;
 		}
+		// The match ends with the second-half-end board, as the half time ends with the first-half-end one.
+		yield return StartCoroutine(doWhenSecondHalfEnd());
 	}
 
 	//设置新的跑位点

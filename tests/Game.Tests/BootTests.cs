@@ -5,8 +5,12 @@ using UnityEngine.UI;
 using Xunit;
 
 // The launcher job (update/patch, server lists): the start's scene list from scene 0 on, with the CDN on 127.0.0.1.
-public class BootTests
+public class BootTests : System.IDisposable
 {
+    readonly TestStage stage_ = new TestStage();
+
+    public void Dispose() { stage_.Dispose(); }
+
     const string ServerColumns = "id\tname\tstate\thost\tport\tserverType\tdebug";
     static readonly string AccountList = BootCdn.Table(ServerColumns, "1\taccount\t1\t127.0.0.1\t1\t1\t3");
 

@@ -14,6 +14,7 @@ using Xunit;
 public class NetworkTests : IDisposable
 {
     static readonly ConcurrentQueue<string> logs_ = new ConcurrentQueue<string>();
+    readonly TestStage stage_ = new TestStage();
     PomeloTestServer server_;
 
     static NetworkTests()
@@ -21,10 +22,19 @@ public class NetworkTests : IDisposable
         Application.logMessageReceivedThreaded += (c, st, t) => logs_.Enqueue(t + ": " + c + (t == LogType.Exception ? "\n" + st : ""));
     }
 
-    // What the scenes and the login leave for these jobs: the server row GM reads on waking, the scene's
-    // canvas (CMUICanvas opens the stay canvas) and the error board holder of the stay canvas.
+    // What the scenes and the login leave for these jobs: the server row GM reads on waking, the debug state
+    // that the launcher copies from the chosen servers' rows into the three connection managers (ASync:
+    // sockets, as in these rows; Http would send the account and PRIVORA jobs over HTTP), no request left
+    // waiting, the scene's canvas (CMUICanvas opens the stay canvas) and the error board holder of the stay canvas.
     public NetworkTests()
     {
+        CMPomeloManager.current.setUseDebugState(CMDebugState.ASync);
+        CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
+        PRIVORAPomeloManager.current.setUseDebugState(CMDebugState.ASync);
+        PRIVORAPomeloManager.current.DisconnectByManual();
+        PRIVORAPomeloManager.current.ClearAllMessage();
+        CCPomeloManager.current.ClearAllMessage();
+        CMPomeloManager.current.ClearAllMessage();
         if (CMM.current.server == null) CMM.current.server = new KOFServerList { host = "127.0.0.1", debug = CMDebugState.ASync };
         if (CMM.current.ui == null)
         {
@@ -38,6 +48,7 @@ public class NetworkTests : IDisposable
         }
         foreach (var b in UnityEngine.Object.FindObjectsOfType<ServerErrorBoard>()) UnityEngine.Object.DestroyImmediate(b.gameObject);
         foreach (var b in UnityEngine.Object.FindObjectsOfType<PRIVORAServerErrorBoard>()) UnityEngine.Object.DestroyImmediate(b.gameObject);
+        foreach (var b in UnityEngine.Object.FindObjectsOfType<ServerBusyBoard>()) UnityEngine.Object.DestroyImmediate(b.gameObject);
     }
 
     public void Dispose()
@@ -47,6 +58,7 @@ public class NetworkTests : IDisposable
         CCPomeloManager.current.ClearAllMessage();
         CMPomeloManager.current.ClearAllMessage();
         if (server_ != null) server_.Dispose();
+        stage_.Dispose();
     }
 
     // A server whose gate sends every client to itself as the connector; answer decides the other routes.
@@ -250,7 +262,7 @@ public class NetworkTests : IDisposable
         GM.current.StartCoroutine(w.sync());
 
         Shown<ServerBusyBoard>();
-        float shownAt = Time.time;
+        float shownAt = Time.time;   // the game's clock (frames of 1/60 s), which GM's Invoke counts
         var board = Shown<ServerErrorBoard>();
         Assert.InRange(Time.time - shownAt, 14.5f, 15.5f);
         Assert.Equal(300, Field<int>(board, "code_"));

@@ -8,8 +8,12 @@ using Xunit;
 // launcher's (CMDiskDataBase: last login, login history, agreement) and the two modes' settings
 // (DiskDataBase for KOF, PRIVORADiskDataBase), saved and read back through the game's own classes and
 // screens.
-public class SavedDataTests
+public class SavedDataTests : System.IDisposable
 {
+    readonly TestStage stage_ = new TestStage();
+
+    public void Dispose() { stage_.Dispose(); }
+
     [Fact]
     public void LoginBoxFillsInTheSavedLoginAndListsSavedAccountsNewestFirst()
     {

@@ -6,8 +6,12 @@ using Xunit;
 // Jobs that work on the device alone: the settings boards (job 35: language, screen mode, boss key; the KOF
 // settings' pages and sound), the confirm board and the floating message that the jobs ask and tell with,
 // shown the way the game shows them and driven through their buttons and frames.
-public class ScreensTests
+public class ScreensTests : System.IDisposable
 {
+    readonly TestStage stage_ = new TestStage();
+
+    public void Dispose() { stage_.Dispose(); }
+
     const string SysKey = "_PRIVORASysDiskData";
 
     [Fact]

@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// The match job (a PRIVORA AI-vs-AI match started by PRIVORAGameStart) and the rules it rests on.
+public class MatchTests : IDisposable
+{
+    readonly TestStage stage_ = new TestStage();
+
+    public void Dispose() { stage_.Dispose(); }
+
+    static bool Run(Func<bool> until, int maxFrames) { return TestEngine.RunUntil(until, maxFrames); }
+
+    [Fact]
+    public void AMatchIsPlayedByTheAIsFromKickOffToFullTime()
+    {
+        using (var match = new MatchScene(3f))
+        {
+            PRIVORACoreGameManager m = match.Manager;
+            Assert.Equal(11, match.TeamA.ballers.Length);
+            Assert.Equal(11, match.TeamB.ballers.Length);
+            Assert.IsType<PRIVORAGoalKeeper>(match.TeamA.GKBaller);
+            // Team B lines up the same formation mirrored through the centre spot.
+            Vector3 a = match.TeamA.ballers[3].formationPosition, b = match.TeamB.ballers[3].formationPosition;
+            Assert.Equal(-a.x, b.x, 3);
+            Assert.Equal(-a.z, b.z, 3);
+            Assert.Same(match.TeamA.ballers[9], m.lastHoldingBaller);
+
+            int goals = 0;
+            bool halfTime = false;
+            PRIVORAMatchState last = m.matchState;
+            Assert.True(Run(() =>
+            {
+                if (m.matchState != last && m.matchState == PRIVORAMatchState.Goal) goals++;
+                halfTime |= m.matchState == PRIVORAMatchState.HalfTime;
+                last = m.matchState;
+                return m.timeState == PRIVORAMatchTimeState.MatchEnd;
+            }, 1500));
+
+            Assert.True(halfTime);
+            Assert.Equal(PRIVORAMatchState.Timeout, m.matchState);
+            Assert.True(m.matchElapsedTime >= 6f);
+            Assert.Equal(goals, match.TeamA.score + match.TeamB.score);
+        }
+    }
+
+    [Fact]
+    public void ClockCountsRealSecondsFromKickOffStopsWhenPausedAndTheHalfEndsOnceTheAttackIsOverThenTeamBKicksOff()
+    {
+        using (var match = new MatchScene(0.3f))
+        {
+            PRIVORACoreGameManager m = match.Manager;
+            Assert.Equal(0f, m.matchElapsedTime);
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal, 300));
+
+            // Team A's receiver has the ball just inside team B's half.
+            m.stopKinetic();
+            m.football.transform.position = new Vector3(2.2f, 0.11f, 1f);
+            float t0 = m.matchElapsedTime;
+            TestEngine.RunFrames(24);
+            // Unscaled: 24 frames of 1/60 s count 0.4 s although the match runs at 1.8x.
+            Assert.Equal(DFCGM.current.TIME_SCALE, Time.timeScale);
+            Assert.InRange(m.matchElapsedTime - t0, 0.39f, 0.41f);
+            // Past the half's 0.3 s the attack latched at the limit goes on.
+            Assert.Equal(PRIVORAMatchState.Normal, m.matchState);
+
+            m.pauseAI = true;
+            float t1 = m.matchElapsedTime;
+            TestEngine.RunFrames(30);
+            Assert.Equal(t1, m.matchElapsedTime);
+            Assert.Equal(PRIVORAMatchState.Normal, m.matchState);
+
+            // Team B wins the ball: the attack is over and so is the half.
+            m.lastHoldingBaller = match.TeamB.ballers[5];
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.HalfTime, 5));
+            Assert.Equal(PRIVORAMatchTimeState.SecondHalf, m.timeState);
+
+            // After the break team B kicks off the second half.
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.KickStart, 600));
+            Assert.Same(match.TeamB.ballers[9], m.lastHoldingBaller);
+        }
+    }
+
+    [Fact]
+    public void ShotCrossingTheGoalLineBetweenThePostsScoresAndTheConcedingTeamKicksOffBallWideOfThemIsAGoalKick()
+    {
+        using (var match = new MatchScene(20f))
+        {
+            PRIVORACoreGameManager m = match.Manager;
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal, 300));
+
+            // Team A attacks +z: a shot from 8 m under the bar between team B's posts.
+            m.pauseAI = true;
+            PRIVORABaller shooter = match.TeamA.ballers[10];
+            shooter.transform.position = new Vector3(0f, 0f, 44.5f);
+            m.football.transform.position = new Vector3(0f, 0.11f, 45f);
+            shooter.kineticShootBall(new Vector3(1f, 1f, 54f));
+            Assert.True(Run(() => match.TeamA.score > 0, 120));
+            Assert.Equal(PRIVORAMatchState.Goal, m.matchState);
+            Assert.Equal(1, match.TeamA.score);
+            Assert.Equal(0, match.TeamB.score);
+
+            // Team B, which conceded, kicks off from the centre spot.
+            m.pauseAI = false;
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.KickStart, 600));
+            Assert.Same(match.TeamB.ballers[9], m.lastHoldingBaller);
+            Assert.Equal(0f, m.football.transform.position.z, 2);
+
+            // Team B attacks -z: the ball runs over team A's goal line wide of the post, out of play,
+            // and team A's keeper takes a goal kick.
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal, 300));
+            m.pauseAI = true;
+            m.stopKinetic();
+            m.football.resetRigidbodyVelocity();
+            m.football.transform.position = new Vector3(10f, 0.11f, -52.3f);
+            TestEngine.RunFrames(1);
+            m.football.transform.position = new Vector3(10f, 0.11f, -52.8f);
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.GoalKick, 120));
+            Assert.Same(match.TeamA.GKBaller, m.lastHoldingBaller);
+            Assert.Equal(1, match.TeamA.score);
+            Assert.Equal(0, match.TeamB.score);
+        }
+    }
+
+    [Fact]
+    public void ShotIsWideBeyondRangeScoresPastAKeeperOffHisLineAndIsUpToTheKeeperAndDiceInRange()
+    {
+        using (var match = new MatchScene(20f))
+        {
+            PRIVORACoreGameManager m = match.Manager;
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal, 300));
+            m.pauseAI = true;
+            TestEngine.RunFrames(1);
+            PRIVORABaller shooter = match.TeamA.ballers[10];
+            PRIVORABaller keeper = match.TeamB.GKBaller;
+
+            // From the centre spot, beyond the longest shooting range, a shot always goes wide.
+            shooter.transform.position = new Vector3(0f, 0f, 0f);
+            UnityEngine.Random.InitState(1);
+            Assert.Equal(PRIVORASaveType.UnSave, shooter.getShootResult());
+
+            // From 10 m straight in front, with the keeper drawn far off his line, he is beaten.
+            shooter.transform.position = new Vector3(0f, 0f, 42.5f);
+            keeper.transform.position = new Vector3(12f, 0f, 50f);
+            UnityEngine.Random.InitState(1);
+            Assert.Equal(PRIVORASaveType.GoalIn, shooter.getShootResult());
+
+            // With the keeper on his line the shot is never wide: his rates and the dice decide.
+            keeper.transform.position = new Vector3(0f, 0f, 51.5f);
+            var outcomes = new HashSet<PRIVORASaveType>();
+            for (int seed = 1; seed <= 20; seed++)
+            {
+                UnityEngine.Random.InitState(seed);
+                outcomes.Add(shooter.getShootResult());
+            }
+            Assert.DoesNotContain(PRIVORASaveType.UnSave, outcomes);
+            Assert.True(outcomes.Count > 1);
+        }
+    }
+
+    [Fact]
+    public void EachBallersAIsTickInPriorityThenLevelThenRatioOrder()
+    {
+        using (var match = new MatchScene(20f))
+        {
+            PRIVORABallerController taker = match.TeamA.ballers[9].GetComponent<PRIVORABallerController>();
+            DFCAI<PRIVORABaller>[] ais = taker.aiArray;
+            var priorities = new HashSet<DFCAIPriority>();
+            for (int i = 0; i + 1 < ais.Length; i++)
+            {
+                DFCAI<PRIVORABaller> x = ais[i], y = ais[i + 1];
+                priorities.Add(x.priority);
+                Assert.True(x.priority > y.priority || x.priority == y.priority && (x.level > y.level || x.level == y.level && x.ratio >= y.ratio), x + " before " + y);
+            }
+            Assert.True(priorities.Count > 1);
+
+            // At the kick-off the first AI in that order to tick is the kick-off AI; it passes and
+            // play starts.
+            Assert.True(Run(() => match.Manager.matchState == PRIVORAMatchState.Normal, 300));
+            Assert.Equal(typeof(PRIVORAKickStartAI).Name, taker.lastTickAI);
+            Assert.Same(taker.GetComponent<PRIVORABaller>(), match.Manager.lastPassingBaller);
+        }
+
+        // The plain mode's twin (BallerController sorts with AIOrderComparer).
+        var go = new GameObject("plainAIs");
+        go.SetActive(false);
+        try
+        {
+            AI<Baller> low = go.AddComponent<PassAI>(), levelled = go.AddComponent<KickStartAI>(), ratioed = go.AddComponent<ShootWhileHoldingAI>(), high = go.AddComponent<DribblingAI>();
+            low.priority = AIPriority.Low; low.level = 9; low.ratio = 9f;
+            levelled.priority = AIPriority.High; levelled.level = 2; levelled.ratio = 0f;
+            ratioed.priority = AIPriority.High; ratioed.level = 1; ratioed.ratio = 5f;
+            high.priority = AIPriority.Higher; high.level = 0; high.ratio = 0f;
+            AI<Baller>[] plain = { low, ratioed, high, levelled };
+            Array.Sort(plain, new AIOrderComparer<Baller>());
+            Assert.Equal(new AI<Baller>[] { high, levelled, ratioed, low }, plain);
+        }
+        finally
+        {
+            UnityEngine.Object.DestroyImmediate(go);
+        }
+    }
+}
