@@ -1,8 +1,16 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.Rendering;
 
 public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 {
+	private IEnumerator Start()
+	{
+		yield return null;
+		// The match data is ready once every object has woken; GameStart waits for this.
+		yield return StartCoroutine(loadTeamAData(null));
+	}
+
 	public void settingLight()
 	{
 		// Real shadows and shadow meshes are switched together, so each character shows only one

@@ -8,8 +8,7 @@ using UnityEngine;
 // (each card's model is the plain baller or keeper prefab), the tables the start reads (the plainest
 // rows, DES-encrypted with the key the readers hold), the PRIVORACoreGame scene's named objects and
 // what the scene and prefabs carry (bones, cameras, the splash, scene references), then
-// PRIVORAGameStart runs it through the engine to the kick-off. The scene objects hang under one root so
-// they are all active before any Awake runs, as in a loaded scene.
+// PRIVORAGameStart runs it through the engine to the kick-off.
 public sealed class MatchScene : IDisposable
 {
     static readonly string Root = Path.Combine(Path.GetTempPath(), "tmatch-res-" + Environment.ProcessId);
@@ -24,7 +23,6 @@ public sealed class MatchScene : IDisposable
     readonly PRIVORAMatchType oldMatchType = PRIVORACoreGameManager.currentMatchType;
     readonly bool ownUser = CMM.current.user == null, ownConfig = CMM.current.gameConfig == null;
     bool ownCanvas;
-    GameObject scene;
 
     public PRIVORACoreGameManager Manager { get { return PRIVORACoreGameManager.current; } }
     public PRIVORATeam TeamA { get { return Manager.teamA; } }
@@ -90,26 +88,28 @@ public sealed class MatchScene : IDisposable
         }
 
         EngineHost.RegisterScene(9, "PRIVORACoreGame");
-        EngineHost.AddToScene(9, "Scene");
-        EngineHost.AddToScene(9, "Scene/_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager));
-        EngineHost.AddToScene(9, "Scene/_PRIVORACoreGameManager/switchCameras/cam0", typeof(Camera), typeof(PRIVORAGodCameraController));
-        EngineHost.AddToScene(9, "Scene/PRIVORAFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(TrailRenderer), typeof(PRIVORAFootball), typeof(PRIVORAFootballController));
-        EngineHost.AddToScene(9, "Scene/PRIVORAFootball/fx", typeof(ParticleSystem), typeof(ParticleSystemRenderer));
-        EngineHost.AddToScene(9, "Scene/DFCKFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(DFCKFootball));
-        EngineHost.AddToScene(9, "Scene/ground", typeof(BoxCollider));
-        EngineHost.AddToScene(9, "Scene/PRIVORATeamA", typeof(PRIVORATeam));
-        EngineHost.AddToScene(9, "Scene/PRIVORATeamB", typeof(PRIVORATeam));
+        EngineHost.AddToScene(9, "_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager));
+        EngineHost.AddToScene(9, "_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras));
+        EngineHost.AddToScene(9, "_PRIVORACoreGameManager/switchCameras/cam0", typeof(Camera), typeof(PRIVORAGodCameraController));
+        EngineHost.AddToScene(9, "PRIVORAFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(TrailRenderer), typeof(PRIVORAFootball), typeof(PRIVORAFootballController));
+        EngineHost.AddToScene(9, "PRIVORAFootball/fx", typeof(ParticleSystem), typeof(ParticleSystemRenderer));
+        EngineHost.AddToScene(9, "DFCKFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(DFCKFootball));
+        EngineHost.AddToScene(9, "ground", typeof(BoxCollider));
+        EngineHost.AddToScene(9, "PRIVORATeamA", typeof(PRIVORATeam));
+        EngineHost.AddToScene(9, "PRIVORATeamB", typeof(PRIVORATeam));
         foreach (Type type in new[] { typeof(PRIVORAGameStart), typeof(PRIVORAOffsideLine), typeof(PRIVORAOffsideLineMinusX), typeof(PRIVORABallerShadowDirectionController),
-            typeof(PRIVORAAttackLine), typeof(PRIVORAGamePoint), typeof(PRIVORAFetterMatchBoard), typeof(PRIVORAJoystickButtons), typeof(PRIVORACameraListUseForCeremony),
+            typeof(PRIVORAAttackLine), typeof(PRIVORACameraListUseForCeremony), typeof(DFCAIJoystickManager),
             typeof(PRIVORAFootBallAnimatorController), typeof(PRIVORASplashObj), typeof(PRIVORARefereeBaller), typeof(PRIVORAReferenceObject) })
-            EngineHost.AddToScene(9, "Scene/" + type.Name, type);
-        EngineHost.AddToScene(9, "Scene/PRIVORASplashObj/inner", typeof(Animator));
+            EngineHost.AddToScene(9, type.Name, type);
+        // The match's UI (its buttons and sub-widgets are the blanks made on UI objects).
+        EngineHost.AddToScene(9, "UI Root", typeof(Canvas));
+        foreach (Type type in new[] { typeof(PRIVORAGamePoint), typeof(PRIVORAFetterMatchBoard), typeof(PRIVORAJoystickButtons) })
+            EngineHost.AddToScene(9, "UI Root/" + type.Name, type);
+        EngineHost.AddToScene(9, "PRIVORASplashObj/inner", typeof(Animator));
         EngineHost.LoadScene(9);
         // The launcher's canvas, kept across scenes.
         ownCanvas = !CMM.current.ui;
         if (ownCanvas) UnityEngine.Object.DontDestroyOnLoad(new GameObject("Canvas", typeof(RectTransform), typeof(Canvas), typeof(CMUICanvas)));
-        scene = GameObject.Find("Scene");
-        foreach (Transform o in scene.GetComponentsInChildren<Transform>()) if (o.parent == scene.transform) Serialized(o.gameObject);
         AddBones(GameObject.Find("PRIVORARefereeBaller").transform);
         GameObject.Find("fx").GetComponent<Renderer>().material = new Material((Shader)null);
         GameObject.Find("PRIVORAFootball").GetComponent<PRIVORAFootballController>().kFootball = GameObject.Find("DFCKFootball");
@@ -124,7 +124,7 @@ public sealed class MatchScene : IDisposable
 
     public void Dispose()
     {
-        if (scene) UnityEngine.Object.DestroyImmediate(scene);
+        EngineHost.LoadScene(TestEngine.EmptyScene);
         if (ownCanvas && CMM.current.ui) UnityEngine.Object.DestroyImmediate(CMM.current.ui.gameObject);
         if (ownUser) CMM.current.user = null;
         if (ownConfig) CMM.current.gameConfig = null;
@@ -138,16 +138,15 @@ public sealed class MatchScene : IDisposable
         Directory.Delete(Root, true);
     }
 
-    // What Unity's serialized data holds that blank objects lack: [Serializable] members and strings
-    // are created, and references to objects that only the match sets (a holder, a team) start empty.
+    // What the prefab's serialized data holds that the blank placeholder lacks: the controller added here
+    // at run time has its strings set, and references to objects that only the match sets (a holder, a
+    // team), which the placeholder fills as on a UI prefab, start empty.
     static void Serialized(GameObject go)
     {
         foreach (Transform c in go.GetComponentsInChildren<Transform>(true))
             if (c != go.transform && c && (c.GetComponent<PRIVORABaller>() != null || c.GetComponent<PRIVORATeam>() != null))
                 UnityEngine.Object.DestroyImmediate(c.gameObject, true);
         foreach (PRIVORABallerController b in go.GetComponentsInChildren<PRIVORABallerController>(true)) b.lastTickAI = b.lastlastTickAI = "";
-        foreach (PRIVORATeam t in go.GetComponentsInChildren<PRIVORATeam>(true)) t.teamStatisticData = new PRIVORAMatchData();
-        foreach (PRIVORAFootball f in go.GetComponentsInChildren<PRIVORAFootball>(true)) f.trajectory = new PRIVORAPhysicTrajectorySimulation();
     }
 
     // The humanoid bones the Animator hands out (the model's art).

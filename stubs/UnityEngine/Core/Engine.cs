@@ -328,12 +328,20 @@ namespace UnityEngine
         }
 
         // Recomputes activeInHierarchy below go and sends Awake/OnEnable or OnDisable where it changed.
-        internal static void UpdateActivation(GameObject go)
+        internal static void UpdateActivation(GameObject go) { UpdateActivation(new[] { go }); }
+
+        // The same for several hierarchies at once (a scene being loaded): every object's state is set first, then
+        // the messages run in order, so that an Awake finds the objects that come after its own.
+        internal static void UpdateActivation(IEnumerable<GameObject> roots)
         {
             var changed = new List<GameObject>();
-            Transform parent = go.m_Transform.m_Parent;
-            bool parentActive = parent == null || parent.gameObject.m_ActiveInHierarchyState;
-            Recompute(go, parentActive, changed);
+            foreach (GameObject go in roots)
+            {
+                if (go.m_Destroyed) continue;
+                Transform parent = go.m_Transform.m_Parent;
+                bool parentActive = parent == null || parent.gameObject.m_ActiveInHierarchyState;
+                Recompute(go, parentActive, changed);
+            }
             foreach (GameObject g in changed)
             {
                 if (g.m_Destroyed) continue;
@@ -786,7 +794,8 @@ namespace UnityEngine
 
         // ---------------------------------------------------------------- placeholders and scene entries
 
-        // Fills the null serialized reference fields that a prefab or scene would have set with blank children.
+        // Fills the null serialized reference fields that a prefab or scene would have set with blank children, and
+        // gives every other serialized field the value that Unity's deserialiser gives it (Deserialized).
         internal static void FillWidgetFields(Component c, int depth, List<Type> chain)
         {
             Type type = c.GetType();
@@ -796,42 +805,108 @@ namespace UnityEngine
                 if (t.Assembly == s_EngineAssembly) continue;
                 foreach (FieldInfo f in t.GetFields(InstanceAll))
                 {
-                    if (!IsSerializedField(f) || f.IsDefined(typeof(HideInInspector), false)) continue;
+                    if (!IsSerializedField(f)) continue;
                     Type ft = f.FieldType;
                     object current = f.GetValue(c);
-                    if (ft.IsArray)
+                    if (!IsWidgetType(ft))
                     {
-                        if (current == null && IsWidgetType(ft.GetElementType()) && ft.GetArrayRank() == 1)
-                            f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+                        object value = Deserialized(current, ft, 0);
+                        if (!ReferenceEquals(value, current) || IsSerializablePlain(ft)) f.SetValue(c, value);
                         continue;
                     }
-                    if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
-                    {
-                        if (current == null && IsWidgetType(ft.GetGenericArguments()[0]))
-                            f.SetValue(c, Activator.CreateInstance(ft));
-                        continue;
-                    }
-                    if (!IsWidgetType(ft)) continue;
+                    if (f.IsDefined(typeof(HideInInspector), false)) continue;
                     if (current is Object o && o) continue;
                     if (ft != typeof(GameObject) && !typeof(Transform).IsAssignableFrom(ft) && (ft.IsAbstract || chain.Contains(ft))) continue;
+                    // The game's own components are a prefab's sub-widgets only on a UI object (boards, panels, list
+                    // items); elsewhere (a 3D scene's ball, teams, players) they are run-time references left empty.
                     bool ownType = ft.Assembly != s_EngineAssembly && typeof(MonoBehaviour).IsAssignableFrom(ft);
-                    if (ownType && depth >= MaxFillDepth) continue;
+                    if (ownType && (depth >= MaxFillDepth || !(c.gameObject.m_Transform is RectTransform))) continue;
                     GameObject child = NewChild(c.gameObject, f.Name, ft == typeof(RectTransform));
-                    object value;
-                    if (ft == typeof(GameObject)) value = child;
-                    else if (typeof(Transform).IsAssignableFrom(ft)) value = child.m_Transform;
+                    object made;
+                    if (ft == typeof(GameObject)) made = child;
+                    else if (typeof(Transform).IsAssignableFrom(ft)) made = child.m_Transform;
                     else
                     {
                         Component added = AddComponent(child, ft);
-                        value = added;
+                        made = added;
                         // A blank button holds a label, as Unity's default button does.
                         if (added is UnityEngine.UI.Button) AddComponent(NewChild(child, "Text", true), typeof(UnityEngine.UI.Text));
                         if (added != null && ownType) FillWidgetFields(added, depth + 1, chain);
                     }
-                    if (value != null) f.SetValue(c, value);
+                    if (made != null) f.SetValue(c, made);
                 }
             }
             chain.RemoveAt(chain.Count - 1);
+        }
+
+        // How deep Unity's serialiser follows plain classes inside plain classes.
+        const int MaxSerializedDepth = 10;
+
+        // The value that Unity's deserialiser gives a serialized field (or array or list element) of this type: ""
+        // for a null string; an empty array or List<> for a null one whose elements are serializable; for a null
+        // [Serializable] plain class a new instance made with its parameterless constructor. The elements of an array
+        // or list and the serialized fields of a plain class get the same in turn. Anything else is kept as it is.
+        static object Deserialized(object value, Type type, int depth)
+        {
+            if (type == typeof(string)) return value ?? "";
+            if (depth > MaxSerializedDepth) return value;
+            if (type.IsArray)
+            {
+                Type et = type.GetElementType();
+                if (type.GetArrayRank() != 1 || !IsSerializableElement(et)) return value;
+                var array = (Array)value ?? Array.CreateInstance(et, 0);
+                if (et == typeof(string) || IsSerializablePlain(et))
+                    for (int i = 0; i < array.Length; i++) array.SetValue(Deserialized(array.GetValue(i), et, depth + 1), i);
+                return array;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                Type et = type.GetGenericArguments()[0];
+                if (!IsSerializableElement(et)) return value;
+                var list = (IList)value ?? (IList)Activator.CreateInstance(type);
+                if (et == typeof(string) || IsSerializablePlain(et))
+                    for (int i = 0; i < list.Count; i++) list[i] = Deserialized(list[i], et, depth + 1);
+                return list;
+            }
+            if (!IsSerializablePlain(type)) return value;
+            if (value == null)
+            {
+                ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                if (ctor == null) return null;
+                try { value = ctor.Invoke(null); }
+                catch (TargetInvocationException e)
+                {
+                    Debug.LogException(e.InnerException ?? e);
+                    return null;
+                }
+            }
+            for (Type t = value.GetType(); t != null && t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(InstanceAll))
+                {
+                    if (!IsSerializedField(f)) continue;
+                    object current = f.GetValue(value);
+                    object v = Deserialized(current, f.FieldType, depth + 1);
+                    if (!ReferenceEquals(v, current) || IsSerializablePlain(f.FieldType)) f.SetValue(value, v);
+                }
+            return value;
+        }
+
+        // A [Serializable] class or struct that Unity serialises by value: not a UnityEngine.Object, a .NET type, an
+        // engine struct, a generic, abstract or delegate type.
+        static bool IsSerializablePlain(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t.IsInterface || t.IsAbstract || t.IsGenericType || t.IsArray) return false;
+            if (!t.IsSerializable || typeof(Object).IsAssignableFrom(t) || typeof(Delegate).IsAssignableFrom(t)) return false;
+            if (t.Assembly == typeof(object).Assembly || t.Namespace != null && t.Namespace.StartsWith("System")) return false;
+            return !(t.IsValueType && t.Assembly == s_EngineAssembly);
+        }
+
+        // A type whose arrays and lists Unity serialises (not an array or list itself).
+        static bool IsSerializableElement(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsValueType && t.Assembly == s_EngineAssembly) return true;
+            return IsSerializablePlain(t);
         }
 
         internal const int MaxFillDepth = 3;

@@ -10,14 +10,27 @@
 //
 // - RegisterScene(buildIndex, name, entry types): each entry component type becomes a root GameObject named
 //   after the type, carrying it; AddToScene adds a root object with several components. A RectTransform is
-//   added only where a component requires one ([RequireComponent]). As with a
-//   placeholder prefab, before Awake runs the entry's null serialized reference fields (public or
-//   [SerializeField]; not static, readonly, [NonSerialized] or [HideInInspector]) whose type is GameObject,
-//   Transform, RectTransform or a Component type are set to a new child object named after the field (carrying
-//   that component, a Button with a Text label child as Unity's default button has; own MonoBehaviour types are filled the same way, 3 levels deep, skipping a type already
-//   being filled above); null arrays and List<> of those types become empty. AddComponent at run time fills
-//   nothing, as in Unity. An object name "A/B" puts B under the object A registered before it (where A or an
-//   object above it already holds a B, the blank made for a field of that name, that B is moved under A).
+//   added only where a component requires one ([RequireComponent]) or the object sits under a RectTransform.
+//   An object name "A/B" puts B under the object A registered before it (where A or an object above it already
+//   holds a B, the blank made for a field of that name, that B is moved under A).
+//   As with a placeholder prefab, before Awake runs the components that the entry carries get what Unity's
+//   deserialiser and the scene would give their serialized fields (public or [SerializeField]; not static,
+//   readonly or [NonSerialized]):
+//   - a null string becomes ""; a null array or List<> of a serializable element type becomes empty; a null
+//     field whose type is a [Serializable] plain class (not a UnityEngine.Object, not a .NET, generic or abstract
+//     type) gets a new instance from its parameterless constructor; the serialized fields of those instances and
+//     the elements of arrays and lists get the same in turn, 10 levels deep;
+//   - a null field (not [HideInInspector]) whose type is GameObject, Transform, RectTransform or an engine
+//     Component type is set to a new child object named after the field (carrying that component, a Button with
+//     a Text label child as Unity's default button has);
+//   - a null field whose type is one of the game's own MonoBehaviours is filled the same way, as the prefab's
+//     sub-widget, only on a UI object (one that carries a RectTransform: boards, panels, list items), 3 levels
+//     deep, skipping a type already being filled above; on other objects (a 3D scene's ball, teams, players)
+//     such run-time references stay null.
+//   AddComponent at run time fills nothing, as in Unity.
+//   A scene is loaded as in Unity: all its objects are built and active before any Awake runs (so GameObject.Find
+//   in an Awake finds the objects listed after its own), then Awake and OnEnable run object by object in the
+//   order registered, and Start before the first Update.
 // - RegisterPrefab / AddToPrefab give a prefab that the code loads by path its hierarchy, where the blank
 //   placeholder won't do.
 // - One frame (RunFrame): the clock advances by FrameStep (or the measured real time when FrameStep is 0),

@@ -3,8 +3,10 @@
 // changes the folder). No prefab or art is shipped, so:
 // - a GameObject (or untyped) load of a path with no text file gives a blank prefab placeholder: a GameObject
 //   named after the last path segment, with a RectTransform, carrying the component whose type name is that
-//   segment (found by simple name, the game's types first), its widget fields filled as EngineHost describes;
-//   it stays out of every scene (no messages run on it) and Instantiate clones it;
+//   segment (found by simple name, the game's types first), its serialized fields filled as EngineHost describes;
+//   it stays out of every scene (no messages run on it) and Instantiate clones it; where the segment names no
+//   component type, the prefab is missing art (an image: Images/...) and carries a SpriteRenderer holding a
+//   blank Sprite named after the segment;
 // - a component-typed load gives that component on the placeholder (added to it if the segment names no type);
 // - a path that the start gave a shape (EngineHost.RegisterPrefab / AddToPrefab) is built to that shape instead;
 // - any other asset type (Sprite, Texture2D, AudioClip, Material, ...) gives a blank instance made with its
@@ -160,7 +162,12 @@ namespace UnityEngine
                 string name = LastSegment(path);
                 List<KeyValuePair<string, Type[]>> shape;
                 if (!s_Shapes.TryGetValue(Key("prefab", path), out shape))
-                    return Engine.BuildBlank(name, new[] { Engine.FindTypeByName(name, typeof(Component)) }, true);
+                {
+                    Type type = Engine.FindTypeByName(name, typeof(Component));
+                    GameObject blank = Engine.BuildBlank(name, new[] { type }, true);
+                    if (type == null) ((SpriteRenderer)Engine.AddComponent(blank, typeof(SpriteRenderer))).sprite = BlankSprite(name);
+                    return blank;
+                }
                 GameObject root = Engine.BuildBlank(name, shape[0].Key.Length == 0 ? shape[0].Value : new Type[0], true);
                 foreach (KeyValuePair<string, Type[]> o in shape)
                 {
@@ -173,6 +180,13 @@ namespace UnityEngine
                 }
                 return root;
             });
+        }
+
+        // Missing art: a blank sprite named after the image, over a blank texture.
+        static Sprite BlankSprite(string name)
+        {
+            var texture = new Texture2D(4, 4) { name = name };
+            return Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }

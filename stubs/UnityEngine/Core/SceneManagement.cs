@@ -322,8 +322,9 @@ namespace UnityEngine
             Info info = NewScene(def.buildIndex, def.name, ScenePath(def));
             if (mode == LoadSceneMode.Single) ActiveHandle = info.handle;
 
-            // Build every entry first (as a prefab would be), then activate them: Awake and OnEnable run per
-            // object in order, Start before the first Update.
+            // Build every entry first (as a prefab would be), then activate them all at once: every object of the
+            // scene is active before the first Awake, then Awake and OnEnable run per object in order, Start before
+            // the first Update.
             // An object named by a path ("Canvas/LoginBoard") goes under the object at that path built before it
             // (a root, then its children by name), as in a scene's hierarchy. Where one of the path's objects
             // already holds a child of that name (the blank made for a field), that child is moved there instead.
@@ -340,7 +341,11 @@ namespace UnityEngine
                 {
                     Engine.Reparent(made, parent);
                     foreach (Type t in o.Value)
-                        if (made.gameObject.GetComponent(t) == null) Engine.AddComponent(made.gameObject, t);
+                    {
+                        if (made.gameObject.GetComponent(t) != null) continue;
+                        Component c = Engine.AddComponent(made.gameObject, t);
+                        if (c != null) Engine.FillWidgetFields(c, 0, new List<Type>());
+                    }
                     continue;
                 }
                 GameObject go = Engine.BuildBlank(name, o.Value, parent is RectTransform);
@@ -348,8 +353,7 @@ namespace UnityEngine
                 if (parent == null) roots.Add(go);
                 else Engine.Reparent(go.m_Transform, parent);
             }
-            foreach (GameObject go in roots)
-                if (!go.m_Destroyed) Engine.UpdateActivation(go);
+            Engine.UpdateActivation(roots);
 
             if (mode == LoadSceneMode.Single && oldActive.handle != info.handle)
                 SceneManager.RaiseActiveSceneChanged(oldActive, new Scene(info.handle));
