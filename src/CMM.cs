@@ -304,6 +304,8 @@ public class CMM : CMMBaseManager
                 else {
                     localSystemData.languageId = -99;
                 }
+                // The language picked on the language board (PRIVORALanguageBoardItem) is the one in use.
+                if (localSystemData.languageId != -99) useSystemLanguage = (SystemLanguage)localSystemData.languageId;
             }
             else {
                 Debug.Log("LocalSystemData is Error");

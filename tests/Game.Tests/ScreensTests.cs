@@ -38,8 +38,9 @@ public class ScreensTests : System.IDisposable
             items[System.Array.IndexOf(languages, other)].buyItemButton_.onClick.Invoke();
             Assert.Equal((SystemLanguage)other.systemLanguage, CMM.current.useSystemLanguage);
             Assert.Equal(CMSceneLevel.PRIVORALoading, CMM.current.CurrentSceneLevel);   // the menu reloads
-            CMM.current.loadLocalSystemData();                                           // as the next start reads it
-            Assert.Equal(other.systemLanguage, CMM.current.localSystemData.languageId);
+            CMM.current.useSystemLanguage = SystemLanguage.Chinese;                      // the next start reads it
+            CMM.current.loadLocalSystemData();
+            Assert.Equal((SystemLanguage)other.systemLanguage, CMM.current.useSystemLanguage);
             ScreensSetup.EndSceneLoad();
         }
         finally
