@@ -25,7 +25,8 @@ namespace Start
                 O("Canvas/LoginBoard/pactButtons/pactUserButton_"), O("Canvas/LoginBoard/loginBoxBoard_/LoginBox", typeof(LoginBox)));
             Scene(3, "Loading", O("LoadingController", typeof(LoadingController)));
             Scene(4, "Community", O("CommunityController", typeof(CommunityController)));
-            // The match scenes hold the objects that the game manager's Awake finds by name.
+            // The match scenes hold the objects that the game manager's Awake finds by name, with the physics parts,
+            // cameras, referee, splash and match UI that the scene's objects carry.
             Scene(5, "CoreGame", O("Football", typeof(Football), typeof(MeshRenderer)),
                 O("KFootball", typeof(KFootball), typeof(MeshRenderer)), O("TeamA", typeof(Team)), O("TeamB", typeof(Team)),
                 O("OffsideLine", typeof(OffsideLine)), O("OffsideLineMinusX", typeof(OffsideLineMinusX)),
@@ -37,17 +38,27 @@ namespace Start
                 O("_CoreGameManager", typeof(CoreGameManager)), O("GameStart", typeof(GameStart)));
             Scene(7, "PRIVORALoading", O("PRIVORALoadingController", typeof(PRIVORALoadingController)));
             Scene(8, "PRIVORACommunity", O("PRIVORACommunityController", typeof(PRIVORACommunityController)));
-            Scene(9, "PRIVORACoreGame", O("PRIVORAFootball", typeof(PRIVORAFootball), typeof(MeshRenderer)),
-                O("DFCKFootball", typeof(DFCKFootball), typeof(MeshRenderer)),
-                O("PRIVORATeamA", typeof(PRIVORATeam)), O("PRIVORATeamB", typeof(PRIVORATeam)),
+            Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
+                O("_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras)),
+                O("_PRIVORACoreGameManager/switchCameras/cam0", typeof(Camera), typeof(PRIVORAGodCameraController)),
+                O("PRIVORAFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(TrailRenderer),
+                    typeof(PRIVORAFootball), typeof(PRIVORAFootballController)),
+                O("PRIVORAFootball/fx", typeof(ParticleSystem), typeof(ParticleSystemRenderer)),
+                O("DFCKFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(DFCKFootball)),
+                O("ground", typeof(BoxCollider)), O("PRIVORATeamA", typeof(PRIVORATeam)), O("PRIVORATeamB", typeof(PRIVORATeam)),
+                O("PRIVORAGameStart", typeof(PRIVORAGameStart)),
                 O("PRIVORAOffsideLine", typeof(PRIVORAOffsideLine)), O("PRIVORAOffsideLineMinusX", typeof(PRIVORAOffsideLineMinusX)),
                 O("PRIVORABallerShadowDirectionController", typeof(PRIVORABallerShadowDirectionController)),
-                O("PRIVORAAttackLine", typeof(PRIVORAAttackLine)), O("PRIVORAGamePoint", typeof(PRIVORAGamePoint)),
-                O("PRIVORAFetterMatchBoard", typeof(PRIVORAFetterMatchBoard)),
-                O("PRIVORAJoystickButtons", typeof(PRIVORAJoystickButtons)),
+                O("PRIVORAAttackLine", typeof(PRIVORAAttackLine)),
                 O("PRIVORACameraListUseForCeremony", typeof(PRIVORACameraListUseForCeremony)),
-                O("PRIVORAFootBallAnimatorController", typeof(PRIVORAFootBallAnimatorController)), O("UI Root"),
-                O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)), O("PRIVORAGameStart", typeof(PRIVORAGameStart)));
+                O("DFCAIJoystickManager", typeof(DFCAIJoystickManager)),
+                O("PRIVORAFootBallAnimatorController", typeof(PRIVORAFootBallAnimatorController)),
+                O("PRIVORASplashObj", typeof(PRIVORASplashObj)), O("PRIVORARefereeBaller", typeof(PRIVORARefereeBaller)),
+                O("PRIVORAReferenceObject", typeof(PRIVORAReferenceObject)),
+                O("UI Root", typeof(Canvas)), O("UI Root/PRIVORAGamePoint", typeof(PRIVORAGamePoint)),
+                O("UI Root/PRIVORAFetterMatchBoard", typeof(PRIVORAFetterMatchBoard)),
+                O("UI Root/PRIVORAJoystickButtons", typeof(PRIVORAJoystickButtons)),
+                O("PRIVORASplashObj/inner", typeof(Animator)));
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));

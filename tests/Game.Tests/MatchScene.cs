@@ -6,14 +6,14 @@ using UnityEngine;
 
 // A PRIVORA match as the lineup board starts one: two 4-4-2 lineups of eleven cards in the club data
 // (each card's model is the plain baller or keeper prefab), the tables the start reads (the plainest
-// rows, DES-encrypted with the key the readers hold), the PRIVORACoreGame scene's named objects and
-// what the scene and prefabs carry (bones, cameras, the splash, scene references), then
+// rows, DES-encrypted with the key the readers hold), the start's PRIVORACoreGame scene with what its
+// art and scene references give it (bones, the ball's effect material, the kick ball), then
 // PRIVORAGameStart runs it through the engine to the kick-off.
 public sealed class MatchScene : IDisposable
 {
-    static readonly string Root = Path.Combine(Path.GetTempPath(), "tmatch-res-" + Environment.ProcessId);
+    internal static readonly string Root = Path.Combine(Path.GetTempPath(), "tmatch-res-" + Environment.ProcessId);
     // slot: field x, field y (0..105, own goal at 0), card position
-    static readonly int[,] Slots = { { 34, 5, 1 }, { 10, 25, 2 }, { 26, 22, 3 }, { 42, 22, 3 }, { 58, 25, 4 }, { 10, 45, 7 },
+    internal static readonly int[,] Slots = { { 34, 5, 1 }, { 10, 25, 2 }, { 26, 22, 3 }, { 42, 22, 3 }, { 58, 25, 4 }, { 10, 45, 7 },
         { 26, 42, 6 }, { 42, 42, 6 }, { 58, 45, 8 }, { 28, 50, 11 }, { 40, 50, 11 } };
 
     readonly string oldResources = EngineHost.ResourcesPath;
@@ -22,7 +22,6 @@ public sealed class MatchScene : IDisposable
     readonly bool oldAppearence = DFCGM.current.showAppearence;
     readonly PRIVORAMatchType oldMatchType = PRIVORACoreGameManager.currentMatchType;
     readonly bool ownUser = CMM.current.user == null, ownConfig = CMM.current.gameConfig == null;
-    bool ownCanvas;
 
     public PRIVORACoreGameManager Manager { get { return PRIVORACoreGameManager.current; } }
     public PRIVORATeam TeamA { get { return Manager.teamA; } }
@@ -87,29 +86,8 @@ public sealed class MatchScene : IDisposable
             AddBones(prefab.transform);
         }
 
-        EngineHost.RegisterScene(9, "PRIVORACoreGame");
-        EngineHost.AddToScene(9, "_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager));
-        EngineHost.AddToScene(9, "_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras));
-        EngineHost.AddToScene(9, "_PRIVORACoreGameManager/switchCameras/cam0", typeof(Camera), typeof(PRIVORAGodCameraController));
-        EngineHost.AddToScene(9, "PRIVORAFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(TrailRenderer), typeof(PRIVORAFootball), typeof(PRIVORAFootballController));
-        EngineHost.AddToScene(9, "PRIVORAFootball/fx", typeof(ParticleSystem), typeof(ParticleSystemRenderer));
-        EngineHost.AddToScene(9, "DFCKFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(DFCKFootball));
-        EngineHost.AddToScene(9, "ground", typeof(BoxCollider));
-        EngineHost.AddToScene(9, "PRIVORATeamA", typeof(PRIVORATeam));
-        EngineHost.AddToScene(9, "PRIVORATeamB", typeof(PRIVORATeam));
-        foreach (Type type in new[] { typeof(PRIVORAGameStart), typeof(PRIVORAOffsideLine), typeof(PRIVORAOffsideLineMinusX), typeof(PRIVORABallerShadowDirectionController),
-            typeof(PRIVORAAttackLine), typeof(PRIVORACameraListUseForCeremony), typeof(DFCAIJoystickManager),
-            typeof(PRIVORAFootBallAnimatorController), typeof(PRIVORASplashObj), typeof(PRIVORARefereeBaller), typeof(PRIVORAReferenceObject) })
-            EngineHost.AddToScene(9, type.Name, type);
-        // The match's UI (its buttons and sub-widgets are the blanks made on UI objects).
-        EngineHost.AddToScene(9, "UI Root", typeof(Canvas));
-        foreach (Type type in new[] { typeof(PRIVORAGamePoint), typeof(PRIVORAFetterMatchBoard), typeof(PRIVORAJoystickButtons) })
-            EngineHost.AddToScene(9, "UI Root/" + type.Name, type);
-        EngineHost.AddToScene(9, "PRIVORASplashObj/inner", typeof(Animator));
+        // The start's PRIVORACoreGame scene; what its objects' art and scene references give them is set after.
         EngineHost.LoadScene(9);
-        // The launcher's canvas, kept across scenes.
-        ownCanvas = !CMM.current.ui;
-        if (ownCanvas) UnityEngine.Object.DontDestroyOnLoad(new GameObject("Canvas", typeof(RectTransform), typeof(Canvas), typeof(CMUICanvas)));
         AddBones(GameObject.Find("PRIVORARefereeBaller").transform);
         GameObject.Find("fx").GetComponent<Renderer>().material = new Material((Shader)null);
         GameObject.Find("PRIVORAFootball").GetComponent<PRIVORAFootballController>().kFootball = GameObject.Find("DFCKFootball");
@@ -125,7 +103,6 @@ public sealed class MatchScene : IDisposable
     public void Dispose()
     {
         EngineHost.LoadScene(TestEngine.EmptyScene);
-        if (ownCanvas && CMM.current.ui) UnityEngine.Object.DestroyImmediate(CMM.current.ui.gameObject);
         if (ownUser) CMM.current.user = null;
         if (ownConfig) CMM.current.gameConfig = null;
         DFCGM.current.PRIVORAPlayerClub = oldClub;
@@ -150,7 +127,7 @@ public sealed class MatchScene : IDisposable
     }
 
     // The humanoid bones the Animator hands out (the model's art).
-    static void AddBones(Transform body)
+    internal static void AddBones(Transform body)
     {
         if (body.Find("Hips") != null) return;
         string[] names = { "Hips", "Chest", "Head", "RightShoulder", "LeftHand", "RightHand", "LeftLowerLeg", "RightLowerLeg", "LeftFoot", "RightFoot", "Bip001 Footsteps" };
@@ -199,14 +176,14 @@ public sealed class MatchScene : IDisposable
     }
 
     // A table: column names, a type line (read past), then the rows, tab-separated.
-    static void Table(string path, string columns, params string[] rows)
+    internal static void Table(string path, string columns, params string[] rows)
     {
         var text = new StringBuilder(columns).Append('\n').Append(columns);
         foreach (string row in rows) text.Append('\n').Append(row);
         Write(path, text.ToString());
     }
 
-    static void Write(string path, string text)
+    internal static void Write(string path, string text)
     {
         string file = Path.Combine(Root, "PRIVORAData", path + ".txt");
         Directory.CreateDirectory(Path.GetDirectoryName(file));
