@@ -88,6 +88,13 @@ public abstract class Character : MonoBehaviour
         get { return rigidbody_.velocity; }
     }
 
+    // The match lines a baller up for the kick-off on the frame it is made, before its Start.
+    private void Awake()
+    {
+        animator = GetComponent<Animator>();
+        rigidbody_ = GetComponent<Rigidbody>();
+    }
+
     private void Start()
     {
         Init_Start();

@@ -152,11 +152,12 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 #endif
 
     /// <summary>
-    /// This is a thin wrapper so callers need no coroutine of their own.
+    /// This is a thin wrapper so callers need no coroutine of their own. The break ends with the
+    /// second half's kick-off by team B (secondHalfStart).
     /// </summary>
     private void halfTime()
     {
-        StartCoroutine(realHalfTime());
+        StartCoroutine(secondHalfStart());
     }
 
     private IEnumerator realHalfTime()

@@ -27,15 +27,21 @@ namespace Start
             Scene(4, "Community", O("CommunityController", typeof(CommunityController)));
             // The match scenes hold the objects that the game manager's Awake finds by name, with the physics parts,
             // cameras, referee, splash and match UI that the scene's objects carry.
-            Scene(5, "CoreGame", O("Football", typeof(Football), typeof(MeshRenderer)),
-                O("KFootball", typeof(KFootball), typeof(MeshRenderer)), O("TeamA", typeof(Team)), O("TeamB", typeof(Team)),
+            Scene(5, "CoreGame", O("Football", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(TrailRenderer),
+                    typeof(Football), typeof(FootballController)),
+                O("Football/fx", typeof(ParticleSystem), typeof(ParticleSystemRenderer)),
+                O("KFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(KFootball)),
+                O("ground", typeof(BoxCollider)), O("TeamA", typeof(Team)), O("TeamB", typeof(Team)),
                 O("OffsideLine", typeof(OffsideLine)), O("OffsideLineMinusX", typeof(OffsideLineMinusX)),
                 O("DownPassCenterTiShi", typeof(DownPassCenterTiShi)), O("OffsideLineJinQu", typeof(OffsideLineJinQu)),
-                O("AttackLine", typeof(AttackLine)), O("GamePoint", typeof(GamePoint)),
-                O("BallerShadowDirectionController", typeof(BallerShadowDirectionController)),
-                O("JoystickButtons", typeof(JoystickButtons)), O("CameraListUseForCeremony", typeof(CameraListUseForCeremony)),
-                O("FootBallAnimatorController", typeof(FootBallAnimatorController)),
-                O("_CoreGameManager", typeof(CoreGameManager)), O("GameStart", typeof(GameStart)));
+                O("AttackLine", typeof(AttackLine)), O("BallerShadowDirectionController", typeof(BallerShadowDirectionController)),
+                O("CameraListUseForCeremony", typeof(CameraListUseForCeremony)),
+                O("FootBallAnimatorController", typeof(FootBallAnimatorController)), O("AIJoystickManager", typeof(AIJoystickManager)),
+                O("SplashObj", typeof(SplashObj)), O("RefereeBaller", typeof(RefereeBaller)), O("ReferenceObject", typeof(ReferenceObject)),
+                O("SplashObj/inner", typeof(Animator)), O("UI Root", typeof(Canvas)), O("UI Root/GamePoint", typeof(GamePoint)),
+                O("UI Root/JoystickButtons", typeof(JoystickButtons)), O("_CoreGameManager", typeof(CoreGameManager)),
+                O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
+                O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)), O("GameStart", typeof(GameStart)));
             Scene(7, "PRIVORALoading", O("PRIVORALoadingController", typeof(PRIVORALoadingController)));
             Scene(8, "PRIVORACommunity", O("PRIVORACommunityController", typeof(PRIVORACommunityController)));
             Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
@@ -59,6 +65,8 @@ namespace Start
                 O("UI Root/PRIVORAFetterMatchBoard", typeof(PRIVORAFetterMatchBoard)),
                 O("UI Root/PRIVORAJoystickButtons", typeof(PRIVORAJoystickButtons)),
                 O("PRIVORASplashObj/inner", typeof(Animator)));
+            // The plain match's loading board (its path names the class in another case).
+            EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/loadingBoard_100", typeof(RectTransform), typeof(LoadingBoard_100));
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));

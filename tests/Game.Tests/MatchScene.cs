@@ -88,16 +88,22 @@ public sealed class MatchScene : IDisposable
 
         // The start's PRIVORACoreGame scene; what its objects' art and scene references give them is set after.
         EngineHost.LoadScene(9);
-        AddBones(GameObject.Find("PRIVORARefereeBaller").transform);
-        GameObject.Find("fx").GetComponent<Renderer>().material = new Material((Shader)null);
         GameObject.Find("PRIVORAFootball").GetComponent<PRIVORAFootballController>().kFootball = GameObject.Find("DFCKFootball");
+        RunToKickOff("PRIVORARefereeBaller", () => Manager.matchState == PRIVORAMatchState.KickStart, () => Manager.matchState);
+    }
 
+    // Gives the referee its model's bones and the ball's effect its material (the art), then runs the scene
+    // to the kick-off; the exceptions logged on the way are reported where it is not reached.
+    internal static void RunToKickOff(string referee, Func<bool> kickStart, Func<object> state)
+    {
+        AddBones(GameObject.Find(referee).transform);
+        GameObject.Find("fx").GetComponent<Renderer>().material = new Material((Shader)null);
         var errors = new List<string>();
         Application.LogCallback log = (text, stack, type) => { string e = text + " " + stack.Split('\n')[0]; if (type == LogType.Exception && !errors.Contains(e)) errors.Add(e); };
         Application.logMessageReceived += log;
-        bool kickedOff = TestEngine.RunUntil(() => Manager.matchState == PRIVORAMatchState.KickStart, 600);
+        bool kickedOff = TestEngine.RunUntil(kickStart, 600);
         Application.logMessageReceived -= log;
-        if (!kickedOff) throw new InvalidOperationException("no kick-off: " + Manager.matchState + "\n" + string.Join("\n", errors));
+        if (!kickedOff) throw new InvalidOperationException("no kick-off: " + state() + "\n" + string.Join("\n", errors));
     }
 
     public void Dispose()

@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+// A plain match as a board starts one: two 4-4-2 lineups of the club's cards in GM's club data, the
+// tables the start reads (written as MatchScene writes the PRIVORA ones), then the start's CoreGame scene
+// (scene 5), with what its art and scene references give it, runs through GameStart to the kick-off.
+public sealed class KofMatchScene : IDisposable
+{
+    readonly string oldResources = EngineHost.ResourcesPath;
+    readonly PlayerClubData oldClub = GM.current.playerClub;
+    readonly ConfigData oldConfig = GM.current.configData;
+    readonly bool oldAppearence = GM.current.showAppearence;
+    readonly MatchType oldMatchType = CoreGameManager.currentMatchType;
+    readonly bool ownUser = CMM.current.user == null, ownConfig = CMM.current.gameConfig == null;
+
+    public CoreGameManager Manager { get { return CoreGameManager.current; } }
+
+    public KofMatchScene(float halfSeconds)
+    {
+        TestEngine.RunFrames(0);
+        while (Time.time < 60f) EngineHost.RunFrame();
+        UnityEngine.Random.InitState(11);
+        WriteTables(halfSeconds);
+        EngineHost.ResourcesPath = MatchScene.Root;
+        CCTableReader.ReleaseAllCache();
+        GM.current.readConfig();
+        GM.current.showAppearence = false;
+
+        var club = new PlayerClubData();
+        club.guideStates = new[] { new GuideState { id = 1, state = 1 }, new GuideState { id = 88, state = 1 } };
+        var cards = new List<Card>();
+        var teams = new TeamData[2];
+        for (int t = 0; t < 2; t++)
+        {
+            teams[t] = new TeamData { name = "T" + t, points = 10, lineup = new Lineup() };
+            teams[t].lineup.formationId = 1;
+            teams[t].lineup.tacticsAttackId = 2;
+            teams[t].lineup.tacticsDefendId = 52;
+            var ids = new int[11];
+            for (int i = 0; i < 11; i++)
+            {
+                var c = new Card { id = 100 * (t + 1) + i, footballerPosition1 = (CardPostion)MatchScene.Slots[i, 2], height = 180 };
+                c.name = "c" + c.id;
+                c.godModel = i == 0 ? "GoalKeeper" : "Baller";
+                c.energy = c.speed = c.header = c.shootStrength = c.shoot = c.passBall = 80;
+                c.dribbling = c.spot = c.compete = c.tackle = c.catchSaves = c.kickOff = 80;
+                cards.Add(c);
+                ids[i] = c.id;
+            }
+            teams[t].lineup.cardStartingIds = ids;
+        }
+        club.cards = cards.ToArray();
+        club.teamDataA = teams[0];
+        club.teamDataB = teams[1];
+        GM.current.playerClub = club;
+        CoreGameManager.currentMatchType = MatchType.Challenge;
+
+        if (ownUser) CMM.current.user = new CMUserData();
+        if (ownConfig) CMM.current.gameConfig = new KOFGameConfig();
+        // The player chose auto play (the match's AutoPlay button keeps the choice per account).
+        new MatchDiskData { flagOfAutoPlay = 1 }.saveResponse(CMM.current.gameConfig.channelId + "_" + CMM.current.user.areaId + "_" + CMM.current.user.accountId);
+
+        foreach (string name in new[] { "Baller", "GoalKeeper" })
+        {
+            GameObject prefab = Resources.Load<GameObject>("Prefabs/Ballers/" + name);
+            if (prefab.GetComponent<BallerController>() == null) prefab.AddComponent<BallerController>();
+            Serialized(prefab);
+            MatchScene.AddBones(prefab.transform);
+        }
+
+        // The start's CoreGame scene; what its objects' art and scene references give them is set after.
+        EngineHost.LoadScene(5);
+        GameObject.Find("Football").GetComponent<FootballController>().kFootball = GameObject.Find("KFootball");
+        MatchScene.RunToKickOff("RefereeBaller", () => Manager.matchState == MatchState.KickStart, () => Manager.matchState);
+    }
+
+    public void Dispose()
+    {
+        EngineHost.LoadScene(TestEngine.EmptyScene);
+        if (ownUser) CMM.current.user = null;
+        if (ownConfig) CMM.current.gameConfig = null;
+        GM.current.playerClub = oldClub;
+        GM.current.configData = oldConfig;
+        GM.current.showAppearence = oldAppearence;
+        CoreGameManager.currentMatchType = oldMatchType;
+        EngineHost.ResourcesPath = oldResources;
+        CCTableReader.ReleaseAllCache();
+        Time.timeScale = 1f;
+        Directory.Delete(MatchScene.Root, true);
+    }
+
+    // As MatchScene.Serialized, for the plain prefab: no blank ballers or teams inside it, and the
+    // controller's strings set.
+    static void Serialized(GameObject go)
+    {
+        foreach (Transform c in go.GetComponentsInChildren<Transform>(true))
+            if (c != go.transform && c && (c.GetComponent<Baller>() != null || c.GetComponent<Team>() != null))
+                UnityEngine.Object.DestroyImmediate(c.gameObject, true);
+        foreach (BallerController b in go.GetComponentsInChildren<BallerController>(true)) b.lastTickAI = b.lastlastTickAI = "";
+    }
+
+    static void WriteTables(float half)
+    {
+        Table("../Config/ConfigData", "id firstHalfMatchRealTime secondHalfMatchRealTime viewportLimitMin viewportLimitMax", "0 " + half + " " + half + " -1 2");
+        Table("BallerFactorData", "id forwardVelecityRange", "1 4,8");
+        Table("Formation", "id formationProperty", "1 0", "9999 9999");
+        var slots = new List<string>();
+        for (int i = 0; i < 11; i++) slots.Add((i + 1) + " " + MatchScene.Slots[i, 0] + " " + MatchScene.Slots[i, 1] + " " + MatchScene.Slots[i, 2] + " 0");
+        Table("Formation/1", "id x y cardPosition recommendCardIds", slots.ToArray());
+        string cut = "pos GK LB CB RB CDM CM LM RM CAM LW ST RW";
+        for (int i = 1; i <= 12; i++) cut += "\np" + i + " 1 1 1 1 1 1 1 1 1 1 1 1";
+        MatchScene.Write("../Data/Tables/Positioncut", cut);
+        var pos = new List<string>();
+        for (int i = 0; i < 22; i++) pos.Add((i + 1) + " " + (i - 11) + " -1");
+        Table("AppearanceCeremonyPos", "id posX posZ", pos.ToArray());
+        Table("CardSkill", "id skillType", "0 0", "1 0");
+        Table("Buff", "id skillId");
+        Table("Tactics", "id cardPositionId1 property1 value1 cardPositionId2 property2 value2", "2 11, 1 0 11, 1 0", "52 3, 1 0 3, 1 0");
+        Table("CardMatchProperty", "id name", "1 speed");
+        Table("CardAttributeFactor", "id energy", "1 0");
+        Table("CardFIFAAbility", "id level6", "1 999");
+        // Tables read whole that these cards find nothing in.
+        foreach (string empty in new[] { "CardStepsAttribute", "CardStar", "CardStepsArmor", "Armor", "FormationProperty" }) Table(empty, "id");
+        // The rows a card reads when it has no jersey, fashion, guild, formation or lot bonus (9999: none).
+        foreach (string none in new[] { "AssistantJersey", "AssistantJerseyFashion" }) Table(none, "id property", "9999 9999");
+        foreach (string none in new[] { "AssistantJerseyProperty", "AssistantJerseyPropertyFashion", "DrawLotsProperty" }) Table(none, "id", "9999");
+        var cardRows = new List<string>();
+        for (int t = 1; t <= 2; t++) for (int i = 0; i < 11; i++) cardRows.Add((100 * t + i) + " 180");
+        Table("Card", "id height", cardRows.ToArray());
+        string[] areas = { "1 -20 -52 20 -30", "2 -34 -45 0 10", "3 -20 -45 20 10", "4 0 -45 34 10", "6 -20 -30 20 30", "7 -34 -30 0 30", "8 0 -30 34 30", "11 -25 -10 25 52" };
+        var scopes = new List<string>();
+        for (int i = 0; i < areas.Length; i++)
+        {
+            string[] v = areas[i].Split(' ');
+            scopes.Add(string.Join(" ", (i + 1).ToString(), "0", v[0], v[1], v[2], v[1], v[2], v[1], v[4], v[3], v[4]));
+        }
+        Table("DefenseScope", "id aiId cardPosition X1 Y1 X2 Y2 X3 Y3 X4 Y4", scopes.ToArray());
+        Table("AttackScope", "id aiId cardPosition X1 Y1 X2 Y2 X3 Y3 X4 Y4", scopes.ToArray());
+    }
+
+    // MatchScene's writer, pointed from its PRIVORAData folder at the plain Data/Tables.
+    static void Table(string path, string columns, params string[] rows)
+    {
+        MatchScene.Table("../Data/Tables/" + path, columns, rows);
+    }
+}
