@@ -19,9 +19,7 @@ public sealed class KofMatchScene : IDisposable
 
     public KofMatchScene(float halfSeconds)
     {
-        TestEngine.RunFrames(0);
-        while (Time.time < 60f) EngineHost.RunFrame();
-        UnityEngine.Random.InitState(11);
+        MatchScene.StartClock();
         WriteTables(halfSeconds);
         EngineHost.ResourcesPath = MatchScene.Root;
         CCTableReader.ReleaseAllCache();

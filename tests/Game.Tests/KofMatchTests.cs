@@ -33,7 +33,8 @@ public class KofMatchTests : IDisposable
                 if (secondHalfKicker == null && m.timeState == MatchTimeState.SecondHalf && m.matchState == MatchState.KickStart && m.lastHoldingBaller)
                     secondHalfKicker = m.lastHoldingBaller.team;
                 return m.timeState == MatchTimeState.MatchEnd;
-            }, 6000));
+            }, 6000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime + ", ball at " + m.football.transform.position
+                + ", held by " + (m.lastHoldingBaller ? m.lastHoldingBaller.name + " " + m.lastHoldingBaller.GetComponent<BallerController>().lastTickAI : "nobody"));
 
             // The kick-off team passed and the ball was played about the pitch; after the break team B kicked
             // off the second half, which ran to full time.

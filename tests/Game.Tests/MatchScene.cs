@@ -30,10 +30,7 @@ public sealed class MatchScene : IDisposable
     // Loads the match with halves of the given real seconds and runs it to the kick-off (KickStart).
     public MatchScene(float halfSeconds)
     {
-        // A match comes after the login and lineup screens, never at the engine's first second.
-        TestEngine.RunFrames(0);
-        while (Time.time < 60f) EngineHost.RunFrame();
-        UnityEngine.Random.InitState(11);
+        StartClock();
         WriteTables();
         EngineHost.ResourcesPath = Root;
         PRIVORATableReader.ReleaseAllCache();
@@ -90,6 +87,16 @@ public sealed class MatchScene : IDisposable
         EngineHost.LoadScene(9);
         GameObject.Find("PRIVORAFootball").GetComponent<PRIVORAFootballController>().kFootball = GameObject.Find("DFCKFootball");
         RunToKickOff("PRIVORARefereeBaller", () => Manager.matchState == PRIVORAMatchState.KickStart, () => Manager.matchState);
+    }
+
+    // A match comes after the login and lineup screens, never at the engine's first second: it starts at the next
+    // whole thousand seconds of the clock, with the same random seed, so it plays the same whichever tests ran before.
+    internal static void StartClock()
+    {
+        TestEngine.RunFrames(0);
+        float start = Mathf.Ceil((Time.time + 1f) / 1000f) * 1000f;
+        while (Time.time < start) EngineHost.RunFrame();
+        UnityEngine.Random.InitState(11);
     }
 
     // Gives the referee its model's bones and the ball's effect its material (the art), then runs the scene
