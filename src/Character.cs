@@ -88,7 +88,7 @@ public abstract class Character : MonoBehaviour
         get { return rigidbody_.velocity; }
     }
 
-    // The match lines a baller up for the kick-off on the frame it is made, before its Start.
+    // Taken on Awake: the match lines a baller up for the kick-off on the frame it is made, before its Start.
     private void Awake()
     {
         animator = GetComponent<Animator>();
@@ -100,10 +100,9 @@ public abstract class Character : MonoBehaviour
         Init_Start();
     }
 
+    // What a character sets up on Start (its animator and rigidbody are already taken on Awake).
     protected virtual void Init_Start()
     {
-        animator = GetComponent<Animator>();
-        rigidbody_ = GetComponent<Rigidbody>();
     }
 
     /// <summary>
