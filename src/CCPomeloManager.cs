@@ -182,7 +182,8 @@ public class CCPomeloManager : MonoBehaviour
         gateConfig_.port = port;
         if (pomeloClient_ != null)
             pomeloClient_.disconnect();
-        pomeloClient_ = new PomeloAsyncClient(host, port, OnGateConnected, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
+        // The client's callbacks run on its own threads and may come before it is stored here: both sides hold the lock.
+        lock (this) pomeloClient_ = new PomeloAsyncClient(host, port, OnGateConnected, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
         errorLogs += pomeloClient_.IPV6ServerIP;
         invokeRequest();
         busy = true;
@@ -221,7 +222,7 @@ public class CCPomeloManager : MonoBehaviour
         JsonObject jod = new JsonObject();
         jod["uid"] = CMM.current.deviceUniqueIdentifier;
         
-        pomeloClient_.request("gate.gateHandler.queryEntry", jod, OnGateRequest);
+        lock (this) pomeloClient_.request("gate.gateHandler.queryEntry", jod, OnGateRequest);
     }
 
     void OnConnectorConnected(JsonObject jo)
@@ -240,7 +241,7 @@ public class CCPomeloManager : MonoBehaviour
         string keyis = desKeys_ + key1.ToString();
 
         msssJson["m"] = key1.ToString() + EncryptDES(currentMessage_.message.ToString(), keyis);
-        pomeloClient_.request(currentMessage_.route, msssJson
+        lock (this) pomeloClient_.request(currentMessage_.route, msssJson
             , OnConnectorRequested);
     }
 
@@ -269,11 +270,11 @@ public class CCPomeloManager : MonoBehaviour
             return;
         }
         
+        pomeloClient_.disconnect();
+        pomeloClient_ = null;
         isConnectGateOK = true;
         currentMessage_.result = new SimpleJson.JsonObject();
         currentMessage_.result["connect gate"] = true;
-        pomeloClient_.disconnect();
-        pomeloClient_ = null;
     }
 
     [IFix.Core.IDTag(1)]
@@ -374,9 +375,9 @@ public class CCPomeloManager : MonoBehaviour
             isError = true;
             return;
         }
-        currentMessage_.result = msg;
         pomeloClient_.disconnect();
         pomeloClient_ = null;
+        currentMessage_.result = msg;
 
     }
 
@@ -458,7 +459,7 @@ public class CCPomeloManager : MonoBehaviour
             pomeloClient_.disconnect();
 
         errorLogs = connectorConfig_.host + " trans to ipv6 ";
-        pomeloClient_ = new PomeloAsyncClient(connectorConfig_.host, connectorConfig_.port, OnConnectorConnected, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
+        lock (this) pomeloClient_ = new PomeloAsyncClient(connectorConfig_.host, connectorConfig_.port, OnConnectorConnected, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
         errorLogs += pomeloClient_.IPV6ServerIP;
         invokeRequest();
     }

@@ -182,7 +182,8 @@ public class CMPomeloManager : MonoBehaviour
         gateConfig_.port = port;
         if (pomeloClient_ != null)
             pomeloClient_.disconnect();
-        pomeloClient_ = new PomeloAsyncClient(host, port, OnGateConnected, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
+        // The client's callbacks run on its own threads and may come before it is stored here: both sides hold the lock.
+        lock (this) pomeloClient_ = new PomeloAsyncClient(host, port, OnGateConnected, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
         invokeRequest();
         busy = true;
     }
@@ -220,7 +221,7 @@ public class CMPomeloManager : MonoBehaviour
         JsonObject jod = new JsonObject();
         jod["uid"] = CMM.current.deviceUniqueIdentifier;
         
-        pomeloClient_.request("gate.gateHandler.queryEntry", jod, OnGateRequest);
+        lock (this) pomeloClient_.request("gate.gateHandler.queryEntry", jod, OnGateRequest);
     }
 
     void OnConnectorConnected(JsonObject jo)
@@ -239,7 +240,7 @@ public class CMPomeloManager : MonoBehaviour
         string keyis = desKeys_ + key1.ToString();
 
         msssJson["m"] = key1.ToString() + EncryptDES(currentMessage_.message.ToString(), keyis);
-        pomeloClient_.request(currentMessage_.route, msssJson
+        lock (this) pomeloClient_.request(currentMessage_.route, msssJson
             , OnConnectorRequested);
     }
 
@@ -268,11 +269,11 @@ public class CMPomeloManager : MonoBehaviour
             return;
         }
         
+        pomeloClient_.disconnect();
+        pomeloClient_ = null;
         isConnectGateOK = true;
         currentMessage_.result = new SimpleJson.JsonObject();
         currentMessage_.result["connect gate"] = true;
-        pomeloClient_.disconnect();
-        pomeloClient_ = null;
     }
 
     private SimpleJson.JsonObject DecryptDES(string msg)
@@ -371,9 +372,9 @@ public class CMPomeloManager : MonoBehaviour
             isError = true;
             return;
         }
-        currentMessage_.result = msg;
         pomeloClient_.disconnect();
         pomeloClient_ = null;
+        currentMessage_.result = msg;
 
     }
 
@@ -454,7 +455,7 @@ public class CMPomeloManager : MonoBehaviour
         if (pomeloClient_ != null)
             pomeloClient_.disconnect();
 
-        pomeloClient_ = new PomeloAsyncClient(connectorConfig_.host, connectorConfig_.port, OnConnectorConnected, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
+        lock (this) pomeloClient_ = new PomeloAsyncClient(connectorConfig_.host, connectorConfig_.port, OnConnectorConnected, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
         invokeRequest();
     }
 
