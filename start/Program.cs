@@ -1,5 +1,6 @@
 // The start: the Unity player's part. It gives the engine stand-in the build's scene list (the entry components
-// each scene holds, CMSceneLevel order), loads scene 0 and runs frames until the game quits.
+// each scene holds, CMSceneLevel order), loads scene 0 and runs frames until the game quits, handing the player's
+// commands (Player) to the engine's input.
 using System;
 using UnityEngine;
 
@@ -11,7 +12,7 @@ namespace Start
         {
             RegisterScenes();
             EngineHost.LoadScene(0);
-            EngineHost.Run();
+            EngineHost.Run(new Player(Console.In).BeforeFrame);
         }
 
         // Every scene has a canvas with CMUICanvas first, then its entries; "A/B" puts B under A.

@@ -41,8 +41,8 @@
 // - With a FrameStep set, Time.realtimeSinceStartup follows the simulated clock too.
 //
 // For the other stand-in parts (same assembly): the internal events AfterFixedUpdate (each fixed step, after
-// FixedUpdate: physics), AfterUpdate (after Update and coroutines, before LateUpdate: animation) and
-// AfterReset (clear your static state) are raised here.
+// FixedUpdate: physics), BeforeUpdate (after Start, before Update: input events), AfterUpdate (after Update and
+// coroutines, before LateUpdate: animation) and AfterReset (clear your static state) are raised here.
 using System;
 using System.Diagnostics;
 using System.Threading;
@@ -58,6 +58,7 @@ namespace UnityEngine
 
         internal static event Action AfterFixedUpdate;
         internal static event Action AfterUpdate;
+        internal static event Action BeforeUpdate;
         internal static event Action AfterReset;
 
         // Seconds of unscaled time per frame; 0 measures real time between frames.
@@ -134,6 +135,7 @@ namespace UnityEngine
             Time.s_FrameCount++;
             FixedSteps();
             Starts();
+            Raise(BeforeUpdate);
             Each("Update");
             Invoker.Run();
             Coroutines.Run(Coroutines.Phase.Update);
@@ -166,12 +168,14 @@ namespace UnityEngine
             return condition();
         }
 
-        // Runs frames until Application.Quit is called, at Application.targetFrameRate (60 when unset), then quits.
-        public static void Run()
+        // Runs frames until Application.Quit is called, at Application.targetFrameRate (60 when unset), then quits;
+        // beforeFrame (the host's input) runs before each frame.
+        public static void Run(Action beforeFrame = null)
         {
             while (!Application.s_QuitRequested)
             {
                 double start = s_Real.Elapsed.TotalSeconds;
+                if (beforeFrame != null) beforeFrame();
                 RunFrame();
                 int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
                 double wait = 1.0 / fps - (s_Real.Elapsed.TotalSeconds - start);

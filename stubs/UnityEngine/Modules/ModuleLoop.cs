@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (player loop, module side): hooks the modules into the engine's frame. After
-// each fixed step the physics steps (when Physics.autoSimulation is on); after Update the animators advance; a
-// reset of the engine clears the modules' static state.
+// each fixed step the physics steps (when Physics.autoSimulation is on); before Update the simulated taps on UI
+// objects are delivered; after Update the animators advance; a reset of the engine clears the modules' static state.
 using System.Runtime.CompilerServices;
 
 namespace UnityEngine
@@ -15,6 +15,7 @@ namespace UnityEngine
         {
             EngineHost.AfterFixedUpdate += FixedStep;
             EngineHost.AfterUpdate += FrameStep;
+            EngineHost.BeforeUpdate += Input.DeliverPointerEvents;
             EngineHost.AfterReset += Physics.ResetState;
             EngineHost.AfterReset += Input.ResetInputAxes;
         }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (input module): Input, KeyCode, Touch. An input state that a test or a host sets
-// through the Simulate* calls; by default nothing is pressed. A change is seen from the next frame on, as Unity
-// samples input at the start of a frame.
+// through the Simulate* calls (keys, mouse, touches, and taps and typing on UI objects); by default nothing is
+// pressed. A change is seen from the next frame on, as Unity samples input at the start of a frame.
 using System;
 using System.Collections.Generic;
 
@@ -63,6 +63,7 @@ namespace UnityEngine
         private static Vector3 mousePosition_;
         private static Touch[] touches_ = new Touch[0];
         private static int touchesFrom_;
+        private static readonly List<Action> pointerEvents_ = new List<Action>();
 
         public static bool multiTouchEnabled { get; set; } = true;
         public static bool simulateMouseWithTouches { get; set; } = true;
@@ -104,8 +105,57 @@ namespace UnityEngine
             touchesFrom_ = Frame + 1;
         }
 
+        // A tap on a UI object: at the start of the next frame the event system sends it pointer down, up and click,
+        // each to the nearest handler at or above it, as the input module does for the object under the pointer.
+        public static void SimulateClick(GameObject target)
+        {
+            pointerEvents_.Add(() => Tap(target));
+        }
+
+        // Typing into an input field: a tap on it (it takes the focus), the text replacing its own (its value-changed
+        // event fires), then the focus leaving it (its end-edit event fires), at the start of the next frame.
+        public static void SimulateTyping(GameObject target, string text)
+        {
+            pointerEvents_.Add(() =>
+            {
+                Tap(target);
+                UI.InputField field = target.GetComponentInParent<UI.InputField>();
+                if (field == null || !field.isFocused) return;
+                field.text = text;
+                field.DeactivateInputField();
+            });
+        }
+
+        internal static void DeliverPointerEvents()
+        {
+            Action[] events = pointerEvents_.ToArray();
+            pointerEvents_.Clear();
+            foreach (Action e in events)
+            {
+                try { e(); }
+                catch (Exception ex) { Debug.LogException(ex); }
+            }
+        }
+
+        private static void Tap(GameObject target)
+        {
+            if (target == null || !target.activeInHierarchy) return;
+            var data = new EventSystems.PointerEventData(EventSystems.EventSystem.current) { position = mousePosition_ };
+            Send(target, data, EventSystems.ExecuteEvents.pointerDownHandler);
+            Send(target, data, EventSystems.ExecuteEvents.pointerUpHandler);
+            Send(target, data, EventSystems.ExecuteEvents.pointerClickHandler);
+        }
+
+        private static void Send<T>(GameObject target, EventSystems.BaseEventData data, EventSystems.ExecuteEvents.EventFunction<T> f)
+            where T : EventSystems.IEventSystemHandler
+        {
+            for (Transform t = target.transform; t != null; t = t.parent)
+                if (EventSystems.ExecuteEvents.Execute(t.gameObject, data, f)) return;
+        }
+
         public static void ResetInputAxes()
         {
+            pointerEvents_.Clear();
             downSince_.Clear();
             upAt_.Clear();
             axes_.Clear();

@@ -1,0 +1,101 @@
+// The player at the keyboard: the start reads one command a line from its standard input and hands it to the
+// engine stand-in's input, as a player's taps and typing reach the screens' own buttons and fields.
+//   click NAME            tap the object NAME (a name, or the end of its path "Board/button_")
+//   type NAME TEXT        type TEXT into the input field NAME
+//   wait SECONDS          let the game run that long
+//   until NAME [SECONDS]  wait until an object NAME is on screen (30 s at most)
+//   screen                print the buttons, fields and texts on screen
+//   quit                  quit the game
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Start
+{
+    public sealed class Player
+    {
+        readonly BlockingCollection<string> lines_ = new BlockingCollection<string>();
+        string waitFor_;
+        float waitUntil_ = -1f;
+
+        public Player(System.IO.TextReader input)
+        {
+            new Thread(() =>
+            {
+                string line;
+                while ((line = input.ReadLine()) != null) lines_.Add(line);
+            }) { IsBackground = true }.Start();
+        }
+
+        // Before each frame: a command is taken once the one before it has finished waiting.
+        public void BeforeFrame()
+        {
+            if (waitUntil_ >= 0f)
+            {
+                if (Time.realtimeSinceStartup < waitUntil_ && (waitFor_ == null || Find(waitFor_) == null)) return;
+                if (waitFor_ != null) Console.WriteLine(Find(waitFor_) != null ? "> on screen: " + waitFor_ : "> not on screen: " + waitFor_);
+                waitUntil_ = -1f;
+                waitFor_ = null;
+            }
+            string line;
+            if (lines_.TryTake(out line)) Do(line.Trim());
+        }
+
+        void Do(string line)
+        {
+            string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return;
+            GameObject target = words.Length > 1 ? Find(words[1]) : null;
+            switch (words[0])
+            {
+                case "click":
+                case "type":
+                    if (target == null) { Console.WriteLine("> not on screen: " + (words.Length > 1 ? words[1] : "")); return; }
+                    Console.WriteLine("> " + words[0] + " " + Path(target.transform));
+                    if (words[0] == "click") Input.SimulateClick(target);
+                    else Input.SimulateTyping(target, words.Length > 2 ? words[2] : "");
+                    return;
+                case "wait":
+                    waitUntil_ = Time.realtimeSinceStartup + float.Parse(words[1]);
+                    return;
+                case "until":
+                    waitFor_ = words[1];
+                    waitUntil_ = Time.realtimeSinceStartup + (words.Length > 2 ? float.Parse(words[2]) : 30f);
+                    return;
+                case "screen":
+                    Console.WriteLine(Screen());
+                    return;
+                case "quit":
+                    Application.Quit();
+                    return;
+            }
+            Console.WriteLine("> unknown command: " + line);
+        }
+
+        // The object on screen (active) with this name or path end; of several, the one made last (on top).
+        public static GameObject Find(string name)
+        {
+            return UnityEngine.Object.FindObjectsOfType<Transform>()
+                .Where(t => t.name == name || Path(t).EndsWith("/" + name))
+                .OrderBy(t => t.GetInstanceID()).Select(t => t.gameObject).LastOrDefault();
+        }
+
+        // The buttons and fields on screen, and what the texts show.
+        public static string Screen()
+        {
+            var shown = UnityEngine.Object.FindObjectsOfType<Selectable>().Where(s => s.IsInteractable())
+                .Select(s => s.GetType().Name.ToLowerInvariant() + " " + Path(s.transform))
+                .Concat(UnityEngine.Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrEmpty(t.text))
+                    .Select(t => "text " + Path(t.transform) + ": " + t.text.Replace("\n", " ")));
+            return string.Join("\n", shown.OrderBy(s => s));
+        }
+
+        static string Path(Transform t)
+        {
+            return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+        }
+    }
+}
