@@ -2,7 +2,10 @@
 // each scene holds, CMSceneLevel order), loads scene 0 and runs frames until the game quits, handing the player's
 // commands (Player) to the engine's input.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Start
 {
@@ -16,7 +19,7 @@ namespace Start
         }
 
         // Every scene has a canvas with CMUICanvas first, then its entries; "A/B" puts B under A.
-        // (Scene 6, YoungCupGame, has no entry in the code and is left out.)
+        // (Scene 6, YoungCupGame, is left out: no code loads it.)
         public static void RegisterScenes()
         {
             Scene(0, "Splash", O("SplashController", typeof(SplashController)));
@@ -25,7 +28,43 @@ namespace Start
             Scene(2, "Logon", O("Canvas/LoginBoard", typeof(LoginBoard)), O("Canvas/LoginBoard/pactButtons"),
                 O("Canvas/LoginBoard/pactButtons/pactUserButton_"), O("Canvas/LoginBoard/loginBoxBoard_/LoginBox", typeof(LoginBox)));
             Scene(3, "Loading", O("LoadingController", typeof(LoadingController)));
-            Scene(4, "Community", O("CommunityController", typeof(CommunityController)));
+            // The KOF main menu: its controller, the pages (each finds the others under their common parent), the chat
+            // panels inside their switch, each with its channel tabs, the 3D menu, top bar, money controllers and the
+            // menu's buttons (a Btn* takes the Button on its own object; BtnCountDown, BtnShouChong and BtnTactician
+            // hold theirs as a field). Objects referred to by a later one's field come first.
+            Scene(4, "Community", new[] { O("Canvas/Menu"), O("Canvas/Menu/CommunityController", typeof(CommunityController)),
+                    O("Canvas/Menu/MyTeamPage", typeof(MyTeamPage)), O("Canvas/Menu/MatchPage", typeof(MatchPage)),
+                    O("Canvas/Menu/LeagueMatchPage", typeof(LeagueMatchPage)), O("Canvas/Menu/LeagueMatchPage/btnShouChong_", typeof(BtnShouChong)),
+                    O("Canvas/Menu/ChatPanelSwitch", typeof(ChatPanelSwitch)),
+                    O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_", typeof(SmallChatPanelNew)),
+                    O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/currentContentTrans_", typeof(VerticalLayoutGroup)),
+                    O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallWorld", typeof(Image), typeof(Button), typeof(ChatTabSmallWorld)),
+                    O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallWorld/currentContentTrans_", typeof(VerticalLayoutGroup)),
+                    O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallUnion", typeof(Image), typeof(Button), typeof(ChatTabSmallUnion)),
+                    O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallUnion/currentContentTrans_", typeof(VerticalLayoutGroup)),
+                    O("Canvas/Menu/ChatPanelSwitch/bigChatPanel_", typeof(BigChatBoard)),
+                    O("Canvas/Menu/ChatPanelSwitch/bigChatPanel_/currentContentTrans_", typeof(VerticalLayoutGroup)),
+                    O("Canvas/Menu/ChatPanelSwitch/bigChatPanel_/ChatTabWorld", typeof(Image), typeof(Button), typeof(ChatTabWorld)),
+                    O("Canvas/Menu/ChatPanelSwitch/bigChatPanel_/ChatTabWorld/currentContentTrans_", typeof(VerticalLayoutGroup)),
+                    O("Canvas/Menu/ChatPanelSwitch/bigChatPanel_/ChatTabWorld/btn_World"),
+                    O("Canvas/Menu/ChatPanelSwitch/bigChatPanel_/ChatTabUnion", typeof(Image), typeof(Button), typeof(ChatTabUnion)),
+                    O("Canvas/Menu/ChatPanelSwitch/bigChatPanel_/ChatTabUnion/currentContentTrans_", typeof(VerticalLayoutGroup)),
+                    O("Canvas/Menu/ChatPanelSwitch/bigChatPanel_/ChatTabUnion/btn_Union"),
+                    O("Canvas/Menu/zhujiemian", typeof(zhujiemian)), O("Canvas/Menu/Main3DPoses", typeof(Main3DPoses)),
+                    O("Canvas/Menu/MainBaller", typeof(MainBaller)), O("Canvas/Menu/ChatOpen", typeof(Button), typeof(ChatOpen)),
+                    O("Canvas/Menu/TopOpen", typeof(Button), typeof(TopOpen)), O("Canvas/Menu/ClubInfo", typeof(ClubInfo)),
+                    O("Canvas/Menu/DiamondController", typeof(DiamondController)), O("Canvas/Menu/EnergyController", typeof(EnergyController)),
+                    O("Canvas/Menu/ScoutController", typeof(ScoutController)), O("Canvas/Menu/MoneyController", typeof(MoneyController)),
+                    O("Canvas/Menu/BtnCountDown", typeof(BtnCountDown)), O("Canvas/Menu/BtnTactician", typeof(BtnTactician)) }
+                .Concat(Buttons(typeof(BtnActivity), typeof(BtnAllActivity), typeof(BtnAround), typeof(BtnBaller), typeof(BtnBeach),
+                    typeof(BtnBuyCard), typeof(BtnClubInfo), typeof(BtnCupMatch), typeof(BtnCupMatchBoard), typeof(BtnDressRoom),
+                    typeof(BtnEnchant), typeof(BtnFriend), typeof(BtnFriendChallengeInfo), typeof(BtnGame), typeof(BtnGoldCup),
+                    typeof(BtnGuild), typeof(BtnHandBook), typeof(BtnHonor), typeof(BtnInvite), typeof(BtnItemBag),
+                    typeof(BtnItemFragment), typeof(BtnKingCup), typeof(BtnLeagueCup), typeof(BtnLineup), typeof(BtnMail),
+                    typeof(BtnMasterCup), typeof(BtnPKMath), typeof(BtnPVE), typeof(BtnPVP), typeof(BtnPata), typeof(BtnPerTower),
+                    typeof(BtnQualifing), typeof(BtnRankBoard), typeof(BtnSevenDays), typeof(BtnShopNormal), typeof(BtnSocietyBoard),
+                    typeof(BtnTask), typeof(BtnTopspeed), typeof(BtnTraining), typeof(BtnUrgent), typeof(BtnWarmUp), typeof(BtnYoungCup)))
+                .ToArray());
             // The match scenes hold the objects that the game manager's Awake finds by name, with the physics parts,
             // cameras, referee, splash and match UI that the scene's objects carry.
             Scene(5, "CoreGame", O("Football", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(TrailRenderer),
@@ -44,7 +83,24 @@ namespace Start
                 O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
                 O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)), O("GameStart", typeof(GameStart)));
             Scene(7, "PRIVORALoading", O("PRIVORALoadingController", typeof(PRIVORALoadingController)));
-            Scene(8, "PRIVORACommunity", O("PRIVORACommunityController", typeof(PRIVORACommunityController)));
+            // The PRIVORA main menu: its controller, the chat switch (its panels are its own fields), the club info, the
+            // activity countdown, the menu effect, the money controllers and the menu's buttons.
+            Scene(8, "PRIVORACommunity", new[] { O("Canvas/Menu"), O("Canvas/Menu/PRIVORACommunityController", typeof(PRIVORACommunityController)),
+                    O("Canvas/Menu/PRIVORAChatSwitch", typeof(PRIVORAChatSwitch)), O("Canvas/Menu/PRIVORAClubInfo", typeof(PRIVORAClubInfo)),
+                    O("Canvas/Menu/PRIVORAActivityCountDown", typeof(PRIVORAActivityCountDown)),
+                    O("Canvas/Menu/PRIVORACommunityEffect", typeof(PRIVORACommunityEffect)),
+                    O("Canvas/Menu/PRIVORACommunityEffect/Bottom", typeof(Animator)),
+                    O("Canvas/Menu/PRIVORADiamondController", typeof(PRIVORADiamondController)),
+                    O("Canvas/Menu/PRIVORAEnergyController", typeof(PRIVORAEnergyController)),
+                    O("Canvas/Menu/PRIVORAMoneyController", typeof(PRIVORAMoneyController)) }
+                .Concat(Buttons(typeof(PRIVORABtnActivity), typeof(PRIVORABtnCardAll), typeof(PRIVORABtnCityMatch),
+                    typeof(PRIVORABtnClubInfo), typeof(PRIVORABtnCoach), typeof(PRIVORABtnCupMatch), typeof(PRIVORABtnDressRoom),
+                    typeof(PRIVORABtnFriend), typeof(PRIVORABtnHonorRoom), typeof(PRIVORABtnHotspot), typeof(PRIVORABtnItemFragment),
+                    typeof(PRIVORABtnMail), typeof(PRIVORABtnOneOnOne), typeof(PRIVORABtnPractice), typeof(PRIVORABtnQQ),
+                    typeof(PRIVORABtnQQBuleVip), typeof(PRIVORABtnQQHall), typeof(PRIVORABtnQualify), typeof(PRIVORABtnRankBoard),
+                    typeof(PRIVORABtnSet), typeof(PRIVORABtnShopNormal), typeof(PRIVORABtnSocietyBoard), typeof(PRIVORABtnSocietyMatch),
+                    typeof(PRIVORABtnTask)))
+                .ToArray());
             Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
                 O("_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras)),
                 O("_PRIVORACoreGameManager/switchCameras/cam0", typeof(Camera), typeof(PRIVORAGodCameraController)),
@@ -68,6 +124,22 @@ namespace Start
                 O("PRIVORASplashObj/inner", typeof(Animator)));
             // The plain match's loading board (its path names the class in another case).
             EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/loadingBoard_100", typeof(RectTransform), typeof(LoadingBoard_100));
+            // Shapes by type name, for a prefab of that type (or a subtype) and for a sub-widget of it (a nested prefab):
+            // the loading bar holds its fill bar first, then its label; a menu button, a close button and a tab carry
+            // the Button that they take on their own object (a tab shows its state in its image).
+            EngineHost.RegisterPrefab("CCLoadingBar", typeof(CCLoadingBar));
+            EngineHost.AddToPrefab("CCLoadingBar", "top", typeof(Image));
+            EngineHost.AddToPrefab("CCLoadingBar", "Text", typeof(Text));
+            foreach (Type button in new[] { typeof(CCButtonClickBehaviour), typeof(PRIVORAButtonClickBehaviour),
+                    typeof(CCBoardCloseController), typeof(PRIVORABoardCloseController) })
+                EngineHost.RegisterPrefab(button.Name, typeof(Button));
+            foreach (Type tab in new[] { typeof(CCTabButton), typeof(PRIVORATabButton) })
+                EngineHost.RegisterPrefab(tab.Name, typeof(Image), typeof(Button));
+            // The floating message fades its canvas group.
+            EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
+            // A club's border, loaded by its id, carries the component that shows the badge.
+            EngineHost.RegisterPrefab("Prefabs/Border/", typeof(BorderAvter));
+            EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(PRIVORABorderAvter));
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
@@ -81,5 +153,11 @@ namespace Start
         }
 
         static Tuple<string, Type[]> O(string name, params Type[] components) { return Tuple.Create(name, components); }
+
+        // Menu buttons, each with the Button it takes on its own object.
+        static IEnumerable<Tuple<string, Type[]>> Buttons(params Type[] entries)
+        {
+            return entries.Select(t => O("Canvas/Menu/" + t.Name, typeof(Button), t));
+        }
     }
 }

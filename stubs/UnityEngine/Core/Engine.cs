@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
 using UnityEngine.SceneManagement;
 
@@ -808,6 +809,11 @@ namespace UnityEngine
                     if (!IsSerializedField(f)) continue;
                     Type ft = f.FieldType;
                     object current = f.GetValue(c);
+                    if (HasBlankEntries(ft, c, depth, chain) && !f.IsDefined(typeof(HideInInspector), false))
+                    {
+                        f.SetValue(c, BlankEntries(c.gameObject, type, f, (Array)current, depth, chain));
+                        continue;
+                    }
                     if (!IsWidgetType(ft))
                     {
                         object value = Deserialized(current, ft, 0);
@@ -819,24 +825,201 @@ namespace UnityEngine
                     if (ft != typeof(GameObject) && !typeof(Transform).IsAssignableFrom(ft) && (ft.IsAbstract || chain.Contains(ft))) continue;
                     // The game's own components are a prefab's sub-widgets only on a UI object (boards, panels, list
                     // items); elsewhere (a 3D scene's ball, teams, players) they are run-time references left empty.
-                    bool ownType = ft.Assembly != s_EngineAssembly && typeof(MonoBehaviour).IsAssignableFrom(ft);
-                    if (ownType && (depth >= MaxFillDepth || !(c.gameObject.m_Transform is RectTransform))) continue;
-                    GameObject child = NewChild(c.gameObject, f.Name, ft == typeof(RectTransform));
-                    object made;
-                    if (ft == typeof(GameObject)) made = child;
-                    else if (typeof(Transform).IsAssignableFrom(ft)) made = child.m_Transform;
-                    else
+                    Component entry = SceneEntry(ft);
+                    if (entry != null)
                     {
-                        Component added = AddComponent(child, ft);
-                        made = added;
-                        // A blank button holds a label, as Unity's default button does.
-                        if (added is UnityEngine.UI.Button) AddComponent(NewChild(child, "Text", true), typeof(UnityEngine.UI.Text));
-                        if (added != null && ownType) FillWidgetFields(added, depth + 1, chain);
+                        f.SetValue(c, entry);
+                        continue;
                     }
+                    if (IsOwnType(ft) && (depth >= MaxFillDepth || !(c.gameObject.m_Transform is RectTransform))) continue;
+                    object made = Blank(c.gameObject, f.Name, ft, depth, chain);
                     if (made != null) f.SetValue(c, made);
                 }
             }
             chain.RemoveAt(chain.Count - 1);
+        }
+
+        // While a scene is built: the components of its entries built so far. A field of the game's own component
+        // type refers to the scene's entry of that very type, as a scene's references do.
+        internal static List<Component> s_SceneEntries;
+
+        static Component SceneEntry(Type t)
+        {
+            if (s_SceneEntries == null || !IsOwnType(t)) return null;
+            foreach (Component e in s_SceneEntries)
+                if (e && e.GetType() == t) return e;
+            return null;
+        }
+
+        static bool IsOwnType(Type t) { return t.Assembly != s_EngineAssembly && typeof(MonoBehaviour).IsAssignableFrom(t); }
+
+        // A blank for a widget field or array entry, under parent: a child object named after it carrying the
+        // component, furnished as Unity's default widget is; one of the game's own components is filled in turn,
+        // and where the start gave its type's name (or a base type's) a shape, as a nested prefab, the object
+        // carries that shape's components first and holds its objects. Or a blank asset.
+        static object Blank(GameObject parent, string name, Type ft, int depth, List<Type> chain)
+        {
+            if (!IsWidgetType(ft)) return BlankAsset(ft, name);
+            GameObject child = NewChild(parent, name, ft == typeof(RectTransform));
+            if (ft == typeof(GameObject)) return child;
+            if (typeof(Transform).IsAssignableFrom(ft)) return child.m_Transform;
+            List<KeyValuePair<string, Type[]>> shape = IsOwnType(ft) ? Resources.TypeShape(ft) : null;
+            var types = new List<Type>();
+            if (shape != null && shape[0].Key.Length == 0) types.AddRange(shape[0].Value);
+            if (!types.Contains(ft)) types.Add(ft);
+            Component made = null;
+            foreach (Type t in types)
+            {
+                Component added = AddComponent(child, t);
+                Furnish(added);
+                if (added != null && IsOwnType(t)) FillWidgetFields(added, depth + 1, chain);
+                if (t == ft) made = added;
+            }
+            if (shape != null) Resources.BuildShapeObjects(child, shape);
+            return made;
+        }
+
+        // What Unity's default widget holds: a button its label, an input field the text it shows.
+        static void Furnish(Component added)
+        {
+            if (added is UnityEngine.UI.Button) AddComponent(NewChild(added.gameObject, "Text", true), typeof(UnityEngine.UI.Text));
+            var input = added as UnityEngine.UI.InputField;
+            if (input != null && input.textComponent == null)
+                input.textComponent = (UnityEngine.UI.Text)AddComponent(NewChild(added.gameObject, "Text", true), typeof(UnityEngine.UI.Text));
+        }
+
+        // Missing art: a blank asset (Sprite, Material, AudioClip, ...) made with its parameterless constructor.
+        static Object BlankAsset(Type type, string name)
+        {
+            ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            if (ctor == null) return null;
+            var o = (Object)ctor.Invoke(null);
+            o.name = name;
+            return o;
+        }
+
+        // A serialized array whose entries a prefab holds: strings, engine widgets and assets, and the game's own
+        // components where those are filled (on a UI object, not too deep, not a type being filled above).
+        static bool HasBlankEntries(Type ft, Component c, int depth, List<Type> chain)
+        {
+            if (!ft.IsArray || ft.GetArrayRank() != 1) return false;
+            Type et = ft.GetElementType();
+            if (et == typeof(string)) return true;
+            if (!typeof(Object).IsAssignableFrom(et) || et.IsAbstract || et == typeof(Object)) return false;
+            if (et.Assembly == s_EngineAssembly) return true;
+            return IsOwnType(et) && depth < MaxFillDepth && c.gameObject.m_Transform is RectTransform && !chain.Contains(et);
+        }
+
+        // The array grown to as many entries as the owner's code reaches into it (ArrayReach), its empty entries
+        // filled with blanks ("" for a string; a child or asset named after the field and the index).
+        static Array BlankEntries(GameObject parent, Type owner, FieldInfo f, Array current, int depth, List<Type> chain)
+        {
+            Type et = f.FieldType.GetElementType();
+            int length = Math.Max(current == null ? 0 : current.Length, ArrayReach(owner, f));
+            Array array = current != null && current.Length == length ? current : Array.CreateInstance(et, length);
+            if (current != null && array != current) Array.Copy(current, array, current.Length);
+            for (int i = 0; i < length; i++)
+            {
+                object e = array.GetValue(i);
+                if (e is Object o ? (bool)o : e != null) continue;
+                array.SetValue(et == typeof(string) ? "" : Blank(parent, f.Name + i, et, depth, chain), i);
+            }
+            return array;
+        }
+
+        // How far a component's code reaches into each array field: one more than the highest constant that a method
+        // of its class or a base class (their iterators and lambdas included) pushes right after reading the field.
+        // That is the index of x[N] (and of x[N] = ...); x[Random.Range(0, x.Length)] pushes its 0 there, so a
+        // random pick gets one entry. Read from the methods' IL once per assembly.
+        static readonly Dictionary<Module, Dictionary<Type, Dictionary<int, int>>> s_ArrayReach = new Dictionary<Module, Dictionary<Type, Dictionary<int, int>>>();
+        static readonly Dictionary<short, OpCode> s_OpCodes = new Dictionary<short, OpCode>();
+
+        static int ArrayReach(Type owner, FieldInfo f)
+        {
+            Dictionary<Type, Dictionary<int, int>> byType;
+            if (!s_ArrayReach.TryGetValue(f.Module, out byType)) s_ArrayReach[f.Module] = byType = ReadArrayReach(f.Module);
+            int reach = 0;
+            for (Type t = owner; t != null; t = t.BaseType)
+            {
+                Dictionary<int, int> fields;
+                int n;
+                if (byType.TryGetValue(t.IsGenericType ? t.GetGenericTypeDefinition() : t, out fields) && fields.TryGetValue(f.MetadataToken, out n))
+                    reach = Math.Max(reach, n);
+            }
+            return reach;
+        }
+
+        static Dictionary<Type, Dictionary<int, int>> ReadArrayReach(Module module)
+        {
+            if (s_OpCodes.Count == 0)
+                foreach (FieldInfo o in typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static))
+                {
+                    var op = (OpCode)o.GetValue(null);
+                    s_OpCodes[op.Value] = op;
+                }
+            var byType = new Dictionary<Type, Dictionary<int, int>>();
+            Type[] types;
+            try { types = module.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { types = e.Types; }
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            foreach (Type t in types)
+            {
+                if (t == null) continue;
+                Type top = t;
+                while (top.DeclaringType != null) top = top.DeclaringType;
+                Dictionary<int, int> reach;
+                if (!byType.TryGetValue(top, out reach)) byType[top] = reach = new Dictionary<int, int>();
+                var methods = new List<MethodBase>(t.GetMethods(all));
+                methods.AddRange(t.GetConstructors(all));
+                foreach (MethodBase m in methods)
+                {
+                    byte[] il;
+                    try { il = m.GetMethodBody()?.GetILAsByteArray(); }
+                    catch (Exception) { continue; }
+                    if (il == null) continue;
+                    int field = 0;
+                    for (int i = 0; i < il.Length;)
+                    {
+                        short value = il[i] == 0xFE && i + 1 < il.Length ? (short)(0xFE00 | il[i + 1]) : il[i];
+                        i += value > 0xFF || value < 0 ? 2 : 1;
+                        OpCode op;
+                        if (!s_OpCodes.TryGetValue(value, out op)) break;
+                        int constant = -1;
+                        if (op.Value >= OpCodes.Ldc_I4_0.Value && op.Value <= OpCodes.Ldc_I4_8.Value) constant = op.Value - OpCodes.Ldc_I4_0.Value;
+                        else if (op.Value == OpCodes.Ldc_I4_S.Value) constant = (sbyte)il[i];
+                        else if (op.Value == OpCodes.Ldc_I4.Value) constant = BitConverter.ToInt32(il, i);
+                        int had;
+                        if (field != 0 && constant >= 0 && constant < 1024 && (!reach.TryGetValue(field, out had) || had <= constant)) reach[field] = constant + 1;
+                        field = op.Value == OpCodes.Ldfld.Value ? FieldToken(module, BitConverter.ToInt32(il, i), t, m) : 0;
+                        i += OperandSize(op, il, i);
+                    }
+                }
+            }
+            return byType;
+        }
+
+        // A field's definition token (a reference to a field of a generic type is resolved to it).
+        static int FieldToken(Module module, int token, Type t, MethodBase m)
+        {
+            if ((token >> 24) == 0x04) return token;
+            try { return module.ResolveField(token, t.IsGenericType ? t.GetGenericArguments() : null, m.IsGenericMethod ? m.GetGenericArguments() : null).MetadataToken; }
+            catch (Exception) { return 0; }
+        }
+
+        static int OperandSize(OpCode op, byte[] il, int i)
+        {
+            switch (op.OperandType)
+            {
+                case OperandType.InlineNone: return 0;
+                case OperandType.ShortInlineBrTarget:
+                case OperandType.ShortInlineI:
+                case OperandType.ShortInlineVar: return 1;
+                case OperandType.InlineVar: return 2;
+                case OperandType.InlineI8:
+                case OperandType.InlineR: return 8;
+                case OperandType.InlineSwitch: return 4 + 4 * BitConverter.ToInt32(il, i);
+                default: return 4;
+            }
         }
 
         // How deep Unity's serialiser follows plain classes inside plain classes.
@@ -937,6 +1120,7 @@ namespace UnityEngine
             {
                 if (t == null) continue;
                 Component c = AddComponent(go, t);
+                Furnish(c);
                 if (c != null) FillWidgetFields(c, 0, new List<Type>());
             }
             return go;

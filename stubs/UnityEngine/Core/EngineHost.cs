@@ -21,18 +21,27 @@
 //     type) gets a new instance from its parameterless constructor; the serialized fields of those instances and
 //     the elements of arrays and lists get the same in turn, 10 levels deep;
 //   - a null field (not [HideInInspector]) whose type is GameObject, Transform, RectTransform or an engine
-//     Component type is set to a new child object named after the field (carrying that component, a Button with
-//     a Text label child as Unity's default button has);
+//     Component type is set to a new child object named after the field (carrying that component, furnished as
+//     Unity's default widget is: a Button with a Text label child, an InputField with the Text it shows);
+//   - an array of strings, engine widgets or assets (Sprite, Material, ...), or of the game's own components
+//     where those are filled (below), holds as many entries as the component's code reaches into it: one more
+//     than the highest constant index that the code of its class and base classes uses on that field (x[N]; a
+//     random pick x[Random.Range(0, x.Length)] counts as index 0), none where it uses none; its empty entries are
+//     blanks ("", a child object or a blank asset named after the field and the index);
 //   - a null field whose type is one of the game's own MonoBehaviours is filled the same way, as the prefab's
 //     sub-widget, only on a UI object (one that carries a RectTransform: boards, panels, list items), 3 levels
 //     deep, skipping a type already being filled above; on other objects (a 3D scene's ball, teams, players)
-//     such run-time references stay null.
+//     such run-time references stay null. Where the start gave the type's name (or a base type's name) a prefab
+//     shape (RegisterPrefab), the sub-widget is built to that shape, as a nested prefab: its object carries the
+//     shape's root components before its own and holds the shape's objects. In a scene, such a field (on any object) refers
+//     instead to the scene's entry carrying that very type, where one was registered before it, as a scene's
+//     references do (the start lists the object referred to first).
 //   AddComponent at run time fills nothing, as in Unity.
 //   A scene is loaded as in Unity: all its objects are built and active before any Awake runs (so GameObject.Find
 //   in an Awake finds the objects listed after its own), then Awake and OnEnable run object by object in the
 //   order registered, and Start before the first Update.
 // - RegisterPrefab / AddToPrefab give a prefab that the code loads by path its hierarchy, where the blank
-//   placeholder won't do.
+//   placeholder won't do; a path ending in "/" gives every prefab of that folder the shape (prefabs loaded by id).
 // - One frame (RunFrame): the clock advances by FrameStep (or the measured real time when FrameStep is 0),
 //   scaled by Time.timeScale and capped at Time.maximumDeltaTime; then the fixed steps that fit (Start of new
 //   behaviours, FixedUpdate, WaitForFixedUpdate), Start of new behaviours, Update, Invoke timers, coroutines

@@ -8,7 +8,10 @@
 //   component type, the prefab is missing art (an image: Images/...) and carries a SpriteRenderer holding a
 //   blank Sprite named after the segment;
 // - a component-typed load gives that component on the placeholder (added to it if the segment names no type);
-// - a path that the start gave a shape (EngineHost.RegisterPrefab / AddToPrefab) is built to that shape instead;
+// - a path that the start gave a shape (EngineHost.RegisterPrefab / AddToPrefab), or whose folder it gave one
+//   ("Prefabs/Border/": every prefab there), is built to that shape instead; where the start gave the named
+//   component's type (or a base type) a shape by its name, the placeholder carries that shape's components first
+//   and holds its objects;
 // - any other asset type (Sprite, Texture2D, AudioClip, Material, ...) gives a blank instance made with its
 //   parameterless constructor, named after the last path segment.
 // Every result is cached per path and type, as Unity returns the same asset each time.
@@ -146,7 +149,7 @@ namespace UnityEngine
 
         internal static void AddToShape(string path, string objectPath, Type[] components, bool restart)
         {
-            string key = Key("prefab", path);
+            string key = Key(path.EndsWith("/") ? "folder" : "prefab", path);
             List<KeyValuePair<string, Type[]>> shape;
             if (restart || !s_Shapes.TryGetValue(key, out shape)) s_Shapes[key] = shape = new List<KeyValuePair<string, Type[]>>();
             shape.Add(new KeyValuePair<string, Type[]>((objectPath ?? "").Trim('/'), components ?? new Type[0]));
@@ -160,26 +163,55 @@ namespace UnityEngine
             return Cached(Key("prefab", path), () =>
             {
                 string name = LastSegment(path);
-                List<KeyValuePair<string, Type[]>> shape;
-                if (!s_Shapes.TryGetValue(Key("prefab", path), out shape))
-                {
-                    Type type = Engine.FindTypeByName(name, typeof(Component));
-                    GameObject blank = Engine.BuildBlank(name, new[] { type }, true);
-                    if (type == null) ((SpriteRenderer)Engine.AddComponent(blank, typeof(SpriteRenderer))).sprite = BlankSprite(name);
-                    return blank;
-                }
-                GameObject root = Engine.BuildBlank(name, shape[0].Key.Length == 0 ? shape[0].Value : new Type[0], true);
-                foreach (KeyValuePair<string, Type[]> o in shape)
-                {
-                    if (o.Key.Length == 0) continue;
-                    int slash = o.Key.LastIndexOf('/');
-                    Transform parent = slash < 0 ? root.transform : root.transform.Find(o.Key.Substring(0, slash));
-                    if (parent == null) throw new ArgumentException("Prefab '" + path + "': no object '" + o.Key.Substring(0, slash) + "' to hold '" + o.Key + "'.");
-                    GameObject child = Engine.BuildBlank(o.Key.Substring(slash + 1), o.Value, true);
-                    Engine.Reparent(child.transform, parent);
-                }
-                return root;
+                GameObject shaped = BuildShape(path);
+                if (shaped != null) return shaped;
+                Type type = Engine.FindTypeByName(name, typeof(Component));
+                // The shape that the start gave the component's type (or a base type) by name.
+                List<KeyValuePair<string, Type[]>> typeShape = type == null ? null : TypeShape(type);
+                var types = new List<Type>();
+                if (typeShape != null && typeShape[0].Key.Length == 0) types.AddRange(typeShape[0].Value);
+                if (!types.Contains(type)) types.Add(type);
+                GameObject blank = Engine.BuildBlank(name, types.ToArray(), true);
+                if (typeShape != null) BuildShapeObjects(blank, typeShape);
+                if (type == null) ((SpriteRenderer)Engine.AddComponent(blank, typeof(SpriteRenderer))).sprite = BlankSprite(name);
+                return blank;
             });
+        }
+
+        // A new object built to the shape the start gave this path (or the path's folder: "Folder/"), or null where
+        // it gave none.
+        internal static GameObject BuildShape(string path)
+        {
+            List<KeyValuePair<string, Type[]>> shape;
+            string folder = path.Replace('\\', '/').TrimEnd('/');
+            folder = folder.Substring(0, folder.LastIndexOf('/') + 1);
+            if (!s_Shapes.TryGetValue(Key("prefab", path), out shape) && (folder.Length == 0 || !s_Shapes.TryGetValue(Key("folder", folder), out shape))) return null;
+            GameObject root = Engine.BuildBlank(LastSegment(path), shape[0].Key.Length == 0 ? shape[0].Value : new Type[0], true);
+            BuildShapeObjects(root, shape);
+            return root;
+        }
+
+        // The objects of a shape under its root.
+        internal static void BuildShapeObjects(GameObject root, List<KeyValuePair<string, Type[]>> shape)
+        {
+            foreach (KeyValuePair<string, Type[]> o in shape)
+            {
+                if (o.Key.Length == 0) continue;
+                int slash = o.Key.LastIndexOf('/');
+                Transform parent = slash < 0 ? root.transform : root.transform.Find(o.Key.Substring(0, slash));
+                if (parent == null) throw new ArgumentException("Prefab shape: no object '" + o.Key.Substring(0, slash) + "' to hold '" + o.Key + "'.");
+                GameObject child = Engine.BuildBlank(o.Key.Substring(slash + 1), o.Value, true);
+                Engine.Reparent(child.transform, parent);
+            }
+        }
+
+        // The shape the start gave a component type's name, or its nearest base type's name (a nested prefab).
+        internal static List<KeyValuePair<string, Type[]>> TypeShape(Type type)
+        {
+            List<KeyValuePair<string, Type[]>> shape;
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                if (s_Shapes.TryGetValue(Key("prefab", t.Name), out shape)) return shape;
+            return null;
         }
 
         // Missing art: a blank sprite named after the image, over a blank texture.

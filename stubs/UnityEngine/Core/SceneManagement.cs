@@ -328,31 +328,39 @@ namespace UnityEngine
             // An object named by a path ("Canvas/LoginBoard") goes under the object at that path built before it
             // (a root, then its children by name), as in a scene's hierarchy. Where one of the path's objects
             // already holds a child of that name (the blank made for a field), that child is moved there instead.
+            // A field of the game's own type refers to the entry of that type registered before it (Engine.SceneEntry).
             var roots = new List<GameObject>();
-            foreach (KeyValuePair<string, Type[]> o in def.objects)
+            Engine.s_SceneEntries = new List<Component>();
+            try
             {
-                int slash = o.Key.LastIndexOf('/');
-                Transform parent = slash < 0 ? null : FindBuilt(roots, o.Key.Substring(0, slash));
-                if (slash >= 0 && parent == null) throw new ArgumentException("Scene " + def.buildIndex + ": no object '" + o.Key.Substring(0, slash) + "' to hold '" + o.Key + "'.");
-                string name = o.Key.Substring(slash + 1);
-                Transform made = null;
-                for (Transform a = parent; a != null && made == null; a = a.parent) made = a.Find(name);
-                if (made != null)
+                foreach (KeyValuePair<string, Type[]> o in def.objects)
                 {
-                    Engine.Reparent(made, parent);
-                    foreach (Type t in o.Value)
+                    int slash = o.Key.LastIndexOf('/');
+                    Transform parent = slash < 0 ? null : FindBuilt(roots, o.Key.Substring(0, slash));
+                    if (slash >= 0 && parent == null) throw new ArgumentException("Scene " + def.buildIndex + ": no object '" + o.Key.Substring(0, slash) + "' to hold '" + o.Key + "'.");
+                    string name = o.Key.Substring(slash + 1);
+                    Transform made = null;
+                    for (Transform a = parent; a != null && made == null; a = a.parent) made = a.Find(name);
+                    if (made != null)
                     {
-                        if (made.gameObject.GetComponent(t) != null) continue;
-                        Component c = Engine.AddComponent(made.gameObject, t);
-                        if (c != null) Engine.FillWidgetFields(c, 0, new List<Type>());
+                        Engine.Reparent(made, parent);
+                        foreach (Type t in o.Value)
+                        {
+                            if (made.gameObject.GetComponent(t) != null) continue;
+                            Component c = Engine.AddComponent(made.gameObject, t);
+                            if (c != null) Engine.FillWidgetFields(c, 0, new List<Type>());
+                        }
+                        foreach (Type t in o.Value) Engine.s_SceneEntries.Add(made.gameObject.GetComponent(t));
+                        continue;
                     }
-                    continue;
+                    GameObject go = Engine.BuildBlank(name, o.Value, parent is RectTransform);
+                    foreach (Type t in o.Value) Engine.s_SceneEntries.Add(go.GetComponent(t));
+                    Engine.PlaceInScene(go, info.handle);
+                    if (parent == null) roots.Add(go);
+                    else Engine.Reparent(go.m_Transform, parent);
                 }
-                GameObject go = Engine.BuildBlank(name, o.Value, parent is RectTransform);
-                Engine.PlaceInScene(go, info.handle);
-                if (parent == null) roots.Add(go);
-                else Engine.Reparent(go.m_Transform, parent);
             }
+            finally { Engine.s_SceneEntries = null; }
             Engine.UpdateActivation(roots);
 
             if (mode == LoadSceneMode.Single && oldActive.handle != info.handle)
