@@ -241,7 +241,8 @@ public class DFCGM : PRIVORAGameManager
     public void initLoginPushEventListeners()
     {
         entryGameSuccess = false;//是否正式成功进入游戏
-        if (CMM.current.getDebugState())
+        // Over Http (the PRIVORA server row's debug state) pushes come by polling instead.
+        if (PRIVORAPomeloManager.current.myDebugState == CMDebugState.Http)
         {
             return;
         }
@@ -337,7 +338,7 @@ public class DFCGM : PRIVORAGameManager
     /// </summary>
     public void initPushEventListeners()
     {
-        if (CMM.current.getDebugState())
+        if (PRIVORAPomeloManager.current.myDebugState == CMDebugState.Http)
         {
             return;
         }

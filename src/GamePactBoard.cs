@@ -77,8 +77,9 @@ public class GamePactBoard : CCMaskBehaviour {
 
     IEnumerator IEAgreeClick()
     {
-        // Skips the server call when the user is already signed, so agreeing again sends nothing.
-        if (CMM.current.user.isSign != 1)
+        // Skips the server call when the user is already signed, so agreeing again sends nothing; before
+        // entering a server (signToken makes CMM.user) there is no user to sign for yet.
+        if (CMM.current.user != null && CMM.current.user.isSign != 1)
         {
             CMUserAgreement cma = new CMUserAgreement();
             cma.channelId = CMM.current.user.channelId;
@@ -86,13 +87,14 @@ public class GamePactBoard : CCMaskBehaviour {
             cma.isSign = 1;
             cma.tdid2 = CMM.current.getIOSFCUUID();
             yield return StartCoroutine(cma.sync());
-            // On a server error the board stays open and the login toggle stays unticked, so the
-            // user can retry.
+            // On a server error the board stays open and the login box's toggle stays unticked, so
+            // the user can retry.
             if (cma.hasServerError)
                 yield break;
             cma = null;
         }
-        LoginBoard board = transform.parent.GetComponentInChildren<LoginBoard>();
+        // The login box's toggle is the one phone login reads (the board hides it behind this one).
+        LoginBox board = transform.parent.GetComponentInChildren<LoginBox>(true);
         if (board != null) {
             board.pactToggle_.isOn = true;
         }

@@ -77,6 +77,8 @@ public class GamePactPrivacyBoard : CCMaskBehaviour {
     /// </summary>
     IEnumerator IEAgreeClick()
     {
+        // Before entering a server (signToken makes CMM.user) there is no user to sign for yet.
+        if (CMM.current.user != null)
         {
             CMUserAgreement cma = new CMUserAgreement();
             cma.channelId = CMM.current.user.channelId;

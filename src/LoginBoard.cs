@@ -339,7 +339,7 @@ public class LoginBoard : CCMaskBehaviour
 				if (CMM.current.privoraServer.id >= 30000 && CMM.current.privoraServer.id <= 40000)
 				{
 					CMM.current.privoraServer.host = CMM.current.user.gameServerIp;
-					if (!CMM.current.privoraServer.port.Equals(""))
+					if (!string.IsNullOrEmpty(CMM.current.user.gameServerPort))
 					{
 						CMM.current.privoraServer.port = Convert.ToInt32(CMM.current.user.gameServerPort);
 					}

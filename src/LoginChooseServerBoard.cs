@@ -265,7 +265,6 @@ public class LoginChooseServerBoard : CCMaskBehaviour
         var cuid = "";
         switch (CMM.current.loginType)
         {
-            case CMLoginType.Visitor:
             case CMLoginType.WeChat:
             case CMLoginType.Steam:
             case CMLoginType.QQGame:
@@ -273,8 +272,7 @@ public class LoginChooseServerBoard : CCMaskBehaviour
                 break;
         }
 
-        // For Visitor the channelData cuid set in the switch is replaced here by
-        // channelVisterData.
+        // Account, phone and visitor logins keep their cuid in their own channel data.
         if (CMM.current.loginType == CMLoginType.Account)
         {
             cuid = CMM.current.channelNewData.cuid;

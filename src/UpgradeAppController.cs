@@ -133,7 +133,8 @@ public class UpgradeAppController : MonoBehaviour
 
 		slider_.value = 0.99f;
 		yield return StartCoroutine (CMM.current.loadAccountServerList ());
-		if (!CMM.current.getDebugState ()) {
+		// With no account server list (from the Splash or here) there is no server to reach: the 478 board below.
+		if (!CMM.current.getDebugState () && CMM.current.accountServer != null) {
 			CMPomeloManager.current.ConnectGate (CMM.current.accountServer.host, CMM.current.accountServer.port);
 			float outTime = 0f;//连接服务器超时判断时间
 			// The loop ends only when the gate reports connected.
@@ -143,7 +144,7 @@ public class UpgradeAppController : MonoBehaviour
 			}
 			SDK360Manager.getIOSAdServcesToken ();
 		}
-		if(!CMM.current.getDebugState()){
+		if(!CMM.current.getDebugState() && CMM.current.accountServer != null){
 			CMM.current.getActivateData();
 			yield return StartCoroutine(CMM.current.submitASAActivate());
 
