@@ -209,8 +209,9 @@ public static class PRIVORAEntityFactory
     public static PRIVORAEnity create(PRIVORAClassType classType, int id)
     {
         // The enum value's name must match a type name that Type.GetType can resolve, or type is
-        // null.
+        // null. Card, Border, CareerBig, CardCountry and ClubAvatar name KOF classes: their PRIVORA twins are read.
         Type type = Type.GetType(classType.ToString());
+        if (type != null && type.IsSubclassOf(typeof(CCEnity))) type = Type.GetType("PRIVORA" + classType);
         foreach (var it in PRIVORATableReader.current.LoadFromSourceOrCache(type))
         {
             if (it.id.Equals(id))

@@ -42,7 +42,7 @@ namespace Start
                 O("UI Root/JoystickButtons", typeof(JoystickButtons)), O("_CoreGameManager", typeof(CoreGameManager)),
                 O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
                 O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)), O("GameStart", typeof(GameStart)));
-            Scene(7, "PRIVORALoading", O("PRIVORALoadingController", typeof(PRIVORALoadingController)));
+            Scene(7, "PRIVORALoading", O("Canvas/PRIVORALoadingController", typeof(PRIVORALoadingController)));
             Scene(8, "PRIVORACommunity", O("PRIVORACommunityController", typeof(PRIVORACommunityController)));
             Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
                 O("_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras)),

@@ -5,18 +5,16 @@ using System.Text;
 using UnityEngine;
 
 // A PRIVORA match as the lineup board starts one: two 4-4-2 lineups of eleven cards in the club data
-// (each card's model is the plain baller or keeper prefab), the tables the start reads (the plainest
-// rows, DES-encrypted with the key the readers hold), the start's PRIVORACoreGame scene with what its
-// art and scene references give it (bones, the ball's effect material, the kick ball), then
-// PRIVORAGameStart runs it through the engine to the kick-off.
+// (the shipped cards 1..22; each card's model is the plain baller or keeper prefab), the shipped tables,
+// the start's PRIVORACoreGame scene with what its art and scene references give it (bones, the ball's
+// effect material, the kick ball), then PRIVORAGameStart runs it through the engine to the kick-off.
 public sealed class MatchScene : IDisposable
 {
     internal static readonly string Root = Path.Combine(Path.GetTempPath(), "tmatch-res-" + Environment.ProcessId);
-    // slot: field x, field y (0..105, own goal at 0), card position
+    // slot: field x, field y (0..105, own goal at 0), card position (as the shipped formation 1)
     internal static readonly int[,] Slots = { { 34, 5, 1 }, { 10, 25, 2 }, { 26, 22, 3 }, { 42, 22, 3 }, { 58, 25, 4 }, { 10, 45, 7 },
         { 26, 42, 6 }, { 42, 42, 6 }, { 58, 45, 8 }, { 28, 50, 11 }, { 40, 50, 11 } };
 
-    readonly string oldResources = EngineHost.ResourcesPath;
     readonly PRIVORAPlayerClubData oldClub = DFCGM.current.PRIVORAPlayerClub;
     readonly PRIVORAConfigData oldConfig = DFCGM.current.configData;
     readonly bool oldAppearence = DFCGM.current.showAppearence;
@@ -31,8 +29,6 @@ public sealed class MatchScene : IDisposable
     public MatchScene(float halfSeconds)
     {
         StartClock();
-        WriteTables();
-        EngineHost.ResourcesPath = Root;
         PRIVORATableReader.ReleaseAllCache();
         DFCGM.current.readConfig();
         DFCGM.current.showAppearence = false;
@@ -50,7 +46,7 @@ public sealed class MatchScene : IDisposable
             var ids = new int[11];
             for (int i = 0; i < 11; i++)
             {
-                var c = new PRIVORACard { id = 100 * (t + 1) + i, footballerPosition1 = (PRIVORACardPostion)Slots[i, 2], height = 180 };
+                var c = new PRIVORACard { id = 11 * t + i + 1, footballerPosition1 = (PRIVORACardPostion)Slots[i, 2], height = 180 };
                 c.name = "c" + c.id;
                 c.godModel = i == 0 ? "PRIVORAGoalKeeper" : "PRIVORABaller";
                 c.skillId1 = 1;
@@ -122,10 +118,8 @@ public sealed class MatchScene : IDisposable
         DFCGM.current.configData = oldConfig;
         DFCGM.current.showAppearence = oldAppearence;
         PRIVORACoreGameManager.currentMatchType = oldMatchType;
-        EngineHost.ResourcesPath = oldResources;
         PRIVORATableReader.ReleaseAllCache();
         Time.timeScale = 1f;
-        Directory.Delete(Root, true);
     }
 
     // What the prefab's serialized data holds that the blank placeholder lacks: the controller added here
@@ -151,41 +145,6 @@ public sealed class MatchScene : IDisposable
             bone.transform.SetParent(body, false);
             bone.transform.localPosition = new Vector3(at[i, 0], at[i, 1], at[i, 2]);
         }
-    }
-
-    static void WriteTables()
-    {
-        Table("PRIVORAConfig/PRIVORAConfigData", "id firstHalfMatchRealTime secondHalfMatchRealTime viewportLimitMin viewportLimitMax", "0 20 20 -1 2");
-        Table("PRIVORATables/PRIVORABallerFactorData", "id forwardVelecityRange", "1 4,8");
-        Table("PRIVORATables/PRIVORAFormation", "id formationProperty", "1 0");
-        var slots = new List<string>();
-        for (int i = 0; i < 11; i++) slots.Add((i + 1) + " " + Slots[i, 0] + " " + Slots[i, 1] + " " + Slots[i, 2] + " 0");
-        Table("PRIVORATables/PRIVORAFormation/1", "id x y cardPosition recommendCardIds", slots.ToArray());
-        var cut = new StringBuilder("pos GK LB CB RB CDM CM LM RM CAM LW ST RW");
-        for (int i = 1; i <= 12; i++) cut.Append("\np" + i + " 1 1 1 1 1 1 1 1 1 1 1 1");
-        Write("PRIVORATables/PRIVORAPositioncut", cut.ToString());
-        var pos = new List<string>();
-        for (int i = 0; i < 22; i++) pos.Add((i + 1) + " " + (i - 11) + " -1");
-        Table("PRIVORATables/PRIVORAAppearanceCeremonyPos", "id posX posZ", pos.ToArray());
-        Table("PRIVORATables/PRIVORACardSkill", "id skillType", "0 0", "1 0");
-        Table("PRIVORATables/PRIVORABuff", "id skillId");
-        Table("PRIVORATables/PRIVORACardFIFAAbility", "id level6", "1 999");
-        Table("PRIVORATables/PRIVORATactics", "id cardPositionId1 property1 value1 cardPositionId2 property2 value2", "2 11, 1 0 11, 1 0", "52 3, 1 0 3, 1 0");
-        Table("PRIVORATables/PRIVORACardMatchProperty", "id name", "1 speed");
-        Table("PRIVORATables/PRIVORALoadingMemo", "id");
-        var cardRows = new List<string>();
-        for (int t = 1; t <= 2; t++) for (int i = 0; i < 11; i++) cardRows.Add((100 * t + i) + " 180");
-        Table("PRIVORATables/PRIVORACard", "id height", cardRows.ToArray());
-        // Where each position may roam (x1 y1 .. x4 y4, attacking toward +y).
-        string[] areas = { "1 -20 -52 20 -30", "2 -34 -45 0 10", "3 -20 -45 20 10", "4 0 -45 34 10", "6 -20 -30 20 30", "7 -34 -30 0 30", "8 0 -30 34 30", "11 -25 -10 25 52" };
-        var scopes = new List<string>();
-        for (int i = 0; i < areas.Length; i++)
-        {
-            string[] v = areas[i].Split(' ');
-            scopes.Add(string.Join(" ", (i + 1).ToString(), "0", v[0], v[1], v[2], v[1], v[2], v[1], v[4], v[3], v[4]));
-        }
-        Table("PRIVORATables/PRIVORADefenseScope", "id aiId cardPosition X1 Y1 X2 Y2 X3 Y3 X4 Y4", scopes.ToArray());
-        Table("PRIVORATables/PRIVORAAttackScope", "id aiId cardPosition X1 Y1 X2 Y2 X3 Y3 X4 Y4", scopes.ToArray());
     }
 
     // A table: column names, a type line (read past), then the rows, tab-separated.

@@ -18,12 +18,7 @@ public class ScreensTests : System.IDisposable
     public void LanguageBoardListsTheConfiguredLanguagesAndPickingOneSwitchesTheGameToIt()
     {
         ScreensSetup.Canvas();
-        // The language config; where none ships, as the table reader holds it once read (columns, a
-        // description row, rows).
-        const string config = "CMData/CMConfig/CMLanguage";
-        if (Resources.Load<TextAsset>(config) == null)
-            CMEntityFactory.createBySource<CMLanguage>(config, "id\tname\tsystemLanguage\nid\tname\tlanguage\n1\t简体中文\t6\n2\tEnglish\t10\n");
-        CMLanguage[] languages = CMEntityFactory.createBySource<CMLanguage>(config);
+        CMLanguage[] languages = CMEntityFactory.createBySource<CMLanguage>("CMData/CMConfig/CMLanguage");
         CMLanguage other = languages.First(l => l.systemLanguage != (int)SystemLanguage.Chinese);
         CMM.current.useSystemLanguage = SystemLanguage.Chinese;
         try
