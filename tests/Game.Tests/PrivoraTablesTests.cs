@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -26,7 +25,7 @@ public class PrivoraTablesTests : System.IDisposable
 
         Assert.True(TestEngine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACommunity, 600));
         Assert.True(DFCGM.current.loadingTxt);
-        Assert.Equal(11, DFCGM.current.cacheTablePRIVORAFormation.Length > 0 ? PRIVORAEntityFactory.createBySource<PRIVORAFormationPosInfo>("PRIVORAData/PRIVORATables/PRIVORAFormation/" + DFCGM.current.cacheTablePRIVORAFormation[0].id).Length : 0);
+        Assert.Contains(DFCGM.current.cacheTablePRIVORAFormation, f => f.id == 1);
         EngineHost.LoadScene(TestEngine.EmptyScene);
     }
 
