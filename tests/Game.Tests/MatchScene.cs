@@ -10,6 +10,7 @@ using UnityEngine;
 // effect material, the kick ball), then PRIVORAGameStart runs it through the engine to the kick-off.
 public sealed class MatchScene : IDisposable
 {
+    // Where KofMatchScene writes the plain match's tables (Table, Write).
     internal static readonly string Root = Path.Combine(Path.GetTempPath(), "tmatch-res-" + Environment.ProcessId);
     // slot: field x, field y (0..105, own goal at 0), card position (as the shipped formation 1)
     internal static readonly int[,] Slots = { { 34, 5, 1 }, { 10, 25, 2 }, { 26, 22, 3 }, { 42, 22, 3 }, { 58, 25, 4 }, { 10, 45, 7 },
