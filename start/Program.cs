@@ -23,7 +23,7 @@ namespace Start
             // LoginBoard hides the panel holding its agreement button, so that button sits in a panel of its own.
             Scene(2, "Logon", O("Canvas/LoginBoard", typeof(LoginBoard)), O("Canvas/LoginBoard/pactButtons"),
                 O("Canvas/LoginBoard/pactButtons/pactUserButton_"), O("Canvas/LoginBoard/loginBoxBoard_/LoginBox", typeof(LoginBox)));
-            Scene(3, "Loading", O("LoadingController", typeof(LoadingController)));
+            Scene(3, "Loading", O("Canvas/LoadingController", typeof(LoadingController)));
             Scene(4, "Community", O("CommunityController", typeof(CommunityController)));
             // The match scenes hold the objects that the game manager's Awake finds by name, with the physics parts,
             // cameras, referee, splash and match UI that the scene's objects carry.

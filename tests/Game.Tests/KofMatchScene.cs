@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
-// A plain match as a board starts one: two 4-4-2 lineups of the club's cards in GM's club data, the
-// tables the start reads (written as MatchScene writes the PRIVORA ones), then the start's CoreGame scene
-// (scene 5), with what its art and scene references give it, runs through GameStart to the kick-off.
+// A plain match as a board starts one: two 4-4-2 lineups of the club's cards in GM's club data (cards 1..11
+// and 12..22 of the shipped Card table, formation 1, tactics 2/52), the shipped tables, then the start's
+// CoreGame scene (scene 5), with what its art and scene references give it, runs through GameStart to the kick-off.
 public sealed class KofMatchScene : IDisposable
 {
-    readonly string oldResources = EngineHost.ResourcesPath;
     readonly PlayerClubData oldClub = GM.current.playerClub;
     readonly ConfigData oldConfig = GM.current.configData;
     readonly bool oldAppearence = GM.current.showAppearence;
@@ -20,10 +19,9 @@ public sealed class KofMatchScene : IDisposable
     public KofMatchScene(float halfSeconds)
     {
         MatchScene.StartClock();
-        WriteTables(halfSeconds);
-        EngineHost.ResourcesPath = MatchScene.Root;
         CCTableReader.ReleaseAllCache();
         GM.current.readConfig();
+        GM.current.configData.firstHalfMatchRealTime = GM.current.configData.secondHalfMatchRealTime = halfSeconds;
         GM.current.showAppearence = false;
 
         var club = new PlayerClubData();
@@ -39,7 +37,7 @@ public sealed class KofMatchScene : IDisposable
             var ids = new int[11];
             for (int i = 0; i < 11; i++)
             {
-                var c = new Card { id = 100 * (t + 1) + i, footballerPosition1 = (CardPostion)MatchScene.Slots[i, 2], height = 180 };
+                var c = new Card { id = 11 * t + i + 1, footballerPosition1 = (CardPostion)MatchScene.Slots[i, 2], height = 180 };
                 c.name = "c" + c.id;
                 c.godModel = i == 0 ? "GoalKeeper" : "Baller";
                 c.energy = c.speed = c.header = c.shootStrength = c.shoot = c.passBall = 80;
@@ -83,10 +81,8 @@ public sealed class KofMatchScene : IDisposable
         GM.current.configData = oldConfig;
         GM.current.showAppearence = oldAppearence;
         CoreGameManager.currentMatchType = oldMatchType;
-        EngineHost.ResourcesPath = oldResources;
         CCTableReader.ReleaseAllCache();
         Time.timeScale = 1f;
-        Directory.Delete(MatchScene.Root, true);
     }
 
     // As MatchScene.Serialized, for the plain prefab: no blank ballers or teams inside it, and the
@@ -97,50 +93,5 @@ public sealed class KofMatchScene : IDisposable
             if (c != go.transform && c && (c.GetComponent<Baller>() != null || c.GetComponent<Team>() != null))
                 UnityEngine.Object.DestroyImmediate(c.gameObject, true);
         foreach (BallerController b in go.GetComponentsInChildren<BallerController>(true)) b.lastTickAI = b.lastlastTickAI = "";
-    }
-
-    static void WriteTables(float half)
-    {
-        Table("../Config/ConfigData", "id firstHalfMatchRealTime secondHalfMatchRealTime viewportLimitMin viewportLimitMax", "0 " + half + " " + half + " -1 2");
-        Table("BallerFactorData", "id forwardVelecityRange", "1 4,8");
-        Table("Formation", "id formationProperty", "1 0", "9999 9999");
-        var slots = new List<string>();
-        for (int i = 0; i < 11; i++) slots.Add((i + 1) + " " + MatchScene.Slots[i, 0] + " " + MatchScene.Slots[i, 1] + " " + MatchScene.Slots[i, 2] + " 0");
-        Table("Formation/1", "id x y cardPosition recommendCardIds", slots.ToArray());
-        string cut = "pos GK LB CB RB CDM CM LM RM CAM LW ST RW";
-        for (int i = 1; i <= 12; i++) cut += "\np" + i + " 1 1 1 1 1 1 1 1 1 1 1 1";
-        MatchScene.Write("../Data/Tables/Positioncut", cut);
-        var pos = new List<string>();
-        for (int i = 0; i < 22; i++) pos.Add((i + 1) + " " + (i - 11) + " -1");
-        Table("AppearanceCeremonyPos", "id posX posZ", pos.ToArray());
-        Table("CardSkill", "id skillType", "0 0", "1 0");
-        Table("Buff", "id skillId");
-        Table("Tactics", "id cardPositionId1 property1 value1 cardPositionId2 property2 value2", "2 11, 1 0 11, 1 0", "52 3, 1 0 3, 1 0");
-        Table("CardMatchProperty", "id name", "1 speed");
-        Table("CardAttributeFactor", "id energy", "1 0");
-        Table("CardFIFAAbility", "id level6", "1 999");
-        // Tables read whole that these cards find nothing in.
-        foreach (string empty in new[] { "CardStepsAttribute", "CardStar", "CardStepsArmor", "Armor", "FormationProperty" }) Table(empty, "id");
-        // The rows a card reads when it has no jersey, fashion, guild, formation or lot bonus (9999: none).
-        foreach (string none in new[] { "AssistantJersey", "AssistantJerseyFashion" }) Table(none, "id property", "9999 9999");
-        foreach (string none in new[] { "AssistantJerseyProperty", "AssistantJerseyPropertyFashion", "DrawLotsProperty" }) Table(none, "id", "9999");
-        var cardRows = new List<string>();
-        for (int t = 1; t <= 2; t++) for (int i = 0; i < 11; i++) cardRows.Add((100 * t + i) + " 180");
-        Table("Card", "id height", cardRows.ToArray());
-        string[] areas = { "1 -20 -52 20 -30", "2 -34 -45 0 10", "3 -20 -45 20 10", "4 0 -45 34 10", "6 -20 -30 20 30", "7 -34 -30 0 30", "8 0 -30 34 30", "11 -25 -10 25 52" };
-        var scopes = new List<string>();
-        for (int i = 0; i < areas.Length; i++)
-        {
-            string[] v = areas[i].Split(' ');
-            scopes.Add(string.Join(" ", (i + 1).ToString(), "0", v[0], v[1], v[2], v[1], v[2], v[1], v[4], v[3], v[4]));
-        }
-        Table("DefenseScope", "id aiId cardPosition X1 Y1 X2 Y2 X3 Y3 X4 Y4", scopes.ToArray());
-        Table("AttackScope", "id aiId cardPosition X1 Y1 X2 Y2 X3 Y3 X4 Y4", scopes.ToArray());
-    }
-
-    // MatchScene's writer, pointed from its PRIVORAData folder at the plain Data/Tables.
-    static void Table(string path, string columns, params string[] rows)
-    {
-        MatchScene.Table("../Data/Tables/" + path, columns, rows);
     }
 }
