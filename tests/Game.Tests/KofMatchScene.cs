@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
-// A plain match as a board starts one: two 4-4-2 lineups of the club's cards in GM's club data (cards 1..11
-// and 12..22 of the shipped Card table, formation 1, tactics 2/52), the shipped tables, then the start's
+// A plain match as a board starts one: two 4-4-2 lineups of the club's cards in GM's club data (cards 1..11, and
+// 22 with 12..21, of the shipped Card table; formation 1, tactics 2/52), the shipped tables, then the start's
 // CoreGame scene (scene 5), with what its art and scene references give it, runs through GameStart to the kick-off.
 public sealed class KofMatchScene : IDisposable
 {
@@ -37,7 +36,7 @@ public sealed class KofMatchScene : IDisposable
             var ids = new int[11];
             for (int i = 0; i < 11; i++)
             {
-                var c = new Card { id = 11 * t + i + 1, footballerPosition1 = (CardPostion)MatchScene.Slots[i, 2], height = 180 };
+                var c = new Card { id = t == 0 ? i + 1 : (i == 0 ? 22 : 11 + i), footballerPosition1 = (CardPostion)MatchScene.Slots[i, 2], height = 180 };
                 c.name = "c" + c.id;
                 c.godModel = i == 0 ? "GoalKeeper" : "Baller";
                 c.energy = c.speed = c.header = c.shootStrength = c.shoot = c.passBall = 80;
