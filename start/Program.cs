@@ -27,7 +27,7 @@ namespace Start
             // LoginBoard hides the panel holding its agreement button, so that button sits in a panel of its own.
             Scene(2, "Logon", O("Canvas/LoginBoard", typeof(LoginBoard)), O("Canvas/LoginBoard/pactButtons"),
                 O("Canvas/LoginBoard/pactButtons/pactUserButton_"), O("Canvas/LoginBoard/loginBoxBoard_/LoginBox", typeof(LoginBox)));
-            Scene(3, "Loading", O("LoadingController", typeof(LoadingController)));
+            Scene(3, "Loading", O("Canvas/LoadingController", typeof(LoadingController)));
             // The KOF main menu: its controller, the pages (each finds the others under their common parent), the chat
             // panels inside their switch, each with its channel tabs, the 3D menu, top bar, money controllers and the
             // menu's buttons (a Btn* takes the Button on its own object; BtnCountDown, BtnShouChong and BtnTactician
@@ -82,7 +82,7 @@ namespace Start
                 O("UI Root/JoystickButtons", typeof(JoystickButtons)), O("_CoreGameManager", typeof(CoreGameManager)),
                 O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
                 O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)), O("GameStart", typeof(GameStart)));
-            Scene(7, "PRIVORALoading", O("PRIVORALoadingController", typeof(PRIVORALoadingController)));
+            Scene(7, "PRIVORALoading", O("Canvas/PRIVORALoadingController", typeof(PRIVORALoadingController)));
             // The PRIVORA main menu: its controller, the chat switch (its panels are its own fields), the club info, the
             // activity countdown, the menu effect, the money controllers and the menu's buttons.
             Scene(8, "PRIVORACommunity", new[] { O("Canvas/Menu"), O("Canvas/Menu/PRIVORACommunityController", typeof(PRIVORACommunityController)),
