@@ -135,6 +135,15 @@ namespace Start
                 EngineHost.RegisterPrefab(button.Name, typeof(Button));
             foreach (Type tab in new[] { typeof(CCTabButton), typeof(PRIVORATabButton) })
                 EngineHost.RegisterPrefab(tab.Name, typeof(Image), typeof(Button));
+            // The server chooser: each of its lists sits in a panel that the code shows or hides, and the area list is a
+            // warp list of area items.
+            const string chooser = "Prefabs/UI/DynamicReading/LoginChooseServerBoard";
+            EngineHost.RegisterPrefab(chooser, typeof(LoginChooseServerBoard));
+            foreach (string panel in new[] { "lastLogin", "lastLogin/lastLoginContext_", "servers", "servers/list",
+                    "servers/list/serverContextTrans_", "privora", "privora/privoraServer_" })
+                EngineHost.AddToPrefab(chooser, panel);
+            EngineHost.AddToPrefab(chooser, "areas", typeof(UIWarpContent));
+            EngineHost.AddToPrefab(chooser, "areas/goItemPrefab", typeof(ServerListAreaItem));
             // The floating message fades its canvas group.
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
             // A club's border, loaded by its id, carries the component that shows the badge.

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
@@ -825,7 +826,7 @@ namespace UnityEngine
                     if (ft != typeof(GameObject) && !typeof(Transform).IsAssignableFrom(ft) && (ft.IsAbstract || chain.Contains(ft))) continue;
                     // The game's own components are a prefab's sub-widgets only on a UI object (boards, panels, list
                     // items); elsewhere (a 3D scene's ball, teams, players) they are run-time references left empty.
-                    Component entry = SceneEntry(ft);
+                    Component entry = SceneEntry(c, ft);
                     if (entry != null)
                     {
                         f.SetValue(c, entry);
@@ -839,13 +840,16 @@ namespace UnityEngine
             chain.RemoveAt(chain.Count - 1);
         }
 
-        // While a scene is built: the components of its entries built so far. A field of the game's own component
-        // type refers to the scene's entry of that very type, as a scene's references do.
+        // While a scene is built: the component types of all its entries, and the components of its entries built so
+        // far. A field of the game's own component type on a UI object refers to the scene's one entry of that very
+        // type (none where the scene registers several), as a scene's references do.
+        internal static List<Type> s_SceneTypes;
         internal static List<Component> s_SceneEntries;
 
-        static Component SceneEntry(Type t)
+        static Component SceneEntry(Component owner, Type t)
         {
-            if (s_SceneEntries == null || !IsOwnType(t)) return null;
+            if (s_SceneEntries == null || !IsOwnType(t) || !(owner.gameObject.m_Transform is RectTransform)) return null;
+            if (s_SceneTypes.FindAll(x => x == t).Count != 1) return null;
             foreach (Component e in s_SceneEntries)
                 if (e && e.GetType() == t) return e;
             return null;
@@ -879,9 +883,17 @@ namespace UnityEngine
             return made;
         }
 
-        // What Unity's default widget holds: a button its label, an input field the text it shows.
+        // What Unity's default widget holds: a button its label, an input field the text it shows, a renderer the
+        // (blank) materials that the code reaches into (MaterialsReach).
         static void Furnish(Component added)
         {
+            var renderer = added as Renderer;
+            if (renderer != null && renderer.sharedMaterials.Length == 0)
+            {
+                var blanks = new Material[MaterialsReach()];
+                for (int i = 0; i < blanks.Length; i++) blanks[i] = new Material((Shader)null) { name = added.name + i };
+                renderer.sharedMaterials = blanks;
+            }
             if (added is UnityEngine.UI.Button) AddComponent(NewChild(added.gameObject, "Text", true), typeof(UnityEngine.UI.Text));
             var input = added as UnityEngine.UI.InputField;
             if (input != null && input.textComponent == null)
@@ -977,7 +989,7 @@ namespace UnityEngine
                     try { il = m.GetMethodBody()?.GetILAsByteArray(); }
                     catch (Exception) { continue; }
                     if (il == null) continue;
-                    int field = 0;
+                    int field = 0, getter = 0;
                     for (int i = 0; i < il.Length;)
                     {
                         short value = il[i] == 0xFE && i + 1 < il.Length ? (short)(0xFE00 | il[i + 1]) : il[i];
@@ -990,12 +1002,54 @@ namespace UnityEngine
                         else if (op.Value == OpCodes.Ldc_I4.Value) constant = BitConverter.ToInt32(il, i);
                         int had;
                         if (field != 0 && constant >= 0 && constant < 1024 && (!reach.TryGetValue(field, out had) || had <= constant)) reach[field] = constant + 1;
+                        if (getter != 0 && constant >= 0 && constant < 1024) EngineGetterReach(module, getter, t, m, constant);
                         field = op.Value == OpCodes.Ldfld.Value ? FieldToken(module, BitConverter.ToInt32(il, i), t, m) : 0;
+                        getter = op.Value == OpCodes.Callvirt.Value || op.Value == OpCodes.Call.Value ? BitConverter.ToInt32(il, i) : 0;
                         i += OperandSize(op, il, i);
                     }
                 }
             }
             return byType;
+        }
+
+        // How far the game's code reaches into the array that an engine property returns (renderer.materials[N]).
+        static readonly Dictionary<string, int> s_GetterReach = new Dictionary<string, int>();
+
+        static void EngineGetterReach(Module module, int token, Type t, MethodBase m, int constant)
+        {
+            MethodBase getter;
+            try { getter = module.ResolveMethod(token, t.IsGenericType ? t.GetGenericArguments() : null, m.IsGenericMethod ? m.GetGenericArguments() : null); }
+            catch (Exception) { return; }
+            if (getter.DeclaringType == null || getter.DeclaringType.Assembly != s_EngineAssembly || !getter.Name.StartsWith("get_")) return;
+            string key = getter.DeclaringType.Name + "." + getter.Name.Substring(4);
+            int had;
+            if (!s_GetterReach.TryGetValue(key, out had) || had <= constant) s_GetterReach[key] = constant + 1;
+        }
+
+        // The entries a blank renderer's materials hold: as many as the game's code reaches into a renderer's
+        // materials (or shared materials) anywhere.
+        static int MaterialsReach()
+        {
+            if (!s_AllRead) ReadAllArrayReach();
+            int n = 0, r;
+            foreach (string key in new[] { "Renderer.materials", "Renderer.sharedMaterials", "SkinnedMeshRenderer.materials", "MeshRenderer.materials" })
+                if (s_GetterReach.TryGetValue(key, out r)) n = Math.Max(n, r);
+            return n;
+        }
+
+        // The IL of the game's assemblies (those that hold a MonoBehaviour of their own), read once.
+        static bool s_AllRead;
+
+        static void ReadAllArrayReach()
+        {
+            s_AllRead = true;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (a == s_EngineAssembly || a.IsDynamic || a.GetName().Name.StartsWith("System") || a.GetName().Name.StartsWith("Microsoft")) continue;
+                if (!a.GetReferencedAssemblies().Any(r => r.Name == s_EngineAssembly.GetName().Name)) continue;
+                foreach (Module module in a.GetModules())
+                    if (!s_ArrayReach.ContainsKey(module)) s_ArrayReach[module] = ReadArrayReach(module);
+            }
         }
 
         // A field's definition token (a reference to a field of a generic type is resolved to it).

@@ -33,9 +33,9 @@
 //     deep, skipping a type already being filled above; on other objects (a 3D scene's ball, teams, players)
 //     such run-time references stay null. Where the start gave the type's name (or a base type's name) a prefab
 //     shape (RegisterPrefab), the sub-widget is built to that shape, as a nested prefab: its object carries the
-//     shape's root components before its own and holds the shape's objects. In a scene, such a field (on any object) refers
-//     instead to the scene's entry carrying that very type, where one was registered before it, as a scene's
-//     references do (the start lists the object referred to first).
+//     shape's root components before its own and holds the shape's objects. In a scene, such a field on a UI
+//     object refers instead to the scene's entry carrying that very type, where the scene registers exactly one
+//     and before it, as a scene's references do (the start lists the object referred to first).
 //   AddComponent at run time fills nothing, as in Unity.
 //   A scene is loaded as in Unity: all its objects are built and active before any Awake runs (so GameObject.Find
 //   in an Awake finds the objects listed after its own), then Awake and OnEnable run object by object in the

@@ -191,7 +191,8 @@ namespace UnityEngine
             return root;
         }
 
-        // The objects of a shape under its root.
+        // The objects of a shape under its root. As in a scene, where the object's parent or one above it already
+        // holds a child of that name (the blank made for a field), that child is moved there and given the components.
         internal static void BuildShapeObjects(GameObject root, List<KeyValuePair<string, Type[]>> shape)
         {
             foreach (KeyValuePair<string, Type[]> o in shape)
@@ -200,8 +201,21 @@ namespace UnityEngine
                 int slash = o.Key.LastIndexOf('/');
                 Transform parent = slash < 0 ? root.transform : root.transform.Find(o.Key.Substring(0, slash));
                 if (parent == null) throw new ArgumentException("Prefab shape: no object '" + o.Key.Substring(0, slash) + "' to hold '" + o.Key + "'.");
-                GameObject child = Engine.BuildBlank(o.Key.Substring(slash + 1), o.Value, true);
-                Engine.Reparent(child.transform, parent);
+                string name = o.Key.Substring(slash + 1);
+                Transform made = null;
+                for (Transform a = parent; a != null && made == null; a = a.parent) made = a.Find(name);
+                if (made == null)
+                {
+                    Engine.Reparent(Engine.BuildBlank(name, o.Value, true).transform, parent);
+                    continue;
+                }
+                Engine.Reparent(made, parent);
+                foreach (Type t in o.Value)
+                {
+                    if (made.gameObject.GetComponent(t) != null) continue;
+                    Component c = Engine.AddComponent(made.gameObject, t);
+                    if (c != null) Engine.FillWidgetFields(c, 0, new List<Type>());
+                }
             }
         }
 

@@ -328,9 +328,12 @@ namespace UnityEngine
             // An object named by a path ("Canvas/LoginBoard") goes under the object at that path built before it
             // (a root, then its children by name), as in a scene's hierarchy. Where one of the path's objects
             // already holds a child of that name (the blank made for a field), that child is moved there instead.
-            // A field of the game's own type refers to the entry of that type registered before it (Engine.SceneEntry).
+            // A field of the game's own type on a UI object refers to the scene's one entry of that type, registered
+            // before it (Engine.SceneEntry).
             var roots = new List<GameObject>();
             Engine.s_SceneEntries = new List<Component>();
+            Engine.s_SceneTypes = new List<Type>();
+            foreach (KeyValuePair<string, Type[]> o in def.objects) Engine.s_SceneTypes.AddRange(o.Value);
             try
             {
                 foreach (KeyValuePair<string, Type[]> o in def.objects)

@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SimpleJson;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// Each mode's main menu from the start's scene list, with the club that the entry leaves (the entryGame reply of
+// the KOF game, the notifyEntryGame push of the PRIVORA game, from a loopback server that answers every other
+// request with an empty reply): its entries, a tap on each of its buttons, and what the KOF menu opens by itself.
+public class MenuTests : IDisposable
+{
+    readonly TestStage stage_ = new TestStage();
+    PomeloTestServer server_;
+
+    public void Dispose()
+    {
+        CCPomeloManager.current.ClearAllMessage();
+        PRIVORAPomeloManager.current.DisconnectByManual();
+        PRIVORAPomeloManager.current.ClearAllMessage();
+        if (server_ != null) server_.Dispose();
+        stage_.Dispose();
+    }
+
+    static JsonObject Json(params object[] kv) { return PomeloTestServer.Json(kv); }
+
+    // Frames with real time passing too (1 ms a frame), so that the server's replies arrive meanwhile.
+    static void Run(int frames) { TestEngine.RunUntil(() => false, frames); }
+
+    static JsonArray Guides(IEnumerable<int> ids)
+    {
+        var guides = new JsonArray();
+        foreach (int id in ids) guides.Add(Json("id", id, "state", 1));
+        return guides;
+    }
+
+    void Serve(Func<string, JsonObject> answer)
+    {
+        server_ = new PomeloTestServer((route, m) => route == "gate.gateHandler.queryEntry" ? server_.Gate() : PomeloTestServer.Sealed(answer(route) ?? Json()));
+        ScreensSetup.SignedIn();
+    }
+
+    // The KOF entry: a club with these guides done becomes GM's club, then the Loading scene opens the menu.
+    void EnterKof(IEnumerable<int> guidesDone)
+    {
+        var cards = new JsonArray();
+        var starting = new JsonArray();
+        for (int i = 1; i <= 16; i++) cards.Add(Json("id", i, "level", 1, "star", 1));
+        for (int i = 1; i <= 11; i++) starting.Add(i);
+        JsonObject club = Json("name", "club", "level", 1, "badgeId", 1, "borderId", 25, "cards", cards, "totalCards", new JsonArray(), "sevenDayReward", new JsonArray(), "guideStates", Guides(guidesDone),
+            "lineup", Json("captainCardId", 1, "cardStartingIds", starting, "formationId", 1, "coachId", 1, "tacticsAttackId", 2, "tacticsDefendId", 52));
+        Serve(route => route == "game.playerHandler.entryGame" ? club : route == "game.playerHandler.checkoutClubName" ? Json("arrClubName", new JsonArray { "Lions" }) : null);
+        CMM.current.server = new KOFServerList { host = server_.Host, port = server_.Port, debug = CMDebugState.ASync };
+        CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
+        GM.current.readConfig();
+        GM.current.playerClub = null;
+        CCPomeloManager.current.ConnectGate(server_.Host, server_.Port);
+        Assert.True(TestEngine.RunUntil(GM.current.getConnectGateState));
+        GM.current.StartCoroutine(GM.current.enterGame(1, 1));
+        Assert.True(TestEngine.RunUntil(() => GM.current.playerClub != null));
+        CMM.current.LoadSceneLevel(CMSceneLevel.Community);
+        Assert.True(TestEngine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Community));
+        Run(60);
+    }
+
+    // The PRIVORA entry: the connection's push listeners take the entry push of a club past every guide.
+    void EnterPrivora()
+    {
+        Serve(route => route == "game.playerHandler.suggestionList" ? Json("suggestIdList", new JsonArray()) : null);
+        CMM.current.privoraServer = new PRIVORAServerList { id = 1, host = server_.Host, port = server_.Port, debug = CMDebugState.ASync };
+        PRIVORAPomeloManager.current.setUseDebugState(CMDebugState.ASync);
+        DFCGM.current.readConfig();
+        DFCGM.current.entryGameBack = false;
+        DFCGM.current.PRIVORAPlayerClub = null;
+        PRIVORAPomeloManager.current.ConnectGate(server_.Host, server_.Port);
+        Assert.True(TestEngine.RunUntil(DFCGM.current.getConnectGateState));
+        DFCGM.current.initLoginPushEventListeners();
+        server_.Push("notifyEntryGame", Json("entryGameRet", 200, "id", 5, "name", "club", "gameQualify", Json("qualifySocre", 0),
+            "guideStates", Guides(PRIVORAEntityFactory.createBySource<PRIVORAGuideState>().Select(g => g.id)), "sevenDayReward", new JsonArray()));
+        Assert.True(TestEngine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACommunity));
+        Run(60);
+    }
+
+    // Taps each button of the menu as the player does and returns those whose tap left nothing on screen (no
+    // board or message) and sent nothing that the menu does not send by itself; what a tap opened is closed.
+    List<string> TapEach<TButton>() where TButton : MonoBehaviour
+    {
+        Transform canvas = CMM.current.ui.transform, stay = CMM.current.uiStay.transform;
+        foreach (Transform t in canvas.Cast<Transform>().Where(t => t.name != "Menu").ToArray()) UnityEngine.Object.DestroyImmediate(t.gameObject);
+        int idle = server_.Requests.Count;
+        Run(120);
+        var byItself = new HashSet<string>(server_.Requests.Skip(idle).Select(r => r.route));
+        var silent = new List<string>();
+        foreach (string name in UnityEngine.Object.FindObjectsOfType<TButton>().Select(b => b.name).OrderBy(n => n).ToArray())
+        {
+            var shown = new HashSet<Transform>(canvas.Cast<Transform>().Concat(stay.Cast<Transform>()));
+            int sent = server_.Requests.Count;
+            Input.SimulateClick(Start.Player.Find(name));
+            Run(60);
+            Transform[] opened = canvas.Cast<Transform>().Concat(stay.Cast<Transform>()).Where(t => !shown.Contains(t)).ToArray();
+            if (opened.Length == 0 && server_.Requests.Skip(sent).All(r => byItself.Contains(r.route))) silent.Add(name);
+            foreach (Transform t in opened) UnityEngine.Object.DestroyImmediate(t.gameObject);
+            Run(5);
+        }
+        return silent;
+    }
+
+    [Fact]
+    public void TheKofMainMenuHoldsItsPagesChatAndButtonsAndATapOnEachButtonRunsItsClick()
+    {
+        EnterKof(CCEntityFactory.createBySource<GuideState>().Select(g => g.id));
+        Assert.NotNull(GM.current.communityController);
+        Assert.Same(zhujiemian.current.leagueMatchPage_, UnityEngine.Object.FindObjectOfType<LeagueMatchPage>());
+        Assert.NotNull(Start.Player.Find("Menu/ChatPanelSwitch/smallChatPanel_"));
+        Assert.Equal(44, UnityEngine.Object.FindObjectsOfType<CCButtonClickBehaviour>().Count(b => b.transform is RectTransform));
+        // Each opens its board or message or sends its request, but for those whose click does nothing (menus.md)
+        // and ChatOpen and TopOpen, which fold a menu panel.
+        Assert.Empty(TapEach<CCButtonClickBehaviour>().Except(new[] { "BtnAround", "BtnBeach", "BtnInvite", "BtnPerTower", "BtnTraining", "BtnUrgent", "ChatOpen", "TopOpen" }));
+    }
+
+    [Fact]
+    public void ThePrivoraMainMenuStartsWithTheEnteredClubAndATapOnEachButtonRunsItsClick()
+    {
+        EnterPrivora();
+        Assert.Contains(server_.Requests, r => r.route == "game.playerHandler.getVisitingCardFalg");   // the controller's start ran through
+        Assert.Equal(24, UnityEngine.Object.FindObjectsOfType<PRIVORAButtonClickBehaviour>().Count(b => b.transform is RectTransform));
+        Assert.Empty(TapEach<PRIVORAButtonClickBehaviour>().Except(new[] { "PRIVORABtnQQ" }));   // its click does nothing
+    }
+
+    // A club after the first match names itself: the menu opens the beach guide, whose last step opens the naming
+    // board, which creates the club's name with the server.
+    [Fact]
+    public void AKofClubNotYetNamedIsLedFromTheMainMenuToTheNamingBoardAndNamesItself()
+    {
+        // The guides that the end of the first match reports done (GuideFirstMatchEnd).
+        EnterKof(new[] { 1, 21, 22, 71, 72, 73, 88 }.Concat(Enumerable.Range(102, 22)));
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<GuideShaTan>());
+        // Its five lines, then its hand button.
+        for (int step = 0; step < 5; step++)
+        {
+            Input.SimulateClick(Start.Player.Find("GuideShaTan(Clone)/handPosButton_"));
+            Run(10);
+        }
+        Assert.True(TestEngine.RunUntil(() => UnityEngine.Object.FindObjectOfType<GameLoseGuideBoard>() != null));
+        Assert.True(TestEngine.RunUntil(() => Start.Player.Find("GameLoseGuideBoard(Clone)/clubNameText_").GetComponent<UnityEngine.UI.InputField>().text == "Lions"));
+        Input.SimulateClick(Start.Player.Find("GameLoseGuideBoard(Clone)/changeClubNameButton_"));
+        Assert.True(TestEngine.RunUntil(() => server_.Requests.Any(r => r.route == "game.playerHandler.createClubName")));
+        Assert.Equal("Lions", server_.Requests.Last(r => r.route == "game.playerHandler.createClubName").message["clubName"]);
+    }
+
+    // A board opened from the menu (GM.lastShowBoard) is open again when the menu comes back, as after a match.
+    [Fact]
+    public void TheKofMainMenuReopensTheBoardThePlayerLeftItFrom()
+    {
+        GM.current.lastShowBoard = "PataMatchBoard";
+        EnterKof(CCEntityFactory.createBySource<GuideState>().Select(g => g.id));
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<PataMatchBoard>());
+    }
+}
