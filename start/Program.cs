@@ -28,10 +28,11 @@ namespace Start
             Scene(2, "Logon", O("Canvas/LoginBoard", typeof(LoginBoard)), O("Canvas/LoginBoard/pactButtons"),
                 O("Canvas/LoginBoard/pactButtons/pactUserButton_"), O("Canvas/LoginBoard/loginBoxBoard_/LoginBox", typeof(LoginBox)));
             Scene(3, "Loading", O("Canvas/LoadingController", typeof(LoadingController)));
+            // The main menus sit in one panel under the canvas ("Menu"), which a board opened over them hides.
             // The KOF main menu: its controller, the pages (each finds the others under their common parent), the chat
-            // panels inside their switch, each with its channel tabs, the 3D menu, top bar, money controllers and the
-            // menu's buttons (a Btn* takes the Button on its own object; BtnCountDown, BtnShouChong and BtnTactician
-            // hold theirs as a field). Objects referred to by a later one's field come first.
+            // panels inside their switch, each with its channel tabs and their lists, the 3D menu, top bar, money
+            // controllers and the menu's buttons (a Btn* takes the Button on its own object; BtnCountDown, BtnShouChong
+            // and BtnTactician hold theirs as a field). Objects referred to by a later one's field come first.
             Scene(4, "Community", new[] { O("Canvas/Menu"), O("Canvas/Menu/CommunityController", typeof(CommunityController)),
                     O("Canvas/Menu/MyTeamPage", typeof(MyTeamPage)), O("Canvas/Menu/MatchPage", typeof(MatchPage)),
                     O("Canvas/Menu/LeagueMatchPage", typeof(LeagueMatchPage)), O("Canvas/Menu/LeagueMatchPage/btnShouChong_", typeof(BtnShouChong)),
@@ -100,6 +101,10 @@ namespace Start
                     typeof(PRIVORABtnQQBuleVip), typeof(PRIVORABtnQQHall), typeof(PRIVORABtnQualify), typeof(PRIVORABtnRankBoard),
                     typeof(PRIVORABtnSet), typeof(PRIVORABtnShopNormal), typeof(PRIVORABtnSocietyBoard), typeof(PRIVORABtnSocietyMatch),
                     typeof(PRIVORABtnTask)))
+                // The countdowns and tips that the code shows and hides with the panel around them.
+                .Concat(Panel("PRIVORAActivityCountDown", "countDown_")).Concat(Panel("PRIVORABtnCupMatch", "time_"))
+                .Concat(Panel("PRIVORABtnOneOnOne", "countdownTxt")).Concat(Panel("PRIVORABtnQQBuleVip", "tip_"))
+                .Concat(Panel("PRIVORABtnQQHall", "tip_")).Concat(Panel("PRIVORABtnSocietyMatch", "time_"))
                 .ToArray());
             Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
                 O("_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras)),
@@ -162,6 +167,12 @@ namespace Start
         }
 
         static Tuple<string, Type[]> O(string name, params Type[] components) { return Tuple.Create(name, components); }
+
+        // A panel in a menu entry holding the widget of one of its fields.
+        static Tuple<string, Type[]>[] Panel(string entry, string field)
+        {
+            return new[] { O("Canvas/Menu/" + entry + "/" + field + "Panel"), O("Canvas/Menu/" + entry + "/" + field + "Panel/" + field) };
+        }
 
         // Menu buttons, each with the Button it takes on its own object.
         static IEnumerable<Tuple<string, Type[]>> Buttons(params Type[] entries)

@@ -14,6 +14,16 @@ public class MenuTests : IDisposable
     readonly TestStage stage_ = new TestStage();
     PomeloTestServer server_;
 
+    // A connection of an earlier job may still report its end (its server is gone): that is let pass, and the
+    // connection managers start clean.
+    public MenuTests()
+    {
+        TestEngine.RunUntil(() => false, 100);
+        CMPomeloManager.current.ClearAllMessage();
+        CCPomeloManager.current.ClearAllMessage();
+        PRIVORAPomeloManager.current.ClearAllMessage();
+    }
+
     public void Dispose()
     {
         CCPomeloManager.current.ClearAllMessage();
@@ -48,12 +58,13 @@ public class MenuTests : IDisposable
         var starting = new JsonArray();
         for (int i = 1; i <= 16; i++) cards.Add(Json("id", i, "level", 1, "star", 1));
         for (int i = 1; i <= 11; i++) starting.Add(i);
-        JsonObject club = Json("name", "club", "level", 1, "badgeId", 1, "borderId", 25, "cards", cards, "totalCards", new JsonArray(), "sevenDayReward", new JsonArray(), "guideStates", Guides(guidesDone),
+        JsonObject club = Json("name", "club", "level", 1, "badgeId", 1, "borderId", 25, "cards", cards, "items", new JsonArray(), "totalCards", new JsonArray(), "sevenDayReward", new JsonArray(), "guideStates", Guides(guidesDone),
             "lineup", Json("captainCardId", 1, "cardStartingIds", starting, "formationId", 1, "coachId", 1, "tacticsAttackId", 2, "tacticsDefendId", 52));
         Serve(route => route == "game.playerHandler.entryGame" ? club : route == "game.playerHandler.checkoutClubName" ? Json("arrClubName", new JsonArray { "Lions" }) : null);
         CMM.current.server = new KOFServerList { host = server_.Host, port = server_.Port, debug = CMDebugState.ASync };
         CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
         GM.current.readConfig();
+        GM.current.buildLoadingMemo();   // as the login's loading board does
         GM.current.playerClub = null;
         CCPomeloManager.current.ConnectGate(server_.Host, server_.Port);
         Assert.True(TestEngine.RunUntil(GM.current.getConnectGateState));
@@ -136,7 +147,7 @@ public class MenuTests : IDisposable
         // The guides that the end of the first match reports done (GuideFirstMatchEnd).
         EnterKof(new[] { 1, 21, 22, 71, 72, 73, 88 }.Concat(Enumerable.Range(102, 22)));
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<GuideShaTan>());
-        // Its five lines, then its hand button.
+        // Four taps through its lines, the fifth ends it.
         for (int step = 0; step < 5; step++)
         {
             Input.SimulateClick(Start.Player.Find("GuideShaTan(Clone)/handPosButton_"));

@@ -9,10 +9,20 @@ using Xunit;
 // The login paths from the start's Logon scene as the Update scene leaves it (server rows chosen, the account
 // gate connected), against one loopback server that is the account server and the game's gate and connector:
 // the player's taps on the login box, the enter button and the boards they open.
-public class LoginTests : IDisposable
+public class LoginFaultTests : IDisposable
 {
     readonly TestStage stage_ = new TestStage();
     PomeloTestServer server_;
+
+    // A connection of an earlier job may still report its end (its server is gone): that is let pass, and the
+    // connection managers start clean.
+    public LoginFaultTests()
+    {
+        TestEngine.RunUntil(() => false, 100);
+        CMPomeloManager.current.ClearAllMessage();
+        CCPomeloManager.current.ClearAllMessage();
+        PRIVORAPomeloManager.current.ClearAllMessage();
+    }
 
     public void Dispose()
     {
