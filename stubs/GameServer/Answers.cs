@@ -1,0 +1,319 @@
+// Stands in for the parts of the game servers' rules that the client's jobs depend on, and no more: entry
+// (KOF: the whole club; PRIVORA: answered, then the club pushed as notifyEntryGame once the client can hear it,
+// again on each retry), the new club's name and guide states, the GM commands the client sends, match start
+// (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
+// or cancel, then the waiting and entry pushes, the room with an opponent, the end push), chat (updateChatInfo
+// pushed to the clubs' connections), currency exchanges refused when diamonds fall short, and payments, which
+// are never paid.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using SimpleJson;
+
+namespace GameServer
+{
+    sealed class Answers
+    {
+        // What the stand-in charges and pays: energy for a match, diamonds for the exchanges, and a match's
+        // reward by result (win, draw, loss).
+        const long MatchEnergy = 6, EnergyPrice = 50, EnergyBought = 60, ExchangePrice = 20, ExchangeMoney = 2000;
+        static readonly long[] RewardMoney = { 500, 200, 100 }, RewardExp = { 20, 10, 5 }, RewardScore = { 20, 5, 0 };
+
+        static readonly HashSet<string> Starts = new HashSet<string>
+        {
+            "game.matchHandler.challengeMatch", "game.practiceMatchHandler.startMatch", "game.towerMatchHandler.startMatch",
+        };
+        static readonly HashSet<string> Settlements = new HashSet<string>
+        {
+            "game.matchHandler.settlementMatch", "game.arenaHandler.settlement", "game.practiceMatchHandler.overMatch", "game.towerMatchHandler.overMatch",
+        };
+
+        readonly StandIn s_;
+        static long nextRoom_ = 1;
+        readonly Dictionary<long, long> signedUp_ = new Dictionary<long, long>();   // account -> room being formed
+
+        public Answers(StandIn s) { s_ = s; }
+
+        static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
+        static string Now(double seconds = 0) { return Schema.Date(DateTime.Now.AddSeconds(seconds)); }
+
+        public void Answer(Call c)
+        {
+            JsonObject club = c.Club;
+            if (Starts.Contains(c.Route))
+            {
+                if (c.ClubInt("energy") < MatchEnergy) { c.Error = Cdn.NotEnoughEnergy; return; }
+                club["energy"] = c.ClubInt("energy") - MatchEnergy;
+            }
+            if (Settlements.Contains(c.Route)) Settle(c);
+            switch (c.Route)
+            {
+                case "game.playerHandler.entryGame":
+                    if (c.Stack == Stack.Kof)
+                        c.Whole = Schema.Game.Entity(typeof(PlayerClubData), club, "errorCode");
+                    else
+                    {
+                        c.Whole = new JsonObject();
+                        // The client hears notifyEntryGame only once the reply has come back (its handler is
+                        // registered after it), so the club goes out a moment later.
+                        long account = c.Account;
+                        s_.Later(700, () => PushTo(account, "notifyEntryGame", EntryPush(account)));
+                    }
+                    break;
+                case "game.playerHandler.setBIiPhoneIDFA":
+                    c.Reply["newServerId"] = c.Area;
+                    c.Reply["currency"] = "CNY";
+                    break;
+                case "game.playerHandler.checkoutClubName":
+                    {
+                        var names = c.Message.TryGetValue("randomNames", out object rn) && rn is JsonArray a && a.Count > 0
+                            ? a.Select(x => Convert.ToString(x)) : Enumerable.Range(1, 20).Select(i => "俱乐部" + (1000 + (c.Account * 37 + i * 101) % 9000));
+                        var free = new JsonArray();
+                        free.AddRange(names.Where(n => !NameTaken(c, n)).Cast<object>());
+                        c.Reply["arrClubName"] = free;
+                    }
+                    break;
+                case "game.playerHandler.createClubName":
+                case "game.playerHandler.reviseClubName":
+                    {
+                        string name = c.Str(c.Route.EndsWith("createClubName") ? "clubName" : "changeName").Trim();
+                        if (name == "" || NameTaken(c, name)) { c.Error = Cdn.ClubNameTaken; return; }
+                        club["name"] = name;
+                    }
+                    break;
+                case "game.playerHandler.updateNotForceGuide":
+                    foreach (string id in c.Str("guideIds").Split(','))
+                        if (long.TryParse(id.Trim(), out long g)) Guide(club, g);
+                    break;
+                case "game.playerHandler.updateGuide":
+                    Guide(club, c.Int("guideId"));
+                    break;
+                case "game.clothRoomHandler.reviseClubClothId":
+                    club["clothId"] = club["jerseyId"] = c.Int("societyIconId");
+                    c.Reply["clothId"] = c.Int("societyIconId");
+                    break;
+                case "game.gmHandler.cmd":
+                    Command(c);
+                    break;
+                case "game.playerHandler.diamondBuyEnergy":
+                    if (!Pay(c, "diamond", EnergyPrice, Cdn.NotEnoughDiamond)) return;
+                    club["energy"] = c.ClubInt("energy") + EnergyBought;
+                    break;
+                case "game.playerHandler.moneyExchange":
+                    {
+                        long times = c.Int("continuousTen") > 0 ? 10 : 1;
+                        if (!Pay(c, "diamond", ExchangePrice * times, Cdn.NotEnoughDiamond)) return;
+                        club["money"] = c.ClubInt("money") + ExchangeMoney * times;
+                        club["moneyExchangeTimes"] = c.ClubInt("moneyExchangeTimes") + times;
+                        c.Reply["moneyExchangeTimes"] = club["moneyExchangeTimes"];
+                        c.Reply["multipleNum"] = 1L;
+                        var records = new JsonArray();
+                        for (int i = 0; i < times; i++) records.Add(J("money", ExchangeMoney, "diamond", ExchangePrice, "multipleNum", 1L));
+                        c.Reply["exchangeRecord"] = records;
+                    }
+                    break;
+                case "game.paymentHandler.getTransState":
+                    c.Reply["transState"] = 1L;   // never paid
+                    break;
+                case "game.matchHandler.signUpRoom":
+                    if (c.Stack == Stack.Privora) SignUp(c);
+                    break;
+                case "game.matchHandler.cancelSignUpRoom":
+                    signedUp_.Remove(c.Account);
+                    club["roomId"] = 0L;
+                    c.Reply["signUpResult"] = 0L;
+                    break;
+                case "game.matchHandler.getMatchInfo":
+                    if (c.Stack == Stack.Privora)
+                    {
+                        c.Reply["isChallengeMatch"] = 1L;
+                        c.Reply["round"] = 1L;
+                        c.Reply["totalRound"] = 1L;
+                        c.Reply["roundEndTime"] = Now(180);
+                    }
+                    break;
+                case "game.matchHandler.overMatch":
+                    if (club.TryGetValue("lastMatch", out object last)) c.Reply["rank"] = ((JsonObject)last)["result"] is long r && r == 0 ? 1L : 2L;
+                    club["roomId"] = 0L;
+                    c.Reply["serverCurrentTime"] = Now();
+                    break;
+                case "game.chatHandler.sendChatInfo":
+                    Chat(c);
+                    break;
+                case "game.chatHandler.sendWorldChatInfo":
+                    if (c.Message.TryGetValue("chatInfo", out object info) && info is JsonObject history)
+                        Append("chatInfo", history);
+                    break;
+            }
+        }
+
+        // The club as notifyEntryGame carries it: the whole PRIVORA club, entered (200).
+        JsonObject EntryPush(long account)
+        {
+            JsonObject o = Schema.Game.Entity(typeof(PRIVORAPlayerClubData), s_.Store.Club(account, Stack.Privora), "errorCode");
+            o["entryGameRet"] = 200L;
+            o["serverCurrentTime"] = Now();
+            return o;
+        }
+
+        // A push to every PRIVORA connection the account is signed in on.
+        void PushTo(long account, string route, JsonObject body)
+        {
+            foreach (Connection con in s_.Privora.Connections)
+            {
+                JsonObject t = s_.Store.Token(con.Token);
+                if (t != null && (long)t["account"] == account) con.Push(route, body);
+            }
+        }
+
+        bool NameTaken(Call c, string name)
+        {
+            return s_.Store.Clubs(c.Stack).Any(x => x.account != c.Account && x.club.TryGetValue("name", out object n) && (n as string) == name);
+        }
+
+        static void Guide(JsonObject club, long id)
+        {
+            var guides = club.TryGetValue("guideStates", out object g) && g is JsonArray a ? a : new JsonArray();
+            JsonObject found = guides.Cast<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == id);
+            if (found == null) guides.Add(J("id", id, "state", 1L));
+            else found["state"] = 1L;
+            club["guideStates"] = guides;
+        }
+
+        bool Pay(Call c, string currency, long price, int error)
+        {
+            if (c.ClubInt(currency) < price) { c.Error = error; return false; }
+            c.Club[currency] = c.ClubInt(currency) - price;
+            return true;
+        }
+
+        // The GM commands the client sends ("GM addMoney 1000" typed in chat; the debug buttons' "addarmor 7 100").
+        void Command(Call c)
+        {
+            string[] w = c.Str("command").Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0) return;
+            long n1 = w.Length > 1 && long.TryParse(w[1], out long a) ? a : 0, n2 = w.Length > 2 && long.TryParse(w[2], out long b) ? b : 1;
+            string cmd = w[0].ToLowerInvariant();
+            string[] currencies = { "money", "diamond", "energy", "exp", "level", "viplevel" };
+            if (cmd.StartsWith("add") && currencies.Contains(cmd.Substring(3)) || cmd.StartsWith("set") && currencies.Contains(cmd.Substring(3)))
+            {
+                string field = cmd.Substring(3) == "viplevel" ? "vipLevel" : cmd.Substring(3);
+                c.Club[field] = (cmd.StartsWith("add") ? c.ClubInt(field) : 0) + n1;
+                return;
+            }
+            if (cmd == "addcard")
+            {
+                var cards = (JsonArray)c.Club["cards"];
+                if (!cards.Cast<JsonObject>().Any(x => Schema.Long(x["id"]) == n1))
+                    cards.Add(c.Stack == Stack.Kof ? J("id", n1, "level", 1L, "star", 1L) : J("id", n1));
+                return;
+            }
+            var types = new Dictionary<string, string> { ["additem"] = "ConsumeItem", ["addarmor"] = "Armor", ["addarmordebris"] = "ArmorDebris",
+                ["adddesignscroll"] = "DesignScroll", ["adddesignscrolldebris"] = "DesignScrollDebris", ["addcardsoulstone"] = "CardSoulStone" };
+            if (!types.TryGetValue(cmd, out string type)) return;
+            Type classType = c.Stack == Stack.Kof ? typeof(ClassType) : typeof(PRIVORAClassType);
+            if (!Enum.TryParse(classType, type, out object t) && !Enum.TryParse(classType, "PRIVORA" + type, out t)) return;
+            AddItem(c.Club, Convert.ToInt64(t, CultureInfo.InvariantCulture), n1, n2);
+        }
+
+        static void AddItem(JsonObject club, long type, long id, long number)
+        {
+            var items = club.TryGetValue("items", out object i) && i is JsonArray a ? a : new JsonArray();
+            JsonObject found = items.Cast<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == id && Schema.Long(x["type"]) == type);
+            if (found == null) items.Add(J("id", id, "type", type, "number", number, "isLock", 0L));
+            else found["number"] = Schema.Long(found["number"]) + number;
+            club["items"] = items;
+        }
+
+        // A match's end: its result stored in the club (lastMatch, matchRecord, PRIVORA's qualifying score and
+        // streaks) and its rewards added; the changed club members go back as deltas.
+        void Settle(Call c)
+        {
+            JsonObject club = c.Club;
+            long our = c.Route.StartsWith("game.towerMatchHandler") ? c.Int("ball") : c.Int("ourGoal"), their = c.Int("npcGoal");
+            int result = our > their ? 0 : our == their ? 1 : 2;
+            club["money"] = c.ClubInt("money") + RewardMoney[result];
+            club["exp"] = c.ClubInt("exp") + RewardExp[result];
+            club["lastMatch"] = J("route", c.Route, "matchType", c.Int("matchType"), "ourGoal", our, "npcGoal", their, "result", (long)result, "time", Now());
+            JsonObject record = club.TryGetValue("matchRecord", out object r) && r is JsonObject ro ? ro : J("win", 0L, "draw", 0L, "lose", 0L);
+            string key = new[] { "win", "draw", "lose" }[result];
+            record[key] = Schema.Long(record[key]) + 1;
+            club["matchRecord"] = record;
+            c.Reply["matchStar"] = new[] { 3L, 1L, 0L }[result];
+            if (c.Stack != Stack.Privora || c.Route != "game.matchHandler.settlementMatch") return;
+
+            JsonObject q = club.TryGetValue("gameQualify", out object g) && g is JsonObject go ? go : new JsonObject();
+            string[] counts = { "qualifyWin", "qualifyDraw", "qualifyLose" };
+            q[counts[result]] = (Schema.Long(q.TryGetValue(counts[result], out object v) ? v : null) ?? 0) + 1;
+            long score = (Schema.Long(q.TryGetValue("qualifySocre", out object s) ? s : null) ?? 0) + RewardScore[result];
+            q["qualifySocre"] = score;
+            club["gameQualify"] = q;
+            club["continueWin"] = result == 0 ? c.ClubInt("continueWin") + 1 : 0L;
+            club["continueLost"] = result == 2 ? c.ClubInt("continueLost") + 1 : 0L;
+            c.Reply["totalGrade"] = score;
+            c.Reply["changeGrade"] = RewardScore[result];
+            c.Reply["continueWin"] = club["continueWin"];
+            c.Reply["continueLost"] = club["continueLost"];
+            c.Reply["myBorderId"] = club["borderId"];
+            // The room's match is over: the result goes out as the end push, and the club leaves the room.
+            long account = c.Account, matchType = c.Int("matchType");
+            JsonObject end = J("matchType", matchType, "rank", result == 0 ? 1L : 2L, "getMoney", RewardMoney[result], "getExp", RewardExp[result],
+                "getScore", RewardScore[result], "qualifyRank", 0L, "itemGroup", J("id", 0L, "contexts", "1,1," + RewardMoney[result]),
+                "resultLogClubInfos", new JsonArray(), "serverCurrentTime", Now());
+            club["roomId"] = 0L;
+            s_.Later(1000, () => PushTo(account, "notifyClientQualifyEnd", end));
+        }
+
+        // PRIVORA sign-up: answered at once; then the club is told it waits for a match, and a moment later that
+        // its room (with an opponent) is ready, unless it cancelled in between.
+        void SignUp(Call c)
+        {
+            long room = nextRoom_++, account = c.Account, matchType = c.Int("matchType");
+            signedUp_[account] = room;
+            c.Club["waitMatchType"] = matchType;
+            c.Reply["signUpResult"] = 0L;
+            s_.Later(1000, () =>
+            {
+                if (!signedUp_.TryGetValue(account, out long r) || r != room) return;
+                PushTo(account, "notifyClubWaitMatch", J("matchType", matchType, "roomId", room, "cupMatchId", 0L, "joinRoomEndTime", Now(60),
+                    "matchBeginTime", Now(5), "serverCurrentTime", Now()));
+            });
+            s_.Later(2000, () =>
+            {
+                if (!signedUp_.TryGetValue(account, out long r) || r != room) return;
+                signedUp_.Remove(account);
+                JsonObject club = s_.Store.Club(account, Stack.Privora);
+                club["roomId"] = room;
+                club["matchType"] = matchType;
+                Seed.Opponent(club, room);
+                s_.Store.SaveClub(account, Stack.Privora);
+                PushTo(account, "notifyClubEntryQualifyMatch", J("matchType", matchType, "roomId", room));
+            });
+        }
+
+        // A chat message, signed with the sender's club, kept in the world list and pushed to every club's
+        // PRIVORA connection.
+        void Chat(Call c)
+        {
+            JsonObject club = c.Club;
+            JsonObject data = c.Message.TryGetValue("chatData", out object d) && d is JsonObject o ? o : new JsonObject();
+            data["chatClubMsg"] = J("clubId", club["id"], "clubName", club["name"], "clubBadgeId", club["badgeId"], "clubBorderId", club["borderId"],
+                "clubLevel", club["level"], "clubVipLevel", club["vipLevel"], "areaId", c.Area);
+            data["cTime"] = Now();
+            JsonObject chat = Schema.Game.Entity(Schema.Game.Named("PRIVORAChatData"), data);
+            Append("worldChatDatas", chat);
+            foreach (Connection con in s_.Privora.Connections)
+                if (s_.Store.Token(con.Token) != null) con.Push("updateChatInfo", chat);
+        }
+
+        void Append(string list, JsonObject item)
+        {
+            var a = s_.Store.Lists.TryGetValue(list, out object l) && l is JsonArray la ? la : new JsonArray();
+            a.Add(item);
+            if (a.Count > 50) a.RemoveAt(0);
+            s_.Store.Lists[list] = a;
+            s_.Store.SaveLists();
+        }
+    }
+}

@@ -1,0 +1,72 @@
+// Stands in for the game servers' starting data: the club a new account gets in each mode, the opponent of a
+// room match and the lists every club is shown. Every card, item, formation, tactic, coach, badge and border id
+// is one the shipped tables hold (the ids shared with the tables: /work/coord/IDS.md of the project's notes).
+// A new club has no name and no guide done, so the client starts it in the new-player guide.
+using System.Linq;
+using SimpleJson;
+
+namespace GameServer
+{
+    public static class Seed
+    {
+        // Club cards 1..16: 1..11 start (1 is the goalkeeper and captain), 12..16 on the bench.
+        const int Cards = 16;
+        static readonly long[] Starting = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 };
+        // Opponents field cards 12..22 with 1 in goal.
+        static readonly long[] OpponentStarting = { 1, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21 };
+
+        static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
+        static JsonArray A(params object[] items) { var a = new JsonArray(); a.AddRange(items); return a; }
+
+        // Formation 1, tactics attack 2 / defend 52, coach 1, the set pieces taken by starters.
+        public static JsonObject Lineup(long id, long[] starting)
+        {
+            return J("id", id, "formationId", 1L, "coachId", 1L, "captainCardId", starting[0], "cardStartingIds", A(starting.Cast<object>().ToArray()),
+                "tacticsAttackId", 2L, "tacticsDefendId", 52L, "penaltyKickCardId", starting[10], "freeKickCardId", starting[9],
+                "rightCornerKickCardId", starting[8], "leftCornerKickCardId", starting[7], "rightLineThrowCardId", starting[2], "leftLineThrowCardId", starting[1]);
+        }
+
+        static JsonObject Common(long account)
+        {
+            return J("id", account, "name", "", "level", 1L, "exp", 0L, "vipLevel", 0L, "money", 10000L, "diamond", 200L, "energy", 60L, "curMaxEnergy", 60L,
+                "badgeId", 1L, "borderId", 25L, "formationIds", A(1L), "guideStates", new JsonArray(),
+                "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting));
+        }
+
+        public static JsonObject KofClub(long account)
+        {
+            JsonObject club = Common(account);
+            club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i, "level", 1L, "star", 1L)).ToArray());
+            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
+            club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
+            return club;
+        }
+
+        public static JsonObject PrivoraClub(long account)
+        {
+            JsonObject club = Common(account);
+            club["jerseyId"] = 1L;
+            club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i)).ToArray());
+            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
+            club["gameQualify"] = J("qualifySocre", 0L);
+            club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
+            return club;
+        }
+
+        // A room match's opponent (the club fields the PRIVORA lineup board reads when the match starts).
+        public static void Opponent(JsonObject club, long roomId)
+        {
+            club["matchClub"] = J("id", 900000L + roomId, "clubId", 900000L + roomId, "clubName", "本地对手", "badgeId", 1L, "jerseyId", 1L, "borderId", 25L, "clubLevel", 1L);
+            club["matchLineup"] = Lineup(3, OpponentStarting);
+            club["matchCards"] = A(OpponentStarting.Select(id => (object)J("id", id)).ToArray());
+        }
+
+        // The lists every club is shown, by the reply member names that carry them; a club's own list of the
+        // same name (in its club file) comes first.
+        public static JsonObject Lists()
+        {
+            return J("friends", new JsonArray(), "recommendfriends", new JsonArray(), "recommendClubs", new JsonArray(),
+                "friendsApply", new JsonArray(), "societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray());
+        }
+    }
+}

@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using GameServer;
+using SimpleJson;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The login kinds of the Logon screen against the game-server stand-in (stubs/GameServer), started in-process on
+// free ports with a data folder of its own: the start boots from scene 0 through the stand-in's CDN to the Logon
+// scene, the player presses the login box's own buttons, and each login reaches the stand-in's account server and
+// comes back filled into the launcher (the account the stand-in keeps, the login kind, the enter-game state).
+public class LoginTests : IDisposable
+{
+    readonly TestStage stage_ = new TestStage();
+    readonly string data_ = Path.Combine(Path.GetTempPath(), "standin-" + Environment.ProcessId + "-" + Guid.NewGuid().ToString("N"));
+    readonly ConcurrentQueue<string> log_ = new ConcurrentQueue<string>();
+    static readonly ConcurrentQueue<string> gameLog_ = new ConcurrentQueue<string>();
+
+    static LoginTests()
+    {
+        Application.logMessageReceivedThreaded += (c, st, t) => { if (t == LogType.Exception || t == LogType.Error) gameLog_.Enqueue(t + ": " + c + "\n" + st); };
+    }
+    readonly StandIn server_;
+    readonly LoginBoard board_;
+    readonly LoginBox box_;
+
+    public LoginTests()
+    {
+        CMPomeloManager.current.ClearAllMessage();   // no request of an earlier job is left waiting
+        server_ = new StandIn(data_) { Log = log_.Enqueue };
+        BootCdn.PointGameConfigAt(server_.Cdn.Port, "windows");
+        PlayerPrefs.DeleteKey("CMUserDiskData");
+        EngineHost.LoadScene(0);
+        LoginBox box = null;
+        Wait(() => SceneManager.GetActiveScene().buildIndex == 2 && CMM.current.ui != null && (box = CMM.current.ui.GetComponentInChildren<LoginBox>()) != null);
+        box_ = box;
+        board_ = CMM.current.ui.GetComponentInChildren<LoginBoard>();
+        TestEngine.RunFrames(2);   // its Start wires the buttons
+    }
+
+    public void Dispose()
+    {
+        CMPomeloManager.current.ClearAllMessage();
+        server_.Dispose();
+        BootCdn.RestoreShippedConfig();
+        stage_.Dispose();
+        Directory.Delete(data_, true);
+    }
+
+    void Wait(Func<bool> condition)
+    {
+        if (!TestEngine.RunUntil(condition, 5000))
+            throw new Xunit.Sdk.XunitException("timed out; stand-in log:\n" + string.Join("\n", log_) + "\ngame errors:\n" + string.Join("\n", gameLog_.TakeLast(5)));
+    }
+
+    static T Field<T>(object board, string name)
+    {
+        for (Type t = board.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            if (f != null) return (T)f.GetValue(board);
+        }
+        throw new MissingFieldException(board.GetType().Name, name);
+    }
+
+    static void Press(object board, string button) { Field<Button>(board, button).onClick.Invoke(); }
+
+    T Shown<T>() where T : Component
+    {
+        T board = null;
+        Wait(() => (board = UnityEngine.Object.FindObjectOfType<T>()) != null);
+        TestEngine.RunFrames(1);   // its Start wires the buttons
+        return board;
+    }
+
+    // Logged in: the Logon board has swapped the login box for the enter-game buttons.
+    bool LoggedIn(CMLoginType kind)
+    {
+        return CMM.current.loginType == kind && Field<GameObject>(board_, "enterGameButtonBoard_").activeSelf && !Field<GameObject>(board_, "loginBoxBoard_").activeSelf;
+    }
+
+    // A visitor is one account per device; signing in to the chosen PRIVORA server (as the enter button does)
+    // gives the token the game servers know the account by, and the PRIVORA server's own port.
+    [Fact]
+    public void VisitorLoginIsTheDevicesAccountAndSignsInToTheGameServer()
+    {
+        Press(box_, "FastButton_");
+        Wait(() => LoggedIn(CMLoginType.Visitor));
+        JsonObject account = server_.Store.Account("device", CMM.current.deviceUniqueIdentifier);
+        Assert.Equal(account["cuid"], CMM.current.getCuid());
+
+        bool signed = false;
+        CMM.current.StartCoroutine(Then(CMM.current.signToken(CMM.current.deviceUniqueIdentifier, CMM.current.gameConfig.channelId,
+            CMM.current.getCuid(), CMM.current.privoraServer.id), () => signed = true));
+        Wait(() => signed);
+        Assert.Equal(0, CMM.current.user.errorCode);
+        Assert.Equal((long)account["id"], (long)CMM.current.user.accountId);
+        Assert.Equal((long)account["id"], (long)server_.Store.Token(CMM.current.user.tk)["account"]);
+        Assert.Equal(server_.Privora.Port.ToString(), CMM.current.user.gameServerPort);
+    }
+
+    static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action done)
+    {
+        yield return CMM.current.StartCoroutine(routine);
+        done();
+    }
+
+    // Registering makes the account (agreement signed); a second registration of the name and a wrong password
+    // are refused with the status table's codes; the right password logs the account in, and the real name the
+    // login then asks for certifies it.
+    [Fact]
+    public void RegisteredAccountLogsInWithItsPasswordOnly()
+    {
+        Register("player01", "secret1");
+        Wait(() => server_.Store.Account("name", "player01") != null && (long)server_.Store.Account("name", "player01")["agreed"] == 1);
+        JsonObject account = server_.Store.Account("name", "player01");
+
+        Register("player01", "other12");
+        var error = Shown<CMServerErrorBoard>();
+        Assert.Equal(Cdn.NameTaken, Field<int>(error, "code_"));
+        Assert.Equal("用户名已被注册", Field<Text>(error, "text_").text);
+        Press(error, "button_");
+        Wait(() => UnityEngine.Object.FindObjectOfType<CMServerErrorBoard>() == null);
+
+        Field<InputField>(box_, "userNameText_").text = "player01";
+        Field<InputField>(box_, "passwordText_").text = "wrong12";
+        Press(box_, "loginButton_");
+        error = Shown<CMServerErrorBoard>();
+        Assert.Equal(Cdn.WrongPassword, Field<int>(error, "code_"));
+        Press(error, "button_");
+        Wait(() => CMM.current.channelNewData.errorCode == Cdn.WrongPassword);
+        TestEngine.RunFrames(30);   // the box takes clicks again once the refused login is over
+        Assert.True(Field<GameObject>(board_, "loginBoxBoard_").activeSelf);
+
+        Field<InputField>(box_, "passwordText_").text = "secret1";
+        Press(box_, "loginButton_");
+        Wait(() => LoggedIn(CMLoginType.Account));
+        Assert.Equal(account["cuid"], CMM.current.getCuid());
+        Assert.False(CMM.current.realNameCertify);
+        var identity = Shown<PRIVORAIdentityBindingBoard>();
+        Field<InputField>(identity, "idText_").text = "110101199001011234";
+        Field<InputField>(identity, "nameText_").text = "张三";
+        Press(identity, "btnBind_");
+        Wait(() => CMM.current.realNameCertify);
+        Assert.Equal(true, account["certified"]);
+    }
+
+    // The register board, as the login box's register button opens it (its LoadData sets the prefab's titles,
+    // which the engine stand-in's blank prefab does not hold), filled in and confirmed.
+    void Register(string name, string password)
+    {
+        var register = CMM.current.ui.show<AccountRegisterBoard>("Prefabs/UI/DynamicReading/");
+        TestEngine.RunFrames(1);
+        Field<InputField>(register, "account_").text = name;
+        Field<InputField>(register, "inputPassWord_").text = password;
+        Field<InputField>(register, "inputPassWordAgain_").text = password;
+        Press(register, "btnRegister_");
+    }
+
+    // The phone login: the stand-in makes the SMS code and prints it; the player types it in, ticks the
+    // agreement and logs in, which makes a new, not yet certified account for the number.
+    [Fact]
+    public void PhoneLoginWithTheSentSmsCodeMakesTheNumbersAccount()
+    {
+        Field<InputField>(box_, "PhoneText_").text = "13800000000";
+        Press(box_, "VerificationButton_");
+        string printed = null;
+        Wait(() => (printed = log_.FirstOrDefault(l => l.StartsWith("SMS code for 13800000000: "))) != null);
+        string code = printed.Substring(printed.LastIndexOf(' ') + 1);
+        Wait(() => CMM.current.smscodeData != null && CMM.current.smscodeData.smscode == code);
+
+        Field<InputField>(box_, "VerificationText_").text = code;
+        box_.pactToggle_.isOn = true;
+        Press(box_, "loginPhoneButton_");
+        Wait(() => LoggedIn(CMLoginType.Phone));
+        JsonObject account = server_.Store.Account("phone", "13800000000");
+        Assert.Equal(account["cuid"], CMM.current.getCuid());
+        Assert.Equal(1, CMM.current.channelPhoneData.registerState);
+        Assert.False(CMM.current.realNameCertify);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<PRIVORAIdentityBindingBoard>());
+    }
+}
