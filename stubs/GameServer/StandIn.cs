@@ -14,6 +14,7 @@ namespace GameServer
         public readonly Store Store;
         public Action<string> Log = Console.WriteLine;
         readonly object lock_ = new object();
+        bool stopped_;
 
         // launcher, kof and privora are the CDN folders KOFGameConfig names (channelType, kofChannelType,
         // privoraChannelType).
@@ -55,6 +56,7 @@ namespace GameServer
             {
                 lock (lock_)
                 {
+                    if (stopped_) return;
                     try { action(); }
                     catch (Exception e) { Log("push failed: " + e); }
                 }
@@ -63,6 +65,7 @@ namespace GameServer
 
         public void Dispose()
         {
+            lock (lock_) stopped_ = true;
             Cdn.Dispose();
             Account.Dispose();
             Kof.Dispose();
