@@ -68,7 +68,18 @@ public class LoginTests : IDisposable
         throw new MissingFieldException(board.GetType().Name, name);
     }
 
-    static void Press(object board, string button) { Field<Button>(board, button).onClick.Invoke(); }
+    // The player taps a board's button (or toggle), or types into its input field, through the engine's input.
+    static void Press(object board, string button)
+    {
+        Input.SimulateClick(Field<Component>(board, button).gameObject);
+        TestEngine.RunFrames(1);
+    }
+
+    static void Enter(object board, string field, string text)
+    {
+        Input.SimulateTyping(Field<InputField>(board, field).gameObject, text);
+        TestEngine.RunFrames(1);
+    }
 
     T Shown<T>() where T : Component
     {
@@ -84,8 +95,9 @@ public class LoginTests : IDisposable
         return CMM.current.loginType == kind && Field<GameObject>(board_, "enterGameButtonBoard_").activeSelf && !Field<GameObject>(board_, "loginBoxBoard_").activeSelf;
     }
 
-    // A visitor is one account per device; signing in to the chosen PRIVORA server (as the enter button does)
-    // gives the token the game servers know the account by, and the PRIVORA server's own port.
+    // A visitor is one account per device; the enter button then signs it in to the chosen server (PRIVORA, as
+    // the served open state picks on a first start): the token the game servers know the account by, and the
+    // PRIVORA server's own port.
     [Fact]
     public void VisitorLoginIsTheDevicesAccountAndSignsInToTheGameServer()
     {
@@ -94,20 +106,13 @@ public class LoginTests : IDisposable
         JsonObject account = server_.Store.Account("device", CMM.current.deviceUniqueIdentifier);
         Assert.Equal(account["cuid"], CMM.current.getCuid());
 
-        bool signed = false;
-        CMM.current.StartCoroutine(Then(CMM.current.signToken(CMM.current.deviceUniqueIdentifier, CMM.current.gameConfig.channelId,
-            CMM.current.getCuid(), CMM.current.privoraServer.id), () => signed = true));
-        Wait(() => signed);
+        Press(board_, "enterGameButton_");
+        Wait(() => CMM.current.user != null && !string.IsNullOrEmpty(CMM.current.user.tk));
+        Assert.Equal(CMServerType.PRIVORA, CMM.current.currentServerType);
         Assert.Equal(0, CMM.current.user.errorCode);
         Assert.Equal((long)account["id"], (long)CMM.current.user.accountId);
         Assert.Equal((long)account["id"], (long)server_.Store.Token(CMM.current.user.tk)["account"]);
         Assert.Equal(server_.Privora.Port.ToString(), CMM.current.user.gameServerPort);
-    }
-
-    static System.Collections.IEnumerator Then(System.Collections.IEnumerator routine, Action done)
-    {
-        yield return CMM.current.StartCoroutine(routine);
-        done();
     }
 
     // Registering makes the account (agreement signed); a second registration of the name and a wrong password
@@ -127,8 +132,8 @@ public class LoginTests : IDisposable
         Press(error, "button_");
         Wait(() => UnityEngine.Object.FindObjectOfType<CMServerErrorBoard>() == null);
 
-        Field<InputField>(box_, "userNameText_").text = "player01";
-        Field<InputField>(box_, "passwordText_").text = "wrong12";
+        Enter(box_, "userNameText_", "player01");
+        Enter(box_, "passwordText_", "wrong12");
         Press(box_, "loginButton_");
         error = Shown<CMServerErrorBoard>();
         Assert.Equal(Cdn.WrongPassword, Field<int>(error, "code_"));
@@ -137,28 +142,28 @@ public class LoginTests : IDisposable
         TestEngine.RunFrames(30);   // the box takes clicks again once the refused login is over
         Assert.True(Field<GameObject>(board_, "loginBoxBoard_").activeSelf);
 
-        Field<InputField>(box_, "passwordText_").text = "secret1";
+        Enter(box_, "passwordText_", "secret1");
         Press(box_, "loginButton_");
         Wait(() => LoggedIn(CMLoginType.Account));
         Assert.Equal(account["cuid"], CMM.current.getCuid());
         Assert.False(CMM.current.realNameCertify);
         var identity = Shown<PRIVORAIdentityBindingBoard>();
-        Field<InputField>(identity, "idText_").text = "110101199001011234";
-        Field<InputField>(identity, "nameText_").text = "张三";
+        Enter(identity, "idText_", "110101199001011234");
+        Enter(identity, "nameText_", "张三");
         Press(identity, "btnBind_");
         Wait(() => CMM.current.realNameCertify);
         Assert.Equal(true, account["certified"]);
     }
 
-    // The register board, as the login box's register button opens it (its LoadData sets the prefab's titles,
-    // which the engine stand-in's blank prefab does not hold), filled in and confirmed.
+    // The login box's register button opens the register board, which the player fills in and confirms.
     void Register(string name, string password)
     {
-        var register = CMM.current.ui.show<AccountRegisterBoard>("Prefabs/UI/DynamicReading/");
-        TestEngine.RunFrames(1);
-        Field<InputField>(register, "account_").text = name;
-        Field<InputField>(register, "inputPassWord_").text = password;
-        Field<InputField>(register, "inputPassWordAgain_").text = password;
+        foreach (var open in UnityEngine.Object.FindObjectsOfType<AccountRegisterBoard>()) Press(open, "btnClose_");
+        Press(box_, "registerButton_");
+        var register = Shown<AccountRegisterBoard>();
+        Enter(register, "account_", name);
+        Enter(register, "inputPassWord_", password);
+        Enter(register, "inputPassWordAgain_", password);
         Press(register, "btnRegister_");
     }
 
@@ -167,15 +172,15 @@ public class LoginTests : IDisposable
     [Fact]
     public void PhoneLoginWithTheSentSmsCodeMakesTheNumbersAccount()
     {
-        Field<InputField>(box_, "PhoneText_").text = "13800000000";
+        Enter(box_, "PhoneText_", "13800000000");
         Press(box_, "VerificationButton_");
         string printed = null;
         Wait(() => (printed = log_.FirstOrDefault(l => l.StartsWith("SMS code for 13800000000: "))) != null);
         string code = printed.Substring(printed.LastIndexOf(' ') + 1);
         Wait(() => CMM.current.smscodeData != null && CMM.current.smscodeData.smscode == code);
 
-        Field<InputField>(box_, "VerificationText_").text = code;
-        box_.pactToggle_.isOn = true;
+        Enter(box_, "VerificationText_", code);
+        Press(box_, "pactToggle_");
         Press(box_, "loginPhoneButton_");
         Wait(() => LoggedIn(CMLoginType.Phone));
         JsonObject account = server_.Store.Account("phone", "13800000000");
