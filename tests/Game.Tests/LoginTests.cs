@@ -26,21 +26,27 @@ public class LoginTests : IDisposable
         Application.logMessageReceivedThreaded += (c, st, t) => { if (t == LogType.Exception || t == LogType.Error) gameLog_.Enqueue(t + ": " + c + "\n" + st); };
     }
     readonly StandIn server_;
-    readonly LoginBoard board_;
-    readonly LoginBox box_;
+    LoginBoard board_;
+    LoginBox box_;
 
     public LoginTests()
     {
-        CMPomeloManager.current.ClearAllMessage();   // no request of an earlier job is left waiting
         server_ = new StandIn(data_) { Log = log_.Enqueue };
         BootCdn.PointGameConfigAt(server_.Cdn.Port, "windows");
+        Boot();
+    }
+
+    // A first start on this machine (nothing saved from an earlier login), from scene 0 to the Logon scene.
+    void Boot()
+    {
+        CMPomeloManager.current.ClearAllMessage();   // no request of an earlier job is left waiting
         PlayerPrefs.DeleteKey("CMUserDiskData");
         EngineHost.LoadScene(0);
         LoginBox box = null;
-        Wait(() => SceneManager.GetActiveScene().buildIndex == 2 && CMM.current.ui != null && (box = CMM.current.ui.GetComponentInChildren<LoginBox>()) != null);
+        Wait(() => SceneManager.GetActiveScene().buildIndex == 2 && CMM.current.ui != null && (box = CMM.current.ui.GetComponentInChildren<LoginBox>()) != null && box != box_);
         box_ = box;
         board_ = CMM.current.ui.GetComponentInChildren<LoginBoard>();
-        TestEngine.RunFrames(2);   // its Start wires the buttons
+        TestEngine.RunFrames(2);   // their Start wires the buttons
     }
 
     public void Dispose()
@@ -95,18 +101,25 @@ public class LoginTests : IDisposable
         return CMM.current.loginType == kind && Field<GameObject>(board_, "enterGameButtonBoard_").activeSelf && !Field<GameObject>(board_, "loginBoxBoard_").activeSelf;
     }
 
+    // A visitor login, the login notice (over the Logon board) closed, then the Logon board's enter button.
+    void EnterAsVisitor()
+    {
+        Press(box_, "FastButton_");
+        Wait(() => LoggedIn(CMLoginType.Visitor) && !CMPomeloManager.current.busy);
+        Press(Shown<LoginGameNoticeBoard>(), "confirmButton_");
+        Wait(() => board_.gameObject.activeInHierarchy);
+        Press(board_, "enterGameButton_");
+    }
+
     // A visitor is one account per device; the enter button then signs it in to the chosen server (PRIVORA, as
     // the served open state picks on a first start): the token the game servers know the account by, and the
     // PRIVORA server's own port.
     [Fact]
     public void VisitorLoginIsTheDevicesAccountAndSignsInToTheGameServer()
     {
-        Press(box_, "FastButton_");
-        Wait(() => LoggedIn(CMLoginType.Visitor));
+        EnterAsVisitor();
         JsonObject account = server_.Store.Account("device", CMM.current.deviceUniqueIdentifier);
         Assert.Equal(account["cuid"], CMM.current.getCuid());
-
-        Press(board_, "enterGameButton_");
         Wait(() => CMM.current.user != null && !string.IsNullOrEmpty(CMM.current.user.tk));
         Assert.Equal(CMServerType.PRIVORA, CMM.current.currentServerType);
         Assert.Equal(0, CMM.current.user.errorCode);
