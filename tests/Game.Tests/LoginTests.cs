@@ -51,6 +51,9 @@ public class LoginTests : IDisposable
 
     public void Dispose()
     {
+        PRIVORAPomeloManager.current.DisconnectByManual();   // the kept PRIVORA connection goes with the stand-in
+        PRIVORAPomeloManager.current.ClearAllMessage();
+        CCPomeloManager.current.ClearAllMessage();
         CMPomeloManager.current.ClearAllMessage();
         server_.Dispose();
         BootCdn.RestoreShippedConfig();
