@@ -87,7 +87,13 @@ namespace GameServer
                         Store(club, m.Name, v);
 
             answers_.Answer(call);
-            if (call.Error != 0) return PomeloServer.Error(call.Error);
+            if (call.Error != 0)
+            {
+                // A refused request leaves the club as it was.
+                club.Clear();
+                foreach (var kv in before) club[kv.Key] = kv.Value == null ? null : SimpleJson.SimpleJson.DeserializeObject(kv.Value);
+                return PomeloServer.Error(call.Error);
+            }
 
             JsonObject reply = call.Whole;
             Dictionary<string, Type> members = schema.ReplyMembers(stack_, r.Route);
