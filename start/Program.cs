@@ -24,7 +24,7 @@ namespace Start
             // LoginBoard hides the panel holding its agreement button, so that button sits in a panel of its own.
             Scene(2, "Logon", O("Canvas/LoginBoard", typeof(LoginBoard)), O("Canvas/LoginBoard/pactButtons"),
                 O("Canvas/LoginBoard/pactButtons/pactUserButton_"), O("Canvas/LoginBoard/loginBoxBoard_/LoginBox", typeof(LoginBox)));
-            Scene(3, "Loading", O("LoadingController", typeof(LoadingController)));
+            Scene(3, "Loading", O("Canvas/LoadingController", typeof(LoadingController)));
             Scene(4, "Community", O("CommunityController", typeof(CommunityController)));
             // The match scenes hold the objects that the game manager's Awake finds by name, with the physics parts,
             // cameras, referee, splash and match UI that the scene's objects carry.
@@ -43,7 +43,7 @@ namespace Start
                 O("UI Root/JoystickButtons", typeof(JoystickButtons)), O("_CoreGameManager", typeof(CoreGameManager)),
                 O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
                 O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)), O("GameStart", typeof(GameStart)));
-            Scene(7, "PRIVORALoading", O("PRIVORALoadingController", typeof(PRIVORALoadingController)));
+            Scene(7, "PRIVORALoading", O("Canvas/PRIVORALoadingController", typeof(PRIVORALoadingController)));
             Scene(8, "PRIVORACommunity", O("PRIVORACommunityController", typeof(PRIVORACommunityController)));
             Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
                 O("_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras)),
