@@ -10,10 +10,12 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The login kinds of the Logon screen against the game-server stand-in (stubs/GameServer), started in-process on
-// free ports with a data folder of its own: the start boots from scene 0 through the stand-in's CDN to the Logon
-// scene, the player presses the login box's own buttons, and each login reaches the stand-in's account server and
-// comes back filled into the launcher (the account the stand-in keeps, the login kind, the enter-game state).
+// The login kinds of the Logon screen and the entry to each mode against the game-server stand-in
+// (stubs/GameServer), started in-process on free ports with a data folder of its own: the start boots from scene 0
+// through the stand-in's CDN to the Logon scene, the player taps the screens' own buttons and types into their
+// fields, and each login reaches the stand-in's account server and comes back filled into the launcher (the
+// account the stand-in keeps, the login kind, the enter-game state); entering a mode reaches its game server and
+// comes back as the club the stand-in keeps.
 public class LoginTests : IDisposable
 {
     readonly TestStage stage_ = new TestStage();
@@ -204,5 +206,45 @@ public class LoginTests : IDisposable
         Assert.Equal(1, CMM.current.channelPhoneData.registerState);
         Assert.False(CMM.current.realNameCertify);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<PRIVORAIdentityBindingBoard>());
+    }
+
+    // Entry to the PRIVORA mode (the served open state's choice on a first start): signed in through the Logon
+    // board's enter button, the stand-in answers the entry and then pushes the club, which the client enters into
+    // the PRIVORA community; the new club starts in the guide, whose first board names it.
+    [Fact]
+    public void VisitorEntersThePrivoraModeAsANewClubAndNamesIt()
+    {
+        EnterAsVisitor();
+        Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACommunity && DFCGM.current.entryGameBack);
+        JsonObject club = server_.Store.Club((long)CMM.current.user.accountId, Stack.Privora);
+        Assert.Equal((long)club["id"], (long)DFCGM.current.PRIVORAPlayerClub.id);
+        Assert.Equal(16, DFCGM.current.PRIVORAPlayerClub.cards.Length);
+        Assert.False(DFCGM.current.PRIVORAPlayerClub.passGuide(1));
+
+        var naming = Shown<PRIVORAGuideNameBoard>();
+        Enter(naming, "clubNameText_", "本地一队");
+        Press(naming, "changeClubNameButton_");
+        Shown<PRIVORAGuideClubBadgeBoard>();
+        Assert.Equal("本地一队", club["name"]);
+        Assert.Equal("本地一队", DFCGM.current.PRIVORAPlayerClub.name);
+        Assert.True(DFCGM.current.PRIVORAPlayerClub.passGuide(1));
+    }
+
+    // Entry to the KOF mode (an open state that sends a first start there): the whole club comes back from
+    // entryGame, and a new club plays the guide match.
+    [Fact]
+    public void VisitorEntersTheKofModeAsANewClubIntoTheGuideMatch()
+    {
+        server_.Cdn.Files["/windows/OpenState.txt"] = Cdn.Table("FestivalOpenState\tLogGuiYin\tLegalState", "0\t0\t" + (int)OpenState.State.UnLegal);
+        Boot();
+        EnterAsVisitor();
+        Wait(() => GM.current.playerClub != null && SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.CoreGame);
+        JsonObject club = server_.Store.Club((long)CMM.current.user.accountId, Stack.Kof);
+        Assert.Equal(CMServerType.KOF, CMM.current.currentServerType);
+        Assert.Equal((long)club["id"], (long)GM.current.playerClub.id);
+        Assert.Equal(16, GM.current.playerClub.cards.Length);
+        Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, GM.current.playerClub.lineup.cardStartingIds);
+        Assert.True(GM.current.playerClub.isNewClub());
+        Assert.Equal(MatchType.Guide, CoreGameManager.currentMatchType);
     }
 }
