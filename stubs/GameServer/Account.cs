@@ -110,6 +110,9 @@ namespace GameServer
                         reply["gameServerPort"] = (area >= 30000 && area <= 40000 ? s_.Privora.Port : s_.Kof.Port).ToString();
                     }
                     break;
+                case "checkSteamLogin":
+                    reply["checkAccount"] = 0L;   // no one is signed in to Steam here
+                    break;
                 case "getServerUserInfo":
                     {
                         a = store.Account("cuid", Str(m, "cuid"));
