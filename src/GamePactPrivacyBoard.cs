@@ -72,8 +72,8 @@ public class GamePactPrivacyBoard : CCMaskBehaviour {
     }
 
     /// <summary>
-    /// Unlike GamePactBoard, this always syncs, even when the user is already signed, and it never
-    /// ticks a LoginBoard toggle.
+    /// Unlike GamePactBoard, this syncs even when the user is already signed, and it ticks no
+    /// toggle.
     /// </summary>
     IEnumerator IEAgreeClick()
     {
