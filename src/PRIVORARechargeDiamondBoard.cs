@@ -198,10 +198,11 @@ public class PRIVORARechargeDiamondBoard : PRIVORAMaskBehaviour, IDFCRedPoint
     protected IEnumerator reloadBtn()
     {
         // Only recharge entries with typeId 1 get buttons; they are matched by index to the child
-        // button items, so there must be at least as many items as entries.
+        // button items, so there must be at least as many items as entries. The items are found
+        // while the recharge panel is still hidden (Load fills them before ChangeBoard shows it).
         var rechargeDiamond = UniLinq.Enumerable.ToArray(PRIVORAEntityFactory.createBySource<PRIVORARecharge>().Where(a => a.typeId == 1));
         if (null == rechargeDiamond) yield break;
-        PRIVORARechargeDiamondBtnItem[] items = boardRecharge_.GetComponentsInChildren<PRIVORARechargeDiamondBtnItem>();
+        PRIVORARechargeDiamondBtnItem[] items = boardRecharge_.GetComponentsInChildren<PRIVORARechargeDiamondBtnItem>(true);
         for (int i = 0; i < rechargeDiamond.Length; i++)
             items[i].loadData(rechargeDiamond[i]);
 

@@ -157,6 +157,72 @@ namespace Start
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
+            // Beside it, the layer that the PRIVORA server's error boards open on (it registers itself as the stay canvas does).
+            EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UIPomeloErrorBoard", typeof(UIPomeloErrorBoard));
+            ShopAndActivityBoards();
+        }
+
+        // The shop, recharge and activity boards' parts that their code finds in their prefabs, and their arrays that
+        // the code indexes by a variable only, at their prefabs' lengths: a tab per shop kind or activity (each tab's
+        // highlight in the tab's row of the list's layout), and the activity panels, built on a tab's first choice.
+        static void ShopAndActivityBoards()
+        {
+            EngineHost.SizeInPrefab("ShopBtnPanel", "selectButton_", Enum.GetValues(typeof(ShopBoardType)).Length);
+            EngineHost.SizeInPrefab("ShopBtnPanel", "select_", Enum.GetValues(typeof(ShopBoardType)).Length);
+            Tabs("PRIVORAShopBoard", "selectButton_", "btnSelects_", Enum.GetValues(typeof(PRIVORAShopBoardType)).Length);
+            InPanel("ShopItem", "discount_");   // a good's discount badge, hidden with the badge
+            foreach (string item in new[] { "TaskDailyItem", "PRIVORATaskDailyItem", "TaskDailyAwardItem", "PRIVORATaskDailyAwardItem" })
+                foreach (string reward in new[] { "rewardGroupText2_", "rewardGroupText3_", "rewardGroupText4_" })
+                    InPanel(item, reward);   // a daily task's second to fourth awards, each in its slot
+            foreach (string day in new[] { "SignItem", "PRIVORASignItem" })   // a sign-in day is a button, with its VIP badge
+            {
+                EngineHost.RegisterPrefab(day, typeof(Button));
+                InPanel(day, "vipLevel_");
+            }
+            EngineHost.SizeInPrefab("PRIVORASignBoard", "contentTrans_", 5);   // the month's sign-in rows, seven days each
+            for (int i = 0; i < 6; i++)   // the recharge boards' diamond packs, each loaded with a Recharge row
+            {
+                EngineHost.AddToPrefab("RechargeDiamondBoard", "boardRecharge_/pack" + i, typeof(RechargeDiamondBtnItem));
+                EngineHost.AddToPrefab("PRIVORARechargeDiamondBoard", "boardRecharge_/pack" + i, typeof(PRIVORARechargeDiamondBtnItem));
+            }
+            EngineHost.SizeInPrefab("PRIVORAActivityCountDown", "names_", 7);   // a name per day of the seven days' awards
+            // The seven days' boards: a day's item each, the day's awards in its slots.
+            foreach (Type[] t in new[] { new[] { typeof(SevenDaysBoard), typeof(SevenDaysItem), typeof(SevenDaysItemGroupItem) },
+                    new[] { typeof(PRIVORASevenDaysBoard), typeof(PRIVORASevenDaysItem), typeof(PRIVORASevenDaysItemGroupItem) } })
+            {
+                for (int day = 0; day < 7; day++) EngineHost.AddToPrefab(t[0].Name, "contentTrans_/day" + day, t[1]);
+                for (int i = 0; i < 4; i++) EngineHost.AddToPrefab(t[1].Name, "itemGroupItem_/award" + i, t[2]);
+            }
+            EngineHost.SizeInPrefab("SevenDaysItem", "daySprite_", 8);
+            // The task board's tabs: main, daily, limited-time awards (the one it opens on is the main tab).
+            EngineHost.AddToPrefab("TaskBoard", "tabButtons_0", typeof(TaskMainTab));
+            EngineHost.AddToPrefab("TaskBoard", "tabButtons_1", typeof(TaskDailyTab));
+            EngineHost.AddToPrefab("TaskBoard", "tabButtons_2", typeof(TaskDailyAwardTab));
+            EngineHost.AddToPrefab("TaskBoard", "lastSelectedBtn_", typeof(TaskMainTab));
+            EngineHost.SizeInPrefab("AnswerDailyItem", "bgs_", Enum.GetValues(typeof(AnswerType)).Length);   // a background per quiz kind
+            EngineHost.SizeInPrefab("PRIVORAAnswerDailyItem", "bgs_", Enum.GetValues(typeof(PRIVORAAnswerType)).Length);
+            InPanel("PRIVORALanternRiddlesBoard", "item_");   // the riddles' award, hidden with its panel
+            EngineHost.SizeInPrefab("AllActivityBoard", "board_", 32, false);
+            Tabs("PRIVORAAllActivityBoard", "selectButton_", "selectSpriteBtn_", 30);
+            EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "board_", 30, false);
+        }
+
+        // A prefab's widget of one of its fields in a panel of its own, which the code shows or hides.
+        static void InPanel(string prefab, string field)
+        {
+            EngineHost.AddToPrefab(prefab, field + "Panel");
+            EngineHost.AddToPrefab(prefab, field + "Panel/" + field);
+        }
+
+        static void Tabs(string board, string buttons, string marks, int count)
+        {
+            EngineHost.SizeInPrefab(board, buttons, count);
+            EngineHost.SizeInPrefab(board, marks, count);
+            for (int i = 0; i < count; i++)
+            {
+                EngineHost.AddToPrefab(board, buttons + i, typeof(LayoutElement));
+                EngineHost.AddToPrefab(board, buttons + i + "/" + marks + i);
+            }
         }
 
         static void Scene(int index, string name, params Tuple<string, Type[]>[] objects)

@@ -3,8 +3,9 @@
 // again on each retry), the new club's name and guide states, the GM commands the client sends, match start
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
 // or cancel, then the waiting and entry pushes, the room with an opponent, the end push), chat (updateChatInfo
-// pushed to the clubs' connections), currency exchanges refused when diamonds fall short, and payments, which
-// are never paid.
+// pushed to the clubs' connections), currency exchanges and shop goods refused when the currency falls short,
+// awards claimed (kept as claimed, a little money each; so are gift codes, the stand-in's own, once a club), the
+// day's sign-in and quiz (the days signed and the questions answered counted), and payments, which are never paid.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -17,7 +18,8 @@ namespace GameServer
     {
         // What the stand-in charges and pays: energy for a match, diamonds for the exchanges, and a match's
         // reward by result (win, draw, loss).
-        const long MatchEnergy = 6, EnergyPrice = 50, EnergyBought = 60, ExchangePrice = 20, ExchangeMoney = 2000;
+        const long MatchEnergy = 6, EnergyPrice = 50, EnergyBought = 60, ExchangePrice = 20, ExchangeMoney = 2000, AwardMoney = 100,
+            QuizQuestions = 10;
         static readonly long[] RewardMoney = { 500, 200, 100 }, RewardExp = { 20, 10, 5 }, RewardScore = { 20, 5, 0 };
 
         static readonly HashSet<string> Starts = new HashSet<string>
@@ -47,6 +49,7 @@ namespace GameServer
                 club["energy"] = c.ClubInt("energy") - MatchEnergy;
             }
             if (Settlements.Contains(c.Route)) Settle(c);
+            if (c.Route.StartsWith("game.shopHandler.buy") && !Buy(c)) return;
             switch (c.Route)
             {
                 case "game.playerHandler.entryGame":
@@ -115,6 +118,59 @@ namespace GameServer
                     break;
                 case "game.paymentHandler.getTransState":
                     c.Reply["transState"] = 1L;   // never paid
+                    break;
+                case "game.playerHandler.getSevenDayReward":
+                case "game.taskDailyHandler.getSevenDayReward":
+                    Award(c, "sevenDayReward", c.Int("rewardNum"));
+                    break;
+                case "game.taskDailyHandler.getTaskDailyRewardGroup":
+                case "game.taskMainHandler.getTaskMainRewardGroup":
+                    {
+                        var tasks = c.Club.TryGetValue(c.Route.Contains("Daily") ? "taskDaily" : "taskMain", out object t) && t is JsonArray ta ? ta : new JsonArray();
+                        JsonObject task = tasks.OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["taskId"]) == c.Int("taskId"));
+                        if (task == null || Schema.Long(task["state"]) != 2) { c.Error = Cdn.NotDone; return; }
+                        task["state"] = 3L;   // its award claimed
+                        Award(c, null, 0);
+                    }
+                    break;
+                case "game.playerHandler.signClock":
+                case "game.taskDailyHandler.signClock":
+                    // Signed in today: one more day signed this month, its award.
+                    club["signCount"] = c.ClubInt("signCount") + 1;
+                    club["signTime"] = Now();
+                    Award(c, null, 0);
+                    break;
+                case "game.playerHandler.redeemCode":
+                case "game.settingHandler.redeemCode":
+                    {
+                        // A gift code of the stand-in's list, once for each club; any other is refused.
+                        string code = c.Str("redeemCode").Trim();
+                        bool known = s_.Store.Lists.TryGetValue("redeemCodes", out object codes) && codes is JsonArray ca && ca.Any(x => Equals(x, code));
+                        bool used = c.Club.TryGetValue("redeemedCodes", out object done) && done is JsonArray da && da.Any(x => Equals(x, code));
+                        if (!known || used) { c.Error = Cdn.BadCode; return; }
+                        Award(c, "redeemedCodes", code);
+                        c.Reply["itemGroupStr"] = c.Reply["itemGroup"];
+                    }
+                    break;
+                case "game.taskDailyHandler.getAnswer":
+                case "game.taskDailyHandler.setAnswer":
+                    {
+                        // The day's quiz of each kind: how many of its questions were answered (and how many
+                        // right); its award, some money, for the whole quiz.
+                        string kind = "quiz" + c.Int("type");
+                        JsonObject quiz = c.Club.TryGetValue(kind, out object q) && q is JsonObject qo ? qo : J("total", 0L, "right", 0L);
+                        if (c.Route.EndsWith("setAnswer") && Schema.Long(quiz["total"]) < QuizQuestions)
+                        {
+                            quiz["total"] = Schema.Long(quiz["total"]) + 1;
+                            quiz["right"] = Schema.Long(quiz["right"]) + (c.Int("right") == 1 ? 1 : 0);
+                        }
+                        c.Club[kind] = quiz;
+                        c.Reply["total"] = quiz["total"];
+                        c.Reply["right"] = quiz["right"];
+                        c.Reply["totalNum"] = QuizQuestions;
+                        c.Reply["award"] = 0L;
+                        c.Reply["itemGroup"] = J("id", 0L, "contexts", "1,0," + AwardMoney);
+                    }
                     break;
                 case "game.matchHandler.signUpRoom":
                     if (c.Stack == Stack.Privora) SignUp(c);
@@ -186,6 +242,42 @@ namespace GameServer
             if (c.ClubInt(currency) < price) { c.Error = error; return false; }
             c.Club[currency] = c.ClubInt(currency) - price;
             return true;
+        }
+
+        // A shop's goods (the itemsContext list every shop shows), named by their id or (PRIVORA) their place in the
+        // list: paid for in their currency and put in the club, refused when the currency falls short; what a pack
+        // holds (the golden-awards shop asks before buying) is the goods themselves.
+        bool Buy(Call c)
+        {
+            var goods = ((JsonArray)s_.Store.Lists["itemsContext"]).Cast<JsonObject>().ToList();
+            string idName = c.Message.Keys.FirstOrDefault(k => k.EndsWith("Id"));
+            JsonObject g = c.Message.ContainsKey("shopIndex") ? goods.ElementAtOrDefault((int)c.Int("shopIndex"))
+                : goods.FirstOrDefault(x => idName != null && Schema.Long(x["id"]) == c.Int(idName));
+            if (g == null) return true;
+            long price = Schema.Long(g["consumeItemNumber"]) ?? 0, type = Schema.Long(g["itemType"]) ?? 0, id = Schema.Long(g["itemId"]) ?? 0, number = Schema.Long(g["itemNumber"]) ?? 1;
+            JsonObject content = J("id", 0L, "contexts", type + "," + id + "," + number);
+            if (c.Route.EndsWith("Items"))
+            {
+                c.Reply["itemInfos"] = content;
+                return true;
+            }
+            bool money = Schema.Long(g["consumeItemType"]) == 1;
+            if (!Pay(c, money ? "money" : "diamond", price, money ? Cdn.NotEnoughMoney : Cdn.NotEnoughDiamond)) return false;
+            AddItem(c.Club, type, id, number);
+            c.Reply["itemContextId"] = g["id"];
+            c.Reply["itemGroup"] = content;
+            return true;
+        }
+
+        // An award claimed (a day of the seven days...): its number joins the club's list of those claimed (where it
+        // has one), which goes back, and the award, some money, is added to the club and shown.
+        void Award(Call c, string list, object id)
+        {
+            var claimed = list != null && c.Club.TryGetValue(list, out object l) && l is JsonArray a ? a : new JsonArray();
+            if (list != null && !claimed.Any(x => Equals(x, id))) claimed.Add(id);
+            if (list != null) c.Club[list] = claimed;
+            c.Club["money"] = c.ClubInt("money") + AwardMoney;
+            c.Reply["itemGroup"] = J("id", 0L, "contexts", "1,0," + AwardMoney);
         }
 
         // The GM commands the client sends ("GM addMoney 1000" typed in chat; the debug buttons' "addarmor 7 100").

@@ -21,14 +21,14 @@ namespace GameServer
         // The error codes the stand-in answers with, and their texts in the status lists it serves (the codes
         // the game ships in its own status table first).
         public const int NameTaken = 1101, WrongPassword = 1102, WrongSmsCode = 1103, NoAccount = 1104, NotSignedIn = 604,
-            ClubNameTaken = 1105, NotEnoughMoney = 1201, NotEnoughDiamond = 1202, NotEnoughEnergy = 1203;
+            ClubNameTaken = 1105, NotEnoughMoney = 1201, NotEnoughDiamond = 1202, NotEnoughEnergy = 1203, NotDone = 1204, BadCode = 1205;
         static readonly string[] StatusRows =
         {
             "300\t连接超时", "410\t游戏版本已更新，请下载最新版本", "475\t请求失败，请重试", "476\t消息发送失败，请重试",
             "478\t无法获取服务器信息，请检查网络", "603\t账号已在其他设备登录", "604\t登录已失效，请重新登录",
             NameTaken + "\t用户名已被注册", WrongPassword + "\t用户名或密码错误", WrongSmsCode + "\t验证码错误",
             NoAccount + "\t账号不存在", ClubNameTaken + "\t俱乐部名称已被使用", NotEnoughMoney + "\t金币不足",
-            NotEnoughDiamond + "\t钻石不足", NotEnoughEnergy + "\t体力不足",
+            NotEnoughDiamond + "\t钻石不足", NotEnoughEnergy + "\t体力不足", NotDone + "\t任务未完成", BadCode + "\t兑换码无效或已使用",
         };
 
         readonly TcpListener listener_;

@@ -40,7 +40,6 @@ namespace GameServer
         {
             ["game.playerHandler.getServerUserNum"] = new object[] { "isEnterGame", 1L },
             ["game.friendHandler.cancelChallenge"] = new object[] { "canCancel", 1L },
-            ["game.paymentHandler.getCanPayFlag"] = new object[] { "isCanPay", 1L },
             ["game.matchHandler.getBuyCardList"] = new object[] { "freeRefreshNumber", 1L },
             ["game.matchHandler.refreshCardList"] = new object[] { "freeRefreshNumber", 1L },
             ["game.matchHandler.overMatch"] = new object[] { "isResulth", 1L },
@@ -52,6 +51,9 @@ namespace GameServer
             ["game.superArenaHandler.getSuperArenaMatchDetailResultById"] = new object[] { "detailedResult", "{}" },
             ["game.tacticianHandler.getTacticianDetailResultById"] = new object[] { "detailedResult", "{}" },
             ["game.pkmatchHandler.getDetailResult"] = new object[] { "detailResult", "{}" },
+            ["game.playerHandler.redeemCodeOpenState"] = new object[] { "redeemState", 1L },
+            ["game.settingHandler.redeemCodeOpenState"] = new object[] { "redeemState", 1L },
+            ["game.playerHandler.getRedPointNotify"] = new object[] { "doubleDay", new JsonArray { 1L, 1L, 1L, 1L, 1L } },   // no mode's drops doubled
         };
 
         readonly StandIn s_;

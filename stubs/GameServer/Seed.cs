@@ -30,8 +30,15 @@ namespace GameServer
         {
             return J("id", account, "name", "", "level", 1L, "exp", 0L, "vipLevel", 0L, "money", 10000L, "diamond", 200L, "energy", 60L, "curMaxEnergy", 60L,
                 "badgeId", 1L, "borderId", 25L, "formationIds", A(1L), "guideStates", new JsonArray(),
-                "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting));
+                "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting),
+                "enterGameTimeStr", System.DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString(),   // made now (ms since 1970)
+                "sevenDay", 1L, "sevenDayReward", new JsonArray(),   // on its first day, no day's award claimed
+                "signCount", 0L, "signTime", "2000-01-01 00:00:00",   // never signed in
+                "taskDaily", A(Task()), "taskMain", A(Task()));   // a daily and a main task done, their awards not claimed
         }
+
+        // Task 1 (of the daily or main tasks) done (state 2), its award not yet claimed.
+        static JsonObject Task() { return J("taskId", 1L, "progress", 1L, "state", 2L); }
 
         public static JsonObject KofClub(long account)
         {
@@ -49,6 +56,7 @@ namespace GameServer
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i)).ToArray());
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
             club["gameQualify"] = J("qualifySocre", 0L);
+            club["activeStates"] = A(J("type", 1000L, "state", 1L));   // the activities on: the lantern riddles (the day's quiz)
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             return club;
         }
@@ -66,7 +74,17 @@ namespace GameServer
         public static JsonObject Lists()
         {
             return J("friends", new JsonArray(), "recommendfriends", new JsonArray(), "recommendClubs", new JsonArray(),
-                "friendsApply", new JsonArray(), "societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray());
+                "friendsApply", new JsonArray(), "societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray(),
+                "itemsContext", Goods(), "shopList", A(1L, 10L), "redeemCodes", A("WELCOME"));
+        }
+
+        // The goods every shop shows (ItemsContext: the item as type, id and number, its price as currency type and
+        // number): items 1 and 2 for money (1) or diamonds (5), and a pack of item 2 dearer than a new club's diamonds.
+        static JsonArray Goods()
+        {
+            return A(J("id", 1L, "itemType", 22L, "itemId", 1L, "itemNumber", 1L, "consumeItemType", 1L, "consumeItemNumber", 500L, "discount", 0L),
+                J("id", 2L, "itemType", 22L, "itemId", 2L, "itemNumber", 1L, "consumeItemType", 5L, "consumeItemNumber", 20L, "discount", 0L),
+                J("id", 3L, "itemType", 22L, "itemId", 2L, "itemNumber", 50L, "consumeItemType", 5L, "consumeItemNumber", 1000L, "discount", 0L));
         }
     }
 }

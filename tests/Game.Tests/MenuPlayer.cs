@@ -26,7 +26,8 @@ public sealed class MenuPlayer : IDisposable
         Application.logMessageReceivedThreaded += (c, st, t) => { if (t == LogType.Exception) errors_.Enqueue(c + "\n" + st); };
     }
 
-    public MenuPlayer(CMServerType mode)
+    // setUp changes the stored club before the player enters (a higher level, more diamonds...).
+    public MenuPlayer(CMServerType mode, Action<JsonObject> setUp = null)
     {
         CMPomeloManager.current.ClearAllMessage();
         CCPomeloManager.current.ClearAllMessage();
@@ -52,6 +53,7 @@ public sealed class MenuPlayer : IDisposable
             : PRIVORATableReader.current.LoadFromSourceOrCache(typeof(PRIVORAGuideState)).Select(g => g.id).ToArray();
         foreach (int id in ids) guides.Add(PomeloServer.Json("id", (long)id, "state", 1L));
         club["guideStates"] = guides;
+        setUp?.Invoke(club);
         Server.Store.SaveClub(account, stack);
 
         Click("LoginGameNoticeBoard(Clone)/confirmButton_");

@@ -833,7 +833,7 @@ namespace UnityEngine
                         continue;
                     }
                     if (IsOwnType(ft) && (depth >= MaxFillDepth || !(c.gameObject.m_Transform is RectTransform))) continue;
-                    object made = Blank(c.gameObject, f.Name, ft, depth, chain);
+                    object made = Blank(c.gameObject, f.Name, ShapedType(type, f.Name, ft), depth, chain);
                     if (made != null) f.SetValue(c, made);
                 }
             }
@@ -853,6 +853,20 @@ namespace UnityEngine
             foreach (Component e in s_SceneEntries)
                 if (e && e.GetType() == t) return e;
             return null;
+        }
+
+        // The type of a field's blank (of an array's entry: named after the field and the index): where the shape that
+        // the start gave the owner's type (or a base type) names that object with a subtype of the field's type (a tab
+        // of a given kind), that subtype; else the field's type.
+        static Type ShapedType(Type owner, string name, Type ft)
+        {
+            List<KeyValuePair<string, Type[]>> shape = Resources.TypeShape(owner);
+            if (shape != null)
+                foreach (KeyValuePair<string, Type[]> o in shape)
+                    if (o.Key == name)
+                        foreach (Type t in o.Value)
+                            if (t != ft && ft.IsAssignableFrom(t)) return t;
+            return ft;
         }
 
         static bool IsOwnType(Type t) { return t.Assembly != s_EngineAssembly && typeof(MonoBehaviour).IsAssignableFrom(t); }
@@ -922,19 +936,21 @@ namespace UnityEngine
             return IsOwnType(et) && depth < MaxFillDepth && c.gameObject.m_Transform is RectTransform && !chain.Contains(et);
         }
 
-        // The array grown to as many entries as the owner's code reaches into it (ArrayReach), its empty entries
-        // filled with blanks ("" for a string; a child or asset named after the field and the index).
+        // The array grown to as many entries as the owner's code reaches into it (ArrayReach) or the start gives it
+        // (SizeInPrefab), its empty entries filled with blanks ("" for a string; a child or asset named after the field
+        // and the index) unless the start gives them empty.
         static Array BlankEntries(GameObject parent, Type owner, FieldInfo f, Array current, int depth, List<Type> chain)
         {
             Type et = f.FieldType.GetElementType();
-            int length = Math.Max(current == null ? 0 : current.Length, ArrayReach(owner, f));
+            bool blanks;
+            int length = Math.Max(current == null ? 0 : current.Length, Math.Max(ArrayReach(owner, f), Resources.GivenSize(owner, f.Name, out blanks)));
             Array array = current != null && current.Length == length ? current : Array.CreateInstance(et, length);
             if (current != null && array != current) Array.Copy(current, array, current.Length);
-            for (int i = 0; i < length; i++)
+            for (int i = 0; i < length && blanks; i++)
             {
                 object e = array.GetValue(i);
                 if (e is Object o ? (bool)o : e != null) continue;
-                array.SetValue(et == typeof(string) ? "" : Blank(parent, f.Name + i, et, depth, chain), i);
+                array.SetValue(et == typeof(string) ? "" : Blank(parent, f.Name + i, ShapedType(owner, f.Name + i, et), depth, chain), i);
             }
             return array;
         }

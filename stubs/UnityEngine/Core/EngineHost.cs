@@ -23,11 +23,14 @@
 //   - a null field (not [HideInInspector]) whose type is GameObject, Transform, RectTransform or an engine
 //     Component type is set to a new child object named after the field (carrying that component, furnished as
 //     Unity's default widget is: a Button with a Text label child, an InputField with the Text it shows);
+//     where the shape the start gave the owner's type names that object with a subtype of the field's type (a tab
+//     of a given kind), the object carries that subtype (so does an array's entry, named after field and index);
 //   - an array of strings, engine widgets or assets (Sprite, Material, ...), or of the game's own components
 //     where those are filled (below), holds as many entries as the component's code reaches into it: one more
 //     than the highest constant index that the code of its class and base classes uses on that field (x[N]; a
 //     random pick x[Random.Range(0, x.Length)] counts as index 0), none where it uses none; its empty entries are
-//     blanks ("", a child object or a blank asset named after the field and the index);
+//     blanks ("", a child object or a blank asset named after the field and the index); where the code indexes
+//     it by a variable only (a tab per shop kind), the start gives its length (SizeInPrefab);
 //   - a null field whose type is one of the game's own MonoBehaviours is filled the same way, as the prefab's
 //     sub-widget, only on a UI object (one that carries a RectTransform: boards, panels, list items), 3 levels
 //     deep, skipping a type already being filled above; on other objects (a 3D scene's ball, teams, players)
@@ -129,6 +132,15 @@ namespace UnityEngine
         public static void AddToPrefab(string path, string objectPath, params Type[] components)
         {
             Resources.AddToShape(path, objectPath, components, false);
+        }
+
+        // Gives an array field of a component type (by its name or a base type's, as a prefab shape) the length its
+        // prefab has where the code indexes it by a variable only, so that its reach can't be read from the code:
+        // that many blanks, or that many empty entries (none: slots that the code fills, as a board's tab panels
+        // built on first use).
+        public static void SizeInPrefab(string typeName, string field, int length, bool blanks = true)
+        {
+            Resources.AddSize(typeName, field, length, blanks);
         }
 
         // Loads a registered scene at once (the start's first scene); in-game loads go through SceneManager.
