@@ -212,6 +212,40 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		CMM.current.StopCommentary();
 	}
 
+	// Full time, once the second-half board closes: the match type's own end (its settlement request,
+	// where it has one, then PRIVORACommonResultBoard, which returns to PRIVORACommunity).
+	public void startMatchEnd(PRIVORAMatchType matchType)
+	{
+		switch (matchType)
+		{
+			case PRIVORAMatchType.Qualifying:
+			case PRIVORAMatchType.Society:
+			case PRIVORAMatchType.Cup:
+			case PRIVORAMatchType.FriendlyMatch:
+			case PRIVORAMatchType.DoubleRow:
+			case PRIVORAMatchType.CupDoubleRow:
+			case PRIVORAMatchType.City:
+			case PRIVORAMatchType.OneOnOne:
+				StartCoroutine(doWhenMatchEnd());
+				break;
+			case PRIVORAMatchType.Practice:
+				StartCoroutine(doWhenPracticeMatchEnd());
+				break;
+			case PRIVORAMatchType.Tower:
+				StartCoroutine(doWhenTowerMatchEnd());
+				break;
+			case PRIVORAMatchType.Novice:
+				StartCoroutine(doWhenTrackerMatchEnd());
+				break;
+			case PRIVORAMatchType.FetterGuide:
+				StartCoroutine(doWhenGuideMatchEnd());
+				break;
+			default:
+				StartCoroutine(doWhenOtherMatchEnd());
+				break;
+		}
+	}
+
 	private IEnumerator doWhenArenaOwnerTurnMatchEnd()
 	{
 		PRIVORASetLineupNewTacticsAttackIdWrapper wrapper = new PRIVORASetLineupNewTacticsAttackIdWrapper();

@@ -247,35 +247,8 @@ public class PRIVORASecondHalfEnd : MonoBehaviour
         DFCGM.current.PRIVORAPlayerClub.girlPosion = PRIVORAAssistantMemoPosition.Main;
         DFCGM.current.PRIVORAPlayerClub.startGameTime = false;
 
-        // Each match type opens its own result panel. Types not listed open none but still close.
-        switch (matchType_)
-        {
-            case PRIVORAMatchType.Qualifying:
-            case PRIVORAMatchType.Society:
-            case PRIVORAMatchType.Cup:
-            case PRIVORAMatchType.FriendlyMatch:
-            case PRIVORAMatchType.DoubleRow:
-            case PRIVORAMatchType.CupDoubleRow:
-            case PRIVORAMatchType.City:
-            case PRIVORAMatchType.OneOnOne:
-                PRIVORACoreGameManager.current.startQualifyingMatchResultPanel();
-                break;
-            case PRIVORAMatchType.Practice:
-                PRIVORACoreGameManager.current.startPracticeMatchResultPanel();
-                break;
-            case PRIVORAMatchType.Tower:
-                PRIVORACoreGameManager.current.startTowerMatchResultPanel();
-                break;
-            case PRIVORAMatchType.Novice:
-                PRIVORACoreGameManager.current.startGuideMatchResultPanel();
-                break;
-            case PRIVORAMatchType.Costom:
-                PRIVORACoreGameManager.current.startCustomResultPanel();
-                break;
-            case PRIVORAMatchType.FetterGuide:
-                PRIVORACoreGameManager.current.startGuideFetterResultPanel();
-                break;
-        }
+        // Each match type ends through its own routine: its settlement, then the result board.
+        PRIVORACoreGameManager.current.startMatchEnd(matchType_);
 
         PRIVORACoreGameManager.current.SetLineupNewTacticsAttack();
         closeNow();

@@ -27,8 +27,8 @@ public sealed class MatchScene : IDisposable
     public PRIVORATeam TeamA { get { return Manager.teamA; } }
     public PRIVORATeam TeamB { get { return Manager.teamB; } }
 
-    // Loads the match with halves of the given real seconds and runs it to the kick-off (KickStart).
-    public MatchScene(float halfSeconds)
+    // Loads a match of this type with halves of the given real seconds and runs it to the kick-off (KickStart).
+    public MatchScene(float halfSeconds, PRIVORAMatchType type = PRIVORAMatchType.Qualifying)
     {
         StartClock();
         WriteTables();
@@ -50,7 +50,7 @@ public sealed class MatchScene : IDisposable
             var ids = new int[11];
             for (int i = 0; i < 11; i++)
             {
-                var c = new PRIVORACard { id = 100 * (t + 1) + i, footballerPosition1 = (PRIVORACardPostion)Slots[i, 2], height = 180 };
+                var c = new PRIVORACard { id = 100 * (t + 1) + i, footballerPosition1 = (PRIVORACardPostion)Slots[i, 2], height = 180, coreGameItems = new PRIVORALineupItem[0] };
                 c.name = "c" + c.id;
                 c.godModel = i == 0 ? "PRIVORAGoalKeeper" : "PRIVORABaller";
                 c.skillId1 = 1;
@@ -63,13 +63,14 @@ public sealed class MatchScene : IDisposable
             teams[t].lineup.cardStartingIds = ids;
         }
         club.cards = cards.ToArray();
+        club.lineup = teams[0].lineup;
         club.teamDataA = teams[0];
         club.teamDataB = teams[1];
         club.matchType = PRIVORAGameMatchType.Qualify;
         club.firstHalfMatchRealTime = halfSeconds;
         club.secondHalfMatchRealTime = halfSeconds;
         DFCGM.current.PRIVORAPlayerClub = club;
-        PRIVORACoreGameManager.currentMatchType = PRIVORAMatchType.Qualifying;
+        PRIVORACoreGameManager.currentMatchType = type;
 
         // Signed in, as the boards leave it before a match.
         if (ownUser) CMM.current.user = new CMUserData();
@@ -172,7 +173,13 @@ public sealed class MatchScene : IDisposable
         Table("PRIVORATables/PRIVORACardFIFAAbility", "id level6", "1 999");
         Table("PRIVORATables/PRIVORATactics", "id cardPositionId1 property1 value1 cardPositionId2 property2 value2", "2 11, 1 0 11, 1 0", "52 3, 1 0 3, 1 0");
         Table("PRIVORATables/PRIVORACardMatchProperty", "id name", "1 speed");
-        Table("PRIVORATables/PRIVORALoadingMemo", "id");
+        Table("PRIVORATables/PRIVORALoadingMemo", "id memo", "1 m");
+        // What the loading scene caches on the way back to the menu.
+        foreach (string name in new[] { "PRIVORACardStepsAttribute", "PRIVORAAssistantJerseyFashion", "PRIVORAAssistantJerseyPropertyFashion", "PRIVORAFormationProperty",
+            "PRIVORACardStepsArmor", "DFCAIItem", "PRIVORACoreGameSkillBook", "PRIVORACoreGameProp", "PRIVORAStarCardProperty",
+            "PRIVORACardFetter", "PRIVORAClubLevel", "PRIVORACardFetterAttribute" })
+            Table("PRIVORATables/" + name, "id");
+        Table("PRIVORATables/PRIVORACoreGameArmor", "id", "50001");   // the novice match's reward
         var cardRows = new List<string>();
         for (int t = 1; t <= 2; t++) for (int i = 0; i < 11; i++) cardRows.Add((100 * t + i) + " 180");
         Table("PRIVORATables/PRIVORACard", "id height", cardRows.ToArray());

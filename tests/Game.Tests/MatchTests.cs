@@ -1,14 +1,34 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using SimpleJson;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The match job (a PRIVORA AI-vs-AI match started by PRIVORAGameStart) and the rules it rests on.
 public class MatchTests : IDisposable
 {
     readonly TestStage stage_ = new TestStage();
+    PomeloTestServer server_;
 
-    public void Dispose() { stage_.Dispose(); }
+    public void Dispose()
+    {
+        PRIVORAPomeloManager.current.DisconnectByManual();
+        PRIVORAPomeloManager.current.ClearAllMessage();
+        if (server_ != null) server_.Dispose();
+        stage_.Dispose();
+    }
+
+    // The game server a signed-in player is connected to (a loopback one): every request is answered with
+    // an empty sealed body.
+    void Connect()
+    {
+        server_ = new PomeloTestServer((route, m) => route == "gate.gateHandler.queryEntry" ? server_.Gate() : PomeloTestServer.Sealed(new JsonObject()));
+        PRIVORAPomeloManager.current.setUseDebugState(CMDebugState.ASync);
+        PRIVORAPomeloManager.current.ConnectGate(server_.Host, server_.Port);
+        Assert.True(Run(DFCGM.current.getConnectGateState, 3000));
+    }
 
     static bool Run(Func<bool> until, int maxFrames) { return TestEngine.RunUntil(until, maxFrames); }
 
@@ -42,6 +62,63 @@ public class MatchTests : IDisposable
             Assert.Equal(PRIVORAMatchState.Timeout, m.matchState);
             Assert.True(m.matchElapsedTime >= 6f);
             Assert.Equal(goals, match.TeamA.score + match.TeamB.score);
+        }
+    }
+
+    // Full time: the second-half board closes into the match type's own end, whose request reaches the
+    // server with the score (Costom has none), then the result board shows the match and returns to the
+    // menu scene through the loading scene.
+    [Theory]
+    [InlineData(PRIVORAMatchType.Qualifying, "game.matchHandler.settlementMatch")]
+    [InlineData(PRIVORAMatchType.Practice, "game.practiceMatchHandler.overMatch")]
+    [InlineData(PRIVORAMatchType.Tower, "game.towerMatchHandler.overMatch")]
+    [InlineData(PRIVORAMatchType.Novice, "game.playerHandler.updateNotForceGuide")]
+    [InlineData(PRIVORAMatchType.FetterGuide, "game.playerHandler.updateNotForceGuide")]
+    [InlineData(PRIVORAMatchType.Costom, null)]
+    public void AtFullTimeEachMatchTypeEndsThroughItsOwnRoutineToTheResultBoardAndBackToTheMenu(PRIVORAMatchType type, string route)
+    {
+        using (var match = new MatchScene(1f, type))
+        {
+            Connect();
+            // What the practice and tower boards leave for the end: the start reply.
+            if (type == PRIVORAMatchType.Practice) DFCGM.current.setDelivery(new PRIVORAStartChallengePracticeWrapper { practiceLevel = (PracticeLevel)2, practiceId = 7 });
+            if (type == PRIVORAMatchType.Tower) DFCGM.current.setDelivery(new PRIVORAStartChallengeTowerWrapper { stepId = 5 });
+            PRIVORACoreGameManager m = match.Manager;
+            int a = -1, b = -1;
+            bool board = false;
+            Assert.True(Run(() =>
+            {
+                if (m && m.timeState == PRIVORAMatchTimeState.MatchEnd) { a = match.TeamA.score; b = match.TeamB.score; }
+                board |= UnityEngine.Object.FindObjectOfType<PRIVORACommonResultBoard>() != null;
+                return SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACommunity;
+            }, 4000));
+            Assert.True(board);
+            Assert.Equal(new[] { "gate.gateHandler.queryEntry", route }.Where(r => r != null), server_.Requests.Select(r => r.route));
+            JsonObject sent = route == null ? null : server_.Requests.Last().message;
+            switch (type)
+            {
+                case PRIVORAMatchType.Qualifying:
+                    Assert.Equal((int)PRIVORAGameMatchType.Qualify, Convert.ToInt32(sent["matchType"]));
+                    Assert.Equal(a, Convert.ToInt32(sent["ourGoal"]));
+                    Assert.Equal(b, Convert.ToInt32(sent["npcGoal"]));
+                    break;
+                case PRIVORAMatchType.Practice:
+                    Assert.Equal(7, Convert.ToInt32(sent["practiceId"]));
+                    Assert.Equal(a, Convert.ToInt32(sent["ourGoal"]));
+                    Assert.Equal(b, Convert.ToInt32(sent["npcGoal"]));
+                    break;
+                case PRIVORAMatchType.Tower:
+                    Assert.Equal(5, Convert.ToInt32(sent["stepId"]));
+                    Assert.Equal(a - b, Convert.ToInt32(sent["ball"]));
+                    Assert.Equal(5, DFCGM.current.PRIVORAPlayerClub.lastStepId);
+                    break;
+                case PRIVORAMatchType.Novice:
+                    Assert.Equal("506,507,508,509,510", sent["guideIds"]);
+                    break;
+                case PRIVORAMatchType.FetterGuide:
+                    Assert.StartsWith("10400,10401,", (string)sent["guideIds"]);
+                    break;
+            }
         }
     }
 
