@@ -2592,6 +2592,7 @@ public class DFCGM : PRIVORAGameManager
     public void changeModelReferee(GameObject baller, string path)
     {
         GameObject tempBaller = changeModel(baller, path);
+        if (tempBaller == null) return;
         Material[] temMatArray = tempBaller.GetComponent<Renderer>().materials;
         path = "_GameResources/Materials/dress/dress";
         // Random.Range with int bounds excludes the upper bound, so this picks only 1 or 2, that
@@ -2613,9 +2614,10 @@ public class DFCGM : PRIVORAGameManager
 
         // Resource奖励模型
         GameObject changeModelPrefab = PRIVORAGameManager.loadAsset<GameObject>(path);
-        if (changeModelPrefab == null)
+        if (changeModelPrefab == null || changeModelPrefab.GetComponentInChildren<SkinnedMeshRenderer>(true) == null)
         {
             Debug.LogWarning(string.Format("DFCGM::changeModel: {0} is not found!", path));
+            return null;
         }
 
         // The prefab is instantiated only to read its renderer. The instance is destroyed at the
@@ -2654,6 +2656,7 @@ public class DFCGM : PRIVORAGameManager
             path = string.Format("_GameResources/Characters/head/01");
         }
         GameObject tempBaller = changeModel(baller, path);
+        if (tempBaller == null) return;
         Material[] temMatArray = tempBaller.GetComponent<Renderer>().materials;
         //换主材质（身体）
         PRIVORACardJersey cardJersey = teamData.jersey;

@@ -115,6 +115,10 @@ public class PRIVORAFoulAI : PRIVORASingleMatchNoramlAI
             {
                 PRIVORACoreGameManager.current.lastHoldingBaller = PRIVORACoreGameManager.current.foulBaller.theOtherTeam.freeKickBaller;
                 PRIVORACoreGameManager.current.football.setColliderEnabled(true);
+                // The free-kick AIs run only when set ready: a shot by the free-shoot taker near
+                // goal, a pass by the free-kick taker elsewhere (each one's think decides).
+                PRIVORACoreGameManager.current.exeActionAI(PRIVORACoreGameManager.current.foulBaller.theOtherTeam.freeShootBaller, typeof(PRIVORAFreeKickAI).ToString());
+                PRIVORACoreGameManager.current.exeActionAI(PRIVORACoreGameManager.current.foulBaller.theOtherTeam.freeKickBaller, typeof(PRIVORAFarFreeKickAI).ToString());
             }
         }
         referee.resetTempVelocity(0, 0);

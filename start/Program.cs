@@ -60,7 +60,7 @@ namespace Start
                 O("PRIVORACameraListUseForCeremony", typeof(PRIVORACameraListUseForCeremony)),
                 O("DFCAIJoystickManager", typeof(DFCAIJoystickManager)),
                 O("PRIVORAFootBallAnimatorController", typeof(PRIVORAFootBallAnimatorController)),
-                O("PRIVORASplashObj", typeof(PRIVORASplashObj)), O("PRIVORARefereeBaller", typeof(PRIVORARefereeBaller)),
+                O("PRIVORASplashObj", typeof(PRIVORASplashObj)), O("PRIVORARefereeBaller", typeof(PRIVORARefereeBaller), typeof(PRIVORARefereeBallerController)),
                 O("PRIVORAReferenceObject", typeof(PRIVORAReferenceObject)),
                 O("UI Root", typeof(Canvas)), O("UI Root/PRIVORAGamePoint", typeof(PRIVORAGamePoint)),
                 O("UI Root/PRIVORAFetterMatchBoard", typeof(PRIVORAFetterMatchBoard)),

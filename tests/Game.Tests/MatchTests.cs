@@ -33,8 +33,9 @@ public class MatchTests : IDisposable
     static bool Run(Func<bool> until, int maxFrames) { return TestEngine.RunUntil(until, maxFrames); }
 
     [Fact]
-    public void AMatchIsPlayedByTheAIsFromKickOffToFullTime()
+    public void AMatchIsPlayedByTheAIsFromKickOffToFullTimeSettledAndLeftForTheMenu()
     {
+        Connect();
         using (var match = new MatchScene(3f))
         {
             PRIVORACoreGameManager m = match.Manager;
@@ -62,54 +63,64 @@ public class MatchTests : IDisposable
             Assert.Equal(PRIVORAMatchState.Timeout, m.matchState);
             Assert.True(m.matchElapsedTime >= 6f);
             Assert.Equal(goals, match.TeamA.score + match.TeamB.score);
+
+            // The room match's own end settles it with the server, shows the result board, and the
+            // board returns to the menu.
+            int ourGoal = match.TeamA.score, npcGoal = match.TeamB.score;
+            LeaveForTheMenu();
+            Assert.Equal(new[] { "gate.gateHandler.queryEntry", "game.matchHandler.settlementMatch" }, server_.Requests.Select(r => r.route));
+            JsonObject sent = server_.Requests.Last().message;
+            Assert.Equal((int)PRIVORAGameMatchType.Qualify, Convert.ToInt32(sent["matchType"]));
+            Assert.Equal(ourGoal, Convert.ToInt32(sent["ourGoal"]));
+            Assert.Equal(npcGoal, Convert.ToInt32(sent["npcGoal"]));
         }
     }
 
-    // Full time: the second-half board closes into the match type's own end, whose request reaches the
-    // server with the score (Costom has none), then the result board shows the match and returns to the
-    // menu scene through the loading scene.
+    // Runs the match's end on: the result board is shown, then the menu scene is loaded.
+    static void LeaveForTheMenu()
+    {
+        PRIVORACoreGameManager m = PRIVORACoreGameManager.current;
+        bool board = false;
+        Assert.True(Run(() =>
+        {
+            board |= UnityEngine.Object.FindObjectOfType<PRIVORACommonResultBoard>() != null;
+            return SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACommunity;
+        }, 3000), "stopped in scene " + SceneManager.GetActiveScene().buildIndex + (m ? " at " + m.matchState + "/" + m.timeState : ""));
+        Assert.True(board);
+    }
+
+    // The other ends: at full time (here called at the kick-off) the second-half board closes into the
+    // match type's own end, whose request reaches the server (Costom has none), then the result board
+    // returns to the menu.
     [Theory]
-    [InlineData(PRIVORAMatchType.Qualifying, "game.matchHandler.settlementMatch")]
     [InlineData(PRIVORAMatchType.Practice, "game.practiceMatchHandler.overMatch")]
     [InlineData(PRIVORAMatchType.Tower, "game.towerMatchHandler.overMatch")]
     [InlineData(PRIVORAMatchType.Novice, "game.playerHandler.updateNotForceGuide")]
     [InlineData(PRIVORAMatchType.FetterGuide, "game.playerHandler.updateNotForceGuide")]
     [InlineData(PRIVORAMatchType.Costom, null)]
-    public void AtFullTimeEachMatchTypeEndsThroughItsOwnRoutineToTheResultBoardAndBackToTheMenu(PRIVORAMatchType type, string route)
+    public void EachMatchTypeEndsThroughItsOwnRoutineToTheResultBoardAndTheMenu(PRIVORAMatchType type, string route)
     {
-        using (var match = new MatchScene(1f, type))
+        Connect();
+        using (var match = new MatchScene(20f, type))
         {
-            Connect();
             // What the practice and tower boards leave for the end: the start reply.
             if (type == PRIVORAMatchType.Practice) DFCGM.current.setDelivery(new PRIVORAStartChallengePracticeWrapper { practiceLevel = (PracticeLevel)2, practiceId = 7 });
             if (type == PRIVORAMatchType.Tower) DFCGM.current.setDelivery(new PRIVORAStartChallengeTowerWrapper { stepId = 5 });
-            PRIVORACoreGameManager m = match.Manager;
-            int a = -1, b = -1;
-            bool board = false;
-            Assert.True(Run(() =>
-            {
-                if (m && m.timeState == PRIVORAMatchTimeState.MatchEnd) { a = match.TeamA.score; b = match.TeamB.score; }
-                board |= UnityEngine.Object.FindObjectOfType<PRIVORACommonResultBoard>() != null;
-                return SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACommunity;
-            }, 4000));
-            Assert.True(board);
+            match.TeamA.score = 2;
+            match.Manager.skipTimeOut();
+            LeaveForTheMenu();
             Assert.Equal(new[] { "gate.gateHandler.queryEntry", route }.Where(r => r != null), server_.Requests.Select(r => r.route));
             JsonObject sent = route == null ? null : server_.Requests.Last().message;
             switch (type)
             {
-                case PRIVORAMatchType.Qualifying:
-                    Assert.Equal((int)PRIVORAGameMatchType.Qualify, Convert.ToInt32(sent["matchType"]));
-                    Assert.Equal(a, Convert.ToInt32(sent["ourGoal"]));
-                    Assert.Equal(b, Convert.ToInt32(sent["npcGoal"]));
-                    break;
                 case PRIVORAMatchType.Practice:
                     Assert.Equal(7, Convert.ToInt32(sent["practiceId"]));
-                    Assert.Equal(a, Convert.ToInt32(sent["ourGoal"]));
-                    Assert.Equal(b, Convert.ToInt32(sent["npcGoal"]));
+                    Assert.Equal(2, Convert.ToInt32(sent["ourGoal"]));
+                    Assert.Equal(0, Convert.ToInt32(sent["npcGoal"]));
                     break;
                 case PRIVORAMatchType.Tower:
                     Assert.Equal(5, Convert.ToInt32(sent["stepId"]));
-                    Assert.Equal(a - b, Convert.ToInt32(sent["ball"]));
+                    Assert.Equal(2, Convert.ToInt32(sent["ball"]));
                     Assert.Equal(5, DFCGM.current.PRIVORAPlayerClub.lastStepId);
                     break;
                 case PRIVORAMatchType.Novice:
@@ -119,6 +130,38 @@ public class MatchTests : IDisposable
                     Assert.StartsWith("10400,10401,", (string)sent["guideIds"]);
                     break;
             }
+        }
+    }
+
+    // A foul by team B on a team A player: the referee whistles (Fouls, Fouling) and gives a free kick, or a
+    // penalty inside the keeper's area; team A's taker takes it (a pass far from goal by the free-kick
+    // taker, a shot near it by the free-shoot taker, the penalty by the penalty taker) and play goes on.
+    [Theory]
+    [InlineData(10f, PRIVORAMatchState.FreeKick)]
+    [InlineData(28f, PRIVORAMatchState.FreeKick)]
+    [InlineData(40f, PRIVORAMatchState.PenaltyKick)]
+    public void AFoulIsWhistledItsFreeKickOrPenaltyIsTakenAndPlayGoesOn(float z, PRIVORAMatchState kick)
+    {
+        using (var match = new MatchScene(20f))
+        {
+            PRIVORACoreGameManager m = match.Manager;
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal, 300));
+            PRIVORABaller fouled = match.TeamA.ballers[6];
+            fouled.transform.position = new Vector3(3f, 0f, z);
+            m.foul(match.TeamB.ballers[6], fouled, false);
+            Assert.Equal(PRIVORAMatchState.Fouls, m.matchState);
+
+            var states = new List<PRIVORAMatchState> { m.matchState };
+            Assert.True(Run(() =>
+            {
+                if (states.Last() != m.matchState) states.Add(m.matchState);
+                return m.matchState == PRIVORAMatchState.Normal;
+            }, 600));
+            Assert.Equal(new[] { PRIVORAMatchState.Fouls, PRIVORAMatchState.Fouling, kick, PRIVORAMatchState.Normal }, states);
+            PRIVORATeam a = match.TeamA;
+            if (kick == PRIVORAMatchState.PenaltyKick) Assert.Same(a.penaltyBaller, m.lastShootBaller);
+            else if (z > 26f) Assert.Same(a.freeShootBaller, m.lastShootBaller);
+            else Assert.Same(a.freeKickBaller, m.lastPassingBaller);
         }
     }
 
