@@ -2,6 +2,7 @@
 // each scene holds, CMSceneLevel order), loads scene 0 and runs frames until the game quits, handing the player's
 // commands (Player) to the engine's input.
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace Start
@@ -58,6 +59,8 @@ namespace Start
                 O("PRIVORABallerShadowDirectionController", typeof(PRIVORABallerShadowDirectionController)),
                 O("PRIVORAAttackLine", typeof(PRIVORAAttackLine)),
                 O("PRIVORACameraListUseForCeremony", typeof(PRIVORACameraListUseForCeremony)),
+                O("PRIVORACameraListUseForCeremony/cam0", typeof(Camera), typeof(Animator)), O("PRIVORACameraListUseForCeremony/cam1", typeof(Camera), typeof(Animator)),
+                O("PRIVORACameraListUseForCeremony/cam2", typeof(Camera), typeof(Animator)), O("PRIVORACameraListUseForCeremony/cam3", typeof(Camera), typeof(Animator)),
                 O("DFCAIJoystickManager", typeof(DFCAIJoystickManager)),
                 O("PRIVORAFootBallAnimatorController", typeof(PRIVORAFootBallAnimatorController)),
                 O("PRIVORASplashObj", typeof(PRIVORASplashObj)), O("PRIVORARefereeBaller", typeof(PRIVORARefereeBaller), typeof(PRIVORARefereeBallerController)),
@@ -66,12 +69,43 @@ namespace Start
                 O("UI Root/PRIVORAFetterMatchBoard", typeof(PRIVORAFetterMatchBoard)),
                 O("UI Root/PRIVORAJoystickButtons", typeof(PRIVORAJoystickButtons)),
                 O("PRIVORASplashObj/inner", typeof(Animator)));
+            foreach (string bone in PrivoraBones) EngineHost.AddToScene(9, "PRIVORARefereeBaller/" + bone);
+            // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
+            EngineHost.LinkInScene(9, "PRIVORACameraListUseForCeremony", "cam", "PRIVORACameraListUseForCeremony/cam1", "PRIVORACameraListUseForCeremony/cam2", "PRIVORACameraListUseForCeremony/cam3");
+            EngineHost.LinkInScene(9, "PRIVORAFootball", "kFootball", "DFCKFootball");
+            // The ground under the pitch and around it (the walk-out parks the ball beside the pitch), its top at height 0.
+            EngineHost.SetInScene(9, "ground", "size", new Vector3(300f, 1f, 300f));
+            EngineHost.SetInScene(9, "ground", "center", new Vector3(0f, -0.5f, 0f));
+            // The PRIVORA ballers: 3D models with their controller, the bones of their art and the ball they hold.
+            foreach (Type baller in new[] { typeof(PRIVORABaller), typeof(PRIVORAGoalKeeper) })
+            {
+                string path = "Prefabs/PRIVORACoreGame/" + baller.Name;
+                EngineHost.RegisterPrefab(path, typeof(Transform), baller, typeof(PRIVORABallerController));
+                foreach (string bone in PrivoraBones) EngineHost.AddToPrefab(path, bone);
+                EngineHost.AddToPrefab(path, "footballAvatar_", typeof(PRIVORAFootballAvatar));
+                EngineHost.LinkInPrefab(path, "", "footballAvatar_", "footballAvatar_");
+                EngineHost.SetInPrefab(path, "footballAvatar_", "active", false);   // shown while a keeper holds the ball
+            }
+            // The PRIVORA match's close-up camera rigs (3D), with the controller that places each.
+            foreach (Type[] rig in new[] { new[] { typeof(PRIVORAShootCamera), typeof(PRIVORAShootCameraController) },
+                new[] { typeof(PRIVORAShootGoalCenterCamera), typeof(PRIVORAShootGoalCenterCameraController) }, new[] { typeof(PRIVORAHeadShootCamera) },
+                new[] { typeof(PRIVORACornerKickCamera) }, new[] { typeof(PRIVORABreakthrowSkillCamera), typeof(PRIVORABreakthrowCameraController) } })
+                EngineHost.RegisterPrefab("Prefabs/UI/CoreGame/" + rig[0].Name, new[] { typeof(Transform), typeof(Camera) }.Concat(rig).ToArray());
+            // The keepers' animator (art) enters its goal kick when the kick amount is raised; the goal kick waits for it.
+            EngineHost.AnimatorTransition("GoalKeeperKickAmount", 0f, "Keeper.GoalKick");
+            // The PRIVORA match's end board shows one of its three result effects (win, draw, loss).
+            EngineHost.RegisterPrefab("Prefabs/UI/CoreGame/PRIVORASecondHalfEnd", typeof(RectTransform), typeof(PRIVORASecondHalfEnd));
+            foreach (string fx in new[] { "win", "draw", "lose" }) EngineHost.AddToPrefab("Prefabs/UI/CoreGame/PRIVORASecondHalfEnd", fx);
+            EngineHost.LinkInPrefab("Prefabs/UI/CoreGame/PRIVORASecondHalfEnd", "", "resultFx_", "win", "draw", "lose");
             // The plain match's loading board (its path names the class in another case).
             EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/loadingBoard_100", typeof(RectTransform), typeof(LoadingBoard_100));
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
         }
+
+        // The humanoid bones of a PRIVORA model's art, named as Animator.GetBoneTransform finds them.
+        static readonly string[] PrivoraBones = { "Hips", "Chest", "Head", "RightShoulder", "LeftHand", "RightHand", "LeftLowerLeg", "RightLowerLeg", "LeftFoot", "RightFoot", "Bip001 Footsteps" };
 
         static void Scene(int index, string name, params Tuple<string, Type[]>[] objects)
         {

@@ -35,7 +35,6 @@ public sealed class MatchScene : IDisposable
         EngineHost.ResourcesPath = Root;
         PRIVORATableReader.ReleaseAllCache();
         DFCGM.current.readConfig();
-        DFCGM.current.showAppearence = false;
 
         var club = new PRIVORAPlayerClubData();
         var cards = new List<PRIVORACard>();
@@ -52,7 +51,7 @@ public sealed class MatchScene : IDisposable
             {
                 var c = new PRIVORACard { id = 100 * (t + 1) + i, footballerPosition1 = (PRIVORACardPostion)Slots[i, 2], height = 180, coreGameItems = new PRIVORALineupItem[0] };
                 c.name = "c" + c.id;
-                c.godModel = i == 0 ? "PRIVORAGoalKeeper" : "PRIVORABaller";
+                c.godModel = "0";   // the standard model: the plain baller or keeper prefab
                 c.skillId1 = 1;
                 c.energy = c.speed = c.header = c.shootStrength = c.shoot = c.passBall = 80;
                 c.dribbling = c.spot = c.compete = c.tackle = c.catchSaves = c.kickOff = 80;
@@ -76,18 +75,9 @@ public sealed class MatchScene : IDisposable
         if (ownUser) CMM.current.user = new CMUserData();
         if (ownConfig) CMM.current.gameConfig = new KOFGameConfig();
 
-        foreach (string name in new[] { "PRIVORABaller", "PRIVORAGoalKeeper" })
-        {
-            GameObject prefab = Resources.Load<GameObject>("Prefabs/PRIVORACoreGame/" + name);
-            if (prefab.GetComponent<PRIVORABallerController>() == null) prefab.AddComponent<PRIVORABallerController>();
-            Serialized(prefab);
-            AddBones(prefab.transform);
-        }
-
-        // The start's PRIVORACoreGame scene; what its objects' art and scene references give them is set after.
+        // The start's PRIVORACoreGame scene, with what its objects' art and scene references give them.
         EngineHost.LoadScene(9);
-        GameObject.Find("PRIVORAFootball").GetComponent<PRIVORAFootballController>().kFootball = GameObject.Find("DFCKFootball");
-        RunToKickOff("PRIVORARefereeBaller", () => Manager.matchState == PRIVORAMatchState.KickStart, () => Manager.matchState);
+        RunToKickOff(null, () => Manager.matchState == PRIVORAMatchState.KickStart, () => Manager.matchState);
     }
 
     // A match comes after the login and lineup screens, never at the engine's first second: it starts at the next
@@ -100,12 +90,15 @@ public sealed class MatchScene : IDisposable
         UnityEngine.Random.InitState(11);
     }
 
-    // Gives the referee its model's bones and the ball's effect its material (the art), then runs the scene
-    // to the kick-off; the exceptions logged on the way are reported where it is not reached.
+    // Gives the referee (where named) its model's bones and the ball's effect its material (the art), then runs
+    // the scene to the kick-off; the exceptions logged on the way are reported where it is not reached.
     internal static void RunToKickOff(string referee, Func<bool> kickStart, Func<object> state)
     {
-        AddBones(GameObject.Find(referee).transform);
-        GameObject.Find("fx").GetComponent<Renderer>().material = new Material((Shader)null);
+        if (referee != null)
+        {
+            AddBones(GameObject.Find(referee).transform);
+            GameObject.Find("fx").GetComponent<Renderer>().material = new Material((Shader)null);
+        }
         var errors = new List<string>();
         Application.LogCallback log = (text, stack, type) => { string e = text + " " + stack.Split('\n')[0]; if (type == LogType.Exception && !errors.Contains(e)) errors.Add(e); };
         Application.logMessageReceived += log;
@@ -127,17 +120,6 @@ public sealed class MatchScene : IDisposable
         PRIVORATableReader.ReleaseAllCache();
         Time.timeScale = 1f;
         Directory.Delete(Root, true);
-    }
-
-    // What the prefab's serialized data holds that the blank placeholder lacks: the controller added here
-    // at run time has its strings set, and references to objects that only the match sets (a holder, a
-    // team), which the placeholder fills as on a UI prefab, start empty.
-    static void Serialized(GameObject go)
-    {
-        foreach (Transform c in go.GetComponentsInChildren<Transform>(true))
-            if (c != go.transform && c && (c.GetComponent<PRIVORABaller>() != null || c.GetComponent<PRIVORATeam>() != null))
-                UnityEngine.Object.DestroyImmediate(c.gameObject, true);
-        foreach (PRIVORABallerController b in go.GetComponentsInChildren<PRIVORABallerController>(true)) b.lastTickAI = b.lastlastTickAI = "";
     }
 
     // The humanoid bones the Animator hands out (the model's art).
@@ -166,8 +148,8 @@ public sealed class MatchScene : IDisposable
         for (int i = 1; i <= 12; i++) cut.Append("\np" + i + " 1 1 1 1 1 1 1 1 1 1 1 1");
         Write("PRIVORATables/PRIVORAPositioncut", cut.ToString());
         var pos = new List<string>();
-        for (int i = 0; i < 22; i++) pos.Add((i + 1) + " " + (i - 11) + " -1");
-        Table("PRIVORATables/PRIVORAAppearanceCeremonyPos", "id posX posZ", pos.ToArray());
+        for (int i = 0; i < 23; i++) pos.Add((i + 1) + " " + (i - 11) + " -1 " + (i - 11) + " -1");   // both teams, then the referee
+        Table("PRIVORATables/PRIVORAAppearanceCeremonyPos", "id posX posZ posXEnd posZEnd", pos.ToArray());
         Table("PRIVORATables/PRIVORACardSkill", "id skillType", "0 0", "1 0");
         Table("PRIVORATables/PRIVORABuff", "id skillId");
         Table("PRIVORATables/PRIVORACardFIFAAbility", "id level6", "1 999");

@@ -36,9 +36,11 @@ public class MatchTests : IDisposable
     public void AMatchIsPlayedByTheAIsFromKickOffToFullTimeSettledAndLeftForTheMenu()
     {
         Connect();
-        using (var match = new MatchScene(3f))
+        using (var match = new MatchScene(10f))
         {
             PRIVORACoreGameManager m = match.Manager;
+            // The walk-out ceremony (on, as for a new player) has handed over to the match cameras.
+            Assert.Null(GameObject.Find("PRIVORACameraListUseForCeremony"));
             Assert.Equal(11, match.TeamA.ballers.Length);
             Assert.Equal(11, match.TeamB.ballers.Length);
             Assert.IsType<PRIVORAGoalKeeper>(match.TeamA.GKBaller);
@@ -49,19 +51,21 @@ public class MatchTests : IDisposable
             Assert.Same(match.TeamA.ballers[9], m.lastHoldingBaller);
 
             int goals = 0;
-            bool halfTime = false;
+            bool halfTime = false, secondHalf = false;
             PRIVORAMatchState last = m.matchState;
             Assert.True(Run(() =>
             {
                 if (m.matchState != last && m.matchState == PRIVORAMatchState.Goal) goals++;
                 halfTime |= m.matchState == PRIVORAMatchState.HalfTime;
+                secondHalf |= m.matchState == PRIVORAMatchState.KickStart && m.timeState == PRIVORAMatchTimeState.SecondHalf;
                 last = m.matchState;
                 return m.timeState == PRIVORAMatchTimeState.MatchEnd;
-            }, 1500));
+            }, 3000));
 
             Assert.True(halfTime);
+            Assert.True(secondHalf);
             Assert.Equal(PRIVORAMatchState.Timeout, m.matchState);
-            Assert.True(m.matchElapsedTime >= 6f);
+            Assert.True(m.matchElapsedTime >= 20f);
             Assert.Equal(goals, match.TeamA.score + match.TeamB.score);
 
             // The room match's own end settles it with the server, shows the result board, and the

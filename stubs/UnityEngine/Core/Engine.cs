@@ -970,6 +970,12 @@ namespace UnityEngine
                             return;
                         }
                     }
+                // A value none of its components holds is the object's own (active: an object the art keeps hidden).
+                if (f == null && isValue_ && typeof(GameObject).GetProperty(field_) is PropertyInfo gp && gp.CanWrite)
+                {
+                    gp.SetValue(owner.gameObject, value_);
+                    return;
+                }
                 if (f == null) throw new ArgumentException(where + ": '" + owner_ + "' has no field '" + field_ + "'.");
                 if (isValue_)
                 {

@@ -34,7 +34,8 @@
 //   in an Awake finds the objects listed after its own), then Awake and OnEnable run object by object in the
 //   order registered, and Start before the first Update.
 // - RegisterPrefab / AddToPrefab give a prefab that the code loads by path its hierarchy, where the blank
-//   placeholder won't do; LinkInPrefab sets a reference between its objects.
+//   placeholder won't do; LinkInPrefab sets a reference between its objects, SetInPrefab a value (an object
+//   that starts hidden).
 // - One frame (RunFrame): the clock advances by FrameStep (or the measured real time when FrameStep is 0),
 //   scaled by Time.timeScale and capped at Time.maximumDeltaTime; then the fixed steps that fit (Start of new
 //   behaviours, FixedUpdate, WaitForFixedUpdate), Start of new behaviours, Update, Invoke timers, coroutines
@@ -148,6 +149,20 @@ namespace UnityEngine
             Resources.AddLink(path, new Engine.Link(objectPath, field, targetPaths));
         }
 
+        // The same as SetInScene for the prefab at a Resources path; a member that none of the object's components has
+        // is the object's own ("active": an object of the art that starts hidden).
+        public static void SetInPrefab(string path, string objectPath, string member, object value)
+        {
+            Resources.AddLink(path, new Engine.Link(objectPath, member, value));
+        }
+
+        // A transition of the art's animator controllers that the code waits for: setting the float parameter above the
+        // value enters the state ("Layer.State") on the base layer of any animator.
+        public static void AnimatorTransition(string parameter, float above, string state)
+        {
+            Animator.s_FloatTransitions[Animator.StringToHash(parameter)] = new System.Collections.Generic.KeyValuePair<float, string>(above, state);
+        }
+
         // Loads a registered scene at once (the start's first scene); in-game loads go through SceneManager.
         public static void LoadScene(int buildIndex)
         {
@@ -245,6 +260,7 @@ namespace UnityEngine
             Engine.Reset();
             Scenes.ClearDefinitions();
             Resources.ClearShapes();
+            Animator.s_FloatTransitions.Clear();
             Time.Reset();
             Time.s_Simulated = s_FrameStep > 0f;
             Resources.ClearCache();

@@ -182,8 +182,17 @@ namespace UnityEngine
 
         // ---- parameters ----
 
-        public void SetFloat(string name, float value) { floats_[StringToHash(name)] = value; }
-        public void SetFloat(int id, float value) { floats_[id] = value; }
+        // The art's transitions that code waits for (EngineHost.AnimatorTransition): a float parameter set above a value
+        // enters a state on the base layer.
+        internal static readonly Dictionary<int, KeyValuePair<float, string>> s_FloatTransitions = new Dictionary<int, KeyValuePair<float, string>>();
+
+        public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
+        public void SetFloat(int id, float value)
+        {
+            floats_[id] = value;
+            KeyValuePair<float, string> t;
+            if (s_FloatTransitions.TryGetValue(id, out t) && value > t.Key) Play(t.Value, 0, 0f);
+        }
 
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(StringToHash(name), value, dampTime, deltaTime); }
 
