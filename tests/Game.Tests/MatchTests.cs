@@ -207,7 +207,7 @@ public class MatchTests : IDisposable
     }
 
     [Fact]
-    public void ShotCrossingTheGoalLineBetweenThePostsScoresAndTheConcedingTeamKicksOffBallWideOfThemIsAGoalKick()
+    public void ShotCrossingTheGoalLineBetweenThePostsScoresAndTheConcedingTeamKicksOffBallWideOfThemIsAGoalKickTaken()
     {
         using (var match = new MatchScene(20f))
         {
@@ -244,6 +244,11 @@ public class MatchTests : IDisposable
             Assert.Same(match.TeamA.GKBaller, m.lastHoldingBaller);
             Assert.Equal(1, match.TeamA.score);
             Assert.Equal(0, match.TeamB.score);
+
+            // He places the ball, kicks it to a team mate and play goes on.
+            m.pauseAI = false;
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal, 900));
+            Assert.Same(match.TeamA.GKBaller, m.lastPassingBaller);
         }
     }
 
