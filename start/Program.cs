@@ -4,6 +4,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Start
 {
@@ -76,6 +77,14 @@ namespace Start
             // The ground under the pitch and around it (the walk-out parks the ball beside the pitch), its top at height 0.
             EngineHost.SetInScene(9, "ground", "size", new Vector3(300f, 1f, 300f));
             EngineHost.SetInScene(9, "ground", "center", new Vector3(0f, -0.5f, 0f));
+            // The match buttons the joystick panel holds (its fields name their base type).
+            foreach (Tuple<string, Type[]> b in new[] { O("skillButton_", typeof(Button), typeof(PRIVORASkillButton)), O("buttonShoot_", typeof(Button), typeof(PRIVORAShootButton)),
+                O("buttonDefense_", typeof(Button), typeof(PRIVORARightButton)), O("buttonSteal_", typeof(Button), typeof(PRIVORAStealButton)),
+                O("buttonSwitch_", typeof(Button), typeof(PRIVORAJoystickButtonSwitch), typeof(PRIVORAJoyStickChange)), O("buttonTapPass_", typeof(Button), typeof(PRIVORATapPassButton)) })
+            {
+                EngineHost.AddToScene(9, "UI Root/PRIVORAJoystickButtons/" + b.Item1, b.Item2);
+                EngineHost.LinkInScene(9, "UI Root/PRIVORAJoystickButtons", b.Item1, "UI Root/PRIVORAJoystickButtons/" + b.Item1);
+            }
             // The PRIVORA ballers: 3D models with their controller, the bones of their art and the ball they hold.
             foreach (Type baller in new[] { typeof(PRIVORABaller), typeof(PRIVORAGoalKeeper) })
             {
@@ -93,6 +102,8 @@ namespace Start
                 EngineHost.RegisterPrefab("Prefabs/UI/CoreGame/" + rig[0].Name, new[] { typeof(Transform), typeof(Camera) }.Concat(rig).ToArray());
             // The keepers' animator (art) enters its goal kick when the kick amount is raised; the goal kick waits for it.
             EngineHost.AnimatorTransition("GoalKeeperKickAmount", 0f, "Keeper.GoalKick");
+            // A PRIVORA club's border (every prefab of the folder) holds its badge.
+            EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(RectTransform), typeof(PRIVORABorderAvter));
             // The PRIVORA match's end board shows one of its three result effects (win, draw, loss).
             EngineHost.RegisterPrefab("Prefabs/UI/CoreGame/PRIVORASecondHalfEnd", typeof(RectTransform), typeof(PRIVORASecondHalfEnd));
             foreach (string fx in new[] { "win", "draw", "lose" }) EngineHost.AddToPrefab("Prefabs/UI/CoreGame/PRIVORASecondHalfEnd", fx);

@@ -36,7 +36,7 @@ public class MatchTests : IDisposable
     public void AMatchIsPlayedByTheAIsFromKickOffToFullTimeSettledAndLeftForTheMenu()
     {
         Connect();
-        using (var match = new MatchScene(10f))
+        using (var match = new MatchScene(8f))
         {
             PRIVORACoreGameManager m = match.Manager;
             // The walk-out ceremony (on, as for a new player) has handed over to the match cameras.
@@ -65,7 +65,7 @@ public class MatchTests : IDisposable
             Assert.True(halfTime);
             Assert.True(secondHalf);
             Assert.Equal(PRIVORAMatchState.Timeout, m.matchState);
-            Assert.True(m.matchElapsedTime >= 20f);
+            Assert.True(m.matchElapsedTime >= 16f);
             Assert.Equal(goals, match.TeamA.score + match.TeamB.score);
 
             // The room match's own end settles it with the server, shows the result board, and the
