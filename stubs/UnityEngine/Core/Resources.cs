@@ -9,9 +9,10 @@
 //   blank Sprite named after the segment;
 // - a component-typed load gives that component on the placeholder (added to it if the segment names no type);
 // - a path that the start gave a shape (EngineHost.RegisterPrefab / AddToPrefab), or whose folder it gave one
-//   ("Prefabs/Border/": every prefab there), is built to that shape instead; where the start gave the named
-//   component's type (or a base type) a shape by its name, the placeholder carries that shape's components first
-//   and holds its objects;
+//   ("Prefabs/Border/": every prefab there), is built to that shape instead (a UI object unless the root lists
+//   Transform), with the references between its objects that EngineHost.LinkInPrefab gives; where the start gave
+//   the named component's type (or a base type) a shape by its name, the placeholder carries that shape's
+//   components first and holds its objects;
 // - any other asset type (Sprite, Texture2D, AudioClip, Material, ...) gives a blank instance made with its
 //   parameterless constructor, named after the last path segment.
 // Every result is cached per path and type, as Unity returns the same asset each time.
@@ -147,16 +148,61 @@ namespace UnityEngine
         // and the objects under it ("A/B" puts B under A), each with the components it carries.
         static readonly Dictionary<string, List<KeyValuePair<string, Type[]>>> s_Shapes = new Dictionary<string, List<KeyValuePair<string, Type[]>>>();
 
+        // A path ending in '/' names a folder: the shape of every prefab in it (each named after its own path).
+        static string RegisteredKey(string path)
+        {
+            if (!path.EndsWith("/")) return Key("prefab", path);
+            string prefabs = Key("prefab", path);
+            foreach (string cached in new List<string>(s_Cache.Keys))
+                if (cached.StartsWith(prefabs + "/")) s_Cache.Remove(cached);
+            return Key("folder", path);
+        }
+
+        // The key of the shape or links a path is built with: its own, else its folder's.
+        static string ShapeKey(string path)
+        {
+            string key = Key("prefab", path);
+            if (s_Shapes.ContainsKey(key) || s_Links.ContainsKey(key)) return key;
+            string folder = path.Replace('\\', '/').TrimEnd('/');
+            folder = folder.Substring(0, folder.LastIndexOf('/') + 1);
+            return folder.Length == 0 ? key : Key("folder", folder);
+        }
+
         internal static void AddToShape(string path, string objectPath, Type[] components, bool restart)
         {
-            string key = Key(path.EndsWith("/") ? "folder" : "prefab", path);
+            string key = RegisteredKey(path);
             List<KeyValuePair<string, Type[]>> shape;
             if (restart || !s_Shapes.TryGetValue(key, out shape)) s_Shapes[key] = shape = new List<KeyValuePair<string, Type[]>>();
+            if (restart) s_Links.Remove(key);
             shape.Add(new KeyValuePair<string, Type[]>((objectPath ?? "").Trim('/'), components ?? new Type[0]));
             s_Cache.Remove(key);
         }
 
-        internal static void ClearShapes() { s_Shapes.Clear(); }
+        static readonly Dictionary<string, List<Engine.Link>> s_Links = new Dictionary<string, List<Engine.Link>>();
+
+        internal static void AddLink(string path, Engine.Link link)
+        {
+            string key = RegisteredKey(path);
+            List<Engine.Link> links;
+            if (!s_Links.TryGetValue(key, out links)) s_Links[key] = links = new List<Engine.Link>();
+            links.Add(link);
+            s_Cache.Remove(key);
+        }
+
+        internal static void ClearShapes()
+        {
+            s_Shapes.Clear();
+            s_Links.Clear();
+        }
+
+        // Sets the references given with EngineHost.LinkInPrefab between the objects of a built prefab.
+        static GameObject Linked(string path, GameObject root)
+        {
+            List<Engine.Link> links;
+            if (s_Links.TryGetValue(ShapeKey(path), out links))
+                foreach (Engine.Link link in links) link.Set(p => p.Length == 0 ? root.transform : root.transform.Find(p), "Prefab '" + path + "'");
+            return root;
+        }
 
         static GameObject LoadPrefab(string path)
         {
@@ -164,7 +210,7 @@ namespace UnityEngine
             {
                 string name = LastSegment(path);
                 GameObject shaped = BuildShape(path);
-                if (shaped != null) return shaped;
+                if (shaped != null) return Linked(path, shaped);
                 Type type = Engine.FindTypeByName(name, typeof(Component));
                 // The shape that the start gave the component's type (or a base type) by name.
                 List<KeyValuePair<string, Type[]>> typeShape = type == null ? null : TypeShape(type);
@@ -174,7 +220,7 @@ namespace UnityEngine
                 GameObject blank = Engine.BuildBlank(name, types.ToArray(), true);
                 if (typeShape != null) BuildShapeObjects(blank, typeShape);
                 if (type == null) ((SpriteRenderer)Engine.AddComponent(blank, typeof(SpriteRenderer))).sprite = BlankSprite(name);
-                return blank;
+                return Linked(path, blank);
             });
         }
 
@@ -183,10 +229,10 @@ namespace UnityEngine
         internal static GameObject BuildShape(string path)
         {
             List<KeyValuePair<string, Type[]>> shape;
-            string folder = path.Replace('\\', '/').TrimEnd('/');
-            folder = folder.Substring(0, folder.LastIndexOf('/') + 1);
-            if (!s_Shapes.TryGetValue(Key("prefab", path), out shape) && (folder.Length == 0 || !s_Shapes.TryGetValue(Key("folder", folder), out shape))) return null;
-            GameObject root = Engine.BuildBlank(LastSegment(path), shape[0].Key.Length == 0 ? shape[0].Value : new Type[0], true);
+            if (!s_Shapes.TryGetValue(Key("prefab", path), out shape) && !s_Shapes.TryGetValue(ShapeKey(path), out shape)) return null;
+            // A prefab is a UI object (RectTransform) unless its root lists Transform: a 3D model, as a baller.
+            Type[] rootTypes = shape[0].Key.Length == 0 ? shape[0].Value : new Type[0];
+            GameObject root = Engine.BuildBlank(LastSegment(path), rootTypes, Array.IndexOf(rootTypes, typeof(Transform)) < 0);
             BuildShapeObjects(root, shape);
             return root;
         }
@@ -206,7 +252,7 @@ namespace UnityEngine
                 for (Transform a = parent; a != null && made == null; a = a.parent) made = a.Find(name);
                 if (made == null)
                 {
-                    Engine.Reparent(Engine.BuildBlank(name, o.Value, true).transform, parent);
+                    Engine.Reparent(Engine.BuildBlank(name, o.Value, parent is RectTransform).transform, parent);
                     continue;
                 }
                 Engine.Reparent(made, parent);
