@@ -1,6 +1,6 @@
 // Stands in for the game servers' starting data: the club a new account gets in each mode, the opponent of a
 // room match and the lists every club is shown. Every card, item, formation, tactic, coach, badge and border id
-// is one the shipped tables hold (the ids shared with the tables: /work/coord/IDS.md of the project's notes).
+// is one the shipped tables hold (src/Resources: cards 1..22, formation 1, tactics 2/52, coach 1, items 1 and 2...).
 // A new club has no name and no guide done, so the client starts it in the new-player guide.
 using System.Linq;
 using SimpleJson;
