@@ -26,13 +26,12 @@ public sealed class MatchScene : IDisposable
     public PRIVORATeam TeamA { get { return Manager.teamA; } }
     public PRIVORATeam TeamB { get { return Manager.teamB; } }
 
-    // Loads the match with halves of the given real seconds and runs it to the kick-off (KickStart).
-    public MatchScene(float halfSeconds)
+    // Loads a match of this type with halves of the given real seconds and runs it to the kick-off (KickStart).
+    public MatchScene(float halfSeconds, PRIVORAMatchType type = PRIVORAMatchType.Qualifying)
     {
         StartClock();
         PRIVORATableReader.ReleaseAllCache();
         DFCGM.current.readConfig();
-        DFCGM.current.showAppearence = false;
 
         var club = new PRIVORAPlayerClubData();
         var cards = new List<PRIVORACard>();
@@ -47,9 +46,9 @@ public sealed class MatchScene : IDisposable
             var ids = new int[11];
             for (int i = 0; i < 11; i++)
             {
-                var c = new PRIVORACard { id = 11 * t + i + 1, footballerPosition1 = (PRIVORACardPostion)Slots[i, 2], height = 180 };
+                var c = new PRIVORACard { id = 11 * t + i + 1, footballerPosition1 = (PRIVORACardPostion)Slots[i, 2], height = 180, coreGameItems = new PRIVORALineupItem[0] };
                 c.name = "c" + c.id;
-                c.godModel = i == 0 ? "PRIVORAGoalKeeper" : "PRIVORABaller";
+                c.godModel = "0";   // the standard model: the plain baller or keeper prefab
                 c.skillId1 = 1;
                 c.energy = c.speed = c.header = c.shootStrength = c.shoot = c.passBall = 80;
                 c.dribbling = c.spot = c.compete = c.tackle = c.catchSaves = c.kickOff = 80;
@@ -60,30 +59,22 @@ public sealed class MatchScene : IDisposable
             teams[t].lineup.cardStartingIds = ids;
         }
         club.cards = cards.ToArray();
+        club.lineup = teams[0].lineup;
         club.teamDataA = teams[0];
         club.teamDataB = teams[1];
         club.matchType = PRIVORAGameMatchType.Qualify;
         club.firstHalfMatchRealTime = halfSeconds;
         club.secondHalfMatchRealTime = halfSeconds;
         DFCGM.current.PRIVORAPlayerClub = club;
-        PRIVORACoreGameManager.currentMatchType = PRIVORAMatchType.Qualifying;
+        PRIVORACoreGameManager.currentMatchType = type;
 
         // Signed in, as the boards leave it before a match.
         if (ownUser) CMM.current.user = new CMUserData();
         if (ownConfig) CMM.current.gameConfig = new KOFGameConfig();
 
-        foreach (string name in new[] { "PRIVORABaller", "PRIVORAGoalKeeper" })
-        {
-            GameObject prefab = Resources.Load<GameObject>("Prefabs/PRIVORACoreGame/" + name);
-            if (prefab.GetComponent<PRIVORABallerController>() == null) prefab.AddComponent<PRIVORABallerController>();
-            Serialized(prefab);
-            AddBones(prefab.transform);
-        }
-
-        // The start's PRIVORACoreGame scene; what its objects' art and scene references give them is set after.
+        // The start's PRIVORACoreGame scene, with what its objects' art and scene references give them.
         EngineHost.LoadScene(9);
-        GameObject.Find("PRIVORAFootball").GetComponent<PRIVORAFootballController>().kFootball = GameObject.Find("DFCKFootball");
-        RunToKickOff("PRIVORARefereeBaller", () => Manager.matchState == PRIVORAMatchState.KickStart, () => Manager.matchState);
+        RunToKickOff(null, () => Manager.matchState == PRIVORAMatchState.KickStart, () => Manager.matchState);
     }
 
     // A match comes after the login and lineup screens, never at the engine's first second: it starts at the next
@@ -96,12 +87,15 @@ public sealed class MatchScene : IDisposable
         UnityEngine.Random.InitState(11);
     }
 
-    // Gives the referee its model's bones and the ball's effect its material (the art), then runs the scene
-    // to the kick-off; the exceptions logged on the way are reported where it is not reached.
+    // Gives the referee (where named) its model's bones and the ball's effect its material (the art), then runs
+    // the scene to the kick-off; the exceptions logged on the way are reported where it is not reached.
     internal static void RunToKickOff(string referee, Func<bool> kickStart, Func<object> state)
     {
-        AddBones(GameObject.Find(referee).transform);
-        GameObject.Find("fx").GetComponent<Renderer>().material = new Material((Shader)null);
+        if (referee != null)
+        {
+            AddBones(GameObject.Find(referee).transform);
+            GameObject.Find("fx").GetComponent<Renderer>().material = new Material((Shader)null);
+        }
         var errors = new List<string>();
         Application.LogCallback log = (text, stack, type) => { string e = text + " " + stack.Split('\n')[0]; if (type == LogType.Exception && !errors.Contains(e)) errors.Add(e); };
         Application.logMessageReceived += log;
@@ -121,17 +115,6 @@ public sealed class MatchScene : IDisposable
         PRIVORACoreGameManager.currentMatchType = oldMatchType;
         PRIVORATableReader.ReleaseAllCache();
         Time.timeScale = 1f;
-    }
-
-    // What the prefab's serialized data holds that the blank placeholder lacks: the controller added here
-    // at run time has its strings set, and references to objects that only the match sets (a holder, a
-    // team), which the placeholder fills as on a UI prefab, start empty.
-    static void Serialized(GameObject go)
-    {
-        foreach (Transform c in go.GetComponentsInChildren<Transform>(true))
-            if (c != go.transform && c && (c.GetComponent<PRIVORABaller>() != null || c.GetComponent<PRIVORATeam>() != null))
-                UnityEngine.Object.DestroyImmediate(c.gameObject, true);
-        foreach (PRIVORABallerController b in go.GetComponentsInChildren<PRIVORABallerController>(true)) b.lastTickAI = b.lastlastTickAI = "";
     }
 
     // The humanoid bones the Animator hands out (the model's art).
