@@ -220,12 +220,22 @@ namespace Start
                 InPanel(day, "vipLevel_");
             }
             EngineHost.SizeInPrefab("PRIVORASignBoard", "contentTrans_", 5);   // the month's sign-in rows, seven days each
+            foreach (string board in new[] { "MoneyExchangeBoard", "PRIVORAMoneyExchangeBoard" })
+                EngineHost.AddToPrefab(board, "resultScrollbar", typeof(Scrollbar));   // the exchanges' list scrolls
             for (int i = 0; i < 6; i++)   // the recharge boards' diamond packs, each loaded with a Recharge row
             {
                 EngineHost.AddToPrefab("RechargeDiamondBoard", "boardRecharge_/pack" + i, typeof(RechargeDiamondBtnItem));
                 EngineHost.AddToPrefab("PRIVORARechargeDiamondBoard", "boardRecharge_/pack" + i, typeof(PRIVORARechargeDiamondBtnItem));
             }
             EngineHost.SizeInPrefab("PRIVORAActivityCountDown", "names_", 7);   // a name per day of the seven days' awards
+            Tabs("PRIVORARechargeDiamondBoard", "vipRow", "BtnSelects_", 10);   // the VIP privileges' levels 1 to 10
+            foreach (string board in new[] { "RechargeDiamondBoard", "PRIVORARechargeDiamondBoard" })
+                EngineHost.AddToPrefab(board, "buyBtn_", typeof(Image));   // the VIP package's buy button shows its state in its image
+            foreach (string board in new[] { "FirstRechargeBoard", "PRIVORAFirstRechargeBoard" })
+                foreach (string art in new[] { "bg_", "meno_", "player_" })   // the first pay's art for each of its offers (ThreeRecharge resId 1)
+                    EngineHost.AddToPrefab(board, art + "/offer1", typeof(Image));
+            for (int i = 0; i < 4; i++)   // the PRIVORA first pay's awards
+                EngineHost.AddToPrefab("PRIVORAFirstRechargeBoard", "content_/award" + i, typeof(PRIVORAFirstRechargeItem));
             // The seven days' boards: a day's item each, the day's awards in its slots.
             foreach (Type[] t in new[] { new[] { typeof(SevenDaysBoard), typeof(SevenDaysItem), typeof(SevenDaysItemGroupItem) },
                     new[] { typeof(PRIVORASevenDaysBoard), typeof(PRIVORASevenDaysItem), typeof(PRIVORASevenDaysItemGroupItem) } })
@@ -254,9 +264,11 @@ namespace Start
             EngineHost.AddToPrefab(prefab, field + "Panel/" + field);
         }
 
+        // A board's tabs (buttons, when the code holds them), each holding its highlight (marks) in its row of the tab
+        // list's layout.
         static void Tabs(string board, string buttons, string marks, int count)
         {
-            EngineHost.SizeInPrefab(board, buttons, count);
+            if (!buttons.EndsWith("Row")) EngineHost.SizeInPrefab(board, buttons, count);
             EngineHost.SizeInPrefab(board, marks, count);
             for (int i = 0; i < count; i++)
             {

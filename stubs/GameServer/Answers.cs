@@ -105,7 +105,7 @@ namespace GameServer
                     break;
                 case "game.playerHandler.moneyExchange":
                     {
-                        long times = c.Int("continuousTen") > 0 ? 10 : 1;
+                        long times = Math.Max(1, c.Int("continuousTen"));   // the uses asked for at once (1, or the continuous uses)
                         if (!Pay(c, "diamond", ExchangePrice * times, Cdn.NotEnoughDiamond)) return;
                         club["money"] = c.ClubInt("money") + ExchangeMoney * times;
                         club["moneyExchangeTimes"] = c.ClubInt("moneyExchangeTimes") + times;

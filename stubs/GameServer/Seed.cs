@@ -34,6 +34,7 @@ namespace GameServer
                 "enterGameTimeStr", System.DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString(),   // made now (ms since 1970)
                 "sevenDay", 1L, "sevenDayReward", new JsonArray(),   // on its first day, no day's award claimed
                 "signCount", 0L, "signTime", "2000-01-01 00:00:00",   // never signed in
+                "vipReward", A(Enumerable.Repeat((object)0L, 25).ToArray()),   // no VIP level's package claimed
                 "taskDaily", A(Task()), "taskMain", A(Task()));   // a daily and a main task done, their awards not claimed
         }
 
@@ -56,7 +57,7 @@ namespace GameServer
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i)).ToArray());
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
             club["gameQualify"] = J("qualifySocre", 0L);
-            club["activeStates"] = A(J("type", 1000L, "state", 1L));   // the activities on: the lantern riddles (the day's quiz)
+            club["activeStates"] = A(J("type", 1000L, "state", 1L), J("type", 1L, "state", 1L));   // the activities on: the lantern riddles (the day's quiz), the first pay
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             return club;
         }

@@ -114,6 +114,9 @@ public sealed class MenuPlayer : IDisposable
         return board;
     }
 
+    // The club the stand-in keeps for this player.
+    public JsonObject Club(Stack stack) { return Server.Store.Club((long)Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"], stack); }
+
     // The requests the stand-in answered on this route (its one-line log).
     public int Requests(string route) { return Log.Count(l => l.Contains(route)); }
 }

@@ -1,0 +1,279 @@
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The shops, recharge (the stand-in leaves it unpaid), activities, tasks with sign-in and quiz, and gift codes
+// of each mode's main menu, against the game-server stand-in: from the menu's button to the board, what the
+// stand-in sent on it, and one action that reaches the stand-in and comes back shown.
+public class MenuJobsGroup3Tests
+{
+    static string Text(string name) { var o = MenuPlayer.Find(name); if (o == null) throw new System.Exception(name + " not on screen:\n" + Start.Player.Screen()); return o.GetComponent<Text>().text; }
+
+    // The object under a board by its path there (of several with one name, the player taps the one it means).
+    static GameObject Under(Component board, string path) { return board.transform.Find(path).gameObject; }
+
+    static void Tap(MenuPlayer p, GameObject target)
+    {
+        Input.SimulateClick(target);
+        TestEngine.RunUntil(() => false, 2);
+    }
+
+    // The stand-in's goods (items 1 and 2 for money or diamonds, and a pack of item 2 dearer than the club's 200
+    // diamonds) in the golden-awards shop the shop button opens; item 2 is bought for 20 diamonds, the pack is
+    // refused by the shop itself before any request.
+    [Fact]
+    public void TheKofShopShowsTheStandInsGoodsAndBuysWithDiamondsButNotBeyondThem()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnShopNormal");
+            var shop = p.Shown<ShopGoldenAwardsBoard>();
+            p.Wait(() => shop.GetComponentsInChildren<ShopGoldenAwardsItem>().Length == 3);
+            ShopGoldenAwardsItem[] goods = shop.GetComponentsInChildren<ShopGoldenAwardsItem>();
+            Assert.Equal(new[] { "ConsumeItem 1", "ConsumeItem 2", "ConsumeItem 2X50" }, goods.Select(g => Under(g, "itemNameText_").GetComponent<Text>().text));
+            Assert.Equal(new[] { "500", "20", "1000" }, goods.Select(g => Under(g, "consumeNumberText_").GetComponent<Text>().text));
+
+            Tap(p, Under(goods[1], "shopItemButton_"));
+            p.Wait(() => MenuPlayer.Find("itemsInfo_/ShopGoldenAwardsConfirmItem(Clone)") != null);   // what the pack holds
+            p.Click("ShopGoldenAwardsConfirmBoard(Clone)/buyButton_");
+            var got = p.Shown<CommonConfirmBoard>();
+            p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "name_" && t.text == "ConsumeItem 2"));
+            Assert.Contains(p.Log, l => l.EndsWith("buyShopGoldMatch"));
+            Assert.Equal(180, GM.current.playerClub.diamond);
+            Assert.Equal(180L, (long)p.Club(Stack.Kof)["diamond"]);
+
+            p.Click("CommonConfirmBoard(Clone)/confirmButton_");
+            p.Wait(() => shop.gameObject.activeInHierarchy);
+            Tap(p, Under(goods[2], "shopItemButton_"));
+            p.Click("ShopGoldenAwardsConfirmBoard(Clone)/buyButton_");
+            Assert.Equal("钻石不足！前往充值？", p.Shown<CurrencyNotEnough>().GetComponentsInChildren<Text>().First(t => t.name == "descirbeText_").text);
+            Assert.Single(p.Log, l => l.EndsWith("buyShopGoldMatch"));
+        }
+    }
+
+    // The PRIVORA shop's normal tab shows the goods; the pack, which this shop does not check itself, is refused by
+    // the stand-in (its error board tells why), and item 2 is bought for 20 diamonds.
+    [Fact]
+    public void ThePrivoraShopShowsTheStandInsGoodsAndBuysWithDiamondsButNotBeyondThem()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnShopNormal");
+            var shop = p.Shown<PRIVORAShopBoard>();
+            p.Wait(() => shop.GetComponentsInChildren<PRIVORAShopItem>().Length == 3);
+            System.Func<int, PRIVORAShopItem> good = i => shop.GetComponentsInChildren<PRIVORAShopItem>()[i];   // the list is rebuilt as the club changes
+            Assert.Equal(new[] { "500", "20", "1000" }, shop.GetComponentsInChildren<PRIVORAShopItem>().Select(g => Under(g, "priceText_").GetComponent<Text>().text));
+
+            Tap(p, Under(good(2), "button_"));
+            Assert.Equal("1000", Text("selectShopItem_/priceText_"));
+            p.Click("selectShopItem_/buyButton_");
+            p.Wait(() => MenuPlayer.Find("PRIVORAServerErrorBoard(Clone)/text_") != null);
+            Assert.Equal("钻石不足", Text("PRIVORAServerErrorBoard(Clone)/text_"));
+            Assert.Contains("privora game.shopHandler.buyGoods -> 1202", p.Log);
+            p.Click("PRIVORAServerErrorBoard(Clone)/button_");
+
+            Tap(p, Under(good(1), "button_"));
+            Assert.Equal("20", Text("selectShopItem_/priceText_"));
+            p.Click("selectShopItem_/buyButton_");
+            var got = p.Shown<PRIVORACommonConfirmBoard>();
+            p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "name_" && t.text == "name2"));
+            Assert.Equal(180, DFCGM.current.PRIVORAPlayerClub.diamond);
+            Assert.Equal(180L, (long)p.Club(Stack.Privora)["diamond"]);
+        }
+    }
+
+    // The diamond counter opens the recharge board: the VIP level, a pack per Recharge row; a pack starts a
+    // payment, which the stand-in leaves unpaid.
+    [Fact]
+    public void TheKofRechargeBoardStartsAPaymentThatStaysUnpaid()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("DiamondController/btn_");
+            p.Shown<RechargeDiamondBoard>();
+            p.Wait(() => Text("boardRecharge_/pack0/subTitle_").StartsWith("memo"));   // Recharge row 1's text
+            Assert.Equal("0", Text("RechargeDiamondBoard(Clone)/leftVIPLevel_"));
+            p.Click("boardRecharge_/pack0/itemButton_");
+            p.Wait(() => Object.FindObjectOfType<FloatMessage>() != null && Object.FindObjectOfType<FloatMessage>().message == "付费失败!");
+            Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
+            p.Wait(() => Object.FindObjectOfType<PaymentMaskBoard>() == null);
+            Assert.Equal(200, GM.current.playerClub.diamond);
+        }
+    }
+
+    // The same in PRIVORA; the board fills its packs while their panel is still hidden.
+    [Fact]
+    public void ThePrivoraRechargeBoardStartsAPaymentThatStaysUnpaid()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORADiamondController/btn_");
+            p.Shown<PRIVORARechargeDiamondBoard>();
+            p.Wait(() => MenuPlayer.Find("boardRecharge_/pack0/subTitle_") != null && Text("boardRecharge_/pack0/subTitle_") == "firstMemo2");
+            Assert.Equal("VIP0", Text("PRIVORARechargeDiamondBoard(Clone)/VIPText_"));
+            p.Click("boardRecharge_/pack0/itemButton_");
+            p.Wait(() => Object.FindObjectOfType<FloatMessage>() != null && Object.FindObjectOfType<FloatMessage>().message == "付费失败!");
+            Assert.Contains("privora game.paymentHandler.getTransIdForSteam", p.Log);
+            p.Wait(() => Object.FindObjectOfType<PRIVORAPaymentMaskBoard>() == null);
+            Assert.Equal(200, DFCGM.current.PRIVORAPlayerClub.diamond);
+        }
+    }
+
+    // The activities board opens on the seven days' awards: the club's first day's award is claimed.
+    [Fact]
+    public void TheKofActivitiesClaimTheFirstOfTheSevenDaysAwards()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnAllActivity");
+            var days = p.Shown<SevenDaysBoard>();
+            Assert.Equal("第一天", Text("contentTrans_/day0/dayText_"));
+            Assert.True(Under(days, "contentTrans_/day0/tx_").activeSelf);   // claimable
+            p.Click("day0/receiveButton_");
+            var got = p.Shown<SevenDaysItemConfirm>();
+            Assert.Equal("100", got.GetComponentsInChildren<Text>().First(t => t.name == "rewardGroupCountText_").text);
+            Assert.Equal(new[] { 1 }, GM.current.playerClub.sevenDayReward);
+            Assert.Equal(10100, GM.current.playerClub.money);
+            p.Wait(() => Under(days, "contentTrans_/day0/hasReceive_").activeSelf);
+        }
+    }
+
+    [Fact]
+    public void ThePrivoraActivitiesClaimTheFirstOfTheSevenDaysAwards()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnActivity");
+            var days = p.Shown<PRIVORASevenDaysBoard>();
+            Assert.Equal("领取", Text("day0/receiveButton_/Text"));
+            p.Click("day0/receiveButton_");
+            var got = p.Shown<PRIVORACommonConfirmBoard>();
+            p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "count_" && t.text == "100"));
+            Assert.Equal(new[] { 1 }, DFCGM.current.PRIVORAPlayerClub.sevenDayReward);
+            p.Wait(() => Under(days, "contentTrans_/day0/receiveButton_/Text").GetComponent<Text>().text == "已领取");
+        }
+    }
+
+    // The daily tasks: the stand-in's done task's award is claimed; the quiz (above club level 12) takes an answer
+    // and asks the next question.
+    [Fact]
+    public void TheKofTasksGiveADoneTasksAwardAndTheQuizItsNextQuestion()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 13L))
+        {
+            p.Click("BtnTask");
+            var tasks = p.Shown<TaskBoard>();
+            p.Click("TaskBoard(Clone)/tabButtons_ (1)");
+            p.Wait(() => MenuPlayer.Find("TaskDailyItem(Clone)/successButton_") != null && MenuPlayer.Find("AnswerDailyItem(Clone)/gotoBtn_") != null);
+            Assert.Equal("TaskDaily 1", Text("TaskDailyItem(Clone)/titleText_"));
+            p.Click("TaskDailyItem(Clone)/successButton_");
+            p.Shown<TaskDailyItemConfirm>();
+            Assert.Contains(p.Log, l => l.EndsWith("getTaskDailyRewardGroup"));
+            Assert.Equal(3L, (long)((SimpleJson.JsonObject)((SimpleJson.JsonArray)p.Club(Stack.Kof)["taskDaily"])[0])["state"]);   // its award claimed
+            p.Click("TaskDailyItemConfirm(Clone)/confirmButton_");
+
+            p.Wait(() => tasks.gameObject.activeInHierarchy);
+            Assert.Equal("0/10", Text("AnswerDailyItem(Clone)/text_"));
+            p.Click("AnswerDailyItem(Clone)/gotoBtn_");
+            p.Wait(() => MenuPlayer.Find("AnswerBoard(Clone)/numberText_") != null && Text("AnswerBoard(Clone)/numberText_") == "1");
+            p.Click("AnswerItem(Clone)/item_");
+            p.Wait(() => Text("AnswerBoard(Clone)/numberText_") == "2");
+            Assert.Contains(p.Log, l => l.EndsWith("setAnswer"));
+        }
+    }
+
+    [Fact]
+    public void ThePrivoraTasksGiveADoneTasksAwardAndTheQuizItsNextQuestion()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnTask");
+            var tasks = p.Shown<PRIVORATaskBoard>();
+            p.Wait(() => MenuPlayer.Find("PRIVORATaskDailyItem(Clone)/successButton_") != null && MenuPlayer.Find("PRIVORAAnswerDailyItem(Clone)/gotoBtn_") != null);
+            Assert.Equal("name1", Text("PRIVORATaskDailyItem(Clone)/titleText_"));
+            p.Click("PRIVORATaskDailyItem(Clone)/successButton_");
+            p.Shown<PRIVORACommonConfirmBoard>();
+            Assert.Contains(p.Log, l => l.EndsWith("getTaskDailyRewardGroup"));
+            p.Click("PRIVORACommonConfirmBoard(Clone)/confirmButton_");
+
+            p.Wait(() => tasks.gameObject.activeInHierarchy);
+            p.Click("PRIVORAAnswerDailyItem(Clone)/gotoBtn_");
+            p.Wait(() => MenuPlayer.Find("PRIVORALanternRiddlesBoard(Clone)/numberText_") != null && Text("PRIVORALanternRiddlesBoard(Clone)/numberText_") == "1");
+            p.Click("PRIVORAAnswerItem(Clone)/item_");
+            p.Wait(() => Text("PRIVORALanternRiddlesBoard(Clone)/numberText_") == "2");
+        }
+    }
+
+    // The activities' sign-in tab: today's day (the first of the month's days signed) is signed.
+    [Fact]
+    public void TheKofSignInSignsToday()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnAllActivity");
+            p.Shown<SevenDaysBoard>();
+            p.Click("AllActivityBoard(Clone)/selectButton_ (1)");
+            var sign = p.Shown<SignBoard>();
+            p.Wait(() => sign.GetComponentsInChildren<SignItem>().Length >= 28);
+            Assert.Equal("0次", Text("SignBoard(Clone)/times_"));
+            Tap(p, sign.GetComponentsInChildren<SignItem>()[0].gameObject);
+            p.Shown<CommonConfirmBoard>();
+            Assert.Equal(1, GM.current.playerClub.signCount);
+            p.Wait(() => Under(sign, "times_").GetComponent<Text>().text == "1次");
+        }
+    }
+
+    [Fact]
+    public void ThePrivoraSignInSignsToday()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnActivity");
+            p.Shown<PRIVORASevenDaysBoard>();
+            p.Click("PRIVORAAllActivityBoard(Clone)/selectButton_ (1)");
+            var sign = p.Shown<PRIVORASignBoard>();
+            p.Wait(() => sign.GetComponentsInChildren<PRIVORASignItem>().Length >= 28);
+            Tap(p, sign.GetComponentsInChildren<PRIVORASignItem>()[0].gameObject);
+            p.Shown<PRIVORACommonConfirmBoard>();
+            Assert.Contains(p.Log, l => l.EndsWith("taskDailyHandler.signClock"));
+            Assert.Equal(1, DFCGM.current.PRIVORAPlayerClub.signCount);
+        }
+    }
+
+    // A gift code of the stand-in's, typed on the club card's (KOF) or settings' (PRIVORA) code board, gives its award.
+    [Fact]
+    public void TheKofCodeBoardRedeemsAGiftCode()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnClubInfo");
+            p.Wait(() => MenuPlayer.Find("ClubInfoBoard(Clone)/redeemCode_") != null);
+            p.Click("ClubInfoBoard(Clone)/redeemCode_");
+            p.Shown<RedeemCodeBoard>();
+            p.Type("RedeemCodeBoard(Clone)/codeText_", "WELCOME");
+            p.Click("RedeemCodeBoard(Clone)/confirmButton_");
+            var got = p.Shown<CommonConfirmBoard>();
+            p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "rewardGroupCountText_" && t.text == "100"));
+            Assert.Equal(10100, GM.current.playerClub.money);
+        }
+    }
+
+    [Fact]
+    public void ThePrivoraCodeBoardRedeemsAGiftCode()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnSet");
+            p.Wait(() => MenuPlayer.Find("PRIVORASetBoard(Clone)/redeemCodeBtn_") != null);
+            p.Click("PRIVORASetBoard(Clone)/redeemCodeBtn_");
+            p.Shown<PRIVORARedeemCodeBoard>();
+            p.Type("PRIVORARedeemCodeBoard(Clone)/codeText_", "WELCOME");
+            p.Click("PRIVORARedeemCodeBoard(Clone)/confirmButton_");
+            var got = p.Shown<PRIVORACommonConfirmBoard>();
+            p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "count_" && t.text == "100"));
+            Assert.Equal(10100, DFCGM.current.PRIVORAPlayerClub.money);
+        }
+    }
+}
