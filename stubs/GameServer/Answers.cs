@@ -5,7 +5,8 @@
 // or cancel, then the waiting and entry pushes, the room with an opponent, the end push), chat (updateChatInfo
 // pushed to the clubs' connections), currency exchanges and shop goods refused when the currency falls short,
 // awards claimed (kept as claimed, a little money each; so are gift codes, the stand-in's own, once a club), the
-// day's sign-in and quiz (the days signed and the questions answered counted), and payments, which are never paid.
+// day's sign-in and quiz (the days signed and the questions answered counted), a VIP level's package (bought once,
+// for a level the club has reached), and payments, which are never paid.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -114,6 +115,18 @@ namespace GameServer
                         var records = new JsonArray();
                         for (int i = 0; i < times; i++) records.Add(J("money", ExchangeMoney, "diamond", ExchangePrice, "multipleNum", 1L));
                         c.Reply["exchangeRecord"] = records;
+                    }
+                    break;
+                case "game.paymentHandler.buyVIPReward":
+                    {
+                        // A VIP level's package, once, for a level the club has reached: kept as bought in the club's
+                        // flags (one a level), its content the shipped VIPReward rows' package (ItemGroup 1).
+                        long level = c.Int("vipRewardId");
+                        var bought = c.Club.TryGetValue("vipReward", out object v) && v is JsonArray va ? va : new JsonArray();
+                        if (level < 1 || level > c.ClubInt("vipLevel") || level > bought.Count || Schema.Long(bought[(int)level - 1]) != 0) { c.Error = Cdn.NotDone; return; }
+                        bought[(int)level - 1] = 1L;
+                        c.Reply["vipReward"] = bought;
+                        c.Reply["nItemGroupId"] = 1L;
                     }
                     break;
                 case "game.paymentHandler.getTransState":

@@ -85,45 +85,65 @@ public class MenuJobsGroup3Tests
     }
 
     // The diamond counter opens the recharge board: the VIP level, a pack per Recharge row; a pack starts a
-    // payment, which the stand-in leaves unpaid.
+    // payment, which the stand-in leaves unpaid. The privileges show the club's VIP level's package, bought once.
     [Fact]
-    public void TheKofRechargeBoardStartsAPaymentThatStaysUnpaid()
+    public void TheKofRechargeBoardStartsAPaymentThatStaysUnpaidAndBuysTheVipPackage()
     {
-        using (var p = new MenuPlayer(CMServerType.KOF))
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["vipLevel"] = 1L))
         {
             p.Click("DiamondController/btn_");
             p.Shown<RechargeDiamondBoard>();
             p.Wait(() => Text("boardRecharge_/pack0/subTitle_").StartsWith("memo"));   // Recharge row 1's text
-            Assert.Equal("0", Text("RechargeDiamondBoard(Clone)/leftVIPLevel_"));
+            Assert.Equal("1", Text("RechargeDiamondBoard(Clone)/leftVIPLevel_"));
             p.Click("boardRecharge_/pack0/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>() != null && Object.FindObjectOfType<FloatMessage>().message == "付费失败!");
             Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
             p.Wait(() => Object.FindObjectOfType<PaymentMaskBoard>() == null);
             Assert.Equal(200, GM.current.playerClub.diamond);
+
+            p.Click("RechargeDiamondBoard(Clone)/boardButton_");
+            Assert.Equal("parcel包含以下内容：", Text("RechargeDiamondBoard(Clone)/packageTitle_"));
+            p.Click("RechargeDiamondBoard(Clone)/buyBtn_");
+            p.Click("ConfirmBoard(Clone)/button_");
+            p.Shown<VipGiftItemConfirm>();
+            Assert.Equal("已购买", Text("RechargeDiamondBoard(Clone)/buyBtn_/Text"));
+            Assert.Equal(1, GM.current.playerClub.vipReward[0]);
+            Assert.Contains("kof game.paymentHandler.buyVIPReward", p.Log);
         }
     }
 
-    // The same in PRIVORA; the board fills its packs while their panel is still hidden.
+    // The same in PRIVORA; the board fills its packs while their panel is hidden.
     [Fact]
-    public void ThePrivoraRechargeBoardStartsAPaymentThatStaysUnpaid()
+    public void ThePrivoraRechargeBoardStartsAPaymentThatStaysUnpaidAndBuysTheVipPackage()
     {
-        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, club => club["vipLevel"] = 1L))
         {
             p.Click("PRIVORADiamondController/btn_");
             p.Shown<PRIVORARechargeDiamondBoard>();
             p.Wait(() => MenuPlayer.Find("boardRecharge_/pack0/subTitle_") != null && Text("boardRecharge_/pack0/subTitle_") == "firstMemo2");
-            Assert.Equal("VIP0", Text("PRIVORARechargeDiamondBoard(Clone)/VIPText_"));
+            Assert.Equal("VIP1", Text("PRIVORARechargeDiamondBoard(Clone)/VIPText_"));
             p.Click("boardRecharge_/pack0/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>() != null && Object.FindObjectOfType<FloatMessage>().message == "付费失败!");
             Assert.Contains("privora game.paymentHandler.getTransIdForSteam", p.Log);
             p.Wait(() => Object.FindObjectOfType<PRIVORAPaymentMaskBoard>() == null);
             Assert.Equal(200, DFCGM.current.PRIVORAPlayerClub.diamond);
+
+            p.Click("PRIVORARechargeDiamondBoard(Clone)/boardButton_");
+            Assert.Equal("VIP1等级特权", Text("PRIVORARechargeDiamondBoard(Clone)/boardPrivilegeVIPLevel_"));
+            p.Click("PRIVORARechargeDiamondBoard(Clone)/buyBtn_");
+            p.Click("PRIVORAConfirmBoard(Clone)/button_");
+            var got = p.Shown<PRIVORACommonConfirmBoard>();
+            p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "name_" && t.text == "name1"));   // ItemGroup 1's item
+            Assert.Equal("已购买", Text("PRIVORARechargeDiamondBoard(Clone)/buyBtn_/Text"));
+            Assert.Contains("privora game.paymentHandler.buyVIPReward", p.Log);
         }
     }
 
-    // The activities board opens on the seven days' awards: the club's first day's award is claimed.
+    // The activities board opens on the seven days' awards: the club's first day's award is claimed; the sign-in tab
+    // signs today (the first of the month's days signed); the first pay's tab shows its offer (ThreeRecharge 1, the
+    // stand-in's first step), whose button, as nothing is paid, opens the recharge board.
     [Fact]
-    public void TheKofActivitiesClaimTheFirstOfTheSevenDaysAwards()
+    public void TheKofActivitiesClaimTheSevenDaysAwardSignInAndShowTheFirstPay()
     {
         using (var p = new MenuPlayer(CMServerType.KOF))
         {
@@ -137,11 +157,32 @@ public class MenuJobsGroup3Tests
             Assert.Equal(new[] { 1 }, GM.current.playerClub.sevenDayReward);
             Assert.Equal(10100, GM.current.playerClub.money);
             p.Wait(() => Under(days, "contentTrans_/day0/hasReceive_").activeSelf);
+            p.Click("SevenDaysItemConfirm(Clone)/confirmButton_");
+            p.Wait(() => days.gameObject.activeInHierarchy);
+
+            p.Click("AllActivityBoard(Clone)/selectButton_ (1)");
+            var sign = p.Shown<SignBoard>();
+            p.Wait(() => sign.GetComponentsInChildren<SignItem>().Length >= 28);
+            Assert.Equal("0次", Text("SignBoard(Clone)/times_"));
+            Tap(p, sign.GetComponentsInChildren<SignItem>()[0].gameObject);
+            p.Shown<CommonConfirmBoard>();
+            Assert.Equal(1, GM.current.playerClub.signCount);
+            p.Wait(() => Under(sign, "times_").GetComponent<Text>().text == "1次");
+            p.Click("CommonConfirmBoard(Clone)/confirmButton_");
+            p.Wait(() => sign.gameObject.activeInHierarchy);
+
+            Assert.Equal("title", Text("AllActivityBoard(Clone)/selectButton_ (2)/Text"));
+            p.Click("AllActivityBoard(Clone)/selectButton_ (2)");
+            var first = p.Shown<FirstRechargeBoard>();
+            p.Wait(() => Under(first, "cardName1_").GetComponent<Text>().text == "Card 1");   // ItemGroup 301's card
+            Assert.Contains("kof game.paymentHandler.paymentForFirst", p.Log);
+            p.Click("FirstRechargeBoard(Clone)/getBtn_");
+            p.Shown<RechargeDiamondBoard>();
         }
     }
 
     [Fact]
-    public void ThePrivoraActivitiesClaimTheFirstOfTheSevenDaysAwards()
+    public void ThePrivoraActivitiesClaimTheSevenDaysAwardSignInAndShowTheFirstPay()
     {
         using (var p = new MenuPlayer(CMServerType.PRIVORA))
         {
@@ -153,6 +194,27 @@ public class MenuJobsGroup3Tests
             p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "count_" && t.text == "100"));
             Assert.Equal(new[] { 1 }, DFCGM.current.PRIVORAPlayerClub.sevenDayReward);
             p.Wait(() => Under(days, "contentTrans_/day0/receiveButton_/Text").GetComponent<Text>().text == "已领取");
+            p.Click("PRIVORACommonConfirmBoard(Clone)/confirmButton_");
+            p.Wait(() => days.gameObject.activeInHierarchy);
+
+            p.Click("PRIVORAAllActivityBoard(Clone)/selectButton_ (1)");
+            var sign = p.Shown<PRIVORASignBoard>();
+            p.Wait(() => sign.GetComponentsInChildren<PRIVORASignItem>().Length >= 28);
+            Tap(p, sign.GetComponentsInChildren<PRIVORASignItem>()[0].gameObject);
+            p.Shown<PRIVORACommonConfirmBoard>();
+            Assert.Contains(p.Log, l => l.EndsWith("taskDailyHandler.signClock"));
+            Assert.Equal(1, DFCGM.current.PRIVORAPlayerClub.signCount);
+            p.Click("PRIVORACommonConfirmBoard(Clone)/confirmButton_");
+            p.Wait(() => sign.gameObject.activeInHierarchy);
+
+            Assert.Equal("title1", Text("PRIVORAAllActivityBoard(Clone)/selectButton_ (2)/Text"));
+            p.Click("PRIVORAAllActivityBoard(Clone)/selectButton_ (2)");
+            p.Shown<PRIVORAFirstRechargeBoard>();
+            p.Wait(() => MenuPlayer.Find("PRIVORAFirstRechargeBoard(Clone)/content_/award0/name_") != null && Text("content_/award0/name_") == "name1");   // PRIVORAItemGroup 150003's item
+            Assert.Contains("privora game.paymentHandler.paymentForFirst", p.Log);
+            Assert.Equal("充值", Text("PRIVORAFirstRechargeBoard(Clone)/getBtn_/Text"));
+            p.Click("PRIVORAFirstRechargeBoard(Clone)/getBtn_");
+            p.Shown<PRIVORARechargeDiamondBoard>();
         }
     }
 
@@ -203,42 +265,6 @@ public class MenuJobsGroup3Tests
             p.Wait(() => MenuPlayer.Find("PRIVORALanternRiddlesBoard(Clone)/numberText_") != null && Text("PRIVORALanternRiddlesBoard(Clone)/numberText_") == "1");
             p.Click("PRIVORAAnswerItem(Clone)/item_");
             p.Wait(() => Text("PRIVORALanternRiddlesBoard(Clone)/numberText_") == "2");
-        }
-    }
-
-    // The activities' sign-in tab: today's day (the first of the month's days signed) is signed.
-    [Fact]
-    public void TheKofSignInSignsToday()
-    {
-        using (var p = new MenuPlayer(CMServerType.KOF))
-        {
-            p.Click("BtnAllActivity");
-            p.Shown<SevenDaysBoard>();
-            p.Click("AllActivityBoard(Clone)/selectButton_ (1)");
-            var sign = p.Shown<SignBoard>();
-            p.Wait(() => sign.GetComponentsInChildren<SignItem>().Length >= 28);
-            Assert.Equal("0次", Text("SignBoard(Clone)/times_"));
-            Tap(p, sign.GetComponentsInChildren<SignItem>()[0].gameObject);
-            p.Shown<CommonConfirmBoard>();
-            Assert.Equal(1, GM.current.playerClub.signCount);
-            p.Wait(() => Under(sign, "times_").GetComponent<Text>().text == "1次");
-        }
-    }
-
-    [Fact]
-    public void ThePrivoraSignInSignsToday()
-    {
-        using (var p = new MenuPlayer(CMServerType.PRIVORA))
-        {
-            p.Click("PRIVORABtnActivity");
-            p.Shown<PRIVORASevenDaysBoard>();
-            p.Click("PRIVORAAllActivityBoard(Clone)/selectButton_ (1)");
-            var sign = p.Shown<PRIVORASignBoard>();
-            p.Wait(() => sign.GetComponentsInChildren<PRIVORASignItem>().Length >= 28);
-            Tap(p, sign.GetComponentsInChildren<PRIVORASignItem>()[0].gameObject);
-            p.Shown<PRIVORACommonConfirmBoard>();
-            Assert.Contains(p.Log, l => l.EndsWith("taskDailyHandler.signClock"));
-            Assert.Equal(1, DFCGM.current.PRIVORAPlayerClub.signCount);
         }
     }
 
