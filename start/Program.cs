@@ -234,6 +234,9 @@ namespace Start
             foreach (string board in new[] { "FirstRechargeBoard", "PRIVORAFirstRechargeBoard" })
                 foreach (string art in new[] { "bg_", "meno_", "player_" })   // the first pay's art for each of its offers (ThreeRecharge resId 1)
                     EngineHost.AddToPrefab(board, art + "/offer1", typeof(Image));
+            foreach (string step in new[] { "GrowUpAwardItem", "PRIVORAGrowUpAwardItem" })
+                EngineHost.AddToPrefab(step, "btn_", typeof(Image));   // a growth fund step's button shows its state in its image
+            EngineHost.SizeInPrefab("PRIVORAGrowUpAwardItem", "Images", 3);   // a picture per growth fund step (the stand-in's three)
             for (int i = 0; i < 4; i++)   // the PRIVORA first pay's awards
                 EngineHost.AddToPrefab("PRIVORAFirstRechargeBoard", "content_/award" + i, typeof(PRIVORAFirstRechargeItem));
             // The seven days' boards: a day's item each, the day's awards in its slots.

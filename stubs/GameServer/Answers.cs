@@ -6,7 +6,8 @@
 // pushed to the clubs' connections), currency exchanges and shop goods refused when the currency falls short,
 // awards claimed (kept as claimed, a little money each; so are gift codes, the stand-in's own, once a club), the
 // day's sign-in and quiz (the days signed and the questions answered counted), a VIP level's package (bought once,
-// for a level the club has reached), and payments, which are never paid.
+// for a level the club has reached), the growth fund (bought for diamonds, its steps claimed by club level), and
+// payments, which are never paid.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -20,7 +21,8 @@ namespace GameServer
         // What the stand-in charges and pays: energy for a match, diamonds for the exchanges, and a match's
         // reward by result (win, draw, loss).
         const long MatchEnergy = 6, EnergyPrice = 50, EnergyBought = 60, ExchangePrice = 20, ExchangeMoney = 2000, AwardMoney = 100,
-            QuizQuestions = 10;
+            QuizQuestions = 10, GrowthFundPrice = 1000, GrowthFundDiamonds = 200;
+        static readonly long[] GrowthFundLevels = { 2, 5, 10 };   // the growth fund's steps (club levels)
         static readonly long[] RewardMoney = { 500, 200, 100 }, RewardExp = { 20, 10, 5 }, RewardScore = { 20, 5, 0 };
 
         static readonly HashSet<string> Starts = new HashSet<string>
@@ -128,6 +130,11 @@ namespace GameServer
                         c.Reply["vipReward"] = bought;
                         c.Reply["nItemGroupId"] = 1L;
                     }
+                    break;
+                case "game.paymentHandler.levelDiamondForAccumulated":
+                case "game.paymentHandler.buyLevelDiamondAccumulated":
+                case "game.paymentHandler.getLevelDiamondAccumulatedAwards":
+                    if (!GrowthFund(c)) return;
                     break;
                 case "game.paymentHandler.getTransState":
                     c.Reply["transState"] = 1L;   // never paid
@@ -291,6 +298,39 @@ namespace GameServer
             if (list != null) c.Club[list] = claimed;
             c.Club["money"] = c.ClubInt("money") + AwardMoney;
             c.Reply["itemGroup"] = J("id", 0L, "contexts", "1,0," + AwardMoney);
+        }
+
+        // The growth fund: bought once for its diamonds; then each of its steps (a club level) gives its diamonds once the
+        // club has reached that level, kept as claimed. Every answer sends the steps as they stand.
+        bool GrowthFund(Call c)
+        {
+            var claimed = c.Club.TryGetValue("growthFundClaimed", out object l) && l is JsonArray a ? a : new JsonArray();
+            bool bought = c.ClubInt("growthFund") > 0;
+            long level = c.ClubInt("level");
+            if (c.Route.EndsWith("buyLevelDiamondAccumulated"))
+            {
+                if (bought) { c.Error = Cdn.NotDone; return false; }
+                if (!Pay(c, "diamond", GrowthFundPrice, Cdn.NotEnoughDiamond)) return false;
+                c.Club["growthFund"] = 1L;
+                bought = true;
+            }
+            if (c.Route.EndsWith("Awards"))
+            {
+                long step = c.Int("taskId");
+                if (!bought || !GrowthFundLevels.Contains(step) || level < step || claimed.Any(x => Schema.Long(x) == step)) { c.Error = Cdn.NotDone; return false; }
+                claimed.Add(step);
+                c.Club["growthFundClaimed"] = claimed;
+                c.Club["diamond"] = c.ClubInt("diamond") + GrowthFundDiamonds;
+                c.Reply["itemGroupStr"] = J("id", 0L, "contexts", "5,0," + GrowthFundDiamonds);
+            }
+            c.Reply["accumulatedMoney"] = bought ? 1L : 0L;
+            c.Reply["endTimeType"] = 1L;   // no end
+            var steps = new JsonArray();
+            foreach (long step in GrowthFundLevels)
+                steps.Add(J("taskId", step, "costCount", step, "itemGroupStr", J("id", 0L, "contexts", "5,0," + GrowthFundDiamonds),
+                    "state", claimed.Any(x => Schema.Long(x) == step) ? 2L : bought && level >= step ? 1L : 0L));
+            c.Reply["steps"] = steps;
+            return true;
         }
 
         // The GM commands the client sends ("GM addMoney 1000" typed in chat; the debug buttons' "addarmor 7 100").

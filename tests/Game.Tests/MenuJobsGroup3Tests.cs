@@ -140,12 +140,13 @@ public class MenuJobsGroup3Tests
     }
 
     // The activities board opens on the seven days' awards: the club's first day's award is claimed; the sign-in tab
-    // signs today (the first of the month's days signed); the first pay's tab shows its offer (ThreeRecharge 1, the
+    // signs today (the first of the month's days signed); the growth fund (a step per club level) is bought for its
+    // 1000 diamonds; the first pay's tab shows its offer (ThreeRecharge 1, the
     // stand-in's first step), whose button, as nothing is paid, opens the recharge board.
     [Fact]
-    public void TheKofActivitiesClaimTheSevenDaysAwardSignInAndShowTheFirstPay()
+    public void TheKofActivitiesClaimTheSevenDaysAwardSignInBuyTheGrowthFundAndShowTheFirstPay()
     {
-        using (var p = new MenuPlayer(CMServerType.KOF))
+        using (var p = new MenuPlayer(CMServerType.KOF, club => { club["level"] = 5L; club["diamond"] = 2000L; }))
         {
             p.Click("BtnAllActivity");
             var days = p.Shown<SevenDaysBoard>();
@@ -171,6 +172,16 @@ public class MenuJobsGroup3Tests
             p.Click("CommonConfirmBoard(Clone)/confirmButton_");
             p.Wait(() => sign.gameObject.activeInHierarchy);
 
+            p.Click("AllActivityBoard(Clone)/selectButton_ (14)");
+            var fund = p.Shown<GrowUpAwardBoard>();
+            p.Wait(() => fund.GetComponentsInChildren<GrowUpAwardItem>().Length == 3);
+            Assert.Equal("达到2级即可领取", Under(fund.GetComponentsInChildren<GrowUpAwardItem>()[0], "name_").GetComponent<Text>().text);
+            p.Click("GrowUpAwardBoard(Clone)/buyBtn_");
+            p.Click("ConfirmBoard(Clone)/button_");
+            p.Wait(() => Object.FindObjectOfType<FloatMessage>() != null && Object.FindObjectOfType<FloatMessage>().message == "已成功购买成长基金");
+            Assert.Equal(1000, GM.current.playerClub.diamond);
+            p.Wait(() => !Under(fund, "buyBtn_").activeSelf);
+
             Assert.Equal("title", Text("AllActivityBoard(Clone)/selectButton_ (2)/Text"));
             p.Click("AllActivityBoard(Clone)/selectButton_ (2)");
             var first = p.Shown<FirstRechargeBoard>();
@@ -182,9 +193,9 @@ public class MenuJobsGroup3Tests
     }
 
     [Fact]
-    public void ThePrivoraActivitiesClaimTheSevenDaysAwardSignInAndShowTheFirstPay()
+    public void ThePrivoraActivitiesClaimTheSevenDaysAwardSignInBuyTheGrowthFundAndShowTheFirstPay()
     {
-        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, club => { club["level"] = 5L; club["diamond"] = 2000L; }))
         {
             p.Click("PRIVORABtnActivity");
             var days = p.Shown<PRIVORASevenDaysBoard>();
@@ -206,6 +217,15 @@ public class MenuJobsGroup3Tests
             Assert.Equal(1, DFCGM.current.PRIVORAPlayerClub.signCount);
             p.Click("PRIVORACommonConfirmBoard(Clone)/confirmButton_");
             p.Wait(() => sign.gameObject.activeInHierarchy);
+
+            p.Click("PRIVORAAllActivityBoard(Clone)/selectButton_ (14)");
+            var fund = p.Shown<PRIVORAGrowUpAwardBoard>();
+            p.Wait(() => fund.GetComponentsInChildren<PRIVORAGrowUpAwardItem>().Length == 3);
+            p.Click("PRIVORAGrowUpAwardBoard(Clone)/buyBtn_");
+            p.Click("PRIVORAConfirmBoard(Clone)/button_");
+            p.Wait(() => Object.FindObjectOfType<FloatMessage>() != null && Object.FindObjectOfType<FloatMessage>().message == "已成功购买成长基金");
+            Assert.Equal(1000, DFCGM.current.PRIVORAPlayerClub.diamond);
+            p.Wait(() => !Under(fund, "buyBtn_").activeSelf);
 
             Assert.Equal("title1", Text("PRIVORAAllActivityBoard(Clone)/selectButton_ (2)/Text"));
             p.Click("PRIVORAAllActivityBoard(Clone)/selectButton_ (2)");
