@@ -26,8 +26,19 @@ public class MenuJobsGroup3Tests
     [Fact]
     public void TheKofShopShowsTheStandInsGoodsAndBuysWithDiamondsButNotBeyondThem()
     {
-        using (var p = new MenuPlayer(CMServerType.KOF))
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 5L))
         {
+            // The money counter's exchange (from club level 5): a use turns 20 diamonds into money.
+            p.Click("MoneyController/btn_");
+            var exchange = p.Shown<MoneyExchangeBoard>();
+            p.Wait(() => Under(exchange, "diamondsPrice_").GetComponent<Text>().text == "20");
+            p.Click("MoneyExchangeBoard(Clone)/useButton_");
+            p.Shown<MoneyExchangeItem>();
+            Assert.Equal(180, GM.current.playerClub.diamond);
+            Assert.Equal(12000, GM.current.playerClub.money);
+            exchange.transform.CCClose();   // as its prefab's close button does
+            p.Wait(() => MenuPlayer.Find("BtnShopNormal") != null);
+
             p.Click("BtnShopNormal");
             var shop = p.Shown<ShopGoldenAwardsBoard>();
             p.Wait(() => shop.GetComponentsInChildren<ShopGoldenAwardsItem>().Length == 3);
@@ -41,8 +52,8 @@ public class MenuJobsGroup3Tests
             var got = p.Shown<CommonConfirmBoard>();
             p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "name_" && t.text == "ConsumeItem 2"));
             Assert.Contains(p.Log, l => l.EndsWith("buyShopGoldMatch"));
-            Assert.Equal(180, GM.current.playerClub.diamond);
-            Assert.Equal(180L, (long)p.Club(Stack.Kof)["diamond"]);
+            Assert.Equal(160, GM.current.playerClub.diamond);
+            Assert.Equal(160L, (long)p.Club(Stack.Kof)["diamond"]);
 
             p.Click("CommonConfirmBoard(Clone)/confirmButton_");
             p.Wait(() => shop.gameObject.activeInHierarchy);
@@ -58,8 +69,19 @@ public class MenuJobsGroup3Tests
     [Fact]
     public void ThePrivoraShopShowsTheStandInsGoodsAndBuysWithDiamondsButNotBeyondThem()
     {
-        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, club => club["level"] = 5L))
         {
+            // The money counter's exchange (from club level 5): a use turns 20 diamonds into money.
+            p.Click("PRIVORAMoneyController/btn_");
+            var exchange = p.Shown<PRIVORAMoneyExchangeBoard>();
+            p.Wait(() => Under(exchange, "diamondsPrice_").GetComponent<Text>().text == "20");
+            p.Click("PRIVORAMoneyExchangeBoard(Clone)/useButton_");
+            p.Shown<PRIVORAMoneyExchangeItem>();
+            Assert.Equal(180, DFCGM.current.PRIVORAPlayerClub.diamond);
+            Assert.Equal(12000, DFCGM.current.PRIVORAPlayerClub.money);
+            exchange.transform.PRIVORAClose();
+            p.Wait(() => MenuPlayer.Find("PRIVORABtnShopNormal") != null);
+
             p.Click("PRIVORABtnShopNormal");
             var shop = p.Shown<PRIVORAShopBoard>();
             p.Wait(() => shop.GetComponentsInChildren<PRIVORAShopItem>().Length == 3);
@@ -79,8 +101,8 @@ public class MenuJobsGroup3Tests
             p.Click("selectShopItem_/buyButton_");
             var got = p.Shown<PRIVORACommonConfirmBoard>();
             p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "name_" && t.text == "name2"));
-            Assert.Equal(180, DFCGM.current.PRIVORAPlayerClub.diamond);
-            Assert.Equal(180L, (long)p.Club(Stack.Privora)["diamond"]);
+            Assert.Equal(160, DFCGM.current.PRIVORAPlayerClub.diamond);
+            Assert.Equal(160L, (long)p.Club(Stack.Privora)["diamond"]);
         }
     }
 
