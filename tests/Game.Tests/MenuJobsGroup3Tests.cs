@@ -20,21 +20,29 @@ public class MenuJobsGroup3Tests
         TestEngine.RunUntil(() => false, 2);
     }
 
-    // The stand-in's goods (items 1 and 2 for money or diamonds, and a pack of item 2 dearer than the club's 200
-    // diamonds) in the golden-awards shop the shop button opens; item 2 is bought for 20 diamonds, the pack is
-    // refused by the shop itself before any request.
+    // The currency counters' exchanges (diamonds for energy, for money), then the stand-in's goods (items 1 and 2 for
+    // money or diamonds, and a pack of item 2 dearer than the club's diamonds) in the golden-awards shop the shop
+    // button opens; item 2 is bought for 20 diamonds, the pack is refused by the shop itself before any request.
     [Fact]
     public void TheKofShopShowsTheStandInsGoodsAndBuysWithDiamondsButNotBeyondThem()
     {
         using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 5L))
         {
-            // The money counter's exchange (from club level 5): a use turns 20 diamonds into money.
+            // The energy counter's exchange: 50 diamonds buy energy; the money counter's (from club level 5): a use turns
+            // 20 diamonds into money.
+            p.Click("EnergyController/btn_");
+            p.Shown<EnergyExchangeBoard>();
+            p.Wait(() => Text("EnergyExchangeBoard(Clone)/titleText_").StartsWith("花费50钻石"));
+            p.Click("EnergyExchangeBoard(Clone)/confirmButton_");
+            p.Wait(() => Object.FindObjectOfType<EnergyExchangeBoard>() == null);
+            Assert.Equal(120, GM.current.playerClub.energy);
+            p.Wait(() => MenuPlayer.Find("MoneyController/btn_") != null);
             p.Click("MoneyController/btn_");
             var exchange = p.Shown<MoneyExchangeBoard>();
             p.Wait(() => Under(exchange, "diamondsPrice_").GetComponent<Text>().text == "20");
             p.Click("MoneyExchangeBoard(Clone)/useButton_");
             p.Shown<MoneyExchangeItem>();
-            Assert.Equal(180, GM.current.playerClub.diamond);
+            Assert.Equal(130, GM.current.playerClub.diamond);
             Assert.Equal(12000, GM.current.playerClub.money);
             exchange.transform.CCClose();   // as its prefab's close button does
             p.Wait(() => MenuPlayer.Find("BtnShopNormal") != null);
@@ -52,8 +60,8 @@ public class MenuJobsGroup3Tests
             var got = p.Shown<CommonConfirmBoard>();
             p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "name_" && t.text == "ConsumeItem 2"));
             Assert.Contains(p.Log, l => l.EndsWith("buyShopGoldMatch"));
-            Assert.Equal(160, GM.current.playerClub.diamond);
-            Assert.Equal(160L, (long)p.Club(Stack.Kof)["diamond"]);
+            Assert.Equal(110, GM.current.playerClub.diamond);
+            Assert.Equal(110L, (long)p.Club(Stack.Kof)["diamond"]);
 
             p.Click("CommonConfirmBoard(Clone)/confirmButton_");
             p.Wait(() => shop.gameObject.activeInHierarchy);
@@ -64,20 +72,26 @@ public class MenuJobsGroup3Tests
         }
     }
 
-    // The PRIVORA shop's normal tab shows the goods; the pack, which this shop does not check itself, is refused by
+    // The same exchanges in PRIVORA; the PRIVORA shop's normal tab shows the goods; the pack, which this shop does not check itself, is refused by
     // the stand-in (its error board tells why), and item 2 is bought for 20 diamonds.
     [Fact]
     public void ThePrivoraShopShowsTheStandInsGoodsAndBuysWithDiamondsButNotBeyondThem()
     {
         using (var p = new MenuPlayer(CMServerType.PRIVORA, club => club["level"] = 5L))
         {
-            // The money counter's exchange (from club level 5): a use turns 20 diamonds into money.
+            p.Click("PRIVORAEnergyController/btn_");
+            p.Shown<PRIVORAEnergyExchangeBoard>();
+            p.Click("PRIVORAEnergyExchangeBoard(Clone)/confirmButton_");
+            p.Wait(() => Object.FindObjectOfType<PRIVORAEnergyExchangeBoard>() == null);
+            Assert.Equal(120, DFCGM.current.PRIVORAPlayerClub.energy);
+            p.Click("PRIVORACommonConfirmBoard(Clone)/confirmButton_");   // what was bought
+            p.Wait(() => MenuPlayer.Find("PRIVORAMoneyController/btn_") != null);
             p.Click("PRIVORAMoneyController/btn_");
             var exchange = p.Shown<PRIVORAMoneyExchangeBoard>();
             p.Wait(() => Under(exchange, "diamondsPrice_").GetComponent<Text>().text == "20");
             p.Click("PRIVORAMoneyExchangeBoard(Clone)/useButton_");
             p.Shown<PRIVORAMoneyExchangeItem>();
-            Assert.Equal(180, DFCGM.current.PRIVORAPlayerClub.diamond);
+            Assert.Equal(130, DFCGM.current.PRIVORAPlayerClub.diamond);
             Assert.Equal(12000, DFCGM.current.PRIVORAPlayerClub.money);
             exchange.transform.PRIVORAClose();
             p.Wait(() => MenuPlayer.Find("PRIVORABtnShopNormal") != null);
@@ -101,8 +115,8 @@ public class MenuJobsGroup3Tests
             p.Click("selectShopItem_/buyButton_");
             var got = p.Shown<PRIVORACommonConfirmBoard>();
             p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "name_" && t.text == "name2"));
-            Assert.Equal(160, DFCGM.current.PRIVORAPlayerClub.diamond);
-            Assert.Equal(160L, (long)p.Club(Stack.Privora)["diamond"]);
+            Assert.Equal(110, DFCGM.current.PRIVORAPlayerClub.diamond);
+            Assert.Equal(110L, (long)p.Club(Stack.Privora)["diamond"]);
         }
     }
 
