@@ -72,8 +72,8 @@ public class MenuJobsGroup3Tests
         }
     }
 
-    // The same exchanges in PRIVORA; the PRIVORA shop's normal tab shows the goods; the pack, which this shop does not check itself, is refused by
-    // the stand-in (its error board tells why), and item 2 is bought for 20 diamonds.
+    // The same exchanges in PRIVORA; the PRIVORA shop's normal tab shows the goods; the pack, which this shop does not
+    // check itself, is refused by the stand-in (its error board tells why), and item 2 is bought for 20 diamonds.
     [Fact]
     public void ThePrivoraShopShowsTheStandInsGoodsAndBuysWithDiamondsButNotBeyondThem()
     {
