@@ -166,12 +166,14 @@ public class IMChat : MonoBehaviour
 
     /// <summary>
     /// Puts a message into the queues of its channel. A message of the player (isReceived false) is
-    /// also sent to the server on the channels it has a route for: world, guild and big horn.
+    /// signed with the player's club (expand) and also sent to the server on the channels it has a
+    /// route for: world, guild and big horn.
     /// </summary>
     public void addChat(ChatData chat, bool isReceived = false)
     {
         if (!isReceived)
         {
+            if (string.IsNullOrEmpty(chat.expand) && GM.current.playerClub != null) chat.expand = expandOf(GM.current.playerClub);
             StartCoroutine(send(chat));
         }
         switch (chat.channel)
@@ -213,6 +215,17 @@ public class IMChat : MonoBehaviour
                 if (leagueChannelOn) allChannelChats.add(chat);
                 break;
         }
+    }
+
+    /// <summary>
+    /// The sender's club as the chat rows read it from a message's expand (PlayerClubData.getClubId and the
+    /// getters after it): id, name, badge, border, level, VIP level, world rank, then the red packet, guild
+    /// privilege, guild recruiting, guild match, time and first-horn slots.
+    /// </summary>
+    static string expandOf(PlayerClubData club)
+    {
+        return string.Join("=", club.id, club.name, club.badgeId, club.borderId, club.level, club.vipLevel, club.worldRank,
+            "", club.societyPrivilegeId, "", "", "", "");
     }
 
     /// <summary>

@@ -424,11 +424,11 @@ public class LeagueMatchBoard : CCMaskBehaviour
         }
         else if (endLeagueCount_ == 0)
         {
-            CMM.current.ui.show<ConfirmSingleBoard>("你今天的两次联赛对战已经完成了！");
+            CMM.current.ui.show<ConfirmSingleBoard>("Prefabs/UI/DynamicReading/", "你今天的两次联赛对战已经完成了！");
         }
         else
         {
-            CMM.current.ui.show<ConfirmSingleBoard>("你今天的两次联赛对战已经完成了！");
+            CMM.current.ui.show<ConfirmSingleBoard>("Prefabs/UI/DynamicReading/", "你今天的两次联赛对战已经完成了！");
         }
     }
 

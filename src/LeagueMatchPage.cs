@@ -1046,11 +1046,11 @@ public class LeagueMatchPage : MonoBehaviour
                 }
                 break;
             case 1:
-                CMM.current.ui.show<ConfirmSingleBoard>("联赛正在结算");
+                CMM.current.ui.show<ConfirmSingleBoard>("Prefabs/UI/DynamicReading/", "联赛正在结算");
                 this.b_isLeagueSign_ = false;
                 break;
             case 2:
-                CMM.current.ui.show<ConfirmSingleBoard>("联赛将在05：00开启！");
+                CMM.current.ui.show<ConfirmSingleBoard>("Prefabs/UI/DynamicReading/", "联赛将在05：00开启！");
                 this.b_isLeagueSign_ = false;
                 break;
             default:

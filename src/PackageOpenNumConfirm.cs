@@ -140,7 +140,7 @@ public class PackageOpenNumConfirm : CCMaskBehaviour
         }
         else
         {
-            CMM.current.ui.show<TipsBoard>("所有球员升级成功");
+            CMM.current.ui.show<TipsBoard>("Prefabs/UI/DynamicReading/", "所有球员升级成功");
         }
 
         isClicked = false;

@@ -477,10 +477,10 @@ public class TaskDailyAwardItem : CCMaskBehaviour
                     }
                     break;
                 case 1:
-                    CMM.current.ui.show<ConfirmSingleBoard>("联赛正在结算");
+                    CMM.current.ui.show<ConfirmSingleBoard>("Prefabs/UI/DynamicReading/", "联赛正在结算");
                     break;
                 case 2:
-                    CMM.current.ui.show<ConfirmSingleBoard>("联赛将在05：00开启！");
+                    CMM.current.ui.show<ConfirmSingleBoard>("Prefabs/UI/DynamicReading/", "联赛将在05：00开启！");
                     break;
                 default:
                     CMM.current.ui.show<LeagueSignUpBoard>();

@@ -397,9 +397,9 @@ public class TaskDailyItem : CCMaskBehaviour {
 				}else
 					CMM.current.ui.show<leagueRaceTableBoard> ();
 			} else if (GM.current.playerClub.isLeagueSign == 1)
-				CMM.current.ui.show<ConfirmSingleBoard> ("联赛正在结算");
+				CMM.current.ui.show<ConfirmSingleBoard>("Prefabs/UI/DynamicReading/", "联赛正在结算");
 			else if (GM.current.playerClub.isLeagueSign == 2)
-				CMM.current.ui.show<ConfirmSingleBoard> ("联赛将在05：00开启！");
+				CMM.current.ui.show<ConfirmSingleBoard>("Prefabs/UI/DynamicReading/", "联赛将在05：00开启！");
 			else 
 				CMM.current.ui.show<LeagueSignUpBoard> ();
 

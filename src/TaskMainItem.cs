@@ -391,10 +391,10 @@ public class TaskMainItem : CCMaskBehaviour
                     }
                     break;
                 case 1:
-                    CMM.current.ui.show<ConfirmSingleBoard>("联赛正在结算");
+                    CMM.current.ui.show<ConfirmSingleBoard>("Prefabs/UI/DynamicReading/", "联赛正在结算");
                     break;
                 case 2:
-                    CMM.current.ui.show<ConfirmSingleBoard>("联赛将在05：00开启！");
+                    CMM.current.ui.show<ConfirmSingleBoard>("Prefabs/UI/DynamicReading/", "联赛将在05：00开启！");
                     break;
                 default:
                     CMM.current.ui.show<LeagueSignUpBoard>();
@@ -418,10 +418,10 @@ public class TaskMainItem : CCMaskBehaviour
                     }
                     break;
                 case 1:
-                    CMM.current.ui.show<ConfirmSingleBoard>("联赛正在结算");
+                    CMM.current.ui.show<ConfirmSingleBoard>("Prefabs/UI/DynamicReading/", "联赛正在结算");
                     break;
                 case 2:
-                    CMM.current.ui.show<ConfirmSingleBoard>("联赛将在05：00开启！");
+                    CMM.current.ui.show<ConfirmSingleBoard>("Prefabs/UI/DynamicReading/", "联赛将在05：00开启！");
                     break;
                 default:
                     CMM.current.ui.show<LeagueSignUpBoard>();

@@ -149,6 +149,28 @@ namespace Start
                 EngineHost.AddToPrefab(chooser, panel);
             EngineHost.AddToPrefab(chooser, "areas", typeof(UIWarpContent));
             EngineHost.AddToPrefab(chooser, "areas/goItemPrefab", typeof(ServerListAreaItem));
+            // A chat row sizes itself by the layout element on its own object; a big row's club border is a button.
+            foreach (string row in new[] { "ChatSentence", "BigChatSentence", "WorldChatSentenceSmall" })
+                EngineHost.RegisterPrefab(row, typeof(LayoutElement));
+            EngineHost.AddToPrefab("BigChatSentence", "clubBorderTrans_", typeof(Button));
+            EngineHost.AddToPrefab("BigChatSentence", "QualifingText_", typeof(Text), typeof(ContentSizeFitter));
+            EngineHost.AddToPrefab("BigChatSentence", "Quality_", typeof(LayoutElement));
+            // The PRIVORA chat lists make their rows by prefab name: the player's own big row is a big row, and a small
+            // row's text fits itself.
+            EngineHost.RegisterPrefab("PRIVORAChatBigSentenceSelf", typeof(PRIVORAChatBigSentence));
+            EngineHost.RegisterPrefab("PRIVORAChatSentenceSmall", typeof(PRIVORAChatSentenceSmall));
+            EngineHost.AddToPrefab("PRIVORAChatSentenceSmall", "messageText_", typeof(Text), typeof(ContentSizeFitter));
+            EngineHost.AddToPrefab("PRIVORAChatBigTextPart", "message_", typeof(Text), typeof(ContentSizeFitter));
+            // The KOF settings' page tabs show their state in their images.
+            foreach (string tab in new[] { "uiShowButton", "physicsButton" })
+                EngineHost.AddToPrefab("QualitySet", tab, typeof(Button), typeof(Image));
+            // The PRIVORA settings' switches, each with the part that keeps its setting, in the order the board loads them.
+            Type[] switches = { typeof(PRIVORAToggleSelectSkill), typeof(PRIVORAToggleSelectAppearence), typeof(PRIVORAToggleSelectLight),
+                typeof(PRIVORAToggleSelectSlowCamera), typeof(PRIVORAToggleSelectShowCelebrateCamera), typeof(PRIVORAToggleSelectShowYellowCard),
+                typeof(PRIVORAToggleSelectSound), typeof(PRIVORAToggleSelectEffect), typeof(PRIVORAToggleSelectShowWeakGuidance),
+                typeof(PRIVORAToggleSelectShowFunctionWeakGuidance) };
+            for (int i = 0; i < switches.Length; i++)
+                EngineHost.AddToPrefab("DFCUISetControler", "controllers" + i + "/toggle_", typeof(Toggle), switches[i]);
             // The floating message fades its canvas group.
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
             // A club's border, loaded by its id, carries the component that shows the badge.

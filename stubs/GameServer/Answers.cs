@@ -141,6 +141,13 @@ namespace GameServer
                 case "game.chatHandler.sendChatInfo":
                     Chat(c);
                     break;
+                case "game.mailHandler.getMailAccessory":
+                    TakeMail(c, c.Int("mailId"));
+                    break;
+                case "game.chatHandler.getChatInfo":
+                    // How many lines the client keeps and shows (the client's own starting limits).
+                    c.Reply["chatLimitConfig"] = J("chatLimitCount", 50L, "chatMaxCount", 100L, "displayLimitCount", 10L);
+                    break;
                 case "game.chatHandler.sendWorldChatInfo":
                     if (c.Message.TryGetValue("chatInfo", out object info) && info is JsonObject history)
                         Append("chatInfo", history);
@@ -224,6 +231,26 @@ namespace GameServer
             if (found == null) items.Add(J("id", id, "type", type, "number", number, "isLock", 0L));
             else found["number"] = Schema.Long(found["number"]) + number;
             club["items"] = items;
+        }
+
+        // A mail's attachment taken: the mail leaves the club and what it held is added (money, diamonds and energy
+        // to the club's own, anything else to its items); PRIVORA shows it as the reply's item group.
+        void TakeMail(Call c, long id)
+        {
+            var mails = c.Club.TryGetValue("mails", out object m) && m is JsonArray a ? a : new JsonArray();
+            JsonObject mail = mails.OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == id);
+            if (mail == null) return;
+            mails.Remove(mail);
+            var taken = new List<string>();
+            foreach (JsonObject item in mail.TryGetValue("accessory", out object ac) && ac is JsonArray al ? al.OfType<JsonObject>() : Enumerable.Empty<JsonObject>())
+            {
+                long type = Schema.Long(item["type"]) ?? 0, number = Schema.Long(item["number"]) ?? 0, itemId = item.TryGetValue("id", out object i) ? Schema.Long(i) ?? 0 : 0;
+                string currency = type == 1 ? "money" : type == 5 ? "diamond" : type == 6 ? "energy" : null;
+                if (currency != null) c.Club[currency] = c.ClubInt(currency) + number;
+                else AddItem(c.Club, type, itemId, number);
+                taken.Add(type + "," + itemId + "," + number);
+            }
+            if (c.Stack == Stack.Privora) c.Reply["itemGroup"] = J("contexts", string.Join(";", taken));
         }
 
         // A match's end: its result stored in the club (lastMatch, matchRecord, PRIVORA's qualifying score and

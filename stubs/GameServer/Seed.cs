@@ -15,6 +15,9 @@ namespace GameServer
         // Opponents field cards 12..22 with 1 in goal.
         static readonly long[] OpponentStarting = { 1, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21 };
 
+        // The clients' "no such time" (CCObj/PRIVORAObj.default_time): no ban from chat.
+        const string NoTime = "2010-01-01 01:01:01";
+
         static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
         static JsonArray A(params object[] items) { var a = new JsonArray(); a.AddRange(items); return a; }
 
@@ -30,6 +33,7 @@ namespace GameServer
         {
             return J("id", account, "name", "", "level", 1L, "exp", 0L, "vipLevel", 0L, "money", 10000L, "diamond", 200L, "energy", 60L, "curMaxEnergy", 60L,
                 "badgeId", 1L, "borderId", 25L, "formationIds", A(1L), "guideStates", new JsonArray(),
+                "prohibitTalkStartTime", NoTime, "prohibitTalkEndTime", NoTime,
                 "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting));
         }
 

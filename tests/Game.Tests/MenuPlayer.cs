@@ -26,7 +26,8 @@ public sealed class MenuPlayer : IDisposable
         Application.logMessageReceivedThreaded += (c, st, t) => { if (t == LogType.Exception) errors_.Enqueue(c + "\n" + st); };
     }
 
-    public MenuPlayer(CMServerType mode)
+    // clubSetUp changes the stored club further before the player enters (a level, lists of its own).
+    public MenuPlayer(CMServerType mode, Action<JsonObject> clubSetUp = null)
     {
         CMPomeloManager.current.ClearAllMessage();
         CCPomeloManager.current.ClearAllMessage();
@@ -52,6 +53,7 @@ public sealed class MenuPlayer : IDisposable
             : PRIVORATableReader.current.LoadFromSourceOrCache(typeof(PRIVORAGuideState)).Select(g => g.id).ToArray();
         foreach (int id in ids) guides.Add(PomeloServer.Json("id", (long)id, "state", 1L));
         club["guideStates"] = guides;
+        if (clubSetUp != null) clubSetUp(club);
         Server.Store.SaveClub(account, stack);
 
         Click("LoginGameNoticeBoard(Clone)/confirmButton_");

@@ -1,0 +1,147 @@
+using System.Linq;
+using GameServer;
+using SimpleJson;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The mail, friends, chat, notices and share, and settings jobs of each mode's main menu, tapped from the menu's
+// own buttons against the game-server stand-in; and the opening calls that passed a message where show<T> takes
+// the prefab's folder.
+public class MenuJobsGroup4Tests
+{
+    static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
+
+    // What a text on screen shows (null: not on screen).
+    static string Shown(string name)
+    {
+        GameObject o = MenuPlayer.Find(name);
+        return o == null ? null : o.GetComponent<Text>().text;
+    }
+
+    // A system mail with 500 money attached, beside the stand-in's welcome mail.
+    static JsonArray Mails()
+    {
+        return new JsonArray { J("id", 2L, "sendName", "系统", "title", "补偿", "content", "请收下", "state", 0L, "type", 0L,
+            "accessory", new JsonArray { J("id", 1L, "type", 1L, "number", 500L) }) };
+    }
+
+    static JsonArray StoredMails(MenuPlayer p, Stack stack)
+    {
+        long account = (long)p.Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"];
+        return (JsonArray)p.Server.Store.Club(account, stack)["mails"];
+    }
+
+    [Fact]
+    public void KofMailListsTheMailsAndTakingOnesAttachmentPaysItIntoTheClub()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["mails"] = Mails()))
+        {
+            p.Click("BtnMail");
+            p.Wait(() => Shown("SysMailItem(Clone)/titleText_") == "补偿");
+            p.Click("mailItemButton_");
+            p.Wait(() => Shown("SysMailItemConfirm(Clone)/sendContextText_") == "请收下");
+            Assert.Equal("500", Shown("accessoryContentTrans_/SysMailItemConfirmAccessory(Clone)/count_"));
+
+            p.Click("SysMailItemConfirm(Clone)/confirmButton_");
+            p.Wait(() => Shown("GetContent_/SysMailItemConfirmAccessory(Clone)/count_") == "500");
+            p.Wait(() => GM.current.playerClub.money == 10500);
+            Assert.Empty(StoredMails(p, Stack.Kof));
+        }
+    }
+
+    [Fact]
+    public void PrivoraMailListsTheMailsAndTakingOnesAttachmentShowsWhatCameIn()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => c["mails"] = Mails()))
+        {
+            p.Click("PRIVORABtnMail");
+            p.Wait(() => Shown("PRIVORASysMailItem(Clone)/titleText_") == "补偿");
+            p.Click("mailItemButton_");
+            p.Wait(() => Shown("PRIVORASysMailItemConfirm(Clone)/sendContextText_") == "请收下");
+
+            p.Click("PRIVORASysMailItemConfirm(Clone)/confirmButton_");
+            p.Shown<PRIVORACommonConfirmBoard>();
+            p.Wait(() => DFCGM.current.PRIVORAPlayerClub.money == 10500);
+            Assert.Empty(StoredMails(p, Stack.Privora));
+        }
+    }
+
+    static JsonArray Recommended()
+    {
+        return new JsonArray { J("friendClubId", 77L, "clubName", "远方球队", "clubLevel", 5L, "badgeId", 1L, "borderId", 25L, "enterGameTime", "2020-01-01 10:00:00") };
+    }
+
+    [Fact]
+    public void KofFriendsRecommendAClubAndAddingItAsksItToAgree()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Server.Store.Lists["recommendfriends"] = Recommended();
+            p.Click("BtnFriend");
+            p.Shown<FriendBoard>();
+            p.Click("addFriendButton_");
+            p.Wait(() => Shown("FriendRecommendItem(Clone)/nameText_") == "远方球队");
+            p.Click("FriendRecommendItem(Clone)/addButton_");
+            p.Wait(() => MenuPlayer.Find("FriendRecommendItem(Clone)/addButton_") == null);   // asked
+            Assert.Equal(1, p.Requests("game.friendHandler.addFriendApply"));
+        }
+    }
+
+    [Fact]
+    public void PrivoraFriendsRecommendAClubAndAddingItAsksItToAgree()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Server.Store.Lists["recommendClubs"] = Recommended();
+            p.Click("PRIVORABtnFriend");
+            p.Shown<PRIVORAFriendBoard>();
+            p.Click("addFriendButton_");
+            p.Wait(() => Shown("PRIVORAFriendRecommendItem(Clone)/nameText_") == "远方球队");
+            p.Click("PRIVORAFriendRecommendItem(Clone)/addButton_");
+            p.Wait(() => MenuPlayer.Find("PRIVORAFriendRecommendItem(Clone)/addButton_") == null);   // asked
+            Assert.Equal(1, p.Requests("game.friendHandler.addFriendApply"));
+        }
+    }
+
+    // Whether a text under a row of this type shows the words.
+    static bool RowShows<T>(string words) where T : Component
+    {
+        return Object.FindObjectsOfType<T>().Any(r => r.GetComponentsInChildren<Text>().Any(t => t.text.Contains(words)));
+    }
+
+    // The world chat: the player's line goes to the stand-in, signed with the club as the chat rows read it, and
+    // shows in the world channel beside what another club said before (the history the stand-in keeps).
+    [Fact]
+    public void KofWorldChatSendsThePlayersLineSignedWithItsClubAndShowsItBesideTheKeptLines()
+    {
+        JsonObject other = J("id", 77L, "name", "远方球队", "message", "欢迎新人", "expand", "77=远方球队=1=25=5=0=3======");
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["chatInfo"] = new JsonArray { other }))
+        {
+            p.Type("bigChatPanel_/inputFieldText_", "大家好");
+            p.Click("bigChatPanel_/sendButton_");
+            p.Wait(() => RowShows<WorldChatSentenceSelf>("大家好") && RowShows<WorldChatSentenceSmall>("大家好"));
+            p.Wait(() => RowShows<WorldChatSentenceSmall>("欢迎新人") && p.Requests("game.chatHandler.sendWorldChatInfo") == 1);
+            JsonObject sent = ((JsonArray)p.Server.Store.Lists["chatInfo"]).Cast<JsonObject>().Last();
+            Assert.Equal("大家好", sent["message"]);
+            Assert.StartsWith(GM.current.playerClub.id + "=本地一队=", (string)sent["expand"]);
+        }
+    }
+
+    // The PRIVORA world chat (from level 20): the line goes to the stand-in, which pushes it to the clubs signed in,
+    // and the big panel shows it as the player's own.
+    [Fact]
+    public void PrivoraWorldChatSendsTheLineAndShowsItWhenTheStandInPushesItBack()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => c["level"] = 20L))
+        {
+            p.Click("btnShowBigChat_");
+            p.Type("bigChatPanel_/inputFieldText_", "大家好");
+            p.Click("bigChatPanel_/buttonSend_");
+            p.Wait(() => Shown("PRIVORAChatBigSentenceSelf/chatTextPart_/message_") != null);
+            Assert.Contains("大家好", Shown("PRIVORAChatBigSentenceSelf/chatTextPart_/message_"));
+            Assert.Contains("本地一队", Shown("PRIVORAChatBigSentenceSelf/chatClubPart_/clubName_"));
+            Assert.Equal(1, p.Requests("game.chatHandler.sendChatInfo"));
+        }
+    }
+}
