@@ -144,4 +144,62 @@ public class MenuJobsGroup4Tests
             Assert.Equal(1, p.Requests("game.chatHandler.sendChatInfo"));
         }
     }
+
+    // Sound effects switched off in the settings that the club info opens stay off when they open again (saved for
+    // the account); switched on again at the end.
+    [Fact]
+    public void KofSoundEffectsSwitchedOffInTheClubInfoSettingsAreKept()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnClubInfo");
+            p.Wait(() => MenuPlayer.Find("qualitySetttingButtonNoAlliance_") != null);
+            p.Click("qualitySetttingButtonNoAlliance_");
+            p.Shown<QualitySet>();
+            p.Click("QualitySet(Clone)/effectClose_");
+            Assert.False(CMM.current.soundEffect.enabled);
+            p.Click("QualitySet(Clone)/close_");   // back to the club info
+            p.Wait(() => MenuPlayer.Find("qualitySetttingButtonNoAlliance_") != null);
+            p.Click("qualitySetttingButtonNoAlliance_");
+            p.Wait(() => MenuPlayer.Find("QualitySet(Clone)/effectTegClose") != null);
+            Assert.Null(MenuPlayer.Find("QualitySet(Clone)/effectTegOpen"));
+            p.Click("QualitySet(Clone)/effectOpen_");
+            Assert.True(CMM.current.soundEffect.enabled);
+        }
+    }
+
+    // The music switched off on the settings board stays off when the board opens again (saved on closing it);
+    // switched on again at the end.
+    [Fact]
+    public void PrivoraMusicSwitchedOffOnTheSettingsBoardIsKept()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnSet");
+            p.Wait(() => MenuPlayer.Find("controllers6/toggle_") != null && p.Requests("game.settingHandler.redeemCodeOpenState") == 1);
+            Assert.True(MenuPlayer.Find("controllers6/toggle_").GetComponent<Toggle>().isOn);
+            p.Click("controllers6/toggle_");
+            Assert.False(CMM.current.backgroudMusic.enabled);
+            p.Click("PRIVORASetBoard(Clone)/closeBtn_");
+            p.Wait(() => Object.FindObjectOfType<PRIVORASetBoard>() == null && MenuPlayer.Find("PRIVORABtnSet") != null);
+            p.Click("PRIVORABtnSet");
+            p.Wait(() => MenuPlayer.Find("controllers6/toggle_") != null);
+            Assert.False(MenuPlayer.Find("controllers6/toggle_").GetComponent<Toggle>().isOn);
+            p.Click("controllers6/toggle_");
+            Assert.True(CMM.current.backgroudMusic.enabled);
+        }
+    }
+
+    // The league button of the KOF menu while the league settles (the stand-in's sign state 1) tells so on the one-button
+    // notice: the message is the notice's text, the notice found in the folder of the boards.
+    [Fact]
+    public void TheLeagueButtonWhileTheLeagueSettlesShowsTheMessageOnTheNotice()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => { c["level"] = 3L; c["nSign"] = 1L; }))
+        {
+            p.Click("LeagueMatchPage/startGameBtn_");
+            p.Wait(() => Shown("ConfirmSingleBoard(Clone)/text_") != null);
+            Assert.Equal("联赛正在结算", Shown("ConfirmSingleBoard(Clone)/text_"));
+        }
+    }
 }
