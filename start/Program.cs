@@ -171,6 +171,9 @@ namespace Start
                 typeof(PRIVORAToggleSelectShowFunctionWeakGuidance) };
             for (int i = 0; i < switches.Length; i++)
                 EngineHost.AddToPrefab("DFCUISetControler", "controllers" + i + "/toggle_", typeof(Toggle), switches[i]);
+            // The club cards' back control is a button; the PRIVORA card's trophy button shows the trophy.
+            EngineHost.AddToPrefab("ShareBoard", "backButton_", typeof(Button));
+            EngineHost.AddToPrefab("PRIVORAShareBoard", "cupsRoomButton_", typeof(Button), typeof(Image));
             // The floating message fades its canvas group.
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
             // A club's border, loaded by its id, carries the component that shows the badge.

@@ -141,6 +141,24 @@ namespace GameServer
                 case "game.chatHandler.sendChatInfo":
                     Chat(c);
                     break;
+                case "game.playerHandler.getVisitingCard":
+                    {
+                        // The visited club's card, from the club the stand-in keeps under that id.
+                        JsonObject visited = s_.Store.Clubs(c.Stack).Select(x => x.club).FirstOrDefault(x => Schema.Long(x["id"]) == c.Int("visitedClubId"));
+                        if (visited == null) break;
+                        var card = new JsonObject();
+                        foreach (var kv in visited) card[kv.Key] = kv.Value;
+                        // Its qualifying record, its best season at least the first (the season table's first row).
+                        var qualify = new JsonObject { ["qualifyMaxSeason"] = 1L };
+                        if (visited.TryGetValue("gameQualify", out object q) && q is JsonObject qo)
+                            foreach (var kv in qo) qualify[kv.Key] = kv.Value;
+                        card["qualify"] = qualify;
+                        c.Reply["vistingCard"] = Schema.Game.Entity(Schema.Game.Named("PRIVORAClubShareInfo"), card);
+                    }
+                    break;
+                case "game.playerHandler.setVisitingCardFalg":
+                    club["visitCardFlag"] = c.Int("visitingCardFalg");   // the flag the club's card is shown by
+                    break;
                 case "game.mailHandler.getMailAccessory":
                     TakeMail(c, c.Int("mailId"));
                     break;

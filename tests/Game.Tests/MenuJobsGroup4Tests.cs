@@ -202,4 +202,48 @@ public class MenuJobsGroup4Tests
             Assert.Equal("联赛正在结算", Shown("ConfirmSingleBoard(Clone)/text_"));
         }
     }
+
+    // The club info's notices are those the stand-in keeps; closed, the club info opens the club's card (its share
+    // button is one the card itself keeps hidden).
+    [Fact]
+    public void KofClubInfoShowsTheStandInsNoticesAndTheClubsCard()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Server.Store.Lists["notices"] = new JsonArray { J("title", "公告", "memo", "今晚维护") };
+            p.Click("BtnClubInfo");
+            p.Wait(() => MenuPlayer.Find("ClubInfoBoard(Clone)/notice_") != null);
+            p.Click("ClubInfoBoard(Clone)/notice_");
+            p.Wait(() => Shown("LoginNoticeItemMemo(Clone)/titleText_") == "今晚维护");
+            p.Click("LoginNoticeBoard(Clone)/close_");
+            p.Wait(() => MenuPlayer.Find("ClubInfoBoard(Clone)/sysSet_") != null);
+            p.Click("ClubInfoBoard(Clone)/sysSet_");
+            p.Wait(() => Shown("ShareBoard(Clone)/name_") == "本地一队");
+            Assert.Equal(1, p.Requests("game.societyHandler.getSocietyClubInfoById"));
+        }
+    }
+
+    // The club's card is the one the stand-in sends for the club; hiding it from others is kept by the stand-in. The
+    // settings' notices are those the stand-in's file server holds.
+    [Fact]
+    public void PrivoraClubCardShowsTheStandInsCardAndHidingItIsKept()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnClubInfo");
+            p.Wait(() => Shown("PRIVORAShareBoard(Clone)/name_") == "本地一队" && Shown("PRIVORAShareBoard(Clone)/maxSeasonNumber_") == "qualifyingName1");
+            p.Click("PRIVORAShareBoard(Clone)/showInfoButton_");
+            p.Wait(() => p.Requests("game.playerHandler.setVisitingCardFalg") == 1);
+            long account = (long)p.Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"];
+            Assert.Equal(1L, p.Server.Store.Club(account, Stack.Privora)["visitCardFlag"]);
+
+            p.Click("PRIVORAShareBoard(Clone)/closeButton_");
+            p.Wait(() => MenuPlayer.Find("PRIVORABtnSet") != null);
+            p.Click("PRIVORABtnSet");
+            p.Wait(() => MenuPlayer.Find("PRIVORASetBoard(Clone)/noticeBtn_") != null);
+            p.Click("PRIVORASetBoard(Clone)/noticeBtn_");
+            p.Wait(() => Shown("PRIVORALoginNoticeItemMemo(Clone)/titleText_") != null);
+            Assert.Contains("游戏服务器替身", Shown("PRIVORALoginNoticeItemMemo(Clone)/titleText_"));
+        }
+    }
 }
