@@ -210,7 +210,7 @@ namespace Start
                 typeof(PRIVORAToggleSelectSound), typeof(PRIVORAToggleSelectEffect), typeof(PRIVORAToggleSelectShowWeakGuidance),
                 typeof(PRIVORAToggleSelectShowFunctionWeakGuidance) };
             for (int i = 0; i < switches.Length; i++)
-                EngineHost.AddToPrefab("DFCUISetControler", "controllers" + i + "/toggle_", typeof(Toggle), switches[i]);
+                EngineHost.AddToPrefab("DFCUISetControler", "controllers (" + i + ")/toggle_", typeof(Toggle), switches[i]);
             // The club cards' back control is a button; the PRIVORA card's trophy button shows the trophy.
             EngineHost.AddToPrefab("ShareBoard", "backButton_", typeof(Button));
             EngineHost.AddToPrefab("PRIVORAShareBoard", "cupsRoomButton_", typeof(Button), typeof(Image));

@@ -95,7 +95,8 @@ public class MenuJobsGroup4Tests
         {
             p.Server.Store.Lists["recommendClubs"] = Recommended();
             p.Click("PRIVORABtnFriend");
-            p.Shown<PRIVORAFriendBoard>();
+            PRIVORAFriendBoard board = p.Shown<PRIVORAFriendBoard>();
+            p.Wait(() => ScreensSetup.Field<PRIVORAGetFriendsWrapper>(board, "getFriendsWrapper_") != null);   // the friends have come
             p.Click("addFriendButton_");
             p.Wait(() => Shown("PRIVORAFriendRecommendItem(Clone)/nameText_") == "远方球队");
             p.Click("PRIVORAFriendRecommendItem(Clone)/addButton_");
@@ -176,16 +177,16 @@ public class MenuJobsGroup4Tests
         using (var p = new MenuPlayer(CMServerType.PRIVORA))
         {
             p.Click("PRIVORABtnSet");
-            p.Wait(() => MenuPlayer.Find("controllers6/toggle_") != null && p.Requests("game.settingHandler.redeemCodeOpenState") == 1);
-            Assert.True(MenuPlayer.Find("controllers6/toggle_").GetComponent<Toggle>().isOn);
-            p.Click("controllers6/toggle_");
+            p.Wait(() => MenuPlayer.Find("controllers (6)/toggle_") != null && p.Requests("game.settingHandler.redeemCodeOpenState") == 1);
+            Assert.True(MenuPlayer.Find("controllers (6)/toggle_").GetComponent<Toggle>().isOn);
+            p.Click("controllers (6)/toggle_");
             Assert.False(CMM.current.backgroudMusic.enabled);
             p.Click("PRIVORASetBoard(Clone)/closeBtn_");
             p.Wait(() => Object.FindObjectOfType<PRIVORASetBoard>() == null && MenuPlayer.Find("PRIVORABtnSet") != null);
             p.Click("PRIVORABtnSet");
-            p.Wait(() => MenuPlayer.Find("controllers6/toggle_") != null);
-            Assert.False(MenuPlayer.Find("controllers6/toggle_").GetComponent<Toggle>().isOn);
-            p.Click("controllers6/toggle_");
+            p.Wait(() => MenuPlayer.Find("controllers (6)/toggle_") != null);
+            Assert.False(MenuPlayer.Find("controllers (6)/toggle_").GetComponent<Toggle>().isOn);
+            p.Click("controllers (6)/toggle_");
             Assert.True(CMM.current.backgroudMusic.enabled);
         }
     }
