@@ -39,6 +39,7 @@ namespace Start
                     O("Canvas/Menu/ChatPanelSwitch", typeof(ChatPanelSwitch)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_", typeof(SmallChatPanelNew)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/currentContentTrans_", typeof(VerticalLayoutGroup)),
+                    O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/Part_RedPacket", typeof(Part_RedPacket)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallWorld", typeof(Image), typeof(Button), typeof(ChatTabSmallWorld)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallWorld/currentContentTrans_", typeof(VerticalLayoutGroup)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallUnion", typeof(Image), typeof(Button), typeof(ChatTabSmallUnion)),
@@ -102,10 +103,18 @@ namespace Start
                     typeof(PRIVORABtnSet), typeof(PRIVORABtnShopNormal), typeof(PRIVORABtnSocietyBoard), typeof(PRIVORABtnSocietyMatch),
                     typeof(PRIVORABtnTask)))
                 // The countdowns and tips that the code shows and hides with the panel around them.
+                // The big chat panel's channel tabs, named after the channels they show.
+                .Concat(new[] { O("Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleWorld", typeof(Toggle)),
+                    O("Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleUnion", typeof(Toggle)) })
                 .Concat(Panel("PRIVORAActivityCountDown", "countDown_")).Concat(Panel("PRIVORABtnCupMatch", "time_"))
                 .Concat(Panel("PRIVORABtnOneOnOne", "countdownTxt")).Concat(Panel("PRIVORABtnQQBuleVip", "tip_"))
                 .Concat(Panel("PRIVORABtnQQHall", "tip_")).Concat(Panel("PRIVORABtnSocietyMatch", "time_"))
                 .ToArray());
+            // The KOF big chat panel starts closed; its switch opens it.
+            EngineHost.SetInScene(4, "Canvas/Menu/ChatPanelSwitch/bigChatPanel_", "active", false);
+            EngineHost.LinkInScene(8, "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_", "toggleTabs_",
+                "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleWorld", "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleUnion");
+            EngineHost.SetInScene(8, "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleUnion", "isOn", false);
             Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
                 O("_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras)),
                 O("_PRIVORACoreGameManager/switchCameras/cam0", typeof(Camera), typeof(PRIVORAGodCameraController)),
@@ -190,17 +199,28 @@ namespace Start
             EngineHost.AddToPrefab(chooser, "areas", typeof(UIWarpContent));
             EngineHost.AddToPrefab(chooser, "areas/goItemPrefab", typeof(ServerListAreaItem));
             // A chat row sizes itself by the layout element on its own object; a big row's club border is a button.
-            foreach (string row in new[] { "ChatSentence", "BigChatSentence", "WorldChatSentenceSmall" })
+            foreach (string row in new[] { "ChatSentence", "BigChatSentence", "UnionChatSentence", "WorldChatSentenceSmall" })
                 EngineHost.RegisterPrefab(row, typeof(LayoutElement));
-            EngineHost.AddToPrefab("BigChatSentence", "clubBorderTrans_", typeof(Button));
-            EngineHost.AddToPrefab("BigChatSentence", "QualifingText_", typeof(Text), typeof(ContentSizeFitter));
-            EngineHost.AddToPrefab("BigChatSentence", "Quality_", typeof(LayoutElement));
+            foreach (string row in new[] { "BigChatSentence", "UnionChatSentence" })
+            {
+                EngineHost.AddToPrefab(row, "clubBorderTrans_", typeof(Button));
+                EngineHost.AddToPrefab(row, "QualifingText_", typeof(Text), typeof(ContentSizeFitter));
+                EngineHost.AddToPrefab(row, "Quality_", typeof(LayoutElement));
+            }
+            // A guild row marks the sender's rank in the guild with one of three images.
+            string[] ranks = { "PresidentImages_ (0)", "PresidentImages_ (1)", "PresidentImages_ (2)" };
+            foreach (string rank in ranks) EngineHost.AddToPrefab("UnionChatSentence", rank, typeof(Image));
+            EngineHost.LinkInPrefab("Prefabs/UI/DynamicReading/UnionChatSentence", "", "PresidentImages_", ranks);
             // The PRIVORA chat lists make their rows by prefab name: the player's own big row is a big row, and a small
             // row's text fits itself.
             EngineHost.RegisterPrefab("PRIVORAChatBigSentenceSelf", typeof(PRIVORAChatBigSentence));
             EngineHost.RegisterPrefab("PRIVORAChatSentenceSmall", typeof(PRIVORAChatSentenceSmall));
             EngineHost.AddToPrefab("PRIVORAChatSentenceSmall", "messageText_", typeof(Text), typeof(ContentSizeFitter));
             EngineHost.AddToPrefab("PRIVORAChatBigTextPart", "message_", typeof(Text), typeof(ContentSizeFitter));
+            // A guild row marks the sender's rank in the guild with one of three sprites.
+            Sprite[] guildRanks = Enumerable.Range(1, 3).Select(i => Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero)).ToArray();
+            foreach (string row in new[] { "PRIVORAChatBigSentence", "PRIVORAChatBigSentenceSelf" })
+                EngineHost.SetInPrefab(row, "chatClubPart_", "presidentSprites_", guildRanks);
             // The KOF settings' page tabs show their state in their images.
             foreach (string tab in new[] { "uiShowButton", "physicsButton" })
                 EngineHost.AddToPrefab("QualitySet", tab, typeof(Button), typeof(Image));

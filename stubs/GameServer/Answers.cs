@@ -159,6 +159,9 @@ namespace GameServer
                 case "game.playerHandler.setVisitingCardFalg":
                     club["visitCardFlag"] = c.Int("visitingCardFalg");   // the flag the club's card is shown by
                     break;
+                case "game.redPackHandler.openRedPack":
+                    OpenRedPack(c, c.Int("redPackId"));
+                    break;
                 case "game.mailHandler.getMailAccessory":
                     TakeMail(c, c.Int("mailId"));
                     break;
@@ -249,6 +252,25 @@ namespace GameServer
             if (found == null) items.Add(J("id", id, "type", type, "number", number, "isLock", 0L));
             else found["number"] = Schema.Long(found["number"]) + number;
             club["items"] = items;
+        }
+
+        // A guild red packet the club keeps opened: the club gets an even share of its diamonds (its total over its
+        // packets) and is recorded among its openers, which the reply lists with the packet.
+        void OpenRedPack(Call c, long id)
+        {
+            var packs = c.Club.TryGetValue("redPacks", out object r) && r is JsonArray a ? a : new JsonArray();
+            JsonObject pack = packs.OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == id);
+            if (pack == null) return;
+            long share = (Schema.Long(pack.TryGetValue("totalDiamond", out object t) ? t : null) ?? 0)
+                / Math.Max(1, Schema.Long(pack.TryGetValue("packetNumber", out object n) ? n : null) ?? 1);
+            var records = pack.TryGetValue("openRecords", out object o) && o is JsonArray oa ? oa : new JsonArray();
+            records.Add(J("clubName", c.Club["name"], "diamond", share, "isBest", 0L));
+            pack["openRecords"] = records;
+            pack["clubState"] = 1L;
+            c.Club["diamond"] = c.ClubInt("diamond") + share;
+            c.Reply["redPackState"] = 0L;
+            c.Reply["redPack"] = pack;
+            c.Reply["redPackOpenRecords"] = records;
         }
 
         // A mail's attachment taken: the mail leaves the club and what it held is added (money, diamonds and energy

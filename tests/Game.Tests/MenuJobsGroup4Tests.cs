@@ -119,10 +119,12 @@ public class MenuJobsGroup4Tests
         JsonObject other = J("id", 77L, "name", "远方球队", "message", "欢迎新人", "expand", "77=远方球队=1=25=5=0=3======");
         using (var p = new MenuPlayer(CMServerType.KOF, c => c["chatInfo"] = new JsonArray { other }))
         {
+            p.Click("ChatPanelSwitch/showBigChatPanelButton_");
             p.Type("bigChatPanel_/inputFieldText_", "大家好");
             p.Click("bigChatPanel_/sendButton_");
-            p.Wait(() => RowShows<WorldChatSentenceSelf>("大家好") && RowShows<WorldChatSentenceSmall>("大家好"));
-            p.Wait(() => RowShows<WorldChatSentenceSmall>("欢迎新人") && p.Requests("game.chatHandler.sendWorldChatInfo") == 1);
+            p.Wait(() => RowShows<WorldChatSentenceSelf>("大家好") && p.Requests("game.chatHandler.sendWorldChatInfo") == 1);
+            p.Click("ChatPanelSwitch/hideBigChatPanelButton_");
+            p.Wait(() => RowShows<WorldChatSentenceSmall>("大家好") && RowShows<WorldChatSentenceSmall>("欢迎新人"));
             JsonObject sent = ((JsonArray)p.Server.Store.Lists["chatInfo"]).Cast<JsonObject>().Last();
             Assert.Equal("大家好", sent["message"]);
             Assert.StartsWith(GM.current.playerClub.id + "=本地一队=", (string)sent["expand"]);
@@ -143,6 +145,44 @@ public class MenuJobsGroup4Tests
             Assert.Contains("大家好", Shown("PRIVORAChatBigSentenceSelf/chatTextPart_/message_"));
             Assert.Contains("本地一队", Shown("PRIVORAChatBigSentenceSelf/chatClubPart_/clubName_"));
             Assert.Equal(1, p.Requests("game.chatHandler.sendChatInfo"));
+        }
+    }
+
+    // A guild's red packet that another club sent, as the stand-in keeps it for the club: 100 diamonds in 5 packets.
+    static JsonArray RedPacks()
+    {
+        return new JsonArray { J("id", 9L, "state", 0L, "clubState", 0L, "sendClubId", 77L, "sendClubName", "远方球队", "content", "恭喜发财",
+            "type", 1L, "badgeId", 1L, "borderId", 25L, "vipLevel", 0L, "worldRank", 3L, "societyPrivilegeId", 1L, "totalDiamond", 100L, "packetNumber", 5L) };
+    }
+
+    // The chat's red packet button (there is one to open) opens the guild channel with the packet; opening it, the
+    // club's share comes from the stand-in and shows.
+    [Fact]
+    public void KofGuildRedPacketOpensFromTheChatAndShowsTheClubsShare()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => { c["societyId"] = 5L; c["societyPrivilegeId"] = 3L; c["redPacks"] = RedPacks(); }))
+        {
+            p.Wait(() => MenuPlayer.Find("Part_RedPacket/BtnRedPack_") != null);
+            p.Click("Part_RedPacket/BtnRedPack_");
+            p.Wait(() => Shown("UnionChatSentence(Clone)/BillboardShow_/billboardText_") == "恭喜发财");
+            p.Wait(() => !ScreensSetup.Field<bool>(Object.FindObjectOfType<BigChatBoard>(), "busy"));   // the rows are laid out
+            p.Click("UnionChatSentence(Clone)/OpenButton_");
+            p.Wait(() => Shown("RedPacketReciveBoard(Clone)/Diamond_") == "20");
+            Assert.Equal(220, GM.current.playerClub.diamond);
+        }
+    }
+
+    [Fact]
+    public void PrivoraGuildRedPacketOpensInTheGuildChannelAndShowsTheClubsShare()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => { c["societyId"] = 5L; c["redPacks"] = RedPacks(); }))
+        {
+            p.Click("btnShowBigChat_");
+            p.Click("bigChatPanel_/ToggleUnion");
+            p.Wait(() => Shown("chatRedPacketPart_/BillboardShow_/billboardText_") == "恭喜发财");
+            p.Click("chatRedPacketPart_/OpenButton_");
+            p.Wait(() => Shown("PRIVORARedPacketReciveBoard(Clone)/diamond_") == "20");
+            Assert.Equal(220, DFCGM.current.PRIVORAPlayerClub.diamond);
         }
     }
 
