@@ -166,6 +166,10 @@ public class MenuJobsGroup4Tests
             p.Click("Part_RedPacket/BtnRedPack_");
             p.Wait(() => Shown("UnionChatSentence(Clone)/BillboardShow_/billboardText_") == "恭喜发财");
             p.Wait(() => !ScreensSetup.Field<bool>(Object.FindObjectOfType<BigChatBoard>(), "busy"));   // the rows are laid out
+            p.Type("bigChatPanel_/inputFieldText_", "收到");
+            p.Click("bigChatPanel_/sendButton_");
+            p.Wait(() => RowShows<UnionChatSentence>("收到") && p.Requests("game.chatHandler.sendSocietyChatInfo") == 1);
+            p.Wait(() => !ScreensSetup.Field<bool>(Object.FindObjectOfType<BigChatBoard>(), "busy"));
             p.Click("UnionChatSentence(Clone)/OpenButton_");
             p.Wait(() => Shown("RedPacketReciveBoard(Clone)/Diamond_") == "20");
             Assert.Equal(220, GM.current.playerClub.diamond);
@@ -180,6 +184,10 @@ public class MenuJobsGroup4Tests
             p.Click("btnShowBigChat_");
             p.Click("bigChatPanel_/ToggleUnion");
             p.Wait(() => Shown("chatRedPacketPart_/BillboardShow_/billboardText_") == "恭喜发财");
+            p.Type("bigChatPanel_/inputFieldText_", "收到");
+            p.Click("bigChatPanel_/buttonSend_");
+            p.Wait(() => RowShows<PRIVORAChatBigSentence>("收到") && p.Requests("game.chatHandler.sendChatInfo") == 1);
+            Assert.Equal((long)PRIVORAChatChannel.Union, ((JsonObject)((JsonArray)p.Server.Store.Lists["worldChatDatas"]).Last())["chatChannel"]);
             p.Click("chatRedPacketPart_/OpenButton_");
             p.Wait(() => Shown("PRIVORARedPacketReciveBoard(Clone)/diamond_") == "20");
             Assert.Equal(220, DFCGM.current.PRIVORAPlayerClub.diamond);
@@ -210,9 +218,10 @@ public class MenuJobsGroup4Tests
     }
 
     // The music switched off on the settings board stays off when the board opens again (saved on closing it);
-    // switched on again at the end.
+    // switched on again at the end. The resolution and quit buttons, shown once the stand-in has answered: the
+    // resolution set windowed closes its board, and quitting asks first, then quits.
     [Fact]
-    public void PrivoraMusicSwitchedOffOnTheSettingsBoardIsKept()
+    public void PrivoraSettingsKeepTheMusicSetTheResolutionAndQuit()
     {
         using (var p = new MenuPlayer(CMServerType.PRIVORA))
         {
@@ -228,6 +237,18 @@ public class MenuJobsGroup4Tests
             Assert.False(MenuPlayer.Find("controllers (6)/toggle_").GetComponent<Toggle>().isOn);
             p.Click("controllers (6)/toggle_");
             Assert.True(CMM.current.backgroudMusic.enabled);
+
+            p.Wait(() => MenuPlayer.Find("PRIVORASetBoard(Clone)/resolutionButton_") != null);
+            Screen.fullScreen = true;   // the player's window, full screen
+            p.Click("PRIVORASetBoard(Clone)/resolutionButton_");
+            p.Click("PRIVORASetResolutionBoard(Clone)/confirmButton_");   // windowed, as the board offers first
+            Assert.Null(Object.FindObjectOfType<PRIVORASetResolutionBoard>());
+            Assert.False(Screen.fullScreen);
+            p.Wait(() => MenuPlayer.Find("PRIVORASetBoard(Clone)/exitButton_") != null);   // shown again once the board over it is gone
+            p.Click("PRIVORASetBoard(Clone)/exitButton_");
+            Assert.Equal("您确定要退出游戏么？", Shown("PRIVORAConfirmBoard(Clone)/text_"));
+            p.Click("PRIVORAConfirmBoard(Clone)/button_");
+            Assert.True(EngineHost.QuitRequested);
         }
     }
 
