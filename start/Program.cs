@@ -105,7 +105,12 @@ namespace Start
                 .Concat(Panel("PRIVORAActivityCountDown", "countDown_")).Concat(Panel("PRIVORABtnCupMatch", "time_"))
                 .Concat(Panel("PRIVORABtnOneOnOne", "countdownTxt")).Concat(Panel("PRIVORABtnQQBuleVip", "tip_"))
                 .Concat(Panel("PRIVORABtnQQHall", "tip_")).Concat(Panel("PRIVORABtnSocietyMatch", "time_"))
+                // The five backgrounds that the menu cross-fades in turn, and a streamer of its effect.
+                .Concat(Enumerable.Range(0, 5).Select(i => O("Canvas/Menu/PRIVORACommunityController/image" + i, typeof(Image))))
+                .Concat(new[] { O("Canvas/Menu/PRIVORACommunityEffect/streamer0") })
                 .ToArray());
+            EngineHost.LinkInScene(8, "Canvas/Menu/PRIVORACommunityController", "images_", Enumerable.Range(0, 5).Select(i => "Canvas/Menu/PRIVORACommunityController/image" + i).ToArray());
+            EngineHost.LinkInScene(8, "Canvas/Menu/PRIVORACommunityEffect", "streamer", "Canvas/Menu/PRIVORACommunityEffect/streamer0");
             Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
                 O("_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras)),
                 O("_PRIVORACoreGameManager/switchCameras/cam0", typeof(Camera), typeof(PRIVORAGodCameraController)),
@@ -163,6 +168,16 @@ namespace Start
             EngineHost.AnimatorTransition("GoalKeeperKickAmount", 0f, "Keeper.GoalKick");
             // A PRIVORA club's border (every prefab of the folder) holds its badge.
             EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(RectTransform), typeof(PRIVORABorderAvter));
+            // The PRIVORA assistant's models (every prefab of the folder: 3D art) carry the component that dresses them.
+            EngineHost.RegisterPrefab("Prefabs/PRIVORADressingGirl/", typeof(Transform), typeof(DFCgirlClothChose));
+            // The PRIVORA guide's badge board lays its badges out in a line of its content (the table's line 1), and its
+            // cloth board turns its items in the carousel that their panel carries.
+            const string badges = "Prefabs/UI/Guide/PRIVORAGuideClubBadgeBoard";
+            EngineHost.RegisterPrefab(badges, typeof(PRIVORAGuideClubBadgeBoard));
+            EngineHost.AddToPrefab(badges, "content/line1");
+            EngineHost.LinkInPrefab(badges, "", "contentTrans_", "content/line1");
+            EngineHost.RegisterPrefab("Prefabs/UI/Guide/PRIVORAGuideClubClothBoard", typeof(PRIVORAGuideClubClothBoard));
+            EngineHost.AddToPrefab("Prefabs/UI/Guide/PRIVORAGuideClubClothBoard", "changePanel", typeof(EnhanceScrollView));
             // The PRIVORA match's end board shows one of its three result effects (win, draw, loss).
             EngineHost.RegisterPrefab("Prefabs/UI/CoreGame/PRIVORASecondHalfEnd", typeof(RectTransform), typeof(PRIVORASecondHalfEnd));
             foreach (string fx in new[] { "win", "draw", "lose" }) EngineHost.AddToPrefab("Prefabs/UI/CoreGame/PRIVORASecondHalfEnd", fx);

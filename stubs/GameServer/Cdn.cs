@@ -81,6 +81,13 @@ namespace GameServer
             }
         }
 
+        // The mode a first start (no login saved on the player's machine) goes to: the open state's LegalState 1
+        // (UnLegal) sends it to the KOF mode, 0 to the PRIVORA mode.
+        public void SendFirstStartTo(string launcher, CMServerType mode)
+        {
+            Files["/" + launcher + "/OpenState.txt"] = Table("FestivalOpenState\tLogGuiYin\tLegalState", "0\t0\t" + (mode == CMServerType.KOF ? 1 : 0));
+        }
+
         // A list as the game reads it: column names, a description row, then the data rows (tab-separated).
         public static string Table(string columns, params string[] rows)
         {
@@ -100,8 +107,7 @@ namespace GameServer
             Files["/" + launcher + "/ServerListArea.txt"] = Table("id\tname\tenName\tisOpen\tisPRIVORA", "2\tPRIVORA\tPRIVORA\t1\t1", "1\t本地\tLocal\t1\t0");
             // No version newer than the shipped VersionConfig (1.0.0.0): nothing to download.
             Files["/" + launcher + "/Version.txt"] = Table("majorVer\tminorVer\tcodeVer\tresVer\thost\tiosCDN", "1\t0\t0\t0\t127.0.0.1\t");
-            // LegalState 1 (UnLegal) sends a first start to the KOF mode, 0 to the PRIVORA mode.
-            Files["/" + launcher + "/OpenState.txt"] = Table("FestivalOpenState\tLogGuiYin\tLegalState", "0\t0\t0");
+            SendFirstStartTo(launcher, CMServerType.PRIVORA);
             Files["/" + launcher + "/PRIVORAOpenState.txt"] = Table("ActivityOpenState", "0");
             Files["/" + launcher + "/KOFStatusCode.txt"] = Table("id\tmessage", StatusRows);
             Files["/" + launcher + "/PRIVORAStatusCode.txt"] = Table("id\tmessage", StatusRows);

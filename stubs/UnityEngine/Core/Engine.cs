@@ -261,7 +261,8 @@ namespace UnityEngine
                 if (target == null || (value == null && zero != null)) { if (zero != null) { target = zero; args = null; } }
                 if (target == null) continue;
                 received = true;
-                Call(mb, target, args);
+                // As in Unity, a method that is a coroutine starts as one.
+                if (Call(mb, target, args) is IEnumerator routine && mb && mb.gameObject.activeInHierarchy) Coroutines.Start(mb, routine, null);
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
