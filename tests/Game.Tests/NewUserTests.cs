@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using GameServer;
+using SimpleJson;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// A new user from the start (scene 0) against the game-server stand-in (in-process, free ports, a data folder of
+// its own), the served open state sending the first start to a mode: the player taps the screens' own buttons and
+// types into their fields through the engine's input, as named on screen, signs up and logs in, creates the club
+// through the mode's new-player guide and reaches the mode's main menu.
+public sealed class NewUserTests : IDisposable
+{
+    readonly TestStage stage_ = new TestStage();
+    readonly string data_ = Path.Combine(Path.GetTempPath(), "newuser-" + Environment.ProcessId + "-" + Guid.NewGuid().ToString("N"));
+    readonly ConcurrentQueue<string> log_ = new ConcurrentQueue<string>();
+    static readonly ConcurrentQueue<string> errors_ = new ConcurrentQueue<string>();
+    readonly StandIn server_;
+
+    static NewUserTests()
+    {
+        Application.logMessageReceivedThreaded += (c, st, t) => { if (t == LogType.Exception) errors_.Enqueue(c + "\n" + st); };
+    }
+
+    public NewUserTests()
+    {
+        CMPomeloManager.current.ClearAllMessage();
+        CCPomeloManager.current.ClearAllMessage();
+        PRIVORAPomeloManager.current.ClearAllMessage();
+        server_ = new StandIn(data_) { Log = log_.Enqueue };
+        BootCdn.PointGameConfigAt(server_.Cdn.Port, "windows");
+    }
+
+    public void Dispose()
+    {
+        TestEngine.ClearStage();
+        PRIVORAPomeloManager.current.DisconnectByManual();
+        TestEngine.RunUntil(() => false, 30);   // connections to the stand-in report their end
+        CMPomeloManager.current.ClearAllMessage();
+        CCPomeloManager.current.ClearAllMessage();
+        PRIVORAPomeloManager.current.ClearAllMessage();
+        server_.Dispose();
+        BootCdn.RestoreShippedConfig();
+        stage_.Dispose();
+        Directory.Delete(data_, true);
+    }
+
+    // A first start on this machine (no login saved), which the served open state sends to the mode.
+    void Boot(CMServerType mode)
+    {
+        server_.Cdn.SendFirstStartTo("windows", mode);
+        PlayerPrefs.DeleteKey("CMUserDiskData");
+        EngineHost.LoadScene(0);
+        Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Logon && Find("LoginBox/registerButton_") != null);
+        TestEngine.RunFrames(2);   // the login box's Start wires its buttons
+    }
+
+    void Wait(Func<bool> condition, int maxFrames = 5000)
+    {
+        if (!TestEngine.RunUntil(condition, maxFrames))
+            throw new Xunit.Sdk.XunitException("timed out; stand-in log:\n" + string.Join("\n", log_.TakeLast(15)) + "\ngame exceptions:\n" + string.Join("\n", errors_.TakeLast(3)));
+    }
+
+    static GameObject Find(string name) { return Start.Player.Find(name); }
+
+    static string Shown(string name)
+    {
+        GameObject text = Find(name);
+        return text == null ? null : text.GetComponent<Text>().text;
+    }
+
+    // The player taps it once it is on screen; the tap lands at the start of the next frame.
+    void Click(string name)
+    {
+        GameObject target = null;
+        Wait(() => (target = Find(name)) != null);
+        Input.SimulateClick(target);
+        TestEngine.RunUntil(() => false, 2);
+    }
+
+    void Type(string name, string text)
+    {
+        GameObject target = null;
+        Wait(() => (target = Find(name)) != null);
+        Input.SimulateTyping(target, text);
+        TestEngine.RunUntil(() => false, 2);
+    }
+
+    // The real name that a new account's login asks for (the identity board opened over the login).
+    void Certify()
+    {
+        Type("PRIVORAIdentityBindingBoard(Clone)/idText_", "110101199001011234");
+        Type("PRIVORAIdentityBindingBoard(Clone)/nameText_", "张三");
+        Click("PRIVORAIdentityBindingBoard(Clone)/btnBind_");
+        Wait(() => CMM.current.realNameCertify && Find("PRIVORAIdentityBindingBoard(Clone)") == null);
+    }
+
+    // Registered through the login box's register button and logged in with that account, the new user enters
+    // the PRIVORA mode; its guide names the club, gives it a badge and a cloth, and after the coach's words on
+    // the main menu sends the player to the coach, whose board opens.
+    [Fact]
+    public void ANewUserRegistersAndCreatesAPrivoraClubThroughTheGuideToTheMainMenu()
+    {
+        Boot(CMServerType.PRIVORA);
+        Click("LoginBox/registerButton_");
+        Type("AccountRegisterBoard(Clone)/account_", "newuser01");
+        Type("AccountRegisterBoard(Clone)/inputPassWord_", "secret01");
+        Type("AccountRegisterBoard(Clone)/inputPassWordAgain_", "secret01");
+        Click("AccountRegisterBoard(Clone)/btnRegister_");
+        Wait(() => Shown("FloatMessage(Clone)/message_") == "注册成功！");
+        Certify();
+        Wait(() => Shown("LoginBox/userNameText_/Text") == "newuser01");   // the register board filled the login box
+        Click("LoginBox/loginButton_");
+        Click("LoginGameNoticeBoard(Clone)/confirmButton_");
+        Click("LoginBoard/enterGameButton_");
+
+        Wait(() => !string.IsNullOrEmpty(Shown("PRIVORAGuideNameBoard(Clone)/clubNameText_/Text")));   // a free name offered
+        Type("PRIVORAGuideNameBoard(Clone)/clubNameText_", "新手一队");
+        Click("PRIVORAGuideNameBoard(Clone)/changeClubNameButton_");
+        Click("PRIVORAGuideClubBadgeBoard(Clone)/handPosButton_");
+        Click("PRIVORAGuideClubClothBoard(Clone)/confirmButton_");
+        Wait(() => Find("PRIVORAGuideCommunitySpeak(Clone)") != null);
+        for (int words = 0; words < 4; words++)
+        {
+            string said = Shown("PRIVORAGuideCommunitySpeak(Clone)/context_");
+            Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+            Wait(() => Shown("PRIVORAGuideCommunitySpeak(Clone)/context_") != said);
+        }
+        Wait(() => Find("Menu/PRIVORABtnCoach") != null);   // the menu is back behind the guide's hand
+        Click("PRIVORAGuideClickCoachBtn(Clone)/handPosButton_");
+        Wait(() => UnityEngine.Object.FindObjectOfType<PRIVORACoachBoard>() != null);
+
+        Assert.Equal((int)CMSceneLevel.PRIVORACommunity, SceneManager.GetActiveScene().buildIndex);
+        JsonObject account = server_.Store.Account("name", "newuser01");
+        Assert.Equal(account["cuid"], CMM.current.getCuid());
+        JsonObject club = server_.Store.Club((long)account["id"], Stack.Privora);
+        Assert.Equal("新手一队", club["name"]);
+        Assert.Equal(2L, club["badgeId"]);
+        Assert.Equal(1L, club["clothId"]);
+        Assert.Equal("新手一队", Shown("Menu/PRIVORAClubInfo/name_"));
+        Assert.All(new[] { 1, 10, 20, 100, 200 }, g => Assert.True(DFCGM.current.PRIVORAPlayerClub.passGuide(g), "guide " + g));
+    }
+}
