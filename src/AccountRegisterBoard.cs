@@ -193,7 +193,7 @@ public class AccountRegisterBoard : CCMaskBehaviour
             yield break;
         }
         CMM.current.ui.showSingletonMessage(DFCI.Loginlocalize("重置成功！"), 1.5f);
-        transform.parent.GetComponentInChildren<LoginBox>().SetAccountInfo(account_.text.Trim(), inputPassWord_.text.Trim());
+        transform.parent.GetComponentInChildren<LoginBox>(true).SetAccountInfo(account_.text.Trim(), inputPassWord_.text.Trim());
         loging = false;
         UIExtend.CCClose(transform);
     }
@@ -296,7 +296,7 @@ public class AccountRegisterBoard : CCMaskBehaviour
         }
         CMM.current.realNameCertify = false;
         CMM.current.ui.showSingletonMessage(DFCI.Loginlocalize("注册成功！"), 1.5f);
-        transform.parent.GetComponentInChildren<LoginBox>().SetAccountInfo(account_.text.Trim(), inputPassWord_.text.Trim());
+        transform.parent.GetComponentInChildren<LoginBox>(true).SetAccountInfo(account_.text.Trim(), inputPassWord_.text.Trim());
         loging = false;
         string openId = string.Format("{0}_{1}", CMM.current.gameConfig.channelId, registerAccount.cuid);
         TalkingDataAdTracking.OnRegister(openId);

@@ -99,6 +99,22 @@ public sealed class NewUserTests : IDisposable
         Wait(() => CMM.current.realNameCertify && Find("PRIVORAIdentityBindingBoard(Clone)") == null);
     }
 
+    // Signs up through the login box's register button, logs in with that account and taps the enter button.
+    void RegisterAndEnter(string account)
+    {
+        Click("LoginBox/registerButton_");
+        Type("AccountRegisterBoard(Clone)/account_", account);
+        Type("AccountRegisterBoard(Clone)/inputPassWord_", "secret01");
+        Type("AccountRegisterBoard(Clone)/inputPassWordAgain_", "secret01");
+        Click("AccountRegisterBoard(Clone)/btnRegister_");
+        Wait(() => Shown("FloatMessage(Clone)/message_") == "注册成功！");
+        Certify();
+        Wait(() => Shown("LoginBox/userNameText_/Text") == account);   // the register board filled the login box
+        Click("LoginBox/loginButton_");
+        Click("LoginGameNoticeBoard(Clone)/confirmButton_");
+        Click("LoginBoard/enterGameButton_");
+    }
+
     // Registered through the login box's register button and logged in with that account, the new user enters
     // the PRIVORA mode; its guide names the club, gives it a badge and a cloth, and after the coach's words on
     // the main menu sends the player to the coach, whose board opens.
@@ -106,17 +122,7 @@ public sealed class NewUserTests : IDisposable
     public void ANewUserRegistersAndCreatesAPrivoraClubThroughTheGuideToTheMainMenu()
     {
         Boot(CMServerType.PRIVORA);
-        Click("LoginBox/registerButton_");
-        Type("AccountRegisterBoard(Clone)/account_", "newuser01");
-        Type("AccountRegisterBoard(Clone)/inputPassWord_", "secret01");
-        Type("AccountRegisterBoard(Clone)/inputPassWordAgain_", "secret01");
-        Click("AccountRegisterBoard(Clone)/btnRegister_");
-        Wait(() => Shown("FloatMessage(Clone)/message_") == "注册成功！");
-        Certify();
-        Wait(() => Shown("LoginBox/userNameText_/Text") == "newuser01");   // the register board filled the login box
-        Click("LoginBox/loginButton_");
-        Click("LoginGameNoticeBoard(Clone)/confirmButton_");
-        Click("LoginBoard/enterGameButton_");
+        RegisterAndEnter("newuser01");
 
         Wait(() => !string.IsNullOrEmpty(Shown("PRIVORAGuideNameBoard(Clone)/clubNameText_/Text")));   // a free name offered
         Type("PRIVORAGuideNameBoard(Clone)/clubNameText_", "新手一队");
@@ -143,5 +149,21 @@ public sealed class NewUserTests : IDisposable
         Assert.Equal(1L, club["clothId"]);
         Assert.Equal("新手一队", Shown("Menu/PRIVORAClubInfo/name_"));
         Assert.All(new[] { 1, 10, 20, 100, 200 }, g => Assert.True(DFCGM.current.PRIVORAPlayerClub.passGuide(g), "guide " + g));
+    }
+
+    // Registered and logged in, the new user enters the KOF mode: the game server makes the club, and its guide
+    // begins with the guide match against the guide's NPC side, where this part stops (the match is its own job).
+    [Fact]
+    public void ANewUserRegistersAndTheKofGuideStartsTheNewClubsGuideMatch()
+    {
+        Boot(CMServerType.KOF);
+        RegisterAndEnter("newuser02");
+        Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.CoreGame && CoreGameManager.current != null);
+
+        Assert.Equal(MatchType.Guide, CoreGameManager.currentMatchType);
+        JsonObject account = server_.Store.Account("name", "newuser02");
+        JsonObject club = server_.Store.Club((long)account["id"], Stack.Kof);
+        Assert.Equal((long)club["id"], (long)GM.current.playerClub.id);
+        Assert.True(GM.current.playerClub.isNewClub());
     }
 }
