@@ -111,6 +111,8 @@ namespace Start
                 .ToArray());
             EngineHost.LinkInScene(8, "Canvas/Menu/PRIVORACommunityController", "images_", Enumerable.Range(0, 5).Select(i => "Canvas/Menu/PRIVORACommunityController/image" + i).ToArray());
             EngineHost.LinkInScene(8, "Canvas/Menu/PRIVORACommunityEffect", "streamer", "Canvas/Menu/PRIVORACommunityEffect/streamer0");
+            // The seven-day countdown's day names (the art's texts, blank here), one a day of the seven.
+            EngineHost.SetInScene(8, "Canvas/Menu/PRIVORAActivityCountDown", "names_", Enumerable.Repeat("", 7).ToArray());
             Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
                 O("_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras)),
                 O("_PRIVORACoreGameManager/switchCameras/cam0", typeof(Camera), typeof(PRIVORAGodCameraController)),

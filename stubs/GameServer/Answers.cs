@@ -51,7 +51,13 @@ namespace GameServer
             {
                 case "game.playerHandler.entryGame":
                     if (c.Stack == Stack.Kof)
+                    {
                         c.Whole = Schema.Game.Entity(typeof(PlayerClubData), club, "errorCode");
+                        // The entry time, which the client also reads as the text of its Unix time (the first 10
+                        // digits: seconds).
+                        c.Whole["enterGameTime"] = Now();
+                        c.Whole["enterGameTimeStr"] = DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString();
+                    }
                     else
                     {
                         c.Whole = new JsonObject();
