@@ -178,6 +178,9 @@ namespace Start
             EngineHost.RegisterPrefab(badges, typeof(PRIVORAGuideClubBadgeBoard));
             EngineHost.AddToPrefab(badges, "content/line1");
             EngineHost.LinkInPrefab(badges, "", "contentTrans_", "content/line1");
+            // A badge item learns its board when the board loads it (its field is empty in the art): the blank board
+            // that the stand-in gives the field stays hidden, so that it does not start as a second board.
+            EngineHost.SetInPrefab("Prefabs/UI/Guide/PRIVORAGuideBadgeItem", "boardParent", "active", false);
             EngineHost.RegisterPrefab("Prefabs/UI/Guide/PRIVORAGuideClubClothBoard", typeof(PRIVORAGuideClubClothBoard));
             EngineHost.AddToPrefab("Prefabs/UI/Guide/PRIVORAGuideClubClothBoard", "changePanel", typeof(EnhanceScrollView));
             // The PRIVORA match's end board shows one of its three result effects (win, draw, loss).
