@@ -57,7 +57,13 @@ namespace GameServer
             {
                 case "game.playerHandler.entryGame":
                     if (c.Stack == Stack.Kof)
+                    {
                         c.Whole = Schema.Game.Entity(typeof(PlayerClubData), club, "errorCode");
+                        // The entry time, which the client also reads as the text of its Unix time (the first 10
+                        // digits: seconds).
+                        c.Whole["enterGameTime"] = Now();
+                        c.Whole["enterGameTimeStr"] = DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString();
+                    }
                     else
                     {
                         c.Whole = new JsonObject();
@@ -217,6 +223,34 @@ namespace GameServer
                 case "game.chatHandler.sendChatInfo":
                     Chat(c);
                     break;
+                case "game.playerHandler.getVisitingCard":
+                    {
+                        // The visited club's card, from the club the stand-in keeps under that id.
+                        JsonObject visited = s_.Store.Clubs(c.Stack).Select(x => x.club).FirstOrDefault(x => Schema.Long(x["id"]) == c.Int("visitedClubId"));
+                        if (visited == null) break;
+                        var card = new JsonObject();
+                        foreach (var kv in visited) card[kv.Key] = kv.Value;
+                        // Its qualifying record, its best season at least the first (the season table's first row).
+                        var qualify = new JsonObject { ["qualifyMaxSeason"] = 1L };
+                        if (visited.TryGetValue("gameQualify", out object q) && q is JsonObject qo)
+                            foreach (var kv in qo) qualify[kv.Key] = kv.Value;
+                        card["qualify"] = qualify;
+                        c.Reply["vistingCard"] = Schema.Game.Entity(Schema.Game.Named("PRIVORAClubShareInfo"), card);
+                    }
+                    break;
+                case "game.playerHandler.setVisitingCardFalg":
+                    club["visitCardFlag"] = c.Int("visitingCardFalg");   // the flag the club's card is shown by
+                    break;
+                case "game.redPackHandler.openRedPack":
+                    OpenRedPack(c, c.Int("redPackId"));
+                    break;
+                case "game.mailHandler.getMailAccessory":
+                    TakeMail(c, c.Int("mailId"));
+                    break;
+                case "game.chatHandler.getChatInfo":
+                    // How many lines the client keeps and shows (the client's own starting limits).
+                    c.Reply["chatLimitConfig"] = J("chatLimitCount", 50L, "chatMaxCount", 100L, "displayLimitCount", 10L);
+                    break;
                 case "game.chatHandler.sendWorldChatInfo":
                     if (c.Message.TryGetValue("chatInfo", out object info) && info is JsonObject history)
                         Append("chatInfo", history);
@@ -369,6 +403,45 @@ namespace GameServer
             if (found == null) items.Add(J("id", id, "type", type, "number", number, "isLock", 0L));
             else found["number"] = Schema.Long(found["number"]) + number;
             club["items"] = items;
+        }
+
+        // A guild red packet the club keeps opened: the club gets an even share of its diamonds (its total over its
+        // packets) and is recorded among its openers, which the reply lists with the packet.
+        void OpenRedPack(Call c, long id)
+        {
+            var packs = c.Club.TryGetValue("redPacks", out object r) && r is JsonArray a ? a : new JsonArray();
+            JsonObject pack = packs.OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == id);
+            if (pack == null) return;
+            long share = (Schema.Long(pack.TryGetValue("totalDiamond", out object t) ? t : null) ?? 0)
+                / Math.Max(1, Schema.Long(pack.TryGetValue("packetNumber", out object n) ? n : null) ?? 1);
+            var records = pack.TryGetValue("openRecords", out object o) && o is JsonArray oa ? oa : new JsonArray();
+            records.Add(J("clubName", c.Club["name"], "diamond", share, "isBest", 0L));
+            pack["openRecords"] = records;
+            pack["clubState"] = 1L;
+            c.Club["diamond"] = c.ClubInt("diamond") + share;
+            c.Reply["redPackState"] = 0L;
+            c.Reply["redPack"] = pack;
+            c.Reply["redPackOpenRecords"] = records;
+        }
+
+        // A mail's attachment taken: the mail leaves the club and what it held is added (money, diamonds and energy
+        // to the club's own, anything else to its items); PRIVORA shows it as the reply's item group.
+        void TakeMail(Call c, long id)
+        {
+            var mails = c.Club.TryGetValue("mails", out object m) && m is JsonArray a ? a : new JsonArray();
+            JsonObject mail = mails.OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == id);
+            if (mail == null) return;
+            mails.Remove(mail);
+            var taken = new List<string>();
+            foreach (JsonObject item in mail.TryGetValue("accessory", out object ac) && ac is JsonArray al ? al.OfType<JsonObject>() : Enumerable.Empty<JsonObject>())
+            {
+                long type = Schema.Long(item["type"]) ?? 0, number = Schema.Long(item["number"]) ?? 0, itemId = item.TryGetValue("id", out object i) ? Schema.Long(i) ?? 0 : 0;
+                string currency = type == 1 ? "money" : type == 5 ? "diamond" : type == 6 ? "energy" : null;
+                if (currency != null) c.Club[currency] = c.ClubInt(currency) + number;
+                else AddItem(c.Club, type, itemId, number);
+                taken.Add(type + "," + itemId + "," + number);
+            }
+            if (c.Stack == Stack.Privora) c.Reply["itemGroup"] = J("contexts", string.Join(";", taken));
         }
 
         // A match's end: its result stored in the club (lastMatch, matchRecord, PRIVORA's qualifying score and
