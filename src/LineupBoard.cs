@@ -113,6 +113,7 @@ public class LineupBoard : CCTabs {												//阵容面板
 		shareButton_.onClick.AddListener(shareButton_click);
 		
 		revertButton_.onClick.AddListener(revertButton_Click);
+		backButton_.onClick.AddListener(OnBackTapped);
 
 		logoImage_.gameObject.SetActive(false);
 		shareButton_.gameObject.SetActive(false);

@@ -154,6 +154,14 @@ namespace Start
             // A club's border, loaded by its id, carries the component that shows the badge.
             EngineHost.RegisterPrefab("Prefabs/Border/", typeof(BorderAvter));
             EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(PRIVORABorderAvter));
+            // The lineup board shows one of its bench and rent lists, each in a panel of its own, as its tabs choose (the
+            // last, selected at first, is the rent tab).
+            const string lineup = "Prefabs/UI/DynamicReading/LineupBoard";
+            EngineHost.RegisterPrefab(lineup, typeof(LineupBoard));
+            foreach (string panel in new[] { "prepCards", "prepCards/prepCardConent", "rentCards", "rentCards/rentCardConent", "tabs" })
+                EngineHost.AddToPrefab(lineup, panel);
+            foreach (Type tab in new[] { typeof(LineupCardBagTabGK), typeof(LineupCardBagTabDF), typeof(LineupCardBagTabMF), typeof(LineupCardBagTabFW), typeof(LineupCardBagTabRent) })
+                EngineHost.AddToPrefab(lineup, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));

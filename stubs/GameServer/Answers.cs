@@ -47,6 +47,7 @@ namespace GameServer
                 club["energy"] = c.ClubInt("energy") - MatchEnergy;
             }
             if (Settlements.Contains(c.Route)) Settle(c);
+            if (c.Stack == Stack.Kof && c.Route.StartsWith("game.formationHandler.")) KeepLineup(c);
             switch (c.Route)
             {
                 case "game.playerHandler.entryGame":
@@ -165,6 +166,15 @@ namespace GameServer
                 JsonObject t = s_.Store.Token(con.Token);
                 if (t != null && (long)t["account"] == account) con.Push(route, body);
             }
+        }
+
+        // A KOF lineup request (formationHandler) keeps the lineup members it sends in the side it names
+        // (homeOrGuest 1: the guest lineup).
+        static void KeepLineup(Call c)
+        {
+            if (!c.Club.TryGetValue(c.Int("homeOrGuest") == 1 ? "lineupGuest" : "lineup", out object l) || !(l is JsonObject lineup)) return;
+            foreach (Member m in Schema.Game.Response(typeof(Lineup)))
+                if (m.Name != "id" && c.Message.TryGetValue(m.Name, out object v) && v != null) lineup[m.Name] = v;
         }
 
         bool NameTaken(Call c, string name)

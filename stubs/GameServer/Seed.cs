@@ -30,7 +30,9 @@ namespace GameServer
         {
             return J("id", account, "name", "", "level", 1L, "exp", 0L, "vipLevel", 0L, "money", 10000L, "diamond", 200L, "energy", 60L, "curMaxEnergy", 60L,
                 "badgeId", 1L, "borderId", 25L, "formationIds", A(1L), "guideStates", new JsonArray(),
-                "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting));
+                "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting),
+                // No lot buff and no guild secretary outfit (the client's -99).
+                "lotsBuff", J("itemId", -99L, "propertyId", -99L), "guildSecretaryClothId", -99L);
         }
 
         public static JsonObject KofClub(long account)

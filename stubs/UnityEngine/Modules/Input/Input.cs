@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (input module): Input, KeyCode, Touch. An input state that a test or a host sets
-// through the Simulate* calls (keys, mouse, touches, and taps and typing on UI objects); by default nothing is
+// through the Simulate* calls (keys, mouse, touches, and taps, drags and typing on UI objects); by default nothing is
 // pressed. A change is seen from the next frame on, as Unity samples input at the start of a frame.
 using System;
 using System.Collections.Generic;
@@ -110,6 +110,29 @@ namespace UnityEngine
         public static void SimulateClick(GameObject target)
         {
             pointerEvents_.Add(() => Tap(target));
+        }
+
+        // A drag from one UI object onto another: at the start of the next frame the pointer goes down on the first, the
+        // nearest drag handler at or above it begins a drag and is dragged, the nearest drop handler at or above the
+        // second takes the drop (pointerDrag names the dragged object), the drag ends and the pointer goes up.
+        public static void SimulateDrag(GameObject source, GameObject target)
+        {
+            pointerEvents_.Add(() =>
+            {
+                if (source == null || !source.activeInHierarchy) return;
+                var data = new EventSystems.PointerEventData(EventSystems.EventSystem.current) { position = mousePosition_ };
+                Send(source, data, EventSystems.ExecuteEvents.pointerDownHandler);
+                for (Transform t = source.transform; t != null && data.pointerDrag == null; t = t.parent)
+                    if (t.GetComponent<EventSystems.IBeginDragHandler>() != null) data.pointerDrag = t.gameObject;
+                if (data.pointerDrag != null)
+                {
+                    EventSystems.ExecuteEvents.Execute(data.pointerDrag, data, EventSystems.ExecuteEvents.beginDragHandler);
+                    EventSystems.ExecuteEvents.Execute(data.pointerDrag, data, EventSystems.ExecuteEvents.dragHandler);
+                    if (target != null) Send(target, data, EventSystems.ExecuteEvents.dropHandler);
+                    EventSystems.ExecuteEvents.Execute(data.pointerDrag, data, EventSystems.ExecuteEvents.endDragHandler);
+                }
+                Send(source, data, EventSystems.ExecuteEvents.pointerUpHandler);
+            });
         }
 
         // Typing into an input field: a tap on it (it takes the focus), the text replacing its own (its value-changed
