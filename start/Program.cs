@@ -119,14 +119,54 @@ namespace Start
                 O("PRIVORABallerShadowDirectionController", typeof(PRIVORABallerShadowDirectionController)),
                 O("PRIVORAAttackLine", typeof(PRIVORAAttackLine)),
                 O("PRIVORACameraListUseForCeremony", typeof(PRIVORACameraListUseForCeremony)),
+                O("PRIVORACameraListUseForCeremony/cam0", typeof(Camera), typeof(Animator)), O("PRIVORACameraListUseForCeremony/cam1", typeof(Camera), typeof(Animator)),
+                O("PRIVORACameraListUseForCeremony/cam2", typeof(Camera), typeof(Animator)), O("PRIVORACameraListUseForCeremony/cam3", typeof(Camera), typeof(Animator)),
                 O("DFCAIJoystickManager", typeof(DFCAIJoystickManager)),
                 O("PRIVORAFootBallAnimatorController", typeof(PRIVORAFootBallAnimatorController)),
-                O("PRIVORASplashObj", typeof(PRIVORASplashObj)), O("PRIVORARefereeBaller", typeof(PRIVORARefereeBaller)),
+                O("PRIVORASplashObj", typeof(PRIVORASplashObj)), O("PRIVORARefereeBaller", typeof(PRIVORARefereeBaller), typeof(PRIVORARefereeBallerController)),
                 O("PRIVORAReferenceObject", typeof(PRIVORAReferenceObject)),
                 O("UI Root", typeof(Canvas)), O("UI Root/PRIVORAGamePoint", typeof(PRIVORAGamePoint)),
                 O("UI Root/PRIVORAFetterMatchBoard", typeof(PRIVORAFetterMatchBoard)),
                 O("UI Root/PRIVORAJoystickButtons", typeof(PRIVORAJoystickButtons)),
                 O("PRIVORASplashObj/inner", typeof(Animator)));
+            foreach (string bone in PrivoraBones) EngineHost.AddToScene(9, "PRIVORARefereeBaller/" + bone);
+            // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
+            EngineHost.LinkInScene(9, "PRIVORACameraListUseForCeremony", "cam", "PRIVORACameraListUseForCeremony/cam1", "PRIVORACameraListUseForCeremony/cam2", "PRIVORACameraListUseForCeremony/cam3");
+            EngineHost.LinkInScene(9, "PRIVORAFootball", "kFootball", "DFCKFootball");
+            // The ground under the pitch and around it (the walk-out parks the ball beside the pitch), its top at height 0.
+            EngineHost.SetInScene(9, "ground", "size", new Vector3(300f, 1f, 300f));
+            EngineHost.SetInScene(9, "ground", "center", new Vector3(0f, -0.5f, 0f));
+            // The match buttons the joystick panel holds (its fields name their base type).
+            foreach (Tuple<string, Type[]> b in new[] { O("skillButton_", typeof(Button), typeof(PRIVORASkillButton)), O("buttonShoot_", typeof(Button), typeof(PRIVORAShootButton)),
+                O("buttonDefense_", typeof(Button), typeof(PRIVORARightButton)), O("buttonSteal_", typeof(Button), typeof(PRIVORAStealButton)),
+                O("buttonSwitch_", typeof(Button), typeof(PRIVORAJoystickButtonSwitch), typeof(PRIVORAJoyStickChange)), O("buttonTapPass_", typeof(Button), typeof(PRIVORATapPassButton)) })
+            {
+                EngineHost.AddToScene(9, "UI Root/PRIVORAJoystickButtons/" + b.Item1, b.Item2);
+                EngineHost.LinkInScene(9, "UI Root/PRIVORAJoystickButtons", b.Item1, "UI Root/PRIVORAJoystickButtons/" + b.Item1);
+            }
+            // The PRIVORA ballers: 3D models with their controller, the bones of their art and the ball they hold.
+            foreach (Type baller in new[] { typeof(PRIVORABaller), typeof(PRIVORAGoalKeeper) })
+            {
+                string path = "Prefabs/PRIVORACoreGame/" + baller.Name;
+                EngineHost.RegisterPrefab(path, typeof(Transform), baller, typeof(PRIVORABallerController));
+                foreach (string bone in PrivoraBones) EngineHost.AddToPrefab(path, bone);
+                EngineHost.AddToPrefab(path, "footballAvatar_", typeof(PRIVORAFootballAvatar));
+                EngineHost.LinkInPrefab(path, "", "footballAvatar_", "footballAvatar_");
+                EngineHost.SetInPrefab(path, "footballAvatar_", "active", false);   // shown while a keeper holds the ball
+            }
+            // The PRIVORA match's close-up camera rigs (3D), with the controller that places each.
+            foreach (Type[] rig in new[] { new[] { typeof(PRIVORAShootCamera), typeof(PRIVORAShootCameraController) },
+                new[] { typeof(PRIVORAShootGoalCenterCamera), typeof(PRIVORAShootGoalCenterCameraController) }, new[] { typeof(PRIVORAHeadShootCamera) },
+                new[] { typeof(PRIVORACornerKickCamera) }, new[] { typeof(PRIVORABreakthrowSkillCamera), typeof(PRIVORABreakthrowCameraController) } })
+                EngineHost.RegisterPrefab("Prefabs/UI/CoreGame/" + rig[0].Name, new[] { typeof(Transform), typeof(Camera) }.Concat(rig).ToArray());
+            // The keepers' animator (art) enters its goal kick when the kick amount is raised; the goal kick waits for it.
+            EngineHost.AnimatorTransition("GoalKeeperKickAmount", 0f, "Keeper.GoalKick");
+            // A PRIVORA club's border (every prefab of the folder) holds its badge.
+            EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(RectTransform), typeof(PRIVORABorderAvter));
+            // The PRIVORA match's end board shows one of its three result effects (win, draw, loss).
+            EngineHost.RegisterPrefab("Prefabs/UI/CoreGame/PRIVORASecondHalfEnd", typeof(RectTransform), typeof(PRIVORASecondHalfEnd));
+            foreach (string fx in new[] { "win", "draw", "lose" }) EngineHost.AddToPrefab("Prefabs/UI/CoreGame/PRIVORASecondHalfEnd", fx);
+            EngineHost.LinkInPrefab("Prefabs/UI/CoreGame/PRIVORASecondHalfEnd", "", "resultFx_", "win", "draw", "lose");
             // The plain match's loading board (its path names the class in another case).
             EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/loadingBoard_100", typeof(RectTransform), typeof(LoadingBoard_100));
             // Shapes by type name, for a prefab of that type (or a subtype) and for a sub-widget of it (a nested prefab):
@@ -166,6 +206,9 @@ namespace Start
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
         }
+
+        // The humanoid bones of a PRIVORA model's art, named as Animator.GetBoneTransform finds them.
+        static readonly string[] PrivoraBones = { "Hips", "Chest", "Head", "RightShoulder", "LeftHand", "RightHand", "LeftLowerLeg", "RightLowerLeg", "LeftFoot", "RightFoot", "Bip001 Footsteps" };
 
         static void Scene(int index, string name, params Tuple<string, Type[]>[] objects)
         {

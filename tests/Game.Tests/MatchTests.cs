@@ -1,23 +1,46 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using SimpleJson;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The match job (a PRIVORA AI-vs-AI match started by PRIVORAGameStart) and the rules it rests on.
 public class MatchTests : IDisposable
 {
     readonly TestStage stage_ = new TestStage();
+    PomeloTestServer server_;
 
-    public void Dispose() { stage_.Dispose(); }
+    public void Dispose()
+    {
+        PRIVORAPomeloManager.current.DisconnectByManual();
+        PRIVORAPomeloManager.current.ClearAllMessage();
+        if (server_ != null) server_.Dispose();
+        stage_.Dispose();
+    }
+
+    // The game server a signed-in player is connected to (a loopback one): every request is answered with
+    // an empty sealed body.
+    void Connect()
+    {
+        server_ = new PomeloTestServer((route, m) => route == "gate.gateHandler.queryEntry" ? server_.Gate() : PomeloTestServer.Sealed(new JsonObject()));
+        PRIVORAPomeloManager.current.setUseDebugState(CMDebugState.ASync);
+        PRIVORAPomeloManager.current.ConnectGate(server_.Host, server_.Port);
+        Assert.True(Run(DFCGM.current.getConnectGateState, 3000));
+    }
 
     static bool Run(Func<bool> until, int maxFrames) { return TestEngine.RunUntil(until, maxFrames); }
 
     [Fact]
-    public void AMatchIsPlayedByTheAIsFromKickOffToFullTime()
+    public void AMatchIsPlayedByTheAIsFromKickOffToFullTimeSettledAndLeftForTheMenu()
     {
-        using (var match = new MatchScene(3f))
+        Connect();
+        using (var match = new MatchScene(8f))
         {
             PRIVORACoreGameManager m = match.Manager;
+            // The walk-out ceremony (on, as for a new player) has handed over to the match cameras.
+            Assert.Null(GameObject.Find("PRIVORACameraListUseForCeremony"));
             Assert.Equal(11, match.TeamA.ballers.Length);
             Assert.Equal(11, match.TeamB.ballers.Length);
             Assert.IsType<PRIVORAGoalKeeper>(match.TeamA.GKBaller);
@@ -28,20 +51,121 @@ public class MatchTests : IDisposable
             Assert.Same(match.TeamA.ballers[9], m.lastHoldingBaller);
 
             int goals = 0;
-            bool halfTime = false;
+            bool halfTime = false, secondHalf = false;
             PRIVORAMatchState last = m.matchState;
             Assert.True(Run(() =>
             {
                 if (m.matchState != last && m.matchState == PRIVORAMatchState.Goal) goals++;
                 halfTime |= m.matchState == PRIVORAMatchState.HalfTime;
+                secondHalf |= m.matchState == PRIVORAMatchState.KickStart && m.timeState == PRIVORAMatchTimeState.SecondHalf;
                 last = m.matchState;
                 return m.timeState == PRIVORAMatchTimeState.MatchEnd;
-            }, 1500));
+            }, 3000));
 
             Assert.True(halfTime);
+            Assert.True(secondHalf);
             Assert.Equal(PRIVORAMatchState.Timeout, m.matchState);
-            Assert.True(m.matchElapsedTime >= 6f);
+            Assert.True(m.matchElapsedTime >= 16f);
             Assert.Equal(goals, match.TeamA.score + match.TeamB.score);
+
+            // The room match's own end settles it with the server, shows the result board, and the
+            // board returns to the menu.
+            int ourGoal = match.TeamA.score, npcGoal = match.TeamB.score;
+            LeaveForTheMenu();
+            Assert.Equal(new[] { "gate.gateHandler.queryEntry", "game.matchHandler.settlementMatch" }, server_.Requests.Select(r => r.route));
+            JsonObject sent = server_.Requests.Last().message;
+            Assert.Equal((int)PRIVORAGameMatchType.Qualify, Convert.ToInt32(sent["matchType"]));
+            Assert.Equal(ourGoal, Convert.ToInt32(sent["ourGoal"]));
+            Assert.Equal(npcGoal, Convert.ToInt32(sent["npcGoal"]));
+        }
+    }
+
+    // Runs the match's end on: the result board is shown, then the menu scene is loaded.
+    static void LeaveForTheMenu()
+    {
+        PRIVORACoreGameManager m = PRIVORACoreGameManager.current;
+        bool board = false;
+        Assert.True(Run(() =>
+        {
+            board |= UnityEngine.Object.FindObjectOfType<PRIVORACommonResultBoard>() != null;
+            return SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACommunity;
+        }, 3000), "stopped in scene " + SceneManager.GetActiveScene().buildIndex + (m ? " at " + m.matchState + "/" + m.timeState : ""));
+        Assert.True(board);
+    }
+
+    // The other ends: at full time (here called at the kick-off) the second-half board closes into the
+    // match type's own end, whose request reaches the server (Costom has none), then the result board
+    // returns to the menu.
+    [Theory]
+    [InlineData(PRIVORAMatchType.Practice, "game.practiceMatchHandler.overMatch")]
+    [InlineData(PRIVORAMatchType.Tower, "game.towerMatchHandler.overMatch")]
+    [InlineData(PRIVORAMatchType.Novice, "game.playerHandler.updateNotForceGuide")]
+    [InlineData(PRIVORAMatchType.FetterGuide, "game.playerHandler.updateNotForceGuide")]
+    [InlineData(PRIVORAMatchType.Costom, null)]
+    public void EachMatchTypeEndsThroughItsOwnRoutineToTheResultBoardAndTheMenu(PRIVORAMatchType type, string route)
+    {
+        Connect();
+        using (var match = new MatchScene(20f, type))
+        {
+            // What the practice and tower boards leave for the end: the start reply.
+            if (type == PRIVORAMatchType.Practice) DFCGM.current.setDelivery(new PRIVORAStartChallengePracticeWrapper { practiceLevel = (PracticeLevel)2, practiceId = 7 });
+            if (type == PRIVORAMatchType.Tower) DFCGM.current.setDelivery(new PRIVORAStartChallengeTowerWrapper { stepId = 5 });
+            match.TeamA.score = 2;
+            match.Manager.skipTimeOut();
+            LeaveForTheMenu();
+            Assert.Equal(new[] { "gate.gateHandler.queryEntry", route }.Where(r => r != null), server_.Requests.Select(r => r.route));
+            JsonObject sent = route == null ? null : server_.Requests.Last().message;
+            switch (type)
+            {
+                case PRIVORAMatchType.Practice:
+                    Assert.Equal(7, Convert.ToInt32(sent["practiceId"]));
+                    Assert.Equal(2, Convert.ToInt32(sent["ourGoal"]));
+                    Assert.Equal(0, Convert.ToInt32(sent["npcGoal"]));
+                    break;
+                case PRIVORAMatchType.Tower:
+                    Assert.Equal(5, Convert.ToInt32(sent["stepId"]));
+                    Assert.Equal(2, Convert.ToInt32(sent["ball"]));
+                    Assert.Equal(5, DFCGM.current.PRIVORAPlayerClub.lastStepId);
+                    break;
+                case PRIVORAMatchType.Novice:
+                    Assert.Equal("506,507,508,509,510", sent["guideIds"]);
+                    break;
+                case PRIVORAMatchType.FetterGuide:
+                    Assert.StartsWith("10400,10401,", (string)sent["guideIds"]);
+                    break;
+            }
+        }
+    }
+
+    // A foul by team B on a team A player: the referee whistles (Fouls, Fouling) and gives a free kick, or a
+    // penalty inside the keeper's area; team A's taker takes it (a pass far from goal by the free-kick
+    // taker, a shot near it by the free-shoot taker, the penalty by the penalty taker) and play goes on.
+    [Theory]
+    [InlineData(10f, PRIVORAMatchState.FreeKick)]
+    [InlineData(28f, PRIVORAMatchState.FreeKick)]
+    [InlineData(40f, PRIVORAMatchState.PenaltyKick)]
+    public void AFoulIsWhistledItsFreeKickOrPenaltyIsTakenAndPlayGoesOn(float z, PRIVORAMatchState kick)
+    {
+        using (var match = new MatchScene(20f))
+        {
+            PRIVORACoreGameManager m = match.Manager;
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal, 300));
+            PRIVORABaller fouled = match.TeamA.ballers[6];
+            fouled.transform.position = new Vector3(3f, 0f, z);
+            m.foul(match.TeamB.ballers[6], fouled, false);
+            Assert.Equal(PRIVORAMatchState.Fouls, m.matchState);
+
+            var states = new List<PRIVORAMatchState> { m.matchState };
+            Assert.True(Run(() =>
+            {
+                if (states.Last() != m.matchState) states.Add(m.matchState);
+                return m.matchState == PRIVORAMatchState.Normal;
+            }, 600));
+            Assert.Equal(new[] { PRIVORAMatchState.Fouls, PRIVORAMatchState.Fouling, kick, PRIVORAMatchState.Normal }, states);
+            PRIVORATeam a = match.TeamA;
+            if (kick == PRIVORAMatchState.PenaltyKick) Assert.Same(a.penaltyBaller, m.lastShootBaller);
+            else if (z > 26f) Assert.Same(a.freeShootBaller, m.lastShootBaller);
+            else Assert.Same(a.freeKickBaller, m.lastPassingBaller);
         }
     }
 
@@ -83,7 +207,7 @@ public class MatchTests : IDisposable
     }
 
     [Fact]
-    public void ShotCrossingTheGoalLineBetweenThePostsScoresAndTheConcedingTeamKicksOffBallWideOfThemIsAGoalKick()
+    public void ShotCrossingTheGoalLineBetweenThePostsScoresAndTheConcedingTeamKicksOffBallWideOfThemIsAGoalKickTaken()
     {
         using (var match = new MatchScene(20f))
         {
@@ -120,6 +244,11 @@ public class MatchTests : IDisposable
             Assert.Same(match.TeamA.GKBaller, m.lastHoldingBaller);
             Assert.Equal(1, match.TeamA.score);
             Assert.Equal(0, match.TeamB.score);
+
+            // He places the ball, kicks it to a team mate and play goes on.
+            m.pauseAI = false;
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal, 900));
+            Assert.Same(match.TeamA.GKBaller, m.lastPassingBaller);
         }
     }
 
