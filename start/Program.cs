@@ -202,6 +202,26 @@ namespace Start
                 EngineHost.AddToPrefab(lineup, panel);
             foreach (Type tab in new[] { typeof(LineupCardBagTabGK), typeof(LineupCardBagTabDF), typeof(LineupCardBagTabMF), typeof(LineupCardBagTabFW), typeof(LineupCardBagTabRent) })
                 EngineHost.AddToPrefab(lineup, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+            // The card bag's tabs (by the index each marks: lineup, the four positions, recruits, rented) and the marker
+            // each lights.
+            const string cardBag = "Prefabs/UI/DynamicReading/CardBagBoard";
+            EngineHost.RegisterPrefab(cardBag, typeof(CardBagBoard));
+            EngineHost.AddToPrefab(cardBag, "tabs");
+            var marks = new List<string>();
+            foreach (Type tab in new[] { typeof(CardBagTabHave), typeof(CardBagTabGK), typeof(CardBagTabDF), typeof(CardBagTabMF), typeof(CardBagTabFW),
+                    typeof(CardBagTabRecruit), typeof(CardBagTabRent) })
+            {
+                EngineHost.AddToPrefab(cardBag, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+                EngineHost.AddToPrefab(cardBag, "tabs/" + tab.Name + "/select");
+                marks.Add("tabs/" + tab.Name + "/select");
+            }
+            EngineHost.LinkInPrefab(cardBag, "", "btnsSelect_", marks.ToArray());
+            // The position tabs list the bag's cards in a warp list of releasable cards.
+            EngineHost.AddToPrefab(cardBag, "warp", typeof(UIWarpContent));
+            EngineHost.AddToPrefab(cardBag, "warp/goItemPrefab", typeof(CardBagRelease));
+            // A bag card that can be released shows its lock state with one of two sprites.
+            var lockSprites = new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) };
+            EngineHost.SetInPrefab(cardBag, "warp/goItemPrefab", "lockSprite_", lockSprites);
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));

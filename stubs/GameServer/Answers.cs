@@ -48,6 +48,7 @@ namespace GameServer
             }
             if (Settlements.Contains(c.Route)) Settle(c);
             if (c.Stack == Stack.Kof && c.Route.StartsWith("game.formationHandler.")) KeepLineup(c);
+            if (c.Stack == Stack.Kof && c.Route.StartsWith("game.cardHandler.")) KeepCard(c);
             switch (c.Route)
             {
                 case "game.playerHandler.entryGame":
@@ -175,6 +176,16 @@ namespace GameServer
             if (!c.Club.TryGetValue(c.Int("homeOrGuest") == 1 ? "lineupGuest" : "lineup", out object l) || !(l is JsonObject lineup)) return;
             foreach (Member m in Schema.Game.Response(typeof(Lineup)))
                 if (m.Name != "id" && c.Message.TryGetValue(m.Name, out object v) && v != null) lineup[m.Name] = v;
+        }
+
+        // A KOF card request (cardHandler) keeps the card members it sends on the club's card it names (cardId).
+        static void KeepCard(Call c)
+        {
+            if (!c.Club.TryGetValue("cards", out object cs) || !(cs is JsonArray cards)) return;
+            JsonObject card = cards.OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == c.Int("cardId"));
+            if (card == null) return;
+            foreach (Member m in Schema.Game.Response(typeof(Card)))
+                if (m.Name != "id" && c.Message.TryGetValue(m.Name, out object v) && v != null) card[m.Name] = v;
         }
 
         bool NameTaken(Call c, string name)

@@ -38,7 +38,7 @@ namespace GameServer
         public static JsonObject KofClub(long account)
         {
             JsonObject club = Common(account);
-            club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i, "level", 1L, "star", 1L)).ToArray());
+            club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             return club;
