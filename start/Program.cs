@@ -222,6 +222,11 @@ namespace Start
             // A bag card that can be released shows its lock state with one of two sprites.
             var lockSprites = new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) };
             EngineHost.SetInPrefab(cardBag, "warp/goItemPrefab", "lockSprite_", lockSprites);
+            // The PRIVORA coach board lists the coaches without a post in a warp list.
+            EngineHost.RegisterPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", typeof(PRIVORACoachBoard));
+            EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent", typeof(DFCUIWarpContent));
+            EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent/goItemPrefab", typeof(PRIVORACoachItem));
+            EngineHost.LinkInPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "", "contentTrans_", "warpContent/content");
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));

@@ -140,6 +140,13 @@ namespace GameServer
                     club["roomId"] = 0L;
                     c.Reply["serverCurrentTime"] = Now();
                     break;
+                case "game.coachHandler.setCoachIdentity":
+                    // The coach named takes the post (1 head coach, 2 assistant); the one who held it has none.
+                    if (club.TryGetValue("coachs", out object cl) && cl is JsonArray coaches)
+                        foreach (JsonObject coach in coaches.OfType<JsonObject>())
+                            if (Schema.Long(coach["id"]) == c.Int("coachId")) coach["identity"] = c.Int("identity");
+                            else if (Schema.Long(coach["identity"]) == c.Int("identity")) coach["identity"] = 0L;
+                    break;
                 case "game.chatHandler.sendChatInfo":
                     Chat(c);
                     break;

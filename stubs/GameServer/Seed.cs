@@ -51,6 +51,9 @@ namespace GameServer
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i)).ToArray());
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
             club["gameQualify"] = J("qualifySocre", 0L);
+            // Two coaches of the club (coach country, club and skill 1): 1 the head coach, 2 not yet given a post.
+            club["coachs"] = A(new long[] { 1, 2 }.Select(id => (object)J("id", id, "name", "教练" + id, "quality", 3L, "clubId", account, "headIcon", 1L,
+                "countryId", 1L, "teamId", 1L, "skillId", 1L, "identity", id == 1 ? 1L : 0L, "ownerType", 0L)).ToArray());
             // The match lineups the client picks from (getMatchAllLienupInfo): the club's lineup with its cards.
             club["lineupList"] = A(J("openLevel", 0L, "lineup", Lineup(1, Starting), "cardList", club["cards"]));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
