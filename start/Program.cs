@@ -227,6 +227,20 @@ namespace Start
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent", typeof(DFCUIWarpContent));
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent/goItemPrefab", typeof(PRIVORACoachItem));
             EngineHost.LinkInPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "", "contentTrans_", "warpContent/content");
+            // The PRIVORA card catalogue's channel toggles, each named after its channel (cards on at first).
+            const string cardAll = "Prefabs/UI/CardAll/PRIVORACardAllBoard";
+            EngineHost.RegisterPrefab(cardAll, typeof(PRIVORACardAllBoard));
+            EngineHost.AddToPrefab(cardAll, "channels", typeof(PRIVORACardTogleBoard));
+            string[] channels = Enum.GetNames(typeof(PRIVORACardAllChannel)).Select(c => "channels/" + c).ToArray();
+            foreach (string channel in channels) EngineHost.AddToPrefab(cardAll, channel, typeof(Toggle));
+            EngineHost.LinkInPrefab(cardAll, "channels", "toggleTabs_", channels);
+            EngineHost.SetInPrefab(cardAll, "channels/" + PRIVORACardAllChannel.ToggleCard, "isOn", true);
+            // The board and each of its cards hide a quality badge with the panel that holds it.
+            EngineHost.AddToPrefab(cardAll, "badge");
+            EngineHost.AddToPrefab(cardAll, "badge/qualityBadge_");
+            EngineHost.RegisterPrefab("Prefabs/UI/CardAll/PRIVORACardAllItem", typeof(PRIVORACardAllItem));
+            EngineHost.AddToPrefab("Prefabs/UI/CardAll/PRIVORACardAllItem", "badge");
+            EngineHost.AddToPrefab("Prefabs/UI/CardAll/PRIVORACardAllItem", "badge/qualityBadge_");
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
