@@ -1,0 +1,128 @@
+using System.Linq;
+using GameServer;
+using SimpleJson;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The lineup, card and coach jobs of the main menus, from their menu buttons against the game-server stand-in:
+// the board shows what the stand-in sent, and one action goes to the stand-in and comes back shown.
+public class MenuJobsGroup1Tests
+{
+    static JsonObject Club(MenuPlayer p, Stack mode) { return p.Server.Store.Clubs(mode).Single().club; }
+
+    static T[] Under<T, TParent>() where T : Component where TParent : Component
+    {
+        return Object.FindObjectsOfType<T>().Where(c => c.GetComponentInParent<TParent>() != null).ToArray();
+    }
+
+    // KOF lineup: the starters and bench of the stand-in's lineup; a bench card dragged onto a starter takes his
+    // place, the back button saves the lineup, and the board opened again shows the stand-in's new lineup.
+    [Fact]
+    public void AKofBenchCardDraggedOntoAStarterIsSavedAndShownWhenTheLineupOpensAgain()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnLineup");
+            LineupBoard board = p.Shown<LineupBoard>();
+            p.Wait(() => Under<CardItem, LineupArea>().Length == 11);
+            Assert.Equal(Enumerable.Range(1, 11), board.generateCardStartingIds());
+            p.Click("tabs/LineupCardBagTabDF");
+            p.Wait(() => Under<CardItem, PrepCardConent>().Length == 4);   // the bench's defenders, 12..15
+            CardItem bench = Under<CardItem, PrepCardConent>().Single(c => c.getBagCard().id == 12);
+            CardItem starter = Under<CardItem, LineupArea>().Single(c => c.getBagCard().id == 2);
+            Input.SimulateDrag(bench.gameObject, starter.gameObject);
+            TestEngine.RunUntil(() => false, 2);
+            Assert.Equal(12, starter.getBagCard().id);
+
+            p.Click("LineupBoard(Clone)/backButton_");
+            p.Wait(() => p.Requests("game.cardHandler.saveNewToOld") == 1 && MenuPlayer.Find("BtnLineup") != null);
+            JsonArray saved = (JsonArray)((JsonObject)Club(p, Stack.Kof)["lineup"])["cardStartingIds"];
+            Assert.Equal(new long[] { 1, 12, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, saved.Select(x => System.Convert.ToInt64(x)));
+
+            p.Click("BtnLineup");
+            board = p.Shown<LineupBoard>();
+            p.Wait(() => Under<CardItem, LineupArea>().Length == 11);
+            Assert.Equal(2, p.Requests("game.formationHandler.getLinupInfo"));
+            Assert.Equal(new[] { 1, 12, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, board.generateCardStartingIds());
+        }
+    }
+
+    // KOF cards: the card bag lists the lineup's cards, a position tab the bag's others; a card's lock goes to the
+    // stand-in, which keeps it, and the card shows it locked.
+    [Fact]
+    public void AKofCardLockedInTheCardBagIsKeptByTheStandInAndShownLocked()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnBaller");
+            p.Shown<CardBagBoard>();
+            p.Wait(() => Under<CardBagItem, CardBagBoard>().Count(c => c.transform.parent.name == "cardsContentTrans_") == 11);
+            Assert.Contains(Under<Text, CardBagItem>(), t => t.text == "Card 1");
+            p.Click("tabs/CardBagTabDF");
+            CardBagRelease card = null;
+            p.Wait(() => (card = Under<CardBagRelease, UIWarpContent>().FirstOrDefault(c => c.transform.parent.name == "content")) != null);
+            Card shown = GM.current.playerClub.cards.Single(c => c.id == 12);
+            Assert.Contains(card.GetComponentsInChildren<Text>(), t => t.text == "Card 12");
+            Assert.Equal(0, shown.isLock);
+
+            p.Click("content/00/btnLock_");
+            p.Wait(() => p.Requests("game.cardHandler.changeCardLockState") == 1 && shown.isLock == 1);
+            JsonObject kept = ((JsonArray)Club(p, Stack.Kof)["cards"]).Cast<JsonObject>().Single(c => (long)c["id"] == 12);
+            Assert.Equal(1L, kept["isLock"]);
+        }
+    }
+
+    // PRIVORA lineup: the practice's own lineup is the first of the match lineups the stand-in sent, its eleven on
+    // the pitch.
+    [Fact]
+    public void ThePrivoraPracticeLineupShowsTheElevenOfTheStandInsLineup()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnPractice");
+            p.Shown<PRIVORAPracticeBoard>();
+            p.Click("customBtn");
+            PRIVORALineupBoard board = p.Shown<PRIVORALineupBoard>();
+            Assert.True(p.Requests("game.matchHandler.getMatchAllLienupInfo") >= 1);
+            p.Wait(() => Under<PRIVORACardItem, PRIVORALineupArea>().Length == 11);
+            Assert.Equal(Enumerable.Range(1, 11), board.generateCardStartingIds());
+        }
+    }
+
+    // PRIVORA cards: the card catalogue lists the cards with the first one's details.
+    [Fact]
+    public void ThePrivoraCardCatalogueListsTheCards()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCardAll");
+            p.Shown<PRIVORACardAllBoard>();
+            Assert.Equal(1, p.Requests("game.societyHandler.getClubSocietyId"));
+            p.Wait(() => Under<PRIVORACardAllItem, PRIVORACardAllBoard>().Length >= 11);
+            Assert.Contains(Under<Text, PRIVORACardAllItem>(), t => t.text == "name1");
+            Assert.Equal("name1", MenuPlayer.Find("PRIVORACardAllBoard(Clone)/ballerName_").GetComponent<Text>().text);
+        }
+    }
+
+    // PRIVORA coaches: the head coach on top and the coach without a post in the list; making him head coach goes to
+    // the stand-in, which gives him the post (the other loses it), and the board shows him on top.
+    [Fact]
+    public void APrivoraCoachMadeHeadCoachIsGivenThePostByTheStandInAndShownOnTop()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCoach");
+            p.Shown<PRIVORACoachBoard>();
+            p.Wait(() => MenuPlayer.Find("content/00/btnChiefCoach_") != null);
+            Assert.Equal(1, DFCGM.current.PRIVORAPlayerClub.chiefCoach.id);
+            Assert.Equal("俱乐部：footballerClub1", MenuPlayer.Find("chiefCoachItem_/club_").GetComponent<Text>().text);
+
+            p.Click("content/00/btnChiefCoach_");
+            p.Wait(() => p.Requests("game.coachHandler.setCoachIdentity") == 1 && DFCGM.current.PRIVORAPlayerClub.chiefCoach?.id == 2);
+            JsonObject[] coaches = ((JsonArray)Club(p, Stack.Privora)["coachs"]).Cast<JsonObject>().ToArray();
+            Assert.Equal(new[] { 0L, 1L }, coaches.Select(c => (long)c["identity"]));
+            Assert.Single(Under<PRIVORACoachItem, DFCUIWarpContent>().Where(c => c.transform.parent.name == "content"));
+        }
+    }
+}
