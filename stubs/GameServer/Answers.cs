@@ -3,8 +3,9 @@
 // again on each retry), the new club's name and guide states, the GM commands the client sends, match start
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
 // or cancel, then the waiting and entry pushes, the room with an opponent, the end push), chat (updateChatInfo
-// pushed to the clubs' connections), currency exchanges refused when diamonds fall short, and payments, which
-// are never paid.
+// pushed to the clubs' connections), currency exchanges refused when diamonds fall short, the KOF lineup and card
+// members a lineup or card request sends (kept in the lineup or card it names), a PRIVORA coach's post, and
+// payments, which are never paid.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

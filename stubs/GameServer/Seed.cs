@@ -39,6 +39,8 @@ namespace GameServer
         {
             JsonObject club = Common(account);
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
+            // The cards the club has had (the card catalogue's owned ones), their award taken.
+            club["totalCards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("cardId", (long)i, "state", 1L)).ToArray());
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             return club;
