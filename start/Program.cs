@@ -202,6 +202,14 @@ namespace Start
                 EngineHost.AddToPrefab(lineup, panel);
             foreach (Type tab in new[] { typeof(LineupCardBagTabGK), typeof(LineupCardBagTabDF), typeof(LineupCardBagTabMF), typeof(LineupCardBagTabFW), typeof(LineupCardBagTabRent) })
                 EngineHost.AddToPrefab(lineup, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+            // Each mode's lineup board holds its tactics and formation area in its right part, two levels down (the area's
+            // boards open in the board's canvas, over the board, and find the board above them).
+            foreach (var board in new[] { Tuple.Create(lineup, typeof(TacticAndFormationArea)), Tuple.Create("Prefabs/UI/Lineup/PRIVORALineupBoard", typeof(PRIVORATacticAndFormationArea)) })
+            {
+                if (board.Item2 == typeof(PRIVORATacticAndFormationArea)) EngineHost.RegisterPrefab(board.Item1, typeof(PRIVORALineupBoard));
+                EngineHost.AddToPrefab(board.Item1, "rightPart_/tactics");
+                EngineHost.AddToPrefab(board.Item1, "rightPart_/tactics/tacticAndFormationArea", board.Item2);
+            }
             // The card bag's tabs (by the index each marks: lineup, the four positions, recruits, rented) and the marker
             // each lights.
             const string cardBag = "Prefabs/UI/DynamicReading/CardBagBoard";
@@ -241,9 +249,40 @@ namespace Start
             EngineHost.RegisterPrefab("Prefabs/UI/CardAll/PRIVORACardAllItem", typeof(PRIVORACardAllItem));
             EngineHost.AddToPrefab("Prefabs/UI/CardAll/PRIVORACardAllItem", "badge");
             EngineHost.AddToPrefab("Prefabs/UI/CardAll/PRIVORACardAllItem", "badge/qualityBadge_");
+            // The tactics boards of both modes: the attack's five toggles and the defence's three, each row in its group; the
+            // pass style buttons (side, left, right) with their labels; each toggle's plain and chosen labels (attack's, then
+            // defence's); the descriptions of the attacks and defences (art text, blank here).
+            Tactics("Prefabs/UI/DynamicReading/TacticsSettingBorad", typeof(TacticsSettingBorad), typeof(ToggleGroupController));
+            Tactics("Prefabs/UI/Lineup/PRIVORATacticsSettingBorad", typeof(PRIVORATacticsSettingBorad), typeof(PRIVORAToggleGroupController));
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
+        }
+
+        static void Tactics(string path, Type board, Type group)
+        {
+            EngineHost.RegisterPrefab(path, board);
+            foreach (var row in new[] { Tuple.Create("toggles1_", "attack", 5), Tuple.Create("toggles2_", "defence", 3) })
+            {
+                EngineHost.AddToPrefab(path, row.Item2, group);
+                for (int i = 0; i < row.Item3; i++) EngineHost.AddToPrefab(path, row.Item2 + "/" + i, typeof(Toggle));
+                EngineHost.LinkInPrefab(path, "", row.Item1, row.Item2);
+            }
+            string[] pass = { "passBall0", "passBall1", "passBall2" };
+            foreach (string b in pass)
+            {
+                EngineHost.AddToPrefab(path, b, typeof(Button));
+                EngineHost.AddToPrefab(path, b + "/Text", typeof(Text));
+            }
+            EngineHost.LinkInPrefab(path, "", "passBallBtns_", pass);
+            EngineHost.LinkInPrefab(path, "", "passBallTxts", pass.Select(b => b + "/Text").ToArray());
+            string[] plain = Enumerable.Range(0, 8).Select(i => "labels/plain" + i).ToArray(), chosen = Enumerable.Range(0, 8).Select(i => "labels/chosen" + i).ToArray();
+            EngineHost.AddToPrefab(path, "labels");
+            foreach (string l in plain.Concat(chosen)) EngineHost.AddToPrefab(path, l);
+            EngineHost.LinkInPrefab(path, "", "txtObject_", plain);
+            EngineHost.LinkInPrefab(path, "", "Object_", chosen);
+            EngineHost.SetInPrefab(path, "", "attackDescTxt_", Enumerable.Repeat("", 5).ToArray());
+            EngineHost.SetInPrefab(path, "", "defensekDescTxt_", Enumerable.Repeat("", 3).ToArray());
         }
 
         // The humanoid bones of a PRIVORA model's art, named as Animator.GetBoneTransform finds them.

@@ -18,12 +18,14 @@ namespace GameServer
         static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
         static JsonArray A(params object[] items) { var a = new JsonArray(); a.AddRange(items); return a; }
 
-        // Formation 1, tactics attack 2 / defend 52, coach 1, the set pieces taken by starters.
+        // Formation 1, tactics attack 2 / defend 52, coach 1, the set pieces taken by starters; the tactics board's
+        // attack and defence, which the clients read as their enums (1: attack through the middle; 1: stand off).
         public static JsonObject Lineup(long id, long[] starting)
         {
             return J("id", id, "formationId", 1L, "coachId", 1L, "captainCardId", starting[0], "cardStartingIds", A(starting.Cast<object>().ToArray()),
-                "tacticsAttackId", 2L, "tacticsDefendId", 52L, "penaltyKickCardId", starting[10], "freeKickCardId", starting[9],
-                "rightCornerKickCardId", starting[8], "leftCornerKickCardId", starting[7], "rightLineThrowCardId", starting[2], "leftLineThrowCardId", starting[1]);
+                "tacticsAttackId", 2L, "tacticsDefendId", 52L, "newTacticsAttackId", 1L, "newTacticsDefendId", 1L,
+                "penaltyKickCardId", starting[10], "freeKickCardId", starting[9], "rightCornerKickCardId", starting[8], "leftCornerKickCardId", starting[7],
+                "rightLineThrowCardId", starting[2], "leftLineThrowCardId", starting[1]);
         }
 
         static JsonObject Common(long account)

@@ -73,8 +73,40 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // KOF tactics and set pieces: the tactics board shows the stand-in's attack and defence; the set-piece board shows the
+    // stand-in's penalty taker, another starter picked for it goes to the stand-in, which keeps him, and the board shows him.
+    [Fact]
+    public void AKofPenaltyTakerPickedOnTheSetPieceBoardIsKeptByTheStandInAndShown()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnLineup");
+            p.Shown<LineupBoard>();
+            p.Wait(() => Under<CardItem, LineupArea>().Length == 11);
+            p.Click("tactics/tacticAndFormationArea/tacticsButton_");
+            p.Shown<TacticsSettingBorad>();
+            Assert.True(MenuPlayer.Find("TacticsSettingBorad(Clone)/attack/0").GetComponent<Toggle>().isOn);
+            Assert.True(MenuPlayer.Find("TacticsSettingBorad(Clone)/defence/0").GetComponent<Toggle>().isOn);
+            p.Click("TacticsSettingBorad(Clone)/closeButton_");
+
+            p.Click("tactics/tacticAndFormationArea/placementBallersButton_");
+            p.Shown<PlacementBallersBoard>();
+            Assert.NotNull(MenuPlayer.Find("PlacementBallersBoard(Clone)/Card 11"));
+            p.Click("PlacementBallersBoard(Clone)/penaltyKickSelectButton_");
+            p.Shown<PlacementBallersPositionBoard>();
+            PlacementBallersPositionItem seven = Object.FindObjectsOfType<PlacementBallersPositionItem>()
+                .Single(i => i.GetComponentsInChildren<Text>().Any(t => t.text == "Card 7"));
+            Input.SimulateClick(seven.transform.Find("item_").gameObject);
+            p.Click("PlacementBallersPositionBoard(Clone)/sureBtn_");
+            p.Wait(() => p.Requests("game.formationHandler.setBallerDuty") == 1 && Object.FindObjectOfType<PlacementBallersPositionBoard>() == null);
+            Assert.Equal(7L, ((JsonObject)Club(p, Stack.Kof)["lineup"])["penaltyKickCardId"]);
+            Assert.NotNull(MenuPlayer.Find("PlacementBallersBoard(Clone)/Card 7"));
+            Assert.Null(MenuPlayer.Find("PlacementBallersBoard(Clone)/Card 11"));
+        }
+    }
+
     // PRIVORA lineup: the practice's own lineup is the first of the match lineups the stand-in sent, its eleven on
-    // the pitch.
+    // the pitch; its tactics board shows the lineup's attack and defence.
     [Fact]
     public void ThePrivoraPracticeLineupShowsTheElevenOfTheStandInsLineup()
     {
@@ -87,6 +119,10 @@ public class MenuJobsGroup1Tests
             Assert.True(p.Requests("game.matchHandler.getMatchAllLienupInfo") >= 1);
             p.Wait(() => Under<PRIVORACardItem, PRIVORALineupArea>().Length == 11);
             Assert.Equal(Enumerable.Range(1, 11), board.generateCardStartingIds());
+            p.Click("tactics/tacticAndFormationArea/tacticsButton_");
+            p.Shown<PRIVORATacticsSettingBorad>();
+            Assert.True(MenuPlayer.Find("PRIVORATacticsSettingBorad(Clone)/attack/0").GetComponent<Toggle>().isOn);
+            Assert.True(MenuPlayer.Find("PRIVORATacticsSettingBorad(Clone)/defence/0").GetComponent<Toggle>().isOn);
         }
     }
 
