@@ -39,6 +39,7 @@ namespace Start
                     O("Canvas/Menu/ChatPanelSwitch", typeof(ChatPanelSwitch)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_", typeof(SmallChatPanelNew)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/currentContentTrans_", typeof(VerticalLayoutGroup)),
+                    O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/Part_RedPacket", typeof(Part_RedPacket)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallWorld", typeof(Image), typeof(Button), typeof(ChatTabSmallWorld)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallWorld/currentContentTrans_", typeof(VerticalLayoutGroup)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallUnion", typeof(Image), typeof(Button), typeof(ChatTabSmallUnion)),
@@ -102,10 +103,25 @@ namespace Start
                     typeof(PRIVORABtnSet), typeof(PRIVORABtnShopNormal), typeof(PRIVORABtnSocietyBoard), typeof(PRIVORABtnSocietyMatch),
                     typeof(PRIVORABtnTask)))
                 // The countdowns and tips that the code shows and hides with the panel around them.
+                // The big chat panel's channel tabs, named after the channels they show.
+                .Concat(new[] { O("Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleWorld", typeof(Toggle)),
+                    O("Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleUnion", typeof(Toggle)) })
                 .Concat(Panel("PRIVORAActivityCountDown", "countDown_")).Concat(Panel("PRIVORABtnCupMatch", "time_"))
                 .Concat(Panel("PRIVORABtnOneOnOne", "countdownTxt")).Concat(Panel("PRIVORABtnQQBuleVip", "tip_"))
                 .Concat(Panel("PRIVORABtnQQHall", "tip_")).Concat(Panel("PRIVORABtnSocietyMatch", "time_"))
+                // The five backgrounds that the menu cross-fades in turn, and a streamer of its effect.
+                .Concat(Enumerable.Range(0, 5).Select(i => O("Canvas/Menu/PRIVORACommunityController/image" + i, typeof(Image))))
+                .Concat(new[] { O("Canvas/Menu/PRIVORACommunityEffect/streamer0") })
                 .ToArray());
+            // The KOF big chat panel starts closed; its switch opens it.
+            EngineHost.SetInScene(4, "Canvas/Menu/ChatPanelSwitch/bigChatPanel_", "active", false);
+            EngineHost.LinkInScene(8, "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_", "toggleTabs_",
+                "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleWorld", "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleUnion");
+            EngineHost.SetInScene(8, "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleUnion", "isOn", false);
+            EngineHost.LinkInScene(8, "Canvas/Menu/PRIVORACommunityController", "images_", Enumerable.Range(0, 5).Select(i => "Canvas/Menu/PRIVORACommunityController/image" + i).ToArray());
+            EngineHost.LinkInScene(8, "Canvas/Menu/PRIVORACommunityEffect", "streamer", "Canvas/Menu/PRIVORACommunityEffect/streamer0");
+            // The seven-day countdown's day names (the art's texts, blank here), one a day of the seven.
+            EngineHost.SetInScene(8, "Canvas/Menu/PRIVORAActivityCountDown", "names_", Enumerable.Repeat("", 7).ToArray());
             Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
                 O("_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras)),
                 O("_PRIVORACoreGameManager/switchCameras/cam0", typeof(Camera), typeof(PRIVORAGodCameraController)),
@@ -163,6 +179,19 @@ namespace Start
             EngineHost.AnimatorTransition("GoalKeeperKickAmount", 0f, "Keeper.GoalKick");
             // A PRIVORA club's border (every prefab of the folder) holds its badge.
             EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(RectTransform), typeof(PRIVORABorderAvter));
+            // The PRIVORA assistant's models (every prefab of the folder: 3D art) carry the component that dresses them.
+            EngineHost.RegisterPrefab("Prefabs/PRIVORADressingGirl/", typeof(Transform), typeof(DFCgirlClothChose));
+            // The PRIVORA guide's badge board lays its badges out in a line of its content (the table's line 1), and its
+            // cloth board turns its items in the carousel that their panel carries.
+            const string badges = "Prefabs/UI/Guide/PRIVORAGuideClubBadgeBoard";
+            EngineHost.RegisterPrefab(badges, typeof(PRIVORAGuideClubBadgeBoard));
+            EngineHost.AddToPrefab(badges, "content/line1");
+            EngineHost.LinkInPrefab(badges, "", "contentTrans_", "content/line1");
+            // A badge item learns its board when the board loads it (its field is empty in the art): the blank board
+            // that the stand-in gives the field stays hidden, so that it does not start as a second board.
+            EngineHost.SetInPrefab("Prefabs/UI/Guide/PRIVORAGuideBadgeItem", "boardParent", "active", false);
+            EngineHost.RegisterPrefab("Prefabs/UI/Guide/PRIVORAGuideClubClothBoard", typeof(PRIVORAGuideClubClothBoard));
+            EngineHost.AddToPrefab("Prefabs/UI/Guide/PRIVORAGuideClubClothBoard", "changePanel", typeof(EnhanceScrollView));
             // The PRIVORA match's end board shows one of its three result effects (win, draw, loss).
             EngineHost.RegisterPrefab("Prefabs/UI/CoreGame/PRIVORASecondHalfEnd", typeof(RectTransform), typeof(PRIVORASecondHalfEnd));
             foreach (string fx in new[] { "win", "draw", "lose" }) EngineHost.AddToPrefab("Prefabs/UI/CoreGame/PRIVORASecondHalfEnd", fx);
@@ -189,6 +218,42 @@ namespace Start
                 EngineHost.AddToPrefab(chooser, panel);
             EngineHost.AddToPrefab(chooser, "areas", typeof(UIWarpContent));
             EngineHost.AddToPrefab(chooser, "areas/goItemPrefab", typeof(ServerListAreaItem));
+            // A chat row sizes itself by the layout element on its own object; a big row's club border is a button.
+            foreach (string row in new[] { "ChatSentence", "BigChatSentence", "UnionChatSentence", "WorldChatSentenceSmall" })
+                EngineHost.RegisterPrefab(row, typeof(LayoutElement));
+            foreach (string row in new[] { "BigChatSentence", "UnionChatSentence" })
+            {
+                EngineHost.AddToPrefab(row, "clubBorderTrans_", typeof(Button));
+                EngineHost.AddToPrefab(row, "QualifingText_", typeof(Text), typeof(ContentSizeFitter));
+                EngineHost.AddToPrefab(row, "Quality_", typeof(LayoutElement));
+            }
+            // A guild row marks the sender's rank in the guild with one of three images.
+            string[] ranks = { "PresidentImages_ (0)", "PresidentImages_ (1)", "PresidentImages_ (2)" };
+            foreach (string rank in ranks) EngineHost.AddToPrefab("UnionChatSentence", rank, typeof(Image));
+            EngineHost.LinkInPrefab("Prefabs/UI/DynamicReading/UnionChatSentence", "", "PresidentImages_", ranks);
+            // The PRIVORA chat lists make their rows by prefab name: the player's own big row is a big row, and a small
+            // row's text fits itself.
+            EngineHost.RegisterPrefab("PRIVORAChatBigSentenceSelf", typeof(PRIVORAChatBigSentence));
+            EngineHost.RegisterPrefab("PRIVORAChatSentenceSmall", typeof(PRIVORAChatSentenceSmall));
+            EngineHost.AddToPrefab("PRIVORAChatSentenceSmall", "messageText_", typeof(Text), typeof(ContentSizeFitter));
+            EngineHost.AddToPrefab("PRIVORAChatBigTextPart", "message_", typeof(Text), typeof(ContentSizeFitter));
+            // A guild row marks the sender's rank in the guild with one of three sprites.
+            Sprite[] guildRanks = Enumerable.Range(1, 3).Select(i => Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero)).ToArray();
+            foreach (string row in new[] { "PRIVORAChatBigSentence", "PRIVORAChatBigSentenceSelf" })
+                EngineHost.SetInPrefab(row, "chatClubPart_", "presidentSprites_", guildRanks);
+            // The KOF settings' page tabs show their state in their images.
+            foreach (string tab in new[] { "uiShowButton", "physicsButton" })
+                EngineHost.AddToPrefab("QualitySet", tab, typeof(Button), typeof(Image));
+            // The PRIVORA settings' switches, each with the part that keeps its setting, in the order the board loads them.
+            Type[] switches = { typeof(PRIVORAToggleSelectSkill), typeof(PRIVORAToggleSelectAppearence), typeof(PRIVORAToggleSelectLight),
+                typeof(PRIVORAToggleSelectSlowCamera), typeof(PRIVORAToggleSelectShowCelebrateCamera), typeof(PRIVORAToggleSelectShowYellowCard),
+                typeof(PRIVORAToggleSelectSound), typeof(PRIVORAToggleSelectEffect), typeof(PRIVORAToggleSelectShowWeakGuidance),
+                typeof(PRIVORAToggleSelectShowFunctionWeakGuidance) };
+            for (int i = 0; i < switches.Length; i++)
+                EngineHost.AddToPrefab("DFCUISetControler", "controllers (" + i + ")/toggle_", typeof(Toggle), switches[i]);
+            // The club cards' back control is a button; the PRIVORA card's trophy button shows the trophy.
+            EngineHost.AddToPrefab("ShareBoard", "backButton_", typeof(Button));
+            EngineHost.AddToPrefab("PRIVORAShareBoard", "cupsRoomButton_", typeof(Button), typeof(Image));
             // The floating message fades its canvas group.
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
             // A club's border, loaded by its id, carries the component that shows the badge.
