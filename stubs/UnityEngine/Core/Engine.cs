@@ -795,9 +795,12 @@ namespace UnityEngine
         // ---------------------------------------------------------------- placeholders and scene entries
 
         // Fills the null serialized reference fields that a prefab or scene would have set with blank children, and
-        // gives every other serialized field the value that Unity's deserialiser gives it (Deserialized).
+        // gives every other serialized field the value that Unity's deserialiser gives it (Deserialized); a renderer
+        // gets a blank default material.
         internal static void FillWidgetFields(Component c, int depth, List<Type> chain)
         {
+            // A renderer of the art holds a material (Unity's default one where the art names none).
+            if (c is Renderer r && r.sharedMaterials.Length == 0) r.sharedMaterial = new Material((Shader)null) { name = "Default-Material" };
             Type type = c.GetType();
             chain.Add(type);
             for (Type t = type; t != null && !IsCoreBase(t); t = t.BaseType)
@@ -925,6 +928,78 @@ namespace UnityEngine
             parent.m_Transform.m_Children.Add(child.m_Transform);
             child.m_SceneHandle = parent.m_SceneHandle;
             return child;
+        }
+
+        // A saved reference or value (EngineHost.LinkInScene / LinkInPrefab / SetInScene): the field (or, for a value,
+        // the property) named Field of a component on the object at Owner, and the objects at Targets that it holds,
+        // or the Value.
+        internal sealed class Link
+        {
+            readonly string owner_, field_;
+            readonly string[] targets_;
+            readonly object value_;
+            readonly bool isValue_;
+
+            internal Link(string owner, string field, string[] targets)
+            {
+                owner_ = owner;
+                field_ = field;
+                targets_ = targets ?? new string[0];
+            }
+
+            internal Link(string owner, string field, object value) : this(owner, field, (string[])null)
+            {
+                value_ = value;
+                isValue_ = true;
+            }
+
+            // Sets the field, finding objects by path with find; where names what is being built, for errors.
+            internal void Set(Func<string, Transform> find, string where)
+            {
+                Transform owner = find(owner_);
+                if (owner == null) throw new ArgumentException(where + ": no object '" + owner_ + "' to link.");
+                FieldInfo f = null;
+                Component holder = null;
+                foreach (Component c in owner.gameObject.m_Components)
+                    for (Type t = c.GetType(); t != null && f == null && holder == null; t = t.BaseType)
+                    {
+                        if ((f = t.GetField(field_, InstanceAll)) != null) holder = c;
+                        else if (isValue_ && t.GetProperty(field_, InstanceAll) is PropertyInfo p && p.CanWrite)
+                        {
+                            p.SetValue(c, value_);
+                            return;
+                        }
+                    }
+                if (f == null) throw new ArgumentException(where + ": '" + owner_ + "' has no field '" + field_ + "'.");
+                if (isValue_)
+                {
+                    f.SetValue(holder, value_);
+                    return;
+                }
+                Type ft = f.FieldType;
+                bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
+                Type et = ft.IsArray ? ft.GetElementType() : list ? ft.GetGenericArguments()[0] : ft;
+                var values = new List<object>();
+                foreach (string path in targets_)
+                {
+                    Transform t = find(path);
+                    if (t == null) throw new ArgumentException(where + ": no object '" + path + "' for " + owner_ + "." + field_ + ".");
+                    values.Add(et == typeof(GameObject) ? t.gameObject : typeof(Transform).IsAssignableFrom(et) ? (object)t : t.gameObject.GetComponent(et));
+                }
+                if (ft.IsArray)
+                {
+                    Array array = Array.CreateInstance(et, values.Count);
+                    for (int i = 0; i < values.Count; i++) array.SetValue(values[i], i);
+                    f.SetValue(holder, array);
+                }
+                else if (list)
+                {
+                    var items = (IList)Activator.CreateInstance(ft);
+                    foreach (object v in values) items.Add(v);
+                    f.SetValue(holder, items);
+                }
+                else f.SetValue(holder, values.Count == 0 ? null : values[0]);
+            }
         }
 
         // Builds a GameObject named after the type that carries it, as a prefab or scene would, without running

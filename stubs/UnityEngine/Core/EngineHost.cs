@@ -12,7 +12,9 @@
 //   after the type, carrying it; AddToScene adds a root object with several components. A RectTransform is
 //   added only where a component requires one ([RequireComponent]) or the object sits under a RectTransform.
 //   An object name "A/B" puts B under the object A registered before it (where A or an object above it already
-//   holds a B, the blank made for a field of that name, that B is moved under A).
+//   holds a B, the blank made for a field of that name, that B is moved under A). LinkInScene sets a reference
+//   that the scene's saved data holds (a list of cameras, another root object) to objects of the scene, and
+//   SetInScene a value it holds (a collider's size).
 //   As with a placeholder prefab, before Awake runs the components that the entry carries get what Unity's
 //   deserialiser and the scene would give their serialized fields (public or [SerializeField]; not static,
 //   readonly or [NonSerialized]):
@@ -32,7 +34,7 @@
 //   in an Awake finds the objects listed after its own), then Awake and OnEnable run object by object in the
 //   order registered, and Start before the first Update.
 // - RegisterPrefab / AddToPrefab give a prefab that the code loads by path its hierarchy, where the blank
-//   placeholder won't do.
+//   placeholder won't do; LinkInPrefab sets a reference between its objects.
 // - One frame (RunFrame): the clock advances by FrameStep (or the measured real time when FrameStep is 0),
 //   scaled by Time.timeScale and capped at Time.maximumDeltaTime; then the fixed steps that fit (Start of new
 //   behaviours, FixedUpdate, WaitForFixedUpdate), Start of new behaviours, Update, Invoke timers, coroutines
@@ -110,7 +112,9 @@ namespace UnityEngine
         }
 
         // Gives the prefab at a Resources path a shape other than the blank placeholder: a root carrying these
-        // components (the objects under it follow with AddToPrefab).
+        // components (the objects under it follow with AddToPrefab). It is a UI object (RectTransform) unless the
+        // components list Transform, as a 3D model's root. A path ending in '/' gives every prefab in that folder
+        // the shape (a family of art, as the club borders "Prefabs/Border/").
         public static void RegisterPrefab(string path, params Type[] rootComponents)
         {
             Resources.AddToShape(path, "", rootComponents, true);
@@ -120,6 +124,28 @@ namespace UnityEngine
         public static void AddToPrefab(string path, string objectPath, params Type[] components)
         {
             Resources.AddToShape(path, objectPath, components, false);
+        }
+
+        // Sets a reference that the scene's saved data holds and no code sets: the serialized field named field, of the
+        // component on the object at objectPath that declares it, gets the objects at targetPaths (each as the
+        // GameObject, Transform or component that the field's type or element type asks for; in order for an array or
+        // List<> field), after the scene's objects are built and before the first Awake.
+        public static void LinkInScene(int buildIndex, string objectPath, string field, params string[] targetPaths)
+        {
+            Scenes.AddLink(buildIndex, new Engine.Link(objectPath, field, targetPaths));
+        }
+
+        // Sets a value that the scene's saved data holds and no code sets (a ground's size): the field or property
+        // named member, of the component on the object at objectPath that has it, before the first Awake.
+        public static void SetInScene(int buildIndex, string objectPath, string member, object value)
+        {
+            Scenes.AddLink(buildIndex, new Engine.Link(objectPath, member, value));
+        }
+
+        // The same as LinkInScene for the prefab at a Resources path: paths are under its root ("" is the root itself).
+        public static void LinkInPrefab(string path, string objectPath, string field, params string[] targetPaths)
+        {
+            Resources.AddLink(path, new Engine.Link(objectPath, field, targetPaths));
         }
 
         // Loads a registered scene at once (the start's first scene); in-game loads go through SceneManager.

@@ -8,7 +8,9 @@
 //   component type, the prefab is missing art (an image: Images/...) and carries a SpriteRenderer holding a
 //   blank Sprite named after the segment;
 // - a component-typed load gives that component on the placeholder (added to it if the segment names no type);
-// - a path that the start gave a shape (EngineHost.RegisterPrefab / AddToPrefab) is built to that shape instead;
+// - a path that the start gave a shape (EngineHost.RegisterPrefab / AddToPrefab) is built to that shape instead,
+//   with the references between its objects that EngineHost.LinkInPrefab gives (a UI object unless the root
+//   lists Transform); a path registered with a closing '/' gives the shape of every prefab in that folder;
 // - any other asset type (Sprite, Texture2D, AudioClip, Material, ...) gives a blank instance made with its
 //   parameterless constructor, named after the last path segment.
 // Every result is cached per path and type, as Unity returns the same asset each time.
@@ -144,16 +146,61 @@ namespace UnityEngine
         // and the objects under it ("A/B" puts B under A), each with the components it carries.
         static readonly Dictionary<string, List<KeyValuePair<string, Type[]>>> s_Shapes = new Dictionary<string, List<KeyValuePair<string, Type[]>>>();
 
-        internal static void AddToShape(string path, string objectPath, Type[] components, bool restart)
+        // A path ending in '/' names a folder: the shape of every prefab in it (named after its own path).
+        static string RegisteredKey(string path)
         {
             string key = Key("prefab", path);
+            if (!path.EndsWith("/")) return key;
+            foreach (string cached in new List<string>(s_Cache.Keys))
+                if (cached.StartsWith(key + "/")) s_Cache.Remove(cached);
+            return key + "/";
+        }
+
+        // The shape a path is built to: its own, else its folder's.
+        static string ShapeKey(string path)
+        {
+            string key = Key("prefab", path);
+            if (s_Shapes.ContainsKey(key) || s_Links.ContainsKey(key)) return key;
+            int slash = key.LastIndexOf('/');
+            string folder = slash < 0 ? null : key.Substring(0, slash + 1);
+            return folder != null && (s_Shapes.ContainsKey(folder) || s_Links.ContainsKey(folder)) ? folder : key;
+        }
+
+        internal static void AddToShape(string path, string objectPath, Type[] components, bool restart)
+        {
+            string key = RegisteredKey(path);
             List<KeyValuePair<string, Type[]>> shape;
+            if (restart) s_Links.Remove(key);
             if (restart || !s_Shapes.TryGetValue(key, out shape)) s_Shapes[key] = shape = new List<KeyValuePair<string, Type[]>>();
             shape.Add(new KeyValuePair<string, Type[]>((objectPath ?? "").Trim('/'), components ?? new Type[0]));
             s_Cache.Remove(key);
         }
 
-        internal static void ClearShapes() { s_Shapes.Clear(); }
+        static readonly Dictionary<string, List<Engine.Link>> s_Links = new Dictionary<string, List<Engine.Link>>();
+
+        internal static void AddLink(string path, Engine.Link link)
+        {
+            string key = RegisteredKey(path);
+            List<Engine.Link> links;
+            if (!s_Links.TryGetValue(key, out links)) s_Links[key] = links = new List<Engine.Link>();
+            links.Add(link);
+            s_Cache.Remove(key);
+        }
+
+        internal static void ClearShapes()
+        {
+            s_Shapes.Clear();
+            s_Links.Clear();
+        }
+
+        // Sets the references given with EngineHost.LinkInPrefab between the objects of a built prefab.
+        static GameObject Linked(string path, GameObject root)
+        {
+            List<Engine.Link> links;
+            if (s_Links.TryGetValue(ShapeKey(path), out links))
+                foreach (Engine.Link link in links) link.Set(p => p.Length == 0 ? root.transform : root.transform.Find(p), "Prefab '" + path + "'");
+            return root;
+        }
 
         static GameObject LoadPrefab(string path)
         {
@@ -161,24 +208,26 @@ namespace UnityEngine
             {
                 string name = LastSegment(path);
                 List<KeyValuePair<string, Type[]>> shape;
-                if (!s_Shapes.TryGetValue(Key("prefab", path), out shape))
+                if (!s_Shapes.TryGetValue(ShapeKey(path), out shape))
                 {
                     Type type = Engine.FindTypeByName(name, typeof(Component));
                     GameObject blank = Engine.BuildBlank(name, new[] { type }, true);
                     if (type == null) ((SpriteRenderer)Engine.AddComponent(blank, typeof(SpriteRenderer))).sprite = BlankSprite(name);
-                    return blank;
+                    return Linked(path, blank);
                 }
-                GameObject root = Engine.BuildBlank(name, shape[0].Key.Length == 0 ? shape[0].Value : new Type[0], true);
+                // A prefab is a UI object (RectTransform) unless its root lists Transform: a 3D model, as a baller.
+                Type[] rootTypes = shape[0].Key.Length == 0 ? shape[0].Value : new Type[0];
+                GameObject root = Engine.BuildBlank(name, rootTypes, Array.IndexOf(rootTypes, typeof(Transform)) < 0);
                 foreach (KeyValuePair<string, Type[]> o in shape)
                 {
                     if (o.Key.Length == 0) continue;
                     int slash = o.Key.LastIndexOf('/');
                     Transform parent = slash < 0 ? root.transform : root.transform.Find(o.Key.Substring(0, slash));
                     if (parent == null) throw new ArgumentException("Prefab '" + path + "': no object '" + o.Key.Substring(0, slash) + "' to hold '" + o.Key + "'.");
-                    GameObject child = Engine.BuildBlank(o.Key.Substring(slash + 1), o.Value, true);
+                    GameObject child = Engine.BuildBlank(o.Key.Substring(slash + 1), o.Value, parent is RectTransform);
                     Engine.Reparent(child.transform, parent);
                 }
-                return root;
+                return Linked(path, root);
             });
         }
 

@@ -145,6 +145,8 @@ namespace UnityEngine
             public string name;
             // Root objects: a name and the components it carries, in order.
             public readonly List<KeyValuePair<string, Type[]>> objects = new List<KeyValuePair<string, Type[]>>();
+            // Saved references: an object's field and the objects it names (EngineHost.LinkInScene).
+            public readonly List<Engine.Link> links = new List<Engine.Link>();
         }
 
         internal sealed class Info
@@ -203,6 +205,13 @@ namespace UnityEngine
             Definition def = Find(buildIndex);
             if (def == null) throw new ArgumentException("Scene " + buildIndex + " has not been registered.");
             def.objects.Add(new KeyValuePair<string, Type[]>(objectName, components ?? new Type[0]));
+        }
+
+        internal static void AddLink(int buildIndex, Engine.Link link)
+        {
+            Definition def = Find(buildIndex);
+            if (def == null) throw new ArgumentException("Scene " + buildIndex + " has not been registered.");
+            def.links.Add(link);
         }
 
         internal static int DefinitionCount { get { return s_Definitions.Count; } }
@@ -353,6 +362,7 @@ namespace UnityEngine
                 if (parent == null) roots.Add(go);
                 else Engine.Reparent(go.m_Transform, parent);
             }
+            foreach (Engine.Link link in def.links) link.Set(path => FindBuilt(roots, path), "Scene " + def.buildIndex);
             Engine.UpdateActivation(roots);
 
             if (mode == LoadSceneMode.Single && oldActive.handle != info.handle)
