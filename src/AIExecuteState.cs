@@ -1,11 +1,12 @@
 /// <summary>
-/// AI的执行状态. NotSet is the default, so a new AI starts in it.
+/// AI的执行状态. Waiting is the default, so a new AI starts in it; NotSet names the same state (an
+/// AI that is judged afresh each tick, as again once a run has ended: AllOver goes back to Waiting).
 /// </summary>
 public enum AIExecuteState {
-    // 未设置
-    NotSet = 0,
     // 等待执行
-    Waiting,
+    Waiting = 0,
+    // 未设置
+    NotSet = Waiting,
     // 准备展示动作
     ReadyForDisplay,
     // 准备执行

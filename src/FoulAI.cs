@@ -121,6 +121,10 @@ public class FoulAI : SingleMatchNoramlAI
             {
                 CoreGameManager.current.lastHoldingBaller = CoreGameManager.current.foulBaller.theOtherTeam.freeKickBaller;
                 CoreGameManager.current.football.setColliderEnabled(true);
+                // The taker's free kick, near the goal or far from it (each one's think decides), is
+                // armed to run.
+                CoreGameManager.current.exeActionAI(CoreGameManager.current.lastHoldingBaller, "FreeKickAI");
+                CoreGameManager.current.exeActionAI(CoreGameManager.current.lastHoldingBaller, "FarFreeKickAI");
             }
 		}
 		//让裁判不可移动

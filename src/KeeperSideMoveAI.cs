@@ -79,7 +79,9 @@ public class KeeperSideMoveAI : DefenseScopeAI
         keeper.RotateTo(football.transform.position);
 
         yield return new WaitForEndOfFrame();
-        while (true)
+        // The keeper follows the ball while play is normal and nothing asks him to stop (a save, a
+        // goal kick), as the other defending AIs do.
+        while (isMatchNormal() && !currentBaller.stopAI)
         {
             float moveToVelocity = 0f;
             // Moves at 60% speed when far, slowing to 15% within half a unit to settle.

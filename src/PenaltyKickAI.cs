@@ -25,7 +25,7 @@ public class PenaltyKickAI : SingleMatchNoramlAI
     /// </summary>
     protected override bool ready(Baller currentBaller)
     {
-        return CoreGameManager.current.matchState == MatchState.PenaltyKick && base.ready(currentBaller);
+        return CoreGameManager.current.matchState == MatchState.PenaltyKick && baseReady(currentBaller);
     }
 
     protected override bool think(Baller currentBaller)

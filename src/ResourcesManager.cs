@@ -16,13 +16,17 @@ public static class ResourcesManager
         private readonly Dictionary<AssetBundle, Dictionary<string, AnimationClip>> clips_ =
             new Dictionary<AssetBundle, Dictionary<string, AnimationClip>>();
 
+        private readonly AnimationClip blank_ = new AnimationClip();
+
         /// <summary>
-        /// The clip is loaded from the bundle under the state's name on first use, then kept.
+        /// The clip is loaded from the bundle under the state's name on first use, then kept. With
+        /// no bundle loaded (no animation art) it is a blank clip.
         /// </summary>
         public AnimationClip this[AssetBundle bundle, string stateName]
         {
             get
             {
+                if (bundle == null) return blank_;
                 Dictionary<string, AnimationClip> states;
                 if (!clips_.TryGetValue(bundle, out states))
                 {
