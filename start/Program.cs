@@ -2,6 +2,7 @@
 // each scene holds, CMSceneLevel order), loads scene 0 and runs frames until the game quits, handing the player's
 // commands (Player) to the engine's input.
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace Start
@@ -36,13 +37,22 @@ namespace Start
                 O("OffsideLine", typeof(OffsideLine)), O("OffsideLineMinusX", typeof(OffsideLineMinusX)),
                 O("DownPassCenterTiShi", typeof(DownPassCenterTiShi)), O("OffsideLineJinQu", typeof(OffsideLineJinQu)),
                 O("AttackLine", typeof(AttackLine)), O("BallerShadowDirectionController", typeof(BallerShadowDirectionController)),
-                O("CameraListUseForCeremony", typeof(CameraListUseForCeremony)),
+                O("CameraListUseForCeremony", typeof(CameraListUseForCeremony)), O("CameraListUseForCeremony/cam0", typeof(Camera), typeof(Animator)),
+                O("CameraListUseForCeremony/cam1", typeof(Camera), typeof(Animator)), O("CameraListUseForCeremony/cam2", typeof(Camera), typeof(Animator)),
+                O("CameraListUseForCeremony/cam3", typeof(Camera), typeof(Animator)),
                 O("FootBallAnimatorController", typeof(FootBallAnimatorController)), O("AIJoystickManager", typeof(AIJoystickManager)),
-                O("SplashObj", typeof(SplashObj)), O("RefereeBaller", typeof(RefereeBaller)), O("ReferenceObject", typeof(ReferenceObject)),
+                O("SplashObj", typeof(SplashObj)), O("RefereeBaller", typeof(RefereeBaller), typeof(RefereeBallerController)), O("ReferenceObject", typeof(ReferenceObject)),
                 O("SplashObj/inner", typeof(Animator)), O("UI Root", typeof(Canvas)), O("UI Root/GamePoint", typeof(GamePoint)),
                 O("UI Root/JoystickButtons", typeof(JoystickButtons)), O("_CoreGameManager", typeof(CoreGameManager)),
                 O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
                 O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)), O("GameStart", typeof(GameStart)));
+            foreach (string bone in Bones) EngineHost.AddToScene(5, "RefereeBaller/" + bone);
+            // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
+            EngineHost.LinkInScene(5, "CameraListUseForCeremony", "cam", "CameraListUseForCeremony/cam1", "CameraListUseForCeremony/cam2", "CameraListUseForCeremony/cam3");
+            EngineHost.LinkInScene(5, "Football", "kFootball", "KFootball");
+            // The ground under the pitch and around it, its top at height 0.
+            EngineHost.SetInScene(5, "ground", "size", new Vector3(300f, 1f, 300f));
+            EngineHost.SetInScene(5, "ground", "center", new Vector3(0f, -0.5f, 0f));
             Scene(7, "PRIVORALoading", O("PRIVORALoadingController", typeof(PRIVORALoadingController)));
             Scene(8, "PRIVORACommunity", O("PRIVORACommunityController", typeof(PRIVORACommunityController)));
             Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
@@ -68,10 +78,33 @@ namespace Start
                 O("PRIVORASplashObj/inner", typeof(Animator)));
             // The plain match's loading board (its path names the class in another case).
             EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/loadingBoard_100", typeof(RectTransform), typeof(LoadingBoard_100));
+            // The plain ballers: 3D models with their controller, the bones of their art and the ball they hold.
+            foreach (Type baller in new[] { typeof(Baller), typeof(GoalKeeper) })
+            {
+                string path = "Prefabs/Ballers/" + baller.Name;
+                EngineHost.RegisterPrefab(path, typeof(Transform), baller, typeof(BallerController));
+                foreach (string bone in Bones) EngineHost.AddToPrefab(path, bone);
+                EngineHost.AddToPrefab(path, "footballAvatar_", typeof(FootballAvatar));
+                EngineHost.LinkInPrefab(path, "", "footballAvatar_", "footballAvatar_");
+            }
+            // The match's close-up camera rigs (3D), with the controller that places each.
+            foreach (Type[] rig in new[] { new[] { typeof(ShootCamera), typeof(ShootCameraController) },
+                new[] { typeof(ShootGoalCenterCamera), typeof(ShootGoalCenterCameraController) }, new[] { typeof(HeadShootCamera) },
+                new[] { typeof(CornerKickCamera) }, new[] { typeof(BreakthrowSkillCamera), typeof(BreakthrowCameraController) } })
+                EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/" + rig[0].Name, new[] { typeof(Transform), typeof(Camera) }.Concat(rig).ToArray());
+            // A club's border (every prefab of the folder) holds its badge.
+            EngineHost.RegisterPrefab("Prefabs/Border/", typeof(RectTransform), typeof(BorderAvter));
+            // The match's end board shows one of its three result effects (win, draw, loss).
+            EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/SecondHalfEnd", typeof(RectTransform), typeof(SecondHalfEnd));
+            foreach (string fx in new[] { "win", "draw", "lose" }) EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/SecondHalfEnd", fx);
+            EngineHost.LinkInPrefab("Prefabs/UI/DynamicReading/SecondHalfEnd", "", "resultFx_", "win", "draw", "lose");
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
         }
+
+        // The humanoid bones of a model's art, named as Animator.GetBoneTransform finds them.
+        static readonly string[] Bones = { "Hips", "Chest", "Head", "RightShoulder", "LeftHand", "RightHand", "LeftLowerLeg", "RightLowerLeg", "LeftFoot", "RightFoot", "Bip001 Footsteps" };
 
         static void Scene(int index, string name, params Tuple<string, Type[]>[] objects)
         {

@@ -24,10 +24,9 @@ public sealed class KofMatchScene : IDisposable
         EngineHost.ResourcesPath = MatchScene.Root;
         CCTableReader.ReleaseAllCache();
         GM.current.readConfig();
-        GM.current.showAppearence = false;
 
         var club = new PlayerClubData();
-        club.guideStates = new[] { new GuideState { id = 1, state = 1 }, new GuideState { id = 88, state = 1 } };
+        club.guideStates = new[] { new GuideState { id = 1, state = 1 }, new GuideState { id = 88, state = 1 }, new GuideState { id = 122, state = 1 } };
         var cards = new List<Card>();
         var teams = new TeamData[2];
         for (int t = 0; t < 2; t++)
@@ -55,23 +54,15 @@ public sealed class KofMatchScene : IDisposable
         GM.current.playerClub = club;
         CoreGameManager.currentMatchType = MatchType.Challenge;
 
+        GM.current.noviceServer = new NoviceServer[0];
         if (ownUser) CMM.current.user = new CMUserData();
         if (ownConfig) CMM.current.gameConfig = new KOFGameConfig();
         // The player chose auto play (the match's AutoPlay button keeps the choice per account).
         new MatchDiskData { flagOfAutoPlay = 1 }.saveResponse(CMM.current.gameConfig.channelId + "_" + CMM.current.user.areaId + "_" + CMM.current.user.accountId);
 
-        foreach (string name in new[] { "Baller", "GoalKeeper" })
-        {
-            GameObject prefab = Resources.Load<GameObject>("Prefabs/Ballers/" + name);
-            if (prefab.GetComponent<BallerController>() == null) prefab.AddComponent<BallerController>();
-            Serialized(prefab);
-            MatchScene.AddBones(prefab.transform);
-        }
-
-        // The start's CoreGame scene; what its objects' art and scene references give them is set after.
+        // The start's CoreGame scene, with the walk-out ceremony before the kick-off.
         EngineHost.LoadScene(5);
-        GameObject.Find("Football").GetComponent<FootballController>().kFootball = GameObject.Find("KFootball");
-        MatchScene.RunToKickOff("RefereeBaller", () => Manager.matchState == MatchState.KickStart, () => Manager.matchState);
+        MatchScene.RunToKickOff(null, () => Manager.matchState == MatchState.KickStart, () => Manager.matchState);
     }
 
     public void Dispose()
@@ -89,16 +80,6 @@ public sealed class KofMatchScene : IDisposable
         Directory.Delete(MatchScene.Root, true);
     }
 
-    // As MatchScene.Serialized, for the plain prefab: no blank ballers or teams inside it, and the
-    // controller's strings set.
-    static void Serialized(GameObject go)
-    {
-        foreach (Transform c in go.GetComponentsInChildren<Transform>(true))
-            if (c != go.transform && c && (c.GetComponent<Baller>() != null || c.GetComponent<Team>() != null))
-                UnityEngine.Object.DestroyImmediate(c.gameObject, true);
-        foreach (BallerController b in go.GetComponentsInChildren<BallerController>(true)) b.lastTickAI = b.lastlastTickAI = "";
-    }
-
     static void WriteTables(float half)
     {
         Table("../Config/ConfigData", "id firstHalfMatchRealTime secondHalfMatchRealTime viewportLimitMin viewportLimitMax", "0 " + half + " " + half + " -1 2");
@@ -111,9 +92,13 @@ public sealed class KofMatchScene : IDisposable
         for (int i = 1; i <= 12; i++) cut += "\np" + i + " 1 1 1 1 1 1 1 1 1 1 1 1";
         MatchScene.Write("../Data/Tables/Positioncut", cut);
         var pos = new List<string>();
-        for (int i = 0; i < 22; i++) pos.Add((i + 1) + " " + (i - 11) + " -1");
-        Table("AppearanceCeremonyPos", "id posX posZ", pos.ToArray());
+        for (int i = 0; i < 23; i++) pos.Add((i + 1) + " " + (i - 11) + " -1 " + (i - 11) + " 1");
+        Table("AppearanceCeremonyPos", "id posX posZ posXEnd posZEnd", pos.ToArray());
         Table("CardSkill", "id skillType", "0 0", "1 0");
+        // The assistant's remark on the end board, per result group (1 loss .. 4 big win, 5..9 the speed match's).
+        var remarks = new List<string>();
+        for (int g = 1; g <= 9; g++) remarks.Add(g + " " + g + " r" + g);
+        Table("GameOverRemindList", "id gameResult memo", remarks.ToArray());
         Table("Buff", "id skillId");
         Table("Tactics", "id cardPositionId1 property1 value1 cardPositionId2 property2 value2", "2 11, 1 0 11, 1 0", "52 3, 1 0 3, 1 0");
         Table("CardMatchProperty", "id name", "1 speed");

@@ -99,12 +99,15 @@ public sealed class MatchScene : IDisposable
         UnityEngine.Random.InitState(11);
     }
 
-    // Gives the referee its model's bones and the ball's effect its material (the art), then runs the scene
-    // to the kick-off; the exceptions logged on the way are reported where it is not reached.
+    // Gives the referee (where named) its model's bones and the ball's effect its material (the art), then runs
+    // the scene to the kick-off; the exceptions logged on the way are reported where it is not reached.
     internal static void RunToKickOff(string referee, Func<bool> kickStart, Func<object> state)
     {
-        AddBones(GameObject.Find(referee).transform);
-        GameObject.Find("fx").GetComponent<Renderer>().material = new Material((Shader)null);
+        if (referee != null)
+        {
+            AddBones(GameObject.Find(referee).transform);
+            GameObject.Find("fx").GetComponent<Renderer>().material = new Material((Shader)null);
+        }
         var errors = new List<string>();
         Application.LogCallback log = (text, stack, type) => { string e = text + " " + stack.Split('\n')[0]; if (type == LogType.Exception && !errors.Contains(e)) errors.Add(e); };
         Application.logMessageReceived += log;
