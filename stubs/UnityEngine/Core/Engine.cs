@@ -832,8 +832,12 @@ namespace UnityEngine
                     {
                         Component added = AddComponent(child, ft);
                         made = added;
-                        // A blank button holds a label, as Unity's default button does.
-                        if (added is UnityEngine.UI.Button) AddComponent(NewChild(child, "Text", true), typeof(UnityEngine.UI.Text));
+                        // A blank button has its image and holds a label, as Unity's default button does.
+                        if (added is UnityEngine.UI.Button)
+                        {
+                            ((UnityEngine.UI.Button)added).targetGraphic = (UnityEngine.UI.Graphic)AddComponent(child, typeof(UnityEngine.UI.Image));
+                            AddComponent(NewChild(child, "Text", true), typeof(UnityEngine.UI.Text));
+                        }
                         if (added != null && ownType) FillWidgetFields(added, depth + 1, chain);
                     }
                     if (made != null) f.SetValue(c, made);
@@ -930,9 +934,9 @@ namespace UnityEngine
             return child;
         }
 
-        // A saved reference or value (EngineHost.LinkInScene / LinkInPrefab / SetInScene): the field (or, for a value,
-        // the property) named Field of a component on the object at Owner, and the objects at Targets that it holds,
-        // or the Value.
+        // A saved reference, value or call (EngineHost.LinkInScene / LinkInPrefab / SetInScene / CallInPrefab): the
+        // field (or, for a value, the property) named Field of a component on the object at Owner, and the objects at
+        // Targets that it holds, or the Value; or a persistent call on the event named Field.
         internal sealed class Link
         {
             readonly string owner_, field_;
@@ -953,11 +957,46 @@ namespace UnityEngine
                 isValue_ = true;
             }
 
+            // A persistent call on the UnityEvent member named field (a button's onClick): method, with the string
+            // argument if any, on the component of the object at target that has it.
+            internal Link(string owner, string field, string target, string method, string argument) : this(owner, field, new[] { target })
+            {
+                method_ = method;
+                value_ = argument;
+            }
+
+            readonly string method_;
+
+            void SetCall(Transform owner, Func<string, Transform> find, string where)
+            {
+                Transform target = find(targets_[0]);
+                if (target == null) throw new ArgumentException(where + ": no object '" + targets_[0] + "' to call.");
+                Type[] args = value_ == null ? Type.EmptyTypes : new[] { typeof(string) };
+                foreach (Component c in owner.gameObject.m_Components)
+                {
+                    object e = c.GetType().GetProperty(field_) != null ? c.GetType().GetProperty(field_).GetValue(c) : c.GetType().GetField(field_, InstanceAll)?.GetValue(c);
+                    if (!(e is UnityEngine.Events.UnityEventBase ev)) continue;
+                    foreach (Component t in target.gameObject.m_Components)
+                        if (t.GetType().GetMethod(method_, args) != null)
+                        {
+                            ev.AddPersistentCall(t, method_, (string)value_);
+                            return;
+                        }
+                    throw new ArgumentException(where + ": '" + targets_[0] + "' has no method '" + method_ + "'.");
+                }
+                throw new ArgumentException(where + ": '" + owner_ + "' has no event '" + field_ + "'.");
+            }
+
             // Sets the field, finding objects by path with find; where names what is being built, for errors.
             internal void Set(Func<string, Transform> find, string where)
             {
                 Transform owner = find(owner_);
                 if (owner == null) throw new ArgumentException(where + ": no object '" + owner_ + "' to link.");
+                if (method_ != null)
+                {
+                    SetCall(owner, find, where);
+                    return;
+                }
                 FieldInfo f = null;
                 Component holder = null;
                 foreach (Component c in owner.gameObject.m_Components)

@@ -24,7 +24,7 @@
 //     the elements of arrays and lists get the same in turn, 10 levels deep;
 //   - a null field (not [HideInInspector]) whose type is GameObject, Transform, RectTransform or an engine
 //     Component type is set to a new child object named after the field (carrying that component, a Button with
-//     a Text label child as Unity's default button has);
+//     its Image and a Text label child as Unity's default button has);
 //   - a null field whose type is one of the game's own MonoBehaviours is filled the same way, as the prefab's
 //     sub-widget, only on a UI object (one that carries a RectTransform: boards, panels, list items), 3 levels
 //     deep, skipping a type already being filled above; on other objects (a 3D scene's ball, teams, players)
@@ -34,7 +34,7 @@
 //   in an Awake finds the objects listed after its own), then Awake and OnEnable run object by object in the
 //   order registered, and Start before the first Update.
 // - RegisterPrefab / AddToPrefab give a prefab that the code loads by path its hierarchy, where the blank
-//   placeholder won't do; LinkInPrefab sets a reference between its objects.
+//   placeholder won't do; LinkInPrefab sets a reference between its objects, CallInPrefab a button's saved call.
 // - One frame (RunFrame): the clock advances by FrameStep (or the measured real time when FrameStep is 0),
 //   scaled by Time.timeScale and capped at Time.maximumDeltaTime; then the fixed steps that fit (Start of new
 //   behaviours, FixedUpdate, WaitForFixedUpdate), Start of new behaviours, Update, Invoke timers, coroutines
@@ -148,6 +148,21 @@ namespace UnityEngine
             Resources.AddLink(path, new Engine.Link(objectPath, field, targetPaths));
         }
 
+        // Gives the UnityEvent named eventName (a Button's onClick) of the object at objectPath in the prefab a call
+        // that the prefab's saved data holds: the public method of that name (with the string argument, if given;
+        // StartCoroutine runs one by name) on the component of the object at targetPath that has it.
+        public static void CallInPrefab(string path, string objectPath, string eventName, string targetPath, string method, string argument = null)
+        {
+            Resources.AddLink(path, new Engine.Link(objectPath, eventName, targetPath, method, argument));
+        }
+
+        // A transition of the art's animator controllers: setting the float parameter above the value enters the state
+        // ("Layer.State") on the first layer.
+        public static void AddAnimatorTransition(string parameter, float above, string state)
+        {
+            Animator.s_Transitions[Animator.StringToHash(parameter)] = new System.Collections.Generic.KeyValuePair<float, string>(above, state);
+        }
+
         // Loads a registered scene at once (the start's first scene); in-game loads go through SceneManager.
         public static void LoadScene(int buildIndex)
         {
@@ -245,6 +260,7 @@ namespace UnityEngine
             Engine.Reset();
             Scenes.ClearDefinitions();
             Resources.ClearShapes();
+            Animator.s_Transitions.Clear();
             Time.Reset();
             Time.s_Simulated = s_FrameStep > 0f;
             Resources.ClearCache();

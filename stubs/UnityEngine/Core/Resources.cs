@@ -10,7 +10,7 @@
 // - a component-typed load gives that component on the placeholder (added to it if the segment names no type);
 // - a path that the start gave a shape (EngineHost.RegisterPrefab / AddToPrefab) is built to that shape instead,
 //   with the references between its objects that EngineHost.LinkInPrefab gives (a UI object unless the root
-//   lists Transform); a path registered with a closing '/' gives the shape of every prefab in that folder;
+//   lists Transform; an object named as the blank made for a field is that blank); a path registered with a closing '/' gives the shape of every prefab in that folder;
 // - any other asset type (Sprite, Texture2D, AudioClip, Material, ...) gives a blank instance made with its
 //   parameterless constructor, named after the last path segment.
 // Every result is cached per path and type, as Unity returns the same asset each time.
@@ -224,6 +224,14 @@ namespace UnityEngine
                     int slash = o.Key.LastIndexOf('/');
                     Transform parent = slash < 0 ? root.transform : root.transform.Find(o.Key.Substring(0, slash));
                     if (parent == null) throw new ArgumentException("Prefab '" + path + "': no object '" + o.Key.Substring(0, slash) + "' to hold '" + o.Key + "'.");
+                    // The blank made for a field of that name, where there is one, is the object and gets the components.
+                    Transform made = parent.Find(o.Key.Substring(slash + 1));
+                    if (made != null)
+                    {
+                        foreach (Type t in o.Value)
+                            if (made.gameObject.GetComponent(t) == null) Engine.FillWidgetFields(Engine.AddComponent(made.gameObject, t), 0, new List<Type>());
+                        continue;
+                    }
                     GameObject child = Engine.BuildBlank(o.Key.Substring(slash + 1), o.Value, parent is RectTransform);
                     Engine.Reparent(child.transform, parent);
                 }

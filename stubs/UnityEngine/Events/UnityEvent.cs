@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UI): UnityEngine.Events, the UnityAction delegates and the UnityEvent family.
-// Only runtime listeners exist (there are no scenes or prefabs to hold persistent ones), so the persistent
-// members report none. Invoke calls the listeners present when it starts, in the order they were added.
+// Invoke calls the persistent calls that a prefab's saved data gives a UnityEvent (EngineHost.CallInPrefab: a
+// public method by name on a component, with no argument or one string), then the runtime listeners present
+// when it starts, in the order they were added.
 using System;
 using System.Collections.Generic;
 
@@ -17,9 +18,34 @@ namespace UnityEngine.Events
     {
         readonly List<Delegate> m_Calls = new List<Delegate>();
 
+        [Serializable]
+        internal sealed class PersistentCall
+        {
+            public Object target;
+            public string method;
+            public string argument;
+        }
+
+        [SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
         protected UnityEventBase() { }
 
-        public int GetPersistentEventCount() { return 0; }
+        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
+
+        internal void AddPersistentCall(Object target, string method, string argument)
+        {
+            m_PersistentCalls.Add(new PersistentCall { target = target, method = method, argument = argument });
+        }
+
+        protected void InvokePersistent()
+        {
+            foreach (PersistentCall call in m_PersistentCalls.ToArray())
+            {
+                if (!call.target) continue;
+                Type[] args = call.argument == null ? Type.EmptyTypes : new[] { typeof(string) };
+                call.target.GetType().GetMethod(call.method, args).Invoke(call.target, call.argument == null ? null : new object[] { call.argument });
+            }
+        }
 
         public void RemoveAllListeners() { m_Calls.Clear(); }
 
@@ -50,6 +76,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent();
             foreach (Delegate d in PrepareInvoke()) ((UnityAction)d)();
         }
     }

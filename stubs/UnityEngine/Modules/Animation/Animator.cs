@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (animation module): Animator. A parameter store and one current state per layer
-// whose normalizedTime advances with time; nothing is animated. Each evaluation sends OnAnimatorMove and
+// whose normalizedTime advances with time (a state is entered by Play, or by a float parameter over the value of
+// a transition the start gives, as the art's controller would); nothing is animated. Each evaluation sends OnAnimatorMove and
 // OnAnimatorIK to the object's scripts, as Unity does.
 using System;
 using System.Collections.Generic;
@@ -182,8 +183,17 @@ namespace UnityEngine
 
         // ---- parameters ----
 
-        public void SetFloat(string name, float value) { floats_[StringToHash(name)] = value; }
-        public void SetFloat(int id, float value) { floats_[id] = value; }
+        // The transitions that the art's animator controllers make on a float parameter (EngineHost.AddAnimatorTransition):
+        // by parameter hash, the value it must exceed and the state then entered.
+        internal static readonly Dictionary<int, KeyValuePair<float, string>> s_Transitions = new Dictionary<int, KeyValuePair<float, string>>();
+
+        public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
+        public void SetFloat(int id, float value)
+        {
+            floats_[id] = value;
+            KeyValuePair<float, string> to;
+            if (s_Transitions.TryGetValue(id, out to) && value > to.Key) Play(to.Value, 0);
+        }
 
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(StringToHash(name), value, dampTime, deltaTime); }
 
