@@ -430,7 +430,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void timeOut()
     {
-        StartCoroutine(realTimeOut());
+        StartCoroutine(setEndGuideRoutine());
     }
 
     /// <summary>
@@ -825,7 +825,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListCarrarResultPanel()
     {
-        StartCoroutine(popListCarrarResultPanel());
+        StartCoroutine(getSaveCareerMatchDataRoutine());
     }
 
     /// <summary>
@@ -913,7 +913,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
         public void startPopListTopspeedResultPanel()
     {
-        StartCoroutine(popListTopspeedResultPanel());
+        StartCoroutine(getSaveTopspeedMatchDataRoutine());
     }
 
     private IEnumerator popListTopspeedResultPanel()
@@ -947,7 +947,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListYoungCupResultPanel()
     {
-        StartCoroutine(popListYoungCupResultPanel());
+        StartCoroutine(getYoungCupMatchDataRoutine());
     }
 
     private IEnumerator popListYoungCupResultPanel()
@@ -981,7 +981,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListLeagueResultPanel()
     {
-        StartCoroutine(popListLeagueResultPanel());
+        StartCoroutine(getSaveLeagueMatchDataRoutine());
     }
 
     /// <summary>
@@ -1015,7 +1015,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListQualifyingResultPanel()
     {
-        StartCoroutine(popListQualifyingResultPanel());
+        StartCoroutine(getDuelMatchDataRoutine());
     }
 
     private IEnumerator popListQualifyingResultPanel()
@@ -1050,7 +1050,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListPataResultPanel()
     {
-        StartCoroutine(popListPataResultPanel());
+        StartCoroutine(getPataMatchDataRoutine());
     }
 
     private IEnumerator popListPataResultPanel()
@@ -1084,7 +1084,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListCupMatchResultPanel()
     {
-        StartCoroutine(popListCupMatchResultPanel());
+        StartCoroutine(new PreCupMatchDismissRoutine(0) { owner = this });
     }
 
     private IEnumerator popListCupMatchResultPanel()
@@ -1120,7 +1120,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListCupMatchGuildResultPanel()
     {
-        StartCoroutine(popListCupMatchGuildResultPanel());
+        StartCoroutine(new SocietyPreCupMatchDismissRoutine(0) { owner = this });
     }
 
     private IEnumerator popListCupMatchGuildResultPanel()
@@ -1154,7 +1154,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListCupMatchGuildGropResultPanel()
     {
-        StartCoroutine(popListCupMatchGuildGropResultPanel());
+        StartCoroutine(new CupLeagueMatchDismissRoutine(0) { owner = this });
     }
 
     private IEnumerator popListCupMatchGuildGropResultPanel()
@@ -1189,7 +1189,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListCupMatchGropResultPanel()
     {
-        StartCoroutine(popListCupMatchGropResultPanel());
+        StartCoroutine(new CupMatchDismissRoutine(0) { owner = this });
     }
 
     private IEnumerator popListCupMatchGropResultPanel()
@@ -1223,7 +1223,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPKMatchResultPane()
     {
-        StartCoroutine(PKMatchResultPanel());
+        StartCoroutine(new PKMatchDismissRoutine(0) { owner = this });
     }
     private IEnumerator PKMatchResultPanel()
     {
@@ -1256,7 +1256,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startGuildWorldBossResultPane()
     {
-        StartCoroutine(GuildWorldBossResultPanel());
+        StartCoroutine(new WorldBossMatchDismissRoutine(0) { owner = this });
     }
     private IEnumerator GuildWorldBossResultPanel()
     {
@@ -1289,7 +1289,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListArenaResultPanel()
     {
-        StartCoroutine(popListArenaResultPanel());
+        StartCoroutine(new ArenaMatchDismissRoutine(0) { owner = this });
     }
 
     private IEnumerator popListArenaResultPanel()
@@ -1324,7 +1324,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListLadderTournamentResultPanel()
     {
-        StartCoroutine(popListLadderTournamentResultPanel());
+        StartCoroutine(new SuperArenaMatchDismissRoutine(0) { owner = this });
     }
 
     private IEnumerator popListLadderTournamentResultPanel()
@@ -1359,7 +1359,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListTacticianResultPanel()
     {
-        StartCoroutine(popListTacticianResultPanel());
+        StartCoroutine(new TacticianMatchDismissRoutine(0) { owner = this });
     }
 
     private IEnumerator popListTacticianResultPanel()
@@ -1394,7 +1394,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListGuildBattleResultPanel()
     {
-        StartCoroutine(popListGuildBattleResultPanel());
+        StartCoroutine(new LeagueMatchDismissRoutine(0) { owner = this });
     }
 
     private IEnumerator popListGuildBattleResultPanel()
@@ -1433,7 +1433,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListGoldenAwardsResultPanel()
     {
-        StartCoroutine(popListGoldenAwardsResultPanel());
+        StartCoroutine(new GoldenAwardsSettlementIterator(0) { manager = this });
     }
 
     private IEnumerator popListGoldenAwardsResultPanel()
@@ -1467,7 +1467,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListPVPResultPanel()
     {
-        StartCoroutine(popListPVPResultPanel());
+        StartCoroutine(new ArenaSettlementIterator(0) { manager = this });
     }
 
     private IEnumerator popListPVPResultPanel()
@@ -1501,7 +1501,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopListEliteCarrerResultPanel()
     {
-        StartCoroutine(popListEliteCarrerResultPanel());
+        StartCoroutine(new EliteCareerSettlementIterator(0) { manager = this });
     }
 
     private IEnumerator popListEliteCarrerResultPanel()
@@ -1536,7 +1536,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
 
     public void startPopFriendChallengeResultPanel()
     {
-        StartCoroutine(popFriendChallengeResultPanel());
+        StartCoroutine(new FriendChallengeSettlementIterator(0) { manager = this });
     }
 
     private IEnumerator popFriendChallengeResultPanel()

@@ -4,6 +4,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Start
 {
@@ -92,12 +93,17 @@ namespace Start
                 new[] { typeof(ShootGoalCenterCamera), typeof(ShootGoalCenterCameraController) }, new[] { typeof(HeadShootCamera) },
                 new[] { typeof(CornerKickCamera) }, new[] { typeof(BreakthrowSkillCamera), typeof(BreakthrowCameraController) } })
                 EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/" + rig[0].Name, new[] { typeof(Transform), typeof(Camera) }.Concat(rig).ToArray());
+            // The keeper's animator enters the goal kick when told to kick.
+            EngineHost.AddAnimatorTransition("GoalKeeperKickAmount", 0f, "Keeper.GoalKick");
             // A club's border (every prefab of the folder) holds its badge.
             EngineHost.RegisterPrefab("Prefabs/Border/", typeof(RectTransform), typeof(BorderAvter));
-            // The match's end board shows one of its three result effects (win, draw, loss).
-            EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/SecondHalfEnd", typeof(RectTransform), typeof(SecondHalfEnd));
-            foreach (string fx in new[] { "win", "draw", "lose" }) EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/SecondHalfEnd", fx);
-            EngineHost.LinkInPrefab("Prefabs/UI/DynamicReading/SecondHalfEnd", "", "resultFx_", "win", "draw", "lose");
+            // The match's end boards and the lists of art they show (result effects: win, draw, loss; stars).
+            Board(typeof(SecondHalfEnd), L("resultFx_", 3));
+            Board(typeof(GameResultBoard), L("resultImageWordFx_", 3), L("stars_", 3, typeof(Image)), L("starsParticleSystem_", 3));
+            // Its confirm and analysis buttons run its routines by name.
+            EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/GameResultBoard", "confirmButton_", typeof(Button));
+            EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GameResultBoard", "confirmButton_", "onClick", "", "StartCoroutine", "confirmOK");
+            EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GameResultBoard", "analysisButton_", "onClick", "", "StartCoroutine", "switchBoard");
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
@@ -105,6 +111,21 @@ namespace Start
 
         // The humanoid bones of a model's art, named as Animator.GetBoneTransform finds them.
         static readonly string[] Bones = { "Hips", "Chest", "Head", "RightShoulder", "LeftHand", "RightHand", "LeftLowerLeg", "RightLowerLeg", "LeftFoot", "RightFoot", "Bip001 Footsteps" };
+
+        // A board whose prefab holds lists of art: each list's field gets its blank objects, in order.
+        static void Board(Type board, params Tuple<string, int, Type[]>[] lists)
+        {
+            string path = "Prefabs/UI/DynamicReading/" + board.Name;
+            EngineHost.RegisterPrefab(path, typeof(RectTransform), board);
+            foreach (Tuple<string, int, Type[]> list in lists)
+            {
+                string[] items = Enumerable.Range(0, list.Item2).Select(i => list.Item1 + i).ToArray();
+                foreach (string item in items) EngineHost.AddToPrefab(path, item, list.Item3);
+                EngineHost.LinkInPrefab(path, "", list.Item1, items);
+            }
+        }
+
+        static Tuple<string, int, Type[]> L(string field, int count, params Type[] components) { return Tuple.Create(field, count, components); }
 
         static void Scene(int index, string name, params Tuple<string, Type[]>[] objects)
         {

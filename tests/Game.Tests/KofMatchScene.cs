@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
-// A plain match as a board starts one: two 4-4-2 lineups of the club's cards in GM's club data, the
-// tables the start reads (written as MatchScene writes the PRIVORA ones), then the start's CoreGame scene
-// (scene 5), with what its art and scene references give it, runs through GameStart to the kick-off.
+// A plain career match as its stage board starts one: two 4-4-2 lineups of the club's cards in GM's club data,
+// the tables the match and its end read (written as MatchScene writes the PRIVORA ones), then the start's
+// CoreGame scene (scene 5) runs through GameStart and the walk-out ceremony to the kick-off.
 public sealed class KofMatchScene : IDisposable
 {
     readonly string oldResources = EngineHost.ResourcesPath;
@@ -25,20 +25,20 @@ public sealed class KofMatchScene : IDisposable
         CCTableReader.ReleaseAllCache();
         GM.current.readConfig();
 
-        var club = new PlayerClubData();
+        var club = new PlayerClubData { name = "club", badgeId = 1, items = new Item[0], totalCards = new TotalCards[0] };
         club.guideStates = new[] { new GuideState { id = 1, state = 1 }, new GuideState { id = 88, state = 1 }, new GuideState { id = 122, state = 1 } };
         var cards = new List<Card>();
         var teams = new TeamData[2];
         for (int t = 0; t < 2; t++)
         {
-            teams[t] = new TeamData { name = "T" + t, points = 10, lineup = new Lineup() };
+            teams[t] = new TeamData { name = "T" + t, points = 10, badgeId = 1, lineup = new Lineup() };
             teams[t].lineup.formationId = 1;
             teams[t].lineup.tacticsAttackId = 2;
             teams[t].lineup.tacticsDefendId = 52;
             var ids = new int[11];
             for (int i = 0; i < 11; i++)
             {
-                var c = new Card { id = 100 * (t + 1) + i, footballerPosition1 = (CardPostion)MatchScene.Slots[i, 2], height = 180 };
+                var c = new Card { id = 100 * (t + 1) + i, footballerPosition1 = (CardPostion)MatchScene.Slots[i, 2], height = 180, star = 1, steps = 1, stepsArmorTypeId = 1 };
                 c.name = "c" + c.id;
                 c.godModel = i == 0 ? "GoalKeeper" : "Baller";
                 c.energy = c.speed = c.header = c.shootStrength = c.shoot = c.passBall = 80;
@@ -52,9 +52,13 @@ public sealed class KofMatchScene : IDisposable
         club.teamDataA = teams[0];
         club.teamDataB = teams[1];
         GM.current.playerClub = club;
-        CoreGameManager.currentMatchType = MatchType.Challenge;
+        // A career match: the stage board hands the stage to play on to the match.
+        CoreGameManager.currentMatchType = MatchType.Carrer;
+        GM.current.setDelivery(new CareerMatchInputWrapper { careerSmallId = 1 });
 
+        // What the login and the Loading scene before the match left: the guide's task list, the tables cached.
         GM.current.noviceServer = new NoviceServer[0];
+        GM.current.loadingTxt = true;
         if (ownUser) CMM.current.user = new CMUserData();
         if (ownConfig) CMM.current.gameConfig = new KOFGameConfig();
         // The player chose auto play (the match's AutoPlay button keeps the choice per account).
@@ -99,13 +103,24 @@ public sealed class KofMatchScene : IDisposable
         var remarks = new List<string>();
         for (int g = 1; g <= 9; g++) remarks.Add(g + " " + g + " r" + g);
         Table("GameOverRemindList", "id gameResult memo", remarks.ToArray());
+        // What the career match's result board reads: the clubs' badge, the stage, the stars of the cards, the levels.
+        Table("ClubTeamLogo", "id resType resId name", "1 0 0 logo");
+        Table("CareerSmall", "id name badgeId", "1 stage1 1");
+        Table("LoadingMemo", "id memo", "1 tip");
+        Table("CareerSpeech", "id haveSpeech", "1 0");
+        var stars = new List<string>();
+        for (int a = 1; a <= 7; a++) stars.Add(a + " " + a + " 1 10");
+        Table("CardStarEvolution", "id FIFAAbilityLevel starLevel soulStoneCount", stars.ToArray());
         Table("Buff", "id skillId");
         Table("Tactics", "id cardPositionId1 property1 value1 cardPositionId2 property2 value2", "2 11, 1 0 11, 1 0", "52 3, 1 0 3, 1 0");
         Table("CardMatchProperty", "id name", "1 speed");
         Table("CardAttributeFactor", "id energy", "1 0");
         Table("CardFIFAAbility", "id level6", "1 999");
         // Tables read whole that these cards find nothing in.
-        foreach (string empty in new[] { "CardStepsAttribute", "CardStar", "CardStepsArmor", "Armor", "FormationProperty" }) Table(empty, "id");
+        foreach (string empty in new[] { "CardStepsAttribute", "CardStar", "FormationProperty" }) Table(empty, "id");
+        // The armour of the cards' steps: armour 1 in its six places, above every card's level.
+        Table("CardStepsArmor", "id typeId steps position1 position2 position3 position4 position5 position6", "1 1 1 1 1 1 1 1 1");
+        Table("Armor", "id limitLevel", "1 999");
         // The rows a card reads when it has no jersey, fashion, guild, formation or lot bonus (9999: none).
         foreach (string none in new[] { "AssistantJersey", "AssistantJerseyFashion" }) Table(none, "id property", "9999 9999");
         foreach (string none in new[] { "AssistantJerseyProperty", "AssistantJerseyPropertyFashion", "DrawLotsProperty" }) Table(none, "id", "9999");

@@ -1,26 +1,68 @@
 using System;
+using System.Linq;
+using System.Reflection;
+using SimpleJson;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
-// The plain match job: the CoreGame scene's GameStart starts, once CoreGameManager has its data, a
-// match that the AIs play through half time and the second half to its end.
+// The plain match job: the CoreGame scene's GameStart starts a career match once CoreGameManager has its
+// data; after the walk-out ceremony the AIs play it through half time and the second half to full time, the
+// game's own end routine settles it with the server (here a loopback one) and shows the career result board,
+// whose confirm button returns to the main menu. Then the foul and set-piece rules and the end's error path.
 public class KofMatchTests : IDisposable
 {
     readonly TestStage stage_ = new TestStage();
+    PomeloTestServer server_;
 
-    public void Dispose() { stage_.Dispose(); }
+    public void Dispose()
+    {
+        CCPomeloManager.current.ClearAllMessage();
+        if (server_ != null) server_.Dispose();
+        stage_.Dispose();
+    }
+
+    // The game server as the login left it connected; answer gives each settlement's reply.
+    void Serve(Func<JsonObject, JsonObject> answer)
+    {
+        server_ = new PomeloTestServer((route, m) => route == "gate.gateHandler.queryEntry" ? server_.Gate()
+            : route == "game.matchHandler.settlementMatch" ? answer(m) : null);
+        CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
+        CMM.current.server = new KOFServerList { host = server_.Host, port = server_.Port, debug = CMDebugState.ASync };
+        CCPomeloManager.current.ConnectGate(server_.Host, server_.Port);
+        Assert.True(TestEngine.RunUntil(GM.current.getConnectGateState, 500));
+    }
+
+    JsonObject[] Settlements() { return server_.Requests.Where(r => r.route == "game.matchHandler.settlementMatch").Select(r => r.message).ToArray(); }
+
+    static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+    }
+
+    static T Shown<T>() where T : Component
+    {
+        T board = null;
+        Assert.True(TestEngine.RunUntil(() => (board = UnityEngine.Object.FindObjectOfType<T>()) != null, 1500), typeof(T).Name + " not shown");
+        return board;
+    }
 
     [Fact]
-    public void APlainMatchStartedByGameStartIsPlayedByTheAIsAndTeamBKicksOffTheSecondHalfAfterTheBreak()
+    public void ACareerMatchIsPlayedFromTheWalkOutToFullTimeSettledAndItsResultBoardLeadsBackToTheMainMenu()
     {
+        Serve(m => PomeloTestServer.Sealed(PomeloTestServer.Json("matchStar", 2)));
         using (var match = new KofMatchScene(10f))
         {
             CoreGameManager m = match.Manager;
             Assert.Equal(PlayMode.AutoPlay, m.playMode);
             Assert.Equal(11, m.teamA.ballers.Length);
-            Assert.Equal(11, m.teamB.ballers.Length);
             Assert.IsType<GoalKeeper>(m.teamA.ballers[0]);
             Assert.Equal(MatchTimeState.FirstHalf, m.timeState);
+            // The ceremony, on by default, ran its cameras through to the last one and ended itself.
+            GameObject ceremony = SceneManager.GetActiveScene().GetRootGameObjects().Single(o => o.GetComponent<CameraListUseForCeremony>());
+            Assert.True(GM.current.showAppearence);
+            Assert.False(ceremony.activeSelf);
+            Assert.True(ceremony.transform.Find("cam3").gameObject.activeSelf);
 
             Vector3 spot = m.football.transform.position;
             float farthest = 0f;
@@ -33,16 +75,85 @@ public class KofMatchTests : IDisposable
                 if (secondHalfKicker == null && m.timeState == MatchTimeState.SecondHalf && m.matchState == MatchState.KickStart && m.lastHoldingBaller)
                     secondHalfKicker = m.lastHoldingBaller.team;
                 return m.timeState == MatchTimeState.MatchEnd;
-            }, 6000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime + ", ball at " + m.football.transform.position
-                + ", held by " + (m.lastHoldingBaller ? m.lastHoldingBaller.name + " " + m.lastHoldingBaller.GetComponent<BallerController>().lastTickAI : "nobody"));
-
-            // The kick-off team passed and the ball was played about the pitch; after the break team B kicked
-            // off the second half, which ran to full time.
+            }, 6000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime + ", ball at " + m.football.transform.position);
             Assert.True(farthest > 5f, "ball moved " + farthest);
             Assert.True(halfTime);
             Assert.Same(m.teamB, secondHalfKicker);
-            Assert.Equal(MatchState.Timeout, m.matchState);
-            Assert.True(m.matchElapsedTime >= 20f);
+
+            // Full time: the end board, then the career settlement with the score and the stage played.
+            Shown<SecondHalfEnd>();
+            GameResultBoard board = Shown<GameResultBoard>();
+            JsonObject settled = Settlements().Single();
+            Assert.Equal(m.teamA.score, Convert.ToInt32(settled["ourGoal"]));
+            Assert.Equal(m.teamB.score, Convert.ToInt32(settled["npcGoal"]));
+            Assert.Equal(1, Convert.ToInt32(settled["careerSmallId"]));
+            Assert.Equal(1, Convert.ToInt32(settled["matchType"]));
+            Assert.Null(UnityEngine.Object.FindObjectOfType<SecondHalfEnd>());
+            Assert.Equal(2, GM.current.getDelivery<CareerMatchOutputWrapper>().matchStar);
+
+            RectTransform confirm = Field<RectTransform>(board, "confirmButton_");
+            Assert.True(TestEngine.RunUntil(() => confirm.gameObject.activeInHierarchy, 600));
+            Input.SimulateClick(confirm.gameObject);
+            Assert.True(TestEngine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Community, 600));
+        }
+    }
+
+    // A foul stops play; the referee's foul routine turns it into the fouled team's set piece (a free kick, near
+    // the goal shot and far from it passed, or a penalty in the box), its taker takes it and play goes on.
+    [Theory]
+    [InlineData(26f, 40f, MatchState.FreeKick, typeof(FreeKickAI))]
+    [InlineData(3f, 10f, MatchState.FreeKick, typeof(FarFreeKickAI))]
+    [InlineData(3f, 45f, MatchState.PenaltyKick, typeof(PenaltyKickAI))]
+    public void AFoulIsGivenAsTheFouledTeamsSetPieceWhichItsTakerTakesAndPlayGoesOn(float x, float z, MatchState setPiece, Type taken)
+    {
+        using (var match = new KofMatchScene(60f))
+        {
+            CoreGameManager m = match.Manager;
+            Assert.True(TestEngine.RunUntil(() => m.matchState == MatchState.Normal && m.lastHoldingBaller, 600));
+            Baller fouled = m.lastHoldingBaller, fouler = fouled.theOtherTeam.ballers[5];
+            fouled.transform.position = new Vector3(x, 0f, z * fouled.team.attackForward.z);
+
+            // As the match's foul button does: the fouler's last defender on the ball holder.
+            m.foul(fouler, fouled, false, false);
+            Assert.Equal(MatchState.Fouls, m.matchState);
+            Assert.True(TestEngine.RunUntil(() => m.matchState == setPiece, 600), "stopped at " + m.matchState);
+            Baller taker = m.lastHoldingBaller;
+            Assert.Same(fouled.team, taker.team);
+            Assert.True(TestEngine.RunUntil(() => m.matchState != setPiece, 900), "the set piece was not taken");
+            BallerController ran = taker.GetComponent<BallerController>();
+            Assert.Contains(":" + taken.Name + ":", ran.lastlastTickAI + ":" + ran.lastTickAI + ":");
+            Assert.Equal(1, fouler.team.teamStatisticData.ruleBreakNumber);
+            float clock = m.matchElapsedTime;
+            Assert.True(TestEngine.RunUntil(() => m.matchElapsedTime > clock + 3f, 900), "play stopped at " + m.matchState);
+        }
+    }
+
+    // A settlement that the server refuses (an error code that ends the request) keeps the end board up; its
+    // button sends it again, and the answered settlement opens the result board.
+    [Fact]
+    public void ARefusedSettlementIsSentAgainFromTheEndBoard()
+    {
+        int asked = 0;
+        Serve(m => ++asked == 1 ? PomeloTestServer.Error(2107) : PomeloTestServer.Sealed(PomeloTestServer.Json("matchStar", 1)));
+        using (var match = new KofMatchScene(10f))
+        {
+            // The match's skip button ends it at once.
+            match.Manager.skipTimeOut();
+            SecondHalfEnd end = Shown<SecondHalfEnd>();
+            // The player confirms the server's error (its button is wired on its first frame); the end board takes
+            // the refusal and stays.
+            ServerErrorBoard error = Shown<ServerErrorBoard>();
+            TestEngine.RunFrames(1);
+            Field<UnityEngine.UI.Button>(error, "button_").onClick.Invoke();
+            bool failed = false;
+            Assert.True(TestEngine.RunUntil(() => (failed |= GM.current.submitWrapperType == SubmitWrapperType.SubmitFail) && GM.current.submitWrapperType == SubmitWrapperType.UnSubmit, 900));
+            TestEngine.RunFrames(30);
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<SecondHalfEnd>());
+            Assert.Null(UnityEngine.Object.FindObjectOfType<GameResultBoard>());
+
+            Field<UnityEngine.UI.Button>(end, "closeButton_").onClick.Invoke();
+            Shown<GameResultBoard>();
+            Assert.Equal(2, Settlements().Length);
         }
     }
 }
