@@ -3,6 +3,7 @@
 // commands (Player) to the engine's input.
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -99,11 +100,19 @@ namespace Start
             EngineHost.RegisterPrefab("Prefabs/Border/", typeof(RectTransform), typeof(BorderAvter));
             // The match's end boards and the lists of art they show (result effects: win, draw, loss; stars).
             Board(typeof(SecondHalfEnd), L("resultFx_", 3));
-            Board(typeof(GameResultBoard), L("resultImageWordFx_", 3), L("stars_", 3, typeof(Image)), L("starsParticleSystem_", 3));
-            // Its confirm and analysis buttons run its routines by name.
-            EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/GameResultBoard", "confirmButton_", typeof(Button));
+            // Each mode's result board: the three result words, the three stars with their effects, a confirm button.
+            foreach (Type board in new[] { typeof(GameResultBoard), typeof(ArenaMatchResultBoard), typeof(CupMatchResultBoard),
+                typeof(EliteMatchResultBoard), typeof(FriendChallengeMatchResultBoard), typeof(QualifyMatchResultBoard),
+                typeof(LeagueGameResultBoard), typeof(YoungCupMatchResultBoard), typeof(PataMatchResultBoard), typeof(PVPMatchResultBoard),
+                typeof(GoldenAwardsMatchResultBoard), typeof(LadderTournamentResultBoard), typeof(TopspeedMatchResultBoard), typeof(GuildLeagueResultBoard) })
+            {
+                var lists = new[] { L("resultImageWordFx_", 3), L("stars_", 3, typeof(Image)), L("starsParticleSystem_", 3) };
+                Board(board, lists.Where(l => board.GetField(l.Item1, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) != null).ToArray());
+                EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/" + board.Name, "confirmButton_", typeof(Button));
+            }
+            // The career and golden awards boards' confirm buttons call them by name (the others wire their own).
             EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GameResultBoard", "confirmButton_", "onClick", "", "StartCoroutine", "confirmOK");
-            EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GameResultBoard", "analysisButton_", "onClick", "", "StartCoroutine", "switchBoard");
+            EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GoldenAwardsMatchResultBoard", "confirmButton_", "onClick", "", "confirmClick");
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
