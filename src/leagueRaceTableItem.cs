@@ -5,9 +5,10 @@ using UnityEngine.UI;
 /// <summary>
 /// One match of the league schedule: kick-off time, the opponent, home or away, and the score once
 /// played (-99 before). Tapping a match not played yet starts it on the server
-/// (LeagueMatchWrapper), which is handed on for the match and its settlement.
+/// (LeagueMatchWrapper), which is handed on for the match and its settlement, and plays it against
+/// the league's current opponent (its club, lineup and cards, from getClubMatchInfo).
 /// </summary>
-public class leagueRaceTableItem : MonoBehaviour
+public class leagueRaceTableItem : CCMaskBehaviour
 {
     [SerializeField]
     protected Text time_;
@@ -83,6 +84,26 @@ public class leagueRaceTableItem : MonoBehaviour
         }
         wrapper.syncToMemory();
         GM.current.playerClub.leagueMatchCount = leagueRaceTable_.leagueMatchCount;
+        // The opponent's lineup takes its cards from arenaCards, as a challenged club's does.
+        ArenaClub enemy = GM.current.playerClub.leagueClub;
+        GM.current.playerClub.arenaCards = enemy.lineupCards;
+        TeamDataInfo teamInfo = new TeamDataInfo();
+        teamInfo.clubName = enemy.clubName;
+        teamInfo.badgeId = enemy.badgeId;
+        teamInfo.borderId = enemy.borderId;
+        teamInfo.jerseyId = enemy.jerseyId;
+        teamInfo.coachId = enemy.coachId;
+        teamInfo.matchType = MatchType.League;
+        teamInfo.cards = enemy.lineupCards;
+        teamInfo.lineup = new ArenaTeam
+        {
+            formationId = enemy.formationId, coachId = enemy.coachId, jerseyId = enemy.jerseyId,
+            tacticsAttackId = enemy.tacticsAttackId, tacticsDefendId = enemy.tacticsDefendId,
+            cardStartingIds = enemy.cardStartingIds, captainCardId = enemy.captainCardId,
+            penaltyKickCardId = enemy.penaltyKickCardId, freeKickCardId = enemy.freeKickCardId,
+            rightCornerKickCardId = enemy.rightCornerKickCardId, leftCornerKickCardId = enemy.leftCornerKickCardId
+        };
+        StartCoroutine(LoadTeamData(teamInfo));
         GM.current.setDelivery(wrapper);
         isExe = false;
     }

@@ -107,6 +107,9 @@ public sealed class KofMatchScene : IDisposable
         Table("ClubTeamLogo", "id resType resId name", "1 0 0 logo");
         Table("CareerSmall", "id name badgeId", "1 stage1 1");
         Table("LoadingMemo", "id memo", "1 tip");
+        // A match that a board starts: the coach's points, the jerseys (1 clashes with itself; 2 is its backup).
+        Table("Coach", "id points", "1 10");
+        Table("CardJersey", "id colorType backupId", "1 1 2", "2 2 2");
         Table("CareerSpeech", "id haveSpeech", "1 0");
         var stars = new List<string>();
         for (int a = 1; a <= 7; a++) stars.Add(a + " " + a + " 1 10");

@@ -26,7 +26,8 @@ public class KofMatchTests : IDisposable
     void Serve(Func<JsonObject, JsonObject> answer)
     {
         server_ = new PomeloTestServer((route, m) => route == "gate.gateHandler.queryEntry" ? server_.Gate()
-            : route == "game.matchHandler.settlementMatch" ? answer(m) : null);
+            : route == "game.matchHandler.settlementMatch" ? answer(m)
+            : route == "game.leagueMatchHandler.startLeagueMatch" ? PomeloTestServer.Sealed(new JsonObject()) : null);
         CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
         CMM.current.server = new KOFServerList { host = server_.Host, port = server_.Port, debug = CMDebugState.ASync };
         CCPomeloManager.current.ConnectGate(server_.Host, server_.Port);
@@ -125,6 +126,43 @@ public class KofMatchTests : IDisposable
             Assert.Equal(1, fouler.team.teamStatisticData.ruleBreakNumber);
             float clock = m.matchElapsedTime;
             Assert.True(TestEngine.RunUntil(() => m.matchElapsedTime > clock + 3f, 900), "play stopped at " + m.matchState);
+        }
+    }
+
+    // The league schedule's match item starts the match on the server, then plays it in the CoreGame scene
+    // against the league's current opponent: its club, lineup and cards, in the backup jersey where the kits
+    // clash.
+    [Fact]
+    public void ALeagueMatchItemStartsTheMatchAgainstTheLeaguesOpponent()
+    {
+        Serve(m => null);
+        using (var match = new KofMatchScene(10f))
+        {
+            PlayerClubData club = GM.current.playerClub;
+            club.lineup = club.teamDataA.lineup;
+            club.lineup.coachId = 1;
+            club.jerseyId = 1;
+            club.leagueClub = new ArenaClub
+            {
+                clubName = "rival", badgeId = 1, jerseyId = 1, coachId = 1, formationId = 1, tacticsAttackId = 2, tacticsDefendId = 52,
+                cardStartingIds = club.teamDataB.lineup.cardStartingIds, lineupCards = club.cards.Where(c => c.id >= 200).ToArray()
+            };
+            // The league board in the main menu lists today's match.
+            EngineHost.LoadScene((int)CMSceneLevel.Community);
+            var item = CMM.current.ui.show<leagueRaceTableItem>();
+            item.load(new LeagueRaceTable { clubName = "rival", badgeId = 1, leagueMatchCount = 3, time = DateTime.Now }, 1, 0);
+            TestEngine.RunFrames(1);
+            Input.SimulateClick(Field<UnityEngine.UI.Button>(item, "startButton_").gameObject);
+
+            Assert.True(TestEngine.RunUntil(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500));
+            Assert.Equal(3, Convert.ToInt32(server_.Requests.Single(r => r.route == "game.leagueMatchHandler.startLeagueMatch").message["leagueMatchCount"]));
+            Assert.Equal(MatchType.League, CoreGameManager.currentMatchType);
+            Assert.Equal(3, GM.current.getDelivery<LeagueMatchWrapper>().leagueMatchCount);
+            CoreGameManager m = CoreGameManager.current;
+            Assert.Equal("rival", m.teamB.data.name);
+            Assert.Equal(2, m.teamB.data.jerseyId);
+            Assert.Equal(club.teamDataB.lineup.cardStartingIds, m.teamB.ballers.Select(b => b.data.id).ToArray());
+            Assert.Equal(club.lineup.cardStartingIds, m.teamA.ballers.Select(b => b.data.id).ToArray());
         }
     }
 
