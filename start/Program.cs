@@ -100,6 +100,10 @@ namespace Start
             EngineHost.RegisterPrefab("Prefabs/Border/", typeof(RectTransform), typeof(BorderAvter));
             // The match's end boards and the lists of art they show (result effects: win, draw, loss; stars).
             Board(typeof(SecondHalfEnd), L("resultFx_", 3));
+            // The first match's end guide: its assistant's dress holds two materials (the art's), the second one dressed.
+            EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/GuideFirstMatchEnd", typeof(RectTransform), typeof(GuideFirstMatchEnd));
+            EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/GuideFirstMatchEnd", "clothRenderer_", "sharedMaterials",
+                new[] { new Material((Shader)null), new Material((Shader)null) });
             // Each mode's result board: the three result words, the three stars with their effects, a confirm button.
             foreach (Type board in new[] { typeof(GameResultBoard), typeof(ArenaMatchResultBoard), typeof(CupMatchResultBoard),
                 typeof(EliteMatchResultBoard), typeof(FriendChallengeMatchResultBoard), typeof(QualifyMatchResultBoard),

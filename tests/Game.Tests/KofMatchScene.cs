@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 // A plain career match as its stage board starts one: two 4-4-2 lineups of the club's cards in GM's club data,
@@ -17,7 +18,8 @@ public sealed class KofMatchScene : IDisposable
 
     public CoreGameManager Manager { get { return CoreGameManager.current; } }
 
-    public KofMatchScene(float halfSeconds)
+    // A new club's (newClub) is its first match, the guide's, which it plays before closing the guide's steps 88 and 122.
+    public KofMatchScene(float halfSeconds, bool newClub = false)
     {
         MatchScene.StartClock();
         WriteTables(halfSeconds);
@@ -26,7 +28,7 @@ public sealed class KofMatchScene : IDisposable
         GM.current.readConfig();
 
         var club = new PlayerClubData { name = "club", badgeId = 1, items = new Item[0], totalCards = new TotalCards[0] };
-        club.guideStates = new[] { new GuideState { id = 1, state = 1 }, new GuideState { id = 88, state = 1 }, new GuideState { id = 122, state = 1 } };
+        club.guideStates = new[] { new GuideState { id = 1, state = 1 }, new GuideState { id = 88, state = newClub ? 0 : 1 }, new GuideState { id = 122, state = newClub ? 0 : 1 } };
         var cards = new List<Card>();
         var teams = new TeamData[2];
         for (int t = 0; t < 2; t++)
@@ -53,7 +55,7 @@ public sealed class KofMatchScene : IDisposable
         club.teamDataB = teams[1];
         GM.current.playerClub = club;
         // A career match: the stage board hands the stage to play on to the match.
-        CoreGameManager.currentMatchType = MatchType.Carrer;
+        CoreGameManager.currentMatchType = newClub ? MatchType.Guide : MatchType.Carrer;
         GM.current.setDelivery(new CareerMatchInputWrapper { careerSmallId = 1 });
 
         // What the login and the Loading scene before the match left: the guide's task list, the tables cached.
@@ -107,6 +109,9 @@ public sealed class KofMatchScene : IDisposable
         Table("ClubTeamLogo", "id resType resId name", "1 0 0 logo");
         Table("CareerSmall", "id name badgeId", "1 stage1 1");
         Table("LoadingMemo", "id memo", "1 tip");
+        // The guide's steps at the first match's end (119..123) and the assistant's faces.
+        Table("GuideState", "id name context actionId actionTime waitTime faceId", Enumerable.Range(119, 5).Select(g => g + " baby step" + g + " 0 0 0 1").ToArray());
+        Table("BabyFace", "id face1", "1 0", "10 0");
         // A match that a board starts: the coach's points, the jerseys (1 clashes with itself; 2 is its backup).
         Table("Coach", "id points", "1 10");
         Table("CardJersey", "id colorType backupId", "1 1 2", "2 2 2");

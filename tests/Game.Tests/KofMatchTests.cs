@@ -22,16 +22,26 @@ public class KofMatchTests : IDisposable
         stage_.Dispose();
     }
 
-    // The game server as the login left it connected; answer gives each settlement's reply.
+    // The game server as the login left it connected: answer gives each settlement's reply; a league start is
+    // accepted and the guide steps reported done are kept.
     void Serve(Func<JsonObject, JsonObject> answer)
     {
         server_ = new PomeloTestServer((route, m) => route == "gate.gateHandler.queryEntry" ? server_.Gate()
             : route == "game.matchHandler.settlementMatch" ? answer(m)
-            : route == "game.leagueMatchHandler.startLeagueMatch" ? PomeloTestServer.Sealed(new JsonObject()) : null);
+            : route == "game.leagueMatchHandler.startLeagueMatch" ? PomeloTestServer.Sealed(new JsonObject())
+            : route == "game.playerHandler.updateNotForceGuide" ? Guides(m) : null);
         CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
         CMM.current.server = new KOFServerList { host = server_.Host, port = server_.Port, debug = CMDebugState.ASync };
         CCPomeloManager.current.ConnectGate(server_.Host, server_.Port);
         Assert.True(TestEngine.RunUntil(GM.current.getConnectGateState, 500));
+    }
+
+    // The guide steps reported done, as the server keeps them: each one's state is 1.
+    static JsonObject Guides(JsonObject reported)
+    {
+        var states = new JsonArray();
+        foreach (string id in ((string)reported["guideIds"]).Split(',')) states.Add(PomeloTestServer.Json("id", int.Parse(id), "state", 1));
+        return PomeloTestServer.Sealed(PomeloTestServer.Json("guideStates", states));
     }
 
     JsonObject[] Settlements() { return server_.Requests.Where(r => r.route == "game.matchHandler.settlementMatch").Select(r => r.message).ToArray(); }
@@ -126,6 +136,29 @@ public class KofMatchTests : IDisposable
             Assert.Equal(1, fouler.team.teamStatisticData.ruleBreakNumber);
             float clock = m.matchElapsedTime;
             Assert.True(TestEngine.RunUntil(() => m.matchElapsedTime > clock + 3f, 900), "play stopped at " + m.matchState);
+        }
+    }
+
+    // A new club's first match ends with the guide's end board instead: its steps are clicked through, the last
+    // reports the opening guide done to the server and returns to the main menu.
+    [Fact]
+    public void ANewClubsFirstMatchEndsWithTheGuideWhoseLastStepClosesTheOpeningGuideAndReturnsToTheMainMenu()
+    {
+        Serve(m => null);
+        using (var match = new KofMatchScene(10f, true))
+        {
+            match.Manager.skipTimeOut();
+            GuideFirstMatchEnd end = Shown<GuideFirstMatchEnd>();
+            Assert.Null(UnityEngine.Object.FindObjectOfType<SecondHalfEnd>());
+            UnityEngine.UI.Button next = Field<UnityEngine.UI.Button>(end, "handPosButton_");
+            Assert.True(TestEngine.RunUntil(() =>
+            {
+                if (end && Time.frameCount % 30 == 0) Input.SimulateClick(next.gameObject);
+                return server_.Requests.Any(r => r.route == "game.playerHandler.updateNotForceGuide");
+            }, 900));
+            Assert.Contains("88,", (string)server_.Requests.Single(r => r.route == "game.playerHandler.updateNotForceGuide").message["guideIds"]);
+            Assert.True(TestEngine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Community, 600));
+            Assert.False(GM.current.playerClub.isNewClub());
         }
     }
 

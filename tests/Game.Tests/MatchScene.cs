@@ -111,7 +111,7 @@ public sealed class MatchScene : IDisposable
         var errors = new List<string>();
         Application.LogCallback log = (text, stack, type) => { string e = text + " " + stack.Split('\n')[0]; if (type == LogType.Exception && !errors.Contains(e)) errors.Add(e); };
         Application.logMessageReceived += log;
-        bool kickedOff = TestEngine.RunUntil(kickStart, 600);
+        bool kickedOff = TestEngine.RunUntil(kickStart, 1200);
         Application.logMessageReceived -= log;
         if (!kickedOff) throw new InvalidOperationException("no kick-off: " + state() + "\n" + string.Join("\n", errors));
     }

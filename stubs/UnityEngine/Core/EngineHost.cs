@@ -34,7 +34,8 @@
 //   in an Awake finds the objects listed after its own), then Awake and OnEnable run object by object in the
 //   order registered, and Start before the first Update.
 // - RegisterPrefab / AddToPrefab give a prefab that the code loads by path its hierarchy, where the blank
-//   placeholder won't do; LinkInPrefab sets a reference between its objects, CallInPrefab a button's saved call.
+//   placeholder won't do; LinkInPrefab sets a reference between its objects, SetInPrefab a value, CallInPrefab a
+//   button's saved call.
 // - One frame (RunFrame): the clock advances by FrameStep (or the measured real time when FrameStep is 0),
 //   scaled by Time.timeScale and capped at Time.maximumDeltaTime; then the fixed steps that fit (Start of new
 //   behaviours, FixedUpdate, WaitForFixedUpdate), Start of new behaviours, Update, Invoke timers, coroutines
@@ -140,6 +141,12 @@ namespace UnityEngine
         public static void SetInScene(int buildIndex, string objectPath, string member, object value)
         {
             Scenes.AddLink(buildIndex, new Engine.Link(objectPath, member, value));
+        }
+
+        // The same as SetInScene for the prefab at a Resources path (a renderer's materials).
+        public static void SetInPrefab(string path, string objectPath, string member, object value)
+        {
+            Resources.AddLink(path, new Engine.Link(objectPath, member, value));
         }
 
         // The same as LinkInScene for the prefab at a Resources path: paths are under its root ("" is the root itself).
