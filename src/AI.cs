@@ -39,7 +39,8 @@ public abstract class AI<T> : MonoBehaviour {
 	public abstract bool tick(T target);
 
 	protected virtual bool ready(T target) {
-		// Only an enabled AI that no state has been set on yet, with a free target, may start.
+		// Only an enabled AI that is waiting (new, or back from a finished run), with a free target, may
+		// start.
 		return aiEnabled && executeState == AIExecuteState.NotSet && !isTargetBusy(target);
 	}
 

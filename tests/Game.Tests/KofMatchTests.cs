@@ -7,9 +7,10 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 // The plain match job: the CoreGame scene's GameStart starts a career match once CoreGameManager has its
-// data; after the walk-out ceremony the AIs play it through half time and the second half to full time, the
-// game's own end routine settles it with the server (here a loopback one) and shows the career result board,
-// whose confirm button returns to the main menu. Then the foul and set-piece rules and the end's error path.
+// data; after the walk-out ceremony the AIs play it through a foul and its set piece, half time and the second
+// half to full time, the game's own end routine settles it with the server (here a loopback one) and shows the
+// career result board, whose confirm button returns to the main menu. Then the foul and set-piece rules, the
+// end's error path, the first match's end and the league's start.
 public class KofMatchTests : IDisposable
 {
     readonly TestStage stage_ = new TestStage();
@@ -77,17 +78,26 @@ public class KofMatchTests : IDisposable
 
             Vector3 spot = m.football.transform.position;
             float farthest = 0f;
-            bool halfTime = false;
+            bool halfTime = false, fouled = false, setPiece = false;
             Team secondHalfKicker = null;
             Assert.True(TestEngine.RunUntil(() =>
             {
                 farthest = Mathf.Max(farthest, Vector3.Distance(spot, m.football.transform.position));
+                // Three seconds in, the ball holder is fouled, as the match's foul button does it.
+                if (!fouled && m.matchState == MatchState.Normal && m.matchElapsedTime > 3f && m.lastHoldingBaller)
+                {
+                    fouled = true;
+                    m.foul(m.lastHoldingBaller.theOtherTeam.lastDefinder, m.lastHoldingBaller, true, false);
+                }
+                setPiece |= m.matchState == MatchState.FreeKick || m.matchState == MatchState.PenaltyKick;
                 halfTime |= m.matchState == MatchState.HalfTime;
                 if (secondHalfKicker == null && m.timeState == MatchTimeState.SecondHalf && m.matchState == MatchState.KickStart && m.lastHoldingBaller)
                     secondHalfKicker = m.lastHoldingBaller.team;
                 return m.timeState == MatchTimeState.MatchEnd;
             }, 6000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime + ", ball at " + m.football.transform.position);
             Assert.True(farthest > 5f, "ball moved " + farthest);
+            Assert.True(fouled && setPiece);
+            Assert.Equal(1, m.teamA.teamStatisticData.ruleBreakNumber + m.teamB.teamStatisticData.ruleBreakNumber);
             Assert.True(halfTime);
             Assert.Same(m.teamB, secondHalfKicker);
 
