@@ -94,6 +94,9 @@ namespace Start
                 new[] { typeof(ShootGoalCenterCamera), typeof(ShootGoalCenterCameraController) }, new[] { typeof(HeadShootCamera) },
                 new[] { typeof(CornerKickCamera) }, new[] { typeof(BreakthrowSkillCamera), typeof(BreakthrowCameraController) } })
                 EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/" + rig[0].Name, new[] { typeof(Transform), typeof(Camera) }.Concat(rig).ToArray());
+            // The players' walk and run clips move them by the speeds their animators are given (the keeper moves
+            // by them alone).
+            EngineHost.SetAnimatorLocomotion("ForwardAmount", "LateralAmount");
             // The keeper's animator enters the goal kick when told to kick.
             EngineHost.AddAnimatorTransition("GoalKeeperKickAmount", 0f, "Keeper.GoalKick");
             // A club's border (every prefab of the folder) holds its badge.

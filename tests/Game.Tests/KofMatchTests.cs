@@ -94,7 +94,7 @@ public class KofMatchTests : IDisposable
                 if (secondHalfKicker == null && m.timeState == MatchTimeState.SecondHalf && m.matchState == MatchState.KickStart && m.lastHoldingBaller)
                     secondHalfKicker = m.lastHoldingBaller.team;
                 return m.timeState == MatchTimeState.MatchEnd;
-            }, 6000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime + ", ball at " + m.football.transform.position);
+            }, 6000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime + ", ball at " + m.football.transform.position + " held by " + (m.lastHoldingBaller ? m.lastHoldingBaller.name + " " + m.lastHoldingBaller.currentExeAI + " busy " + m.lastHoldingBaller.AIBusy + " " + m.lastHoldingBaller.GetComponent<BallerController>().lastlastTickAI.Split(':').Reverse().Take(5).Aggregate("", (a, b) => a + ":" + b) : "nobody"));
             Assert.True(farthest > 5f, "ball moved " + farthest);
             Assert.True(fouled && setPiece);
             Assert.Equal(1, m.teamA.teamStatisticData.ruleBreakNumber + m.teamB.teamStatisticData.ruleBreakNumber);

@@ -170,6 +170,15 @@ namespace UnityEngine
             Animator.s_Transitions[Animator.StringToHash(parameter)] = new System.Collections.Generic.KeyValuePair<float, string>(above, state);
         }
 
+        // The locomotion of the art's animation clips: every animator's root moves, each evaluation, by the speeds
+        // (per second, forward and sideways in its own frame) that these float parameters hold (Animator.deltaPosition).
+        public static void SetAnimatorLocomotion(string forwardSpeed, string lateralSpeed)
+        {
+            Animator.s_ForwardSpeed = Animator.StringToHash(forwardSpeed);
+            Animator.s_LateralSpeed = Animator.StringToHash(lateralSpeed);
+            Animator.s_Locomotion = true;
+        }
+
         // Loads a registered scene at once (the start's first scene); in-game loads go through SceneManager.
         public static void LoadScene(int buildIndex)
         {
@@ -268,6 +277,7 @@ namespace UnityEngine
             Scenes.ClearDefinitions();
             Resources.ClearShapes();
             Animator.s_Transitions.Clear();
+            Animator.s_Locomotion = false;
             Time.Reset();
             Time.s_Simulated = s_FrameStep > 0f;
             Resources.ClearCache();

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (animation module): Animator. A parameter store and one current state per layer
 // whose normalizedTime advances with time (a state is entered by Play, or by a float parameter over the value of
-// a transition the start gives, as the art's controller would); nothing is animated. Each evaluation sends OnAnimatorMove and
+// a transition the start gives, as the art's controller would); nothing is animated, but the root moves by the
+// locomotion speeds the start names (deltaPosition), as the art's walk and run clips would. Each evaluation sends OnAnimatorMove and
 // OnAnimatorIK to the object's scripts, as Unity does.
 using System;
 using System.Collections.Generic;
@@ -154,8 +155,14 @@ namespace UnityEngine
         public AnimatorControllerParameter[] parameters { get { return new AnimatorControllerParameter[0]; } }
         public bool isMatchingTarget { get; private set; }
 
-        // Root motion: no clips move anything, so the deltas are zero and the roots follow the transform.
-        public Vector3 deltaPosition { get { return Vector3.zero; } }
+        // Root motion: no clips turn anything; the root moves only by the locomotion speeds (below), else not at all.
+        public Vector3 deltaPosition { get { return deltaPosition_; } }
+        private Vector3 deltaPosition_;
+
+        // The locomotion of the art's clips (EngineHost.SetAnimatorLocomotion): the float parameters that hold the
+        // forward and sideways speed (per second) by which each evaluation moves the root.
+        internal static int s_ForwardSpeed, s_LateralSpeed;
+        internal static bool s_Locomotion;
         public Quaternion deltaRotation { get { return Quaternion.identity; } }
         public Vector3 velocity { get { return Vector3.zero; } }
         public Vector3 angularVelocity { get { return Vector3.zero; } }
@@ -344,6 +351,7 @@ namespace UnityEngine
             float step = deltaTime * speed;
             foreach (Layer l in layers_)
                 if (l.stateName != null || l.fullPathHash != 0) l.normalizedTime += step / (l.length > 0f ? l.length : DefaultStateLength);
+            deltaPosition_ = s_Locomotion ? transform.rotation * new Vector3(GetFloat(s_LateralSpeed), 0f, GetFloat(s_ForwardSpeed)) * deltaTime : Vector3.zero;
             evaluating_ = true;
             try
             {
