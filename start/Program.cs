@@ -49,6 +49,14 @@ namespace Start
                 O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
                 O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)), O("GameStart", typeof(GameStart)));
             foreach (string bone in Bones) EngineHost.AddToScene(5, "RefereeBaller/" + bone);
+            // The match controls' buttons (the skill button, the switch stick, the others plain ones).
+            foreach (string button in new[] { "skillButton_", "buttonDefense_", "buttonSteal_", "buttonShoot_", "buttonSwitch_", "buttonTapPass_" })
+            {
+                EngineHost.AddToScene(5, "UI Root/JoystickButtons/" + button, typeof(Button),
+                    button == "skillButton_" ? typeof(SkillButton) : button == "buttonDefense_" ? typeof(RightButton) : typeof(LeftButton));
+                EngineHost.LinkInScene(5, "UI Root/JoystickButtons", button, "UI Root/JoystickButtons/" + button);
+            }
+            EngineHost.AddToScene(5, "UI Root/JoystickButtons/buttonSwitch_", typeof(JoyStickChange));
             // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
             EngineHost.LinkInScene(5, "CameraListUseForCeremony", "cam", "CameraListUseForCeremony/cam1", "CameraListUseForCeremony/cam2", "CameraListUseForCeremony/cam3");
             EngineHost.LinkInScene(5, "Football", "kFootball", "KFootball");
