@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -76,13 +77,30 @@ namespace Start
                 O("OffsideLine", typeof(OffsideLine)), O("OffsideLineMinusX", typeof(OffsideLineMinusX)),
                 O("DownPassCenterTiShi", typeof(DownPassCenterTiShi)), O("OffsideLineJinQu", typeof(OffsideLineJinQu)),
                 O("AttackLine", typeof(AttackLine)), O("BallerShadowDirectionController", typeof(BallerShadowDirectionController)),
-                O("CameraListUseForCeremony", typeof(CameraListUseForCeremony)),
+                O("CameraListUseForCeremony", typeof(CameraListUseForCeremony)), O("CameraListUseForCeremony/cam0", typeof(Camera), typeof(Animator)),
+                O("CameraListUseForCeremony/cam1", typeof(Camera), typeof(Animator)), O("CameraListUseForCeremony/cam2", typeof(Camera), typeof(Animator)),
+                O("CameraListUseForCeremony/cam3", typeof(Camera), typeof(Animator)),
                 O("FootBallAnimatorController", typeof(FootBallAnimatorController)), O("AIJoystickManager", typeof(AIJoystickManager)),
-                O("SplashObj", typeof(SplashObj)), O("RefereeBaller", typeof(RefereeBaller)), O("ReferenceObject", typeof(ReferenceObject)),
+                O("SplashObj", typeof(SplashObj)), O("RefereeBaller", typeof(RefereeBaller), typeof(RefereeBallerController)), O("ReferenceObject", typeof(ReferenceObject)),
                 O("SplashObj/inner", typeof(Animator)), O("UI Root", typeof(Canvas)), O("UI Root/GamePoint", typeof(GamePoint)),
                 O("UI Root/JoystickButtons", typeof(JoystickButtons)), O("_CoreGameManager", typeof(CoreGameManager)),
                 O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
                 O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)), O("GameStart", typeof(GameStart)));
+            foreach (string bone in Bones) EngineHost.AddToScene(5, "RefereeBaller/" + bone);
+            // The match controls' buttons (the skill button, the switch stick, the others plain ones).
+            foreach (string button in new[] { "skillButton_", "buttonDefense_", "buttonSteal_", "buttonShoot_", "buttonSwitch_", "buttonTapPass_" })
+            {
+                EngineHost.AddToScene(5, "UI Root/JoystickButtons/" + button, typeof(Button),
+                    button == "skillButton_" ? typeof(SkillButton) : button == "buttonDefense_" ? typeof(RightButton) : typeof(LeftButton));
+                EngineHost.LinkInScene(5, "UI Root/JoystickButtons", button, "UI Root/JoystickButtons/" + button);
+            }
+            EngineHost.AddToScene(5, "UI Root/JoystickButtons/buttonSwitch_", typeof(JoyStickChange));
+            // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
+            EngineHost.LinkInScene(5, "CameraListUseForCeremony", "cam", "CameraListUseForCeremony/cam1", "CameraListUseForCeremony/cam2", "CameraListUseForCeremony/cam3");
+            EngineHost.LinkInScene(5, "Football", "kFootball", "KFootball");
+            // The ground under the pitch and around it, its top at height 0.
+            EngineHost.SetInScene(5, "ground", "size", new Vector3(300f, 1f, 300f));
+            EngineHost.SetInScene(5, "ground", "center", new Vector3(0f, -0.5f, 0f));
             Scene(7, "PRIVORALoading", O("Canvas/PRIVORALoadingController", typeof(PRIVORALoadingController)));
             // The PRIVORA main menu: its controller, the chat switch (its panels are its own fields), the club info, the
             // activity countdown, the menu effect, the money controllers and the menu's buttons.
@@ -129,7 +147,7 @@ namespace Start
                 O("UI Root/PRIVORAFetterMatchBoard", typeof(PRIVORAFetterMatchBoard)),
                 O("UI Root/PRIVORAJoystickButtons", typeof(PRIVORAJoystickButtons)),
                 O("PRIVORASplashObj/inner", typeof(Animator)));
-            foreach (string bone in PrivoraBones) EngineHost.AddToScene(9, "PRIVORARefereeBaller/" + bone);
+            foreach (string bone in Bones) EngineHost.AddToScene(9, "PRIVORARefereeBaller/" + bone);
             // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
             EngineHost.LinkInScene(9, "PRIVORACameraListUseForCeremony", "cam", "PRIVORACameraListUseForCeremony/cam1", "PRIVORACameraListUseForCeremony/cam2", "PRIVORACameraListUseForCeremony/cam3");
             EngineHost.LinkInScene(9, "PRIVORAFootball", "kFootball", "DFCKFootball");
@@ -149,7 +167,7 @@ namespace Start
             {
                 string path = "Prefabs/PRIVORACoreGame/" + baller.Name;
                 EngineHost.RegisterPrefab(path, typeof(Transform), baller, typeof(PRIVORABallerController));
-                foreach (string bone in PrivoraBones) EngineHost.AddToPrefab(path, bone);
+                foreach (string bone in Bones) EngineHost.AddToPrefab(path, bone);
                 EngineHost.AddToPrefab(path, "footballAvatar_", typeof(PRIVORAFootballAvatar));
                 EngineHost.LinkInPrefab(path, "", "footballAvatar_", "footballAvatar_");
                 EngineHost.SetInPrefab(path, "footballAvatar_", "active", false);   // shown while a keeper holds the ball
@@ -159,8 +177,6 @@ namespace Start
                 new[] { typeof(PRIVORAShootGoalCenterCamera), typeof(PRIVORAShootGoalCenterCameraController) }, new[] { typeof(PRIVORAHeadShootCamera) },
                 new[] { typeof(PRIVORACornerKickCamera) }, new[] { typeof(PRIVORABreakthrowSkillCamera), typeof(PRIVORABreakthrowCameraController) } })
                 EngineHost.RegisterPrefab("Prefabs/UI/CoreGame/" + rig[0].Name, new[] { typeof(Transform), typeof(Camera) }.Concat(rig).ToArray());
-            // The keepers' animator (art) enters its goal kick when the kick amount is raised; the goal kick waits for it.
-            EngineHost.AnimatorTransition("GoalKeeperKickAmount", 0f, "Keeper.GoalKick");
             // A PRIVORA club's border (every prefab of the folder) holds its badge.
             EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(RectTransform), typeof(PRIVORABorderAvter));
             // The PRIVORA match's end board shows one of its three result effects (win, draw, loss).
@@ -193,14 +209,66 @@ namespace Start
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
             // A club's border, loaded by its id, carries the component that shows the badge.
             EngineHost.RegisterPrefab("Prefabs/Border/", typeof(BorderAvter));
-            EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(PRIVORABorderAvter));
+            // The plain ballers: 3D models with their controller, the bones of their art and the ball they hold.
+            foreach (Type baller in new[] { typeof(Baller), typeof(GoalKeeper) })
+            {
+                string path = "Prefabs/Ballers/" + baller.Name;
+                EngineHost.RegisterPrefab(path, typeof(Transform), baller, typeof(BallerController));
+                foreach (string bone in Bones) EngineHost.AddToPrefab(path, bone);
+                EngineHost.AddToPrefab(path, "footballAvatar_", typeof(FootballAvatar));
+                EngineHost.LinkInPrefab(path, "", "footballAvatar_", "footballAvatar_");
+            }
+            // The match's close-up camera rigs (3D), with the controller that places each.
+            foreach (Type[] rig in new[] { new[] { typeof(ShootCamera), typeof(ShootCameraController) },
+                new[] { typeof(ShootGoalCenterCamera), typeof(ShootGoalCenterCameraController) }, new[] { typeof(HeadShootCamera) },
+                new[] { typeof(CornerKickCamera) }, new[] { typeof(BreakthrowSkillCamera), typeof(BreakthrowCameraController) } })
+                EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/" + rig[0].Name, new[] { typeof(Transform), typeof(Camera) }.Concat(rig).ToArray());
+            // Both modes' players: their walk and run clips move them by the speeds their animators are given (a keeper
+            // moves by them alone), and a keeper's animator enters its goal kick when the kick amount is raised (the goal
+            // kick waits for it).
+            EngineHost.SetAnimatorLocomotion("ForwardAmount", "LateralAmount");
+            EngineHost.AddAnimatorTransition("GoalKeeperKickAmount", 0f, "Keeper.GoalKick");
+            // The match's end boards and the lists of art they show (result effects: win, draw, loss; stars).
+            Board(typeof(SecondHalfEnd), L("resultFx_", 3));
+            // The first match's end guide: its assistant's dress holds two materials (the art's), the second one dressed.
+            EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/GuideFirstMatchEnd", typeof(RectTransform), typeof(GuideFirstMatchEnd));
+            EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/GuideFirstMatchEnd", "clothRenderer_", "sharedMaterials",
+                new[] { new Material((Shader)null), new Material((Shader)null) });
+            // Each mode's result board: the three result words, the three stars with their effects, a confirm button.
+            foreach (Type board in new[] { typeof(GameResultBoard), typeof(ArenaMatchResultBoard), typeof(CupMatchResultBoard),
+                typeof(EliteMatchResultBoard), typeof(FriendChallengeMatchResultBoard), typeof(QualifyMatchResultBoard),
+                typeof(LeagueGameResultBoard), typeof(YoungCupMatchResultBoard), typeof(PataMatchResultBoard), typeof(PVPMatchResultBoard),
+                typeof(GoldenAwardsMatchResultBoard), typeof(LadderTournamentResultBoard), typeof(TopspeedMatchResultBoard), typeof(GuildLeagueResultBoard) })
+            {
+                var lists = new[] { L("resultImageWordFx_", 3), L("stars_", 3, typeof(Image)), L("starsParticleSystem_", 3) };
+                Board(board, lists.Where(l => board.GetField(l.Item1, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) != null).ToArray());
+                EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/" + board.Name, "confirmButton_", typeof(Button));
+            }
+            // The career and golden awards boards' confirm buttons call them by name (the others wire their own).
+            EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GameResultBoard", "confirmButton_", "onClick", "", "StartCoroutine", "confirmOK");
+            EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GoldenAwardsMatchResultBoard", "confirmButton_", "onClick", "", "confirmClick");
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
         }
 
-        // The humanoid bones of a PRIVORA model's art, named as Animator.GetBoneTransform finds them.
-        static readonly string[] PrivoraBones = { "Hips", "Chest", "Head", "RightShoulder", "LeftHand", "RightHand", "LeftLowerLeg", "RightLowerLeg", "LeftFoot", "RightFoot", "Bip001 Footsteps" };
+        // The humanoid bones of a model's art (both modes), named as Animator.GetBoneTransform finds them.
+        static readonly string[] Bones = { "Hips", "Chest", "Head", "RightShoulder", "LeftHand", "RightHand", "LeftLowerLeg", "RightLowerLeg", "LeftFoot", "RightFoot", "Bip001 Footsteps" };
+
+        // A board whose prefab holds lists of art: each list's field gets its blank objects, in order.
+        static void Board(Type board, params Tuple<string, int, Type[]>[] lists)
+        {
+            string path = "Prefabs/UI/DynamicReading/" + board.Name;
+            EngineHost.RegisterPrefab(path, typeof(RectTransform), board);
+            foreach (Tuple<string, int, Type[]> list in lists)
+            {
+                string[] items = Enumerable.Range(0, list.Item2).Select(i => list.Item1 + i).ToArray();
+                foreach (string item in items) EngineHost.AddToPrefab(path, item, list.Item3);
+                EngineHost.LinkInPrefab(path, "", list.Item1, items);
+            }
+        }
+
+        static Tuple<string, int, Type[]> L(string field, int count, params Type[] components) { return Tuple.Create(field, count, components); }
 
         static void Scene(int index, string name, params Tuple<string, Type[]>[] objects)
         {
