@@ -844,6 +844,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
     {
         // HalfTime is set first, so fouls and outs in the 1.5-second wait are ignored or cleared.
         matchState = PRIVORAMatchState.HalfTime;
+        // The first half's clock stops at its length as the break starts (as the plain twin's break does), so an
+        // overrun of the first half does not reach full time during the break.
+        firstHalfMatchElapsedTime = CoreGameFirstHalfMatchRealTime;
         yield return new WaitForSeconds(1.5f);
         refereeBaller.resetPosition(teamB);
         // Each team is told whether it was the attacking team latched at the end of the first half.

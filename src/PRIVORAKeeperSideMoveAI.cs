@@ -68,7 +68,9 @@ public class PRIVORAKeeperSideMoveAI : PRIVORADefenseScopeAI
 		}
 		keeper.RotateTo(football.transform.position);
 		yield return waitForEndOfFrame;
-		while (true) {
+		// The keeper follows the ball while play is normal and nothing asks him to stop (a save, a
+		// goal kick), as the other defending AIs do.
+		while (isMatchNormal() && !currentBaller.stopAI) {
 			float mm=0.0f;
 			if((Vector3.Distance(transform.position,newPositionForMove))>0.5f)
 			{

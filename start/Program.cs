@@ -68,7 +68,8 @@ namespace Start
                     typeof(BtnTask), typeof(BtnTopspeed), typeof(BtnTraining), typeof(BtnUrgent), typeof(BtnWarmUp), typeof(BtnYoungCup)))
                 .ToArray());
             // The match scenes hold the objects that the game manager's Awake finds by name, with the physics parts,
-            // cameras, referee, splash and match UI that the scene's objects carry.
+            // cameras (and the goal mouths' and corners' points that the close-up cameras take), referee, splash and
+            // match UI that the scene's objects carry.
             Scene(5, "CoreGame", O("Football", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(TrailRenderer),
                     typeof(Football), typeof(FootballController)),
                 O("Football/fx", typeof(ParticleSystem), typeof(ParticleSystemRenderer)),
@@ -85,7 +86,8 @@ namespace Start
                 O("SplashObj/inner", typeof(Animator)), O("UI Root", typeof(Canvas)), O("UI Root/GamePoint", typeof(GamePoint)),
                 O("UI Root/JoystickButtons", typeof(JoystickButtons)), O("_CoreGameManager", typeof(CoreGameManager)),
                 O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
-                O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)), O("GameStart", typeof(GameStart)));
+                O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)),
+                O("GoalmouthPointsController", typeof(GoalmouthPointsController)), O("GameStart", typeof(GameStart)));
             foreach (string bone in Bones) EngineHost.AddToScene(5, "RefereeBaller/" + bone);
             // The match controls' buttons (the skill button, the switch stick, the others plain ones).
             foreach (string button in new[] { "skillButton_", "buttonDefense_", "buttonSteal_", "buttonShoot_", "buttonSwitch_", "buttonTapPass_" })
@@ -127,6 +129,7 @@ namespace Start
             Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
                 O("_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras)),
                 O("_PRIVORACoreGameManager/switchCameras/cam0", typeof(Camera), typeof(PRIVORAGodCameraController)),
+                O("PRIVORAGoalmouthPointsController", typeof(PRIVORAGoalmouthPointsController)),
                 O("PRIVORAFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(TrailRenderer),
                     typeof(PRIVORAFootball), typeof(PRIVORAFootballController)),
                 O("PRIVORAFootball/fx", typeof(ParticleSystem), typeof(ParticleSystemRenderer)),

@@ -15,8 +15,15 @@ public class KofLoadingTests : IDisposable
 
     public void Dispose()
     {
-        CCPomeloManager.current.ClearAllMessage();
+        // The scene ends and the server goes first; the connections to it report their end meanwhile, and the next
+        // job finds the connection managers clean.
+        TestEngine.ClearStage();
         if (server_ != null) server_.Dispose();
+        PRIVORAPomeloManager.current.DisconnectByManual();
+        TestEngine.RunUntil(() => false, 100);
+        CMPomeloManager.current.ClearAllMessage();
+        CCPomeloManager.current.ClearAllMessage();
+        PRIVORAPomeloManager.current.ClearAllMessage();
         stage_.Dispose();
     }
 

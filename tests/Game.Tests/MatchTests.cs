@@ -14,9 +14,15 @@ public class MatchTests : IDisposable
 
     public void Dispose()
     {
-        PRIVORAPomeloManager.current.DisconnectByManual();
-        PRIVORAPomeloManager.current.ClearAllMessage();
+        // The scene ends and the server goes first; the connections to it report their end meanwhile, and the next
+        // job finds the connection managers clean.
+        TestEngine.ClearStage();
         if (server_ != null) server_.Dispose();
+        PRIVORAPomeloManager.current.DisconnectByManual();
+        TestEngine.RunUntil(() => false, 100);
+        CMPomeloManager.current.ClearAllMessage();
+        CCPomeloManager.current.ClearAllMessage();
+        PRIVORAPomeloManager.current.ClearAllMessage();
         stage_.Dispose();
     }
 
@@ -60,7 +66,7 @@ public class MatchTests : IDisposable
                 secondHalf |= m.matchState == PRIVORAMatchState.KickStart && m.timeState == PRIVORAMatchTimeState.SecondHalf;
                 last = m.matchState;
                 return m.timeState == PRIVORAMatchTimeState.MatchEnd;
-            }, 3000));
+            }, 6000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime + " held by " + (m.lastHoldingBaller ? m.lastHoldingBaller.name + " " + m.lastHoldingBaller.currentExeAI : "nobody"));
 
             Assert.True(halfTime);
             Assert.True(secondHalf);

@@ -85,7 +85,7 @@ namespace UnityEngine
             {
                 s_FrameStep = Math.Max(0f, value);
                 bool simulated = s_FrameStep > 0f;
-                if (simulated && !Time.s_Simulated) Time.s_SimulatedRealtime = Time.realtimeSinceStartup;
+                if (simulated && !Time.s_Simulated) Time.s_SimulatedRealtime = Time.Realtime;
                 Time.s_Simulated = simulated;
             }
         }
@@ -328,7 +328,7 @@ namespace UnityEngine
         static void FixedSteps()
         {
             float fdt = Time.s_FixedDeltaTime;
-            while (Time.s_FixedTime + fdt <= Time.s_Time + 1e-6f)
+            while (Time.s_FixedTime + fdt <= Time.s_Time + 1e-6)
             {
                 Time.s_FixedTime += fdt;
                 Time.s_FixedUnscaledTime += Time.s_TimeScale > 0f ? fdt / Time.s_TimeScale : fdt;

@@ -1,4 +1,6 @@
-// Stand-in for the Unity engine: Time. The clock is advanced by EngineHost, one frame at a time.
+// Stand-in for the Unity engine: Time. The clock is advanced by EngineHost, one frame at a time. As in Unity, the
+// clocks are kept in double precision and handed out as floats, so a frame or fixed step adds its exact length
+// however long the program has run.
 using System;
 using System.Diagnostics;
 
@@ -8,24 +10,25 @@ namespace UnityEngine
     {
         static readonly Stopwatch s_Clock = Stopwatch.StartNew();
         internal static bool s_Simulated;
-        internal static float s_SimulatedRealtime;
+        internal static double s_SimulatedRealtime;
 
-        internal static float s_Time;
+        internal static double s_Time;
         internal static float s_DeltaTime;
-        internal static float s_UnscaledTime;
+        internal static double s_UnscaledTime;
         internal static float s_UnscaledDeltaTime;
-        internal static float s_FixedTime;
-        internal static float s_FixedUnscaledTime;
+        internal static double s_FixedTime;
+        internal static double s_FixedUnscaledTime;
         internal static float s_TimeScale = 1f;
         internal static float s_FixedDeltaTime = 0.02f;
         internal static float s_SmoothDeltaTime;
         internal static int s_FrameCount;
-        internal static float s_LevelLoadTime;
+        internal static double s_LevelLoadTime;
         internal static bool s_InFixedTimeStep;
 
         internal static void Reset()
         {
-            s_Time = s_DeltaTime = s_UnscaledTime = s_UnscaledDeltaTime = s_FixedTime = s_FixedUnscaledTime = 0f;
+            s_Time = s_UnscaledTime = s_FixedTime = s_FixedUnscaledTime = 0;
+            s_DeltaTime = s_UnscaledDeltaTime = 0f;
             s_SmoothDeltaTime = 0f;
             s_TimeScale = 1f;
             s_FixedDeltaTime = 0.02f;
@@ -37,12 +40,12 @@ namespace UnityEngine
             captureFramerate = 0;
         }
 
-        public static float time { get { return s_InFixedTimeStep ? s_FixedTime : s_Time; } }
-        public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
+        public static float time { get { return (float)(s_InFixedTimeStep ? s_FixedTime : s_Time); } }
+        public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
         public static float deltaTime { get { return s_InFixedTimeStep ? s_FixedDeltaTime : s_DeltaTime; } }
-        public static float fixedTime { get { return s_FixedTime; } }
-        public static float unscaledTime { get { return s_UnscaledTime; } }
-        public static float fixedUnscaledTime { get { return s_FixedUnscaledTime; } }
+        public static float fixedTime { get { return (float)s_FixedTime; } }
+        public static float unscaledTime { get { return (float)s_UnscaledTime; } }
+        public static float fixedUnscaledTime { get { return (float)s_FixedUnscaledTime; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float fixedUnscaledDeltaTime { get { return s_TimeScale > 0f ? s_FixedDeltaTime / s_TimeScale : s_FixedDeltaTime; } }
         public static float fixedDeltaTime
@@ -63,7 +66,8 @@ namespace UnityEngine
         }
         public static int frameCount { get { return s_FrameCount; } }
         // With a set frame step the engine's clock is simulated, and so is real time.
-        public static float realtimeSinceStartup { get { return s_Simulated ? s_SimulatedRealtime : (float)s_Clock.Elapsed.TotalSeconds; } }
+        public static float realtimeSinceStartup { get { return (float)Realtime; } }
+        internal static double Realtime { get { return s_Simulated ? s_SimulatedRealtime : s_Clock.Elapsed.TotalSeconds; } }
         public static int captureFramerate { get; set; }
         public static bool inFixedTimeStep { get { return s_InFixedTimeStep; } }
     }
