@@ -24,7 +24,8 @@
 //     the elements of arrays and lists get the same in turn, 10 levels deep;
 //   - a null field (not [HideInInspector]) whose type is GameObject, Transform, RectTransform or an engine
 //     Component type is set to a new child object named after the field (carrying that component, furnished as
-//     Unity's default widget is: a Button with a Text label child, an InputField with the Text it shows);
+//     Unity's default widget is: a Button with its Image and a Text label child, an InputField with the Text it
+//     shows);
 //   - an array of strings, engine widgets or assets (Sprite, Material, ...), or of the game's own components
 //     where those are filled (below), holds as many entries as the component's code reaches into it: one more
 //     than the highest constant index that the code of its class and base classes uses on that field (x[N]; a
@@ -44,7 +45,10 @@
 //   order registered, and Start before the first Update.
 // - RegisterPrefab / AddToPrefab give a prefab that the code loads by path its hierarchy, where the blank
 //   placeholder won't do; a path ending in "/" gives every prefab of that folder the shape (prefabs loaded by id);
-//   LinkInPrefab sets a reference between its objects, SetInPrefab a value (an object that starts hidden).
+//   LinkInPrefab sets a reference between its objects, SetInPrefab a value (an object that starts hidden),
+//   CallInPrefab a button's saved call.
+// - AddAnimatorTransition and SetAnimatorLocomotion give every animator what the art's controllers and clips do:
+//   a state entered when a float parameter passes a value, and the root moved by the speeds two parameters hold.
 // - One frame (RunFrame): the clock advances by FrameStep (or the measured real time when FrameStep is 0),
 //   scaled by Time.timeScale and capped at Time.maximumDeltaTime; then the fixed steps that fit (Start of new
 //   behaviours, FixedUpdate, WaitForFixedUpdate), Start of new behaviours, Update, Invoke timers, coroutines
@@ -81,7 +85,7 @@ namespace UnityEngine
             {
                 s_FrameStep = Math.Max(0f, value);
                 bool simulated = s_FrameStep > 0f;
-                if (simulated && !Time.s_Simulated) Time.s_SimulatedRealtime = Time.realtimeSinceStartup;
+                if (simulated && !Time.s_Simulated) Time.s_SimulatedRealtime = Time.Realtime;
                 Time.s_Simulated = simulated;
             }
         }
@@ -165,11 +169,28 @@ namespace UnityEngine
             Resources.AddLink(path, new Engine.Link(objectPath, member, value));
         }
 
-        // A transition of the art's animator controllers that the code waits for: setting the float parameter above the
-        // value enters the state ("Layer.State") on the base layer of any animator.
-        public static void AnimatorTransition(string parameter, float above, string state)
+        // Gives the UnityEvent named eventName (a Button's onClick) of the object at objectPath in the prefab a call
+        // that the prefab's saved data holds: the public method of that name (with the string argument, if given;
+        // StartCoroutine runs one by name) on the component of the object at targetPath that has it.
+        public static void CallInPrefab(string path, string objectPath, string eventName, string targetPath, string method, string argument = null)
         {
-            Animator.s_FloatTransitions[Animator.StringToHash(parameter)] = new System.Collections.Generic.KeyValuePair<float, string>(above, state);
+            Resources.AddLink(path, new Engine.Link(objectPath, eventName, targetPath, method, argument));
+        }
+
+        // A transition of the art's animator controllers that the code waits for: setting the float parameter above the
+        // value enters the state ("Layer.State") on the base layer of any animator (once: a state already entered runs on).
+        public static void AddAnimatorTransition(string parameter, float above, string state)
+        {
+            Animator.s_Transitions[Animator.StringToHash(parameter)] = new System.Collections.Generic.KeyValuePair<float, string>(above, state);
+        }
+
+        // The locomotion of the art's animation clips: every animator's root moves, each evaluation, by the speeds
+        // (per second, forward and sideways in its own frame) that these float parameters hold (Animator.deltaPosition).
+        public static void SetAnimatorLocomotion(string forwardSpeed, string lateralSpeed)
+        {
+            Animator.s_ForwardSpeed = Animator.StringToHash(forwardSpeed);
+            Animator.s_LateralSpeed = Animator.StringToHash(lateralSpeed);
+            Animator.s_Locomotion = true;
         }
 
         // Loads a registered scene at once (the start's first scene); in-game loads go through SceneManager.
@@ -269,7 +290,8 @@ namespace UnityEngine
             Engine.Reset();
             Scenes.ClearDefinitions();
             Resources.ClearShapes();
-            Animator.s_FloatTransitions.Clear();
+            Animator.s_Transitions.Clear();
+            Animator.s_Locomotion = false;
             Time.Reset();
             Time.s_Simulated = s_FrameStep > 0f;
             Resources.ClearCache();
@@ -306,7 +328,7 @@ namespace UnityEngine
         static void FixedSteps()
         {
             float fdt = Time.s_FixedDeltaTime;
-            while (Time.s_FixedTime + fdt <= Time.s_Time + 1e-6f)
+            while (Time.s_FixedTime + fdt <= Time.s_Time + 1e-6)
             {
                 Time.s_FixedTime += fdt;
                 Time.s_FixedUnscaledTime += Time.s_TimeScale > 0f ? fdt / Time.s_TimeScale : fdt;
