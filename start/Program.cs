@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -68,7 +69,8 @@ namespace Start
                     typeof(BtnTask), typeof(BtnTopspeed), typeof(BtnTraining), typeof(BtnUrgent), typeof(BtnWarmUp), typeof(BtnYoungCup)))
                 .ToArray());
             // The match scenes hold the objects that the game manager's Awake finds by name, with the physics parts,
-            // cameras, referee, splash and match UI that the scene's objects carry.
+            // cameras (and the goal mouths' and corners' points that the close-up cameras take), referee, splash and
+            // match UI that the scene's objects carry.
             Scene(5, "CoreGame", O("Football", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(TrailRenderer),
                     typeof(Football), typeof(FootballController)),
                 O("Football/fx", typeof(ParticleSystem), typeof(ParticleSystemRenderer)),
@@ -77,13 +79,31 @@ namespace Start
                 O("OffsideLine", typeof(OffsideLine)), O("OffsideLineMinusX", typeof(OffsideLineMinusX)),
                 O("DownPassCenterTiShi", typeof(DownPassCenterTiShi)), O("OffsideLineJinQu", typeof(OffsideLineJinQu)),
                 O("AttackLine", typeof(AttackLine)), O("BallerShadowDirectionController", typeof(BallerShadowDirectionController)),
-                O("CameraListUseForCeremony", typeof(CameraListUseForCeremony)),
+                O("CameraListUseForCeremony", typeof(CameraListUseForCeremony)), O("CameraListUseForCeremony/cam0", typeof(Camera), typeof(Animator)),
+                O("CameraListUseForCeremony/cam1", typeof(Camera), typeof(Animator)), O("CameraListUseForCeremony/cam2", typeof(Camera), typeof(Animator)),
+                O("CameraListUseForCeremony/cam3", typeof(Camera), typeof(Animator)),
                 O("FootBallAnimatorController", typeof(FootBallAnimatorController)), O("AIJoystickManager", typeof(AIJoystickManager)),
-                O("SplashObj", typeof(SplashObj)), O("RefereeBaller", typeof(RefereeBaller)), O("ReferenceObject", typeof(ReferenceObject)),
+                O("SplashObj", typeof(SplashObj)), O("RefereeBaller", typeof(RefereeBaller), typeof(RefereeBallerController)), O("ReferenceObject", typeof(ReferenceObject)),
                 O("SplashObj/inner", typeof(Animator)), O("UI Root", typeof(Canvas)), O("UI Root/GamePoint", typeof(GamePoint)),
                 O("UI Root/JoystickButtons", typeof(JoystickButtons)), O("_CoreGameManager", typeof(CoreGameManager)),
                 O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
-                O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)), O("GameStart", typeof(GameStart)));
+                O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)),
+                O("GoalmouthPointsController", typeof(GoalmouthPointsController)), O("GameStart", typeof(GameStart)));
+            foreach (string bone in Bones) EngineHost.AddToScene(5, "RefereeBaller/" + bone);
+            // The match controls' buttons (the skill button, the switch stick, the others plain ones).
+            foreach (string button in new[] { "skillButton_", "buttonDefense_", "buttonSteal_", "buttonShoot_", "buttonSwitch_", "buttonTapPass_" })
+            {
+                EngineHost.AddToScene(5, "UI Root/JoystickButtons/" + button, typeof(Button),
+                    button == "skillButton_" ? typeof(SkillButton) : button == "buttonDefense_" ? typeof(RightButton) : typeof(LeftButton));
+                EngineHost.LinkInScene(5, "UI Root/JoystickButtons", button, "UI Root/JoystickButtons/" + button);
+            }
+            EngineHost.AddToScene(5, "UI Root/JoystickButtons/buttonSwitch_", typeof(JoyStickChange));
+            // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
+            EngineHost.LinkInScene(5, "CameraListUseForCeremony", "cam", "CameraListUseForCeremony/cam1", "CameraListUseForCeremony/cam2", "CameraListUseForCeremony/cam3");
+            EngineHost.LinkInScene(5, "Football", "kFootball", "KFootball");
+            // The ground under the pitch and around it, its top at height 0.
+            EngineHost.SetInScene(5, "ground", "size", new Vector3(300f, 1f, 300f));
+            EngineHost.SetInScene(5, "ground", "center", new Vector3(0f, -0.5f, 0f));
             Scene(7, "PRIVORALoading", O("Canvas/PRIVORALoadingController", typeof(PRIVORALoadingController)));
             // The PRIVORA main menu: its controller, the chat switch (its panels are its own fields), the club info, the
             // activity countdown, the menu effect, the money controllers and the menu's buttons.
@@ -125,6 +145,7 @@ namespace Start
             Scene(9, "PRIVORACoreGame", O("_PRIVORACoreGameManager", typeof(PRIVORACoreGameManager)),
                 O("_PRIVORACoreGameManager/switchCameras", typeof(PRIVORASwitchCameras)),
                 O("_PRIVORACoreGameManager/switchCameras/cam0", typeof(Camera), typeof(PRIVORAGodCameraController)),
+                O("PRIVORAGoalmouthPointsController", typeof(PRIVORAGoalmouthPointsController)),
                 O("PRIVORAFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(TrailRenderer),
                     typeof(PRIVORAFootball), typeof(PRIVORAFootballController)),
                 O("PRIVORAFootball/fx", typeof(ParticleSystem), typeof(ParticleSystemRenderer)),
@@ -145,7 +166,7 @@ namespace Start
                 O("UI Root/PRIVORAFetterMatchBoard", typeof(PRIVORAFetterMatchBoard)),
                 O("UI Root/PRIVORAJoystickButtons", typeof(PRIVORAJoystickButtons)),
                 O("PRIVORASplashObj/inner", typeof(Animator)));
-            foreach (string bone in PrivoraBones) EngineHost.AddToScene(9, "PRIVORARefereeBaller/" + bone);
+            foreach (string bone in Bones) EngineHost.AddToScene(9, "PRIVORARefereeBaller/" + bone);
             // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
             EngineHost.LinkInScene(9, "PRIVORACameraListUseForCeremony", "cam", "PRIVORACameraListUseForCeremony/cam1", "PRIVORACameraListUseForCeremony/cam2", "PRIVORACameraListUseForCeremony/cam3");
             EngineHost.LinkInScene(9, "PRIVORAFootball", "kFootball", "DFCKFootball");
@@ -165,7 +186,7 @@ namespace Start
             {
                 string path = "Prefabs/PRIVORACoreGame/" + baller.Name;
                 EngineHost.RegisterPrefab(path, typeof(Transform), baller, typeof(PRIVORABallerController));
-                foreach (string bone in PrivoraBones) EngineHost.AddToPrefab(path, bone);
+                foreach (string bone in Bones) EngineHost.AddToPrefab(path, bone);
                 EngineHost.AddToPrefab(path, "footballAvatar_", typeof(PRIVORAFootballAvatar));
                 EngineHost.LinkInPrefab(path, "", "footballAvatar_", "footballAvatar_");
                 EngineHost.SetInPrefab(path, "footballAvatar_", "active", false);   // shown while a keeper holds the ball
@@ -175,8 +196,6 @@ namespace Start
                 new[] { typeof(PRIVORAShootGoalCenterCamera), typeof(PRIVORAShootGoalCenterCameraController) }, new[] { typeof(PRIVORAHeadShootCamera) },
                 new[] { typeof(PRIVORACornerKickCamera) }, new[] { typeof(PRIVORABreakthrowSkillCamera), typeof(PRIVORABreakthrowCameraController) } })
                 EngineHost.RegisterPrefab("Prefabs/UI/CoreGame/" + rig[0].Name, new[] { typeof(Transform), typeof(Camera) }.Concat(rig).ToArray());
-            // The keepers' animator (art) enters its goal kick when the kick amount is raised; the goal kick waits for it.
-            EngineHost.AnimatorTransition("GoalKeeperKickAmount", 0f, "Keeper.GoalKick");
             // A PRIVORA club's border (every prefab of the folder) holds its badge.
             EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(RectTransform), typeof(PRIVORABorderAvter));
             // The PRIVORA assistant's models (every prefab of the folder: 3D art) carry the component that dresses them.
@@ -258,7 +277,104 @@ namespace Start
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
             // A club's border, loaded by its id, carries the component that shows the badge.
             EngineHost.RegisterPrefab("Prefabs/Border/", typeof(BorderAvter));
-            EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(PRIVORABorderAvter));
+            // The lineup board shows one of its bench and rent lists, each in a panel of its own, as its tabs choose (the
+            // last, selected at first, is the rent tab).
+            const string lineup = "Prefabs/UI/DynamicReading/LineupBoard";
+            EngineHost.RegisterPrefab(lineup, typeof(LineupBoard));
+            foreach (string panel in new[] { "prepCards", "prepCards/prepCardConent", "rentCards", "rentCards/rentCardConent", "tabs" })
+                EngineHost.AddToPrefab(lineup, panel);
+            foreach (Type tab in new[] { typeof(LineupCardBagTabGK), typeof(LineupCardBagTabDF), typeof(LineupCardBagTabMF), typeof(LineupCardBagTabFW), typeof(LineupCardBagTabRent) })
+                EngineHost.AddToPrefab(lineup, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+            // Each mode's lineup board holds its tactics and formation area in its right part, two levels down (the area's
+            // boards open in the board's canvas, over the board, and find the board above them).
+            foreach (var board in new[] { Tuple.Create(lineup, typeof(TacticAndFormationArea)), Tuple.Create("Prefabs/UI/Lineup/PRIVORALineupBoard", typeof(PRIVORATacticAndFormationArea)) })
+            {
+                if (board.Item2 == typeof(PRIVORATacticAndFormationArea)) EngineHost.RegisterPrefab(board.Item1, typeof(PRIVORALineupBoard));
+                EngineHost.AddToPrefab(board.Item1, "rightPart_/tactics");
+                EngineHost.AddToPrefab(board.Item1, "rightPart_/tactics/tacticAndFormationArea", board.Item2);
+            }
+            // The card bag's tabs (by the index each marks: lineup, the four positions, recruits, rented) and the marker
+            // each lights.
+            const string cardBag = "Prefabs/UI/DynamicReading/CardBagBoard";
+            EngineHost.RegisterPrefab(cardBag, typeof(CardBagBoard));
+            EngineHost.AddToPrefab(cardBag, "tabs");
+            var marks = new List<string>();
+            foreach (Type tab in new[] { typeof(CardBagTabHave), typeof(CardBagTabGK), typeof(CardBagTabDF), typeof(CardBagTabMF), typeof(CardBagTabFW),
+                    typeof(CardBagTabRecruit), typeof(CardBagTabRent) })
+            {
+                EngineHost.AddToPrefab(cardBag, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+                EngineHost.AddToPrefab(cardBag, "tabs/" + tab.Name + "/select");
+                marks.Add("tabs/" + tab.Name + "/select");
+            }
+            EngineHost.LinkInPrefab(cardBag, "", "btnsSelect_", marks.ToArray());
+            // The position tabs list the bag's cards in a warp list of releasable cards.
+            EngineHost.AddToPrefab(cardBag, "warp", typeof(UIWarpContent));
+            EngineHost.AddToPrefab(cardBag, "warp/goItemPrefab", typeof(CardBagRelease));
+            // A bag card that can be released shows its lock state with one of two sprites.
+            var lockSprites = new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) };
+            EngineHost.SetInPrefab(cardBag, "warp/goItemPrefab", "lockSprite_", lockSprites);
+            // The PRIVORA coach board lists the coaches without a post in a warp list.
+            EngineHost.RegisterPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", typeof(PRIVORACoachBoard));
+            EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent", typeof(DFCUIWarpContent));
+            EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent/goItemPrefab", typeof(PRIVORACoachItem));
+            EngineHost.LinkInPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "", "contentTrans_", "warpContent/content");
+            // The PRIVORA card catalogue's channel toggles, each named after its channel (cards on at first).
+            const string cardAll = "Prefabs/UI/CardAll/PRIVORACardAllBoard";
+            EngineHost.RegisterPrefab(cardAll, typeof(PRIVORACardAllBoard));
+            EngineHost.AddToPrefab(cardAll, "channels", typeof(PRIVORACardTogleBoard));
+            string[] channels = Enum.GetNames(typeof(PRIVORACardAllChannel)).Select(c => "channels/" + c).ToArray();
+            foreach (string channel in channels) EngineHost.AddToPrefab(cardAll, channel, typeof(Toggle));
+            EngineHost.LinkInPrefab(cardAll, "channels", "toggleTabs_", channels);
+            EngineHost.SetInPrefab(cardAll, "channels/" + PRIVORACardAllChannel.ToggleCard, "isOn", true);
+            // The board and each of its cards hide a quality badge with the panel that holds it.
+            EngineHost.AddToPrefab(cardAll, "badge");
+            EngineHost.AddToPrefab(cardAll, "badge/qualityBadge_");
+            EngineHost.RegisterPrefab("Prefabs/UI/CardAll/PRIVORACardAllItem", typeof(PRIVORACardAllItem));
+            EngineHost.AddToPrefab("Prefabs/UI/CardAll/PRIVORACardAllItem", "badge");
+            EngineHost.AddToPrefab("Prefabs/UI/CardAll/PRIVORACardAllItem", "badge/qualityBadge_");
+            // The tactics boards of both modes: the attack's five toggles and the defence's three, each row in its group; the
+            // pass style buttons (side, left, right) with their labels; each toggle's plain and chosen labels (attack's, then
+            // defence's); the descriptions of the attacks and defences (art text, blank here).
+            Tactics("Prefabs/UI/DynamicReading/TacticsSettingBorad", typeof(TacticsSettingBorad), typeof(ToggleGroupController));
+            Tactics("Prefabs/UI/Lineup/PRIVORATacticsSettingBorad", typeof(PRIVORATacticsSettingBorad), typeof(PRIVORAToggleGroupController));
+            // The plain ballers: 3D models with their controller, the bones of their art and the ball they hold.
+            foreach (Type baller in new[] { typeof(Baller), typeof(GoalKeeper) })
+            {
+                string path = "Prefabs/Ballers/" + baller.Name;
+                EngineHost.RegisterPrefab(path, typeof(Transform), baller, typeof(BallerController));
+                foreach (string bone in Bones) EngineHost.AddToPrefab(path, bone);
+                EngineHost.AddToPrefab(path, "footballAvatar_", typeof(FootballAvatar));
+                EngineHost.LinkInPrefab(path, "", "footballAvatar_", "footballAvatar_");
+            }
+            // The match's close-up camera rigs (3D), with the controller that places each.
+            foreach (Type[] rig in new[] { new[] { typeof(ShootCamera), typeof(ShootCameraController) },
+                new[] { typeof(ShootGoalCenterCamera), typeof(ShootGoalCenterCameraController) }, new[] { typeof(HeadShootCamera) },
+                new[] { typeof(CornerKickCamera) }, new[] { typeof(BreakthrowSkillCamera), typeof(BreakthrowCameraController) } })
+                EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/" + rig[0].Name, new[] { typeof(Transform), typeof(Camera) }.Concat(rig).ToArray());
+            // Both modes' players: their walk and run clips move them by the speeds their animators are given (a keeper
+            // moves by them alone), and a keeper's animator enters its goal kick when the kick amount is raised (the goal
+            // kick waits for it).
+            EngineHost.SetAnimatorLocomotion("ForwardAmount", "LateralAmount");
+            EngineHost.AddAnimatorTransition("GoalKeeperKickAmount", 0f, "Keeper.GoalKick");
+            // The match's end boards and the lists of art they show (result effects: win, draw, loss; stars).
+            Board(typeof(SecondHalfEnd), L("resultFx_", 3));
+            // The first match's end guide: its assistant's dress holds two materials (the art's), the second one dressed.
+            EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/GuideFirstMatchEnd", typeof(RectTransform), typeof(GuideFirstMatchEnd));
+            EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/GuideFirstMatchEnd", "clothRenderer_", "sharedMaterials",
+                new[] { new Material((Shader)null), new Material((Shader)null) });
+            // Each mode's result board: the three result words, the three stars with their effects, a confirm button.
+            foreach (Type board in new[] { typeof(GameResultBoard), typeof(ArenaMatchResultBoard), typeof(CupMatchResultBoard),
+                typeof(EliteMatchResultBoard), typeof(FriendChallengeMatchResultBoard), typeof(QualifyMatchResultBoard),
+                typeof(LeagueGameResultBoard), typeof(YoungCupMatchResultBoard), typeof(PataMatchResultBoard), typeof(PVPMatchResultBoard),
+                typeof(GoldenAwardsMatchResultBoard), typeof(LadderTournamentResultBoard), typeof(TopspeedMatchResultBoard), typeof(GuildLeagueResultBoard) })
+            {
+                var lists = new[] { L("resultImageWordFx_", 3), L("stars_", 3, typeof(Image)), L("starsParticleSystem_", 3) };
+                Board(board, lists.Where(l => board.GetField(l.Item1, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) != null).ToArray());
+                EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/" + board.Name, "confirmButton_", typeof(Button));
+            }
+            // The career and golden awards boards' confirm buttons call them by name (the others wire their own).
+            EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GameResultBoard", "confirmButton_", "onClick", "", "StartCoroutine", "confirmOK");
+            EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GoldenAwardsMatchResultBoard", "confirmButton_", "onClick", "", "confirmClick");
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
@@ -345,8 +461,49 @@ namespace Start
             }
         }
 
-        // The humanoid bones of a PRIVORA model's art, named as Animator.GetBoneTransform finds them.
-        static readonly string[] PrivoraBones = { "Hips", "Chest", "Head", "RightShoulder", "LeftHand", "RightHand", "LeftLowerLeg", "RightLowerLeg", "LeftFoot", "RightFoot", "Bip001 Footsteps" };
+        static void Tactics(string path, Type board, Type group)
+        {
+            EngineHost.RegisterPrefab(path, board);
+            foreach (var row in new[] { Tuple.Create("toggles1_", "attack", 5), Tuple.Create("toggles2_", "defence", 3) })
+            {
+                EngineHost.AddToPrefab(path, row.Item2, group);
+                for (int i = 0; i < row.Item3; i++) EngineHost.AddToPrefab(path, row.Item2 + "/" + i, typeof(Toggle));
+                EngineHost.LinkInPrefab(path, "", row.Item1, row.Item2);
+            }
+            string[] pass = { "passBall0", "passBall1", "passBall2" };
+            foreach (string b in pass)
+            {
+                EngineHost.AddToPrefab(path, b, typeof(Button));
+                EngineHost.AddToPrefab(path, b + "/Text", typeof(Text));
+            }
+            EngineHost.LinkInPrefab(path, "", "passBallBtns_", pass);
+            EngineHost.LinkInPrefab(path, "", "passBallTxts", pass.Select(b => b + "/Text").ToArray());
+            string[] plain = Enumerable.Range(0, 8).Select(i => "labels/plain" + i).ToArray(), chosen = Enumerable.Range(0, 8).Select(i => "labels/chosen" + i).ToArray();
+            EngineHost.AddToPrefab(path, "labels");
+            foreach (string l in plain.Concat(chosen)) EngineHost.AddToPrefab(path, l);
+            EngineHost.LinkInPrefab(path, "", "txtObject_", plain);
+            EngineHost.LinkInPrefab(path, "", "Object_", chosen);
+            EngineHost.SetInPrefab(path, "", "attackDescTxt_", Enumerable.Repeat("", 5).ToArray());
+            EngineHost.SetInPrefab(path, "", "defensekDescTxt_", Enumerable.Repeat("", 3).ToArray());
+        }
+
+        // The humanoid bones of a model's art (both modes), named as Animator.GetBoneTransform finds them.
+        static readonly string[] Bones = { "Hips", "Chest", "Head", "RightShoulder", "LeftHand", "RightHand", "LeftLowerLeg", "RightLowerLeg", "LeftFoot", "RightFoot", "Bip001 Footsteps" };
+
+        // A board whose prefab holds lists of art: each list's field gets its blank objects, in order.
+        static void Board(Type board, params Tuple<string, int, Type[]>[] lists)
+        {
+            string path = "Prefabs/UI/DynamicReading/" + board.Name;
+            EngineHost.RegisterPrefab(path, typeof(RectTransform), board);
+            foreach (Tuple<string, int, Type[]> list in lists)
+            {
+                string[] items = Enumerable.Range(0, list.Item2).Select(i => list.Item1 + i).ToArray();
+                foreach (string item in items) EngineHost.AddToPrefab(path, item, list.Item3);
+                EngineHost.LinkInPrefab(path, "", list.Item1, items);
+            }
+        }
+
+        static Tuple<string, int, Type[]> L(string field, int count, params Type[] components) { return Tuple.Create(field, count, components); }
 
         static void Scene(int index, string name, params Tuple<string, Type[]>[] objects)
         {
