@@ -154,9 +154,31 @@ namespace Start
             // A club's border, loaded by its id, carries the component that shows the badge.
             EngineHost.RegisterPrefab("Prefabs/Border/", typeof(BorderAvter));
             EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(PRIVORABorderAvter));
+            // The world rank shown on a border sits in the same folder under its own name.
+            EngineHost.RegisterPrefab("Prefabs/Border/WorldRankInfo", typeof(WorldRankInfo));
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
+            // The rank board holds the panel of each of its tabs (the objects its fields name where it has one).
+            foreach (Type panel in new[] { typeof(RankHomePageBoard), typeof(LeaguematchLogBoard), typeof(LeagueShotBoard),
+                    typeof(GuildLeagueRankBoard), typeof(GuildRankingsBoard), typeof(ScoreRankBoard) })
+                EngineHost.AddToPrefab("RankBoard", panel.Name, panel);
+            EngineHost.AddToPrefab("RankBoard", "WorldRankList", typeof(WorldRankBoard));
+            EngineHost.AddToPrefab("RankBoard", "qualiying", typeof(QualiyingRankBorad));
+            EngineHost.AddToPrefab("RankBoard", "PKRankList", typeof(RankPKMatchBoard));
+            // The guild's member, log and rent panels are warp lists of their rows; the PRIVORA guild board's tabs each
+            // hold their selection mark (BtnSelects_ by index) in a layout element.
+            WarpList("GuildLogBoard", typeof(UIWarpContent), typeof(GuildLogItem));
+            WarpList("GuildRentBoard", typeof(UIWarpContent), typeof(GuildRentAskItem));
+            WarpList("PRIVORAGuildDescInfoBoard", typeof(DFCUIWarpContent), typeof(PRIVORAGuildMemberViewItem));
+            WarpList("PRIVORAGuildLogBoard", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLogItem));
+            WarpList("PRIVORAGuildRentBoard", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLendItem));
+            string[] tabs = { "InfoButton_", "LogButton_", "ApprovalButton_", "ShopButton_", "RentButton", "TaskButton_", "LeagueButton_", "BuffButton_" };
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i], typeof(LayoutElement));
+                EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i] + "/BtnSelects_" + i);
+            }
         }
 
         static void Scene(int index, string name, params Tuple<string, Type[]>[] objects)
@@ -167,6 +189,13 @@ namespace Start
         }
 
         static Tuple<string, Type[]> O(string name, params Type[] components) { return Tuple.Create(name, components); }
+
+        // A panel (by its type's name) holding a warp list of rows of this type.
+        static void WarpList(string panel, Type list, Type row)
+        {
+            EngineHost.AddToPrefab(panel, "list", list);
+            EngineHost.AddToPrefab(panel, "list/goItemPrefab", row);
+        }
 
         // A panel in a menu entry holding the widget of one of its fields.
         static Tuple<string, Type[]>[] Panel(string entry, string field)

@@ -32,8 +32,9 @@ namespace GameServer
         readonly StandIn s_;
         static long nextRoom_ = 1;
         readonly Dictionary<long, long> signedUp_ = new Dictionary<long, long>();   // account -> room being formed
+        readonly Guilds guilds_;
 
-        public Answers(StandIn s) { s_ = s; }
+        public Answers(StandIn s) { s_ = s; guilds_ = new Guilds(s); }
 
         static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
         static string Now(double seconds = 0) { return Schema.Date(DateTime.Now.AddSeconds(seconds)); }
@@ -47,6 +48,8 @@ namespace GameServer
                 club["energy"] = c.ClubInt("energy") - MatchEnergy;
             }
             if (Settlements.Contains(c.Route)) Settle(c);
+            guilds_.Answer(c);
+            if (c.Error != 0) return;
             switch (c.Route)
             {
                 case "game.playerHandler.entryGame":

@@ -1,7 +1,8 @@
 // Stands in for the game servers' starting data: the club a new account gets in each mode, the opponent of a
 // room match and the lists every club is shown. Every card, item, formation, tactic, coach, badge and border id
 // is one the shipped tables hold (the ids shared with the tables: /work/coord/IDS.md of the project's notes).
-// A new club has no name and no guide done, so the client starts it in the new-player guide.
+// A new club has no name and no guide done, so the client starts it in the new-player guide; it has no guild
+// (societyId -1).
 using System.Linq;
 using SimpleJson;
 
@@ -29,7 +30,7 @@ namespace GameServer
         static JsonObject Common(long account)
         {
             return J("id", account, "name", "", "level", 1L, "exp", 0L, "vipLevel", 0L, "money", 10000L, "diamond", 200L, "energy", 60L, "curMaxEnergy", 60L,
-                "badgeId", 1L, "borderId", 25L, "formationIds", A(1L), "guideStates", new JsonArray(),
+                "badgeId", 1L, "borderId", 25L, "formationIds", A(1L), "guideStates", new JsonArray(), "societyId", -1L,
                 "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting));
         }
 

@@ -12,7 +12,8 @@ using Xunit;
 // own): the club the stand-in keeps for this device's visitor account has its name and the new-player guide done
 // (every guide state of the mode's table), and the served open state sends a first start to the mode. The start
 // boots from scene 0; the player taps the visitor login, closes the login notice, taps enter, and the game goes
-// through the mode's loading scene to its main menu. Buttons are then tapped through the engine's input.
+// through the mode's loading scene to its main menu. Buttons are then tapped through the engine's input. A job
+// that asks more of the club (a level, diamonds) sets it in the stand-in's store before the entry (club).
 public sealed class MenuPlayer : IDisposable
 {
     public readonly StandIn Server;
@@ -26,7 +27,7 @@ public sealed class MenuPlayer : IDisposable
         Application.logMessageReceivedThreaded += (c, st, t) => { if (t == LogType.Exception) errors_.Enqueue(c + "\n" + st); };
     }
 
-    public MenuPlayer(CMServerType mode)
+    public MenuPlayer(CMServerType mode, Action<JsonObject> club = null)
     {
         CMPomeloManager.current.ClearAllMessage();
         CCPomeloManager.current.ClearAllMessage();
@@ -44,14 +45,15 @@ public sealed class MenuPlayer : IDisposable
         Wait(() => CMM.current.loginType == CMLoginType.Visitor && Find("LoginGameNoticeBoard(Clone)/confirmButton_") != null && !CMPomeloManager.current.busy);
         long account = (long)Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"];
         Stack stack = mode == CMServerType.KOF ? Stack.Kof : Stack.Privora;
-        JsonObject club = Server.Store.Club(account, stack);
-        club["name"] = "本地一队";
+        JsonObject stored = Server.Store.Club(account, stack);
+        stored["name"] = "本地一队";
         var guides = new JsonArray();
         int[] ids = mode == CMServerType.KOF
             ? CCTableReader.current.LoadFromSourceOrCache(typeof(GuideState)).Select(g => g.id).ToArray()
             : PRIVORATableReader.current.LoadFromSourceOrCache(typeof(PRIVORAGuideState)).Select(g => g.id).ToArray();
         foreach (int id in ids) guides.Add(PomeloServer.Json("id", (long)id, "state", 1L));
-        club["guideStates"] = guides;
+        stored["guideStates"] = guides;
+        if (club != null) club(stored);
         Server.Store.SaveClub(account, stack);
 
         Click("LoginGameNoticeBoard(Clone)/confirmButton_");

@@ -1,0 +1,174 @@
+// Stands in for the game servers' guilds (societies) and rank lists, as far as the client's guild and rank boards
+// need them. The guilds of each mode are kept in the data folder's lists (kofGuilds, privoraGuilds): a guild's
+// name, emblem, whether anyone may join (isApproval 2), its members' club ids with their rank in it, and its log.
+// A club with no guild has societyId -1; it creates a guild (and leads it) or joins one open to all, and from then
+// on every reply that carries a society carries its guild, the members read from their clubs. A rank list is the
+// mode's clubs (or guilds, for a guild list) by level, with the club's own row (or its guild's) beside it.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SimpleJson;
+
+namespace GameServer
+{
+    sealed class Guilds
+    {
+        const long MaxMembers = 30, OpenToAll = 2, Leader = 1, Member = 3, CreateLog = 6, JoinLog = 7;
+
+        readonly StandIn s_;
+
+        public Guilds(StandIn s) { s_ = s; }
+
+        static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
+        static JsonArray A(IEnumerable<object> items) { var a = new JsonArray(); a.AddRange(items); return a; }
+
+        JsonArray List(Stack stack)
+        {
+            string name = stack == Stack.Kof ? "kofGuilds" : "privoraGuilds";
+            if (!(s_.Store.Lists.TryGetValue(name, out object l) && l is JsonArray list)) s_.Store.Lists[name] = list = new JsonArray();
+            return list;
+        }
+
+        JsonObject Find(Stack stack, long id)
+        {
+            return List(stack).Cast<JsonObject>().FirstOrDefault(g => Schema.Long(g["id"]) == id);
+        }
+
+        public void Answer(Call c)
+        {
+            if (c.Route.StartsWith("game.rankHandler.") || c.Route.StartsWith("game.worldRankHandle.")) Ranks(c);
+            switch (c.Route)
+            {
+                case "game.societyHandler.recommendSociety":
+                    Set(c, "societys", A(List(c.Stack).Cast<JsonObject>().Select(g => (object)Society(c.Stack, g))));
+                    break;
+                case "game.societyHandler.searchSocietyById":
+                case "game.societyHandler.searchSocietyByName":
+                    {
+                        string text = c.Str("societyName").Trim();
+                        Set(c, "returnSocietys", A(List(c.Stack).Cast<JsonObject>().Where(g => ((string)g["name"]).Contains(text))
+                            .Select(g => (object)Society(c.Stack, g))));
+                    }
+                    break;
+                case "game.societyHandler.createSociety":
+                    {
+                        string name = (c.Message.ContainsKey("societyName") ? c.Str("societyName") : c.Str("name")).Trim();
+                        if (name == "" || List(c.Stack).Cast<JsonObject>().Any(g => (string)g["name"] == name)) { c.Error = Cdn.ClubNameTaken; return; }
+                        long id = List(c.Stack).Cast<JsonObject>().Select(g => Schema.Long(g["id"]) ?? 0).DefaultIfEmpty(0).Max() + 1;
+                        List(c.Stack).Add(J("id", id, "name", name, "supportClubId", c.Int("supportClubId"), "declaration", "", "isApproval", OpenToAll,
+                            "members", new JsonArray(), "logs", new JsonArray()));
+                        Enter(c, Find(c.Stack, id), Leader, CreateLog);
+                    }
+                    break;
+                case "game.societyHandler.joinSociety":
+                    {
+                        JsonObject guild = Find(c.Stack, c.Int("societyId"));
+                        if (guild == null || c.ClubInt("societyId") > 0 || Schema.Long(guild["isApproval"]) != OpenToAll || Members(guild).Count >= MaxMembers)
+                        {
+                            c.Error = 500;
+                            return;
+                        }
+                        Enter(c, guild, Member, JoinLog);
+                    }
+                    break;
+            }
+            // The club's guild (or the guild the request names) wherever the reply carries one.
+            if (!c.Reply.ContainsKey("society") && Schema.Game.ReplyMembers(c.Stack, c.Route).ContainsKey("society"))
+            {
+                JsonObject guild = Find(c.Stack, c.Route.EndsWith(".getSocietyById") ? c.Int("societyId") : c.ClubInt("societyId"));
+                if (guild != null) Set(c, "society", Society(c.Stack, guild));
+            }
+        }
+
+        static JsonArray Members(JsonObject guild) { return (JsonArray)guild["members"]; }
+
+        // The club becomes a member of the guild (its leader when it made it), which logs it.
+        void Enter(Call c, JsonObject guild, long privilege, long logType)
+        {
+            Members(guild).Add(J("id", c.Club["id"], "societyPrivilegeId", privilege));
+            ((JsonArray)guild["logs"]).Add(J("id", (long)((JsonArray)guild["logs"]).Count + 1, "clubId", c.Club["id"], "clubName", c.Club["name"],
+                "logType", logType, "logTime", Schema.Date(DateTime.Now)));
+            c.Club["societyId"] = guild["id"];
+            c.Club["societyPrivilegeId"] = privilege;
+            s_.Store.SaveLists();
+        }
+
+        // A guild as the mode's society entity carries it: its members from their clubs, its size and its log
+        // (KOF: one line of text an entry).
+        JsonObject Society(Stack stack, JsonObject guild)
+        {
+            var o = new JsonObject();
+            foreach (var kv in guild) o[kv.Key] = kv.Value;
+            var clubs = new JsonArray();
+            foreach (JsonObject m in Members(guild).Cast<JsonObject>())
+            {
+                JsonObject club = s_.Store.Club(Schema.Long(m["id"]) ?? 0, stack);
+                JsonObject row = Row(club);
+                row["societyPrivilegeId"] = m["societyPrivilegeId"];
+                clubs.Add(row);
+            }
+            o["clubs"] = clubs;
+            o["curPlayersCount"] = (long)clubs.Count;
+            o["maxPlayersCount"] = MaxMembers;
+            o["level"] = 1L;
+            var logs = new JsonArray();
+            foreach (JsonObject log in ((JsonArray)guild["logs"]).Cast<JsonObject>())
+                logs.Add(stack != Stack.Kof ? log
+                    : log["logTime"] + " " + log["clubName"] + (Schema.Long(log["logType"]) == CreateLog ? " 创建了公会" : " 加入了公会"));
+            o["societyLogs"] = logs;
+            o["societyId"] = o["id"];
+            o["societyName"] = o["name"];
+            return o;
+        }
+
+        // A club as the rows of the client's lists name it (members, rank rows).
+        static JsonObject Row(JsonObject club)
+        {
+            var row = new JsonObject();
+            foreach (string k in new[] { "id", "name", "level", "exp", "badgeId", "borderId", "vipLevel", "highest" })
+                if (club.TryGetValue(k, out object v)) row[k] = v;
+            row["clubId"] = row["id"];
+            row["clubName"] = row.TryGetValue("name", out object n) ? n : "";
+            row["clubLevel"] = row.TryGetValue("level", out object l) ? l : 1L;
+            return row;
+        }
+
+        // A rank reply: every member whose entity has a rank gets the list (the clubs, or the guilds for a guild's
+        // entity, by level, ranked from 1), its champion the first row and any other single row the club's own.
+        void Ranks(Call c)
+        {
+            Dictionary<string, Type> members = Schema.Game.ReplyMembers(c.Stack, c.Route);
+            long area = c.Area, ownGuild = c.ClubInt("societyId");
+            foreach (var m in members)
+            {
+                Type entity = m.Value.IsArray ? m.Value.GetElementType() : m.Value;
+                if (!Schema.IsEntity(entity) || !Schema.Game.Response(entity).Any(x => x.Name == "rank")) continue;
+                bool guilds = entity.Name.Contains("Society");
+                List<JsonObject> rows = guilds
+                    ? List(c.Stack).Cast<JsonObject>().Select(g => Society(c.Stack, g)).OrderByDescending(g => Schema.Long(g["curPlayersCount"])).ToList()
+                    : s_.Store.Clubs(c.Stack).Select(x => Row(x.club)).Where(r => (string)r["name"] != "")
+                        .OrderByDescending(r => Schema.Long(r["level"]) ?? 0).ThenByDescending(r => Schema.Long(r.TryGetValue("exp", out object e) ? e : null) ?? 0).ToList();
+                for (int i = 0; i < rows.Count; i++)
+                {
+                    rows[i]["rank"] = (long)i + 1;
+                    rows[i]["rankType"] = c.Int("rankType");
+                    rows[i]["areaId"] = area;
+                }
+                if (m.Value.IsArray) Set(c, m.Key, A(rows));
+                else
+                {
+                    JsonObject row = m.Key == "champion" ? rows.FirstOrDefault()
+                        : rows.FirstOrDefault(r => Schema.Long(r["id"]) == (guilds ? ownGuild : Schema.Long(c.Club["id"])));
+                    if (row != null) Set(c, m.Key, row);
+                }
+            }
+            if (members.ContainsKey("rankType")) c.Reply["rankType"] = c.Int("rankType");
+        }
+
+        // A reply member, shaped to its type.
+        static void Set(Call c, string name, object value)
+        {
+            if (Schema.Game.ReplyMembers(c.Stack, c.Route).TryGetValue(name, out Type t)) c.Reply[name] = Schema.Game.Shape(value, t, 1);
+        }
+    }
+}
