@@ -670,7 +670,8 @@ public class PRIVORATaskBoard : PRIVORATabs, IDFCRedPoint
 		// The previous board record is reset before the ranked board is set as the one to return
 		// to.
 		DFCGM.current.resetLastShowBoard();
-		DFCGM.current.lastShowBoard = "QualifyingBoard";
+		DFCGM.current.lastShowBoard = "PRIVORAQualifyBoard";
+		DFCGM.current.lastShowBoardPath = "Prefabs/UI/Lineup/";
 		if (DFCGM.current.PRIVORAPlayerClub.isQualifyWait) {
 			CMM.current.ui.showSingletonMessage (DFCI.DFClocalize("已经在排位中"),
 				1.5f);

@@ -164,15 +164,24 @@ namespace Start
                     typeof(GuildLeagueRankBoard), typeof(GuildRankingsBoard), typeof(ScoreRankBoard) })
                 EngineHost.AddToPrefab("RankBoard", panel.Name, panel);
             EngineHost.AddToPrefab("RankBoard", "WorldRankList", typeof(WorldRankBoard));
+            WarpList("RankBoard", "WorldRankList/", typeof(UIWarpContent), typeof(RankWorldRankInfo));
             EngineHost.AddToPrefab("RankBoard", "qualiying", typeof(QualiyingRankBorad));
             EngineHost.AddToPrefab("RankBoard", "PKRankList", typeof(RankPKMatchBoard));
+            foreach (Type panel in new[] { typeof(PRIVORARankHomePageBoard), typeof(PRIVORAQualiyingRankBorad), typeof(PRIVORAGuildLeagueRankBoard),
+                    typeof(PRIVORAGuildRankingsBoard), typeof(PRIVORADoubleRowRankBorad), typeof(PRIVORACityMatchRankBorad), typeof(PRIVORAOneOnOneRankBorad) })
+                EngineHost.AddToPrefab("PRIVORARankBoard", panel.Name, panel);
+            WarpList("PRIVORARankBoard", "PRIVORAQualiyingRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORARankQualifInfo));
+            // The club's own rank row shows its goals in a row of their own.
+            EngineHost.AddToPrefab("RankSelfInfoType", "goals");
+            EngineHost.AddToPrefab("RankSelfInfoType", "goals/winGoalText_");
+            EngineHost.AddToPrefab("RankSelfInfoType", "goals/loseGoalText_");
             // The guild's member, log and rent panels are warp lists of their rows; the PRIVORA guild board's tabs each
             // hold their selection mark (BtnSelects_ by index) in a layout element.
-            WarpList("GuildLogBoard", typeof(UIWarpContent), typeof(GuildLogItem));
-            WarpList("GuildRentBoard", typeof(UIWarpContent), typeof(GuildRentAskItem));
-            WarpList("PRIVORAGuildDescInfoBoard", typeof(DFCUIWarpContent), typeof(PRIVORAGuildMemberViewItem));
-            WarpList("PRIVORAGuildLogBoard", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLogItem));
-            WarpList("PRIVORAGuildRentBoard", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLendItem));
+            WarpList("GuildLogBoard", "", typeof(UIWarpContent), typeof(GuildLogItem));
+            WarpList("GuildRentBoard", "", typeof(UIWarpContent), typeof(GuildRentAskItem));
+            WarpList("PRIVORAGuildDescInfoBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildMemberViewItem));
+            WarpList("PRIVORAGuildLogBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLogItem));
+            WarpList("PRIVORAGuildRentBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLendItem));
             string[] tabs = { "InfoButton_", "LogButton_", "ApprovalButton_", "ShopButton_", "RentButton", "TaskButton_", "LeagueButton_", "BuffButton_" };
             for (int i = 0; i < tabs.Length; i++)
             {
@@ -190,11 +199,11 @@ namespace Start
 
         static Tuple<string, Type[]> O(string name, params Type[] components) { return Tuple.Create(name, components); }
 
-        // A panel (by its type's name) holding a warp list of rows of this type.
-        static void WarpList(string panel, Type list, Type row)
+        // A prefab (by its type's name) holding, at this path in it, a warp list of rows of this type.
+        static void WarpList(string prefab, string at, Type list, Type row)
         {
-            EngineHost.AddToPrefab(panel, "list", list);
-            EngineHost.AddToPrefab(panel, "list/goItemPrefab", row);
+            EngineHost.AddToPrefab(prefab, at + "list", list);
+            EngineHost.AddToPrefab(prefab, at + "list/goItemPrefab", row);
         }
 
         // A panel in a menu entry holding the widget of one of its fields.

@@ -13,7 +13,7 @@ namespace GameServer
 {
     sealed class Guilds
     {
-        const long MaxMembers = 30, OpenToAll = 2, Leader = 1, Member = 3, CreateLog = 6, JoinLog = 7;
+        const long MaxMembers = 30, OpenToAll = 2, Leader = 1, Member = 3, CreateLog = 6, JoinLog = 7, NoRank = -99;
 
         readonly StandIn s_;
 
@@ -118,6 +118,7 @@ namespace GameServer
             o["societyLogs"] = logs;
             o["societyId"] = o["id"];
             o["societyName"] = o["name"];
+            o["borderId"] = o["supportClubId"];   // a KOF guild rank row shows the emblem as its border
             return o;
         }
 
@@ -134,7 +135,8 @@ namespace GameServer
         }
 
         // A rank reply: every member whose entity has a rank gets the list (the clubs, or the guilds for a guild's
-        // entity, by level, ranked from 1), its champion the first row and any other single row the club's own.
+        // entity, by level, ranked from 1), its champion the first row and any other single row the club's own (or,
+        // where there is none, a row ranked -99, which the client takes for none).
         void Ranks(Call c)
         {
             Dictionary<string, Type> members = Schema.Game.ReplyMembers(c.Stack, c.Route);
@@ -159,7 +161,7 @@ namespace GameServer
                 {
                     JsonObject row = m.Key == "champion" ? rows.FirstOrDefault()
                         : rows.FirstOrDefault(r => Schema.Long(r["id"]) == (guilds ? ownGuild : Schema.Long(c.Club["id"])));
-                    if (row != null) Set(c, m.Key, row);
+                    Set(c, m.Key, row ?? J("rank", NoRank, "rankType", NoRank));   // none: the client's "no rank" mark
                 }
             }
             if (members.ContainsKey("rankType")) c.Reply["rankType"] = c.Int("rankType");

@@ -1,0 +1,152 @@
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The guild and rank jobs of both main menus against the game-server stand-in, as a returning player does them:
+// the guild button of a club with no guild opens the guild list, the club creates a guild there and sees its
+// info, its members and its log, and its guild in the rank board's guild list; the rank button opens the rank
+// board, whose lists show the stand-in's clubs. Then the PRIVORA way back to the qualifying board.
+public class MenuJobsGroup5Tests
+{
+    const string Guild = "本地公会", Club = "本地一队", Other = "第二队";
+
+    // The text shown at this path, once it is the expected one.
+    static void Shows(MenuPlayer p, string path, string text)
+    {
+        p.Wait(() => MenuPlayer.Find(path)?.GetComponent<Text>()?.text == text);
+    }
+
+    // Another club of the mode's server, ahead of the player's by level.
+    static void AnotherClub(MenuPlayer p, Stack stack)
+    {
+        var other = p.Server.Store.Club(999, stack);
+        other["name"] = Other;
+        other["level"] = 30L;
+        p.Server.Store.SaveClub(999, stack);
+    }
+
+    [Fact]
+    public void AKofClubCreatesAGuildAndSeesItsInfoMembersLogAndRank()
+    {
+        // Creating a guild takes level 15 and 1000 diamonds.
+        using (var p = new MenuPlayer(CMServerType.KOF, club => { club["level"] = 15L; club["diamond"] = 2000L; }))
+        {
+            p.Click("BtnGuild");
+            p.Shown<GuildBaseInfoBoard>();
+            p.Wait(() => p.Requests("game.societyHandler.recommendSociety") == 1);
+            p.Click("GuildBaseInfoBoard(Clone)/CreateButton_");
+            p.Type("GuildCreateBoard(Clone)/GuildNameText_", Guild);
+            p.Click("GuildCreateBoard(Clone)/CreateButton_");
+            p.Click("ConfirmBoard(Clone)/button_");
+
+            p.Shown<GuildInfoBoard>();
+            Shows(p, "GuildInfoBoard(Clone)/guildBoard_/guildName_", Guild);
+            Shows(p, "GuildInfoBoard(Clone)/guildBoard_/MemberText_", "成员：1/30");
+            Shows(p, "guildDescInfoBoard_/contentTrans_/GuildMemberViewItem(Clone)/MemberNameText_", Club);
+            Shows(p, "guildDescInfoBoard_/contentTrans_/GuildMemberViewItem(Clone)/JobText_", "会长");
+            p.Click("GuildInfoBoard(Clone)/LogButton_");
+            p.Wait(() => MenuPlayer.Find("guildLogBoard_/list/content/00/DescText_")?.GetComponent<Text>().text.EndsWith(Club + " 创建了公会") == true);
+            Assert.Equal(1, p.Requests("game.societyHandler.createSociety"));
+
+            p.Click("GuildInfoBoard(Clone)/CloseButton_");
+            p.Wait(() => MenuPlayer.Find("BtnRankBoard") != null);
+            p.Click("BtnRankBoard");
+            p.Shown<RankBoard>();
+            p.Click("RankBoard(Clone)/btnSocietyReputationRealClick_");
+            Shows(p, "GuildRankingsBoard/topConter_/RankSociety(Clone)/nameText_", Guild);
+        }
+    }
+
+    [Fact]
+    public void APrivoraClubCreatesAGuildAndSeesItsInfoMembersLogAndRank()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnSocietyBoard");
+            p.Shown<PRIVORAGuildBaseInfoBoard>();
+            p.Click("PRIVORAGuildBaseInfoBoard(Clone)/CreateButton_");
+            p.Type("PRIVORAGuildCreateBoard(Clone)/GuildNameText_", Guild);
+            p.Click("PRIVORAGuildCreateBoard(Clone)/CreateButton_");
+            p.Click("PRIVORAConfirmBoard(Clone)/button_");
+
+            p.Shown<PRIVORAGuildInfoBoard>();
+            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", Guild);
+            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/bossNameText_", "会长：" + Club);
+            Shows(p, "guildDescInfoBoard_/list/content/00/memberNameText_", Club);
+            p.Click("PRIVORAGuildInfoBoard(Clone)/LogButton_");
+            Shows(p, "guildLogBoard_/list/content/00/DescText_", Club + "创建公会");
+            Assert.Equal(1, p.Requests("game.societyHandler.createSociety"));
+
+            // The guild match button opens the guild's league page now that the club has a guild.
+            p.Click("PRIVORAGuildInfoBoard(Clone)/CloseButton_");
+            p.Wait(() => MenuPlayer.Find("PRIVORABtnSocietyMatch") != null);
+            p.Click("PRIVORABtnSocietyMatch");
+            p.Shown<PRIVORAGuildInfoBoard>();
+            p.Wait(() => MenuPlayer.Find("PRIVORAGuildInfoBoard(Clone)/LeagueButton_/BtnSelects_6") != null);
+            p.Click("PRIVORAGuildInfoBoard(Clone)/CloseButton_");
+            p.Wait(() => MenuPlayer.Find("PRIVORABtnRankBoard") != null);
+            p.Click("PRIVORABtnRankBoard");
+            p.Shown<PRIVORARankBoard>();
+            p.Click("PRIVORARankBoard(Clone)/btnSocietyReputationRealClick_");
+            p.Wait(() => Object.FindObjectsOfType<Text>().Any(t => t.text == Guild && t.GetComponentInParent<PRIVORAGuildRankingsBoard>() != null));
+        }
+    }
+
+    // The strength and ladder lists show the stand-in's clubs in their own row classes, the club's own row beside
+    // them; the world list shows its first club as the champion.
+    [Fact]
+    public void TheKofRankBoardListsTheServersClubs()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 3L))
+        {
+            AnotherClub(p, Stack.Kof);
+            p.Click("BtnRankBoard");
+            p.Shown<RankBoard>();
+            p.Click("RankBoard(Clone)/btnStrengthStart_");
+            p.Wait(() => Object.FindObjectsOfType<RankItemOneText>().Length == 2);
+            Assert.Equal(new[] { Other, Club }, Object.FindObjectsOfType<RankItemOneText>().OrderBy(r => r.transform.GetSiblingIndex())
+                .Select(r => r.transform.Find("clubNameText_").GetComponent<Text>().text));
+            Shows(p, "contentTrans_/RankSelfInfoType(Clone)/clubNameText_", Club);
+
+            p.Click("RankBoard(Clone)/btnArenaCupRealTimeClick_");
+            p.Wait(() => Object.FindObjectsOfType<RankArenaCupRealTime>().Length == 2);
+            p.Click("RankBoard(Clone)/btnWorldRankClick_");
+            Shows(p, "WorldRankList/selfConter_/RankWorldRankInfo(Clone)/ClubName", Other);
+            Assert.Equal(1, p.Requests("game.worldRankHandle.getWorldRankList"));
+        }
+    }
+
+    [Fact]
+    public void ThePrivoraRankBoardListsTheServersClubs()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnRankBoard");
+            p.Shown<PRIVORARankBoard>();
+            Shows(p, "PRIVORARankHomePageItem(Clone)/Name_", Club);
+            p.Click("PRIVORARankBoard(Clone)/btnQualifyRankClick_");
+            Shows(p, "PRIVORAQualiyingRankBorad/list/content/00/ClubName", Club);
+            Assert.Equal(1, p.Requests("game.rankHandler.getQualifyRankList"));
+        }
+    }
+
+    // A qualifying task's way to the qualifying board marks it as the board to come back to after the match: the
+    // PRIVORA menu reopens the PRIVORA qualifying board, not the KOF one.
+    [Fact]
+    public void ThePrivoraMenuReopensThePrivoraQualifyingBoardATaskLedTo()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnTask");
+            p.Shown<PRIVORATaskBoard>().GotoQualitying();
+            p.Shown<PRIVORAQualifyBoard>();
+            CMM.current.LoadSceneLevel(CMSceneLevel.PRIVORACommunity);
+            p.Wait(() => Object.FindObjectOfType<PRIVORAQualifyBoard>() == null);
+            p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACommunity && Object.FindObjectOfType<PRIVORAQualifyBoard>() != null);
+            Assert.Null(Object.FindObjectOfType<QualifyingBoard>());
+        }
+    }
+}
