@@ -226,7 +226,7 @@ namespace Start
             for (int i = 0; i < tabs.Length; i++)
             {
                 EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i], typeof(LayoutElement));
-                EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i] + "/BtnSelects_" + i);
+                EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i] + "/BtnSelects_ (" + i + ")");
             }
         }
 

@@ -85,7 +85,7 @@ public class MenuJobsGroup5Tests
             p.Wait(() => MenuPlayer.Find("PRIVORABtnSocietyMatch") != null);
             p.Click("PRIVORABtnSocietyMatch");
             p.Shown<PRIVORAGuildInfoBoard>();
-            p.Wait(() => MenuPlayer.Find("PRIVORAGuildInfoBoard(Clone)/LeagueButton_/BtnSelects_6") != null);
+            p.Wait(() => MenuPlayer.Find("PRIVORAGuildInfoBoard(Clone)/LeagueButton_/BtnSelects_ (6)") != null);
             p.Click("PRIVORAGuildInfoBoard(Clone)/CloseButton_");
             p.Wait(() => MenuPlayer.Find("PRIVORABtnRankBoard") != null);
             p.Click("PRIVORABtnRankBoard");

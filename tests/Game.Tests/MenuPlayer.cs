@@ -66,13 +66,15 @@ public sealed class MenuPlayer : IDisposable
 
     public void Dispose()
     {
+        // The scene ends and the stand-in goes first; the connections to it report their end meanwhile, so that
+        // the next job does not meet one of them ending (the account connection's end made its next request fail).
         TestEngine.ClearStage();
+        Server.Dispose();
         PRIVORAPomeloManager.current.DisconnectByManual();
-        TestEngine.RunUntil(() => false, 30);   // connections to the stand-in report their end
+        TestEngine.RunUntil(() => false, 100);
         CMPomeloManager.current.ClearAllMessage();
         CCPomeloManager.current.ClearAllMessage();
         PRIVORAPomeloManager.current.ClearAllMessage();
-        Server.Dispose();
         BootCdn.RestoreShippedConfig();
         stage_.Dispose();
         Directory.Delete(data_, true);
