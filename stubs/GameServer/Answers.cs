@@ -4,7 +4,7 @@
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
 // or cancel, then the waiting and entry pushes, the room with an opponent, the end push), chat (updateChatInfo
 // pushed to the clubs' connections), currency exchanges refused when diamonds fall short, and payments, which
-// are never paid.
+// are never paid; guilds and rank lists are answered in Guilds.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

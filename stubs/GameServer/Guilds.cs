@@ -1,6 +1,7 @@
 // Stands in for the game servers' guilds (societies) and rank lists, as far as the client's guild and rank boards
 // need them. The guilds of each mode are kept in the data folder's lists (kofGuilds, privoraGuilds): a guild's
-// name, emblem, whether anyone may join (isApproval 2), its members' club ids with their rank in it, and its log.
+// name, emblem, whether anyone may join (isApproval: KOF 2, PRIVORA 0; its leader sets it), its members' club ids
+// with their rank in it, and its log.
 // A club with no guild has societyId -1; it creates a guild (and leads it) or joins one open to all, and from then
 // on every reply that carries a society carries its guild, the members read from their clubs. A rank list is the
 // mode's clubs (or guilds, for a guild list) by level, with the club's own row (or its guild's) beside it.
@@ -13,11 +14,14 @@ namespace GameServer
 {
     sealed class Guilds
     {
-        const long MaxMembers = 30, OpenToAll = 2, Leader = 1, Member = 3, CreateLog = 6, JoinLog = 7, NoRank = -99;
+        const long MaxMembers = 30, Leader = 1, Member = 3, CreateLog = 6, JoinLog = 7, NoRank = -99;
 
         readonly StandIn s_;
 
         public Guilds(StandIn s) { s_ = s; }
+
+        // The isApproval value of a guild anyone may join: KOF 2, PRIVORA 0.
+        static long OpenToAll(Stack stack) { return stack == Stack.Kof ? 2 : 0; }
 
         static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
         static JsonArray A(IEnumerable<object> items) { var a = new JsonArray(); a.AddRange(items); return a; }
@@ -55,7 +59,7 @@ namespace GameServer
                         string name = (c.Message.ContainsKey("societyName") ? c.Str("societyName") : c.Str("name")).Trim();
                         if (name == "" || List(c.Stack).Cast<JsonObject>().Any(g => (string)g["name"] == name)) { c.Error = Cdn.ClubNameTaken; return; }
                         long id = List(c.Stack).Cast<JsonObject>().Select(g => Schema.Long(g["id"]) ?? 0).DefaultIfEmpty(0).Max() + 1;
-                        List(c.Stack).Add(J("id", id, "name", name, "supportClubId", c.Int("supportClubId"), "declaration", "", "isApproval", OpenToAll,
+                        List(c.Stack).Add(J("id", id, "name", name, "supportClubId", c.Int("supportClubId"), "declaration", "", "isApproval", OpenToAll(c.Stack),
                             "members", new JsonArray(), "logs", new JsonArray()));
                         Enter(c, Find(c.Stack, id), Leader, CreateLog);
                     }
@@ -63,12 +67,18 @@ namespace GameServer
                 case "game.societyHandler.joinSociety":
                     {
                         JsonObject guild = Find(c.Stack, c.Int("societyId"));
-                        if (guild == null || c.ClubInt("societyId") > 0 || Schema.Long(guild["isApproval"]) != OpenToAll || Members(guild).Count >= MaxMembers)
+                        if (guild == null || c.ClubInt("societyId") > 0 || Schema.Long(guild["isApproval"]) != OpenToAll(c.Stack) || Members(guild).Count >= MaxMembers)
                         {
                             c.Error = 500;
                             return;
                         }
                         Enter(c, guild, Member, JoinLog);
+                    }
+                    break;
+                case "game.societyHandler.saveSocietyIsApproval":
+                    {
+                        JsonObject guild = Find(c.Stack, c.ClubInt("societyId"));
+                        if (guild != null && c.ClubInt("societyPrivilegeId") == Leader) { guild["isApproval"] = c.Int("isApproval"); s_.Store.SaveLists(); }
                     }
                     break;
             }
