@@ -51,6 +51,12 @@ public class MenuJobsGroup5Tests
             p.Wait(() => MenuPlayer.Find("guildLogBoard_/list/content/00/DescText_")?.GetComponent<Text>().text.EndsWith(Club + " 创建了公会") == true);
             Assert.Equal(1, p.Requests("game.societyHandler.createSociety"));
 
+            // The society button asks for the club's guild and opens its info.
+            p.Click("GuildInfoBoard(Clone)/CloseButton_");
+            p.Wait(() => MenuPlayer.Find("BtnSocietyBoard") != null);
+            p.Click("BtnSocietyBoard");
+            p.Wait(() => p.Requests("game.societyHandler.getClubSocietyId") == 1);
+            Shows(p, "GuildInfoBoard(Clone)/guildBoard_/guildName_", Guild);
             p.Click("GuildInfoBoard(Clone)/CloseButton_");
             p.Wait(() => MenuPlayer.Find("BtnRankBoard") != null);
             p.Click("BtnRankBoard");
