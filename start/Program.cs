@@ -222,6 +222,12 @@ namespace Start
             WarpList("PRIVORAGuildDescInfoBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildMemberViewItem));
             WarpList("PRIVORAGuildLogBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLogItem));
             WarpList("PRIVORAGuildRentBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLendItem));
+            // The guild's collection has one tab (all items), which holds the tab's selection mark.
+            const string bag = "Prefabs/UI/DynamicReading/GuildBagBoard";
+            EngineHost.RegisterPrefab(bag, typeof(RectTransform), typeof(GuildBagBoard));
+            EngineHost.AddToPrefab(bag, "tabAll", typeof(Image), typeof(Button), typeof(GuildBagTabAll));
+            EngineHost.AddToPrefab(bag, "tabAll/selected");
+            EngineHost.LinkInPrefab(bag, "", "btnSelects_", "tabAll/selected");
             string[] tabs = { "InfoButton_", "LogButton_", "ApprovalButton_", "ShopButton_", "RentButton", "TaskButton_", "LeagueButton_", "BuffButton_" };
             for (int i = 0; i < tabs.Length; i++)
             {
