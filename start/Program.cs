@@ -234,6 +234,14 @@ namespace Start
                 EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i], typeof(LayoutElement));
                 EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i] + "/BtnSelects_ (" + i + ")");
             }
+            // A qualifying challenger's row holds the medals of ranks 1 to 3 (fimg, indexed by the rank).
+            const string challenger = "Prefabs/UI/DynamicReading/QualifyingChallengeCell";
+            EngineHost.RegisterPrefab(challenger, typeof(RectTransform), typeof(QualifyingChallengeCell));
+            for (int i = 0; i < 3; i++) EngineHost.AddToPrefab(challenger, "medal" + i, typeof(Image));
+            EngineHost.LinkInPrefab(challenger, "", "fimg", "medal0", "medal1", "medal2");
+            // The all-match board's two-a-side buttons show their lock by their image's colour.
+            foreach (string button in new[] { "doubleAutoBtn", "doubleRanksBtn" })
+                EngineHost.AddToPrefab("PRIVORAAllMatchBoard", button, typeof(Image));
         }
 
         // The humanoid bones of a PRIVORA model's art, named as Animator.GetBoneTransform finds them.

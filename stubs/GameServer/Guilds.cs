@@ -4,7 +4,8 @@
 // with their rank in it, and its log.
 // A club with no guild has societyId -1; it creates a guild (and leads it) or joins one open to all, and from then
 // on every reply that carries a society carries its guild, the members read from their clubs. A rank list is the
-// mode's clubs (or guilds, for a guild list) by level, with the club's own row (or its guild's) beside it.
+// mode's clubs (or guilds, for a guild list) by level, with the club's own row (or its guild's) beside it; the KOF
+// qualifying challengers are the other clubs in that order.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -43,6 +44,12 @@ namespace GameServer
             if (c.Route.StartsWith("game.rankHandler.") || c.Route.StartsWith("game.worldRankHandle.")) Ranks(c);
             switch (c.Route)
             {
+                case "game.qualifyHandler.getQualifyChallengers":
+                    // The challengers are the mode's other clubs, ranked as a rank list ranks them.
+                    Set(c, "qualifyChallengersList", A(RankedClubs(c.Stack).Where(r => Schema.Long(r["id"]) != Schema.Long(c.Club["id"])).Select((r, i) => (object)J(
+                        "clubID", r["id"], "clubName", r["name"], "ranking", (long)i + 1, "badgeId", r.TryGetValue("badgeId", out object b) ? b : 1L,
+                        "borderId", r.TryGetValue("borderId", out object bo) ? bo : 25L, "jerseyId", 1L, "coachId", 1L, "npc", 0L))));
+                    break;
                 case "game.societyHandler.recommendSociety":
                     Set(c, "societys", A(List(c.Stack).Cast<JsonObject>().Select(g => (object)Society(c.Stack, g))));
                     break;
@@ -144,6 +151,13 @@ namespace GameServer
             return row;
         }
 
+        // The mode's named clubs by level, then experience.
+        List<JsonObject> RankedClubs(Stack stack)
+        {
+            return s_.Store.Clubs(stack).Select(x => Row(x.club)).Where(r => (string)r["name"] != "")
+                .OrderByDescending(r => Schema.Long(r["level"]) ?? 0).ThenByDescending(r => Schema.Long(r.TryGetValue("exp", out object e) ? e : null) ?? 0).ToList();
+        }
+
         // A rank reply: every member whose entity has a rank gets the list (the clubs, or the guilds for a guild's
         // entity, by level, ranked from 1), its champion the first row and any other single row the club's own (or,
         // where there is none, a row ranked -99, which the client takes for none).
@@ -158,8 +172,7 @@ namespace GameServer
                 bool guilds = entity.Name.Contains("Society");
                 List<JsonObject> rows = guilds
                     ? List(c.Stack).Cast<JsonObject>().Select(g => Society(c.Stack, g)).OrderByDescending(g => Schema.Long(g["curPlayersCount"])).ToList()
-                    : s_.Store.Clubs(c.Stack).Select(x => Row(x.club)).Where(r => (string)r["name"] != "")
-                        .OrderByDescending(r => Schema.Long(r["level"]) ?? 0).ThenByDescending(r => Schema.Long(r.TryGetValue("exp", out object e) ? e : null) ?? 0).ToList();
+                    : RankedClubs(c.Stack);
                 for (int i = 0; i < rows.Count; i++)
                 {
                     rows[i]["rank"] = (long)i + 1;

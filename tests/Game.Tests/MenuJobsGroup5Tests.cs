@@ -155,4 +155,42 @@ public class MenuJobsGroup5Tests
             Assert.Null(Object.FindObjectOfType<QualifyingBoard>());
         }
     }
+
+    // The match-mode boards up to a match's start. KOF: the qualifying board lists the server's other clubs as
+    // challengers; a friendly challenge of one, once confirmed, is launched and the match begins to load.
+    [Fact]
+    public void AKofClubChallengesAnotherFromTheQualifyingBoard()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 40L))
+        {
+            AnotherClub(p, Stack.Kof);
+            p.Click("BtnQualifing");
+            p.Shown<QualifyingBoard>();
+            Shows(p, "QualifyingChallengeCell(Clone)/ClubName", Other);
+            Shows(p, "QualifyingChallengeCell(Clone)/RankNumTxt", "1");
+            p.Click("QualifyingChallengeCell(Clone)/RankingQCBtn");
+            p.Click("ConfirmBoard(Clone)/button_");
+            p.Wait(() => p.Requests("game.qualifyHandler.LaunchQualifyChallenge") == 1);
+            p.Shown<LoadingBoard>();
+            Assert.Equal(Other, GM.current.playerClub.qualifyChallengers.clubName);
+        }
+    }
+
+    // PRIVORA: the qualifying button opens the match boards; the qualifying one signs the club up for a ranked
+    // match, and it waits for its opponent.
+    [Fact]
+    public void APrivoraClubSignsUpForARankedMatchFromTheMatchBoards()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnQualify");
+            p.Shown<PRIVORAAllMatchBoard>();
+            p.Click("PRIVORAAllMatchBoard(Clone)/qualifyBtn");
+            p.Shown<PRIVORAQualifyBoard>();
+            p.Click("PRIVORAQualifyBoard(Clone)/rankBtn");
+            p.Wait(() => p.Requests("game.matchHandler.signUpRoom") == 1);
+            p.Shown<PRIVORAQualifyWaitBoard>();
+            Assert.True(DFCGM.current.PRIVORAPlayerClub.isQualifyWait);
+        }
+    }
 }

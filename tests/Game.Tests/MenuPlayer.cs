@@ -68,6 +68,9 @@ public sealed class MenuPlayer : IDisposable
     {
         // The scene ends and the stand-in goes first; the connections to it report their end meanwhile, so that
         // the next job does not meet one of them ending (the account connection's end made its next request fail).
+        // The game managers outlive the scenes: a board a job left the menu from is not reopened in the next job's menu.
+        if (GM.IsAlive) GM.current.resetLastShowBoard();
+        if (DFCGM.IsAlive) DFCGM.current.resetLastShowBoard();
         TestEngine.ClearStage();
         Server.Dispose();
         PRIVORAPomeloManager.current.DisconnectByManual();
