@@ -215,10 +215,11 @@ namespace Start
             EngineHost.AddToPrefab("RankSelfInfoType", "goals");
             EngineHost.AddToPrefab("RankSelfInfoType", "goals/winGoalText_");
             EngineHost.AddToPrefab("RankSelfInfoType", "goals/loseGoalText_");
-            // The guild's member, log and rent panels are warp lists of their rows; the PRIVORA guild board's tabs each
+            // The guild's member, log and rent panels and the card bag of its rent are warp lists of their rows; the PRIVORA guild board's tabs each
             // hold their selection mark (BtnSelects_ by index) in a layout element.
             WarpList("GuildLogBoard", "", typeof(UIWarpContent), typeof(GuildLogItem));
             WarpList("GuildRentBoard", "", typeof(UIWarpContent), typeof(GuildRentAskItem));
+            WarpList("GuildCardBagBoard", "", typeof(UIWarpContent), typeof(GuildCardBagItem));
             WarpList("PRIVORAGuildDescInfoBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildMemberViewItem));
             WarpList("PRIVORAGuildLogBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLogItem));
             WarpList("PRIVORAGuildRentBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLendItem));

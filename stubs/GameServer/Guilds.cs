@@ -5,7 +5,7 @@
 // A club with no guild has societyId -1; it creates a guild (and leads it) or joins one open to all, and from then
 // on every reply that carries a society carries its guild, the members read from their clubs. A rank list is the
 // mode's clubs (or guilds, for a guild list) by level, with the club's own row (or its guild's) beside it; the KOF
-// qualifying challengers are the other clubs in that order.
+// qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +16,8 @@ namespace GameServer
     sealed class Guilds
     {
         const long MaxMembers = 30, Leader = 1, Member = 3, CreateLog = 6, JoinLog = 7, NoRank = -99;
+        // The cards a KOF club may lend to its guild's card rent, and ask for, a day.
+        const long LendsADay = 2, AsksADay = 2;
 
         readonly StandIn s_;
 
@@ -82,6 +84,31 @@ namespace GameServer
                         Enter(c, guild, Member, JoinLog);
                     }
                     break;
+                case "game.societyHandler.getSocietyLeaseInfo":
+                    {
+                        JsonArray leases = Leases(Find(c.Stack, c.ClubInt("societyId")));
+                        var own = leases.Cast<JsonObject>().Where(l => Equals(l["lendClubId"], c.Club["id"])).ToList();
+                        Set(c, "societyLeaseInfos", leases);
+                        Set(c, "lendedCardIs", A(own.Select(l => ((JsonObject)((JsonArray)l["lendCardInfo"])[0])["id"])));
+                        c.Reply["helpCount"] = Math.Max(0, LendsADay - own.Count);
+                        c.Reply["helpMaxCount"] = LendsADay;
+                        c.Reply["askCount"] = c.Reply["askMaxCount"] = AsksADay;
+                    }
+                    break;
+                case "game.playerHandler.lendCard":
+                    {
+                        // A card of the club's lent to its guild's card rent, listed there with its lender.
+                        JsonObject guild = Find(c.Stack, c.ClubInt("societyId"));
+                        JsonObject card = c.Club.TryGetValue("cards", out object cs) ? ((JsonArray)cs).Cast<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == c.Int("lendCardId")) : null;
+                        if (guild == null || card == null || Leases(guild).Cast<JsonObject>().Count(l => Equals(l["lendClubId"], c.Club["id"])) >= LendsADay) { c.Error = 500; return; }
+                        var lease = J("societyLeaseId", (long)Leases(guild).Count + 1, "leaseType", 1L, "lendCardInfo", A(new object[] { card }), "lendName", c.Club["name"],
+                            "lendClubId", c.Club["id"], "lendBadgeId", c.Club["badgeId"], "lendBorderId", c.Club["borderId"], "leaseState", 0L, "lendCardTime", Schema.Date(DateTime.Now));
+                        Leases(guild).Add(lease);
+                        s_.Store.SaveLists();
+                        Set(c, "societyLeaseInfo", lease);
+                        c.Reply["societyId"] = guild["id"];
+                    }
+                    break;
                 case "game.societyHandler.saveSocietyIsApproval":
                     {
                         JsonObject guild = Find(c.Stack, c.ClubInt("societyId"));
@@ -98,6 +125,14 @@ namespace GameServer
         }
 
         static JsonArray Members(JsonObject guild) { return (JsonArray)guild["members"]; }
+
+        // The cards the guild's members lend (KOF card rent); none without a guild.
+        static JsonArray Leases(JsonObject guild)
+        {
+            if (guild == null) return new JsonArray();
+            if (!(guild.TryGetValue("leases", out object l) && l is JsonArray leases)) guild["leases"] = leases = new JsonArray();
+            return leases;
+        }
 
         // The club becomes a member of the guild (its leader when it made it), which logs it.
         void Enter(Call c, JsonObject guild, long privilege, long logType)

@@ -193,4 +193,39 @@ public class MenuJobsGroup5Tests
             Assert.True(DFCGM.current.PRIVORAPlayerClub.isQualifyWait);
         }
     }
+
+    // The KOF club leads a guild of its own in the stand-in's lists.
+    static void LeadsAGuild(MenuPlayer p)
+    {
+        long account = (long)p.Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"];
+        p.Server.Store.Lists["kofGuilds"] = new SimpleJson.JsonArray { PomeloServer.Json("id", 1L, "name", Guild, "supportClubId", 1L, "declaration", "", "isApproval", 2L,
+            "members", new SimpleJson.JsonArray { PomeloServer.Json("id", account, "societyPrivilegeId", 1L) }, "logs", new SimpleJson.JsonArray()) };
+        p.Server.Store.Club(account, Stack.Kof)["societyId"] = 1L;
+        p.Server.Store.SaveClub(account, Stack.Kof);
+        p.Server.Store.SaveLists();
+    }
+
+    // The guild's card rent: the club lends one of its cards from its card bag, and the rent list shows it as the
+    // club's.
+    [Fact]
+    public void AKofClubLendsACardFromItsCardBagToItsGuild()
+    {
+        // A club with no lot buff and no guild secretary outfit (-99), as the seed of the cards' part has it.
+        using (var p = new MenuPlayer(CMServerType.KOF, club => { club["lotsBuff"] = PomeloServer.Json("itemId", -99L, "propertyId", -99L); club["guildSecretaryClothId"] = -99L; }))
+        {
+            LeadsAGuild(p);
+            p.Click("BtnSocietyBoard");
+            p.Shown<GuildInfoBoard>();
+            p.Click("GuildInfoBoard(Clone)/RentButton");
+            Shows(p, "guildRentBoard_/helpCount_", "2/2");
+            p.Click("guildRentBoard_/rentBtn_");
+            p.Shown<GuildCardBagBoard>();
+            p.Wait(() => MenuPlayer.Find("GuildCardBagBoard(Clone)/list/content/00/itemBtn_") != null);
+            p.Click("GuildCardBagBoard(Clone)/list/content/00/itemBtn_");
+            p.Click("LenCard(Clone)/button_");
+            p.Wait(() => p.Requests("game.playerHandler.lendCard") == 1);
+            Shows(p, "guildRentBoard_/list/content/01/LendName_", Club);
+            Shows(p, "guildRentBoard_/helpCount_", "1/2");
+        }
+    }
 }
