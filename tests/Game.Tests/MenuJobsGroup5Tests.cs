@@ -177,9 +177,9 @@ public class MenuJobsGroup5Tests
     }
 
     // PRIVORA: the qualifying button opens the match boards; the qualifying one signs the club up for a ranked
-    // match, and it waits for its opponent.
+    // match, and it waits for its opponent until it cancels.
     [Fact]
-    public void APrivoraClubSignsUpForARankedMatchFromTheMatchBoards()
+    public void APrivoraClubSignsUpForARankedMatchFromTheMatchBoardsAndCancels()
     {
         using (var p = new MenuPlayer(CMServerType.PRIVORA))
         {
@@ -191,6 +191,12 @@ public class MenuJobsGroup5Tests
             p.Wait(() => p.Requests("game.matchHandler.signUpRoom") == 1);
             p.Shown<PRIVORAQualifyWaitBoard>();
             Assert.True(DFCGM.current.PRIVORAPlayerClub.isQualifyWait);
+            // The club cancels before an opponent is found, and the waiting ends.
+            p.Click("PRIVORAQualifyWaitBoard(Clone)/cancelBtn");
+            p.Click("PRIVORAQualifyWaitBoard(Clone)/OnConfirmBtn");
+            p.Wait(() => Object.FindObjectOfType<PRIVORAQualifyWaitBoard>() == null);
+            Assert.Equal(1, p.Requests("game.matchHandler.cancelSignUpRoom"));
+            Assert.False(DFCGM.current.PRIVORAPlayerClub.isQualifyWait);
         }
     }
 
