@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
-// A plain match as a board starts one: two 4-4-2 lineups of the club's cards in GM's club data (cards 1..11, and
-// 22 with 12..21, of the shipped Card table; formation 1, tactics 2/52), the shipped tables, then the start's
-// CoreGame scene (scene 5), with what its art and scene references give it, runs through GameStart to the kick-off.
+// A plain career match as its stage board starts one: two 4-4-2 lineups of the club's cards in GM's club data
+// (cards 1..11, and 22 with 12..21, of the shipped Card table; formation 1, tactics 2/52), the shipped tables,
+// then the start's CoreGame scene (scene 5) runs through GameStart and the walk-out ceremony to the kick-off.
 public sealed class KofMatchScene : IDisposable
 {
     readonly PlayerClubData oldClub = GM.current.playerClub;
@@ -15,28 +16,30 @@ public sealed class KofMatchScene : IDisposable
 
     public CoreGameManager Manager { get { return CoreGameManager.current; } }
 
-    public KofMatchScene(float halfSeconds)
+    // A new club's (newClub) is its first match, the guide's, which it plays before closing the guide's steps 88 and 122.
+    public KofMatchScene(float halfSeconds, bool newClub = false)
     {
         MatchScene.StartClock();
         CCTableReader.ReleaseAllCache();
         GM.current.readConfig();
         GM.current.configData.firstHalfMatchRealTime = GM.current.configData.secondHalfMatchRealTime = halfSeconds;
-        GM.current.showAppearence = false;
 
-        var club = new PlayerClubData();
-        club.guideStates = new[] { new GuideState { id = 1, state = 1 }, new GuideState { id = 88, state = 1 } };
+        var club = new PlayerClubData { name = "club", badgeId = 1, items = new Item[0], totalCards = new TotalCards[0], sevenDayReward = new int[0] };
+        // A returning club has closed every guide; a new one only the first, before its first match.
+        club.guideStates = newClub ? new[] { new GuideState { id = 1, state = 1 }, new GuideState { id = 88, state = 0 }, new GuideState { id = 122, state = 0 } }
+            : CCEntityFactory.createBySource<GuideState>().Select(g => new GuideState { id = g.id, state = 1 }).ToArray();
         var cards = new List<Card>();
         var teams = new TeamData[2];
         for (int t = 0; t < 2; t++)
         {
-            teams[t] = new TeamData { name = "T" + t, points = 10, lineup = new Lineup() };
+            teams[t] = new TeamData { name = "T" + t, points = 10, badgeId = 1, lineup = new Lineup() };
             teams[t].lineup.formationId = 1;
             teams[t].lineup.tacticsAttackId = 2;
             teams[t].lineup.tacticsDefendId = 52;
             var ids = new int[11];
             for (int i = 0; i < 11; i++)
             {
-                var c = new Card { id = t == 0 ? i + 1 : (i == 0 ? 22 : 11 + i), footballerPosition1 = (CardPostion)MatchScene.Slots[i, 2], height = 180 };
+                var c = new Card { id = t == 0 ? i + 1 : (i == 0 ? 22 : 11 + i), footballerPosition1 = (CardPostion)MatchScene.Slots[i, 2], height = 180, star = 1, steps = 1, stepsArmorTypeId = 1 };
                 c.name = "c" + c.id;
                 c.godModel = i == 0 ? "GoalKeeper" : "Baller";
                 c.energy = c.speed = c.header = c.shootStrength = c.shoot = c.passBall = 80;
@@ -49,26 +52,23 @@ public sealed class KofMatchScene : IDisposable
         club.cards = cards.ToArray();
         club.teamDataA = teams[0];
         club.teamDataB = teams[1];
+        club.lineup = teams[0].lineup;
         GM.current.playerClub = club;
-        CoreGameManager.currentMatchType = MatchType.Challenge;
+        // A career match: the stage board hands the stage to play on to the match.
+        CoreGameManager.currentMatchType = newClub ? MatchType.Guide : MatchType.Carrer;
+        GM.current.setDelivery(new CareerMatchInputWrapper { careerSmallId = 1 });
 
+        // What the login and the Loading scene before the match left: the guide's task list, the tables cached.
+        GM.current.noviceServer = new NoviceServer[0];
+        GM.current.loadingTxt = true;
         if (ownUser) CMM.current.user = new CMUserData();
         if (ownConfig) CMM.current.gameConfig = new KOFGameConfig();
         // The player chose auto play (the match's AutoPlay button keeps the choice per account).
         new MatchDiskData { flagOfAutoPlay = 1 }.saveResponse(CMM.current.gameConfig.channelId + "_" + CMM.current.user.areaId + "_" + CMM.current.user.accountId);
 
-        foreach (string name in new[] { "Baller", "GoalKeeper" })
-        {
-            GameObject prefab = Resources.Load<GameObject>("Prefabs/Ballers/" + name);
-            if (prefab.GetComponent<BallerController>() == null) prefab.AddComponent<BallerController>();
-            Serialized(prefab);
-            MatchScene.AddBones(prefab.transform);
-        }
-
-        // The start's CoreGame scene; what its objects' art and scene references give them is set after.
+        // The start's CoreGame scene, with the walk-out ceremony before the kick-off.
         EngineHost.LoadScene(5);
-        GameObject.Find("Football").GetComponent<FootballController>().kFootball = GameObject.Find("KFootball");
-        MatchScene.RunToKickOff("RefereeBaller", () => Manager.matchState == MatchState.KickStart, () => Manager.matchState);
+        MatchScene.RunToKickOff(() => Manager.matchState == MatchState.KickStart, () => Manager.matchState);
     }
 
     public void Dispose()
@@ -82,15 +82,5 @@ public sealed class KofMatchScene : IDisposable
         CoreGameManager.currentMatchType = oldMatchType;
         CCTableReader.ReleaseAllCache();
         Time.timeScale = 1f;
-    }
-
-    // As MatchScene.Serialized, for the plain prefab: no blank ballers or teams inside it, and the
-    // controller's strings set.
-    static void Serialized(GameObject go)
-    {
-        foreach (Transform c in go.GetComponentsInChildren<Transform>(true))
-            if (c != go.transform && c && (c.GetComponent<Baller>() != null || c.GetComponent<Team>() != null))
-                UnityEngine.Object.DestroyImmediate(c.gameObject, true);
-        foreach (BallerController b in go.GetComponentsInChildren<BallerController>(true)) b.lastTickAI = b.lastlastTickAI = "";
     }
 }

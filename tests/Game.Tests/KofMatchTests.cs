@@ -1,48 +1,246 @@
 using System;
+using System.Linq;
+using System.Reflection;
+using SimpleJson;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
-// The plain match job: the CoreGame scene's GameStart starts, once CoreGameManager has its data, a
-// match that the AIs play through half time and the second half to its end.
+// The plain match job: the CoreGame scene's GameStart starts a career match once CoreGameManager has its
+// data; after the walk-out ceremony the AIs play it through a foul and its set piece, half time and the second
+// half to full time, the game's own end routine settles it with the server (here a loopback one) and shows the
+// career result board, whose confirm button returns to the main menu. Then the foul and set-piece rules, the
+// end's error path, the first match's end and the league's start.
 public class KofMatchTests : IDisposable
 {
     readonly TestStage stage_ = new TestStage();
+    PomeloTestServer server_;
 
-    public void Dispose() { stage_.Dispose(); }
+    public void Dispose()
+    {
+        // The scene ends and the server goes first; the connections to it report their end meanwhile, and the next
+        // job finds the connection managers clean.
+        TestEngine.ClearStage();
+        if (server_ != null) server_.Dispose();
+        PRIVORAPomeloManager.current.DisconnectByManual();
+        TestEngine.RunUntil(() => false, 100);
+        CMPomeloManager.current.ClearAllMessage();
+        CCPomeloManager.current.ClearAllMessage();
+        PRIVORAPomeloManager.current.ClearAllMessage();
+        stage_.Dispose();
+    }
+
+    // The game server as the login left it connected: answer gives each settlement's reply; a league start is
+    // accepted, the guide steps reported done are kept and the main menu's own requests are answered with nothing.
+    void Serve(Func<JsonObject, JsonObject> answer)
+    {
+        server_ = new PomeloTestServer((route, m) => route == "gate.gateHandler.queryEntry" ? server_.Gate()
+            : route == "game.matchHandler.settlementMatch" ? answer(m)
+            : route == "game.leagueMatchHandler.startLeagueMatch" ? PomeloTestServer.Sealed(new JsonObject())
+            : route == "game.playerHandler.updateNotForceGuide" ? Guides(m) : PomeloTestServer.Sealed(new JsonObject()));
+        CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
+        CMM.current.server = new KOFServerList { host = server_.Host, port = server_.Port, debug = CMDebugState.ASync };
+        CCPomeloManager.current.ConnectGate(server_.Host, server_.Port);
+        Assert.True(TestEngine.RunUntil(GM.current.getConnectGateState, 500));
+    }
+
+    // The guide steps reported done, as the server keeps them: each one's state is 1.
+    static JsonObject Guides(JsonObject reported)
+    {
+        var states = new JsonArray();
+        foreach (string id in ((string)reported["guideIds"]).Split(',')) states.Add(PomeloTestServer.Json("id", int.Parse(id), "state", 1));
+        return PomeloTestServer.Sealed(PomeloTestServer.Json("guideStates", states));
+    }
+
+    JsonObject[] Settlements() { return server_.Requests.Where(r => r.route == "game.matchHandler.settlementMatch").Select(r => r.message).ToArray(); }
+
+    static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+    }
+
+    static T Shown<T>() where T : Component
+    {
+        T board = null;
+        Assert.True(TestEngine.RunUntil(() => (board = UnityEngine.Object.FindObjectOfType<T>()) != null, 1500), typeof(T).Name + " not shown");
+        return board;
+    }
 
     [Fact]
-    public void APlainMatchStartedByGameStartIsPlayedByTheAIsAndTeamBKicksOffTheSecondHalfAfterTheBreak()
+    public void ACareerMatchIsPlayedFromTheWalkOutToFullTimeSettledAndItsResultBoardLeadsBackToTheMainMenu()
     {
+        Serve(m => PomeloTestServer.Sealed(PomeloTestServer.Json("matchStar", 2)));
         using (var match = new KofMatchScene(10f))
         {
             CoreGameManager m = match.Manager;
             Assert.Equal(PlayMode.AutoPlay, m.playMode);
             Assert.Equal(11, m.teamA.ballers.Length);
-            Assert.Equal(11, m.teamB.ballers.Length);
             Assert.IsType<GoalKeeper>(m.teamA.ballers[0]);
             Assert.Equal(MatchTimeState.FirstHalf, m.timeState);
+            // The ceremony, on by default, ran its cameras through to the last one and ended itself.
+            GameObject ceremony = SceneManager.GetActiveScene().GetRootGameObjects().Single(o => o.GetComponent<CameraListUseForCeremony>());
+            Assert.True(GM.current.showAppearence);
+            Assert.False(ceremony.activeSelf);
+            Assert.True(ceremony.transform.Find("cam3").gameObject.activeSelf);
 
             Vector3 spot = m.football.transform.position;
             float farthest = 0f;
-            bool halfTime = false;
+            bool halfTime = false, fouled = false, setPiece = false;
             Team secondHalfKicker = null;
             Assert.True(TestEngine.RunUntil(() =>
             {
                 farthest = Mathf.Max(farthest, Vector3.Distance(spot, m.football.transform.position));
+                // Three seconds in, the ball holder is fouled, as the match's foul button does it.
+                if (!fouled && m.matchState == MatchState.Normal && m.matchElapsedTime > 3f && m.lastHoldingBaller)
+                {
+                    fouled = true;
+                    m.foul(m.lastHoldingBaller.theOtherTeam.lastDefinder, m.lastHoldingBaller, true, false);
+                }
+                setPiece |= m.matchState == MatchState.FreeKick || m.matchState == MatchState.PenaltyKick;
                 halfTime |= m.matchState == MatchState.HalfTime;
                 if (secondHalfKicker == null && m.timeState == MatchTimeState.SecondHalf && m.matchState == MatchState.KickStart && m.lastHoldingBaller)
                     secondHalfKicker = m.lastHoldingBaller.team;
                 return m.timeState == MatchTimeState.MatchEnd;
-            }, 6000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime + ", ball at " + m.football.transform.position
-                + ", held by " + (m.lastHoldingBaller ? m.lastHoldingBaller.name + " " + m.lastHoldingBaller.GetComponent<BallerController>().lastTickAI : "nobody"));
-
-            // The kick-off team passed and the ball was played about the pitch; after the break team B kicked
-            // off the second half, which ran to full time.
+            }, 6000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime + ", ball at " + m.football.transform.position + " held by " + (m.lastHoldingBaller ? m.lastHoldingBaller.name + " " + m.lastHoldingBaller.currentExeAI + " busy " + m.lastHoldingBaller.AIBusy + " " + m.lastHoldingBaller.GetComponent<BallerController>().lastlastTickAI.Split(':').Reverse().Take(5).Aggregate("", (a, b) => a + ":" + b) : "nobody"));
             Assert.True(farthest > 5f, "ball moved " + farthest);
+            Assert.True(fouled && setPiece);
+            Assert.Equal(1, m.teamA.teamStatisticData.ruleBreakNumber + m.teamB.teamStatisticData.ruleBreakNumber);
             Assert.True(halfTime);
             Assert.Same(m.teamB, secondHalfKicker);
-            Assert.Equal(MatchState.Timeout, m.matchState);
-            Assert.True(m.matchElapsedTime >= 20f);
+
+            // Full time: the end board, then the career settlement with the score and the stage played.
+            Shown<SecondHalfEnd>();
+            GameResultBoard board = Shown<GameResultBoard>();
+            JsonObject settled = Settlements().Single();
+            Assert.Equal(m.teamA.score, Convert.ToInt32(settled["ourGoal"]));
+            Assert.Equal(m.teamB.score, Convert.ToInt32(settled["npcGoal"]));
+            Assert.Equal(1, Convert.ToInt32(settled["careerSmallId"]));
+            Assert.Equal(1, Convert.ToInt32(settled["matchType"]));
+            Assert.Null(UnityEngine.Object.FindObjectOfType<SecondHalfEnd>());
+            Assert.Equal(2, GM.current.getDelivery<CareerMatchOutputWrapper>().matchStar);
+
+            RectTransform confirm = Field<RectTransform>(board, "confirmButton_");
+            Assert.True(TestEngine.RunUntil(() => confirm.gameObject.activeInHierarchy, 600));
+            Input.SimulateClick(confirm.gameObject);
+            Assert.True(TestEngine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Community, 600));
+        }
+    }
+
+    // A foul stops play; the referee's foul routine turns it into the fouled team's set piece (a free kick, near
+    // the goal shot and far from it passed, or a penalty in the box), its taker takes it and play goes on.
+    [Theory]
+    [InlineData(26f, 40f, MatchState.FreeKick, typeof(FreeKickAI))]
+    [InlineData(3f, 10f, MatchState.FreeKick, typeof(FarFreeKickAI))]
+    [InlineData(3f, 45f, MatchState.PenaltyKick, typeof(PenaltyKickAI))]
+    public void AFoulIsGivenAsTheFouledTeamsSetPieceWhichItsTakerTakesAndPlayGoesOn(float x, float z, MatchState setPiece, Type taken)
+    {
+        using (var match = new KofMatchScene(60f))
+        {
+            CoreGameManager m = match.Manager;
+            Assert.True(TestEngine.RunUntil(() => m.matchState == MatchState.Normal && m.lastHoldingBaller, 600));
+            Baller fouled = m.lastHoldingBaller, fouler = fouled.theOtherTeam.ballers[5];
+            fouled.transform.position = new Vector3(x, 0f, z * fouled.team.attackForward.z);
+
+            // As the match's foul button does: the fouler's last defender on the ball holder.
+            m.foul(fouler, fouled, false, false);
+            Assert.Equal(MatchState.Fouls, m.matchState);
+            Assert.True(TestEngine.RunUntil(() => m.matchState == setPiece, 600), "stopped at " + m.matchState);
+            Baller taker = m.lastHoldingBaller;
+            Assert.Same(fouled.team, taker.team);
+            Assert.True(TestEngine.RunUntil(() => m.matchState != setPiece, 900), "the set piece was not taken");
+            BallerController ran = taker.GetComponent<BallerController>();
+            Assert.Contains(":" + taken.Name + ":", ran.lastlastTickAI + ":" + ran.lastTickAI + ":");
+            Assert.Equal(1, fouler.team.teamStatisticData.ruleBreakNumber);
+            float clock = m.matchElapsedTime;
+            Assert.True(TestEngine.RunUntil(() => m.matchElapsedTime > clock + 3f, 900), "play stopped at " + m.matchState);
+        }
+    }
+
+    // A new club's first match ends with the guide's end board instead: its steps are clicked through, the last
+    // reports the opening guide done to the server and returns to the main menu.
+    [Fact]
+    public void ANewClubsFirstMatchEndsWithTheGuideWhoseLastStepClosesTheOpeningGuideAndReturnsToTheMainMenu()
+    {
+        Serve(m => null);
+        using (var match = new KofMatchScene(10f, true))
+        {
+            match.Manager.skipTimeOut();
+            GuideFirstMatchEnd end = Shown<GuideFirstMatchEnd>();
+            Assert.Null(UnityEngine.Object.FindObjectOfType<SecondHalfEnd>());
+            UnityEngine.UI.Button next = Field<UnityEngine.UI.Button>(end, "handPosButton_");
+            Assert.True(TestEngine.RunUntil(() =>
+            {
+                if (end && Time.frameCount % 30 == 0) Input.SimulateClick(next.gameObject);
+                return server_.Requests.Any(r => r.route == "game.playerHandler.updateNotForceGuide");
+            }, 900));
+            Assert.Contains("88,", (string)server_.Requests.Single(r => r.route == "game.playerHandler.updateNotForceGuide").message["guideIds"]);
+            Assert.True(TestEngine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Community, 600));
+            Assert.False(GM.current.playerClub.isNewClub());
+        }
+    }
+
+    // The league schedule's match item starts the match on the server, then plays it in the CoreGame scene
+    // against the league's current opponent: its club, lineup and cards, in the backup jersey where the kits
+    // clash.
+    [Fact]
+    public void ALeagueMatchItemStartsTheMatchAgainstTheLeaguesOpponent()
+    {
+        Serve(m => null);
+        using (var match = new KofMatchScene(10f))
+        {
+            PlayerClubData club = GM.current.playerClub;
+            club.lineup.coachId = 1;
+            club.jerseyId = 1;
+            club.leagueClub = new ArenaClub
+            {
+                clubName = "rival", badgeId = 1, jerseyId = 1, coachId = 1, formationId = 1, tacticsAttackId = 2, tacticsDefendId = 52,
+                cardStartingIds = club.teamDataB.lineup.cardStartingIds, lineupCards = club.cards.Where(c => club.teamDataB.lineup.cardStartingIds.Contains(c.id)).ToArray()
+            };
+            // The league board in the main menu lists today's match.
+            EngineHost.LoadScene((int)CMSceneLevel.Community);
+            var item = CMM.current.ui.show<leagueRaceTableItem>();
+            item.load(new LeagueRaceTable { clubName = "rival", badgeId = 1, leagueMatchCount = 3, time = DateTime.Now }, 1, 0);
+            TestEngine.RunFrames(1);
+            Input.SimulateClick(Field<UnityEngine.UI.Button>(item, "startButton_").gameObject);
+
+            Assert.True(TestEngine.RunUntil(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500));
+            Assert.Equal(3, Convert.ToInt32(server_.Requests.Single(r => r.route == "game.leagueMatchHandler.startLeagueMatch").message["leagueMatchCount"]));
+            Assert.Equal(MatchType.League, CoreGameManager.currentMatchType);
+            Assert.Equal(3, GM.current.getDelivery<LeagueMatchWrapper>().leagueMatchCount);
+            CoreGameManager m = CoreGameManager.current;
+            Assert.Equal("rival", m.teamB.data.name);
+            Assert.Equal(2, m.teamB.data.jerseyId);
+            Assert.Equal(club.teamDataB.lineup.cardStartingIds, m.teamB.ballers.Select(b => b.data.id).ToArray());
+            Assert.Equal(club.lineup.cardStartingIds, m.teamA.ballers.Select(b => b.data.id).ToArray());
+        }
+    }
+
+    // A settlement that the server refuses (an error code that ends the request) keeps the end board up; its
+    // button sends it again, and the answered settlement opens the result board.
+    [Fact]
+    public void ARefusedSettlementIsSentAgainFromTheEndBoard()
+    {
+        int asked = 0;
+        Serve(m => ++asked == 1 ? PomeloTestServer.Error(2107) : PomeloTestServer.Sealed(PomeloTestServer.Json("matchStar", 1)));
+        using (var match = new KofMatchScene(10f))
+        {
+            // The match's skip button ends it at once.
+            match.Manager.skipTimeOut();
+            SecondHalfEnd end = Shown<SecondHalfEnd>();
+            // The player confirms the server's error (its button is wired on its first frame); the end board takes
+            // the refusal and stays.
+            ServerErrorBoard error = Shown<ServerErrorBoard>();
+            TestEngine.RunFrames(1);
+            Field<UnityEngine.UI.Button>(error, "button_").onClick.Invoke();
+            bool failed = false;
+            Assert.True(TestEngine.RunUntil(() => (failed |= GM.current.submitWrapperType == SubmitWrapperType.SubmitFail) && GM.current.submitWrapperType == SubmitWrapperType.UnSubmit, 900));
+            TestEngine.RunFrames(30);
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<SecondHalfEnd>());
+            Assert.Null(UnityEngine.Object.FindObjectOfType<GameResultBoard>());
+
+            Field<UnityEngine.UI.Button>(end, "closeButton_").onClick.Invoke();
+            Shown<GameResultBoard>();
+            Assert.Equal(2, Settlements().Length);
         }
     }
 }

@@ -216,8 +216,7 @@ public class MenuJobsGroup5Tests
     [Fact]
     public void AKofClubLendsACardFromItsCardBagToItsGuild()
     {
-        // A club with no lot buff and no guild secretary outfit (-99), as the seed of the cards' part has it.
-        using (var p = new MenuPlayer(CMServerType.KOF, club => { club["lotsBuff"] = PomeloServer.Json("itemId", -99L, "propertyId", -99L); club["guildSecretaryClothId"] = -99L; }))
+        using (var p = new MenuPlayer(CMServerType.KOF))
         {
             LeadsAGuild(p);
             p.Click("BtnSocietyBoard");

@@ -12,8 +12,7 @@ using Xunit;
 // own): the club the stand-in keeps for this device's visitor account has its name and the new-player guide done
 // (every guide state of the mode's table), and the served open state sends a first start to the mode. The start
 // boots from scene 0; the player taps the visitor login, closes the login notice, taps enter, and the game goes
-// through the mode's loading scene to its main menu. Buttons are then tapped through the engine's input. A job
-// that asks more of the club (a level, diamonds) sets it in the stand-in's store before the entry (club).
+// through the mode's loading scene to its main menu. Buttons are then tapped through the engine's input.
 public sealed class MenuPlayer : IDisposable
 {
     public readonly StandIn Server;
@@ -27,7 +26,8 @@ public sealed class MenuPlayer : IDisposable
         Application.logMessageReceivedThreaded += (c, st, t) => { if (t == LogType.Exception) errors_.Enqueue(c + "\n" + st); };
     }
 
-    public MenuPlayer(CMServerType mode, Action<JsonObject> club = null)
+    // clubSetUp changes the stored club further before the player enters (a level, lists of its own).
+    public MenuPlayer(CMServerType mode, Action<JsonObject> clubSetUp = null)
     {
         CMPomeloManager.current.ClearAllMessage();
         CCPomeloManager.current.ClearAllMessage();
@@ -45,15 +45,15 @@ public sealed class MenuPlayer : IDisposable
         Wait(() => CMM.current.loginType == CMLoginType.Visitor && Find("LoginGameNoticeBoard(Clone)/confirmButton_") != null && !CMPomeloManager.current.busy);
         long account = (long)Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"];
         Stack stack = mode == CMServerType.KOF ? Stack.Kof : Stack.Privora;
-        JsonObject stored = Server.Store.Club(account, stack);
-        stored["name"] = "本地一队";
+        JsonObject club = Server.Store.Club(account, stack);
+        club["name"] = "本地一队";
         var guides = new JsonArray();
         int[] ids = mode == CMServerType.KOF
             ? CCTableReader.current.LoadFromSourceOrCache(typeof(GuideState)).Select(g => g.id).ToArray()
             : PRIVORATableReader.current.LoadFromSourceOrCache(typeof(PRIVORAGuideState)).Select(g => g.id).ToArray();
         foreach (int id in ids) guides.Add(PomeloServer.Json("id", (long)id, "state", 1L));
-        stored["guideStates"] = guides;
-        if (club != null) club(stored);
+        club["guideStates"] = guides;
+        if (clubSetUp != null) clubSetUp(club);
         Server.Store.SaveClub(account, stack);
 
         Click("LoginGameNoticeBoard(Clone)/confirmButton_");
@@ -66,11 +66,11 @@ public sealed class MenuPlayer : IDisposable
 
     public void Dispose()
     {
-        // The scene ends and the stand-in goes first; the connections to it report their end meanwhile, so that
-        // the next job does not meet one of them ending (the account connection's end made its next request fail).
         // The game managers outlive the scenes: a board a job left the menu from is not reopened in the next job's menu.
         if (GM.IsAlive) GM.current.resetLastShowBoard();
         if (DFCGM.IsAlive) DFCGM.current.resetLastShowBoard();
+        // The scene ends and the stand-in goes first; the connections to it report their end meanwhile, so that
+        // the next job does not meet one of them ending (the account connection's end made its next request fail).
         TestEngine.ClearStage();
         Server.Dispose();
         PRIVORAPomeloManager.current.DisconnectByManual();
