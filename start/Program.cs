@@ -277,6 +277,8 @@ namespace Start
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
             // A club's border, loaded by its id, carries the component that shows the badge.
             EngineHost.RegisterPrefab("Prefabs/Border/", typeof(BorderAvter));
+            // The world rank shown on a border sits in the same folder under its own name.
+            EngineHost.RegisterPrefab("Prefabs/Border/WorldRankInfo", typeof(WorldRankInfo));
             // The lineup board shows one of its bench and rent lists, each in a panel of its own, as its tabs choose (the
             // last, selected at first, is the rent tab).
             const string lineup = "Prefabs/UI/DynamicReading/LineupBoard";
@@ -378,6 +380,50 @@ namespace Start
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
+            // The rank board holds the panel of each of its tabs (the objects its fields name where it has one).
+            foreach (Type panel in new[] { typeof(RankHomePageBoard), typeof(LeaguematchLogBoard), typeof(LeagueShotBoard),
+                    typeof(GuildLeagueRankBoard), typeof(GuildRankingsBoard), typeof(ScoreRankBoard) })
+                EngineHost.AddToPrefab("RankBoard", panel.Name, panel);
+            EngineHost.AddToPrefab("RankBoard", "WorldRankList", typeof(WorldRankBoard));
+            WarpList("RankBoard", "WorldRankList/", typeof(UIWarpContent), typeof(RankWorldRankInfo));
+            EngineHost.AddToPrefab("RankBoard", "qualiying", typeof(QualiyingRankBorad));
+            EngineHost.AddToPrefab("RankBoard", "PKRankList", typeof(RankPKMatchBoard));
+            foreach (Type panel in new[] { typeof(PRIVORARankHomePageBoard), typeof(PRIVORAQualiyingRankBorad), typeof(PRIVORAGuildLeagueRankBoard),
+                    typeof(PRIVORAGuildRankingsBoard), typeof(PRIVORADoubleRowRankBorad), typeof(PRIVORACityMatchRankBorad), typeof(PRIVORAOneOnOneRankBorad) })
+                EngineHost.AddToPrefab("PRIVORARankBoard", panel.Name, panel);
+            WarpList("PRIVORARankBoard", "PRIVORAQualiyingRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORARankQualifInfo));
+            // The club's own rank row shows its goals in a row of their own.
+            EngineHost.AddToPrefab("RankSelfInfoType", "goals");
+            EngineHost.AddToPrefab("RankSelfInfoType", "goals/winGoalText_");
+            EngineHost.AddToPrefab("RankSelfInfoType", "goals/loseGoalText_");
+            // The guild's member, log and rent panels and the card bag of its rent are warp lists of their rows; the PRIVORA guild board's tabs each
+            // hold their selection mark (BtnSelects_ by index) in a layout element.
+            WarpList("GuildLogBoard", "", typeof(UIWarpContent), typeof(GuildLogItem));
+            WarpList("GuildRentBoard", "", typeof(UIWarpContent), typeof(GuildRentAskItem));
+            WarpList("GuildCardBagBoard", "", typeof(UIWarpContent), typeof(GuildCardBagItem));
+            WarpList("PRIVORAGuildDescInfoBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildMemberViewItem));
+            WarpList("PRIVORAGuildLogBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLogItem));
+            WarpList("PRIVORAGuildRentBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLendItem));
+            // The guild's collection has one tab (all items), which holds the tab's selection mark.
+            const string bag = "Prefabs/UI/DynamicReading/GuildBagBoard";
+            EngineHost.RegisterPrefab(bag, typeof(RectTransform), typeof(GuildBagBoard));
+            EngineHost.AddToPrefab(bag, "tabAll", typeof(Image), typeof(Button), typeof(GuildBagTabAll));
+            EngineHost.AddToPrefab(bag, "tabAll/selected");
+            EngineHost.LinkInPrefab(bag, "", "btnSelects_", "tabAll/selected");
+            string[] tabs = { "InfoButton_", "LogButton_", "ApprovalButton_", "ShopButton_", "RentButton", "TaskButton_", "LeagueButton_", "BuffButton_" };
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i], typeof(LayoutElement));
+                EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i] + "/BtnSelects_ (" + i + ")");
+            }
+            // A qualifying challenger's row holds the medals of ranks 1 to 3 (fimg, indexed by the rank).
+            const string challenger = "Prefabs/UI/DynamicReading/QualifyingChallengeCell";
+            EngineHost.RegisterPrefab(challenger, typeof(RectTransform), typeof(QualifyingChallengeCell));
+            for (int i = 0; i < 3; i++) EngineHost.AddToPrefab(challenger, "medal" + i, typeof(Image));
+            EngineHost.LinkInPrefab(challenger, "", "fimg", "medal0", "medal1", "medal2");
+            // The all-match board's two-a-side buttons show their lock by their image's colour.
+            foreach (string button in new[] { "doubleAutoBtn", "doubleRanksBtn" })
+                EngineHost.AddToPrefab("PRIVORAAllMatchBoard", button, typeof(Image));
             // Beside it, the layer that the PRIVORA server's error boards open on (it registers itself as the stay canvas does).
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UIPomeloErrorBoard", typeof(UIPomeloErrorBoard));
             ShopAndActivityBoards();
@@ -513,6 +559,13 @@ namespace Start
         }
 
         static Tuple<string, Type[]> O(string name, params Type[] components) { return Tuple.Create(name, components); }
+
+        // A prefab (by its type's name) holding, at this path in it, a warp list of rows of this type.
+        static void WarpList(string prefab, string at, Type list, Type row)
+        {
+            EngineHost.AddToPrefab(prefab, at + "list", list);
+            EngineHost.AddToPrefab(prefab, at + "list/goItemPrefab", row);
+        }
 
         // A panel in a menu entry holding the widget of one of its fields.
         static Tuple<string, Type[]>[] Panel(string entry, string field)

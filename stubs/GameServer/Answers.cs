@@ -8,7 +8,7 @@
 // coach's post, awards claimed (kept as claimed, a little money each; so are gift codes, the stand-in's own, once a
 // club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP level's package
 // (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps claimed by club
-// level), and payments, which are never paid.
+// level), and payments, which are never paid; guilds and rank lists are answered in Guilds.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -38,8 +38,9 @@ namespace GameServer
         readonly StandIn s_;
         static long nextRoom_ = 1;
         readonly Dictionary<long, long> signedUp_ = new Dictionary<long, long>();   // account -> room being formed
+        readonly Guilds guilds_;
 
-        public Answers(StandIn s) { s_ = s; }
+        public Answers(StandIn s) { s_ = s; guilds_ = new Guilds(s); }
 
         static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
         static string Now(double seconds = 0) { return Schema.Date(DateTime.Now.AddSeconds(seconds)); }
@@ -56,6 +57,8 @@ namespace GameServer
             if (c.Route.StartsWith("game.shopHandler.buy") && !Buy(c)) return;
             if (c.Stack == Stack.Kof && c.Route.StartsWith("game.formationHandler.")) KeepLineup(c);
             if (c.Stack == Stack.Kof && c.Route.StartsWith("game.cardHandler.")) KeepCard(c);
+            guilds_.Answer(c);
+            if (c.Error != 0) return;
             switch (c.Route)
             {
                 case "game.playerHandler.entryGame":
