@@ -157,6 +157,13 @@ namespace Start
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
+            // A draw offer's board is the one that lists it, set as it loads; the bags show a selection mark per tab
+            // (btnSelects_ by the tab's number) and an item's lock by its state (lockSprite_ by isLock 0 or 1).
+            EngineHost.EmptyInPrefab("DrawBoardItem", "drawBoard_");
+            EngineHost.SizeInPrefab("BagBoard", "btnSelects_", 7);
+            EngineHost.SizeInPrefab("PRIVORADebrisBagBoard", "btnSelects_", 6);
+            EngineHost.SizeInPrefab("ItemBagItemDetail", "lockSprite_", 2);
+            EngineHost.SizeInPrefab("PRIVORAItemBagItemDetail", "lockSprite_", 2);
         }
 
         static void Scene(int index, string name, params Tuple<string, Type[]>[] objects)

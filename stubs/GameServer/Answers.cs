@@ -3,8 +3,9 @@
 // again on each retry), the new club's name and guide states, the GM commands the client sends, match start
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
 // or cancel, then the waiting and entry pushes, the room with an opponent, the end push), chat (updateChatInfo
-// pushed to the clubs' connections), currency exchanges refused when diamonds fall short, and payments, which
-// are never paid.
+// pushed to the clubs' connections), currency exchanges refused when diamonds fall short, a draw (a card the
+// club lacks), scout tickets bought with diamonds, fragments made into their item, and payments, which are
+// never paid.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,6 +19,9 @@ namespace GameServer
         // What the stand-in charges and pays: energy for a match, diamonds for the exchanges, and a match's
         // reward by result (win, draw, loss).
         const long MatchEnergy = 6, EnergyPrice = 50, EnergyBought = 60, ExchangePrice = 20, ExchangeMoney = 2000;
+        // A scout ticket (ConsumeItem 701, its price the table's effectId1), the card ids a draw hands out and the
+        // fragments (ConsumeItemDebris) that make one consume item of the same id (the table's consumeNumber).
+        const long ScoutTicketPrice = 20, ScoutTicket = 701, CardIds = 22, FragmentsPerItem = 5;
         static readonly long[] RewardMoney = { 500, 200, 100 }, RewardExp = { 20, 10, 5 }, RewardScore = { 20, 5, 0 };
 
         static readonly HashSet<string> Starts = new HashSet<string>
@@ -113,6 +117,21 @@ namespace GameServer
                         c.Reply["exchangeRecord"] = records;
                     }
                     break;
+                case "game.drawCardHandler.drawCards":
+                    c.Reply["itemGroup"] = J("id", 0L, "contexts", "21," + Draw(c) + ",1");
+                    break;
+                case "game.itemHandler.diamondBuyScoutTicket":
+                    if (!Pay(c, "diamond", ScoutTicketPrice * c.Int("conversionNumber"), Cdn.NotEnoughDiamond)) return;
+                    AddItem(club, 22, ScoutTicket, c.Int("conversionNumber"));
+                    break;
+                case "game.itemHandler.consumeItemDebrisConversion":
+                    {
+                        long id = c.Int("itemId"), made = c.Int("itemNumber");
+                        AddItem(club, 29, id, -FragmentsPerItem * made);
+                        AddItem(club, 22, id, made);
+                        c.Reply["itemGroup"] = J("id", 0L, "contexts", "22," + id + "," + made);
+                    }
+                    break;
                 case "game.paymentHandler.getTransState":
                     c.Reply["transState"] = 1L;   // never paid
                     break;
@@ -204,9 +223,7 @@ namespace GameServer
             }
             if (cmd == "addcard")
             {
-                var cards = (JsonArray)c.Club["cards"];
-                if (!cards.Cast<JsonObject>().Any(x => Schema.Long(x["id"]) == n1))
-                    cards.Add(c.Stack == Stack.Kof ? J("id", n1, "level", 1L, "star", 1L) : J("id", n1));
+                AddCard(c, n1);
                 return;
             }
             var types = new Dictionary<string, string> { ["additem"] = "ConsumeItem", ["addarmor"] = "Armor", ["addarmordebris"] = "ArmorDebris",
@@ -215,6 +232,22 @@ namespace GameServer
             Type classType = c.Stack == Stack.Kof ? typeof(ClassType) : typeof(PRIVORAClassType);
             if (!Enum.TryParse(classType, type, out object t) && !Enum.TryParse(classType, "PRIVORA" + type, out t)) return;
             AddItem(c.Club, Convert.ToInt64(t, CultureInfo.InvariantCulture), n1, n2);
+        }
+
+        static bool AddCard(Call c, long id)
+        {
+            var cards = (JsonArray)c.Club["cards"];
+            if (cards.Cast<JsonObject>().Any(x => Schema.Long(x["id"]) == id)) return false;
+            cards.Add(c.Stack == Stack.Kof ? J("id", id, "level", 1L, "star", 1L) : J("id", id));
+            return true;
+        }
+
+        // A plain draw, no odds: the first card of the shared ids that the club does not hold (else card 1 again).
+        static long Draw(Call c)
+        {
+            for (long id = 1; id <= CardIds; id++)
+                if (AddCard(c, id)) return id;
+            return 1;
         }
 
         static void AddItem(JsonObject club, long type, long id, long number)

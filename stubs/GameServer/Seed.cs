@@ -30,14 +30,16 @@ namespace GameServer
         {
             return J("id", account, "name", "", "level", 1L, "exp", 0L, "vipLevel", 0L, "money", 10000L, "diamond", 200L, "energy", 60L, "curMaxEnergy", 60L,
                 "badgeId", 1L, "borderId", 25L, "formationIds", A(1L), "guideStates", new JsonArray(),
-                "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting));
+                "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting),
+                // No lot buff and no guild secretary outfit (the client's -99).
+                "lotsBuff", J("itemId", -99L, "propertyId", -99L), "guildSecretaryClothId", -99L);
         }
 
         public static JsonObject KofClub(long account)
         {
             JsonObject club = Common(account);
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i, "level", 1L, "star", 1L)).ToArray());
-            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
+            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             return club;
         }
@@ -47,7 +49,7 @@ namespace GameServer
             JsonObject club = Common(account);
             club["jerseyId"] = 1L;
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i)).ToArray());
-            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
+            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L));
             club["gameQualify"] = J("qualifySocre", 0L);
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             return club;
@@ -61,12 +63,13 @@ namespace GameServer
             club["matchCards"] = A(OpponentStarting.Select(id => (object)J("id", id)).ToArray());
         }
 
-        // The lists every club is shown, by the reply member names that carry them; a club's own list of the
-        // same name (in its club file) comes first.
+        // The lists every club is shown, by the reply member names that carry them (the draw pool: DrawCard 1); a
+        // club's own list of the same name (in its club file) comes first.
         public static JsonObject Lists()
         {
             return J("friends", new JsonArray(), "recommendfriends", new JsonArray(), "recommendClubs", new JsonArray(),
-                "friendsApply", new JsonArray(), "societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray());
+                "friendsApply", new JsonArray(), "societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray(),
+                "drawCardList", A(J("id", 1L)));
         }
     }
 }

@@ -833,6 +833,8 @@ namespace UnityEngine
                         continue;
                     }
                     if (IsOwnType(ft) && (depth >= MaxFillDepth || !(c.gameObject.m_Transform is RectTransform))) continue;
+                    bool blanks;
+                    if (IsOwnType(ft) && Resources.GivenSize(type, f.Name, out blanks) == 0) continue;
                     object made = Blank(c.gameObject, f.Name, ft, depth, chain);
                     if (made != null) f.SetValue(c, made);
                 }
@@ -922,15 +924,17 @@ namespace UnityEngine
             return IsOwnType(et) && depth < MaxFillDepth && c.gameObject.m_Transform is RectTransform && !chain.Contains(et);
         }
 
-        // The array grown to as many entries as the owner's code reaches into it (ArrayReach), its empty entries
-        // filled with blanks ("" for a string; a child or asset named after the field and the index).
+        // The array grown to as many entries as the owner's code reaches into it (ArrayReach) or the start gives it
+        // (SizeInPrefab), its empty entries filled with blanks ("" for a string; a child or asset named after the field
+        // and the index) unless the start gives them empty.
         static Array BlankEntries(GameObject parent, Type owner, FieldInfo f, Array current, int depth, List<Type> chain)
         {
             Type et = f.FieldType.GetElementType();
-            int length = Math.Max(current == null ? 0 : current.Length, ArrayReach(owner, f));
+            bool blanks;
+            int length = Math.Max(current == null ? 0 : current.Length, Math.Max(ArrayReach(owner, f), Resources.GivenSize(owner, f.Name, out blanks)));
             Array array = current != null && current.Length == length ? current : Array.CreateInstance(et, length);
             if (current != null && array != current) Array.Copy(current, array, current.Length);
-            for (int i = 0; i < length; i++)
+            for (int i = 0; i < length && blanks; i++)
             {
                 object e = array.GetValue(i);
                 if (e is Object o ? (bool)o : e != null) continue;

@@ -27,7 +27,8 @@
 //     where those are filled (below), holds as many entries as the component's code reaches into it: one more
 //     than the highest constant index that the code of its class and base classes uses on that field (x[N]; a
 //     random pick x[Random.Range(0, x.Length)] counts as index 0), none where it uses none; its empty entries are
-//     blanks ("", a child object or a blank asset named after the field and the index);
+//     blanks ("", a child object or a blank asset named after the field and the index); where the code indexes
+//     it by a variable only (a tab per shop kind), the start gives its length (SizeInPrefab);
 //   - a null field whose type is one of the game's own MonoBehaviours is filled the same way, as the prefab's
 //     sub-widget, only on a UI object (one that carries a RectTransform: boards, panels, list items), 3 levels
 //     deep, skipping a type already being filled above; on other objects (a 3D scene's ball, teams, players)
@@ -36,6 +37,8 @@
 //     shape's root components before its own and holds the shape's objects. In a scene, such a field on a UI
 //     object refers instead to the scene's entry carrying that very type, where the scene registers exactly one
 //     and before it, as a scene's references do (the start lists the object referred to first).
+//     Where the start says that the prefab holds none (EmptyInPrefab), such a field stays null: a reference that the
+//     code sets at run time (a list item's board that lists it), which a prefab can't hold;
 //   AddComponent at run time fills nothing, as in Unity.
 //   A scene is loaded as in Unity: all its objects are built and active before any Awake runs (so GameObject.Find
 //   in an Awake finds the objects listed after its own), then Awake and OnEnable run object by object in the
@@ -131,11 +134,27 @@ namespace UnityEngine
             Resources.AddToShape(path, objectPath, components, false);
         }
 
+        // Gives an array field of a component type (by its name or a base type's, as a prefab shape) the length its
+        // prefab has where the code indexes it by a variable only, so that its reach can't be read from the code:
+        // that many blanks, or that many empty entries (none: slots that the code fills, as a board's tab panels
+        // built on first use).
+        public static void SizeInPrefab(string typeName, string field, int length, bool blanks = true)
+        {
+            Resources.AddSize(typeName, field, length, blanks);
+        }
+
         // Loads a registered scene at once (the start's first scene); in-game loads go through SceneManager.
         public static void LoadScene(int buildIndex)
         {
             Scenes.LoadNow(buildIndex);
             Time.s_LevelLoadTime = Time.s_Time;
+        }
+
+        // Leaves a field of the game's own type empty in the prefabs of a component type (by its name or a base type's):
+        // the code sets it at run time.
+        public static void EmptyInPrefab(string typeName, string field)
+        {
+            Resources.AddSize(typeName, field, 0, false);
         }
 
         public static void RunFrame()

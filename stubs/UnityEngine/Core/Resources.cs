@@ -156,7 +156,26 @@ namespace UnityEngine
             s_Cache.Remove(key);
         }
 
-        internal static void ClearShapes() { s_Shapes.Clear(); }
+        internal static void ClearShapes() { s_Shapes.Clear(); s_Sizes.Clear(); }
+
+        // Array lengths given by the start (EngineHost.SizeInPrefab): per "TypeName.field", the length and whether
+        // its entries are blanks.
+        static readonly Dictionary<string, KeyValuePair<int, bool>> s_Sizes = new Dictionary<string, KeyValuePair<int, bool>>();
+
+        internal static void AddSize(string typeName, string field, int length, bool blanks)
+        {
+            s_Sizes[typeName + "." + field] = new KeyValuePair<int, bool>(length, blanks);
+        }
+
+        // The length given to a field of this type (or a base type) and whether its entries are blanks; -1 where none.
+        internal static int GivenSize(Type type, string field, out bool blanks)
+        {
+            KeyValuePair<int, bool> size;
+            blanks = true;
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                if (s_Sizes.TryGetValue(t.Name + "." + field, out size)) { blanks = size.Value; return size.Key; }
+            return -1;
+        }
 
         static GameObject LoadPrefab(string path)
         {
@@ -206,7 +225,14 @@ namespace UnityEngine
                 for (Transform a = parent; a != null && made == null; a = a.parent) made = a.Find(name);
                 if (made == null)
                 {
-                    Engine.Reparent(Engine.BuildBlank(name, o.Value, true).transform, parent);
+                    GameObject blank = Engine.BuildBlank(name, o.Value, true);
+                    Engine.Reparent(blank.transform, parent);
+                    // A nested prefab: where the start gave one of its components' types a shape, it holds that shape's objects.
+                    foreach (Type t in o.Value)
+                    {
+                        List<KeyValuePair<string, Type[]>> nested = t == null ? null : TypeShape(t);
+                        if (nested != null && nested != shape) BuildShapeObjects(blank, nested);
+                    }
                     continue;
                 }
                 Engine.Reparent(made, parent);
