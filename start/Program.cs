@@ -28,12 +28,13 @@ namespace Start
             Scene(2, "Logon", O("Canvas/LoginBoard", typeof(LoginBoard)), O("Canvas/LoginBoard/pactButtons"),
                 O("Canvas/LoginBoard/pactButtons/pactUserButton_"), O("Canvas/LoginBoard/loginBoxBoard_/LoginBox", typeof(LoginBox)));
             Scene(3, "Loading", O("Canvas/LoadingController", typeof(LoadingController)));
-            // The main menus sit in one panel under the canvas ("Menu"), which a board opened over them hides.
+            // The main menus sit in one panel under the canvas ("Menu"), which a board opened over them hides; the KOF
+            // one stays active behind its boards (DonotDisableMe), as the renaming board finds its LeagueMatchPage by name.
             // The KOF main menu: its controller, the pages (each finds the others under their common parent), the chat
             // panels inside their switch, each with its channel tabs and their lists, the 3D menu, top bar, money
             // controllers and the menu's buttons (a Btn* takes the Button on its own object; BtnCountDown, BtnShouChong
             // and BtnTactician hold theirs as a field). Objects referred to by a later one's field come first.
-            Scene(4, "Community", new[] { O("Canvas/Menu"), O("Canvas/Menu/CommunityController", typeof(CommunityController)),
+            Scene(4, "Community", new[] { O("Canvas/Menu", typeof(DonotDisableMe)), O("Canvas/Menu/CommunityController", typeof(CommunityController)),
                     O("Canvas/Menu/MyTeamPage", typeof(MyTeamPage)), O("Canvas/Menu/MatchPage", typeof(MatchPage)),
                     O("Canvas/Menu/LeagueMatchPage", typeof(LeagueMatchPage)), O("Canvas/Menu/LeagueMatchPage/btnShouChong_", typeof(BtnShouChong)),
                     O("Canvas/Menu/ChatPanelSwitch", typeof(ChatPanelSwitch)),
@@ -164,6 +165,21 @@ namespace Start
             EngineHost.SizeInPrefab("PRIVORADebrisBagBoard", "btnSelects_", 6);
             EngineHost.SizeInPrefab("ItemBagItemDetail", "lockSprite_", 2);
             EngineHost.SizeInPrefab("PRIVORAItemBagItemDetail", "lockSprite_", 2);
+            // The dressing rooms' 3D players: the model holds the body and the part that a head (every prefab of the
+            // heads' folder) replaces, each a skinned mesh; the board loads the models into its baller3D_, which turns them.
+            EngineHost.RegisterPrefab("_GameResources/Characters/head/", typeof(Transform));
+            EngineHost.AddToPrefab("_GameResources/Characters/head/", "head", typeof(SkinnedMeshRenderer));
+            foreach (string model in new[] { "Prefabs/Ballers/DressingRoomBallerInfo3D", "Prefabs/Ballers/DressingRoomGoalKeeperInfo3D",
+                    "Prefabs/PRIVORACoreGame/PRIVORADressingRoomBallerInfo3D", "Prefabs/PRIVORACoreGame/PRIVORADressingRoomGoalKeeperInfo3D" })
+            {
+                EngineHost.RegisterPrefab(model, typeof(Transform));
+                EngineHost.AddToPrefab(model, "body", typeof(SkinnedMeshRenderer));
+                EngineHost.AddToPrefab(model, "part", typeof(SkinnedMeshRenderer));
+            }
+            EngineHost.AddToPrefab("DressingRoomBoard", "baller3D_", typeof(CCRotate3D));
+            EngineHost.AddToPrefab("PRIVORADressingRoomBoard", "baller3D_", typeof(PRIVORARotate3D));
+            foreach (string board in new[] { "DressingRoomBoard", "PRIVORADressingRoomBoard" })
+                foreach (string model in new[] { "real3DBallerObj_", "real3DGoalKeeperObj_" }) EngineHost.EmptyInPrefab(board, model);
         }
 
         static void Scene(int index, string name, params Tuple<string, Type[]>[] objects)

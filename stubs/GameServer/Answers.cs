@@ -93,6 +93,10 @@ namespace GameServer
                 case "game.playerHandler.updateGuide":
                     Guide(club, c.Int("guideId"));
                     break;
+                case "game.playerHandler.reviseClothId":
+                case "game.clothRoomHandler.reviseClothId":
+                    club["clothId"] = club["jerseyId"] = c.Int("clothId");
+                    break;
                 case "game.clothRoomHandler.reviseClubClothId":
                     club["clothId"] = club["jerseyId"] = c.Int("societyIconId");
                     c.Reply["clothId"] = c.Int("societyIconId");

@@ -29,7 +29,7 @@ namespace GameServer
         static JsonObject Common(long account)
         {
             return J("id", account, "name", "", "level", 1L, "exp", 0L, "vipLevel", 0L, "money", 10000L, "diamond", 200L, "energy", 60L, "curMaxEnergy", 60L,
-                "badgeId", 1L, "borderId", 25L, "formationIds", A(1L), "guideStates", new JsonArray(),
+                "badgeId", 1L, "borderId", 25L, "jerseyId", 1L, "clothId", 1L, "cloths", A(1L, 2L), "formationIds", A(1L), "guideStates", new JsonArray(),
                 "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting),
                 // No lot buff and no guild secretary outfit (the client's -99).
                 "lotsBuff", J("itemId", -99L, "propertyId", -99L), "guildSecretaryClothId", -99L);
@@ -47,7 +47,6 @@ namespace GameServer
         public static JsonObject PrivoraClub(long account)
         {
             JsonObject club = Common(account);
-            club["jerseyId"] = 1L;
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i)).ToArray());
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L));
             club["gameQualify"] = J("qualifySocre", 0L);

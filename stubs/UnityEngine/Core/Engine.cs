@@ -823,6 +823,8 @@ namespace UnityEngine
                     }
                     if (f.IsDefined(typeof(HideInInspector), false)) continue;
                     if (current is Object o && o) continue;
+                    bool blanks;
+                    if (Resources.GivenSize(type, f.Name, out blanks) == 0) continue;
                     if (ft != typeof(GameObject) && !typeof(Transform).IsAssignableFrom(ft) && (ft.IsAbstract || chain.Contains(ft))) continue;
                     // The game's own components are a prefab's sub-widgets only on a UI object (boards, panels, list
                     // items); elsewhere (a 3D scene's ball, teams, players) they are run-time references left empty.
@@ -833,8 +835,6 @@ namespace UnityEngine
                         continue;
                     }
                     if (IsOwnType(ft) && (depth >= MaxFillDepth || !(c.gameObject.m_Transform is RectTransform))) continue;
-                    bool blanks;
-                    if (IsOwnType(ft) && Resources.GivenSize(type, f.Name, out blanks) == 0) continue;
                     object made = Blank(c.gameObject, f.Name, ft, depth, chain);
                     if (made != null) f.SetValue(c, made);
                 }
@@ -886,7 +886,7 @@ namespace UnityEngine
         }
 
         // What Unity's default widget holds: a button its label, an input field the text it shows, a renderer the
-        // (blank) materials that the code reaches into (MaterialsReach).
+        // (blank) materials that the code reaches into (MaterialsReach), a skinned mesh its (blank) mesh, as the art's has.
         static void Furnish(Component added)
         {
             var renderer = added as Renderer;
@@ -896,6 +896,8 @@ namespace UnityEngine
                 for (int i = 0; i < blanks.Length; i++) blanks[i] = new Material((Shader)null) { name = added.name + i };
                 renderer.sharedMaterials = blanks;
             }
+            var skinned = added as SkinnedMeshRenderer;
+            if (skinned != null && skinned.sharedMesh == null) skinned.sharedMesh = new Mesh { name = added.name };
             if (added is UnityEngine.UI.Button) AddComponent(NewChild(added.gameObject, "Text", true), typeof(UnityEngine.UI.Text));
             var input = added as UnityEngine.UI.InputField;
             if (input != null && input.textComponent == null)

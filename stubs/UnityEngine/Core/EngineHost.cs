@@ -37,8 +37,8 @@
 //     shape's root components before its own and holds the shape's objects. In a scene, such a field on a UI
 //     object refers instead to the scene's entry carrying that very type, where the scene registers exactly one
 //     and before it, as a scene's references do (the start lists the object referred to first).
-//     Where the start says that the prefab holds none (EmptyInPrefab), such a field stays null: a reference that the
-//     code sets at run time (a list item's board that lists it), which a prefab can't hold;
+//   Where the start says that the prefab holds none (EmptyInPrefab), a widget field stays null: a reference that
+//   the code sets at run time (a list item's board that lists it, a 3D model it loads), which the prefab lacks.
 //   AddComponent at run time fills nothing, as in Unity.
 //   A scene is loaded as in Unity: all its objects are built and active before any Awake runs (so GameObject.Find
 //   in an Awake finds the objects listed after its own), then Awake and OnEnable run object by object in the
@@ -150,8 +150,8 @@ namespace UnityEngine
             Time.s_LevelLoadTime = Time.s_Time;
         }
 
-        // Leaves a field of the game's own type empty in the prefabs of a component type (by its name or a base type's):
-        // the code sets it at run time.
+        // Leaves a widget field empty in the prefabs of a component type (by its name or a base type's): the code sets
+        // it at run time.
         public static void EmptyInPrefab(string typeName, string field)
         {
             Resources.AddSize(typeName, field, 0, false);
