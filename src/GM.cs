@@ -765,6 +765,7 @@ public class GM : ZalsaRexManager
     public void changeModelReferee(GameObject baller, string path)
     {
         GameObject model = changeModel(baller, path);
+        if (model == null) return;
         Material[] materials = model.GetComponent<Renderer>().materials;
         path = "_GameResources/Materials/dress/dress";
         // The int Random.Range(1, 3) yields 1 or 2, giving Referee_01 or Referee_02.
@@ -779,14 +780,16 @@ public class GM : ZalsaRexManager
 
     /// <summary>
     /// Expects baller to have at least two skinned renderers, inactive ones included. The first is
-    /// the body and the second is the part swapped for the loaded asset.
+    /// the body and the second is the part swapped for the loaded asset. Without the asset's model
+    /// nothing is swapped and null is returned.
     /// </summary>
     private GameObject changeModel(GameObject baller, string path)
     {
         GameObject newBaller = ZalsaRexManager.loadAsset<GameObject>(path);
-        if (newBaller == null)
+        if (newBaller == null || newBaller.GetComponentInChildren<SkinnedMeshRenderer>() == null)
         {
             Debug.LogWarning(string.Format("GM::changeModel: {0} is not found!", path));
+            return null;
         }
         GameObject newballerIns = GameObject.Instantiate(newBaller, Vector3.zero, Quaternion.identity) as GameObject;
         GameObject newSecondaryModel = newballerIns.GetComponentInChildren<SkinnedMeshRenderer>().gameObject;
@@ -819,6 +822,7 @@ public class GM : ZalsaRexManager
             headPath = string.Format("_GameResources/Characters/head/{0}", "01");
         }
         GameObject model = changeModel(baller, headPath);
+        if (model == null) return;
         Material[] materials = model.GetComponent<Renderer>().materials;
         CardJersey jersey = teamData.jersey;
         string path = "_GameResources/Materials/dress/dress";

@@ -361,11 +361,10 @@ public abstract class PRIVORATurntableBoard : PRIVORAMaskBehaviour
             else
             {
                 string typeString = itemType.ToString();  //获取类型的字符串
-                // Types whose names start with "PRIVORA" drop those three letters to build the sprite
-                // atlas name.
+                // Types whose names start with "PRIVORA" drop that prefix to build the sprite atlas name.
                 if (typeString.IndexOf("PRIVORA") == 0)
                 {
-                    typeString = typeString.Substring(3);
+                    typeString = typeString.Substring("PRIVORA".Length);
                 }
                 PRIVORAItem item = PRIVORAEntityFactory.create(itemType, info_.consumeItemGroup.groupItems[0].id) as PRIVORAItem;
                 confirmStr = string.Format(DFCI.DFClocalize("确定消耗{0} <sprite={1}/{2}{3} size=25/> 进行<color=red>{4}</color>次抽奖？"),
@@ -379,7 +378,7 @@ public abstract class PRIVORATurntableBoard : PRIVORAMaskBehaviour
             string typeString = (info_.consumeItemGroup.groupItems[0].type).ToString();
             if (typeString.IndexOf("PRIVORA") == 0)
             {
-                typeString = typeString.Substring(3);
+                typeString = typeString.Substring("PRIVORA".Length);
             }
             // The diamond cost is the shortfall times the unit price, so 7 missing at 20 each
             // costs 140.

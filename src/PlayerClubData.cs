@@ -2734,7 +2734,7 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 				for (int index = 0; index < items.Length; index++)
 				{
 					Item newItem = items[index];
-					string	fullClassName = ((int)newItem.type).ToString ();//获取当前资源类名.
+					string	fullClassName = newItem.type.ToString ();//获取当前资源类名.
 					Item item = deel.FirstOrDefault(a => a.id == newItem.id && a.type == newItem.type);
 					//如果在缓存中有数据，则替换缓存中number，否则生成新的对象在缓存中.
 					if(item != null && Type.GetType(fullClassName) == item.GetType ())//是否含有该类资源
@@ -2796,7 +2796,7 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 			for (int index = 0; index < freeArmorsList.Length; index++)
 			{
 				FreeArmor newFreeArmor = freeArmorsList[index];
-				string	fullClassName = ((int)newFreeArmor.itemType).ToString ();//获取当前资源类名.
+				string	fullClassName = newFreeArmor.itemType.ToString ();//获取当前资源类名.
 				FreeArmor item = deel.FirstOrDefault(a => a.id == newFreeArmor.id && a.itemType == newFreeArmor.itemType);
 				//如果在缓存中有数据，则替换缓存中number，否则生成新的对象在缓存中.
 				if(item != null && Type.GetType(fullClassName) == item.GetType ())//是否含有该类资源

@@ -205,21 +205,34 @@ namespace Start
             EngineHost.SizeInPrefab("PRIVORADebrisBagBoard", "btnSelects_", 6);
             EngineHost.SizeInPrefab("ItemBagItemDetail", "lockSprite_", 2);
             EngineHost.SizeInPrefab("PRIVORAItemBagItemDetail", "lockSprite_", 2);
-            // The dressing rooms' 3D players: the model holds the body and the part that a head (every prefab of the
-            // heads' folder) replaces, each a skinned mesh; the board loads the models into its baller3D_, which turns them.
-            EngineHost.RegisterPrefab("_GameResources/Characters/head/", typeof(Transform));
-            EngineHost.AddToPrefab("_GameResources/Characters/head/", "head", typeof(SkinnedMeshRenderer));
-            foreach (string model in new[] { "Prefabs/Ballers/DressingRoomBallerInfo3D", "Prefabs/Ballers/DressingRoomGoalKeeperInfo3D",
-                    "Prefabs/PRIVORACoreGame/PRIVORADressingRoomBallerInfo3D", "Prefabs/PRIVORACoreGame/PRIVORADressingRoomGoalKeeperInfo3D" })
-            {
-                EngineHost.RegisterPrefab(model, typeof(Transform));
-                EngineHost.AddToPrefab(model, "body", typeof(SkinnedMeshRenderer));
-                EngineHost.AddToPrefab(model, "part", typeof(SkinnedMeshRenderer));
-            }
+            // The dressing rooms load their 3D players into their baller3D_, which turns them.
             EngineHost.AddToPrefab("DressingRoomBoard", "baller3D_", typeof(CCRotate3D));
             EngineHost.AddToPrefab("PRIVORADressingRoomBoard", "baller3D_", typeof(PRIVORARotate3D));
             foreach (string board in new[] { "DressingRoomBoard", "PRIVORADressingRoomBoard" })
                 foreach (string model in new[] { "real3DBallerObj_", "real3DGoalKeeperObj_" }) EngineHost.EmptyInPrefab(board, model);
+            // The PRIVORA activity board's tab boards, made on first use, and the seven days' names (as the activities
+            // helper has them); a turntable lights one of its ten prizes (awards_), each shown in its own place, and
+            // lists the winners in a warp list.
+            EngineHost.SizeInPrefab("PRIVORAActivityCountDown", "names_", 7);
+            EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "board_", 30, false);
+            EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "selectButton_", 30);   // its tabs, each marked when chosen
+            EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "selectSpriteBtn_", 30);
+            for (int i = 0; i < 30; i++)
+            {
+                EngineHost.AddToPrefab("PRIVORAAllActivityBoard", "selectButton_ (" + i + ")", typeof(LayoutElement));
+                EngineHost.AddToPrefab("PRIVORAAllActivityBoard", "selectButton_ (" + i + ")/selectSpriteBtn_ (" + i + ")");
+            }
+            EngineHost.SizeInPrefab("PRIVORATurntableBoard", "awards_", 10);
+            for (int i = 0; i < 10; i++) EngineHost.AddToPrefab("PRIVORATurntableBoard", "AwardPanle_/prize" + i);
+            EngineHost.AddToPrefab("PRIVORATurntableChatBoard", "list", typeof(DFCUIWarpContent));   // its winners' lines
+            EngineHost.AddToPrefab("PRIVORATurntableChatBoard", "list/goItemPrefab", typeof(PRIVORATurntableChatBoardCell));
+            EngineHost.AddToPrefab("PRIVORAShareBoard", "cupsRoomButton_", typeof(Image));   // the club card's cup shows on its button
+            // A level of the PRIVORA honour room scrolls its cups (its conter_) in a scroll rect that its code finds below it.
+            const string honours = "Prefabs/UI/HonorRoom/PRIVORAHonorRoomItem";
+            EngineHost.RegisterPrefab(honours, typeof(PRIVORAHonorRoomItem));
+            EngineHost.AddToPrefab(honours, "scroll", typeof(ScrollRect), typeof(PRIVORANewScroll));
+            EngineHost.AddToPrefab(honours, "scroll/conter_");
+            EngineHost.LinkInPrefab(honours, "scroll", "m_Content", "scroll/conter_");
         }
 
         // The humanoid bones of a PRIVORA model's art, named as Animator.GetBoneTransform finds them.

@@ -22,6 +22,9 @@ namespace GameServer
         // A scout ticket (ConsumeItem 701, its price the table's effectId1), the card ids a draw hands out and the
         // fragments (ConsumeItemDebris) that make one consume item of the same id (the table's consumeNumber).
         const long ScoutTicketPrice = 20, ScoutTicket = 701, CardIds = 22, FragmentsPerItem = 5;
+        // The PRIVORA fixed-grade turntable: ten prizes (ConsumeItem 1, then 100 money, in turn), a spin costing one
+        // ConsumeItem 2, the last prize the best; a spin always wins the first.
+        const string TurntablePrizes = "22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100";
         static readonly long[] RewardMoney = { 500, 200, 100 }, RewardExp = { 20, 10, 5 }, RewardScore = { 20, 5, 0 };
 
         static readonly HashSet<string> Starts = new HashSet<string>
@@ -134,6 +137,33 @@ namespace GameServer
                         AddItem(club, 29, id, -FragmentsPerItem * made);
                         AddItem(club, 22, id, made);
                         c.Reply["itemGroup"] = J("id", 0L, "contexts", "22," + id + "," + made);
+                    }
+                    break;
+                case "game.festivalHandler.getFixedTurntableInfo":
+                    {
+                        long held = club["items"] is JsonArray items ? items.Cast<JsonObject>().Where(x => Schema.Long(x["id"]) == 2 && Schema.Long(x["type"]) == 22)
+                            .Select(x => Schema.Long(x["number"]) ?? 0).FirstOrDefault() : 0;
+                        c.Reply["turnTableInfos"] = new JsonArray { J("itemGroup", J("id", 0L, "contexts", TurntablePrizes), "consumeItemGroup", J("id", 0L, "contexts", "22,2,1"),
+                            "consumeTenItemGroup", J("id", 0L, "contexts", "22,2,10"), "haveItemGroup", J("id", 0L, "contexts", "22,2," + held), "bestItem", 10L,
+                            "bestTableGotInfo", new JsonArray(), "extraInfo", new JsonArray()) };
+                        c.Reply["activityId"] = 1L;
+                        c.Reply["startTime"] = Now();
+                        c.Reply["endTime"] = Now(7 * 24 * 3600);
+                    }
+                    break;
+                case "game.festivalHandler.getFixedTurntableAward":
+                    AddItem(club, 22, 2, -1);
+                    AddItem(club, 22, 1, 1);
+                    c.Reply["resultId"] = 1L;
+                    c.Reply["itemGroup"] = J("id", 0L, "contexts", "22,1,1");
+                    break;
+                case "game.playerHandler.getVisitingCard":
+                    if (c.Stack == Stack.Privora)   // the visited club's card, from its club (the share board shows its name)
+                    {
+                        JsonObject visited = s_.Store.Clubs(Stack.Privora).Select(x => x.club).FirstOrDefault(x => Schema.Long(x["id"]) == c.Int("visitedClubId"));
+                        JsonObject card = Schema.Game.Entity(typeof(PRIVORAClubShareInfo), visited ?? club);
+                        ((JsonObject)card["qualify"])["qualifyMaxSeason"] = 1L;   // the best season: the first (lowest) row
+                        c.Reply["vistingCard"] = card;
                     }
                     break;
                 case "game.paymentHandler.getTransState":

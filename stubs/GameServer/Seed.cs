@@ -50,6 +50,7 @@ namespace GameServer
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i)).ToArray());
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L));
             club["gameQualify"] = J("qualifySocre", 0L);
+            club["activeStates"] = A(J("type", 23L, "state", 1L));   // the fixed-grade turntable is on
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             return club;
         }

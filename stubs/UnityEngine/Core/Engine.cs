@@ -889,7 +889,7 @@ namespace UnityEngine
         }
 
         // What Unity's default widget holds: a button its label, an input field the text it shows, a renderer the
-        // (blank) materials that the code reaches into (MaterialsReach), a skinned mesh its (blank) mesh, as the art's has.
+        // (blank) materials that the code reaches into (MaterialsReach).
         static void Furnish(Component added)
         {
             var renderer = added as Renderer;
@@ -899,8 +899,6 @@ namespace UnityEngine
                 for (int i = 0; i < blanks.Length; i++) blanks[i] = new Material((Shader)null) { name = added.name + i };
                 renderer.sharedMaterials = blanks;
             }
-            var skinned = added as SkinnedMeshRenderer;
-            if (skinned != null && skinned.sharedMesh == null) skinned.sharedMesh = new Mesh { name = added.name };
             if (added is UnityEngine.UI.Button) AddComponent(NewChild(added.gameObject, "Text", true), typeof(UnityEngine.UI.Text));
             var input = added as UnityEngine.UI.InputField;
             if (input != null && input.textComponent == null)
