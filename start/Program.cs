@@ -223,6 +223,9 @@ namespace Start
                 EngineHost.AddToPrefab("PRIVORAAllActivityBoard", "selectButton_ (" + i + ")/selectSpriteBtn_ (" + i + ")");
             }
             EngineHost.SizeInPrefab("PRIVORATurntableBoard", "awards_", 10);
+            EngineHost.SizeInPrefab("TurntableBoard", "awards_", 10);
+            EngineHost.AddToPrefab("TurntableChatBoard", "list", typeof(UIWarpContent));
+            EngineHost.AddToPrefab("TurntableChatBoard", "list/goItemPrefab", typeof(TurntableChatBoardCell));
             for (int i = 0; i < 10; i++) EngineHost.AddToPrefab("PRIVORATurntableBoard", "AwardPanle_/prize" + i);
             EngineHost.AddToPrefab("PRIVORATurntableChatBoard", "list", typeof(DFCUIWarpContent));   // its winners' lines
             EngineHost.AddToPrefab("PRIVORATurntableChatBoard", "list/goItemPrefab", typeof(PRIVORATurntableChatBoardCell));

@@ -3,7 +3,7 @@
 // again on each retry), the new club's name and guide states, the GM commands the client sends, match start
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
 // or cancel, then the waiting and entry pushes, the room with an opponent, the end push), chat (updateChatInfo
-// pushed to the clubs' connections), currency exchanges refused when diamonds fall short, a draw (a card the
+// pushed to the clubs' connections), currency exchanges refused when diamonds fall short, a draw or card-turntable spin (a card the
 // club lacks), scout tickets bought with diamonds, fragments made into their item, and payments, which are
 // never paid.
 using System;
@@ -25,6 +25,8 @@ namespace GameServer
         // The PRIVORA fixed-grade turntable: ten prizes (ConsumeItem 1, then 100 money, in turn), a spin costing one
         // ConsumeItem 2, the last prize the best; a spin always wins the first.
         const string TurntablePrizes = "22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100";
+        // The KOF draw board's card turntable: cards 13..22 (prize n is card 12 + n), a spin costing one ConsumeItem 2.
+        const string CardTurntablePrizes = "21,13,1;21,14,1;21,15,1;21,16,1;21,17,1;21,18,1;21,19,1;21,20,1;21,21,1;21,22,1";
         static readonly long[] RewardMoney = { 500, 200, 100 }, RewardExp = { 20, 10, 5 }, RewardScore = { 20, 5, 0 };
 
         static readonly HashSet<string> Starts = new HashSet<string>
@@ -140,12 +142,16 @@ namespace GameServer
                     }
                     break;
                 case "game.festivalHandler.getFixedTurntableInfo":
+                case "game.festivalHandler.getCardTurntableInfo":
                     {
                         long held = club["items"] is JsonArray items ? items.Cast<JsonObject>().Where(x => Schema.Long(x["id"]) == 2 && Schema.Long(x["type"]) == 22)
                             .Select(x => Schema.Long(x["number"]) ?? 0).FirstOrDefault() : 0;
-                        c.Reply["turnTableInfos"] = new JsonArray { J("itemGroup", J("id", 0L, "contexts", TurntablePrizes), "consumeItemGroup", J("id", 0L, "contexts", "22,2,1"),
-                            "consumeTenItemGroup", J("id", 0L, "contexts", "22,2,10"), "haveItemGroup", J("id", 0L, "contexts", "22,2," + held), "bestItem", 10L,
-                            "bestTableGotInfo", new JsonArray(), "extraInfo", new JsonArray()) };
+                        bool cards = c.Route.EndsWith("getCardTurntableInfo");
+                        c.Reply["turnTableInfos"] = new JsonArray { J("itemGroup", J("id", 0L, "contexts", cards ? CardTurntablePrizes : TurntablePrizes),
+                            "consumeItemGroup", J("id", 0L, "contexts", "22,2,1"), "consumeTenItemGroup", J("id", 0L, "contexts", "22,2,10"),
+                            "haveItemGroup", J("id", 0L, "contexts", "22,2," + held), "bestItem", 10L, "bestTableGotInfo", new JsonArray(), "extraInfo", new JsonArray()) };
+                        c.Reply["positions"] = new JsonArray { 1L, 2L, 3L, 4L, 5L, 6L, 7L, 8L, 9L, 10L };   // the card turntable's prizes in order
+                        c.Reply["discount"] = 100L;
                         c.Reply["activityId"] = 1L;
                         c.Reply["startTime"] = Now();
                         c.Reply["endTime"] = Now(7 * 24 * 3600);
@@ -156,6 +162,14 @@ namespace GameServer
                     AddItem(club, 22, 1, 1);
                     c.Reply["resultId"] = 1L;
                     c.Reply["itemGroup"] = J("id", 0L, "contexts", "22,1,1");
+                    break;
+                case "game.festivalHandler.getCardTurntableAward":   // a spin wins the first prize card the club lacks
+                    {
+                        AddItem(club, 22, 2, -1);
+                        long id = Draw(c);
+                        c.Reply["resultId"] = Math.Max(1L, id - 12);
+                        c.Reply["itemGroup"] = J("id", 0L, "contexts", "21," + id + ",1");
+                    }
                     break;
                 case "game.playerHandler.getVisitingCard":
                     if (c.Stack == Stack.Privora)   // the visited club's card, from its club (the share board shows its name)

@@ -36,7 +36,7 @@ public class MenuJobsGroup2Tests
     }
 
     [Fact]
-    public void KofDrawsACardTheClubLackedAndBuysScoutTickets()
+    public void KofDrawsAndSpinsTheCardTurntableForCardsTheClubLackedAndBuysScoutTickets()
     {
         using (var p = new MenuPlayer(CMServerType.KOF))
         {
@@ -47,6 +47,16 @@ public class MenuJobsGroup2Tests
             p.Wait(() => Shown("CommonConfirmBoard(Clone)/accessoryContentTrans_/CommonConfirmAccessory(Clone)/name_") == "Card 17");
             Assert.Equal(1, p.Requests("drawCardHandler.drawCards"));
             Assert.Contains(GM.current.playerClub.cards, c => c.id == 17);
+
+            p.Click("CommonConfirmBoard(Clone)/confirmButton_");
+            p.Click("DrawBoard(Clone)/BtnCardTurntable_");   // the card turntable: the stand-in's ten cards, one spin a ConsumeItem 2
+            p.Wait(() => Shown("turntableCardBoard_/awards_ (9)/TurntableCradBoardItem(Clone)/name_") == "Card 22");
+            Assert.Equal("5", Shown("turntableCardBoard_/selfcell/count_"));
+            p.Click("turntableCardBoard_/ConfirmButton_");
+            p.Click("ConfirmBoard(Clone)/button_");
+            p.Wait(() => Shown("CommonConfirmBoard(Clone)/accessoryContentTrans_/CommonConfirmAccessory(Clone)/name_") == "Card 18");
+            Assert.Equal(4, Held(p, Stack.Kof, 22, 2));
+            p.Click("CommonConfirmBoard(Clone)/confirmButton_");
 
             p.Click("ScoutController/btn_");
             p.Wait(() => Shown("ScoutExchangeBoard(Clone)/costNumText_") == "200");   // 10 tickets at 20 diamonds
