@@ -786,7 +786,7 @@ public class GM : ZalsaRexManager
     private GameObject changeModel(GameObject baller, string path)
     {
         GameObject newBaller = ZalsaRexManager.loadAsset<GameObject>(path);
-        if (newBaller == null || newBaller.GetComponentInChildren<SkinnedMeshRenderer>() == null)
+        if (newBaller == null || newBaller.GetComponentInChildren<SkinnedMeshRenderer>(true) == null)
         {
             Debug.LogWarning(string.Format("GM::changeModel: {0} is not found!", path));
             return null;
