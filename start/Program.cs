@@ -230,10 +230,8 @@ namespace Start
             EngineHost.AddToPrefab("PRIVORADressingRoomBoard", "baller3D_", typeof(PRIVORARotate3D));
             foreach (string board in new[] { "DressingRoomBoard", "PRIVORADressingRoomBoard" })
                 foreach (string model in new[] { "real3DBallerObj_", "real3DGoalKeeperObj_" }) EngineHost.EmptyInPrefab(board, model);
-            // The PRIVORA activity board's tab boards, made on first use, and the seven days' names (as the activities
-            // helper has them); a turntable lights one of its ten prizes (awards_), each shown in its own place, and
-            // lists the winners in a warp list.
-            EngineHost.SizeInPrefab("PRIVORAActivityCountDown", "names_", 7);
+            // The PRIVORA activity board's tab boards, made on first use; a turntable lights one of its ten prizes
+            // (awards_), each shown in its own place, and lists the winners in a warp list.
             EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "board_", 30, false);
             EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "selectButton_", 30);   // its tabs, each marked when chosen
             EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "selectSpriteBtn_", 30);

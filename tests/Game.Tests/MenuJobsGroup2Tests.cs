@@ -49,6 +49,7 @@ public class MenuJobsGroup2Tests
             Assert.Contains(GM.current.playerClub.cards, c => c.id == 17);
 
             p.Click("CommonConfirmBoard(Clone)/confirmButton_");
+            p.Wait(() => MenuPlayer.Find("DrawBoard(Clone)/BtnCardTurntable_") != null);   // shown again once the reward closes
             p.Click("DrawBoard(Clone)/BtnCardTurntable_");   // the card turntable: the stand-in's ten cards, one spin a ConsumeItem 2
             p.Wait(() => Shown("turntableCardBoard_/awards_ (9)/TurntableCradBoardItem(Clone)/name_") == "Card 22");
             Assert.Equal("5", Shown("turntableCardBoard_/selfcell/count_"));
