@@ -40,6 +40,7 @@ namespace Start
                     O("Canvas/Menu/ChatPanelSwitch", typeof(ChatPanelSwitch)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_", typeof(SmallChatPanelNew)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/currentContentTrans_", typeof(VerticalLayoutGroup)),
+                    O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/Part_RedPacket", typeof(Part_RedPacket)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallWorld", typeof(Image), typeof(Button), typeof(ChatTabSmallWorld)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallWorld/currentContentTrans_", typeof(VerticalLayoutGroup)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/ChatTabSmallUnion", typeof(Image), typeof(Button), typeof(ChatTabSmallUnion)),
@@ -103,6 +104,9 @@ namespace Start
                     typeof(PRIVORABtnSet), typeof(PRIVORABtnShopNormal), typeof(PRIVORABtnSocietyBoard), typeof(PRIVORABtnSocietyMatch),
                     typeof(PRIVORABtnTask)))
                 // The countdowns and tips that the code shows and hides with the panel around them.
+                // The big chat panel's channel tabs, named after the channels they show.
+                .Concat(new[] { O("Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleWorld", typeof(Toggle)),
+                    O("Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleUnion", typeof(Toggle)) })
                 .Concat(Panel("PRIVORAActivityCountDown", "countDown_")).Concat(Panel("PRIVORABtnCupMatch", "time_"))
                 .Concat(Panel("PRIVORABtnOneOnOne", "countdownTxt")).Concat(Panel("PRIVORABtnQQBuleVip", "tip_"))
                 .Concat(Panel("PRIVORABtnQQHall", "tip_")).Concat(Panel("PRIVORABtnSocietyMatch", "time_"))
@@ -110,6 +114,11 @@ namespace Start
                 .Concat(Enumerable.Range(0, 5).Select(i => O("Canvas/Menu/PRIVORACommunityController/image" + i, typeof(Image))))
                 .Concat(new[] { O("Canvas/Menu/PRIVORACommunityEffect/streamer0") })
                 .ToArray());
+            // The KOF big chat panel starts closed; its switch opens it.
+            EngineHost.SetInScene(4, "Canvas/Menu/ChatPanelSwitch/bigChatPanel_", "active", false);
+            EngineHost.LinkInScene(8, "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_", "toggleTabs_",
+                "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleWorld", "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleUnion");
+            EngineHost.SetInScene(8, "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleUnion", "isOn", false);
             EngineHost.LinkInScene(8, "Canvas/Menu/PRIVORACommunityController", "images_", Enumerable.Range(0, 5).Select(i => "Canvas/Menu/PRIVORACommunityController/image" + i).ToArray());
             EngineHost.LinkInScene(8, "Canvas/Menu/PRIVORACommunityEffect", "streamer", "Canvas/Menu/PRIVORACommunityEffect/streamer0");
             // The seven-day countdown's day names (the art's texts, blank here), one a day of the seven.
@@ -210,6 +219,42 @@ namespace Start
                 EngineHost.AddToPrefab(chooser, panel);
             EngineHost.AddToPrefab(chooser, "areas", typeof(UIWarpContent));
             EngineHost.AddToPrefab(chooser, "areas/goItemPrefab", typeof(ServerListAreaItem));
+            // A chat row sizes itself by the layout element on its own object; a big row's club border is a button.
+            foreach (string row in new[] { "ChatSentence", "BigChatSentence", "UnionChatSentence", "WorldChatSentenceSmall" })
+                EngineHost.RegisterPrefab(row, typeof(LayoutElement));
+            foreach (string row in new[] { "BigChatSentence", "UnionChatSentence" })
+            {
+                EngineHost.AddToPrefab(row, "clubBorderTrans_", typeof(Button));
+                EngineHost.AddToPrefab(row, "QualifingText_", typeof(Text), typeof(ContentSizeFitter));
+                EngineHost.AddToPrefab(row, "Quality_", typeof(LayoutElement));
+            }
+            // A guild row marks the sender's rank in the guild with one of three images.
+            string[] ranks = { "PresidentImages_ (0)", "PresidentImages_ (1)", "PresidentImages_ (2)" };
+            foreach (string rank in ranks) EngineHost.AddToPrefab("UnionChatSentence", rank, typeof(Image));
+            EngineHost.LinkInPrefab("Prefabs/UI/DynamicReading/UnionChatSentence", "", "PresidentImages_", ranks);
+            // The PRIVORA chat lists make their rows by prefab name: the player's own big row is a big row, and a small
+            // row's text fits itself.
+            EngineHost.RegisterPrefab("PRIVORAChatBigSentenceSelf", typeof(PRIVORAChatBigSentence));
+            EngineHost.RegisterPrefab("PRIVORAChatSentenceSmall", typeof(PRIVORAChatSentenceSmall));
+            EngineHost.AddToPrefab("PRIVORAChatSentenceSmall", "messageText_", typeof(Text), typeof(ContentSizeFitter));
+            EngineHost.AddToPrefab("PRIVORAChatBigTextPart", "message_", typeof(Text), typeof(ContentSizeFitter));
+            // A guild row marks the sender's rank in the guild with one of three sprites.
+            Sprite[] guildRanks = Enumerable.Range(1, 3).Select(i => Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero)).ToArray();
+            foreach (string row in new[] { "PRIVORAChatBigSentence", "PRIVORAChatBigSentenceSelf" })
+                EngineHost.SetInPrefab(row, "chatClubPart_", "presidentSprites_", guildRanks);
+            // The KOF settings' page tabs show their state in their images.
+            foreach (string tab in new[] { "uiShowButton", "physicsButton" })
+                EngineHost.AddToPrefab("QualitySet", tab, typeof(Button), typeof(Image));
+            // The PRIVORA settings' switches, each with the part that keeps its setting, in the order the board loads them.
+            Type[] switches = { typeof(PRIVORAToggleSelectSkill), typeof(PRIVORAToggleSelectAppearence), typeof(PRIVORAToggleSelectLight),
+                typeof(PRIVORAToggleSelectSlowCamera), typeof(PRIVORAToggleSelectShowCelebrateCamera), typeof(PRIVORAToggleSelectShowYellowCard),
+                typeof(PRIVORAToggleSelectSound), typeof(PRIVORAToggleSelectEffect), typeof(PRIVORAToggleSelectShowWeakGuidance),
+                typeof(PRIVORAToggleSelectShowFunctionWeakGuidance) };
+            for (int i = 0; i < switches.Length; i++)
+                EngineHost.AddToPrefab("DFCUISetControler", "controllers (" + i + ")/toggle_", typeof(Toggle), switches[i]);
+            // The club cards' back control is a button; the PRIVORA card's trophy button shows the trophy.
+            EngineHost.AddToPrefab("ShareBoard", "backButton_", typeof(Button));
+            EngineHost.AddToPrefab("PRIVORAShareBoard", "cupsRoomButton_", typeof(Button), typeof(Image));
             // The floating message fades its canvas group.
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
             // A club's border, loaded by its id, carries the component that shows the badge.
@@ -247,7 +292,6 @@ namespace Start
             for (int i = 0; i < 10; i++) EngineHost.AddToPrefab("PRIVORATurntableBoard", "AwardPanle_/prize" + i);
             EngineHost.AddToPrefab("PRIVORATurntableChatBoard", "list", typeof(DFCUIWarpContent));   // its winners' lines
             EngineHost.AddToPrefab("PRIVORATurntableChatBoard", "list/goItemPrefab", typeof(PRIVORATurntableChatBoardCell));
-            EngineHost.AddToPrefab("PRIVORAShareBoard", "cupsRoomButton_", typeof(Image));   // the club card's cup shows on its button
             // A level of the PRIVORA honour room scrolls its cups (its conter_) in a scroll rect that its code finds below it.
             const string honours = "Prefabs/UI/HonorRoom/PRIVORAHonorRoomItem";
             EngineHost.RegisterPrefab(honours, typeof(PRIVORAHonorRoomItem));

@@ -1,0 +1,311 @@
+using System.Linq;
+using GameServer;
+using SimpleJson;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The mail, friends, chat, notices and share, and settings jobs of each mode's main menu, tapped from the menu's
+// own buttons against the game-server stand-in; and the opening calls that passed a message where show<T> takes
+// the prefab's folder.
+public class MenuJobsGroup4Tests
+{
+    static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
+
+    // What a text on screen shows (null: not on screen).
+    static string Shown(string name)
+    {
+        GameObject o = MenuPlayer.Find(name);
+        return o == null ? null : o.GetComponent<Text>().text;
+    }
+
+    // A system mail with 500 money attached, beside the stand-in's welcome mail.
+    static JsonArray Mails()
+    {
+        return new JsonArray { J("id", 2L, "sendName", "系统", "title", "补偿", "content", "请收下", "state", 0L, "type", 0L,
+            "accessory", new JsonArray { J("id", 1L, "type", 1L, "number", 500L) }) };
+    }
+
+    static JsonArray StoredMails(MenuPlayer p, Stack stack)
+    {
+        long account = (long)p.Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"];
+        return (JsonArray)p.Server.Store.Club(account, stack)["mails"];
+    }
+
+    [Fact]
+    public void KofMailListsTheMailsAndTakingOnesAttachmentPaysItIntoTheClub()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["mails"] = Mails()))
+        {
+            p.Click("BtnMail");
+            p.Wait(() => Shown("SysMailItem(Clone)/titleText_") == "补偿");
+            p.Click("mailItemButton_");
+            p.Wait(() => Shown("SysMailItemConfirm(Clone)/sendContextText_") == "请收下");
+            Assert.Equal("500", Shown("accessoryContentTrans_/SysMailItemConfirmAccessory(Clone)/count_"));
+
+            p.Click("SysMailItemConfirm(Clone)/confirmButton_");
+            p.Wait(() => Shown("GetContent_/SysMailItemConfirmAccessory(Clone)/count_") == "500");
+            p.Wait(() => GM.current.playerClub.money == 10500);
+            Assert.Empty(StoredMails(p, Stack.Kof));
+        }
+    }
+
+    [Fact]
+    public void PrivoraMailListsTheMailsAndTakingOnesAttachmentShowsWhatCameIn()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => c["mails"] = Mails()))
+        {
+            p.Click("PRIVORABtnMail");
+            p.Wait(() => Shown("PRIVORASysMailItem(Clone)/titleText_") == "补偿");
+            p.Click("mailItemButton_");
+            p.Wait(() => Shown("PRIVORASysMailItemConfirm(Clone)/sendContextText_") == "请收下");
+
+            p.Click("PRIVORASysMailItemConfirm(Clone)/confirmButton_");
+            p.Shown<PRIVORACommonConfirmBoard>();
+            p.Wait(() => DFCGM.current.PRIVORAPlayerClub.money == 10500);
+            Assert.Empty(StoredMails(p, Stack.Privora));
+        }
+    }
+
+    static JsonArray Recommended()
+    {
+        return new JsonArray { J("friendClubId", 77L, "clubName", "远方球队", "clubLevel", 5L, "badgeId", 1L, "borderId", 25L, "enterGameTime", "2020-01-01 10:00:00") };
+    }
+
+    [Fact]
+    public void KofFriendsRecommendAClubAndAddingItAsksItToAgree()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Server.Store.Lists["recommendfriends"] = Recommended();
+            p.Click("BtnFriend");
+            p.Shown<FriendBoard>();
+            p.Click("addFriendButton_");
+            p.Wait(() => Shown("FriendRecommendItem(Clone)/nameText_") == "远方球队");
+            p.Click("FriendRecommendItem(Clone)/addButton_");
+            p.Wait(() => MenuPlayer.Find("FriendRecommendItem(Clone)/addButton_") == null);   // asked
+            Assert.Equal(1, p.Requests("game.friendHandler.addFriendApply"));
+        }
+    }
+
+    [Fact]
+    public void PrivoraFriendsRecommendAClubAndAddingItAsksItToAgree()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Server.Store.Lists["recommendClubs"] = Recommended();
+            p.Click("PRIVORABtnFriend");
+            PRIVORAFriendBoard board = p.Shown<PRIVORAFriendBoard>();
+            p.Wait(() => ScreensSetup.Field<PRIVORAGetFriendsWrapper>(board, "getFriendsWrapper_") != null);   // the friends have come
+            p.Click("addFriendButton_");
+            p.Wait(() => Shown("PRIVORAFriendRecommendItem(Clone)/nameText_") == "远方球队");
+            p.Click("PRIVORAFriendRecommendItem(Clone)/addButton_");
+            p.Wait(() => MenuPlayer.Find("PRIVORAFriendRecommendItem(Clone)/addButton_") == null);   // asked
+            Assert.Equal(1, p.Requests("game.friendHandler.addFriendApply"));
+        }
+    }
+
+    // Whether a text under a row of this type shows the words.
+    static bool RowShows<T>(string words) where T : Component
+    {
+        return Object.FindObjectsOfType<T>().Any(r => r.GetComponentsInChildren<Text>().Any(t => t.text.Contains(words)));
+    }
+
+    // The world chat: the player's line goes to the stand-in, signed with the club as the chat rows read it, and
+    // shows in the world channel beside what another club said before (the history the stand-in keeps).
+    [Fact]
+    public void KofWorldChatSendsThePlayersLineSignedWithItsClubAndShowsItBesideTheKeptLines()
+    {
+        JsonObject other = J("id", 77L, "name", "远方球队", "message", "欢迎新人", "expand", "77=远方球队=1=25=5=0=3======");
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["chatInfo"] = new JsonArray { other }))
+        {
+            p.Click("ChatPanelSwitch/showBigChatPanelButton_");
+            p.Type("bigChatPanel_/inputFieldText_", "大家好");
+            p.Click("bigChatPanel_/sendButton_");
+            p.Wait(() => RowShows<WorldChatSentenceSelf>("大家好") && p.Requests("game.chatHandler.sendWorldChatInfo") == 1);
+            p.Click("ChatPanelSwitch/hideBigChatPanelButton_");
+            p.Wait(() => RowShows<WorldChatSentenceSmall>("大家好") && RowShows<WorldChatSentenceSmall>("欢迎新人"));
+            JsonObject sent = ((JsonArray)p.Server.Store.Lists["chatInfo"]).Cast<JsonObject>().Last();
+            Assert.Equal("大家好", sent["message"]);
+            Assert.StartsWith(GM.current.playerClub.id + "=本地一队=", (string)sent["expand"]);
+        }
+    }
+
+    // The PRIVORA world chat (from level 20): the line goes to the stand-in, which pushes it to the clubs signed in,
+    // and the big panel shows it as the player's own.
+    [Fact]
+    public void PrivoraWorldChatSendsTheLineAndShowsItWhenTheStandInPushesItBack()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => c["level"] = 20L))
+        {
+            p.Click("btnShowBigChat_");
+            p.Type("bigChatPanel_/inputFieldText_", "大家好");
+            p.Click("bigChatPanel_/buttonSend_");
+            p.Wait(() => Shown("PRIVORAChatBigSentenceSelf/chatTextPart_/message_") != null);
+            Assert.Contains("大家好", Shown("PRIVORAChatBigSentenceSelf/chatTextPart_/message_"));
+            Assert.Contains("本地一队", Shown("PRIVORAChatBigSentenceSelf/chatClubPart_/clubName_"));
+            Assert.Equal(1, p.Requests("game.chatHandler.sendChatInfo"));
+        }
+    }
+
+    // A guild's red packet that another club sent, as the stand-in keeps it for the club: 100 diamonds in 5 packets.
+    static JsonArray RedPacks()
+    {
+        return new JsonArray { J("id", 9L, "state", 0L, "clubState", 0L, "sendClubId", 77L, "sendClubName", "远方球队", "content", "恭喜发财",
+            "type", 1L, "badgeId", 1L, "borderId", 25L, "vipLevel", 0L, "worldRank", 3L, "societyPrivilegeId", 1L, "totalDiamond", 100L, "packetNumber", 5L) };
+    }
+
+    // The chat's red packet button (there is one to open) opens the guild channel with the packet; opening it, the
+    // club's share comes from the stand-in and shows.
+    [Fact]
+    public void KofGuildRedPacketOpensFromTheChatAndShowsTheClubsShare()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => { c["societyId"] = 5L; c["societyPrivilegeId"] = 3L; c["redPacks"] = RedPacks(); }))
+        {
+            p.Wait(() => MenuPlayer.Find("Part_RedPacket/BtnRedPack_") != null);
+            p.Click("Part_RedPacket/BtnRedPack_");
+            p.Wait(() => Shown("UnionChatSentence(Clone)/BillboardShow_/billboardText_") == "恭喜发财");
+            p.Wait(() => !ScreensSetup.Field<bool>(Object.FindObjectOfType<BigChatBoard>(), "busy"));   // the rows are laid out
+            p.Type("bigChatPanel_/inputFieldText_", "收到");
+            p.Click("bigChatPanel_/sendButton_");
+            p.Wait(() => RowShows<UnionChatSentence>("收到") && p.Requests("game.chatHandler.sendSocietyChatInfo") == 1);
+            p.Wait(() => !ScreensSetup.Field<bool>(Object.FindObjectOfType<BigChatBoard>(), "busy"));
+            p.Click("UnionChatSentence(Clone)/OpenButton_");
+            p.Wait(() => Shown("RedPacketReciveBoard(Clone)/Diamond_") == "20");
+            Assert.Equal(220, GM.current.playerClub.diamond);
+        }
+    }
+
+    [Fact]
+    public void PrivoraGuildRedPacketOpensInTheGuildChannelAndShowsTheClubsShare()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => { c["societyId"] = 5L; c["redPacks"] = RedPacks(); }))
+        {
+            p.Click("btnShowBigChat_");
+            p.Click("bigChatPanel_/ToggleUnion");
+            p.Wait(() => Shown("chatRedPacketPart_/BillboardShow_/billboardText_") == "恭喜发财");
+            p.Type("bigChatPanel_/inputFieldText_", "收到");
+            p.Click("bigChatPanel_/buttonSend_");
+            p.Wait(() => RowShows<PRIVORAChatBigSentence>("收到") && p.Requests("game.chatHandler.sendChatInfo") == 1);
+            Assert.Equal((long)PRIVORAChatChannel.Union, ((JsonObject)((JsonArray)p.Server.Store.Lists["worldChatDatas"]).Last())["chatChannel"]);
+            p.Click("chatRedPacketPart_/OpenButton_");
+            p.Wait(() => Shown("PRIVORARedPacketReciveBoard(Clone)/diamond_") == "20");
+            Assert.Equal(220, DFCGM.current.PRIVORAPlayerClub.diamond);
+        }
+    }
+
+    // Sound effects switched off in the settings that the club info opens stay off when they open again (saved for
+    // the account); switched on again at the end.
+    [Fact]
+    public void KofSoundEffectsSwitchedOffInTheClubInfoSettingsAreKept()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnClubInfo");
+            p.Wait(() => MenuPlayer.Find("qualitySetttingButtonNoAlliance_") != null);
+            p.Click("qualitySetttingButtonNoAlliance_");
+            p.Shown<QualitySet>();
+            p.Click("QualitySet(Clone)/effectClose_");
+            Assert.False(CMM.current.soundEffect.enabled);
+            p.Click("QualitySet(Clone)/close_");   // back to the club info
+            p.Wait(() => MenuPlayer.Find("qualitySetttingButtonNoAlliance_") != null);
+            p.Click("qualitySetttingButtonNoAlliance_");
+            p.Wait(() => MenuPlayer.Find("QualitySet(Clone)/effectTegClose") != null);
+            Assert.Null(MenuPlayer.Find("QualitySet(Clone)/effectTegOpen"));
+            p.Click("QualitySet(Clone)/effectOpen_");
+            Assert.True(CMM.current.soundEffect.enabled);
+        }
+    }
+
+    // The music switched off on the settings board stays off when the board opens again (saved on closing it);
+    // switched on again at the end. The resolution and quit buttons, shown once the stand-in has answered: the
+    // resolution set windowed closes its board, and quitting asks first, then quits.
+    [Fact]
+    public void PrivoraSettingsKeepTheMusicSetTheResolutionAndQuit()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnSet");
+            p.Wait(() => MenuPlayer.Find("controllers (6)/toggle_") != null && p.Requests("game.settingHandler.redeemCodeOpenState") == 1);
+            Assert.True(MenuPlayer.Find("controllers (6)/toggle_").GetComponent<Toggle>().isOn);
+            p.Click("controllers (6)/toggle_");
+            Assert.False(CMM.current.backgroudMusic.enabled);
+            p.Click("PRIVORASetBoard(Clone)/closeBtn_");
+            p.Wait(() => Object.FindObjectOfType<PRIVORASetBoard>() == null && MenuPlayer.Find("PRIVORABtnSet") != null);
+            p.Click("PRIVORABtnSet");
+            p.Wait(() => MenuPlayer.Find("controllers (6)/toggle_") != null);
+            Assert.False(MenuPlayer.Find("controllers (6)/toggle_").GetComponent<Toggle>().isOn);
+            p.Click("controllers (6)/toggle_");
+            Assert.True(CMM.current.backgroudMusic.enabled);
+
+            p.Wait(() => MenuPlayer.Find("PRIVORASetBoard(Clone)/resolutionButton_") != null);
+            Screen.fullScreen = true;   // the player's window, full screen
+            p.Click("PRIVORASetBoard(Clone)/resolutionButton_");
+            p.Click("PRIVORASetResolutionBoard(Clone)/confirmButton_");   // windowed, as the board offers first
+            Assert.Null(Object.FindObjectOfType<PRIVORASetResolutionBoard>());
+            Assert.False(Screen.fullScreen);
+            p.Wait(() => MenuPlayer.Find("PRIVORASetBoard(Clone)/exitButton_") != null);   // shown again once the board over it is gone
+            p.Click("PRIVORASetBoard(Clone)/exitButton_");
+            Assert.Equal("您确定要退出游戏么？", Shown("PRIVORAConfirmBoard(Clone)/text_"));
+            p.Click("PRIVORAConfirmBoard(Clone)/button_");
+            Assert.True(EngineHost.QuitRequested);
+        }
+    }
+
+    // The league button of the KOF menu while the league settles (the stand-in's sign state 1) tells so on the one-button
+    // notice: the message is the notice's text, the notice found in the folder of the boards.
+    [Fact]
+    public void TheLeagueButtonWhileTheLeagueSettlesShowsTheMessageOnTheNotice()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => { c["level"] = 3L; c["nSign"] = 1L; }))
+        {
+            p.Click("LeagueMatchPage/startGameBtn_");
+            p.Wait(() => Shown("ConfirmSingleBoard(Clone)/text_") != null);
+            Assert.Equal("联赛正在结算", Shown("ConfirmSingleBoard(Clone)/text_"));
+        }
+    }
+
+    // The club info's notices are those the stand-in keeps; closed, the club info opens the club's card (its share
+    // button is one the card itself keeps hidden).
+    [Fact]
+    public void KofClubInfoShowsTheStandInsNoticesAndTheClubsCard()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Server.Store.Lists["notices"] = new JsonArray { J("title", "公告", "memo", "今晚维护") };
+            p.Click("BtnClubInfo");
+            p.Wait(() => MenuPlayer.Find("ClubInfoBoard(Clone)/notice_") != null);
+            p.Click("ClubInfoBoard(Clone)/notice_");
+            p.Wait(() => Shown("LoginNoticeItemMemo(Clone)/titleText_") == "今晚维护");
+            p.Click("LoginNoticeBoard(Clone)/close_");
+            p.Wait(() => MenuPlayer.Find("ClubInfoBoard(Clone)/sysSet_") != null);
+            p.Click("ClubInfoBoard(Clone)/sysSet_");
+            p.Wait(() => Shown("ShareBoard(Clone)/name_") == "本地一队");
+            Assert.Equal(1, p.Requests("game.societyHandler.getSocietyClubInfoById"));
+        }
+    }
+
+    // The club's card is the one the stand-in sends for the club; hiding it from others is kept by the stand-in. The
+    // settings' notices are those the stand-in's file server holds.
+    [Fact]
+    public void PrivoraClubCardShowsTheStandInsCardAndHidingItIsKept()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnClubInfo");
+            p.Wait(() => Shown("PRIVORAShareBoard(Clone)/name_") == "本地一队" && Shown("PRIVORAShareBoard(Clone)/maxSeasonNumber_") == "qualifyingName1");
+            p.Click("PRIVORAShareBoard(Clone)/showInfoButton_");
+            p.Wait(() => p.Requests("game.playerHandler.setVisitingCardFalg") == 1);
+            long account = (long)p.Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"];
+            Assert.Equal(1L, p.Server.Store.Club(account, Stack.Privora)["visitCardFlag"]);
+
+            p.Click("PRIVORAShareBoard(Clone)/closeButton_");
+            p.Wait(() => MenuPlayer.Find("PRIVORABtnSet") != null);
+            p.Click("PRIVORABtnSet");
+            p.Wait(() => MenuPlayer.Find("PRIVORASetBoard(Clone)/noticeBtn_") != null);
+            p.Click("PRIVORASetBoard(Clone)/noticeBtn_");
+            p.Wait(() => Shown("PRIVORALoginNoticeItemMemo(Clone)/titleText_") != null);
+            Assert.Contains("游戏服务器替身", Shown("PRIVORALoginNoticeItemMemo(Clone)/titleText_"));
+        }
+    }
+}
