@@ -4,8 +4,9 @@
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
 // or cancel, then the waiting and entry pushes, the room with an opponent, the end push), chat (updateChatInfo
 // pushed to the clubs' connections), currency exchanges refused when diamonds fall short, a draw or card-turntable spin (a card the
-// club lacks), scout tickets bought with diamonds, fragments made into their item, and payments, which are
-// never paid.
+// club lacks), scout tickets bought with diamonds, fragments made into their item, the KOF lineup and card
+// members a lineup or card request sends (kept in the lineup or card it names), a PRIVORA coach's post, and
+// payments, which are never paid.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -56,6 +57,8 @@ namespace GameServer
                 club["energy"] = c.ClubInt("energy") - MatchEnergy;
             }
             if (Settlements.Contains(c.Route)) Settle(c);
+            if (c.Stack == Stack.Kof && c.Route.StartsWith("game.formationHandler.")) KeepLineup(c);
+            if (c.Stack == Stack.Kof && c.Route.StartsWith("game.cardHandler.")) KeepCard(c);
             switch (c.Route)
             {
                 case "game.playerHandler.entryGame":
@@ -202,6 +205,13 @@ namespace GameServer
                     club["roomId"] = 0L;
                     c.Reply["serverCurrentTime"] = Now();
                     break;
+                case "game.coachHandler.setCoachIdentity":
+                    // The coach named takes the post (1 head coach, 2 assistant); the one who held it has none.
+                    if (club.TryGetValue("coachs", out object cl) && cl is JsonArray coaches)
+                        foreach (JsonObject coach in coaches.OfType<JsonObject>())
+                            if (Schema.Long(coach["id"]) == c.Int("coachId")) coach["identity"] = c.Int("identity");
+                            else if (Schema.Long(coach["identity"]) == c.Int("identity")) coach["identity"] = 0L;
+                    break;
                 case "game.chatHandler.sendChatInfo":
                     Chat(c);
                     break;
@@ -257,6 +267,25 @@ namespace GameServer
                 JsonObject t = s_.Store.Token(con.Token);
                 if (t != null && (long)t["account"] == account) con.Push(route, body);
             }
+        }
+
+        // A KOF lineup request (formationHandler) keeps the lineup members it sends in the side it names
+        // (homeOrGuest 1: the guest lineup).
+        static void KeepLineup(Call c)
+        {
+            if (!c.Club.TryGetValue(c.Int("homeOrGuest") == 1 ? "lineupGuest" : "lineup", out object l) || !(l is JsonObject lineup)) return;
+            foreach (Member m in Schema.Game.Response(typeof(Lineup)))
+                if (m.Name != "id" && c.Message.TryGetValue(m.Name, out object v) && v != null) lineup[m.Name] = v;
+        }
+
+        // A KOF card request (cardHandler) keeps the card members it sends on the club's card it names (cardId).
+        static void KeepCard(Call c)
+        {
+            if (!c.Club.TryGetValue("cards", out object cs) || !(cs is JsonArray cards)) return;
+            JsonObject card = cards.OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == c.Int("cardId"));
+            if (card == null) return;
+            foreach (Member m in Schema.Game.Response(typeof(Card)))
+                if (m.Name != "id" && c.Message.TryGetValue(m.Name, out object v) && v != null) card[m.Name] = v;
         }
 
         bool NameTaken(Call c, string name)

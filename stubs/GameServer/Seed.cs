@@ -21,12 +21,14 @@ namespace GameServer
         static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
         static JsonArray A(params object[] items) { var a = new JsonArray(); a.AddRange(items); return a; }
 
-        // Formation 1, tactics attack 2 / defend 52, coach 1, the set pieces taken by starters.
+        // Formation 1, tactics attack 2 / defend 52, coach 1, the set pieces taken by starters; the tactics board's
+        // attack and defence, which the clients read as their enums (1: attack through the middle; 1: stand off).
         public static JsonObject Lineup(long id, long[] starting)
         {
             return J("id", id, "formationId", 1L, "coachId", 1L, "captainCardId", starting[0], "cardStartingIds", A(starting.Cast<object>().ToArray()),
-                "tacticsAttackId", 2L, "tacticsDefendId", 52L, "penaltyKickCardId", starting[10], "freeKickCardId", starting[9],
-                "rightCornerKickCardId", starting[8], "leftCornerKickCardId", starting[7], "rightLineThrowCardId", starting[2], "leftLineThrowCardId", starting[1]);
+                "tacticsAttackId", 2L, "tacticsDefendId", 52L, "newTacticsAttackId", 1L, "newTacticsDefendId", 1L,
+                "penaltyKickCardId", starting[10], "freeKickCardId", starting[9], "rightCornerKickCardId", starting[8], "leftCornerKickCardId", starting[7],
+                "rightLineThrowCardId", starting[2], "leftLineThrowCardId", starting[1]);
         }
 
         static JsonObject Common(long account)
@@ -42,7 +44,9 @@ namespace GameServer
         public static JsonObject KofClub(long account)
         {
             JsonObject club = Common(account);
-            club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i, "level", 1L, "star", 1L)).ToArray());
+            club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
+            // The cards the club has had (the card catalogue's owned ones), their award taken.
+            club["totalCards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("cardId", (long)i, "state", 1L)).ToArray());
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             return club;
@@ -55,6 +59,11 @@ namespace GameServer
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L));
             club["gameQualify"] = J("qualifySocre", 0L);
             club["activeStates"] = A(J("type", 23L, "state", 1L));   // the fixed-grade turntable is on
+            // Two coaches of the club (coach country, club and skill 1): 1 the head coach, 2 not yet given a post.
+            club["coachs"] = A(new long[] { 1, 2 }.Select(id => (object)J("id", id, "name", "教练" + id, "quality", 3L, "clubId", account, "headIcon", 1L,
+                "countryId", 1L, "teamId", 1L, "skillId", 1L, "identity", id == 1 ? 1L : 0L, "ownerType", 0L)).ToArray());
+            // The match lineups the client picks from (getMatchAllLienupInfo): the club's lineup with its cards.
+            club["lineupList"] = A(J("openLevel", 0L, "lineup", Lineup(1, Starting), "cardList", club["cards"]));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             return club;
         }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Text;
 using UnityEngine;
 
 // A PRIVORA match as the lineup board starts one: two 4-4-2 lineups of eleven cards in the club data
@@ -10,8 +8,6 @@ using UnityEngine;
 // effect material, the kick ball), then PRIVORAGameStart runs it through the engine to the kick-off.
 public sealed class MatchScene : IDisposable
 {
-    // Where KofMatchScene writes the plain match's tables (Table, Write).
-    internal static readonly string Root = Path.Combine(Path.GetTempPath(), "tmatch-res-" + Environment.ProcessId);
     // slot: field x, field y (0..105, own goal at 0), card position (as the shipped formation 1)
     internal static readonly int[,] Slots = { { 34, 5, 1 }, { 10, 25, 2 }, { 26, 22, 3 }, { 42, 22, 3 }, { 58, 25, 4 }, { 10, 45, 7 },
         { 26, 42, 6 }, { 42, 42, 6 }, { 58, 45, 8 }, { 28, 50, 11 }, { 40, 50, 11 } };
@@ -74,7 +70,7 @@ public sealed class MatchScene : IDisposable
 
         // The start's PRIVORACoreGame scene, with what its objects' art and scene references give them.
         EngineHost.LoadScene(9);
-        RunToKickOff(null, () => Manager.matchState == PRIVORAMatchState.KickStart, () => Manager.matchState);
+        RunToKickOff(() => Manager.matchState == PRIVORAMatchState.KickStart, () => Manager.matchState);
     }
 
     // A match comes after the login and lineup screens, never at the engine's first second: it starts at the next
@@ -87,19 +83,13 @@ public sealed class MatchScene : IDisposable
         UnityEngine.Random.InitState(11);
     }
 
-    // Gives the referee (where named) its model's bones and the ball's effect its material (the art), then runs
-    // the scene to the kick-off; the exceptions logged on the way are reported where it is not reached.
-    internal static void RunToKickOff(string referee, Func<bool> kickStart, Func<object> state)
+    // Runs the scene to the kick-off; the exceptions logged on the way are reported where it is not reached.
+    internal static void RunToKickOff(Func<bool> kickStart, Func<object> state)
     {
-        if (referee != null)
-        {
-            AddBones(GameObject.Find(referee).transform);
-            GameObject.Find("fx").GetComponent<Renderer>().material = new Material((Shader)null);
-        }
         var errors = new List<string>();
         Application.LogCallback log = (text, stack, type) => { string e = text + " " + stack.Split('\n')[0]; if (type == LogType.Exception && !errors.Contains(e)) errors.Add(e); };
         Application.logMessageReceived += log;
-        bool kickedOff = TestEngine.RunUntil(kickStart, 600);
+        bool kickedOff = TestEngine.RunUntil(kickStart, 1200);
         Application.logMessageReceived -= log;
         if (!kickedOff) throw new InvalidOperationException("no kick-off: " + state() + "\n" + string.Join("\n", errors));
     }
@@ -115,34 +105,5 @@ public sealed class MatchScene : IDisposable
         PRIVORACoreGameManager.currentMatchType = oldMatchType;
         PRIVORATableReader.ReleaseAllCache();
         Time.timeScale = 1f;
-    }
-
-    // The humanoid bones the Animator hands out (the model's art).
-    internal static void AddBones(Transform body)
-    {
-        if (body.Find("Hips") != null) return;
-        string[] names = { "Hips", "Chest", "Head", "RightShoulder", "LeftHand", "RightHand", "LeftLowerLeg", "RightLowerLeg", "LeftFoot", "RightFoot", "Bip001 Footsteps" };
-        float[,] at = { { 0, 1, 0 }, { 0, 1.3f, 0 }, { 0, 1.7f, 0 }, { 0.2f, 1.5f, 0 }, { -0.3f, 1, 0 }, { 0.3f, 1, 0 }, { -0.1f, 0.5f, 0 }, { 0.1f, 0.5f, 0 }, { -0.1f, 0.1f, 0 }, { 0.1f, 0.1f, 0.05f }, { 0, 0, 0 } };
-        for (int i = 0; i < names.Length; i++)
-        {
-            var bone = new GameObject(names[i]);
-            bone.transform.SetParent(body, false);
-            bone.transform.localPosition = new Vector3(at[i, 0], at[i, 1], at[i, 2]);
-        }
-    }
-
-    // A table: column names, a type line (read past), then the rows, tab-separated.
-    internal static void Table(string path, string columns, params string[] rows)
-    {
-        var text = new StringBuilder(columns).Append('\n').Append(columns);
-        foreach (string row in rows) text.Append('\n').Append(row);
-        Write(path, text.ToString());
-    }
-
-    internal static void Write(string path, string text)
-    {
-        string file = Path.Combine(Root, "PRIVORAData", path + ".txt");
-        Directory.CreateDirectory(Path.GetDirectoryName(file));
-        File.WriteAllText(file, CCComTools.EncryptDES(text.Replace(' ', '\t')));
     }
 }

@@ -10,8 +10,9 @@
 // - a component-typed load gives that component on the placeholder (added to it if the segment names no type);
 // - a path that the start gave a shape (EngineHost.RegisterPrefab / AddToPrefab), or whose folder it gave one
 //   ("Prefabs/Border/": every prefab there), is built to that shape instead (a UI object unless the root lists
-//   Transform), with the references between its objects that EngineHost.LinkInPrefab gives; where the start gave
-//   the named component's type (or a base type) a shape by its name, the placeholder carries that shape's
+//   Transform; an object named as the blank made for a field is that blank), with the references, values and
+//   calls between its objects that EngineHost.LinkInPrefab / SetInPrefab / CallInPrefab give; where the start
+//   gave the named component's type (or a base type) a shape by its name, the placeholder carries that shape's
 //   components first and holds its objects;
 // - any other asset type (Sprite, Texture2D, AudioClip, Material, ...) gives a blank instance made with its
 //   parameterless constructor, named after the last path segment.
