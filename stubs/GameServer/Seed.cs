@@ -35,7 +35,7 @@ namespace GameServer
         static JsonObject Common(long account)
         {
             return J("id", account, "name", "", "level", 1L, "exp", 0L, "vipLevel", 0L, "money", 10000L, "diamond", 200L, "energy", 60L, "curMaxEnergy", 60L,
-                "badgeId", 1L, "borderId", 25L, "formationIds", A(1L), "guideStates", new JsonArray(), "societyId", -1L,
+                "badgeId", 1L, "borderId", 25L, "jerseyId", 1L, "clothId", 1L, "cloths", A(1L, 2L), "formationIds", A(1L), "guideStates", new JsonArray(), "societyId", -1L,
                 "prohibitTalkStartTime", NoTime, "prohibitTalkEndTime", NoTime,
                 "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting),
                 "enterGameTimeStr", System.DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString(),   // made now (ms since 1970)
@@ -56,7 +56,7 @@ namespace GameServer
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
             // The cards the club has had (the card catalogue's owned ones), their award taken.
             club["totalCards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("cardId", (long)i, "state", 1L)).ToArray());
-            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
+            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             return club;
         }
@@ -64,11 +64,10 @@ namespace GameServer
         public static JsonObject PrivoraClub(long account)
         {
             JsonObject club = Common(account);
-            club["jerseyId"] = 1L;
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i)).ToArray());
-            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
+            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L));
             club["gameQualify"] = J("qualifySocre", 0L);
-            club["activeStates"] = A(J("type", 1000L, "state", 1L), J("type", 1L, "state", 1L), J("type", 10L, "state", 1L));   // the activities on: the lantern riddles (the day's quiz), the first pay, the growth fund
+            club["activeStates"] = A(J("type", 1000L, "state", 1L), J("type", 1L, "state", 1L), J("type", 10L, "state", 1L), J("type", 23L, "state", 1L));   // the activities on: the lantern riddles (the day's quiz), the first pay, the growth fund, the fixed-grade turntable
             // Two coaches of the club (coach country, club and skill 1): 1 the head coach, 2 not yet given a post.
             club["coachs"] = A(new long[] { 1, 2 }.Select(id => (object)J("id", id, "name", "教练" + id, "quality", 3L, "clubId", account, "headIcon", 1L,
                 "countryId", 1L, "teamId", 1L, "skillId", 1L, "identity", id == 1 ? 1L : 0L, "ownerType", 0L)).ToArray());
@@ -86,13 +85,14 @@ namespace GameServer
             club["matchCards"] = A(OpponentStarting.Select(id => (object)J("id", id)).ToArray());
         }
 
-        // The lists every club is shown, by the reply member names that carry them; a club's own list of the
-        // same name (in its club file) comes first.
+        // The lists every club is shown, by the reply member names that carry them (the draw pool: DrawCard 1); a
+        // club's own list of the same name (in its club file) comes first.
         public static JsonObject Lists()
         {
             return J("friends", new JsonArray(), "recommendfriends", new JsonArray(), "recommendClubs", new JsonArray(),
                 "friendsApply", new JsonArray(), "societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray(),
-                "itemsContext", Goods(), "shopList", A(1L, 10L), "redeemCodes", A("WELCOME"));
+                "itemsContext", Goods(), "shopList", A(1L, 10L), "redeemCodes", A("WELCOME"),
+                "drawCardList", A(J("id", 1L)));
         }
 
         // The goods every shop shows (ItemsContext: the item as type, id and number, its price as currency type and

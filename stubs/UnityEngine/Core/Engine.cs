@@ -827,6 +827,8 @@ namespace UnityEngine
                     }
                     if (f.IsDefined(typeof(HideInInspector), false)) continue;
                     if (current is Object o && o) continue;
+                    bool blanks;
+                    if (Resources.GivenSize(type, f.Name, out blanks) == 0) continue;
                     if (ft != typeof(GameObject) && !typeof(Transform).IsAssignableFrom(ft) && (ft.IsAbstract || chain.Contains(ft))) continue;
                     // The game's own components are a prefab's sub-widgets only on a UI object (boards, panels, list
                     // items); elsewhere (a 3D scene's ball, teams, players) they are run-time references left empty.

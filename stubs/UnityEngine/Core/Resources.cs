@@ -179,6 +179,25 @@ namespace UnityEngine
             s_Cache.Remove(key);
         }
 
+        // Array lengths given by the start (EngineHost.SizeInPrefab): per "TypeName.field", the length and whether
+        // its entries are blanks.
+        static readonly Dictionary<string, KeyValuePair<int, bool>> s_Sizes = new Dictionary<string, KeyValuePair<int, bool>>();
+
+        internal static void AddSize(string typeName, string field, int length, bool blanks)
+        {
+            s_Sizes[typeName + "." + field] = new KeyValuePair<int, bool>(length, blanks);
+        }
+
+        // The length given to a field of this type (or a base type) and whether its entries are blanks; -1 where none.
+        internal static int GivenSize(Type type, string field, out bool blanks)
+        {
+            KeyValuePair<int, bool> size;
+            blanks = true;
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                if (s_Sizes.TryGetValue(t.Name + "." + field, out size)) { blanks = size.Value; return size.Key; }
+            return -1;
+        }
+
         static readonly Dictionary<string, List<Engine.Link>> s_Links = new Dictionary<string, List<Engine.Link>>();
 
         internal static void AddLink(string path, Engine.Link link)
@@ -204,25 +223,6 @@ namespace UnityEngine
             if (s_Links.TryGetValue(ShapeKey(path), out links))
                 foreach (Engine.Link link in links) link.Set(p => p.Length == 0 ? root.transform : root.transform.Find(p), "Prefab '" + path + "'");
             return root;
-        }
-
-        // Array lengths given by the start (EngineHost.SizeInPrefab): per "TypeName.field", the length and whether
-        // its entries are blanks.
-        static readonly Dictionary<string, KeyValuePair<int, bool>> s_Sizes = new Dictionary<string, KeyValuePair<int, bool>>();
-
-        internal static void AddSize(string typeName, string field, int length, bool blanks)
-        {
-            s_Sizes[typeName + "." + field] = new KeyValuePair<int, bool>(length, blanks);
-        }
-
-        // The length given to a field of this type (or a base type) and whether its entries are blanks; -1 where none.
-        internal static int GivenSize(Type type, string field, out bool blanks)
-        {
-            KeyValuePair<int, bool> size;
-            blanks = true;
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                if (s_Sizes.TryGetValue(t.Name + "." + field, out size)) { blanks = size.Value; return size.Key; }
-            return -1;
         }
 
         static GameObject LoadPrefab(string path)
