@@ -81,6 +81,7 @@ public class MenuJobsGroup3Tests
         {
             p.Click("PRIVORAEnergyController/btn_");
             p.Shown<PRIVORAEnergyExchangeBoard>();
+            p.Wait(() => Text("PRIVORAEnergyExchangeBoard(Clone)/titleText_").StartsWith("花费50钻石"));   // its confirm listens once the price came
             p.Click("PRIVORAEnergyExchangeBoard(Clone)/confirmButton_");
             p.Wait(() => Object.FindObjectOfType<PRIVORAEnergyExchangeBoard>() == null);
             Assert.Equal(120, DFCGM.current.PRIVORAPlayerClub.energy);
