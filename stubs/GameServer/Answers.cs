@@ -2,7 +2,8 @@
 // (KOF: the whole club; PRIVORA: answered, then the club pushed as notifyEntryGame once the client can hear it,
 // again on each retry), the new club's name and guide states, the GM commands the client sends, match start
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
-// or cancel, then the waiting and entry pushes, the room with an opponent, the end push), chat (updateChatInfo
+// or cancel, then the waiting and entry pushes, the room with the club's lineup and cards and an opponent, the end
+// push), the KOF arena's opponent when challenged, chat (updateChatInfo
 // pushed to the clubs' connections), currency exchanges refused when diamonds fall short, the KOF lineup and card
 // members a lineup or card request sends (kept in the lineup or card it names), a PRIVORA coach's post, and
 // payments, which are never paid.
@@ -127,6 +128,20 @@ namespace GameServer
                     break;
                 case "game.matchHandler.signUpRoom":
                     if (c.Stack == Stack.Privora) SignUp(c);
+                    break;
+                case "game.arenaHandler.challengeClub":
+                    if (c.Stack != Stack.Kof) break;
+                    Seed.ArenaTeam(c.Reply);
+                    // The lineup as stored: the entities it does not hold (its formation buff...) are left out, so the
+                    // client keeps its own "none" (-99) for them.
+                    c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
+                    c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    break;
+                case "game.matchHandler.joinRoom":
+                    // The room's lineup and cards are the club's own (members the client reads from this reply).
+                    if (c.Stack != Stack.Privora) break;
+                    c.Reply["lineup"] = Schema.Game.Shape(club["lineup"], typeof(PRIVORALineup), 1);
+                    c.Reply["cards"] = Schema.Game.Shape(club["cards"], typeof(PRIVORACard[]), 1);
                     break;
                 case "game.matchHandler.cancelSignUpRoom":
                     signedUp_.Remove(c.Account);

@@ -44,6 +44,7 @@ namespace GameServer
         public static JsonObject KofClub(long account)
         {
             JsonObject club = Common(account);
+            club["clothId"] = 1L;   // the KOF club's jersey (CardJersey 1), which the client reads as clothId
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
             // The cards the club has had (the card catalogue's owned ones), their award taken.
             club["totalCards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("cardId", (long)i, "state", 1L)).ToArray());
@@ -76,12 +77,24 @@ namespace GameServer
             club["matchCards"] = A(OpponentStarting.Select(id => (object)J("id", id)).ToArray());
         }
 
+        // A KOF arena opponent (one of the arena list) and the lineup and cards it plays with when challenged.
+        public static JsonObject ArenaClub()
+        {
+            return J("id", 900001L, "clubName", "本地对手", "badgeId", 1L, "borderId", 25L, "jerseyId", 1L, "coachId", 1L, "clubLevel", 1L, "strength", 100L);
+        }
+
+        public static void ArenaTeam(JsonObject reply)
+        {
+            reply["arenaLineup"] = Lineup(3, OpponentStarting);
+            reply["arenaCards"] = A(OpponentStarting.Select(id => (object)J("id", id, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
+        }
+
         // The lists every club is shown, by the reply member names that carry them; a club's own list of the
         // same name (in its club file) comes first.
         public static JsonObject Lists()
         {
             return J("friends", new JsonArray(), "recommendfriends", new JsonArray(), "recommendClubs", new JsonArray(),
-                "friendsApply", new JsonArray(), "societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray());
+                "friendsApply", new JsonArray(), "societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray(), "arenaClubs", A(ArenaClub()));
         }
     }
 }

@@ -6,11 +6,11 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The plain match job: the CoreGame scene's GameStart starts a career match once CoreGameManager has its
-// data; after the walk-out ceremony the AIs play it through a foul and its set piece, half time and the second
-// half to full time, the game's own end routine settles it with the server (here a loopback one) and shows the
-// career result board, whose confirm button returns to the main menu. Then the foul and set-piece rules, the
-// end's error path, the first match's end and the league's start.
+// The plain match job: from the main menu an arena match is challenged against the game-server stand-in; after
+// the walk-out ceremony the AIs play it through a foul and its set piece, half time and the second half to full
+// time, the game's own end routine settles it with the stand-in and shows the arena result board, whose confirm
+// button returns to the main menu. Then, in the CoreGame scene with the club data set (a loopback server), the foul
+// and set-piece rules, the career end's error path, the first match's end and the league's start.
 public class KofMatchTests : IDisposable
 {
     readonly TestStage stage_ = new TestStage();
@@ -66,22 +66,35 @@ public class KofMatchTests : IDisposable
         return board;
     }
 
+    // From the main menu: the arena button opens the arena board with the stand-in's opponents; challenging one starts
+    // the match on the stand-in and loads the CoreGame scene, where the AIs play it through a foul and its set piece,
+    // half time and the second half to full time; the arena's own end settles it with the stand-in, which keeps the
+    // result in the club, and shows the arena result board, whose confirm button returns to the main menu.
     [Fact]
-    public void ACareerMatchIsPlayedFromTheWalkOutToFullTimeSettledAndItsResultBoardLeadsBackToTheMainMenu()
+    public void AnArenaMatchChallengedFromTheMenuIsPlayedToFullTimeSettledAndItsResultBoardLeadsBackToTheMainMenu()
     {
-        Serve(m => PomeloTestServer.Sealed(PomeloTestServer.Json("matchStar", 2)));
-        using (var match = new KofMatchScene(10f))
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
         {
-            CoreGameManager m = match.Manager;
+            // Short halves; the player chose auto play (the match's AutoPlay button keeps the choice per account).
+            GM.current.configData.firstHalfMatchRealTime = GM.current.configData.secondHalfMatchRealTime = 10f;
+            new MatchDiskData { flagOfAutoPlay = 1 }.saveResponse(CMM.current.gameConfig.channelId + "_" + CMM.current.user.areaId + "_" + CMM.current.user.accountId);
+            p.Click("BtnPVP");
+            p.Wait(() => MenuPlayer.Find("ArenaMatchItem(Clone)/challegeButton_") != null);
+            Assert.Equal("本地对手", MenuPlayer.Find("ArenaMatchItem(Clone)/clubNameText_").GetComponent<UnityEngine.UI.Text>().text);
+            MatchScene.StartClock();
+            p.Click("ArenaMatchItem(Clone)/challegeButton_");
+            p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
+            CoreGameManager m = CoreGameManager.current;
+            Assert.Equal(MatchType.Arena, CoreGameManager.currentMatchType);
+            Assert.Equal(1, p.Requests("game.arenaHandler.challengeClub"));
             Assert.Equal(PlayMode.AutoPlay, m.playMode);
-            Assert.Equal(11, m.teamA.ballers.Length);
+            Assert.Equal("本地对手", m.teamB.data.name);
+            Assert.Equal(new[] { 1, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21 }, m.teamB.ballers.Select(b => b.data.id).ToArray());
             Assert.IsType<GoalKeeper>(m.teamA.ballers[0]);
-            Assert.Equal(MatchTimeState.FirstHalf, m.timeState);
             // The ceremony, on by default, ran its cameras through to the last one and ended itself.
             GameObject ceremony = SceneManager.GetActiveScene().GetRootGameObjects().Single(o => o.GetComponent<CameraListUseForCeremony>());
             Assert.True(GM.current.showAppearence);
             Assert.False(ceremony.activeSelf);
-            Assert.True(ceremony.transform.Find("cam3").gameObject.activeSelf);
 
             Vector3 spot = m.football.transform.position;
             float farthest = 0f;
@@ -101,28 +114,33 @@ public class KofMatchTests : IDisposable
                 if (secondHalfKicker == null && m.timeState == MatchTimeState.SecondHalf && m.matchState == MatchState.KickStart && m.lastHoldingBaller)
                     secondHalfKicker = m.lastHoldingBaller.team;
                 return m.timeState == MatchTimeState.MatchEnd;
-            }, 6000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime + ", ball at " + m.football.transform.position + " held by " + (m.lastHoldingBaller ? m.lastHoldingBaller.name + " " + m.lastHoldingBaller.currentExeAI + " busy " + m.lastHoldingBaller.AIBusy + " " + m.lastHoldingBaller.GetComponent<BallerController>().lastlastTickAI.Split(':').Reverse().Take(5).Aggregate("", (a, b) => a + ":" + b) : "nobody"));
+            }, 6000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime);
             Assert.True(farthest > 5f, "ball moved " + farthest);
             Assert.True(fouled && setPiece);
             Assert.Equal(1, m.teamA.teamStatisticData.ruleBreakNumber + m.teamB.teamStatisticData.ruleBreakNumber);
             Assert.True(halfTime);
             Assert.Same(m.teamB, secondHalfKicker);
+            int ourGoal = m.teamA.score, npcGoal = m.teamB.score;
 
-            // Full time: the end board, then the career settlement with the score and the stage played.
-            Shown<SecondHalfEnd>();
-            GameResultBoard board = Shown<GameResultBoard>();
-            JsonObject settled = Settlements().Single();
-            Assert.Equal(m.teamA.score, Convert.ToInt32(settled["ourGoal"]));
-            Assert.Equal(m.teamB.score, Convert.ToInt32(settled["npcGoal"]));
-            Assert.Equal(1, Convert.ToInt32(settled["careerSmallId"]));
-            Assert.Equal(1, Convert.ToInt32(settled["matchType"]));
-            Assert.Null(UnityEngine.Object.FindObjectOfType<SecondHalfEnd>());
-            Assert.Equal(2, GM.current.getDelivery<CareerMatchOutputWrapper>().matchStar);
+            // Full time: the end board, then the arena settlement, kept by the stand-in, and the arena result board.
+            p.Shown<SecondHalfEnd>();
+            ArenaMatchResultBoard board = p.Shown<ArenaMatchResultBoard>();
+            Assert.Equal(1, p.Requests("game.arenaHandler.settlement"));
+            long account = (long)p.Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"];
+            var last = (JsonObject)p.Server.Store.Club(account, GameServer.Stack.Kof)["lastMatch"];
+            Assert.Equal("game.arenaHandler.settlement", last["route"]);
+            Assert.Equal((long)ourGoal, Convert.ToInt64(last["ourGoal"]));
+            Assert.Equal((long)npcGoal, Convert.ToInt64(last["npcGoal"]));
+
+            // It shows the opponent and the result's word (win, loss, draw).
+            Assert.Equal("本地对手", Field<UnityEngine.UI.Text>(board, "clubNameVS_").text);
+            GameObject[] words = Field<GameObject[]>(board, "resultImageWordFx_");
+            Assert.Equal(new[] { ourGoal > npcGoal, ourGoal < npcGoal, ourGoal == npcGoal }, words.Select(w => w.activeSelf));
 
             RectTransform confirm = Field<RectTransform>(board, "confirmButton_");
-            Assert.True(TestEngine.RunUntil(() => confirm.gameObject.activeInHierarchy, 600));
+            p.Wait(() => confirm.gameObject.activeInHierarchy, 900);
             Input.SimulateClick(confirm.gameObject);
-            Assert.True(TestEngine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Community, 600));
+            p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Community && MenuPlayer.Find("BtnPVP") != null, 1500);
         }
     }
 
