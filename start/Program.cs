@@ -293,6 +293,13 @@ namespace Start
                 EngineHost.AddToPrefab(board.Item1, "rightPart_/tactics");
                 EngineHost.AddToPrefab(board.Item1, "rightPart_/tactics/tacticAndFormationArea", board.Item2);
             }
+            // The PRIVORA lineup board's top bar (a room match's rounds, shop and countdown) is its child and refers back to it;
+            // its shop lock shows one of two sprites (open, locked).
+            EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", typeof(PRIVORALineupBoardTop));
+            EngineHost.LinkInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "", "privoRaLineupBoardTop_", "privoRaLineupBoardTop_");
+            EngineHost.LinkInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "privoRaLineupBoard", "");
+            EngineHost.SetInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "lockSprite",
+                new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) });
             // The card bag's tabs (by the index each marks: lineup, the four positions, recruits, rented) and the marker
             // each lights.
             const string cardBag = "Prefabs/UI/DynamicReading/CardBagBoard";

@@ -2,8 +2,8 @@
 // (KOF: the whole club; PRIVORA: answered, then the club pushed as notifyEntryGame once the client can hear it,
 // again on each retry), the new club's name and guide states, the GM commands the client sends, match start
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
-// or cancel, then the waiting and entry pushes, the room with the club's lineup and cards and an opponent, the end
-// push), the KOF arena's opponent when challenged, chat (updateChatInfo
+// or cancel, then the waiting and entry pushes, the room with the club's lineup and cards and an opponent, its
+// round (a challenge match of the club's length, its cards synced, its starters), the end push), the KOF arena's opponent when challenged, chat (updateChatInfo
 // pushed to the clubs' connections), currency exchanges refused when diamonds fall short, the KOF lineup and card
 // members a lineup or card request sends (kept in the lineup or card it names), a PRIVORA coach's post, and
 // payments, which are never paid.
@@ -155,7 +155,22 @@ namespace GameServer
                         c.Reply["round"] = 1L;
                         c.Reply["totalRound"] = 1L;
                         c.Reply["roundEndTime"] = Now(180);
+                        // The match's length in real seconds, from which the client takes its halves' ((t-40)/2, (t-20)/2):
+                        // the club's, else halves of 60 and 70 s.
+                        if (!club.ContainsKey("matchUseTime")) c.Reply["matchUseTime"] = 160L;
+                        // The room's cards are the club's (the client drops the cards a room's sync does not list).
+                        if (club.TryGetValue("cards", out object rc) && rc is JsonArray roomCards)
+                        {
+                            var sync = new JsonArray();
+                            sync.AddRange(roomCards.OfType<JsonObject>().Select(x => (object)J("id", x["id"], "firstCard", 0L, "lockClubId", 0L)));
+                            c.Reply["syncCards"] = sync;
+                        }
                     }
+                    break;
+                case "game.matchHandler.getLineupData":
+                    // The room lineup's starters: the club lineup's.
+                    if (c.Stack == Stack.Privora && club.TryGetValue("lineup", out object rl) && rl is JsonObject roomLineup)
+                        c.Reply["cardStartingIds"] = roomLineup["cardStartingIds"];
                     break;
                 case "game.matchHandler.overMatch":
                     if (club.TryGetValue("lastMatch", out object last)) c.Reply["rank"] = ((JsonObject)last)["result"] is long r && r == 0 ? 1L : 2L;

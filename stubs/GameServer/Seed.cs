@@ -66,6 +66,8 @@ namespace GameServer
             // The match lineups the client picks from (getMatchAllLienupInfo): the club's lineup with its cards.
             club["lineupList"] = A(J("openLevel", 0L, "lineup", Lineup(1, Starting), "cardList", club["cards"]));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
+            // The opponent of its room matches, which the client reads from the entry.
+            Opponent(club, 0);
             return club;
         }
 

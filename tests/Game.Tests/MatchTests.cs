@@ -6,7 +6,9 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The match job (a PRIVORA AI-vs-AI match started by PRIVORAGameStart) and the rules it rests on.
+// The PRIVORA match job (a qualifying room match started from the main menu against the game-server stand-in, played
+// by the AIs to full time, settled and left for the menu) and, in the match scene with the club data set, the ends and
+// rules it rests on.
 public class MatchTests : IDisposable
 {
     readonly TestStage stage_ = new TestStage();
@@ -38,23 +40,32 @@ public class MatchTests : IDisposable
 
     static bool Run(Func<bool> until, int maxFrames) { return TestEngine.RunUntil(until, maxFrames); }
 
+    // From the main menu: the match button's board, its qualifying board and its rank button sign the club up for a
+    // room with the stand-in, whose pushes bring it into the room; the room's lineup board, told by the stand-in that
+    // this round is a challenge match, starts it and loads the PRIVORACoreGame scene, where the AIs play it from the
+    // walk-out to full time; the room match's own end settles it with the stand-in, which keeps the result, and
+    // shows the result board, which returns to the main menu.
     [Fact]
-    public void AMatchIsPlayedByTheAIsFromKickOffToFullTimeSettledAndLeftForTheMenu()
+    public void AQualifyingMatchSignedUpForFromTheMenuIsPlayedByTheAIsToFullTimeSettledAndLeftForTheMenu()
     {
-        Connect();
-        using (var match = new MatchScene(8f))
+        // A match of 56 s: halves of 8 and 18 s.
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => { c["level"] = 20L; c["matchUseTime"] = 56L; }))
         {
-            PRIVORACoreGameManager m = match.Manager;
+            p.Click("PRIVORABtnQualify");
+            p.Wait(() => MenuPlayer.Find("PRIVORAAllMatchBoard(Clone)/qualifyBtn") != null);
+            p.Click("PRIVORAAllMatchBoard(Clone)/qualifyBtn");
+            p.Wait(() => MenuPlayer.Find("PRIVORAQualifyBoard(Clone)/rankBtn") != null);
+            MatchScene.StartClock();
+            p.Click("PRIVORAQualifyBoard(Clone)/rankBtn");
+            p.Wait(() => PRIVORACoreGameManager.current && PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.KickStart, 3000);
+            PRIVORACoreGameManager m = PRIVORACoreGameManager.current;
+            Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { "signUpRoom", "joinRoom", "getMatchInfo", "challengeMatch" }.Select(r => p.Requests("game.matchHandler." + r)));
+            Assert.Equal(PRIVORAMatchType.Qualifying, PRIVORACoreGameManager.currentMatchType);
+            Assert.Equal("本地对手", m.teamB.data.name);
+            Assert.Equal(11, m.teamB.ballers.Length);
+            Assert.IsType<PRIVORAGoalKeeper>(m.teamA.GKBaller);
             // The walk-out ceremony (on, as for a new player) has handed over to the match cameras.
             Assert.Null(GameObject.Find("PRIVORACameraListUseForCeremony"));
-            Assert.Equal(11, match.TeamA.ballers.Length);
-            Assert.Equal(11, match.TeamB.ballers.Length);
-            Assert.IsType<PRIVORAGoalKeeper>(match.TeamA.GKBaller);
-            // Team B lines up the same formation mirrored through the centre spot.
-            Vector3 a = match.TeamA.ballers[3].formationPosition, b = match.TeamB.ballers[3].formationPosition;
-            Assert.Equal(-a.x, b.x, 3);
-            Assert.Equal(-a.z, b.z, 3);
-            Assert.Same(match.TeamA.ballers[9], m.lastHoldingBaller);
 
             int goals = 0;
             bool halfTime = false, secondHalf = false;
@@ -66,23 +77,29 @@ public class MatchTests : IDisposable
                 secondHalf |= m.matchState == PRIVORAMatchState.KickStart && m.timeState == PRIVORAMatchTimeState.SecondHalf;
                 last = m.matchState;
                 return m.timeState == PRIVORAMatchTimeState.MatchEnd;
-            }, 6000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime + " held by " + (m.lastHoldingBaller ? m.lastHoldingBaller.name + " " + m.lastHoldingBaller.currentExeAI : "nobody"));
-
+            }, 9000), "stopped at " + m.timeState + " " + m.matchState + " " + m.matchElapsedTime + " held by " + (m.lastHoldingBaller ? m.lastHoldingBaller.name + " " + m.lastHoldingBaller.currentExeAI : "nobody"));
             Assert.True(halfTime);
             Assert.True(secondHalf);
             Assert.Equal(PRIVORAMatchState.Timeout, m.matchState);
-            Assert.True(m.matchElapsedTime >= 16f);
-            Assert.Equal(goals, match.TeamA.score + match.TeamB.score);
+            Assert.True(m.matchElapsedTime >= 26f);
+            Assert.Equal(goals, m.teamA.score + m.teamB.score);
 
-            // The room match's own end settles it with the server, shows the result board, and the
-            // board returns to the menu.
-            int ourGoal = match.TeamA.score, npcGoal = match.TeamB.score;
-            LeaveForTheMenu();
-            Assert.Equal(new[] { "gate.gateHandler.queryEntry", "game.matchHandler.settlementMatch" }, server_.Requests.Select(r => r.route));
-            JsonObject sent = server_.Requests.Last().message;
-            Assert.Equal((int)PRIVORAGameMatchType.Qualify, Convert.ToInt32(sent["matchType"]));
-            Assert.Equal(ourGoal, Convert.ToInt32(sent["ourGoal"]));
-            Assert.Equal(npcGoal, Convert.ToInt32(sent["npcGoal"]));
+            // The room match's own end settles it with the stand-in, which keeps the result in the club; the result
+            // board shows the opponent, and returns to the menu.
+            int ourGoal = m.teamA.score, npcGoal = m.teamB.score;
+            PRIVORACommonResultBoard board = null;
+            p.Wait(() => (board = UnityEngine.Object.FindObjectOfType<PRIVORACommonResultBoard>()) != null, 3000);
+            TestEngine.RunFrames(2);
+            Assert.Equal("本地对手", ScreensSetup.Field<UnityEngine.UI.Text>(board, "clubNameVS_").text);
+            Assert.Equal(1, p.Requests("game.matchHandler.settlementMatch"));
+            long account = (long)p.Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"];
+            JsonObject club = p.Server.Store.Club(account, GameServer.Stack.Privora);
+            var kept = (JsonObject)club["lastMatch"];
+            Assert.Equal("game.matchHandler.settlementMatch", kept["route"]);
+            Assert.Equal((long)PRIVORAGameMatchType.Qualify, Convert.ToInt64(kept["matchType"]));
+            Assert.Equal((long)ourGoal, Convert.ToInt64(kept["ourGoal"]));
+            Assert.Equal((long)npcGoal, Convert.ToInt64(kept["npcGoal"]));
+            p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACommunity && MenuPlayer.Find("PRIVORABtnQualify") != null, 3000);
         }
     }
 
