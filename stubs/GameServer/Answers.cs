@@ -2,14 +2,15 @@
 // (KOF: the whole club; PRIVORA: answered, then the club pushed as notifyEntryGame once the client can hear it,
 // again on each retry), the new club's name and guide states, the GM commands the client sends, match start
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
-// or cancel, then the waiting and entry pushes, the room with an opponent, the end push), chat (updateChatInfo
-// pushed to the clubs' connections), currency exchanges and shop goods refused when the currency falls short, the
-// KOF lineup and card members a lineup or card request sends (kept in the lineup or card it names), a PRIVORA
-// coach's post, awards claimed (kept as claimed, a little money each; so are gift codes, the stand-in's own, once a
-// club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP level's package
-// (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps claimed by club
-// level), a draw or card-turntable spin (a card the club lacks), scout tickets bought with diamonds, fragments made
-// into their item, and payments, which are never paid; guilds and rank lists are answered in Guilds.
+// or cancel, then the waiting and entry pushes, the room with the club's lineup and cards and an opponent, its round (a
+// challenge match of the club's length, its cards synced, its starters), the end push), the KOF arena's opponent when
+// challenged, chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
+// the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
+// it names), a PRIVORA coach's post, awards claimed (kept as claimed, a little money each; so are gift codes, the
+// stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
+// level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
+// claimed by club level), a draw or card-turntable spin (a card the club lacks), scout tickets bought
+// with diamonds, fragments made into their item, and payments, which are never paid; guilds and rank lists are answered in Guilds.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -265,6 +266,20 @@ namespace GameServer
                 case "game.matchHandler.signUpRoom":
                     if (c.Stack == Stack.Privora) SignUp(c);
                     break;
+                case "game.arenaHandler.challengeClub":
+                    if (c.Stack != Stack.Kof) break;
+                    Seed.ArenaTeam(c.Reply);
+                    // The lineup as stored: the entities it does not hold (its formation buff...) are left out, so the
+                    // client keeps its own "none" (-99) for them.
+                    c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
+                    c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    break;
+                case "game.matchHandler.joinRoom":
+                    // The room's lineup and cards are the club's own (members the client reads from this reply).
+                    if (c.Stack != Stack.Privora) break;
+                    c.Reply["lineup"] = Schema.Game.Shape(club["lineup"], typeof(PRIVORALineup), 1);
+                    c.Reply["cards"] = Schema.Game.Shape(club["cards"], typeof(PRIVORACard[]), 1);
+                    break;
                 case "game.matchHandler.cancelSignUpRoom":
                     signedUp_.Remove(c.Account);
                     club["roomId"] = 0L;
@@ -277,7 +292,22 @@ namespace GameServer
                         c.Reply["round"] = 1L;
                         c.Reply["totalRound"] = 1L;
                         c.Reply["roundEndTime"] = Now(180);
+                        // The match's length in real seconds, from which the client takes its halves' ((t-40)/2, (t-20)/2):
+                        // the club's, else halves of 60 and 70 s.
+                        if (!club.ContainsKey("matchUseTime")) c.Reply["matchUseTime"] = 160L;
+                        // The room's cards are the club's (the client drops the cards a room's sync does not list).
+                        if (club.TryGetValue("cards", out object rc) && rc is JsonArray roomCards)
+                        {
+                            var sync = new JsonArray();
+                            sync.AddRange(roomCards.OfType<JsonObject>().Select(x => (object)J("id", x["id"], "firstCard", 0L, "lockClubId", 0L)));
+                            c.Reply["syncCards"] = sync;
+                        }
                     }
+                    break;
+                case "game.matchHandler.getLineupData":
+                    // The room lineup's starters: the club lineup's.
+                    if (c.Stack == Stack.Privora && club.TryGetValue("lineup", out object rl) && rl is JsonObject roomLineup)
+                        c.Reply["cardStartingIds"] = roomLineup["cardStartingIds"];
                     break;
                 case "game.matchHandler.overMatch":
                     if (club.TryGetValue("lastMatch", out object last)) c.Reply["rank"] = ((JsonObject)last)["result"] is long r && r == 0 ? 1L : 2L;

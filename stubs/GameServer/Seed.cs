@@ -74,6 +74,8 @@ namespace GameServer
             // The match lineups the client picks from (getMatchAllLienupInfo): the club's lineup with its cards.
             club["lineupList"] = A(J("openLevel", 0L, "lineup", Lineup(1, Starting), "cardList", club["cards"]));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
+            // The opponent of its room matches, which the client reads from the entry.
+            Opponent(club, 0);
             return club;
         }
 
@@ -85,13 +87,25 @@ namespace GameServer
             club["matchCards"] = A(OpponentStarting.Select(id => (object)J("id", id)).ToArray());
         }
 
+        // A KOF arena opponent (one of the arena list) and the lineup and cards it plays with when challenged.
+        public static JsonObject ArenaClub()
+        {
+            return J("id", 900001L, "clubName", "本地对手", "badgeId", 1L, "borderId", 25L, "jerseyId", 1L, "coachId", 1L, "clubLevel", 1L, "strength", 100L);
+        }
+
+        public static void ArenaTeam(JsonObject reply)
+        {
+            reply["arenaLineup"] = Lineup(3, OpponentStarting);
+            reply["arenaCards"] = A(OpponentStarting.Select(id => (object)J("id", id, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
+        }
+
         // The lists every club is shown, by the reply member names that carry them (the draw pool: DrawCard 1); a
         // club's own list of the same name (in its club file) comes first.
         public static JsonObject Lists()
         {
             return J("friends", new JsonArray(), "recommendfriends", new JsonArray(), "recommendClubs", new JsonArray(),
                 "friendsApply", new JsonArray(), "societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray(),
-                "itemsContext", Goods(), "shopList", A(1L, 10L), "redeemCodes", A("WELCOME"),
+                "arenaClubs", A(ArenaClub()), "itemsContext", Goods(), "shopList", A(1L, 10L), "redeemCodes", A("WELCOME"),
                 "drawCardList", A(J("id", 1L)));
         }
 
