@@ -565,9 +565,16 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
     {
     }
 
+    // Asks on a confirm board and waits for the answer, which lastConfirm keeps (a board closed otherwise: no).
     public IEnumerator showConfirm(string str)
     {
-        yield break;
+        bool? answer = null;
+        ConfirmBoard board = show<ConfirmBoard>("Prefabs/UI/DynamicReading/", str, string.Empty);
+        board.OnConfirm = () => answer = true;
+        board.OnCancel = () => answer = false;
+        while (answer == null && board != null)
+            yield return null;
+        lastConfirm = answer == true;
     }
 
     public T show<T>(string path, string message, string tip = "") where T : Component

@@ -313,6 +313,32 @@ namespace Start
             // A bag card that can be released shows its lock state with one of two sprites.
             var lockSprites = new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) };
             EngineHost.SetInPrefab(cardBag, "warp/goItemPrefab", "lockSprite_", lockSprites);
+            // A card's info board holds its experience panel and its six armours and six free armours, one slot each.
+            const string ballerInfo = "Prefabs/UI/DynamicReading/BallerInfoBoard";
+            EngineHost.RegisterPrefab(ballerInfo, typeof(BallerInfoBoard));
+            EngineHost.AddToPrefab(ballerInfo, "ballerExpCardBoard", typeof(BallerExpCardBoard));
+            // The debug level button shows the card's id in its second label.
+            EngineHost.AddToPrefab(ballerInfo, "debugAddLevel_", typeof(Image), typeof(Button));
+            foreach (string label in new[] { "label", "cardId" }) EngineHost.AddToPrefab(ballerInfo, "debugAddLevel_/" + label, typeof(Text));
+            EngineHost.LinkInPrefab(ballerInfo, "", "debugAddLevel_", "debugAddLevel_");
+            foreach (var slots in new[] { Tuple.Create("armorsTran_", typeof(ArmorUI)), Tuple.Create("freeArmorsTran_", typeof(FreeArmorUI)) })
+            {
+                EngineHost.AddToPrefab(ballerInfo, slots.Item1);
+                for (int i = 0; i < 6; i++)
+                {
+                    // Each slot is a button; its wearing states are panels with a label.
+                    string slot = slots.Item1 + "/" + i;
+                    EngineHost.AddToPrefab(ballerInfo, slot, typeof(Image), typeof(Button), slots.Item2);
+                    foreach (string state in new[] { "rectHaveWearing_", "rectHaveWearingLevelNotEnouth_", "rectNoWearing_" })
+                    {
+                        if (slots.Item2 == typeof(FreeArmorUI) && state != "rectNoWearing_") continue;
+                        EngineHost.AddToPrefab(ballerInfo, slot + "/" + state);
+                        EngineHost.AddToPrefab(ballerInfo, slot + "/" + state + "/label", typeof(Text));
+                        EngineHost.LinkInPrefab(ballerInfo, slot, state, slot + "/" + state);
+                    }
+                }
+                EngineHost.LinkInPrefab(ballerInfo, "", slots.Item1, slots.Item1);
+            }
             // The PRIVORA coach board lists the coaches without a post in a warp list.
             EngineHost.RegisterPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", typeof(PRIVORACoachBoard));
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent", typeof(DFCUIWarpContent));

@@ -4,8 +4,8 @@
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
 // or cancel, then the waiting and entry pushes, the room with an opponent, the end push), chat (updateChatInfo
 // pushed to the clubs' connections), currency exchanges refused when diamonds fall short, the KOF lineup and card
-// members a lineup or card request sends (kept in the lineup or card it names), a PRIVORA coach's post, and
-// payments, which are never paid.
+// members a lineup or card request sends (kept in the lineup or card it names), a KOF card's star-up (one star
+// more), a PRIVORA coach's post, and payments, which are never paid.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -146,6 +146,11 @@ namespace GameServer
                     if (club.TryGetValue("lastMatch", out object last)) c.Reply["rank"] = ((JsonObject)last)["result"] is long r && r == 0 ? 1L : 2L;
                     club["roomId"] = 0L;
                     c.Reply["serverCurrentTime"] = Now();
+                    break;
+                case "game.cardHandler.cardStarUpgrade":
+                    // The card named gains a star (the changed card goes back with the club's cards).
+                    foreach (JsonObject card in ((JsonArray)club["cards"]).OfType<JsonObject>().Where(x => Schema.Long(x["id"]) == c.Int("cardId")))
+                        card["star"] = (Schema.Long(card.TryGetValue("star", out object st) ? st : null) ?? 0) + 1;
                     break;
                 case "game.coachHandler.setCoachIdentity":
                     // The coach named takes the post (1 head coach, 2 assistant); the one who held it has none.

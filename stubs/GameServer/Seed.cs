@@ -1,6 +1,7 @@
 // Stands in for the game servers' starting data: the club a new account gets in each mode, the opponent of a
 // room match and the lists every club is shown. Every card, item, formation, tactic, coach, badge and border id
-// is one the shipped tables hold (src/Resources: cards 1..22, formation 1, tactics 2/52, coach 1, items 1 and 2...).
+// is one the shipped tables hold (src/Resources: cards 1..22, formation 1, tactics 2/52, coach 1, items 1 and 2,
+// card 1's soul stones...).
 // A new club has no name and no guide done, so the client starts it in the new-player guide.
 using System.Linq;
 using SimpleJson;
@@ -47,7 +48,8 @@ namespace GameServer
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
             // The cards the club has had (the card catalogue's owned ones), their award taken.
             club["totalCards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("cardId", (long)i, "state", 1L)).ToArray());
-            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
+            // Consume items 1 and 2, and card 1's soul stones (CardSoulStone 1), enough for its first star-up.
+            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 30L, "number", 10L));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             return club;
         }

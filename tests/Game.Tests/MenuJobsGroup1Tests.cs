@@ -73,6 +73,35 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // KOF card growth: card 1 opened from the card bag has the soul stones for a star; the star-up, confirmed (twice:
+    // the guide step asks again, through the canvas's confirm), goes to the stand-in, which gives the card its star,
+    // and the star-up board shows it.
+    [Fact]
+    public void AKofCardStarredUpFromItsInfoBoardGetsTheStandInsStarAndTheStarUpBoardShowsIt()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnBaller");
+            p.Shown<CardBagBoard>();
+            CardBagItem one = null;
+            p.Wait(() => (one = Under<CardBagItem, CardBagBoard>().FirstOrDefault(c => c.GetComponentsInChildren<Text>().Any(t => t.text == "Card 1"))) != null);
+            Input.SimulateClick(one.gameObject);
+            p.Shown<BallerInfoBoard>();
+            Assert.True(MenuPlayer.Find("BallerInfoBoard(Clone)/starButton_").activeInHierarchy);
+            p.Click("BallerInfoBoard(Clone)/starButton_");
+            p.Shown<ConfirmBoard>();
+            p.Click("ConfirmBoard(Clone)/button_");
+            // The star's price asked again (the code's guide step), confirmed.
+            p.Wait(() => MenuPlayer.Find("ConfirmBoard(Clone)/text_")?.GetComponent<Text>().text == "进化需要花费100金币, 是否继续?");
+            TestEngine.RunUntil(() => false, 2);
+            p.Click("ConfirmBoard(Clone)/button_");
+            p.Shown<StarUpgradeBoard>();
+            Assert.Equal(1, p.Requests("game.cardHandler.cardStarUpgrade"));
+            Assert.Equal(2L, ((JsonArray)Club(p, Stack.Kof)["cards"]).Cast<JsonObject>().Single(c => (long)c["id"] == 1)["star"]);
+            Assert.Equal(2, GM.current.playerClub.cards.Single(c => c.id == 1).star);
+        }
+    }
+
     // KOF tactics and set pieces: the tactics board shows the stand-in's attack and defence; the set-piece board shows the
     // stand-in's penalty taker, another starter picked for it goes to the stand-in, which keeps him, and the board shows him.
     [Fact]
