@@ -2,7 +2,8 @@
 // room match and the lists every club is shown. Every card, item, formation, tactic, coach, badge and border id
 // is one the shipped tables hold (src/Resources: cards 1..22, formation 1, tactics 2/52, coach 1, items 1 and 2,
 // card 1's soul stones...).
-// A new club has no name and no guide done, so the client starts it in the new-player guide.
+// A new club has no name and no guide done, so the client starts it in the new-player guide; it has no guild
+// (societyId -1).
 using System.Linq;
 using SimpleJson;
 
@@ -35,12 +36,20 @@ namespace GameServer
         static JsonObject Common(long account)
         {
             return J("id", account, "name", "", "level", 1L, "exp", 0L, "vipLevel", 0L, "money", 10000L, "diamond", 200L, "energy", 60L, "curMaxEnergy", 60L,
-                "badgeId", 1L, "borderId", 25L, "formationIds", A(1L), "guideStates", new JsonArray(),
+                "badgeId", 1L, "borderId", 25L, "jerseyId", 1L, "clothId", 1L, "cloths", A(1L, 2L), "formationIds", A(1L), "guideStates", new JsonArray(), "societyId", -1L,
                 "prohibitTalkStartTime", NoTime, "prohibitTalkEndTime", NoTime,
                 "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting),
+                "enterGameTimeStr", System.DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString(),   // made now (ms since 1970)
+                "sevenDay", 1L, "sevenDayReward", new JsonArray(),   // on its first day, no day's award claimed
+                "signCount", 0L, "signTime", "2000-01-01 00:00:00",   // never signed in
+                "vipReward", A(Enumerable.Repeat((object)0L, 25).ToArray()),   // no VIP level's package claimed
+                "taskDaily", A(Task()), "taskMain", A(Task()),   // a daily and a main task done, their awards not claimed
                 // No lot buff and no guild secretary outfit (the client's -99).
                 "lotsBuff", J("itemId", -99L, "propertyId", -99L), "guildSecretaryClothId", -99L);
         }
+
+        // Task 1 (of the daily or main tasks) done (state 2), its award not yet claimed.
+        static JsonObject Task() { return J("taskId", 1L, "progress", 1L, "state", 2L); }
 
         public static JsonObject KofClub(long account)
         {
@@ -48,8 +57,9 @@ namespace GameServer
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
             // The cards the club has had (the card catalogue's owned ones), their award taken.
             club["totalCards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("cardId", (long)i, "state", 1L)).ToArray());
-            // Consume items 1 and 2, and card 1's soul stones (CardSoulStone 1), enough for its first star-up.
-            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 30L, "number", 10L));
+            // Consume items 1 and 2, fragments of item 1, and card 1's soul stones (CardSoulStone 1), enough for its first star-up.
+            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L),
+                J("id", 1L, "type", 30L, "number", 10L));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             return club;
         }
@@ -57,10 +67,10 @@ namespace GameServer
         public static JsonObject PrivoraClub(long account)
         {
             JsonObject club = Common(account);
-            club["jerseyId"] = 1L;
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i)).ToArray());
-            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L));
+            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L));
             club["gameQualify"] = J("qualifySocre", 0L);
+            club["activeStates"] = A(J("type", 1000L, "state", 1L), J("type", 1L, "state", 1L), J("type", 10L, "state", 1L), J("type", 23L, "state", 1L));   // the activities on: the lantern riddles (the day's quiz), the first pay, the growth fund, the fixed-grade turntable
             // Two coaches of the club (coach country, club and skill 1): 1 the head coach, 2 not yet given a post.
             club["coachs"] = A(new long[] { 1, 2 }.Select(id => (object)J("id", id, "name", "教练" + id, "quality", 3L, "clubId", account, "headIcon", 1L,
                 "countryId", 1L, "teamId", 1L, "skillId", 1L, "identity", id == 1 ? 1L : 0L, "ownerType", 0L)).ToArray());
@@ -78,12 +88,23 @@ namespace GameServer
             club["matchCards"] = A(OpponentStarting.Select(id => (object)J("id", id)).ToArray());
         }
 
-        // The lists every club is shown, by the reply member names that carry them; a club's own list of the
-        // same name (in its club file) comes first.
+        // The lists every club is shown, by the reply member names that carry them (the draw pool: DrawCard 1); a
+        // club's own list of the same name (in its club file) comes first.
         public static JsonObject Lists()
         {
             return J("friends", new JsonArray(), "recommendfriends", new JsonArray(), "recommendClubs", new JsonArray(),
-                "friendsApply", new JsonArray(), "societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray());
+                "friendsApply", new JsonArray(), "societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray(),
+                "itemsContext", Goods(), "shopList", A(1L, 10L), "redeemCodes", A("WELCOME"),
+                "drawCardList", A(J("id", 1L)));
+        }
+
+        // The goods every shop shows (ItemsContext: the item as type, id and number, its price as currency type and
+        // number): items 1 and 2 for money (1) or diamonds (5), and a pack of item 2 dearer than a new club's diamonds.
+        static JsonArray Goods()
+        {
+            return A(J("id", 1L, "itemType", 22L, "itemId", 1L, "itemNumber", 1L, "consumeItemType", 1L, "consumeItemNumber", 500L, "discount", 0L),
+                J("id", 2L, "itemType", 22L, "itemId", 2L, "itemNumber", 1L, "consumeItemType", 5L, "consumeItemNumber", 20L, "discount", 0L),
+                J("id", 3L, "itemType", 22L, "itemId", 2L, "itemNumber", 50L, "consumeItemType", 5L, "consumeItemNumber", 1000L, "discount", 0L));
         }
     }
 }
