@@ -6,7 +6,7 @@
 // challenge match of the club's length, its cards synced, its starters), the end push), the KOF arena's opponent when
 // challenged, chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
-// it names), a PRIVORA coach's post, awards claimed (kept as claimed, a little money each; so are gift codes, the
+// it names), a KOF card's star-up (one star more), a PRIVORA coach's post, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
 // claimed by club level), a draw or card-turntable spin (a card the club lacks), scout tickets bought
@@ -313,6 +313,11 @@ namespace GameServer
                     if (club.TryGetValue("lastMatch", out object last)) c.Reply["rank"] = ((JsonObject)last)["result"] is long r && r == 0 ? 1L : 2L;
                     club["roomId"] = 0L;
                     c.Reply["serverCurrentTime"] = Now();
+                    break;
+                case "game.cardHandler.cardStarUpgrade":
+                    // The card named gains a star (the changed card goes back with the club's cards).
+                    foreach (JsonObject card in ((JsonArray)club["cards"]).OfType<JsonObject>().Where(x => Schema.Long(x["id"]) == c.Int("cardId")))
+                        card["star"] = (Schema.Long(card.TryGetValue("star", out object st) ? st : null) ?? 0) + 1;
                     break;
                 case "game.coachHandler.setCoachIdentity":
                     // The coach named takes the post (1 head coach, 2 assistant); the one who held it has none.
