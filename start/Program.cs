@@ -377,6 +377,26 @@ namespace Start
             // The career and golden awards boards' confirm buttons call them by name (the others wire their own).
             EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GameResultBoard", "confirmButton_", "onClick", "", "StartCoroutine", "confirmOK");
             EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GoldenAwardsMatchResultBoard", "confirmButton_", "onClick", "", "confirmClick");
+            // The practice board's background for each tier, and its opponent card's texts of the attack kinds and defence ids.
+            EngineHost.SizeInPrefab("PRIVORAPracticeBoard", "bgSprite", 3);
+            EngineHost.SizeInPrefab("PRIVORAPracticeCell", "attackDescTxt_", Enum.GetValues(typeof(PRIVORATacticsfTipAttackMaxType)).Length);
+            EngineHost.SizeInPrefab("PRIVORAPracticeCell", "defensekDescTxt_", 3);
+            // The practice board's globe holds only its stage markers (it clears them on each tier): the sphere they turn
+            // with, the centre point that picks the stage and the opponent card sit beside it in the board.
+            const string practice = "Prefabs/UI/Practice/PRIVORAPracticeBoard";
+            EngineHost.RegisterPrefab(practice, typeof(RectTransform), typeof(PRIVORAPracticeBoard));
+            foreach (var part in new[] { Tuple.Create("sphere", "sphereTrans_", typeof(Transform)), Tuple.Create("centerPoint", "centerPointTrans_", typeof(Transform)),
+                Tuple.Create("practiceCell", "privoRaPracticeCell", typeof(PRIVORAPracticeCell)) })
+            {
+                EngineHost.AddToPrefab(practice, part.Item1, part.Item3);
+                EngineHost.LinkInPrefab(practice, "privoRaPracticeAvatars", part.Item2, part.Item1);
+            }
+            // The golden awards board tints its three slots' images and hides their lineup buttons' images.
+            for (int i = 1; i <= 3; i++)
+            {
+                EngineHost.AddToPrefab("GoldenAwardsBoard", "slotItem" + i + "_", typeof(SlotItem), typeof(Image));
+                EngineHost.AddToPrefab("GoldenAwardsBoard", "enterLineupButton" + i + "_", typeof(Button), typeof(Image));
+            }
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));

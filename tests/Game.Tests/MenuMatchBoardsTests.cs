@@ -1,0 +1,66 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The match-mode boards of both main menus up to the moment a match starts, as a returning player opens them: the
+// league, topspeed and golden awards boards of the KOF menu and the practice board of the PRIVORA menu ask the
+// stand-in for their state and show what came back.
+public class MenuMatchBoardsTests
+{
+    static void Shows(MenuPlayer p, string path, string text)
+    {
+        p.Wait(() => MenuPlayer.Find(path)?.GetComponent<Text>()?.text == text);
+    }
+
+    [Fact]
+    public void TheKofLeagueBoardShowsTheClubsLeagueAndItsOpponent()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnLeagueCup");
+            p.Shown<LeagueMatchBoard>();
+            Shows(p, "LeagueMatchBoard(Clone)/title_", "LeagueMatchesName 1联赛");
+            Shows(p, "LeagueMatchBoard(Clone)/nameB_", "本地对手");
+            Assert.True(p.Requests("game.playerHandler.getClubMatchInfo") >= 1);
+        }
+    }
+
+    [Fact]
+    public void TheKofTopspeedBoardListsItsTwelveStages()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnTopspeed");
+            p.Shown<TopspeedMatchBoard>();
+            p.Wait(() => Object.FindObjectsOfType<TopspeedMatchItem>().Length == 12);
+            Shows(p, "TopspeedMatchBoard(Clone)/remainTimeText_", "可开启");
+            Assert.Equal(1, p.Requests("game.matchHandler.getMatchInfo"));
+        }
+    }
+
+    [Fact]
+    public void TheKofGoldenAwardsBoardShowsTheMatchesLeft()
+    {
+        // The golden awards open at club level 8.
+        using (var p = new MenuPlayer(CMServerType.KOF, club => { club["level"] = 10L; club["goldenMatchTimes"] = 3L; }))
+        {
+            p.Click("BtnWarmUp");
+            p.Shown<GoldenAwardsBoard>();
+            Shows(p, "GoldenAwardsBoard(Clone)/remainCounter_", "3");
+            Assert.Equal(1, p.Requests("game.goldenHandler.getMatchInfo"));
+        }
+    }
+
+    [Fact]
+    public void ThePrivoraPracticeBoardShowsItsFirstOpponent()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnPractice");
+            p.Shown<PRIVORAPracticeBoard>();
+            Shows(p, "PRIVORAPracticeBoard(Clone)/practiceCell/nameTxt", "name1");
+            Assert.Equal(1, p.Requests("game.practiceMatchHandler.getStepInfo"));
+        }
+    }
+}
