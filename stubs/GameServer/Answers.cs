@@ -79,6 +79,11 @@ namespace GameServer
                         s_.Later(700, () => PushTo(account, "notifyEntryGame", EntryPush(account)));
                     }
                     break;
+                case "game.matchHandler.startTopSpeed":
+                    // The topspeed event opens for the club, with an hour of its time (ms) left.
+                    club["isOpenTopSpeed"] = 1L;
+                    club["closeTopSpeedTime"] = 3600000L;
+                    break;
                 case "game.playerHandler.setBIiPhoneIDFA":
                     c.Reply["newServerId"] = c.Area;
                     c.Reply["currency"] = "CNY";

@@ -27,7 +27,7 @@ public class MenuMatchBoardsTests
     }
 
     [Fact]
-    public void TheKofTopspeedBoardListsItsTwelveStages()
+    public void TheKofTopspeedBoardListsItsTwelveStagesAndTheFirstOpensTheEvent()
     {
         using (var p = new MenuPlayer(CMServerType.KOF))
         {
@@ -36,6 +36,13 @@ public class MenuMatchBoardsTests
             p.Wait(() => Object.FindObjectsOfType<TopspeedMatchItem>().Length == 12);
             Shows(p, "TopspeedMatchBoard(Clone)/remainTimeText_", "可开启");
             Assert.Equal(1, p.Requests("game.matchHandler.getMatchInfo"));
+            // The first stage opens the event, then its match board.
+            TestEngine.RunUntil(() => false, 3000);   // the stages open after their 2.5 s effect
+            Input.SimulateClick(MenuPlayer.Find("TopspeedMatchBoard(Clone)/parentTrans_").transform.GetChild(0).Find("challegeButton_").gameObject);
+            TestEngine.RunUntil(() => false, 2);
+            p.Click("TopspeedEnterComfirm(Clone)/confirmButton_");
+            p.Shown<TopspeedSmallMatchBoard>();
+            Assert.Equal(1, p.Requests("game.matchHandler.startTopSpeed"));
         }
     }
 
