@@ -29,12 +29,13 @@ namespace Start
             Scene(2, "Logon", O("Canvas/LoginBoard", typeof(LoginBoard)), O("Canvas/LoginBoard/pactButtons"),
                 O("Canvas/LoginBoard/pactButtons/pactUserButton_"), O("Canvas/LoginBoard/loginBoxBoard_/LoginBox", typeof(LoginBox)));
             Scene(3, "Loading", O("Canvas/LoadingController", typeof(LoadingController)));
-            // The main menus sit in one panel under the canvas ("Menu"), which a board opened over them hides.
+            // The main menus sit in one panel under the canvas ("Menu"), which a board opened over them hides; the KOF
+            // one stays active behind its boards (DonotDisableMe), as the renaming board finds its LeagueMatchPage by name.
             // The KOF main menu: its controller, the pages (each finds the others under their common parent), the chat
             // panels inside their switch, each with its channel tabs and their lists, the 3D menu, top bar, money
             // controllers and the menu's buttons (a Btn* takes the Button on its own object; BtnCountDown, BtnShouChong
             // and BtnTactician hold theirs as a field). Objects referred to by a later one's field come first.
-            Scene(4, "Community", new[] { O("Canvas/Menu"), O("Canvas/Menu/CommunityController", typeof(CommunityController)),
+            Scene(4, "Community", new[] { O("Canvas/Menu", typeof(DonotDisableMe)), O("Canvas/Menu/CommunityController", typeof(CommunityController)),
                     O("Canvas/Menu/MyTeamPage", typeof(MyTeamPage)), O("Canvas/Menu/MatchPage", typeof(MatchPage)),
                     O("Canvas/Menu/LeagueMatchPage", typeof(LeagueMatchPage)), O("Canvas/Menu/LeagueMatchPage/btnShouChong_", typeof(BtnShouChong)),
                     O("Canvas/Menu/ChatPanelSwitch", typeof(ChatPanelSwitch)),
@@ -444,6 +445,33 @@ namespace Start
             // The all-match board's two-a-side buttons show their lock by their image's colour.
             foreach (string button in new[] { "doubleAutoBtn", "doubleRanksBtn" })
                 EngineHost.AddToPrefab("PRIVORAAllMatchBoard", button, typeof(Image));
+            // A draw offer's board is the one that lists it, set as it loads; the bags show a selection mark per tab
+            // (btnSelects_ by the tab's number) and an item's lock by its state (lockSprite_ by isLock 0 or 1).
+            EngineHost.EmptyInPrefab("DrawBoardItem", "drawBoard_");
+            EngineHost.SizeInPrefab("BagBoard", "btnSelects_", 7);
+            EngineHost.SizeInPrefab("PRIVORADebrisBagBoard", "btnSelects_", 6);
+            EngineHost.SizeInPrefab("ItemBagItemDetail", "lockSprite_", 2);
+            EngineHost.SizeInPrefab("PRIVORAItemBagItemDetail", "lockSprite_", 2);
+            // The dressing rooms load their 3D players into their baller3D_, which turns them.
+            EngineHost.AddToPrefab("DressingRoomBoard", "baller3D_", typeof(CCRotate3D));
+            EngineHost.AddToPrefab("PRIVORADressingRoomBoard", "baller3D_", typeof(PRIVORARotate3D));
+            foreach (string board in new[] { "DressingRoomBoard", "PRIVORADressingRoomBoard" })
+                foreach (string model in new[] { "real3DBallerObj_", "real3DGoalKeeperObj_" }) EngineHost.EmptyInPrefab(board, model);
+            // A turntable lights one of its ten prizes (awards_), each shown in its own place, and lists the winners in a
+            // warp list.
+            EngineHost.SizeInPrefab("PRIVORATurntableBoard", "awards_", 10);
+            EngineHost.SizeInPrefab("TurntableBoard", "awards_", 10);
+            EngineHost.AddToPrefab("TurntableChatBoard", "list", typeof(UIWarpContent));
+            EngineHost.AddToPrefab("TurntableChatBoard", "list/goItemPrefab", typeof(TurntableChatBoardCell));
+            for (int i = 0; i < 10; i++) EngineHost.AddToPrefab("PRIVORATurntableBoard", "AwardPanle_/prize" + i);
+            EngineHost.AddToPrefab("PRIVORATurntableChatBoard", "list", typeof(DFCUIWarpContent));   // its winners' lines
+            EngineHost.AddToPrefab("PRIVORATurntableChatBoard", "list/goItemPrefab", typeof(PRIVORATurntableChatBoardCell));
+            // A level of the PRIVORA honour room scrolls its cups (its conter_) in a scroll rect that its code finds below it.
+            const string honours = "Prefabs/UI/HonorRoom/PRIVORAHonorRoomItem";
+            EngineHost.RegisterPrefab(honours, typeof(PRIVORAHonorRoomItem));
+            EngineHost.AddToPrefab(honours, "scroll", typeof(ScrollRect), typeof(PRIVORANewScroll));
+            EngineHost.AddToPrefab(honours, "scroll/conter_");
+            EngineHost.LinkInPrefab(honours, "scroll", "m_Content", "scroll/conter_");
             // Beside it, the layer that the PRIVORA server's error boards open on (it registers itself as the stay canvas does).
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UIPomeloErrorBoard", typeof(UIPomeloErrorBoard));
             ShopAndActivityBoards();

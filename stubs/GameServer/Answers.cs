@@ -8,7 +8,8 @@
 // coach's post, awards claimed (kept as claimed, a little money each; so are gift codes, the stand-in's own, once a
 // club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP level's package
 // (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps claimed by club
-// level), and payments, which are never paid; guilds and rank lists are answered in Guilds.
+// level), a draw or card-turntable spin (a card the club lacks), scout tickets bought with diamonds, fragments made
+// into their item, and payments, which are never paid; guilds and rank lists are answered in Guilds.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -24,6 +25,14 @@ namespace GameServer
         const long MatchEnergy = 6, EnergyPrice = 50, EnergyBought = 60, ExchangePrice = 20, ExchangeMoney = 2000, AwardMoney = 100,
             QuizQuestions = 10, GrowthFundPrice = 1000, GrowthFundDiamonds = 200;
         static readonly long[] GrowthFundLevels = { 2, 5, 10 };   // the growth fund's steps (club levels)
+        // A scout ticket (ConsumeItem 701, its price the table's effectId1), the card ids a draw hands out and the
+        // fragments (ConsumeItemDebris) that make one consume item of the same id (the table's consumeNumber).
+        const long ScoutTicketPrice = 20, ScoutTicket = 701, CardIds = 22, FragmentsPerItem = 5;
+        // The PRIVORA fixed-grade turntable: ten prizes (ConsumeItem 1, then 100 money, in turn), a spin costing one
+        // ConsumeItem 2, the last prize the best; a spin always wins the first.
+        const string TurntablePrizes = "22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100";
+        // The KOF draw board's card turntable: cards 13..22 (prize n is card 12 + n), a spin costing one ConsumeItem 2.
+        const string CardTurntablePrizes = "21,13,1;21,14,1;21,15,1;21,16,1;21,17,1;21,18,1;21,19,1;21,20,1;21,21,1;21,22,1";
         static readonly long[] RewardMoney = { 500, 200, 100 }, RewardExp = { 20, 10, 5 }, RewardScore = { 20, 5, 0 };
 
         static readonly HashSet<string> Starts = new HashSet<string>
@@ -112,6 +121,10 @@ namespace GameServer
                 case "game.playerHandler.updateGuide":
                     Guide(club, c.Int("guideId"));
                     break;
+                case "game.playerHandler.reviseClothId":
+                case "game.clothRoomHandler.reviseClothId":
+                    club["clothId"] = club["jerseyId"] = c.Int("clothId");
+                    break;
                 case "game.clothRoomHandler.reviseClubClothId":
                     club["clothId"] = club["jerseyId"] = c.Int("societyIconId");
                     c.Reply["clothId"] = c.Int("societyIconId");
@@ -152,6 +165,51 @@ namespace GameServer
                 case "game.paymentHandler.buyLevelDiamondAccumulated":
                 case "game.paymentHandler.getLevelDiamondAccumulatedAwards":
                     if (!GrowthFund(c)) return;
+                    break;
+                case "game.drawCardHandler.drawCards":
+                    c.Reply["itemGroup"] = J("id", 0L, "contexts", "21," + Draw(c) + ",1");
+                    break;
+                case "game.itemHandler.diamondBuyScoutTicket":
+                    if (!Pay(c, "diamond", ScoutTicketPrice * c.Int("conversionNumber"), Cdn.NotEnoughDiamond)) return;
+                    AddItem(club, 22, ScoutTicket, c.Int("conversionNumber"));
+                    break;
+                case "game.itemHandler.consumeItemDebrisConversion":
+                    {
+                        long id = c.Int("itemId"), made = c.Int("itemNumber");
+                        AddItem(club, 29, id, -FragmentsPerItem * made);
+                        AddItem(club, 22, id, made);
+                        c.Reply["itemGroup"] = J("id", 0L, "contexts", "22," + id + "," + made);
+                    }
+                    break;
+                case "game.festivalHandler.getFixedTurntableInfo":
+                case "game.festivalHandler.getCardTurntableInfo":
+                    {
+                        long held = club["items"] is JsonArray items ? items.Cast<JsonObject>().Where(x => Schema.Long(x["id"]) == 2 && Schema.Long(x["type"]) == 22)
+                            .Select(x => Schema.Long(x["number"]) ?? 0).FirstOrDefault() : 0;
+                        bool cards = c.Route.EndsWith("getCardTurntableInfo");
+                        c.Reply["turnTableInfos"] = new JsonArray { J("itemGroup", J("id", 0L, "contexts", cards ? CardTurntablePrizes : TurntablePrizes),
+                            "consumeItemGroup", J("id", 0L, "contexts", "22,2,1"), "consumeTenItemGroup", J("id", 0L, "contexts", "22,2,10"),
+                            "haveItemGroup", J("id", 0L, "contexts", "22,2," + held), "bestItem", 10L, "bestTableGotInfo", new JsonArray(), "extraInfo", new JsonArray()) };
+                        c.Reply["positions"] = new JsonArray { 1L, 2L, 3L, 4L, 5L, 6L, 7L, 8L, 9L, 10L };   // the card turntable's prizes in order
+                        c.Reply["discount"] = 100L;
+                        c.Reply["activityId"] = 1L;
+                        c.Reply["startTime"] = Now();
+                        c.Reply["endTime"] = Now(7 * 24 * 3600);
+                    }
+                    break;
+                case "game.festivalHandler.getFixedTurntableAward":
+                    AddItem(club, 22, 2, -1);
+                    AddItem(club, 22, 1, 1);
+                    c.Reply["resultId"] = 1L;
+                    c.Reply["itemGroup"] = J("id", 0L, "contexts", "22,1,1");
+                    break;
+                case "game.festivalHandler.getCardTurntableAward":   // a spin wins the first prize card the club lacks
+                    {
+                        AddItem(club, 22, 2, -1);
+                        long id = Draw(c);
+                        c.Reply["resultId"] = Math.Max(1L, id - 12);
+                        c.Reply["itemGroup"] = J("id", 0L, "contexts", "21," + id + ",1");
+                    }
                     break;
                 case "game.paymentHandler.getTransState":
                     c.Reply["transState"] = 1L;   // never paid
@@ -420,9 +478,7 @@ namespace GameServer
             }
             if (cmd == "addcard")
             {
-                var cards = (JsonArray)c.Club["cards"];
-                if (!cards.Cast<JsonObject>().Any(x => Schema.Long(x["id"]) == n1))
-                    cards.Add(c.Stack == Stack.Kof ? J("id", n1, "level", 1L, "star", 1L) : J("id", n1));
+                AddCard(c, n1);
                 return;
             }
             var types = new Dictionary<string, string> { ["additem"] = "ConsumeItem", ["addarmor"] = "Armor", ["addarmordebris"] = "ArmorDebris",
@@ -431,6 +487,22 @@ namespace GameServer
             Type classType = c.Stack == Stack.Kof ? typeof(ClassType) : typeof(PRIVORAClassType);
             if (!Enum.TryParse(classType, type, out object t) && !Enum.TryParse(classType, "PRIVORA" + type, out t)) return;
             AddItem(c.Club, Convert.ToInt64(t, CultureInfo.InvariantCulture), n1, n2);
+        }
+
+        static bool AddCard(Call c, long id)
+        {
+            var cards = (JsonArray)c.Club["cards"];
+            if (cards.Cast<JsonObject>().Any(x => Schema.Long(x["id"]) == id)) return false;
+            cards.Add(c.Stack == Stack.Kof ? J("id", id, "level", 1L, "star", 1L) : J("id", id));
+            return true;
+        }
+
+        // A plain draw, no odds: the first card of the shared ids that the club does not hold (else card 1 again).
+        static long Draw(Call c)
+        {
+            for (long id = 1; id <= CardIds; id++)
+                if (AddCard(c, id)) return id;
+            return 1;
         }
 
         static void AddItem(JsonObject club, long type, long id, long number)
