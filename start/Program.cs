@@ -70,7 +70,7 @@ namespace Start
                 .ToArray());
             // The match scenes hold the objects that the game manager's Awake finds by name, with the physics parts,
             // cameras (and the goal mouths' and corners' points that the close-up cameras take), referee, splash and
-            // match UI that the scene's objects carry.
+            // match UI that the scene's objects carry (the match controls on the boards' canvas, where the guide's prompts find them).
             Scene(5, "CoreGame", O("Football", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(TrailRenderer),
                     typeof(Football), typeof(FootballController)),
                 O("Football/fx", typeof(ParticleSystem), typeof(ParticleSystemRenderer)),
@@ -85,19 +85,20 @@ namespace Start
                 O("FootBallAnimatorController", typeof(FootBallAnimatorController)), O("AIJoystickManager", typeof(AIJoystickManager)),
                 O("SplashObj", typeof(SplashObj)), O("RefereeBaller", typeof(RefereeBaller), typeof(RefereeBallerController)), O("ReferenceObject", typeof(ReferenceObject)),
                 O("SplashObj/inner", typeof(Animator)), O("UI Root", typeof(Canvas)), O("UI Root/GamePoint", typeof(GamePoint)),
-                O("UI Root/JoystickButtons", typeof(JoystickButtons)), O("_CoreGameManager", typeof(CoreGameManager)),
+                O("Canvas/JoystickButtons", typeof(JoystickButtons)), O("_CoreGameManager", typeof(CoreGameManager)),
                 O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
                 O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)),
-                O("GoalmouthPointsController", typeof(GoalmouthPointsController)), O("GameStart", typeof(GameStart)));
+                O("GoalmouthPointsController", typeof(GoalmouthPointsController)), O("GameStart", typeof(GameStart)),
+                O("Canvas/PassSuccesText", typeof(Image), typeof(PassSuccesText)));
             foreach (string bone in Bones) EngineHost.AddToScene(5, "RefereeBaller/" + bone);
             // The match controls' buttons (the skill button, the switch stick, the others plain ones).
             foreach (string button in new[] { "skillButton_", "buttonDefense_", "buttonSteal_", "buttonShoot_", "buttonSwitch_", "buttonTapPass_" })
             {
-                EngineHost.AddToScene(5, "UI Root/JoystickButtons/" + button, typeof(Button),
+                EngineHost.AddToScene(5, "Canvas/JoystickButtons/" + button, typeof(Button),
                     button == "skillButton_" ? typeof(SkillButton) : button == "buttonDefense_" ? typeof(RightButton) : typeof(LeftButton));
-                EngineHost.LinkInScene(5, "UI Root/JoystickButtons", button, "UI Root/JoystickButtons/" + button);
+                EngineHost.LinkInScene(5, "Canvas/JoystickButtons", button, "Canvas/JoystickButtons/" + button);
             }
-            EngineHost.AddToScene(5, "UI Root/JoystickButtons/buttonSwitch_", typeof(JoyStickChange));
+            EngineHost.AddToScene(5, "Canvas/JoystickButtons/buttonSwitch_", typeof(JoyStickChange));
             // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
             EngineHost.LinkInScene(5, "CameraListUseForCeremony", "cam", "CameraListUseForCeremony/cam1", "CameraListUseForCeremony/cam2", "CameraListUseForCeremony/cam3");
             EngineHost.LinkInScene(5, "Football", "kFootball", "KFootball");
@@ -358,6 +359,13 @@ namespace Start
             EngineHost.AddAnimatorTransition("GoalKeeperKickAmount", 0f, "Keeper.GoalKick");
             // The match's end boards and the lists of art they show (result effects: win, draw, loss; stars).
             Board(typeof(SecondHalfEnd), L("resultFx_", 3));
+            // The new club's opening guides: the boards and captions they fade are art (images).
+            foreach (Tuple<Type, string[]> guide in new[] { Tuple.Create(typeof(GuideStep1_0), new[] { "rightBoard" }),
+                Tuple.Create(typeof(GuideStep1_2), new[] { "rightBoard" }), Tuple.Create(typeof(GuideStep1_1), new[] { "year", "VS", "adress" }) })
+            {
+                EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/" + guide.Item1.Name, typeof(RectTransform), guide.Item1);
+                foreach (string art in guide.Item2) EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/" + guide.Item1.Name, art, typeof(Image));
+            }
             // The first match's end guide: its assistant's dress holds two materials (the art's), the second one dressed.
             EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/GuideFirstMatchEnd", typeof(RectTransform), typeof(GuideFirstMatchEnd));
             EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/GuideFirstMatchEnd", "clothRenderer_", "sharedMaterials",

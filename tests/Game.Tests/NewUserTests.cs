@@ -152,18 +152,39 @@ public sealed class NewUserTests : IDisposable
     }
 
     // Registered and logged in, the new user enters the KOF mode: the game server makes the club, and its guide
-    // begins with the guide match against the guide's NPC side, where this part stops (the match is its own job).
+    // plays the guide match against the guide's NPC side (the player taps the guide's hand through its words and
+    // picks a side on its team board; the match plays itself) to the guide's end board, which returns to the main
+    // menu; there the beach guide leads to the naming board, where the player names the club.
     [Fact]
-    public void ANewUserRegistersAndTheKofGuideStartsTheNewClubsGuideMatch()
+    public void ANewUserRegistersPlaysTheKofGuideMatchAndNamesTheClubOnTheMainMenu()
     {
         Boot(CMServerType.KOF);
         RegisterAndEnter("newuser02");
         Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.CoreGame && CoreGameManager.current != null);
-
         Assert.Equal(MatchType.Guide, CoreGameManager.currentMatchType);
+
+        bool ended = false;
+        Wait(() =>
+        {
+            ended |= Find("GuideFirstMatchEnd(Clone)") != null;
+            GameObject tap = Find("handPosButton_") ?? Find("SelectTeamBoard(Clone)/basaButton");
+            if (tap != null && Time.frameCount % 30 == 0) Input.SimulateClick(tap);
+            return Find("GameLoseGuideBoard(Clone)") != null;
+        }, 15000);
+        Assert.True(ended);
+        Assert.Equal((int)CMSceneLevel.Community, SceneManager.GetActiveScene().buildIndex);
+        Wait(() => !string.IsNullOrEmpty(Shown("GameLoseGuideBoard(Clone)/clubNameText_/Text")));   // a free name offered
+        Type("GameLoseGuideBoard(Clone)/clubNameText_", "新手二队");
+        Click("GameLoseGuideBoard(Clone)/changeClubNameButton_");
+        Wait(() => GM.current.playerClub.needGuide(201) && Find("GameLoseGuideBoard(Clone)") == null);
+
         JsonObject account = server_.Store.Account("name", "newuser02");
         JsonObject club = server_.Store.Club((long)account["id"], Stack.Kof);
-        Assert.Equal((long)club["id"], (long)GM.current.playerClub.id);
-        Assert.True(GM.current.playerClub.isNewClub());
+        Assert.Equal("新手二队", club["name"]);
+        Assert.Equal("新手二队", GM.current.playerClub.name);
+        Assert.False(GM.current.playerClub.isNewClub());
+        // The guide goes on with the club's colours (GuideStep2_3), whose board hides the menu panel behind it.
+        Assert.NotNull(Find("GuideStep2_3(Clone)"));
+        Assert.All(new[] { "Menu/BtnLineup", "Menu/BtnPVE", "Menu/ClubInfo" }, b => Assert.NotNull(CMM.current.ui.transform.Find(b)));
     }
 }
