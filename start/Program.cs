@@ -278,6 +278,8 @@ namespace Start
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
             // A club's border, loaded by its id, carries the component that shows the badge.
             EngineHost.RegisterPrefab("Prefabs/Border/", typeof(BorderAvter));
+            // The world rank shown on a border sits in the same folder under its own name.
+            EngineHost.RegisterPrefab("Prefabs/Border/WorldRankInfo", typeof(WorldRankInfo));
             // The lineup board shows one of its bench and rent lists, each in a panel of its own, as its tabs choose (the
             // last, selected at first, is the rent tab).
             const string lineup = "Prefabs/UI/DynamicReading/LineupBoard";
@@ -386,6 +388,131 @@ namespace Start
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UICanvasStay", typeof(UICanvasStay));
+            // The rank board holds the panel of each of its tabs (the objects its fields name where it has one).
+            foreach (Type panel in new[] { typeof(RankHomePageBoard), typeof(LeaguematchLogBoard), typeof(LeagueShotBoard),
+                    typeof(GuildLeagueRankBoard), typeof(GuildRankingsBoard), typeof(ScoreRankBoard) })
+                EngineHost.AddToPrefab("RankBoard", panel.Name, panel);
+            EngineHost.AddToPrefab("RankBoard", "WorldRankList", typeof(WorldRankBoard));
+            WarpList("RankBoard", "WorldRankList/", typeof(UIWarpContent), typeof(RankWorldRankInfo));
+            EngineHost.AddToPrefab("RankBoard", "qualiying", typeof(QualiyingRankBorad));
+            EngineHost.AddToPrefab("RankBoard", "PKRankList", typeof(RankPKMatchBoard));
+            foreach (Type panel in new[] { typeof(PRIVORARankHomePageBoard), typeof(PRIVORAQualiyingRankBorad), typeof(PRIVORAGuildLeagueRankBoard),
+                    typeof(PRIVORAGuildRankingsBoard), typeof(PRIVORADoubleRowRankBorad), typeof(PRIVORACityMatchRankBorad), typeof(PRIVORAOneOnOneRankBorad) })
+                EngineHost.AddToPrefab("PRIVORARankBoard", panel.Name, panel);
+            WarpList("PRIVORARankBoard", "PRIVORAQualiyingRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORARankQualifInfo));
+            // The club's own rank row shows its goals in a row of their own.
+            EngineHost.AddToPrefab("RankSelfInfoType", "goals");
+            EngineHost.AddToPrefab("RankSelfInfoType", "goals/winGoalText_");
+            EngineHost.AddToPrefab("RankSelfInfoType", "goals/loseGoalText_");
+            // The guild's member, log and rent panels and the card bag of its rent are warp lists of their rows; the PRIVORA guild board's tabs each
+            // hold their selection mark (BtnSelects_ by index) in a layout element.
+            WarpList("GuildLogBoard", "", typeof(UIWarpContent), typeof(GuildLogItem));
+            WarpList("GuildRentBoard", "", typeof(UIWarpContent), typeof(GuildRentAskItem));
+            WarpList("GuildCardBagBoard", "", typeof(UIWarpContent), typeof(GuildCardBagItem));
+            WarpList("PRIVORAGuildDescInfoBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildMemberViewItem));
+            WarpList("PRIVORAGuildLogBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLogItem));
+            WarpList("PRIVORAGuildRentBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLendItem));
+            // The guild's collection has one tab (all items), which holds the tab's selection mark.
+            const string bag = "Prefabs/UI/DynamicReading/GuildBagBoard";
+            EngineHost.RegisterPrefab(bag, typeof(RectTransform), typeof(GuildBagBoard));
+            EngineHost.AddToPrefab(bag, "tabAll", typeof(Image), typeof(Button), typeof(GuildBagTabAll));
+            EngineHost.AddToPrefab(bag, "tabAll/selected");
+            EngineHost.LinkInPrefab(bag, "", "btnSelects_", "tabAll/selected");
+            string[] tabs = { "InfoButton_", "LogButton_", "ApprovalButton_", "ShopButton_", "RentButton", "TaskButton_", "LeagueButton_", "BuffButton_" };
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i], typeof(LayoutElement));
+                EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i] + "/BtnSelects_ (" + i + ")");
+            }
+            // A qualifying challenger's row holds the medals of ranks 1 to 3 (fimg, indexed by the rank).
+            const string challenger = "Prefabs/UI/DynamicReading/QualifyingChallengeCell";
+            EngineHost.RegisterPrefab(challenger, typeof(RectTransform), typeof(QualifyingChallengeCell));
+            for (int i = 0; i < 3; i++) EngineHost.AddToPrefab(challenger, "medal" + i, typeof(Image));
+            EngineHost.LinkInPrefab(challenger, "", "fimg", "medal0", "medal1", "medal2");
+            // The all-match board's two-a-side buttons show their lock by their image's colour.
+            foreach (string button in new[] { "doubleAutoBtn", "doubleRanksBtn" })
+                EngineHost.AddToPrefab("PRIVORAAllMatchBoard", button, typeof(Image));
+            // Beside it, the layer that the PRIVORA server's error boards open on (it registers itself as the stay canvas does).
+            EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UIPomeloErrorBoard", typeof(UIPomeloErrorBoard));
+            ShopAndActivityBoards();
+        }
+
+        // The shop, recharge and activity boards' parts that their code finds in their prefabs, and their arrays that
+        // the code indexes by a variable only, at their prefabs' lengths: a tab per shop kind or activity (each tab's
+        // highlight in the tab's row of the list's layout), and the activity panels, built on a tab's first choice.
+        static void ShopAndActivityBoards()
+        {
+            EngineHost.SizeInPrefab("ShopBtnPanel", "selectButton_", Enum.GetValues(typeof(ShopBoardType)).Length);
+            EngineHost.SizeInPrefab("ShopBtnPanel", "select_", Enum.GetValues(typeof(ShopBoardType)).Length);
+            Tabs("PRIVORAShopBoard", "selectButton_", "btnSelects_", Enum.GetValues(typeof(PRIVORAShopBoardType)).Length);
+            InPanel("ShopItem", "discount_");   // a good's discount badge, hidden with the badge
+            foreach (string item in new[] { "TaskDailyItem", "PRIVORATaskDailyItem", "TaskDailyAwardItem", "PRIVORATaskDailyAwardItem" })
+                foreach (string reward in new[] { "rewardGroupText2_", "rewardGroupText3_", "rewardGroupText4_" })
+                    InPanel(item, reward);   // a daily task's second to fourth awards, each in its slot
+            foreach (string day in new[] { "SignItem", "PRIVORASignItem" })   // a sign-in day is a button, with its VIP badge
+            {
+                EngineHost.RegisterPrefab(day, typeof(Button));
+                InPanel(day, "vipLevel_");
+            }
+            EngineHost.SizeInPrefab("PRIVORASignBoard", "contentTrans_", 5);   // the month's sign-in rows, seven days each
+            foreach (string board in new[] { "MoneyExchangeBoard", "PRIVORAMoneyExchangeBoard" })
+                EngineHost.AddToPrefab(board, "resultScrollbar", typeof(Scrollbar));   // the exchanges' list scrolls
+            for (int i = 0; i < 6; i++)   // the recharge boards' diamond packs, each loaded with a Recharge row
+            {
+                EngineHost.AddToPrefab("RechargeDiamondBoard", "boardRecharge_/pack" + i, typeof(RechargeDiamondBtnItem));
+                EngineHost.AddToPrefab("PRIVORARechargeDiamondBoard", "boardRecharge_/pack" + i, typeof(PRIVORARechargeDiamondBtnItem));
+            }
+            EngineHost.SizeInPrefab("PRIVORAActivityCountDown", "names_", 7);   // a name per day of the seven days' awards
+            Tabs("PRIVORARechargeDiamondBoard", "vipRow", "BtnSelects_", 10);   // the VIP privileges' levels 1 to 10
+            foreach (string board in new[] { "RechargeDiamondBoard", "PRIVORARechargeDiamondBoard" })
+                EngineHost.AddToPrefab(board, "buyBtn_", typeof(Image));   // the VIP package's buy button shows its state in its image
+            foreach (string board in new[] { "FirstRechargeBoard", "PRIVORAFirstRechargeBoard" })
+                foreach (string art in new[] { "bg_", "meno_", "player_" })   // the first pay's art for each of its offers (ThreeRecharge resId 1)
+                    EngineHost.AddToPrefab(board, art + "/offer1", typeof(Image));
+            foreach (string step in new[] { "GrowUpAwardItem", "PRIVORAGrowUpAwardItem" })
+                EngineHost.AddToPrefab(step, "btn_", typeof(Image));   // a growth fund step's button shows its state in its image
+            EngineHost.SizeInPrefab("PRIVORAGrowUpAwardItem", "Images", 3);   // a picture per growth fund step (the stand-in's three)
+            for (int i = 0; i < 4; i++)   // the PRIVORA first pay's awards
+                EngineHost.AddToPrefab("PRIVORAFirstRechargeBoard", "content_/award" + i, typeof(PRIVORAFirstRechargeItem));
+            // The seven days' boards: a day's item each, the day's awards in its slots.
+            foreach (Type[] t in new[] { new[] { typeof(SevenDaysBoard), typeof(SevenDaysItem), typeof(SevenDaysItemGroupItem) },
+                    new[] { typeof(PRIVORASevenDaysBoard), typeof(PRIVORASevenDaysItem), typeof(PRIVORASevenDaysItemGroupItem) } })
+            {
+                for (int day = 0; day < 7; day++) EngineHost.AddToPrefab(t[0].Name, "contentTrans_/day" + day, t[1]);
+                for (int i = 0; i < 4; i++) EngineHost.AddToPrefab(t[1].Name, "itemGroupItem_/award" + i, t[2]);
+            }
+            EngineHost.SizeInPrefab("SevenDaysItem", "daySprite_", 8);
+            // The task board's tabs: main, daily, limited-time awards (the one it opens on is the main tab).
+            EngineHost.AddToPrefab("TaskBoard", "tabButtons_ (0)", typeof(TaskMainTab));
+            EngineHost.AddToPrefab("TaskBoard", "tabButtons_ (1)", typeof(TaskDailyTab));
+            EngineHost.AddToPrefab("TaskBoard", "tabButtons_ (2)", typeof(TaskDailyAwardTab));
+            EngineHost.AddToPrefab("TaskBoard", "lastSelectedBtn_", typeof(TaskMainTab));
+            EngineHost.SizeInPrefab("AnswerDailyItem", "bgs_", Enum.GetValues(typeof(AnswerType)).Length);   // a background per quiz kind
+            EngineHost.SizeInPrefab("PRIVORAAnswerDailyItem", "bgs_", Enum.GetValues(typeof(PRIVORAAnswerType)).Length);
+            InPanel("PRIVORALanternRiddlesBoard", "item_");   // the riddles' award, hidden with its panel
+            EngineHost.SizeInPrefab("AllActivityBoard", "board_", 32, false);
+            Tabs("PRIVORAAllActivityBoard", "selectButton_", "selectSpriteBtn_", 30);
+            EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "board_", 30, false);
+        }
+
+        // A prefab's widget of one of its fields in a panel of its own, which the code shows or hides.
+        static void InPanel(string prefab, string field)
+        {
+            EngineHost.AddToPrefab(prefab, field + "Panel");
+            EngineHost.AddToPrefab(prefab, field + "Panel/" + field);
+        }
+
+        // A board's tabs (buttons, when the code holds them), each holding its highlight (marks) in its row of the tab
+        // list's layout.
+        static void Tabs(string board, string buttons, string marks, int count)
+        {
+            if (!buttons.EndsWith("Row")) EngineHost.SizeInPrefab(board, buttons, count);
+            EngineHost.SizeInPrefab(board, marks, count);
+            for (int i = 0; i < count; i++)
+            {
+                EngineHost.AddToPrefab(board, buttons + " (" + i + ")", typeof(LayoutElement));
+                EngineHost.AddToPrefab(board, buttons + " (" + i + ")/" + marks + " (" + i + ")");
+            }
         }
 
         static void Tactics(string path, Type board, Type group)
@@ -440,6 +567,13 @@ namespace Start
         }
 
         static Tuple<string, Type[]> O(string name, params Type[] components) { return Tuple.Create(name, components); }
+
+        // A prefab (by its type's name) holding, at this path in it, a warp list of rows of this type.
+        static void WarpList(string prefab, string at, Type list, Type row)
+        {
+            EngineHost.AddToPrefab(prefab, at + "list", list);
+            EngineHost.AddToPrefab(prefab, at + "list/goItemPrefab", row);
+        }
 
         // A panel in a menu entry holding the widget of one of its fields.
         static Tuple<string, Type[]>[] Panel(string entry, string field)
