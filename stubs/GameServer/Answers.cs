@@ -279,6 +279,32 @@ namespace GameServer
                     c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
                     c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
                     break;
+                case "game.playerHandler.getAllMatchItems":
+                    // The KOF events of the count-down board, each open for a day (MacthType: 9 cup, 11 PK, 13 ladder,
+                    // 18 tactician; state 1 running).
+                    if (c.Stack != Stack.Kof) break;
+                    c.Reply["matchItems"] = new JsonArray { CountDown(9, "杯赛"), CountDown(11, "PK对决"), CountDown(13, "天梯赛"), CountDown(18, "战术大师") };
+                    break;
+                case "game.superArenaHandler.getSuperArenaInfo":
+                    // The ladder's battle window is open (openState 2) for an hour, with five free challenges; the
+                    // three battle kinds' buffs and score multiples.
+                    c.Reply["openState"] = 2L;
+                    c.Reply["serverCurrentTime"] = Now();
+                    c.Reply["openTime"] = Now(-3600);
+                    c.Reply["battleEndTime"] = Now(3600);
+                    c.Reply["closeTime"] = Now(7200);
+                    c.Reply["nextSuperArenaMatchTime"] = Now(-60);
+                    c.Reply["freeBattleTime"] = c.Reply["totalBattleTime"] = 5L;
+                    c.Reply["buffs"] = new JsonArray { 0L, 10L, 20L };
+                    c.Reply["multiples"] = new JsonArray { 1L, 2L, 3L };
+                    break;
+                case "game.superArenaHandler.superArenaChallenge":
+                    // The ladder's opponent, with the lineup and cards it plays with.
+                    c.Reply["superArenaClub"] = Seed.ArenaClub();
+                    Seed.ArenaTeam(c.Reply);
+                    c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
+                    c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    break;
                 case "game.matchHandler.joinRoom":
                     // The room's lineup and cards are the club's own (members the client reads from this reply).
                     if (c.Stack != Stack.Privora) break;
@@ -367,6 +393,12 @@ namespace GameServer
                         Append("chatInfo", history);
                     break;
             }
+        }
+
+        // An event of the KOF count-down board, of its MacthType, open for a day.
+        static JsonObject CountDown(long type, string name)
+        {
+            return J("type", type, "matchId", 1L, "matchName", name, "timerName", name, "timer", Now(24 * 3600), "notifyMatch", 0L, "state", 1L);
         }
 
         // The club as notifyEntryGame carries it: the whole PRIVORA club, entered (200).

@@ -1,0 +1,64 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The KOF matches reached through the menu's event boards, as a returning player starts them: the count-down
+// board lists the stand-in's events, each opens its own board, and its challenge starts the match on the stand-in
+// and loads the CoreGame scene with that match type and both teams. (Each type's end is joined and tested in
+// KofMatchTests.)
+public class KofCountDownMatchTests
+{
+    // The event of the count-down board with this MacthType.
+    static void OpenEvent(MenuPlayer p, MacthType type)
+    {
+        p.Click("BtnCountDown/BtnCountDown_");
+        p.Shown<CountDownAllBorad>();
+        CountDownAllBoradCell cell = null;
+        p.Wait(() => (cell = Object.FindObjectsOfType<CountDownAllBoradCell>().FirstOrDefault(c => c.transform.Find("nameTxt").GetComponent<UnityEngine.UI.Text>().text == Name(type))) != null);
+        Input.SimulateClick(cell.transform.Find("GotoBtn").gameObject);
+        TestEngine.RunUntil(() => false, 2);
+    }
+
+    static string Name(MacthType type)
+    {
+        return type == MacthType.CupMatch ? "杯赛" : type == MacthType.PKMatch ? "PK对决" : type == MacthType.LadderTournament ? "天梯赛" : "战术大师";
+    }
+
+    // The match scene loaded with the match type and both teams set.
+    static CoreGameManager Started(MenuPlayer p, MatchType type)
+    {
+        p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
+        CoreGameManager m = CoreGameManager.current;
+        Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(type, CoreGameManager.currentMatchType);
+        Assert.Equal("本地一队", m.teamA.data.name);
+        Assert.Equal(11, m.teamA.ballers.Count(b => b));
+        Assert.Equal(11, m.teamB.ballers.Count(b => b));
+        return m;
+    }
+
+    // The ladder (club level 6 and up): the count-down board's ladder event opens the ladder board in its battle
+    // window; the ordinary battle's confirm challenges the stand-in, whose opponent the VS board shows, and the match
+    // starts against it.
+    [Fact]
+    public void TheLadderEventsOrdinaryBattleStartsALadderMatchAgainstTheStandInsOpponent()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
+        {
+            GM.current.showAppearence = false;
+            OpenEvent(p, MacthType.LadderTournament);
+            p.Shown<LadderTournamentBoard>();
+            p.Wait(() => p.Requests("game.superArenaHandler.getSuperArenaInfo") == 1 && p.Requests("game.rankHandler.getSuperArenaRank") == 1);
+            p.Click("LadderTournamentBoard(Clone)/ordinaryBattleButton_");
+            p.Shown<LadderTournamentBattleConfirmBoard>();
+            p.Click("LadderTournamentBattleConfirmBoard(Clone)/battleButton_");
+            p.Shown<LadderTournamentVSBoard>();
+            p.Wait(() => MenuPlayer.Find("LadderTournamentVSBoard(Clone)/nameOpponent_")?.GetComponent<UnityEngine.UI.Text>().text == "本地对手");
+            Assert.Equal(1, p.Requests("game.superArenaHandler.superArenaChallenge"));
+            CoreGameManager m = Started(p, MatchType.LadderTournament);
+            Assert.Equal("本地对手", m.teamB.data.name);
+            Assert.Equal(new[] { 1, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21 }, m.teamB.ballers.Select(b => b.data.id).ToArray());
+        }
+    }
+}
