@@ -305,6 +305,36 @@ namespace GameServer
                     c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
                     c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
                     break;
+                case "game.tacticianHandler.getTacticianInfo":
+                    // The tactician contest's battle window is open (stage 2) for an hour, free to enter; the club has
+                    // joined once it signed up, with three challenges.
+                    c.Reply["stage"] = 2L;
+                    c.Reply["isJoin"] = c.ClubInt("tacticianJoin");
+                    c.Reply["costDiamond"] = 0L;
+                    c.Reply["battleTime"] = c.Reply["totalBattleTime"] = 3L;
+                    c.Reply["serverCurrentTime"] = Now();
+                    c.Reply["battleOpenTime"] = Now(-3600);
+                    c.Reply["battleEndTime"] = Now(3600);
+                    c.Reply["closeTime"] = Now(7200);
+                    break;
+                case "game.tacticianHandler.tacticianSignUp":
+                    club["tacticianJoin"] = 1L;
+                    break;
+                case "game.tacticianHandler.getTacticianLineupData":
+                    // The contest's lineup and cards: the club's own.
+                    c.Reply["tacticianLineup"] = Schema.Game.Shape(club["lineup"], typeof(TacticianMyTeam), 1);
+                    c.Reply["tacticianLineupGuest"] = Schema.Game.Shape(club["lineupGuest"], typeof(TacticianMyTeam), 1);
+                    c.Reply["tacticianCards"] = Schema.Game.Shape(club["cards"], typeof(Card[]), 1);
+                    break;
+                case "game.tacticianHandler.tacticianChallenge":
+                    // The contest's opponent, with the lineup and cards it plays with.
+                    c.Reply["tacticianClub"] = Seed.ArenaClub();
+                    Seed.ArenaTeam(c.Reply);
+                    c.Reply["tacticianLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(TacticianTeam), 3);
+                    c.Reply["tacticianCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    c.Reply.Remove("arenaLineup");
+                    c.Reply.Remove("arenaCards");
+                    break;
                 case "game.matchHandler.joinRoom":
                     // The room's lineup and cards are the club's own (members the client reads from this reply).
                     if (c.Stack != Stack.Privora) break;

@@ -61,4 +61,29 @@ public class KofCountDownMatchTests
             Assert.Equal(new[] { 1, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21 }, m.teamB.ballers.Select(b => b.data.id).ToArray());
         }
     }
+
+    // The tactician contest: the count-down board's event opens its sign-up board (the club has not joined); signing
+    // up opens the contest's board with the club's contest lineup; its battle, confirmed, challenges the stand-in
+    // and the match starts against its opponent.
+    [Fact]
+    public void TheTacticianEventSignsUpAndItsBattleStartsATacticianMatch()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
+        {
+            GM.current.showAppearence = false;
+            OpenEvent(p, MacthType.TacticsMaster);
+            p.Shown<TacticianSignUpBoard>();
+            p.Click("TacticianSignUpBoard(Clone)/signUpButton_");
+            p.Shown<TacticianMainBoard>();
+            p.Wait(() => p.Requests("game.tacticianHandler.getTacticianLineupData") == 1);
+            Assert.Equal(1, p.Requests("game.tacticianHandler.tacticianSignUp"));
+            p.Click("TacticianMainBoard(Clone)/battleButton_");
+            p.Shown<ControllableConfirmBoard>();
+            p.Click("ControllableConfirmBoard(Clone)/buttonConfirm_");
+            CoreGameManager m = Started(p, MatchType.Tactician);
+            Assert.Equal(1, p.Requests("game.tacticianHandler.tacticianChallenge"));
+            Assert.Equal("本地对手", m.teamB.data.name);
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, m.teamA.ballers.Select(b => b.data.id).ToArray());
+        }
+    }
 }
