@@ -335,6 +335,34 @@ namespace GameServer
                     c.Reply.Remove("arenaLineup");
                     c.Reply.Remove("arenaCards");
                     break;
+                case "game.cupMatchHandler.getAllCupMatchInfo":
+                    // One KOF cup (CupMatchIcon 1), launched and open, in its pre-round.
+                    c.Reply["allMatchBaseInfo"] = new JsonArray { J("matchId", 1L, "cupMatchName", "杯赛", "openState", 1L, "cupMatchLaunchDate", Now(-3600),
+                        "cupMatchCloseDate", Now(7 * 24 * 3600), "notifyCupMatch", 0L, "matchTypeId", 1L, "startRound", 1L, "curRound", 0L) };
+                    break;
+                case "game.cupMatchHandler.getCupMatchInfo":
+                    // The cup's pre-round runs for another hour; three challenges left.
+                    c.Reply["preCupMatchTimes"] = 3L;
+                    c.Reply["cupMatchSetting"] = J("curRound", 0L, "startRound", 1L, "numberOfClubs", 2L, "curRoundBeginTime", Now(-3600), "curRoundEndTime", Now(3600),
+                        "nextRoundPreBeginTime", Now(7200), "nextRoundBeginTime", Now(7200), "serverCurrentTime", Now(), "buyTimeDiamondBase", 10L, "cupMatchName", "杯赛", "localServerOnly", 1L);
+                    break;
+                case "game.cupMatchHandler.getPreCupMatchChallengers":
+                    // The pre-round's challengers: the stand-in's opponent (an NPC, its entry 100 money); the club is not
+                    // ranked yet (rankPos -1) and may challenge.
+                    c.Reply["preCupMatchChallengersList"] = new JsonArray { J("id", 0L, "clubId", 900001L, "npc", 1L, "name", "本地对手", "badgeId", 1L, "borderId", 25L,
+                        "strength", 100L, "clothId", 1L, "coachId", 1L, "clubAreaId", c.Area, "clubAreaName", "本服", "locking", 0L, "moneyRequires", J("id", 0L, "contexts", "1,0,100")) };
+                    c.Reply["matchingFlag"] = 0L;
+                    c.Reply["rankPos"] = -1L;
+                    c.Reply["retChallenge"] = J("canChallenge", 1L, "reason", 0L);
+                    c.Reply["matchId"] = c.Int("matchId");
+                    break;
+                case "game.cupMatchHandler.LaunchPreCupMatchChallenge":
+                    // The challenged club's lineup and cards.
+                    c.Reply["insertId"] = 1L;
+                    Seed.ArenaTeam(c.Reply);
+                    c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
+                    c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    break;
                 case "game.matchHandler.joinRoom":
                     // The room's lineup and cards are the club's own (members the client reads from this reply).
                     if (c.Stack != Stack.Privora) break;

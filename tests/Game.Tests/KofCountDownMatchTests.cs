@@ -86,4 +86,28 @@ public class KofCountDownMatchTests
             Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, m.teamA.ballers.Select(b => b.data.id).ToArray());
         }
     }
+
+    // The cup: the menu's cup button (the cup on) lists the stand-in's cup; in its pre-round the cup board lists the
+    // challengers, and challenging one, confirmed, starts the pre-round match against it.
+    [Fact]
+    public void TheCupsPreRoundChallengeStartsACupPreliminaryMatch()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
+        {
+            GM.current.showAppearence = false;
+            p.Click("BtnCupMatchBoard");
+            p.Shown<CupMatchAllInfoBorad>();
+            p.Wait(() => MenuPlayer.Find("CupMatchAllInfoCell(Clone)/IconBtn") != null);
+            p.Click("CupMatchAllInfoCell(Clone)/IconBtn");
+            p.Shown<CupMatchBorad>();
+            p.Wait(() => MenuPlayer.Find("CupRaceCellItem(Clone)/RankingBtn") != null);
+            Assert.Equal("本地对手", MenuPlayer.Find("CupRaceCellItem(Clone)/ClubName").GetComponent<UnityEngine.UI.Text>().text);
+            p.Click("CupRaceCellItem(Clone)/RankingBtn");
+            p.Shown<CupMatchTipsBoard>();
+            p.Click("CupMatchTipsBoard(Clone)/confirmBtn");
+            CoreGameManager m = Started(p, MatchType.CupRacePreliminary);
+            Assert.Equal(1, p.Requests("game.cupMatchHandler.LaunchPreCupMatchChallenge"));
+            Assert.Equal("本地对手", m.teamB.data.name);
+        }
+    }
 }
