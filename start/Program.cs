@@ -450,6 +450,9 @@ namespace Start
             WarpList("RankBoard", "WorldRankList/", typeof(UIWarpContent), typeof(RankWorldRankInfo));
             EngineHost.AddToPrefab("RankBoard", "qualiying", typeof(QualiyingRankBorad));
             EngineHost.AddToPrefab("RankBoard", "PKRankList", typeof(RankPKMatchBoard));
+            // The PK match board's schedule is a warp list of its fixtures.
+            EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent", typeof(UIWarpContent));
+            EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent/goItemPrefab", typeof(PKMatchBoradItem));
             foreach (Type panel in new[] { typeof(PRIVORARankHomePageBoard), typeof(PRIVORAQualiyingRankBorad), typeof(PRIVORAGuildLeagueRankBoard),
                     typeof(PRIVORAGuildRankingsBoard), typeof(PRIVORADoubleRowRankBorad), typeof(PRIVORACityMatchRankBorad), typeof(PRIVORAOneOnOneRankBorad) })
                 EngineHost.AddToPrefab("PRIVORARankBoard", panel.Name, panel);

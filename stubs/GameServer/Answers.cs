@@ -363,6 +363,25 @@ namespace GameServer
                     c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
                     c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
                     break;
+                case "game.pkmatchHandler.getLocalServerRankOrSchedule":
+                    // The PK match's schedule (state 1) for another hour: the club at home to the stand-in's opponent,
+                    // neither leg played (goals -1), no handicap.
+                    c.Reply["state"] = 1L;
+                    c.Reply["serverCurrentTime"] = Now();
+                    c.Reply["endTime"] = Now(3600);
+                    c.Reply["scheduleArray"] = new JsonArray { J("id", 1L, "deposit", 100L, "isEnd", 0L, "letBalls", 0L,
+                        "clubs", new JsonArray { PkClub(c.ClubInt("id"), (string)club["name"]), PkClub(900001L, "本地对手") },
+                        "homeGuestResults", new JsonArray { J("goal0", -1L, "goal1", -1L, "discard", 0L), J("goal0", -1L, "goal1", -1L, "discard", 0L) }) };
+                    break;
+                case "game.pkmatchHandler.challenge":
+                    // The opponent's lineup and cards, its coach and jersey.
+                    Seed.ArenaTeam(c.Reply);
+                    c.Reply["lineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(PKMatchTeam), 3);
+                    c.Reply["cards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    c.Reply.Remove("arenaLineup");
+                    c.Reply.Remove("arenaCards");
+                    c.Reply["coachId"] = c.Reply["jerseyId"] = 1L;
+                    break;
                 case "game.matchHandler.joinRoom":
                     // The room's lineup and cards are the club's own (members the client reads from this reply).
                     if (c.Stack != Stack.Privora) break;
@@ -451,6 +470,12 @@ namespace GameServer
                         Append("chatInfo", history);
                     break;
             }
+        }
+
+        // A side of a PK match's fixture.
+        static JsonObject PkClub(long id, string name)
+        {
+            return J("clubId", id, "name", name, "rank", 1L, "strength", 100L, "badgeId", 1L, "borderId", 25L);
         }
 
         // An event of the KOF count-down board, of its MacthType, open for a day.

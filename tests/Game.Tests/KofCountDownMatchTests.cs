@@ -110,4 +110,24 @@ public class KofCountDownMatchTests
             Assert.Equal("本地对手", m.teamB.data.name);
         }
     }
+
+    // The PK match: the menu's PK button (the PK match on) opens its board with the stand-in's schedule; the
+    // fixture's challenge, confirmed, starts the PK match against the other side.
+    [Fact]
+    public void ThePkMatchFixturesChallengeStartsAPkMatch()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
+        {
+            GM.current.showAppearence = false;
+            p.Click("BtnPKMath");
+            p.Shown<PKMatchBorad>();
+            p.Wait(() => MenuPlayer.Find("schedulewarpContent/content/00/RankButton") != null);
+            p.Click("schedulewarpContent/content/00/RankButton");
+            p.Shown<ConfirmBoard>();
+            p.Click("ConfirmBoard(Clone)/button_");
+            CoreGameManager m = Started(p, MatchType.PKMatch);
+            Assert.Equal(1, p.Requests("game.pkmatchHandler.challenge"));
+            Assert.Equal("本地对手", m.teamB.data.name);
+        }
+    }
 }
