@@ -433,6 +433,35 @@ namespace Start
                 EngineHost.AddToPrefab(practice, part.Item1, part.Item3);
                 EngineHost.LinkInPrefab(practice, "privoRaPracticeAvatars", part.Item2, part.Item1);
             }
+            // The career board shows its other objects while its close button is its last one (AutoEnableChildrenBehaviour).
+            // Its globe holds only its leagues' markers (it clears them on return from a match): the sphere they turn with,
+            // the centre point that picks the league and the league's card sit beside it; the card holds the league's
+            // stages in a list whose scroll view holds its scroll bar, and its star awards' items are buttons.
+            const string career = "Prefabs/UI/DynamicReading/CareerMatchBoard";
+            EngineHost.RegisterPrefab(career, typeof(RectTransform), typeof(CareerMatchBoard));
+            foreach (string field in new[] { "sphereTrans_", "centerPointTrans_", "careerMatchContent_", "leagueClubList_" })
+                EngineHost.EmptyInPrefab("LeagueAvatars", field);
+            EngineHost.AddToPrefab(career, "sphere", typeof(Transform));
+            EngineHost.AddToPrefab(career, "centerPoint", typeof(Transform));
+            EngineHost.AddToPrefab(career, "globe", typeof(LeagueAvatars));
+            EngineHost.AddToPrefab(career, "content", typeof(CareerMatchContent));
+            EngineHost.AddToPrefab(career, "content/leagueClubContent_/view");
+            EngineHost.AddToPrefab(career, "content/leagueClubContent_/view/leagueClubList_");
+            EngineHost.AddToPrefab(career, "content/leagueClubContent_/scrollbar", typeof(Scrollbar));
+            EngineHost.AddToPrefab(career, "closeButton", typeof(Button), typeof(CCBoardCloseController));
+            foreach (var part in new[] { Tuple.Create("sphereTrans_", "sphere"), Tuple.Create("centerPointTrans_", "centerPoint"),
+                Tuple.Create("careerMatchContent_", "content"), Tuple.Create("leagueClubList_", "content/leagueClubContent_/view/leagueClubList_") })
+                EngineHost.LinkInPrefab(career, "globe", part.Item1, part.Item2);
+            EngineHost.RegisterPrefab("League2D", typeof(Image), typeof(League2D));
+            EngineHost.RegisterPrefab("CareerBigAwardItem", typeof(Button), typeof(CareerBigAwardItem));
+            // A stage shows its two first-win rewards and its stars (a star panel holds its three stars); its board's start
+            // button starts the match.
+            EngineHost.SizeInPrefab("LeagueClubItem", "leagueFirstDropItem_", 2);
+            for (int i = 0; i < 3; i++) EngineHost.AddToPrefab("StarPanel", "star" + i, typeof(Image));
+            const string stage = "Prefabs/UI/DynamicReading/CareerSmallMatchBoard";
+            EngineHost.RegisterPrefab(stage, typeof(RectTransform), typeof(CareerSmallMatchBoard));
+            EngineHost.AddToPrefab(stage, "startButton_", typeof(Button));
+            EngineHost.CallInPrefab(stage, "startButton_", "onClick", "", "StartCoroutine", "startGame");
             // The golden awards board tints its three slots' images and hides their lineup buttons' images.
             for (int i = 1; i <= 3; i++)
             {

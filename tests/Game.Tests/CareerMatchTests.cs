@@ -1,0 +1,42 @@
+using System;
+using System.Linq;
+using SimpleJson;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The KOF career from the main menu: the campaign button opens the career board, whose globe turns to the club's open
+// league and lists its stages; a stage opens its match board, whose start button starts the career match on the
+// stand-in and plays it in the CoreGame scene against the stage's team. (The match's end is KofMatchTests'.)
+public class CareerMatchTests
+{
+    [Fact]
+    public void ACareerStageFromTheCampaignButtonStartsItsMatchAgainstTheStagesTeam()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 10L))
+        {
+            long energy = Convert.ToInt64(p.Club(GameServer.Stack.Kof)["energy"]);
+            p.Click("BtnPVE");
+            p.Shown<CareerMatchBoard>();
+            p.Wait(() => MenuPlayer.Find("leagueClubList_/LeagueClubItem(Clone)") != null);
+            Assert.Equal("1.CareerBig 1", MenuPlayer.Find("content/leagueName_").GetComponent<UnityEngine.UI.Text>().text);
+            p.Click("leagueClubList_/LeagueClubItem(Clone)");
+            p.Shown<CareerSmallMatchBoard>();
+            Assert.Equal("CareerSmall 1", MenuPlayer.Find("CareerSmallMatchBoard(Clone)/clubName_").GetComponent<UnityEngine.UI.Text>().text);
+
+            p.Click("CareerSmallMatchBoard(Clone)/startButton_");
+            p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 3000);
+            Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
+            Assert.Equal(1, p.Requests("game.matchHandler.challengeMatch"));
+            Assert.Equal(energy - 6, Convert.ToInt64(p.Club(GameServer.Stack.Kof)["energy"]));   // the stand-in started it
+            var sent = GM.current.getDelivery<CareerMatchInputWrapper>();
+            Assert.Equal(1, sent.matchType);
+            Assert.Equal(1, sent.careerSmallId);
+            Assert.Equal(MatchType.Carrer, CoreGameManager.currentMatchType);
+            CoreGameManager m = CoreGameManager.current;
+            Assert.Equal("CareerSmall 1", m.teamB.data.name);
+            Assert.Equal(CCEntityFactory.create<NPCTeamCareer1>(1).cardStartingIds, m.teamB.ballers.Select(b => b.data.id).ToArray());
+            Assert.Equal(GM.current.playerClub.lineup.cardStartingIds, m.teamA.ballers.Select(b => b.data.id).ToArray());
+        }
+    }
+}
