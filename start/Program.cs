@@ -433,30 +433,39 @@ namespace Start
                 EngineHost.AddToPrefab(practice, part.Item1, part.Item3);
                 EngineHost.LinkInPrefab(practice, "privoRaPracticeAvatars", part.Item2, part.Item1);
             }
-            // The career board shows its other objects while its close button is its last one (AutoEnableChildrenBehaviour).
-            // Its globe holds only its leagues' markers (it clears them on return from a match): the sphere they turn with,
+            // The career boards (normal and elite) show their other objects while their close button is their last one
+            // (AutoEnableChildrenBehaviour), which switches the other board in with the child it finds as "SwitthButton".
+            // A globe holds only its leagues' markers (it clears them on return from a match): the sphere they turn with,
             // the centre point that picks the league and the league's card sit beside it; the card holds the league's
             // stages in a list whose scroll view holds its scroll bar, and its star awards' items are buttons.
-            const string career = "Prefabs/UI/DynamicReading/CareerMatchBoard";
-            EngineHost.RegisterPrefab(career, typeof(RectTransform), typeof(CareerMatchBoard));
-            foreach (string field in new[] { "sphereTrans_", "centerPointTrans_", "careerMatchContent_", "leagueClubList_" })
-                EngineHost.EmptyInPrefab("LeagueAvatars", field);
-            EngineHost.AddToPrefab(career, "sphere", typeof(Transform));
-            EngineHost.AddToPrefab(career, "centerPoint", typeof(Transform));
-            EngineHost.AddToPrefab(career, "globe", typeof(LeagueAvatars));
-            EngineHost.AddToPrefab(career, "content", typeof(CareerMatchContent));
-            EngineHost.AddToPrefab(career, "content/leagueClubContent_/view");
-            EngineHost.AddToPrefab(career, "content/leagueClubContent_/view/leagueClubList_");
-            EngineHost.AddToPrefab(career, "content/leagueClubContent_/scrollbar", typeof(Scrollbar));
-            EngineHost.AddToPrefab(career, "closeButton", typeof(Button), typeof(CCBoardCloseController));
-            foreach (var part in new[] { Tuple.Create("sphereTrans_", "sphere"), Tuple.Create("centerPointTrans_", "centerPoint"),
-                Tuple.Create("careerMatchContent_", "content"), Tuple.Create("leagueClubList_", "content/leagueClubContent_/view/leagueClubList_") })
-                EngineHost.LinkInPrefab(career, "globe", part.Item1, part.Item2);
+            foreach (Type[] board in new[] { new[] { typeof(CareerMatchBoard), typeof(LeagueAvatars), typeof(CareerMatchContent), typeof(CareerBigAwardItem) },
+                new[] { typeof(EliteCarrerMatchBoard), typeof(EliteCarrerLeagueAvatars), typeof(EliteCarrerMatchContent), typeof(EliteCareerBigAwardItem) } })
+            {
+                bool elite = board[0] == typeof(EliteCarrerMatchBoard);
+                string career = "Prefabs/UI/DynamicReading/" + board[0].Name, list = "content/leagueClubContent_/view/leagueClubList_";
+                EngineHost.RegisterPrefab(career, typeof(RectTransform), board[0]);
+                // The globe's fields and the parts they name.
+                string[] globe = { "sphereTrans_", "centerPointTrans_", elite ? "eliteCarrerMatchContent_" : "careerMatchContent_", elite ? "eliteCarrerLeagueClubList" : "leagueClubList_" };
+                foreach (string field in globe) EngineHost.EmptyInPrefab(board[1].Name, field);
+                EngineHost.AddToPrefab(career, "sphere", typeof(Transform));
+                EngineHost.AddToPrefab(career, "centerPoint", typeof(Transform));
+                EngineHost.AddToPrefab(career, "globe", board[1]);
+                EngineHost.AddToPrefab(career, "content", board[2]);
+                EngineHost.AddToPrefab(career, "content/leagueClubContent_/view");
+                EngineHost.AddToPrefab(career, list);
+                EngineHost.AddToPrefab(career, "content/leagueClubContent_/scrollbar", typeof(Scrollbar));
+                EngineHost.AddToPrefab(career, "SwitthButton", typeof(Button), typeof(SwitchLevel));
+                EngineHost.AddToPrefab(career, "closeButton", typeof(Button), typeof(CCBoardCloseController));
+                string[] parts = { "sphere", "centerPoint", "content", list };
+                for (int i = 0; i < globe.Length; i++) EngineHost.LinkInPrefab(career, "globe", globe[i], parts[i]);
+                EngineHost.RegisterPrefab(board[3].Name, typeof(Button), board[3]);
+            }
             EngineHost.RegisterPrefab("League2D", typeof(Image), typeof(League2D));
-            EngineHost.RegisterPrefab("CareerBigAwardItem", typeof(Button), typeof(CareerBigAwardItem));
-            // A stage shows its two first-win rewards and its stars (a star panel holds its three stars); its board's start
-            // button starts the match.
+            EngineHost.AddToPrefab("NumberFX", "label", typeof(Text));   // a floating text (the switch's) shows its label
+            // A stage shows its two first-win rewards and its stars (a star panel holds its three stars); the normal
+            // stage board's start button starts the match.
             EngineHost.SizeInPrefab("LeagueClubItem", "leagueFirstDropItem_", 2);
+            EngineHost.SizeInPrefab("EliteCarrerLeagueClubItem", "leagueFirstDropItem_", 2);
             for (int i = 0; i < 3; i++) EngineHost.AddToPrefab("StarPanel", "star" + i, typeof(Image));
             const string stage = "Prefabs/UI/DynamicReading/CareerSmallMatchBoard";
             EngineHost.RegisterPrefab(stage, typeof(RectTransform), typeof(CareerSmallMatchBoard));

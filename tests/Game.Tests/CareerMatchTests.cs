@@ -39,4 +39,34 @@ public class CareerMatchTests
             Assert.Equal(GM.current.playerClub.lineup.cardStartingIds, m.teamA.ballers.Select(b => b.data.id).ToArray());
         }
     }
+
+    // A club past the first league (level 7 or more) switches the career board to the elite career, whose stage board
+    // starts an elite career match.
+    [Fact]
+    public void TheCareerBoardsSwitchToTheEliteCareerWhoseStageStartsAnEliteMatch()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => { club["level"] = 10L; club["career"] = 1L; }))
+        {
+            p.Click("BtnPVE");
+            p.Shown<CareerMatchBoard>();
+            p.Wait(() => MenuPlayer.Find("CareerMatchBoard(Clone)/SwitthButton") != null);
+            p.Click("CareerMatchBoard(Clone)/SwitthButton");
+            p.Shown<EliteCarrerMatchBoard>();
+            Assert.Null(UnityEngine.Object.FindObjectOfType<CareerMatchBoard>());
+            p.Wait(() => MenuPlayer.Find("leagueClubList_/EliteCarrerLeagueClubItem(Clone)") != null);
+            p.Wait(() => p.Requests("game.matchHandler.getMatchInfo") == 1);
+            p.Click("leagueClubList_/EliteCarrerLeagueClubItem(Clone)");
+            p.Shown<EliteCarrerSmallMatchBoard>();
+            p.Click("EliteCarrerSmallMatchBoard(Clone)/startGameButton_");
+            p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 3000);
+            Assert.Equal(1, p.Requests("game.matchHandler.challengeMatch"));
+            var sent = GM.current.getDelivery<EliteCareerMatchInputWrapper>();
+            Assert.Equal(5, sent.matchType);
+            Assert.Equal(1, sent.careerSmallId);
+            Assert.Equal(MatchType.EliteCarrer, CoreGameManager.currentMatchType);
+            CoreGameManager m = CoreGameManager.current;
+            Assert.Equal("EliteCareerSmall 1", m.teamB.data.name);
+            Assert.Equal(CCEntityFactory.create<NPCTeamEliteCareer1>(1).cardStartingIds, m.teamB.ballers.Select(b => b.data.id).ToArray());
+        }
+    }
 }
