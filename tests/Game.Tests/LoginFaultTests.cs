@@ -24,19 +24,7 @@ public class LoginFaultTests : IDisposable
         PRIVORAPomeloManager.current.ClearAllMessage();
     }
 
-    public void Dispose()
-    {
-        // The scene ends and the server goes first; the connections to it report their end meanwhile, and the next
-        // job finds the connection managers clean.
-        TestEngine.ClearStage();
-        if (server_ != null) server_.Dispose();
-        PRIVORAPomeloManager.current.DisconnectByManual();
-        TestEngine.RunUntil(() => false, 100);
-        CMPomeloManager.current.ClearAllMessage();
-        CCPomeloManager.current.ClearAllMessage();
-        PRIVORAPomeloManager.current.ClearAllMessage();
-        stage_.Dispose();
-    }
+    public void Dispose() => TestEngine.EndJob(server_, stage_);
 
     static JsonObject Json(params object[] kv) { return PomeloTestServer.Json(kv); }
 

@@ -66,6 +66,20 @@ public static class TestEngine
         }
         Time.timeScale = 1f;
     }
+
+    // The end of a job against a loopback server: the scene ends and the server goes first; the connections to it
+    // report their end meanwhile, and the next job finds the connection managers clean.
+    public static void EndJob(PomeloTestServer server, TestStage stage)
+    {
+        ClearStage();
+        if (server != null) server.Dispose();
+        PRIVORAPomeloManager.current.DisconnectByManual();
+        RunUntil(() => false, 100);
+        CMPomeloManager.current.ClearAllMessage();
+        CCPomeloManager.current.ClearAllMessage();
+        PRIVORAPomeloManager.current.ClearAllMessage();
+        stage.Dispose();
+    }
 }
 
 // What one test changes in the engine and game of the run, put back at its end, so that each test starts
