@@ -43,6 +43,8 @@ namespace GameServer
         static readonly HashSet<string> Settlements = new HashSet<string>
         {
             "game.matchHandler.settlementMatch", "game.arenaHandler.settlement", "game.practiceMatchHandler.overMatch", "game.towerMatchHandler.overMatch",
+            "game.superArenaHandler.superArenaSettlement", "game.tacticianHandler.tacticianSettlement", "game.cupMatchHandler.LaunchPreCupMatchChallengeResult",
+            "game.pkmatchHandler.commitResult",
         };
 
         readonly StandIn s_;
@@ -321,10 +323,11 @@ namespace GameServer
                     club["tacticianJoin"] = 1L;
                     break;
                 case "game.tacticianHandler.getTacticianLineupData":
-                    // The contest's lineup and cards: the club's own.
+                    // The contest's lineup and cards (and the cards it has had, which the cards' fetters are read from): the club's own.
                     c.Reply["tacticianLineup"] = Schema.Game.Shape(club["lineup"], typeof(TacticianMyTeam), 1);
                     c.Reply["tacticianLineupGuest"] = Schema.Game.Shape(club["lineupGuest"], typeof(TacticianMyTeam), 1);
                     c.Reply["tacticianCards"] = Schema.Game.Shape(club["cards"], typeof(Card[]), 1);
+                    c.Reply["tacticianTotalCardList"] = Schema.Game.Shape(club["totalCards"], typeof(TotalCards[]), 1);
                     break;
                 case "game.tacticianHandler.tacticianChallenge":
                     // The contest's opponent, with the lineup and cards it plays with.
@@ -708,7 +711,9 @@ namespace GameServer
         void Settle(Call c)
         {
             JsonObject club = c.Club;
-            long our = c.Route.StartsWith("game.towerMatchHandler") ? c.Int("ball") : c.Int("ourGoal"), their = c.Int("npcGoal");
+            // The goals as each settlement names them (the cup's enemyGoal, the PK match's goal0/goal1).
+            long our = c.Route.StartsWith("game.towerMatchHandler") ? c.Int("ball") : c.Message.ContainsKey("goal0") ? c.Int("goal0") : c.Int("ourGoal"),
+                their = c.Message.ContainsKey("enemyGoal") ? c.Int("enemyGoal") : c.Message.ContainsKey("goal1") ? c.Int("goal1") : c.Int("npcGoal");
             int result = our > their ? 0 : our == their ? 1 : 2;
             club["money"] = c.ClubInt("money") + RewardMoney[result];
             club["exp"] = c.ClubInt("exp") + RewardExp[result];
