@@ -488,6 +488,9 @@ namespace Start
             WarpList("RankBoard", "WorldRankList/", typeof(UIWarpContent), typeof(RankWorldRankInfo));
             EngineHost.AddToPrefab("RankBoard", "qualiying", typeof(QualiyingRankBorad));
             EngineHost.AddToPrefab("RankBoard", "PKRankList", typeof(RankPKMatchBoard));
+            // The ladder's battle confirm board holds a title background and a button sprite for each battle kind.
+            EngineHost.SizeInPrefab("LadderTournamentBattleConfirmBoard", "bgGroups_", Enum.GetValues(typeof(LadderBattleType)).Length);
+            EngineHost.SizeInPrefab("LadderTournamentBattleConfirmBoard", "btnGroups_", Enum.GetValues(typeof(LadderBattleType)).Length);
             // The PK match board's schedule is a warp list of its fixtures.
             EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent", typeof(UIWarpContent));
             EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent/goItemPrefab", typeof(PKMatchBoradItem));

@@ -52,6 +52,8 @@ public class KofCountDownMatchTests
             p.Wait(() => p.Requests("game.superArenaHandler.getSuperArenaInfo") == 1 && p.Requests("game.rankHandler.getSuperArenaRank") == 1);
             p.Click("LadderTournamentBoard(Clone)/ordinaryBattleButton_");
             p.Shown<LadderTournamentBattleConfirmBoard>();
+            // The battle kind's title, set once the board has taken its art, buff and score multiple.
+            Assert.Equal("普通模式", MenuPlayer.Find("LadderTournamentBattleConfirmBoard(Clone)/titleText_").GetComponent<UnityEngine.UI.Text>().text);
             p.Click("LadderTournamentBattleConfirmBoard(Clone)/battleButton_");
             p.Shown<LadderTournamentVSBoard>();
             p.Wait(() => MenuPlayer.Find("LadderTournamentVSBoard(Clone)/nameOpponent_")?.GetComponent<UnityEngine.UI.Text>().text == "本地对手");
