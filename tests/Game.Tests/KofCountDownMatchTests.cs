@@ -84,6 +84,7 @@ public class KofCountDownMatchTests
             p.Click("ControllableConfirmBoard(Clone)/buttonConfirm_");
             CoreGameManager m = Started(p, MatchType.Tactician);
             Assert.Equal(1, p.Requests("game.tacticianHandler.tacticianChallenge"));
+            Assert.Equal(0, GM.current.playerClub.tacticianCupMatch);   // the contest the challenge named (the event's 18)
             Assert.Equal("本地对手", m.teamB.data.name);
             Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, m.teamA.ballers.Select(b => b.data.id).ToArray());
         }
@@ -109,6 +110,9 @@ public class KofCountDownMatchTests
             p.Click("CupMatchTipsBoard(Clone)/confirmBtn");
             CoreGameManager m = Started(p, MatchType.CupRacePreliminary);
             Assert.Equal(1, p.Requests("game.cupMatchHandler.LaunchPreCupMatchChallenge"));
+            // The cup and the club the challenge named.
+            Assert.Equal(1, GM.current.playerClub.matchId);
+            Assert.Equal(900001, GM.current.playerClub.cupMatchInfoClub.clubId);
             Assert.Equal("本地对手", m.teamB.data.name);
         }
     }
@@ -129,6 +133,9 @@ public class KofCountDownMatchTests
             p.Click("ConfirmBoard(Clone)/button_");
             CoreGameManager m = Started(p, MatchType.PKMatch);
             Assert.Equal(1, p.Requests("game.pkmatchHandler.challenge"));
+            // The fixture and the club the challenge named.
+            Assert.Equal(1, GM.current.playerClub.pKMatchScheduleId);
+            Assert.Equal(900001, GM.current.playerClub.pKMatchSchedulePlayerInfo.clubId);
             Assert.Equal("本地对手", m.teamB.data.name);
         }
     }
