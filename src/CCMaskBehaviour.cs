@@ -122,6 +122,11 @@ public class CCMaskBehaviour : MonoBehaviour, ICCMask
         if (teamInfo.cards != null)
         {
             club.curChallengeCards = teamInfo.cards;
+            // An arena lineup (ArenaTeam) takes its cards from arenaCards.
+            if (teamInfo.lineup is ArenaTeam)
+            {
+                club.arenaCards = teamInfo.cards;
+            }
         }
         TeamData teamBData = new TeamData();
         teamBData.name = teamInfo.clubName;

@@ -490,6 +490,9 @@ namespace Start
             // (btnSelects_ by the tab's number) and an item's lock by its state (lockSprite_ by isLock 0 or 1).
             EngineHost.EmptyInPrefab("DrawBoardItem", "drawBoard_");
             EngineHost.SizeInPrefab("BagBoard", "btnSelects_", 7);
+            // The league schedule refreshes the mask of its list and marks the chosen weekday (by DayOfWeek).
+            EngineHost.AddToPrefab("leagueRaceTableBoard", "Viewport", typeof(MyMask));
+            EngineHost.SizeInPrefab("leagueRaceTableBoard", "weekdaysBtnSelect_", 7);
             EngineHost.SizeInPrefab("PRIVORADebrisBagBoard", "btnSelects_", 6);
             EngineHost.SizeInPrefab("ItemBagItemDetail", "lockSprite_", 2);
             EngineHost.SizeInPrefab("PRIVORAItemBagItemDetail", "lockSprite_", 2);

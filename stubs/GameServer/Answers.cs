@@ -272,12 +272,46 @@ namespace GameServer
                     if (c.Stack == Stack.Privora) SignUp(c);
                     break;
                 case "game.arenaHandler.challengeClub":
+                case "game.qualifyHandler.LaunchQualifyChallenge":
+                case "game.pataMatchHandler.LaunchPataMatchChallenge":
+                case "game.friendHandler.challenge":
+                    // The challenged club's (the tower's, a friend's) lineup and cards; the tower names its opponent too.
                     if (c.Stack != Stack.Kof) break;
                     Seed.ArenaTeam(c.Reply);
+                    if (c.Route.StartsWith("game.pataMatchHandler"))
+                    {
+                        JsonObject o = Seed.ArenaClub();
+                        foreach (string m in new[] { "clubName", "badgeId", "borderId", "coachId" }) c.Reply[m] = o[m];
+                        c.Reply["clothId"] = o["jerseyId"];
+                    }
                     // The lineup as stored: the entities it does not hold (its formation buff...) are left out, so the
                     // client keeps its own "none" (-99) for them.
                     c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
                     c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    break;
+                case "game.arenaHandler.settlement":
+                    c.Reply["cupNumbers"] = c.ClubInt("cupNumbers");   // the club's cups, which the result board shows
+                    break;
+                case "game.playerHandler.getClubMatchInfo":
+                    c.Reply["curTime"] = Now();   // the league's day
+                    break;
+                case "game.playerHandler.getCurLeagueMatchSchedules":
+                    // Today's league match, at home against the league's opponent, not yet played.
+                    c.Reply["scheduleInfo"] = new JsonArray { J("time", Now(), "homeOrGuest", 0L, "clubName", Seed.ArenaClub()["clubName"], "badgeId", 1L, "borderId", 25L,
+                        "clubLevel", 1L, "leagueMatchCount", 1L, "leagueMatchRound", 1L, "clubId", Seed.ArenaClub()["id"]) };
+                    break;
+                case "game.pataMatchHandler.getPataMatchInfo":
+                    {
+                        // The tower's three floors, none of their rewards taken, and the day's attempts.
+                        JsonArray Rewards() { return new JsonArray { J("id", 0L, "contexts", "1,0,100"), J("id", 0L, "contexts", "1,0,200"), J("id", 0L, "contexts", "1,0,300") }; }
+                        c.Reply["totalLayer"] = 3L;
+                        c.Reply["pataTimes"] = 5L;
+                        c.Reply["layerGotRewards"] = new JsonArray { 0L, 0L, 0L };
+                        c.Reply["layerRewardsInfo"] = Rewards();
+                        c.Reply["layerRankRewardsInfo"] = Rewards();
+                        c.Reply["endTime"] = Now(7 * 24 * 3600);
+                        c.Reply["serverCurrentTime"] = Now();
+                    }
                     break;
                 case "game.matchHandler.joinRoom":
                     // The room's lineup and cards are the club's own (members the client reads from this reply).

@@ -46,7 +46,7 @@ namespace GameServer
             ["game.playerHandler.realNameCertify"] = new object[] { "isWait", 0L },
             ["game.playerHandler.getBindingIdentityState"] = new object[] { "isBindIdentity", 1L },
             ["game.playerHandler.getClubMatchInfo"] = new object[] { "isOpenMatch", 1L, "matchLevel", 1L, "matchCount", 1L,   // the first league (LeagueMatchesName 1), its first round,
-                "enemyClubInfo", PomeloServer.Json("id", 900001L, "clubName", "本地对手", "badgeId", 1L, "borderId", 25L) },   // against a club of the shipped badge and border
+                "enemyClubInfo", Seed.LeagueClub() },   // against the stand-in's opponent, with its lineup and cards
             ["game.societyMatchHandler.getSocietyMatchStatus"] = new object[] { "open", 1L },
             ["game.matchDetailResultHandler.getMatchDetailResultById"] = new object[] { "detailedResult", "{}" },
             ["game.superArenaHandler.getSuperArenaMatchDetailResultById"] = new object[] { "detailedResult", "{}" },

@@ -96,6 +96,15 @@ namespace GameServer
             return J("id", 900001L, "clubName", "本地对手", "badgeId", 1L, "borderId", 25L, "jerseyId", 1L, "coachId", 1L, "clubLevel", 1L, "strength", 100L);
         }
 
+        // The league's opponent: the arena's, with the lineup and cards it plays with.
+        public static JsonObject LeagueClub()
+        {
+            JsonObject club = ArenaClub(), lineup = Lineup(3, OpponentStarting);
+            foreach (var kv in lineup) if (kv.Key != "id") club[kv.Key] = kv.Value;
+            club["lineupCards"] = A(OpponentStarting.Select(id => (object)J("id", id, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
+            return club;
+        }
+
         public static void ArenaTeam(JsonObject reply)
         {
             reply["arenaLineup"] = Lineup(3, OpponentStarting);

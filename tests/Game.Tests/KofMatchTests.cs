@@ -136,6 +136,8 @@ public class KofMatchTests : IDisposable
             Assert.Equal("本地对手", Field<UnityEngine.UI.Text>(board, "clubNameVS_").text);
             GameObject[] words = Field<GameObject[]>(board, "resultImageWordFx_");
             Assert.Equal(new[] { ourGoal > npcGoal, ourGoal < npcGoal, ourGoal == npcGoal }, words.Select(w => w.activeSelf));
+            // and the club's cups with their change (the stand-in's club has none and changes none).
+            Assert.Equal("0 (+0)", Field<UnityEngine.UI.Text>(board, "cupNumbers_").text);
 
             RectTransform confirm = Field<RectTransform>(board, "confirmButton_");
             p.Wait(() => confirm.gameObject.activeInHierarchy, 900);

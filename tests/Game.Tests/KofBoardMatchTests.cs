@@ -1,0 +1,112 @@
+using System;
+using System.Linq;
+using GameServer;
+using SimpleJson;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The KOF match modes started from their boards, as a returning player starts them from the main menu against the
+// game-server stand-in: the league (its schedule's match of the day), a qualifying challenge, the tower's next floor
+// and a friend's challenge. Each start reaches the stand-in, which answers with the opponent's lineup and cards, and
+// the CoreGame scene kicks off with the mode's match type and both teams. (Each type's end is run in KofMatchTests.)
+public class KofBoardMatchTests
+{
+    const string Opponent = "本地对手", Other = "第二队";
+    static readonly int[] Ours = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, Theirs = { 1, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21 };
+
+    // The match scene kicks off with the mode's type, the club's starters against the opponent's.
+    static CoreGameManager KickOff(MenuPlayer p, MatchType type, string opponent)
+    {
+        p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
+        CoreGameManager m = CoreGameManager.current;
+        Assert.Equal(type, CoreGameManager.currentMatchType);
+        Assert.Equal(opponent, m.teamB.data.name);
+        Assert.Equal(Ours, m.teamA.ballers.Select(b => b.data.id).ToArray());
+        Assert.Equal(Theirs, m.teamB.ballers.Select(b => b.data.id).ToArray());
+        return m;
+    }
+
+    // The league board's schedule button opens the week's schedule; today's match starts the league match on the
+    // stand-in (the round it names kept in the club) against the league's opponent.
+    [Fact]
+    public void TheLeagueBoardsScheduleStartsTodaysMatch()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnLeagueCup");
+            p.Shown<LeagueMatchBoard>();
+            p.Wait(() => MenuPlayer.Find("LeagueMatchBoard(Clone)/nameB_").GetComponent<Text>().text == Opponent);
+            p.Click("LeagueMatchBoard(Clone)/raceTableBtn_");
+            p.Shown<leagueRaceTableBoard>();
+            p.Wait(() => MenuPlayer.Find("leagueRaceTableItem(Clone)/startButton_") != null);
+            Assert.Equal(Opponent, MenuPlayer.Find("leagueRaceTableItem(Clone)/clubName_").GetComponent<Text>().text);
+            p.Click("leagueRaceTableItem(Clone)/startButton_");
+            KickOff(p, MatchType.League, Opponent);
+            Assert.Equal(1, p.Requests("game.leagueMatchHandler.startLeagueMatch"));
+            Assert.Equal(1L, Convert.ToInt64(p.Club(Stack.Kof)["leagueMatchCount"]));
+            Assert.Equal(1, GM.current.getDelivery<LeagueMatchWrapper>().leagueMatchCount);
+        }
+    }
+
+    // The qualifying board's challenger, once the friendly challenge is confirmed, is launched on the stand-in and
+    // played.
+    [Fact]
+    public void AQualifyingChallengeIsPlayedAgainstTheChallengedClub()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 40L))
+        {
+            JsonObject other = p.Server.Store.Club(999, Stack.Kof);
+            other["name"] = Other;
+            other["level"] = 30L;
+            p.Server.Store.SaveClub(999, Stack.Kof);
+            p.Click("BtnQualifing");
+            p.Shown<QualifyingBoard>();
+            p.Wait(() => MenuPlayer.Find("QualifyingChallengeCell(Clone)/ClubName")?.GetComponent<Text>()?.text == Other);
+            p.Click("QualifyingChallengeCell(Clone)/RankingQCBtn");
+            p.Click("ConfirmBoard(Clone)/button_");
+            KickOff(p, MatchType.Qualifying, Other);
+            Assert.Equal(1, p.Requests("game.qualifyHandler.LaunchQualifyChallenge"));
+            Assert.Equal((int)(long)other["id"], GM.current.getDelivery<LaunchQualifyChallenge>().otherClubId);
+        }
+    }
+
+    // The tower board lists its floors; the next floor's challenge is launched on the stand-in, which names the
+    // floor's opponent, and played.
+    [Fact]
+    public void TheTowersNextFloorIsChallengedAndPlayed()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 40L))
+        {
+            p.Click("BtnPata");
+            p.Shown<PataMatchBoard>();
+            PataChallengeCell first = null;
+            p.Wait(() => (first = UnityEngine.Object.FindObjectsOfType<PataChallengeCell>()
+                .FirstOrDefault(c => c.transform.Find("LayerNumTxt").GetComponent<Text>().text == "1层")) != null);
+            Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<PataChallengeCell>().Length);
+            TestEngine.RunUntil(() => false, 600);   // the tap guard's half second
+            Input.SimulateClick(first.transform.Find("RankingBtn").gameObject);
+            KickOff(p, MatchType.Pata, Opponent);
+            Assert.Equal(1, p.Requests("game.pataMatchHandler.LaunchPataMatchChallenge"));
+            Assert.Equal(Opponent, GM.current.playerClub.pataChallengers.clubName);
+        }
+    }
+
+    // A friend of the friend list, challenged and confirmed, is played.
+    [Fact]
+    public void AFriendsChallengeIsPlayed()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["friends"] = new JsonArray {
+            PomeloServer.Json("friendClubId", 999L, "clubName", Other, "clubLevel", 30L, "badgeId", 1L, "borderId", 25L, "jerseyId", 1L) }))
+        {
+            p.Click("BtnFriend");
+            p.Shown<FriendBoard>();
+            p.Wait(() => MenuPlayer.Find("FriendItem(Clone)/buttonChallenge_") != null);
+            p.Click("FriendItem(Clone)/buttonChallenge_");
+            p.Click("ConfirmBoard(Clone)/button_");
+            KickOff(p, MatchType.FriendChallenge, Other);
+            Assert.Equal(1, p.Requests("game.friendHandler.challenge"));
+            Assert.Equal(999, GM.current.getDelivery<ChallengeWrapper>().enemyClubId);
+        }
+    }
+}
