@@ -94,6 +94,16 @@ namespace GameServer
                     club["isOpenTopSpeed"] = 1L;
                     club["closeTopSpeedTime"] = 3600000L;
                     break;
+                case "game.goldenHandler.setGoldRote":
+                    // The rate chosen (GoldenRote), which the match info then sends back.
+                    club["isRote"] = 1L;
+                    club["goldenAwardsRoteId"] = c.Int("goldenAwardsRoteId");
+                    break;
+                case "game.goldenHandler.startGoldenMatch":
+                    // The lever's pull: one match less, the three slots stop on the first country (GoldenAwardsTeam typeId 1).
+                    club["goldenMatchTimes"] = Math.Max(0, c.ClubInt("goldenMatchTimes") - 1);
+                    club["matchGolden"] = J("one", 0L, "two", 0L, "three", 0L, "isFinish", 0L);
+                    break;
                 case "game.playerHandler.setBIiPhoneIDFA":
                     c.Reply["newServerId"] = c.Area;
                     c.Reply["currency"] = "CNY";
@@ -291,6 +301,8 @@ namespace GameServer
                     c.Reply["signUpResult"] = 0L;
                     break;
                 case "game.matchHandler.getMatchInfo":
+                    // KOF: the topspeed stages the club has played (the client takes the list as it comes).
+                    if (c.Stack == Stack.Kof) c.Reply["matchTopspeed"] = Schema.Game.Shape(club.TryGetValue("matchTopspeed", out object mt) ? mt : null, typeof(MatchTopspeed[]), 1);
                     if (c.Stack == Stack.Privora)
                     {
                         c.Reply["isChallengeMatch"] = 1L;

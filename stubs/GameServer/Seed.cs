@@ -61,6 +61,13 @@ namespace GameServer
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L),
                 J("id", 1L, "type", 30L, "number", 10L));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
+            // The topspeed event: no stage played yet, five tries a day, none used.
+            club["matchTopspeed"] = new JsonArray();
+            club["maxTopSpeedCount"] = 5L;
+            club["topspeedOpenTimes"] = 0L;
+            // The golden awards: the lever not yet pulled (isFinish 1), no rate chosen.
+            club["matchGolden"] = J("isFinish", 1L);
+            club["isRote"] = 0L;
             return club;
         }
 

@@ -1,0 +1,103 @@
+using System.Linq;
+using GFDataCenter;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The KOF menu's event matches, from their menu buttons through their boards to the match start: the topspeed
+// stage's start, the golden awards' lever, rate and country, and the young cup's stage start each send their start
+// to the stand-in and load the CoreGame scene with their match type, the club against the stage's opponent.
+// (Each type's end, from full time to its result board and the main menu, is in KofMatchTests.)
+public class KofEventMatchTests
+{
+    static CoreGameManager Kickoff(MenuPlayer p)
+    {
+        p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
+        Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
+        CoreGameManager m = CoreGameManager.current;
+        Assert.Equal("本地一队", m.teamA.data.name);
+        Assert.Equal(GM.current.playerClub.lineup.cardStartingIds, m.teamA.ballers.Select(b => b.data.id).ToArray());
+        Assert.Equal(11, m.teamB.ballers.Length);
+        return m;
+    }
+
+    // The topspeed board's first stage opens its stage board, whose start asks the stand-in for the match (a try of
+    // the club's five) and plays it against the stage's team.
+    [Fact]
+    public void ATopspeedStageStartsItsMatchAgainstTheStagesTeam()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnTopspeed");
+            p.Shown<TopspeedMatchBoard>();
+            p.Wait(() => Object.FindObjectsOfType<TopspeedMatchItem>().Length == 12);
+            TestEngine.RunUntil(() => false, 3000);   // the stages open after their 2.5 s effect
+            Input.SimulateClick(MenuPlayer.Find("TopspeedMatchBoard(Clone)/parentTrans_").transform.GetChild(0).Find("challegeButton_").gameObject);
+            TestEngine.RunUntil(() => false, 2);
+            p.Click("TopspeedEnterComfirm(Clone)/confirmButton_");
+            p.Shown<TopspeedSmallMatchBoard>();
+            p.Click("TopspeedSmallMatchBoard(Clone)/startButton");
+
+            CoreGameManager m = Kickoff(p);
+            Assert.Equal(1, p.Requests("game.matchHandler.challengeMatch"));
+            var start = GM.current.getDelivery<TopspeedMatchWrapper>();
+            Assert.Equal(8, start.matchType);
+            Assert.Equal(1, start.careerSmallId);
+            Assert.Equal(MatchType.Topspeed, CoreGameManager.currentMatchType);
+            Assert.Equal("TopspeedMatch 1", m.teamB.data.name);
+        }
+    }
+
+    // At club level 10 the golden awards' lever opens the rate picker (its rate item is a button); the rate chosen
+    // goes to the stand-in, the lever's pull stops the slots on a country, and that country's board starts the match.
+    [Fact]
+    public void TheGoldenAwardsSpinChoosesACountryWhoseMatchStarts()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => { club["level"] = 10L; club["goldenMatchTimes"] = 3L; }))
+        {
+            p.Click("BtnWarmUp");
+            p.Shown<GoldenAwardsBoard>();
+            p.Wait(() => MenuPlayer.Find("GoldenAwardsBoard(Clone)/buttonOnSpin_") != null && p.Requests("game.goldenHandler.getMatchInfo") == 1);
+            p.Click("GoldenAwardsBoard(Clone)/buttonOnSpin_");
+            p.Shown<GoldedAwardsRote>();
+            p.Click("GoldedAwardsRote(Clone)/goldedAwardsRoteItems_ (0)");
+            p.Click("GoldedAwardsRote(Clone)/sureBtn_");
+            p.Click("ConfirmBoard(Clone)/button_");
+            p.Wait(() => p.Requests("game.goldenHandler.startGoldenMatch") == 1 && MenuPlayer.Find("GoldedAwardsRote(Clone)") == null);
+            Assert.Equal(1, p.Requests("game.goldenHandler.setGoldRote"));
+            Assert.Equal(1, GM.current.playerClub.goldenAwardsRoteId);
+            TestEngine.RunUntil(() => false, 4000);   // the slots roll and stop
+            p.Click("GoldenAwardsBoard(Clone)/enterLineupButton1_");
+            p.Shown<GoldenAwardsMatchBoard>();
+            p.Click("GoldenAwardsMatchBoard(Clone)/startGameButton_");
+
+            CoreGameManager m = Kickoff(p);
+            Assert.Equal(1, p.Requests("game.goldenHandler.challengeMatch"));
+            Assert.Equal(1, GM.current.getDelivery<GoldenAwardsMatchWrapper>().goldenAwardsTeamId);
+            Assert.Equal(MatchType.GoldenAwards, CoreGameManager.currentMatchType);
+            Assert.Equal("GoldenAwardsTeam 1", m.teamB.data.name);
+        }
+    }
+
+    // The young cup board's enter button opens its next stage, whose start plays it against the stage's team.
+    [Fact]
+    public void AYoungCupStageStartsItsMatchAgainstTheStagesTeam()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnYoungCup");
+            p.Shown<YoungCupMatchBoard>();
+            p.Click("YoungCupMatchBoard(Clone)/enterButton_");
+            p.Shown<YoungCupSmallMatchBoard>();
+            p.Click("YoungCupSmallMatchBoard(Clone)/startButton");
+
+            CoreGameManager m = Kickoff(p);
+            Assert.Equal(1, p.Requests("game.matchHandler.challengeMatch"));
+            var start = GM.current.getDelivery<YoungCupMatchWrapper>();
+            Assert.Equal((int)MatchType.YoungCup, start.matchType);
+            Assert.Equal(1, start.careerSmallId);
+            Assert.Equal(MatchType.YoungCup, CoreGameManager.currentMatchType);
+            Assert.Equal("CupMatchSmall 1", m.teamB.data.name);
+        }
+    }
+}
