@@ -224,6 +224,8 @@ public partial class GoldenAwardsMatchResultBoard : MonoBehaviour {
 			//查找是否可以进阶装备
 
 			for (int i = 0; i < cards.Length; i++) {
+				// calArmor runs before isHasArmorNoWear, as on the other result boards, so the check has the armor data.
+				cards[i].calArmor();
 				if (cards[i].isHasArmorNoWear()) {
 					isClothWear_ = true;
 					clothWearCard_ = i;

@@ -43,6 +43,7 @@ namespace GameServer
         static readonly HashSet<string> Settlements = new HashSet<string>
         {
             "game.matchHandler.settlementMatch", "game.arenaHandler.settlement", "game.practiceMatchHandler.overMatch", "game.towerMatchHandler.overMatch",
+            "game.goldenHandler.settlementMatch",
         };
 
         readonly StandIn s_;
@@ -103,6 +104,12 @@ namespace GameServer
                     // The lever's pull: one match less, the three slots stop on the first country (GoldenAwardsTeam typeId 1).
                     club["goldenMatchTimes"] = Math.Max(0, c.ClubInt("goldenMatchTimes") - 1);
                     club["matchGolden"] = J("one", 0L, "two", 0L, "three", 0L, "isFinish", 0L);
+                    break;
+                case "game.goldenHandler.settlementMatch":
+                    // The country's match is played: the lever waits for the next pull, with no rate chosen.
+                    club["matchGolden"] = J("isFinish", 1L);
+                    club["isRote"] = 0L;
+                    c.Reply["goldenAwardsNumber"] = c.ClubInt("goldenAwardsNumber");   // the golden balls the club holds (the board shows those won)
                     break;
                 case "game.playerHandler.setBIiPhoneIDFA":
                     c.Reply["newServerId"] = c.Area;

@@ -1,5 +1,7 @@
+using System;
 using System.Linq;
 using GFDataCenter;
+using SimpleJson;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -8,8 +10,20 @@ using Xunit;
 // stage's start, the golden awards' lever, rate and country, and the young cup's stage start each send their start
 // to the stand-in and load the CoreGame scene with their match type, the club against the stage's opponent.
 // (Each type's end, from full time to its result board and the main menu, is in KofMatchTests.)
-public class KofEventMatchTests
+public class KofEventMatchTests : IDisposable
 {
+    readonly TestStage stage_ = new TestStage();
+    PomeloTestServer server_;
+
+    public void Dispose()
+    {
+        TestEngine.ClearStage();
+        if (server_ != null) server_.Dispose();
+        TestEngine.RunUntil(() => false, 100);
+        CCPomeloManager.current.ClearAllMessage();
+        stage_.Dispose();
+    }
+
     static CoreGameManager Kickoff(MenuPlayer p)
     {
         p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
@@ -30,7 +44,7 @@ public class KofEventMatchTests
         {
             p.Click("BtnTopspeed");
             p.Shown<TopspeedMatchBoard>();
-            p.Wait(() => Object.FindObjectsOfType<TopspeedMatchItem>().Length == 12);
+            p.Wait(() => UnityEngine.Object.FindObjectsOfType<TopspeedMatchItem>().Length == 12);
             TestEngine.RunUntil(() => false, 3000);   // the stages open after their 2.5 s effect
             Input.SimulateClick(MenuPlayer.Find("TopspeedMatchBoard(Clone)/parentTrans_").transform.GetChild(0).Find("challegeButton_").gameObject);
             TestEngine.RunUntil(() => false, 2);
@@ -98,6 +112,27 @@ public class KofEventMatchTests
             Assert.Equal(1, start.careerSmallId);
             Assert.Equal(MatchType.YoungCup, CoreGameManager.currentMatchType);
             Assert.Equal("CupMatchSmall 1", m.teamB.data.name);
+        }
+    }
+
+    // A golden awards match drawn (or lost): its result board looks for a card of the lineup with armor to wear, which
+    // needs the cards' armor worked out first (as the other result boards do); then its confirm button shows.
+    [Fact]
+    public void AGoldenAwardsDrawShowsItsResultBoardsConfirm()
+    {
+        server_ = new PomeloTestServer((route, m) => route == "gate.gateHandler.queryEntry" ? server_.Gate() : PomeloTestServer.Sealed(new JsonObject()));
+        CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
+        CMM.current.server = new KOFServerList { host = server_.Host, port = server_.Port, debug = CMDebugState.ASync };
+        CCPomeloManager.current.ConnectGate(server_.Host, server_.Port);
+        Assert.True(TestEngine.RunUntil(GM.current.getConnectGateState, 500));
+        using (var match = new KofMatchScene(10f))
+        {
+            CoreGameManager.currentMatchType = MatchType.GoldenAwards;
+            GM.current.setDelivery(new GoldenAwardsMatchWrapper { goldenAwardsTeamId = 1 });
+            match.Manager.skipTimeOut();
+            GameObject confirm = null;
+            Assert.True(TestEngine.RunUntil(() => (confirm = GameObject.Find("GoldenAwardsMatchResultBoard(Clone)/confirmButton_")) != null && confirm.activeInHierarchy, 1500));
+            Assert.Equal(1, server_.Requests.Count(r => r.route == "game.goldenHandler.settlementMatch"));
         }
     }
 }
