@@ -480,16 +480,14 @@ namespace Start
             // The young cup board's badges over the bracket, each with the canvas and depth it turns off under the stage board.
             foreach (string badge in new[] { "playerWin", "playerWin2", "npcFCBaLiWin", "npcBaSaBduiWin", "playerGuanJun", "npcBaSaBDuiWin2", "npcWeiErGangWin" })
                 EngineHost.AddToPrefab("YoungCupMatchBoard", badge, typeof(Canvas), typeof(UIDepth));
-            // A star panel (a stage's stars) holds its three stars.
-            for (int i = 0; i < 3; i++) EngineHost.AddToPrefab("StarPanel", "star" + i, typeof(Image));
             // The golden awards' rate picker: its rate item (one a GoldenRote row) is the button it wires on itself.
             EngineHost.AddToPrefab("GoldedAwardsRote", "goldedAwardsRoteItems_ (0)", typeof(GoldedAwardsRoteItem), typeof(Button));
             // The topspeed and young cup stage boards' start buttons call their start by name (as the guide's step does).
-            foreach (Type stage in new[] { typeof(TopspeedSmallMatchBoard), typeof(YoungCupSmallMatchBoard) })
+            foreach (Type stageBoard in new[] { typeof(TopspeedSmallMatchBoard), typeof(YoungCupSmallMatchBoard) })
             {
-                Board(stage);
-                EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/" + stage.Name, "startButton", typeof(Button));
-                EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/" + stage.Name, "startButton", "onClick", "", "StartCoroutine", "startGame");
+                Board(stageBoard);
+                EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/" + stageBoard.Name, "startButton_", typeof(Button));
+                EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/" + stageBoard.Name, "startButton_", "onClick", "", "StartCoroutine", "startGame");
             }
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));

@@ -15,14 +15,7 @@ public class KofEventMatchTests : IDisposable
     readonly TestStage stage_ = new TestStage();
     PomeloTestServer server_;
 
-    public void Dispose()
-    {
-        TestEngine.ClearStage();
-        if (server_ != null) server_.Dispose();
-        TestEngine.RunUntil(() => false, 100);
-        CCPomeloManager.current.ClearAllMessage();
-        stage_.Dispose();
-    }
+    public void Dispose() { TestEngine.EndJob(server_, stage_); }
 
     static CoreGameManager Kickoff(MenuPlayer p)
     {
@@ -50,7 +43,7 @@ public class KofEventMatchTests : IDisposable
             TestEngine.RunUntil(() => false, 2);
             p.Click("TopspeedEnterComfirm(Clone)/confirmButton_");
             p.Shown<TopspeedSmallMatchBoard>();
-            p.Click("TopspeedSmallMatchBoard(Clone)/startButton");
+            p.Click("TopspeedSmallMatchBoard(Clone)/startButton_");
 
             CoreGameManager m = Kickoff(p);
             Assert.Equal(1, p.Requests("game.matchHandler.challengeMatch"));
@@ -103,7 +96,7 @@ public class KofEventMatchTests : IDisposable
             p.Shown<YoungCupMatchBoard>();
             p.Click("YoungCupMatchBoard(Clone)/enterButton_");
             p.Shown<YoungCupSmallMatchBoard>();
-            p.Click("YoungCupSmallMatchBoard(Clone)/startButton");
+            p.Click("YoungCupSmallMatchBoard(Clone)/startButton_");
 
             CoreGameManager m = Kickoff(p);
             Assert.Equal(1, p.Requests("game.matchHandler.challengeMatch"));
