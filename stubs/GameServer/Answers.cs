@@ -4,7 +4,8 @@
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
 // or cancel, then the waiting and entry pushes, the room with the club's lineup and cards and an opponent, its round (a
 // challenge match of the club's length, its cards synced, its starters), the end push), the KOF arena's opponent when
-// challenged, chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
+// challenged, the KOF topspeed stages played and the golden awards' lever (the rate chosen, the slots stopped on the first
+// country, the lever reset by the settlement), chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
 // it names), a KOF card's star-up (one star more), a PRIVORA coach's post, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
@@ -43,6 +44,7 @@ namespace GameServer
         static readonly HashSet<string> Settlements = new HashSet<string>
         {
             "game.matchHandler.settlementMatch", "game.arenaHandler.settlement", "game.practiceMatchHandler.overMatch", "game.towerMatchHandler.overMatch",
+            "game.goldenHandler.settlementMatch",
         };
 
         readonly StandIn s_;
@@ -93,6 +95,22 @@ namespace GameServer
                     // The topspeed event opens for the club, with an hour of its time (ms) left.
                     club["isOpenTopSpeed"] = 1L;
                     club["closeTopSpeedTime"] = 3600000L;
+                    break;
+                case "game.goldenHandler.setGoldRote":
+                    // The rate chosen (GoldenRote), which the match info then sends back.
+                    club["isRote"] = 1L;
+                    club["goldenAwardsRoteId"] = c.Int("goldenAwardsRoteId");
+                    break;
+                case "game.goldenHandler.startGoldenMatch":
+                    // The lever's pull: one match less, the three slots stop on the first country (GoldenAwardsTeam typeId 1).
+                    club["goldenMatchTimes"] = Math.Max(0, c.ClubInt("goldenMatchTimes") - 1);
+                    club["matchGolden"] = J("one", 0L, "two", 0L, "three", 0L, "isFinish", 0L);
+                    break;
+                case "game.goldenHandler.settlementMatch":
+                    // The country's match is played: the lever waits for the next pull, with no rate chosen.
+                    club["matchGolden"] = J("isFinish", 1L);
+                    club["isRote"] = 0L;
+                    c.Reply["goldenAwardsNumber"] = c.ClubInt("goldenAwardsNumber");   // the golden balls the club holds (the board shows those won)
                     break;
                 case "game.playerHandler.setBIiPhoneIDFA":
                     c.Reply["newServerId"] = c.Area;
@@ -325,6 +343,8 @@ namespace GameServer
                     c.Reply["signUpResult"] = 0L;
                     break;
                 case "game.matchHandler.getMatchInfo":
+                    // KOF: the topspeed stages the club has played (the client takes the list as it comes).
+                    if (c.Stack == Stack.Kof) c.Reply["matchTopspeed"] = Schema.Game.Shape(club.TryGetValue("matchTopspeed", out object mt) ? mt : null, typeof(MatchTopspeed[]), 1);
                     if (c.Stack == Stack.Privora)
                     {
                         c.Reply["isChallengeMatch"] = 1L;
