@@ -4,7 +4,7 @@
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
 // or cancel, then the waiting and entry pushes, the room with the club's lineup and cards and an opponent, its round (a
 // challenge match of the club's length, its cards synced, its starters), the end push), the KOF arena's opponent when
-// challenged, the KOF topspeed stages played and the golden awards' lever (the rate chosen, the slots stopped on the first
+// challenged (and a qualifying, tower or friend challenge's; the league's day, today's league match and the tower's floors), the KOF topspeed stages played and the golden awards' lever (the rate chosen, the slots stopped on the first
 // country, the lever reset by the settlement), chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
 // it names), a KOF card's star-up (one star more), a PRIVORA coach's post, awards claimed (kept as claimed, a little money each; so are gift codes, the
