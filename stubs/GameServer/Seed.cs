@@ -61,6 +61,13 @@ namespace GameServer
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L),
                 J("id", 1L, "type", 30L, "number", 10L));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
+            // The topspeed event: no stage played yet, five tries a day, none used.
+            club["matchTopspeed"] = new JsonArray();
+            club["maxTopSpeedCount"] = 5L;
+            club["topspeedOpenTimes"] = 0L;
+            // The golden awards: the lever not yet pulled (isFinish 1), no rate chosen.
+            club["matchGolden"] = J("isFinish", 1L);
+            club["isRote"] = 0L;
             return club;
         }
 
@@ -94,6 +101,15 @@ namespace GameServer
         public static JsonObject ArenaClub()
         {
             return J("id", 900001L, "clubName", "本地对手", "badgeId", 1L, "borderId", 25L, "jerseyId", 1L, "coachId", 1L, "clubLevel", 1L, "strength", 100L);
+        }
+
+        // The league's opponent: the arena's, with the lineup and cards it plays with.
+        public static JsonObject LeagueClub()
+        {
+            JsonObject club = ArenaClub(), lineup = Lineup(3, OpponentStarting);
+            foreach (var kv in lineup) if (kv.Key != "id") club[kv.Key] = kv.Value;
+            club["lineupCards"] = A(OpponentStarting.Select(id => (object)J("id", id, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
+            return club;
         }
 
         public static void ArenaTeam(JsonObject reply)
