@@ -202,6 +202,8 @@ namespace Start
             EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(RectTransform), typeof(PRIVORABorderAvter));
             // The PRIVORA assistant's models (every prefab of the folder: 3D art) carry the component that dresses them.
             EngineHost.RegisterPrefab("Prefabs/PRIVORADressingGirl/", typeof(Transform), typeof(DFCgirlClothChose));
+            // The KOF assistant's models (every prefab of the folder: 3D art) carry the component that dresses them.
+            EngineHost.RegisterPrefab("Prefabs/DressingGirl/", typeof(Transform), typeof(girlClothChose));
             // The PRIVORA guide's badge board lays its badges out in a line of its content (the table's line 1), and its
             // cloth board turns its items in the carousel that their panel carries.
             const string badges = "Prefabs/UI/Guide/PRIVORAGuideClubBadgeBoard";
@@ -491,10 +493,20 @@ namespace Start
             EngineHost.EmptyInPrefab("DrawBoardItem", "drawBoard_");
             EngineHost.SizeInPrefab("BagBoard", "btnSelects_", 7);
             EngineHost.SizeInPrefab("PRIVORADebrisBagBoard", "btnSelects_", 6);
+            // The PRIVORA bag's tabs (each reports the number of the selection mark it lights), and the quality toggles
+            // of its upgrade board (amateur, the one shown first).
+            EngineHost.AddToPrefab("PRIVORADebrisBagBoard", "tabs");
+            foreach (Type tab in new[] { typeof(PRIVORADebrisBagTabAll), typeof(PRIVORADebrisBagTabScroll), typeof(PRIVORADebrisBagTabArmor), typeof(PRIVORAItemBagTabSoulStone) })
+                EngineHost.AddToPrefab("PRIVORADebrisBagBoard", "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+            EngineHost.AddToPrefab("PRIVORAUpGrageBoard", "selectToggleTabs_", typeof(Toggle));
+            EngineHost.AddToPrefab("PRIVORAUpGrageBoard", "selectToggleTabs_/amateur", typeof(PRIVORAQualityTabUpGrage));
+            EngineHost.SetInPrefab("Prefabs/UI/Bag/PRIVORAUpGrageBoard", "selectToggleTabs_/amateur", "dFCFIFAAbilityEnum", DFCFIFAAbilityEnum.Amateur);
             EngineHost.SizeInPrefab("ItemBagItemDetail", "lockSprite_", 2);
             EngineHost.SizeInPrefab("PRIVORAItemBagItemDetail", "lockSprite_", 2);
             // The dressing rooms load their 3D players into their baller3D_, which turns them.
             EngineHost.AddToPrefab("DressingRoomBoard", "baller3D_", typeof(CCRotate3D));
+            // The signing board dresses its 3D player through the renderer of the player's kit.
+            foreach (string kit in new[] { "dressMaterial_", "iphoneXDressMaterial_" }) EngineHost.AddToPrefab("SignNewBallerBoard", kit, typeof(SkinnedMeshRenderer));
             EngineHost.AddToPrefab("PRIVORADressingRoomBoard", "baller3D_", typeof(PRIVORARotate3D));
             foreach (string board in new[] { "DressingRoomBoard", "PRIVORADressingRoomBoard" })
                 foreach (string model in new[] { "real3DBallerObj_", "real3DGoalKeeperObj_" }) EngineHost.EmptyInPrefab(board, model);

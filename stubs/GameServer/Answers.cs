@@ -10,7 +10,8 @@
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
 // claimed by club level), a draw or card-turntable spin (a card the club lacks), scout tickets bought
-// with diamonds, fragments made into their item, and payments, which are never paid; guilds and rank lists are answered in Guilds.
+// with diamonds, fragments made into their item, the KOF guide's captain card group, the PRIVORA upgrade board's
+// decompose (the items taken, a money a unit back), and payments, which are never paid; guilds and rank lists are answered in Guilds.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -182,6 +183,20 @@ namespace GameServer
                         c.Reply["itemGroup"] = J("id", 0L, "contexts", "22," + id + "," + made);
                     }
                     break;
+                case "game.itemHandler.dcomposeUpGrage":
+                    {
+                        // The PRIVORA upgrade board's items ("id_type_number;...") leave the club; the stand-in gives one
+                        // money a unit back (the game's own rate is its server's rule).
+                        long units = 0;
+                        foreach (string[] part in (c.Message.TryGetValue("upGrageItems", out object ui) ? ui as string ?? "" : "").Split(';', StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split('_')))
+                        {
+                            AddItem(club, long.Parse(part[1]), long.Parse(part[0]), -long.Parse(part[2]));
+                            units += long.Parse(part[2]);
+                        }
+                        club["money"] = c.ClubInt("money") + units;
+                        c.Reply["itemGroup"] = J("id", 0L, "contexts", "1,0," + units);
+                    }
+                    break;
                 case "game.festivalHandler.getFixedTurntableInfo":
                 case "game.festivalHandler.getCardTurntableInfo":
                     {
@@ -323,6 +338,10 @@ namespace GameServer
                     // The card named gains a star (the changed card goes back with the club's cards).
                     foreach (JsonObject card in ((JsonArray)club["cards"]).OfType<JsonObject>().Where(x => Schema.Long(x["id"]) == c.Int("cardId")))
                         card["star"] = (Schema.Long(card.TryGetValue("star", out object st) ? st : null) ?? 0) + 1;
+                    break;
+                case "game.cardHandler.getCaptionCardGroup":
+                    // The KOF guide's captain cards to sign: the cards that the shipped CaptionClub table names (card 1).
+                    c.Reply["cardsId"] = new JsonArray { 1L };
                     break;
                 case "game.coachHandler.setCoachIdentity":
                     // The coach named takes the post (1 head coach, 2 assistant); the one who held it has none.

@@ -68,7 +68,9 @@ namespace GameServer
         {
             JsonObject club = Common(account);
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i)).ToArray());
-            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L));
+            // Consume items 1 and 2, fragments of item 1, and card 1's soul stones (PRIVORACardSoulStone 1).
+            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L),
+                J("id", 1L, "type", 30L, "number", 10L));
             club["gameQualify"] = J("qualifySocre", 0L);
             club["activeStates"] = A(J("type", 1000L, "state", 1L), J("type", 1L, "state", 1L), J("type", 10L, "state", 1L), J("type", 23L, "state", 1L));   // the activities on: the lantern riddles (the day's quiz), the first pay, the growth fund, the fixed-grade turntable
             // Two coaches of the club (coach country, club and skill 1): 1 the head coach, 2 not yet given a post.

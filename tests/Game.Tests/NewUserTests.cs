@@ -186,5 +186,21 @@ public sealed class NewUserTests : IDisposable
         // The guide goes on with the club's colours (GuideStep2_3), whose board hides the menu panel behind it.
         Assert.NotNull(Find("GuideStep2_3(Clone)"));
         Assert.All(new[] { "Menu/BtnLineup", "Menu/BtnPVE", "Menu/ClubInfo" }, b => Assert.NotNull(CMM.current.ui.transform.Find(b)));
+
+        // There the club's colours are kept and the assistant's model dresses in them; the guide goes on through the
+        // badge (GuideStep2_4), the captain card signed (the stand-in's captain card group, its confirm board and the
+        // signing board) and the draw guide's hand, which opens the draw board.
+        Click("GuideStep2_3(Clone)/changeCardButton_");
+        Click("GuideStep2_4(Clone)/handPosButton_");
+        Wait(() => !string.IsNullOrEmpty(Shown("GuideCaptionCardBoard(Clone)/name_")));   // the captain card offered
+        Click("GuideCaptionCardBoard(Clone)/signBtn_");
+        Click("ConfirmBoard(Clone)/button_");
+        Click("SignNewBallerBoard(Clone)/iphoneXClickButton_");
+        Click("GuideStep6_200(Clone)/handPosButton_");
+        Wait(() => UnityEngine.Object.FindObjectOfType<DrawBoard>() != null);
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<girlClothChose>());
+        Assert.Equal(1L, server_.Store.Club((long)account["id"], Stack.Kof)["clothId"]);
+        Assert.Equal(1, GM.current.playerClub.captionClubId);
+        Assert.All(new[] { 203, 204, 6100, 6101, 6200 }, g => Assert.True(GM.current.playerClub.needGuide(g), "guide " + g));
     }
 }

@@ -103,6 +103,9 @@ namespace UnityEngine
         // The renderer that made this copy for itself by reading its material(s).
         internal Renderer owner;
 
+        // A material asset loaded by path (missing art): blank, with no shader.
+        private Material() { name = ""; }
+
         public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
 
         public Material(Material source)
