@@ -505,6 +505,8 @@ namespace Start
             EngineHost.SizeInPrefab("PRIVORAItemBagItemDetail", "lockSprite_", 2);
             // The dressing rooms load their 3D players into their baller3D_, which turns them.
             EngineHost.AddToPrefab("DressingRoomBoard", "baller3D_", typeof(CCRotate3D));
+            // The guide's draw step stays shown over the draw board that opens it (nothing hides it behind the board).
+            EngineHost.RegisterPrefab("GuideStep6_201", typeof(GuideStep6_201), typeof(DonotHideMe));
             // The signing board dresses its 3D player through the renderer of the player's kit.
             foreach (string kit in new[] { "dressMaterial_", "iphoneXDressMaterial_" }) EngineHost.AddToPrefab("SignNewBallerBoard", kit, typeof(SkinnedMeshRenderer));
             EngineHost.AddToPrefab("PRIVORADressingRoomBoard", "baller3D_", typeof(PRIVORARotate3D));

@@ -189,7 +189,7 @@ public sealed class NewUserTests : IDisposable
 
         // There the club's colours are kept and the assistant's model dresses in them; the guide goes on through the
         // badge (GuideStep2_4), the captain card signed (the stand-in's captain card group, its confirm board and the
-        // signing board) and the draw guide's hand, which opens the draw board.
+        // signing board) and the draw guide's hand, which opens the draw board over which the guide's draw is made.
         Click("GuideStep2_3(Clone)/changeCardButton_");
         Click("GuideStep2_4(Clone)/handPosButton_");
         Wait(() => !string.IsNullOrEmpty(Shown("GuideCaptionCardBoard(Clone)/name_")));   // the captain card offered
@@ -198,9 +198,12 @@ public sealed class NewUserTests : IDisposable
         Click("SignNewBallerBoard(Clone)/iphoneXClickButton_");
         Click("GuideStep6_200(Clone)/handPosButton_");
         Wait(() => UnityEngine.Object.FindObjectOfType<DrawBoard>() != null);
+        Click("GuideStep6_201(Clone)/drawBoardItem_/buyButton_");
+        Wait(() => Find("CommonConfirmBoard(Clone)/confirmButton_") != null);   // the guide's draw, its result shown
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<girlClothChose>());
         Assert.Equal(1L, server_.Store.Club((long)account["id"], Stack.Kof)["clothId"]);
         Assert.Equal(1, GM.current.playerClub.captionClubId);
+        Assert.Equal(1, log_.Count(l => l.Contains("game.drawCardHandler.drawCards")));
         Assert.All(new[] { 203, 204, 6100, 6101, 6200 }, g => Assert.True(GM.current.playerClub.needGuide(g), "guide " + g));
     }
 }
