@@ -4,7 +4,8 @@
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
 // or cancel, then the waiting and entry pushes, the room with the club's lineup and cards and an opponent, its round (a
 // challenge match of the club's length, its cards synced, its starters), the end push), the KOF arena's opponent when
-// challenged, chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
+// challenged (and a qualifying, tower or friend challenge's; the league's day, today's league match and the tower's floors), the KOF topspeed stages played and the golden awards' lever (the rate chosen, the slots stopped on the first
+// country, the lever reset by the settlement), chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
 // it names), a KOF card's star-up (one star more), a PRIVORA coach's post, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
@@ -44,6 +45,7 @@ namespace GameServer
         static readonly HashSet<string> Settlements = new HashSet<string>
         {
             "game.matchHandler.settlementMatch", "game.arenaHandler.settlement", "game.practiceMatchHandler.overMatch", "game.towerMatchHandler.overMatch",
+            "game.goldenHandler.settlementMatch",
         };
 
         readonly StandIn s_;
@@ -94,6 +96,22 @@ namespace GameServer
                     // The topspeed event opens for the club, with an hour of its time (ms) left.
                     club["isOpenTopSpeed"] = 1L;
                     club["closeTopSpeedTime"] = 3600000L;
+                    break;
+                case "game.goldenHandler.setGoldRote":
+                    // The rate chosen (GoldenRote), which the match info then sends back.
+                    club["isRote"] = 1L;
+                    club["goldenAwardsRoteId"] = c.Int("goldenAwardsRoteId");
+                    break;
+                case "game.goldenHandler.startGoldenMatch":
+                    // The lever's pull: one match less, the three slots stop on the first country (GoldenAwardsTeam typeId 1).
+                    club["goldenMatchTimes"] = Math.Max(0, c.ClubInt("goldenMatchTimes") - 1);
+                    club["matchGolden"] = J("one", 0L, "two", 0L, "three", 0L, "isFinish", 0L);
+                    break;
+                case "game.goldenHandler.settlementMatch":
+                    // The country's match is played: the lever waits for the next pull, with no rate chosen.
+                    club["matchGolden"] = J("isFinish", 1L);
+                    club["isRote"] = 0L;
+                    c.Reply["goldenAwardsNumber"] = c.ClubInt("goldenAwardsNumber");   // the golden balls the club holds (the board shows those won)
                     break;
                 case "game.playerHandler.setBIiPhoneIDFA":
                     c.Reply["newServerId"] = c.Area;
@@ -287,12 +305,46 @@ namespace GameServer
                     if (c.Stack == Stack.Privora) SignUp(c);
                     break;
                 case "game.arenaHandler.challengeClub":
+                case "game.qualifyHandler.LaunchQualifyChallenge":
+                case "game.pataMatchHandler.LaunchPataMatchChallenge":
+                case "game.friendHandler.challenge":
+                    // The challenged club's (the tower's, a friend's) lineup and cards; the tower names its opponent too.
                     if (c.Stack != Stack.Kof) break;
                     Seed.ArenaTeam(c.Reply);
+                    if (c.Route.StartsWith("game.pataMatchHandler"))
+                    {
+                        JsonObject o = Seed.ArenaClub();
+                        foreach (string m in new[] { "clubName", "badgeId", "borderId", "coachId" }) c.Reply[m] = o[m];
+                        c.Reply["clothId"] = o["jerseyId"];
+                    }
                     // The lineup as stored: the entities it does not hold (its formation buff...) are left out, so the
                     // client keeps its own "none" (-99) for them.
                     c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
                     c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    break;
+                case "game.arenaHandler.settlement":
+                    c.Reply["cupNumbers"] = c.ClubInt("cupNumbers");   // the club's cups, which the result board shows
+                    break;
+                case "game.playerHandler.getClubMatchInfo":
+                    c.Reply["curTime"] = Now();   // the league's day
+                    break;
+                case "game.playerHandler.getCurLeagueMatchSchedules":
+                    // Today's league match, at home against the league's opponent, not yet played.
+                    c.Reply["scheduleInfo"] = new JsonArray { J("time", Now(), "homeOrGuest", 0L, "clubName", Seed.ArenaClub()["clubName"], "badgeId", 1L, "borderId", 25L,
+                        "clubLevel", 1L, "leagueMatchCount", 1L, "leagueMatchRound", 1L, "clubId", Seed.ArenaClub()["id"]) };
+                    break;
+                case "game.pataMatchHandler.getPataMatchInfo":
+                    {
+                        // The tower's three floors, none of their rewards taken, and the day's attempts.
+                        JsonArray Rewards() { return new JsonArray { J("id", 0L, "contexts", "1,0,100"), J("id", 0L, "contexts", "1,0,200"), J("id", 0L, "contexts", "1,0,300") }; }
+                        c.Reply["totalLayer"] = 3L;
+                        c.Reply["pataTimes"] = 5L;
+                        c.Reply["layerGotRewards"] = new JsonArray { 0L, 0L, 0L };
+                        c.Reply["layerRewardsInfo"] = Rewards();
+                        c.Reply["layerRankRewardsInfo"] = Rewards();
+                        c.Reply["endTime"] = Now(7 * 24 * 3600);
+                        c.Reply["serverCurrentTime"] = Now();
+                    }
                     break;
                 case "game.matchHandler.joinRoom":
                     // The room's lineup and cards are the club's own (members the client reads from this reply).
@@ -306,6 +358,8 @@ namespace GameServer
                     c.Reply["signUpResult"] = 0L;
                     break;
                 case "game.matchHandler.getMatchInfo":
+                    // KOF: the topspeed stages the club has played (the client takes the list as it comes).
+                    if (c.Stack == Stack.Kof) c.Reply["matchTopspeed"] = Schema.Game.Shape(club.TryGetValue("matchTopspeed", out object mt) ? mt : null, typeof(MatchTopspeed[]), 1);
                     if (c.Stack == Stack.Privora)
                     {
                         c.Reply["isChallengeMatch"] = 1L;
