@@ -255,6 +255,7 @@ public class ChangeFormationBoard : CCMaskBehaviour
                 updateLineupStrength.homeOrGuest = 0;
             }
             updateLineupStrength.isAlreadyCopyLineup = GM.current.playerClub.isAlreadyCopyLineup;
+            updateLineupStrength.formationId = lineup_.formationId;
             updateLineupStrength.tatolAbility = lineupBoard_.tacticAndFormationArea.getAbilityValue();
             yield return StartCoroutine(updateLineupStrength.sync());
             if (updateLineupStrength.hasServerError)

@@ -297,6 +297,18 @@ namespace Start
                 EngineHost.AddToPrefab(board.Item1, "rightPart_/tactics");
                 EngineHost.AddToPrefab(board.Item1, "rightPart_/tactics/tacticAndFormationArea", board.Item2);
             }
+            // The KOF formation control sits beside that area: it finds the board above it and opens the formation board
+            // three levels up, in the board.
+            EngineHost.AddToPrefab(lineup, "rightPart_/tactics/changeFormation", typeof(ChangeFormation));
+            // The PRIVORA lineup's bench list scrolls in a scroll view with its vertical scroll bar (set back to the top
+            // before the list is built).
+            const string privoraLineup = "Prefabs/UI/Lineup/PRIVORALineupBoard";
+            EngineHost.AddToPrefab(privoraLineup, "warpContent", typeof(DFCUIWarpContent));
+            EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect", typeof(ScrollRect));
+            EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect/verticalScrollbar", typeof(Scrollbar));
+            EngineHost.LinkInPrefab(privoraLineup, "", "warpContent", "warpContent");
+            EngineHost.LinkInPrefab(privoraLineup, "warpContent", "scrollRect", "warpContent/scrollRect");
+            EngineHost.LinkInPrefab(privoraLineup, "warpContent/scrollRect", "m_VerticalScrollbar", "warpContent/scrollRect/verticalScrollbar");
             // The PRIVORA lineup board's top bar (a room match's rounds, shop and countdown) is its child and refers back to it;
             // its shop lock shows one of two sprites (open, locked).
             EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", typeof(PRIVORALineupBoardTop));

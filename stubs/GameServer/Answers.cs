@@ -6,7 +6,7 @@
 // challenge match of the club's length, its cards synced, its starters), the end push), the KOF arena's opponent when
 // challenged, chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
-// it names), a KOF card's star-up (one star more), a PRIVORA coach's post, awards claimed (kept as claimed, a little money each; so are gift codes, the
+// it names), a KOF card's star-up (one star more), a PRIVORA coach's post and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
 // claimed by club level), a draw or card-turntable spin (a card the club lacks), scout tickets bought
@@ -313,6 +313,13 @@ namespace GameServer
                     // The room lineup's starters: the club lineup's.
                     if (c.Stack == Stack.Privora && club.TryGetValue("lineup", out object rl) && rl is JsonObject roomLineup)
                         c.Reply["cardStartingIds"] = roomLineup["cardStartingIds"];
+                    break;
+                case "game.matchHandler.setLineupFormation":
+                    // The formation goes into the club's lineup and its copies in the match lineups.
+                    if (c.Stack != Stack.Privora) break;
+                    foreach (object l in new[] { club.TryGetValue("lineup", out object own) ? own : null }
+                        .Concat(club.TryGetValue("lineupList", out object ll) && ll is JsonArray list ? list.OfType<JsonObject>().Select(x => x["lineup"]) : new object[0]))
+                        if (l is JsonObject lineup) lineup["formationId"] = c.Int("formationId");
                     break;
                 case "game.matchHandler.overMatch":
                     if (club.TryGetValue("lastMatch", out object last)) c.Reply["rank"] = ((JsonObject)last)["result"] is long r && r == 0 ? 1L : 2L;

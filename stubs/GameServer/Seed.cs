@@ -1,6 +1,6 @@
 // Stands in for the game servers' starting data: the club a new account gets in each mode, the opponent of a
 // room match and the lists every club is shown. Every card, item, formation, tactic, coach, badge and border id
-// is one the shipped tables hold (src/Resources: cards 1..22, formation 1, tactics 2/52, coach 1, items 1 and 2,
+// is one the shipped tables hold (src/Resources: cards 1..22, formations 1 and 2, tactics 2/52, coach 1, items 1 and 2,
 // card 1's soul stones...).
 // A new club has no name and no guide done, so the client starts it in the new-player guide; it has no guild
 // (societyId -1).
@@ -36,7 +36,7 @@ namespace GameServer
         static JsonObject Common(long account)
         {
             return J("id", account, "name", "", "level", 1L, "exp", 0L, "vipLevel", 0L, "money", 10000L, "diamond", 200L, "energy", 60L, "curMaxEnergy", 60L,
-                "badgeId", 1L, "borderId", 25L, "jerseyId", 1L, "clothId", 1L, "cloths", A(1L, 2L), "formationIds", A(1L), "guideStates", new JsonArray(), "societyId", -1L,
+                "badgeId", 1L, "borderId", 25L, "jerseyId", 1L, "clothId", 1L, "cloths", A(1L, 2L), "formationIds", A(1L, 2L), "guideStates", new JsonArray(), "societyId", -1L,
                 "prohibitTalkStartTime", NoTime, "prohibitTalkEndTime", NoTime,
                 "lineup", Lineup(1, Starting), "lineupGuest", Lineup(2, Starting),
                 "enterGameTimeStr", System.DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString(),   // made now (ms since 1970)
