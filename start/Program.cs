@@ -445,11 +445,61 @@ namespace Start
                 EngineHost.AddToPrefab(practice, part.Item1, part.Item3);
                 EngineHost.LinkInPrefab(practice, "privoRaPracticeAvatars", part.Item2, part.Item1);
             }
+            // The career boards (normal and elite) show their other objects while their close button is their last one
+            // (AutoEnableChildrenBehaviour), which switches the other board in with the child it finds as "SwitthButton".
+            // A globe holds only its leagues' markers (it clears them on return from a match): the sphere they turn with,
+            // the centre point that picks the league and the league's card sit beside it; the card holds the league's
+            // stages in a list whose scroll view holds its scroll bar, and its star awards' items are buttons.
+            foreach (Type[] board in new[] { new[] { typeof(CareerMatchBoard), typeof(LeagueAvatars), typeof(CareerMatchContent), typeof(CareerBigAwardItem) },
+                new[] { typeof(EliteCarrerMatchBoard), typeof(EliteCarrerLeagueAvatars), typeof(EliteCarrerMatchContent), typeof(EliteCareerBigAwardItem) } })
+            {
+                bool elite = board[0] == typeof(EliteCarrerMatchBoard);
+                string career = "Prefabs/UI/DynamicReading/" + board[0].Name, list = "content/leagueClubContent_/view/leagueClubList_";
+                EngineHost.RegisterPrefab(career, typeof(RectTransform), board[0]);
+                // The globe's fields and the parts they name.
+                string[] globe = { "sphereTrans_", "centerPointTrans_", elite ? "eliteCarrerMatchContent_" : "careerMatchContent_", elite ? "eliteCarrerLeagueClubList" : "leagueClubList_" };
+                foreach (string field in globe) EngineHost.EmptyInPrefab(board[1].Name, field);
+                EngineHost.AddToPrefab(career, "sphere", typeof(Transform));
+                EngineHost.AddToPrefab(career, "centerPoint", typeof(Transform));
+                EngineHost.AddToPrefab(career, "globe", board[1]);
+                EngineHost.AddToPrefab(career, "content", board[2]);
+                EngineHost.AddToPrefab(career, "content/leagueClubContent_/view");
+                EngineHost.AddToPrefab(career, list);
+                EngineHost.AddToPrefab(career, "content/leagueClubContent_/scrollbar", typeof(Scrollbar));
+                EngineHost.AddToPrefab(career, "SwitthButton", typeof(Button), typeof(SwitchLevel));
+                EngineHost.AddToPrefab(career, "closeButton", typeof(Button), typeof(CCBoardCloseController));
+                string[] parts = { "sphere", "centerPoint", "content", list };
+                for (int i = 0; i < globe.Length; i++) EngineHost.LinkInPrefab(career, "globe", globe[i], parts[i]);
+                EngineHost.RegisterPrefab(board[3].Name, typeof(Button), board[3]);
+            }
+            EngineHost.RegisterPrefab("League2D", typeof(Image), typeof(League2D));
+            EngineHost.AddToPrefab("NumberFX", "label", typeof(Text));   // a floating text (the switch's) shows its label
+            // A stage shows its two first-win rewards and its stars (a star panel holds its three stars); the normal
+            // stage board's start button starts the match.
+            EngineHost.SizeInPrefab("LeagueClubItem", "leagueFirstDropItem_", 2);
+            EngineHost.SizeInPrefab("EliteCarrerLeagueClubItem", "leagueFirstDropItem_", 2);
+            for (int i = 0; i < 3; i++) EngineHost.AddToPrefab("StarPanel", "star" + i, typeof(Image));
+            const string stage = "Prefabs/UI/DynamicReading/CareerSmallMatchBoard";
+            EngineHost.RegisterPrefab(stage, typeof(RectTransform), typeof(CareerSmallMatchBoard));
+            EngineHost.AddToPrefab(stage, "startButton_", typeof(Button));
+            EngineHost.CallInPrefab(stage, "startButton_", "onClick", "", "StartCoroutine", "startGame");
             // The golden awards board tints its three slots' images and hides their lineup buttons' images.
             for (int i = 1; i <= 3; i++)
             {
                 EngineHost.AddToPrefab("GoldenAwardsBoard", "slotItem" + i + "_", typeof(SlotItem), typeof(Image));
                 EngineHost.AddToPrefab("GoldenAwardsBoard", "enterLineupButton" + i + "_", typeof(Button), typeof(Image));
+            }
+            // The young cup board's badges over the bracket, each with the canvas and depth it turns off under the stage board.
+            foreach (string badge in new[] { "playerWin", "playerWin2", "npcFCBaLiWin", "npcBaSaBduiWin", "playerGuanJun", "npcBaSaBDuiWin2", "npcWeiErGangWin" })
+                EngineHost.AddToPrefab("YoungCupMatchBoard", badge, typeof(Canvas), typeof(UIDepth));
+            // The golden awards' rate picker: its rate item (one a GoldenRote row) is the button it wires on itself.
+            EngineHost.AddToPrefab("GoldedAwardsRote", "goldedAwardsRoteItems_ (0)", typeof(GoldedAwardsRoteItem), typeof(Button));
+            // The topspeed and young cup stage boards' start buttons call their start by name (as the guide's step does).
+            foreach (Type stageBoard in new[] { typeof(TopspeedSmallMatchBoard), typeof(YoungCupSmallMatchBoard) })
+            {
+                Board(stageBoard);
+                EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/" + stageBoard.Name, "startButton_", typeof(Button));
+                EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/" + stageBoard.Name, "startButton_", "onClick", "", "StartCoroutine", "startGame");
             }
             // The stay canvas keeps its parent across scenes, so its prefab holds it on a child of the root canvas.
             EngineHost.RegisterPrefab("Prefabs/UI/UICanvasStay", typeof(Canvas));
