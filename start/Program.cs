@@ -202,6 +202,8 @@ namespace Start
             EngineHost.RegisterPrefab("Prefabs/PRIVORABorder/", typeof(RectTransform), typeof(PRIVORABorderAvter));
             // The PRIVORA assistant's models (every prefab of the folder: 3D art) carry the component that dresses them.
             EngineHost.RegisterPrefab("Prefabs/PRIVORADressingGirl/", typeof(Transform), typeof(DFCgirlClothChose));
+            // The KOF assistant's models (every prefab of the folder: 3D art) carry the component that dresses them.
+            EngineHost.RegisterPrefab("Prefabs/DressingGirl/", typeof(Transform), typeof(girlClothChose));
             // The PRIVORA guide's badge board lays its badges out in a line of its content (the table's line 1), and its
             // cloth board turns its items in the carousel that their panel carries.
             const string badges = "Prefabs/UI/Guide/PRIVORAGuideClubBadgeBoard";
@@ -297,6 +299,18 @@ namespace Start
                 EngineHost.AddToPrefab(board.Item1, "rightPart_/tactics");
                 EngineHost.AddToPrefab(board.Item1, "rightPart_/tactics/tacticAndFormationArea", board.Item2);
             }
+            // The KOF formation control sits beside that area: it finds the board above it and opens the formation board
+            // three levels up, in the board.
+            EngineHost.AddToPrefab(lineup, "rightPart_/tactics/changeFormation", typeof(ChangeFormation));
+            // The PRIVORA lineup's bench list scrolls in a scroll view with its vertical scroll bar (set back to the top
+            // before the list is built).
+            const string privoraLineup = "Prefabs/UI/Lineup/PRIVORALineupBoard";
+            EngineHost.AddToPrefab(privoraLineup, "warpContent", typeof(DFCUIWarpContent));
+            EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect", typeof(ScrollRect));
+            EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect/verticalScrollbar", typeof(Scrollbar));
+            EngineHost.LinkInPrefab(privoraLineup, "", "warpContent", "warpContent");
+            EngineHost.LinkInPrefab(privoraLineup, "warpContent", "scrollRect", "warpContent/scrollRect");
+            EngineHost.LinkInPrefab(privoraLineup, "warpContent/scrollRect", "m_VerticalScrollbar", "warpContent/scrollRect/verticalScrollbar");
             // The PRIVORA lineup board's top bar (a room match's rounds, shop and countdown) is its child and refers back to it;
             // its shop lock shows one of two sprites (open, locked).
             EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", typeof(PRIVORALineupBoardTop));
@@ -550,10 +564,22 @@ namespace Start
             EngineHost.AddToPrefab("leagueRaceTableBoard", "Viewport", typeof(MyMask));
             EngineHost.SizeInPrefab("leagueRaceTableBoard", "weekdaysBtnSelect_", 7);
             EngineHost.SizeInPrefab("PRIVORADebrisBagBoard", "btnSelects_", 6);
+            // The PRIVORA bag's tabs (each reports the number of the selection mark it lights), and the quality toggles
+            // of its upgrade board (amateur, the one shown first).
+            EngineHost.AddToPrefab("PRIVORADebrisBagBoard", "tabs");
+            foreach (Type tab in new[] { typeof(PRIVORADebrisBagTabAll), typeof(PRIVORADebrisBagTabScroll), typeof(PRIVORADebrisBagTabArmor), typeof(PRIVORAItemBagTabSoulStone) })
+                EngineHost.AddToPrefab("PRIVORADebrisBagBoard", "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+            EngineHost.AddToPrefab("PRIVORAUpGrageBoard", "selectToggleTabs_", typeof(Toggle));
+            EngineHost.AddToPrefab("PRIVORAUpGrageBoard", "selectToggleTabs_/amateur", typeof(PRIVORAQualityTabUpGrage));
+            EngineHost.SetInPrefab("Prefabs/UI/Bag/PRIVORAUpGrageBoard", "selectToggleTabs_/amateur", "dFCFIFAAbilityEnum", DFCFIFAAbilityEnum.Amateur);
             EngineHost.SizeInPrefab("ItemBagItemDetail", "lockSprite_", 2);
             EngineHost.SizeInPrefab("PRIVORAItemBagItemDetail", "lockSprite_", 2);
             // The dressing rooms load their 3D players into their baller3D_, which turns them.
             EngineHost.AddToPrefab("DressingRoomBoard", "baller3D_", typeof(CCRotate3D));
+            // The guide's draw step stays shown over the draw board that opens it (nothing hides it behind the board).
+            EngineHost.RegisterPrefab("GuideStep6_201", typeof(GuideStep6_201), typeof(DonotHideMe));
+            // The signing board dresses its 3D player through the renderer of the player's kit.
+            foreach (string kit in new[] { "dressMaterial_", "iphoneXDressMaterial_" }) EngineHost.AddToPrefab("SignNewBallerBoard", kit, typeof(SkinnedMeshRenderer));
             EngineHost.AddToPrefab("PRIVORADressingRoomBoard", "baller3D_", typeof(PRIVORARotate3D));
             foreach (string board in new[] { "DressingRoomBoard", "PRIVORADressingRoomBoard" })
                 foreach (string model in new[] { "real3DBallerObj_", "real3DGoalKeeperObj_" }) EngineHost.EmptyInPrefab(board, model);

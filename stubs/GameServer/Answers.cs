@@ -9,11 +9,12 @@
 // tactician contest with its sign-up kept, the cup's pre-round, the PK match's schedule), each with the stand-in's opponent when
 // challenged, chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
-// it names), a KOF card's star-up (one star more), a PRIVORA coach's post, awards claimed (kept as claimed, a little money each; so are gift codes, the
+// it names), a KOF card's star-up (one star more), a PRIVORA coach's post and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
 // claimed by club level), a draw or card-turntable spin (a card the club lacks), scout tickets bought
-// with diamonds, fragments made into their item, and payments, which are never paid; guilds and rank lists are answered in Guilds.
+// with diamonds, fragments made into their item, the KOF guide's captain card group, the PRIVORA upgrade board's
+// decompose (the items taken, a money a unit back), and payments, which are never paid; guilds and rank lists are answered in Guilds.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -202,6 +203,20 @@ namespace GameServer
                         AddItem(club, 29, id, -FragmentsPerItem * made);
                         AddItem(club, 22, id, made);
                         c.Reply["itemGroup"] = J("id", 0L, "contexts", "22," + id + "," + made);
+                    }
+                    break;
+                case "game.itemHandler.dcomposeUpGrage":
+                    {
+                        // The PRIVORA upgrade board's items ("id_type_number;...") leave the club; the stand-in gives one
+                        // money a unit back (the game's own rate is its server's rule).
+                        long units = 0;
+                        foreach (string[] part in (c.Message.TryGetValue("upGrageItems", out object ui) ? ui as string ?? "" : "").Split(';', StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split('_')))
+                        {
+                            AddItem(club, long.Parse(part[1]), long.Parse(part[0]), -long.Parse(part[2]));
+                            units += long.Parse(part[2]);
+                        }
+                        club["money"] = c.ClubInt("money") + units;
+                        c.Reply["itemGroup"] = J("id", 0L, "contexts", "1,0," + units);
                     }
                     break;
                 case "game.festivalHandler.getFixedTurntableInfo":
@@ -476,6 +491,13 @@ namespace GameServer
                     if (c.Stack == Stack.Privora && club.TryGetValue("lineup", out object rl) && rl is JsonObject roomLineup)
                         c.Reply["cardStartingIds"] = roomLineup["cardStartingIds"];
                     break;
+                case "game.matchHandler.setLineupFormation":
+                    // The formation goes into the club's lineup and its copies in the match lineups.
+                    if (c.Stack != Stack.Privora) break;
+                    foreach (object l in new[] { club.TryGetValue("lineup", out object own) ? own : null }
+                        .Concat(club.TryGetValue("lineupList", out object ll) && ll is JsonArray list ? list.OfType<JsonObject>().Select(x => x["lineup"]) : new object[0]))
+                        if (l is JsonObject lineup) lineup["formationId"] = c.Int("formationId");
+                    break;
                 case "game.matchHandler.overMatch":
                     if (club.TryGetValue("lastMatch", out object last)) c.Reply["rank"] = ((JsonObject)last)["result"] is long r && r == 0 ? 1L : 2L;
                     club["roomId"] = 0L;
@@ -485,6 +507,10 @@ namespace GameServer
                     // The card named gains a star (the changed card goes back with the club's cards).
                     foreach (JsonObject card in ((JsonArray)club["cards"]).OfType<JsonObject>().Where(x => Schema.Long(x["id"]) == c.Int("cardId")))
                         card["star"] = (Schema.Long(card.TryGetValue("star", out object st) ? st : null) ?? 0) + 1;
+                    break;
+                case "game.cardHandler.getCaptionCardGroup":
+                    // The KOF guide's captain cards to sign: the cards that the shipped CaptionClub table names (card 1).
+                    c.Reply["cardsId"] = new JsonArray { 1L };
                     break;
                 case "game.coachHandler.setCoachIdentity":
                     // The coach named takes the post (1 head coach, 2 assistant); the one who held it has none.
