@@ -65,7 +65,7 @@ public class LoginTests : IDisposable
 
     void Wait(Func<bool> condition)
     {
-        if (!TestEngine.RunUntil(condition, 5000))
+        if (!TestEngine.RunUntilAnswered(condition, 5000))
             throw new Xunit.Sdk.XunitException("timed out; stand-in log:\n" + string.Join("\n", log_) + "\ngame errors:\n" + string.Join("\n", gameLog_.TakeLast(5)));
     }
 

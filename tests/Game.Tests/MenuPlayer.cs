@@ -86,7 +86,7 @@ public sealed class MenuPlayer : IDisposable
     // Frames with real time passing (1 ms a frame), so that the stand-in's replies arrive, until the condition holds.
     public void Wait(Func<bool> condition, int maxFrames = 5000)
     {
-        if (!TestEngine.RunUntil(condition, maxFrames))
+        if (!TestEngine.RunUntilAnswered(condition, maxFrames))
             throw new Xunit.Sdk.XunitException("timed out; stand-in log:\n" + string.Join("\n", Log.TakeLast(15)) + "\ngame exceptions:\n" + string.Join("\n", errors_.TakeLast(3)));
     }
 

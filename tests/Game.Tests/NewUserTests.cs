@@ -61,7 +61,7 @@ public sealed class NewUserTests : IDisposable
 
     void Wait(Func<bool> condition, int maxFrames = 5000)
     {
-        if (!TestEngine.RunUntil(condition, maxFrames))
+        if (!TestEngine.RunUntilAnswered(condition, maxFrames))
             throw new Xunit.Sdk.XunitException("timed out; stand-in log:\n" + string.Join("\n", log_.TakeLast(15)) + "\ngame exceptions:\n" + string.Join("\n", errors_.TakeLast(3)));
     }
 

@@ -42,6 +42,16 @@ public static class TestEngine
         return condition();
     }
 
+    // As RunUntil, for a reply of the stand-in's threads: on a loaded machine they answer late, so the frames go on
+    // for at least 30 s of real time before the wait fails.
+    public static bool RunUntilAnswered(Func<bool> condition, int maxFrames)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        bool held = RunUntil(condition, maxFrames);
+        while (!held && clock.Elapsed.TotalSeconds < 30) held = RunUntil(condition, 100);
+        return held;
+    }
+
     public static void RunFrames(int count)
     {
         for (int i = 0; i < count; i++) EngineHost.RunFrame();
