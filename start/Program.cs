@@ -304,6 +304,12 @@ namespace Start
             EngineHost.LinkInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "privoRaLineupBoard", "");
             EngineHost.SetInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "lockSprite",
                 new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) });
+            // Its bench is a warp list of card items in a scroll rect with a vertical scrollbar.
+            EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "warpContent", typeof(DFCUIWarpContent));
+            EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "warpContent/goItemPrefab", typeof(PRIVORACardItem));
+            EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "warpContent/scrollRect", typeof(ScrollRect));
+            EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "warpContent/scrollRect/scrollbar", typeof(Scrollbar));
+            EngineHost.LinkInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "warpContent/scrollRect", "m_VerticalScrollbar", "warpContent/scrollRect/scrollbar");
             // The card bag's tabs (by the index each marks: lineup, the four positions, recruits, rented) and the marker
             // each lights.
             const string cardBag = "Prefabs/UI/DynamicReading/CardBagBoard";
@@ -433,6 +439,9 @@ namespace Start
                 EngineHost.AddToPrefab(practice, part.Item1, part.Item3);
                 EngineHost.LinkInPrefab(practice, "privoRaPracticeAvatars", part.Item2, part.Item1);
             }
+            // The tower board's steps are the items its art holds in its content (the first step here).
+            EngineHost.RegisterPrefab("Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard", typeof(RectTransform), typeof(PRIVORAClimbTowerBoard));
+            EngineHost.AddToPrefab("Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard", "ContentTrans_/step1", typeof(PRIVORAClimbTowerItem));
             // The golden awards board tints its three slots' images and hides their lineup buttons' images.
             for (int i = 1; i <= 3; i++)
             {

@@ -53,6 +53,7 @@ namespace GameServer
         public Answers(StandIn s) { s_ = s; guilds_ = new Guilds(s); }
 
         static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
+        static JsonArray A(params object[] items) { var a = new JsonArray(); a.AddRange(items); return a; }
         static string Now(double seconds = 0) { return Schema.Date(DateTime.Now.AddSeconds(seconds)); }
 
         public void Answer(Call c)
@@ -62,6 +63,7 @@ namespace GameServer
             {
                 if (c.ClubInt("energy") < MatchEnergy) { c.Error = Cdn.NotEnoughEnergy; return; }
                 club["energy"] = c.ClubInt("energy") - MatchEnergy;
+                club["lastStart"] = J("route", c.Route, "message", c.Message);   // the start as it came, kept as a settlement is
             }
             if (Settlements.Contains(c.Route)) Settle(c);
             if (c.Route.StartsWith("game.shopHandler.buy") && !Buy(c)) return;
@@ -308,6 +310,17 @@ namespace GameServer
                             c.Reply["syncCards"] = sync;
                         }
                     }
+                    break;
+                case "game.matchHandler.getAllMatchItems":
+                    // The PRIVORA hotspot list: the tower event (match type 8, activity 1), on for a day from now.
+                    if (c.Stack == Stack.Privora)
+                        c.Reply["matchItems"] = A(J("type", 0L, "matchType", 8L, "matchName", "世界巡回赛", "timerName", "世界巡回赛", "timer", Now(86400),
+                            "stage", 1L, "state", 1L, "enterGame", 1L, "matchId", 1L, "activityId", 1L));
+                    break;
+                case "game.towerMatchHandler.getStepInfo":
+                    // The tower's first step (PRIVORATowerData 1), not yet played (state 0), its cards playable three times.
+                    c.Reply["stepArray"] = A(J("id", 1L, "tableStepId", 1L, "state", 0L, "buffSwitch", 0L, "buffSwitchState", 0L, "ball", 0L, "score", 0L));
+                    c.Reply["useMaxNum"] = 3L;
                     break;
                 case "game.matchHandler.getLineupData":
                     // The room lineup's starters: the club lineup's.
