@@ -312,10 +312,13 @@ namespace GameServer
                     }
                     break;
                 case "game.matchHandler.getAllMatchItems":
-                    // The PRIVORA hotspot list: the tower event (match type 8, activity 1), on for a day from now.
+                    // The PRIVORA hotspot list: the tower event (match type 8, activity 1) and the one-on-one (match type 11,
+                    // the menu's item 19), on for a day from now.
                     if (c.Stack == Stack.Privora)
                         c.Reply["matchItems"] = A(J("type", 0L, "matchType", 8L, "matchName", "世界巡回赛", "timerName", "世界巡回赛", "timer", Now(86400),
-                            "stage", 1L, "state", 1L, "enterGame", 1L, "matchId", 1L, "activityId", 1L));
+                            "stage", 1L, "state", 1L, "enterGame", 1L, "matchId", 1L, "activityId", 1L),
+                            J("type", 19L, "matchType", 11L, "matchName", "1V1单挑赛", "timerName", "1V1单挑赛", "timer", Now(86400),
+                            "stage", 1L, "state", 1L, "enterGame", 1L, "matchId", 2L, "activityId", 2L));
                     break;
                 case "game.towerMatchHandler.getStepInfo":
                     // The tower's first step (PRIVORATowerData 1), not yet played (state 0), its cards playable three times.

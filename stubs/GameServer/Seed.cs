@@ -70,6 +70,8 @@ namespace GameServer
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i)).ToArray());
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L));
             club["gameQualify"] = J("qualifySocre", 0L);
+            club["oneOnOneSign"] = 1L;   // the one-on-one open to it, three matches a day
+            club["totalOneOnOneTime"] = 3L;
             club["activeStates"] = A(J("type", 1000L, "state", 1L), J("type", 1L, "state", 1L), J("type", 10L, "state", 1L), J("type", 23L, "state", 1L));   // the activities on: the lantern riddles (the day's quiz), the first pay, the growth fund, the fixed-grade turntable
             // Two coaches of the club (coach country, club and skill 1): 1 the head coach, 2 not yet given a post.
             club["coachs"] = A(new long[] { 1, 2 }.Select(id => (object)J("id", id, "name", "教练" + id, "quality", 3L, "clubId", account, "headIcon", 1L,

@@ -52,14 +52,17 @@ public class PrivoraBoardMatchTests
     }
 
     [Fact]
-    public void ATowerMatchStartsFromTheHotspotListsTowerStepThroughTheLineupBoard()
+    public void ATowerMatchStartsFromTheHotspotListsTowerStepThroughTheLineupBoardAndItsEndSendsTheClub()
     {
         using (var p = new MenuPlayer(CMServerType.PRIVORA))
         {
             p.Click("PRIVORABtnHotspot");
             p.Shown<PRIVORACountDownAllBoradCell>();
-            p.Wait(() => MenuPlayer.Find("PRIVORACountDownAllBoradCell(Clone)/nameTxt")?.GetComponent<Text>()?.text == "世界巡回赛");
-            p.Click("PRIVORACountDownAllBoradCell(Clone)/GotoBtn");
+            // The tower's entry of the list.
+            GameObject go = null;
+            p.Wait(() => (go = UnityEngine.Object.FindObjectsOfType<PRIVORACountDownAllBoradCell>().Select(c => c.transform)
+                .Where(c => c.Find("nameTxt").GetComponent<Text>().text == "世界巡回赛").Select(c => c.Find("GotoBtn").gameObject).FirstOrDefault()) != null);
+            Input.SimulateClick(go);
             p.Shown<PRIVORAClimbTowerBoard>();
             p.Wait(() => p.Requests("game.towerMatchHandler.getStepInfo") == 1);
             TestEngine.RunUntil(() => false, 20);
@@ -69,6 +72,34 @@ public class PrivoraBoardMatchTests
             Started(p, PRIVORAMatchType.Tower, "name1");
             Start(p, "game.towerMatchHandler.startMatch");
             Assert.Equal(1, DFCGM.current.getDelivery<PRIVORAStartChallengeTowerWrapper>().stepId);
+            // At full time (here called at the kick-off) its end sends the goal difference and the club as text (its
+            // lineup, cards and coaches with their times) to the stand-in, which keeps the result.
+            PRIVORACoreGameManager m = PRIVORACoreGameManager.current;
+            m.teamA.score = 2;
+            m.skipTimeOut();
+            p.Wait(() => p.Requests("game.towerMatchHandler.overMatch") == 1, 3000);
+            var kept = (JsonObject)p.Club(GameServer.Stack.Privora)["lastMatch"];
+            Assert.Equal("game.towerMatchHandler.overMatch", kept["route"]);
+            Assert.Equal(2L, Convert.ToInt64(kept["ourGoal"]));
+        }
+    }
+
+    // The one-on-one, open to the club in the hotspot list (item 19): its board's sign-up, confirmed, signs the club up
+    // for a one-on-one room with the stand-in (the room's flow on from there is the qualifying room's).
+    [Fact]
+    public void TheOneOnOneBoardSignsTheClubUpForAOneOnOneRoom()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnOneOnOne");
+            p.Shown<PRIVORAOneOnOneMatchBoard>();
+            p.Wait(() => p.Requests("game.matchHandler.getOneOnOneInfo") == 1);
+            TestEngine.RunUntil(() => false, 20);
+            p.Click("PRIVORAOneOnOneMatchBoard(Clone)/signUpBtn_");
+            p.Click("PRIVORAConfirmBoard(Clone)/button_");
+            p.Shown<PRIVORAOneOnOnePlayerInfoBorad>();
+            Assert.Equal(1, p.Requests("game.matchHandler.signUpRoom"));
+            Assert.Equal((long)PRIVORAGameMatchType.OneOnOne, Convert.ToInt64(p.Club(GameServer.Stack.Privora)["waitMatchType"]));
         }
     }
 }
