@@ -75,7 +75,9 @@ namespace GameServer
         {
             JsonObject club = Common(account);
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i)).ToArray());
-            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L));
+            // Consume items 1 and 2, fragments of item 1, and card 1's soul stones (PRIVORACardSoulStone 1).
+            club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L),
+                J("id", 1L, "type", 30L, "number", 10L));
             club["gameQualify"] = J("qualifySocre", 0L);
             club["oneOnOneSign"] = 1L;   // the one-on-one open to it, three matches a day
             club["totalOneOnOneTime"] = 3L;
