@@ -302,10 +302,11 @@ namespace Start
             // The KOF formation control sits beside that area: it finds the board above it and opens the formation board
             // three levels up, in the board.
             EngineHost.AddToPrefab(lineup, "rightPart_/tactics/changeFormation", typeof(ChangeFormation));
-            // The PRIVORA lineup's bench list scrolls in a scroll view with its vertical scroll bar (set back to the top
-            // before the list is built).
+            // The PRIVORA lineup's bench list (card items) scrolls in a scroll view with its vertical scroll bar (set back to
+            // the top before the list is built).
             const string privoraLineup = "Prefabs/UI/Lineup/PRIVORALineupBoard";
             EngineHost.AddToPrefab(privoraLineup, "warpContent", typeof(DFCUIWarpContent));
+            EngineHost.AddToPrefab(privoraLineup, "warpContent/goItemPrefab", typeof(PRIVORACardItem));   // a bench card's row
             EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect", typeof(ScrollRect));
             EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect/verticalScrollbar", typeof(Scrollbar));
             EngineHost.LinkInPrefab(privoraLineup, "", "warpContent", "warpContent");
@@ -318,12 +319,6 @@ namespace Start
             EngineHost.LinkInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "privoRaLineupBoard", "");
             EngineHost.SetInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "lockSprite",
                 new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) });
-            // Its bench is a warp list of card items in a scroll rect with a vertical scrollbar.
-            EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "warpContent", typeof(DFCUIWarpContent));
-            EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "warpContent/goItemPrefab", typeof(PRIVORACardItem));
-            EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "warpContent/scrollRect", typeof(ScrollRect));
-            EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "warpContent/scrollRect/scrollbar", typeof(Scrollbar));
-            EngineHost.LinkInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "warpContent/scrollRect", "m_VerticalScrollbar", "warpContent/scrollRect/scrollbar");
             // The card bag's tabs (by the index each marks: lineup, the four positions, recruits, rented) and the marker
             // each lights.
             const string cardBag = "Prefabs/UI/DynamicReading/CardBagBoard";
