@@ -5,7 +5,9 @@
 // or cancel, then the waiting and entry pushes, the room with the club's lineup and cards and an opponent, its round (a
 // challenge match of the club's length, its cards synced, its starters), the end push), the KOF arena's opponent when
 // challenged (and a qualifying, tower or friend challenge's; the league's day, today's league match and the tower's floors), the KOF topspeed stages played and the golden awards' lever (the rate chosen, the slots stopped on the first
-// country, the lever reset by the settlement), chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
+// country, the lever reset by the settlement), the KOF count-down board's events and their match windows sent as open (the ladder, the
+// tactician contest with its sign-up kept, the cup's pre-round, the PK match's schedule), each with the stand-in's opponent when
+// challenged, chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
 // it names), a KOF card's star-up (one star more), a PRIVORA coach's post and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
@@ -45,6 +47,8 @@ namespace GameServer
         static readonly HashSet<string> Settlements = new HashSet<string>
         {
             "game.matchHandler.settlementMatch", "game.arenaHandler.settlement", "game.practiceMatchHandler.overMatch", "game.towerMatchHandler.overMatch",
+            "game.superArenaHandler.superArenaSettlement", "game.tacticianHandler.tacticianSettlement", "game.cupMatchHandler.LaunchPreCupMatchChallengeResult",
+            "game.pkmatchHandler.commitResult",
             "game.goldenHandler.settlementMatch",
         };
 
@@ -324,6 +328,110 @@ namespace GameServer
                     c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
                     c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
                     break;
+                case "game.playerHandler.getAllMatchItems":
+                    // The KOF events of the count-down board, each open for a day (MacthType: 9 cup, 11 PK, 13 ladder,
+                    // 18 tactician; state 1 running).
+                    if (c.Stack != Stack.Kof) break;
+                    c.Reply["matchItems"] = new JsonArray { CountDown(9, "杯赛"), CountDown(11, "PK对决"), CountDown(13, "天梯赛"), CountDown(18, "战术大师") };
+                    break;
+                case "game.superArenaHandler.getSuperArenaInfo":
+                    // The ladder's battle window is open (openState 2) for an hour, with five free challenges; the
+                    // three battle kinds' buffs and score multiples.
+                    c.Reply["openState"] = 2L;
+                    c.Reply["serverCurrentTime"] = Now();
+                    c.Reply["openTime"] = Now(-3600);
+                    c.Reply["battleEndTime"] = Now(3600);
+                    c.Reply["closeTime"] = Now(7200);
+                    c.Reply["nextSuperArenaMatchTime"] = Now(-60);
+                    c.Reply["freeBattleTime"] = c.Reply["totalBattleTime"] = 5L;
+                    c.Reply["buffs"] = new JsonArray { 0L, 10L, 20L };
+                    c.Reply["multiples"] = new JsonArray { 1L, 2L, 3L };
+                    break;
+                case "game.superArenaHandler.superArenaChallenge":
+                    // The ladder's opponent, with the lineup and cards it plays with.
+                    c.Reply["superArenaClub"] = Seed.ArenaClub();
+                    Seed.ArenaTeam(c.Reply);
+                    c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
+                    c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    break;
+                case "game.tacticianHandler.getTacticianInfo":
+                    // The tactician contest's battle window is open (stage 2) for an hour, free to enter; the club has
+                    // joined once it signed up, with three challenges.
+                    c.Reply["stage"] = 2L;
+                    c.Reply["isJoin"] = c.ClubInt("tacticianJoin");
+                    c.Reply["costDiamond"] = 0L;
+                    c.Reply["battleTime"] = c.Reply["totalBattleTime"] = 3L;
+                    c.Reply["serverCurrentTime"] = Now();
+                    c.Reply["battleOpenTime"] = Now(-3600);
+                    c.Reply["battleEndTime"] = Now(3600);
+                    c.Reply["closeTime"] = Now(7200);
+                    break;
+                case "game.tacticianHandler.tacticianSignUp":
+                    club["tacticianJoin"] = 1L;
+                    break;
+                case "game.tacticianHandler.getTacticianLineupData":
+                    // The contest's lineup and cards (and the cards it has had, which the cards' fetters are read from): the club's own.
+                    c.Reply["tacticianLineup"] = Schema.Game.Shape(club["lineup"], typeof(TacticianMyTeam), 1);
+                    c.Reply["tacticianLineupGuest"] = Schema.Game.Shape(club["lineupGuest"], typeof(TacticianMyTeam), 1);
+                    c.Reply["tacticianCards"] = Schema.Game.Shape(club["cards"], typeof(Card[]), 1);
+                    c.Reply["tacticianTotalCardList"] = Schema.Game.Shape(club["totalCards"], typeof(TotalCards[]), 1);
+                    break;
+                case "game.tacticianHandler.tacticianChallenge":
+                    // The contest's opponent, with the lineup and cards it plays with.
+                    c.Reply["tacticianClub"] = Seed.ArenaClub();
+                    Seed.ArenaTeam(c.Reply);
+                    c.Reply["tacticianLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(TacticianTeam), 3);
+                    c.Reply["tacticianCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    c.Reply.Remove("arenaLineup");
+                    c.Reply.Remove("arenaCards");
+                    break;
+                case "game.cupMatchHandler.getAllCupMatchInfo":
+                    // One KOF cup (CupMatchIcon 1), launched and open, in its pre-round.
+                    c.Reply["allMatchBaseInfo"] = new JsonArray { J("matchId", 1L, "cupMatchName", "杯赛", "openState", 1L, "cupMatchLaunchDate", Now(-3600),
+                        "cupMatchCloseDate", Now(7 * 24 * 3600), "notifyCupMatch", 0L, "matchTypeId", 1L, "startRound", 1L, "curRound", 0L) };
+                    break;
+                case "game.cupMatchHandler.getCupMatchInfo":
+                    // The cup's pre-round runs for another hour; three challenges left.
+                    c.Reply["preCupMatchTimes"] = 3L;
+                    c.Reply["cupMatchSetting"] = J("curRound", 0L, "startRound", 1L, "numberOfClubs", 2L, "curRoundBeginTime", Now(-3600), "curRoundEndTime", Now(3600),
+                        "nextRoundPreBeginTime", Now(7200), "nextRoundBeginTime", Now(7200), "serverCurrentTime", Now(), "buyTimeDiamondBase", 10L, "cupMatchName", "杯赛", "localServerOnly", 1L);
+                    break;
+                case "game.cupMatchHandler.getPreCupMatchChallengers":
+                    // The pre-round's challengers: the stand-in's opponent (an NPC, its entry 100 money); the club is not
+                    // ranked yet (rankPos -1) and may challenge.
+                    c.Reply["preCupMatchChallengersList"] = new JsonArray { J("id", 0L, "clubId", 900001L, "npc", 1L, "name", "本地对手", "badgeId", 1L, "borderId", 25L,
+                        "strength", 100L, "clothId", 1L, "coachId", 1L, "clubAreaId", c.Area, "clubAreaName", "本服", "locking", 0L, "moneyRequires", J("id", 0L, "contexts", "1,0,100")) };
+                    c.Reply["matchingFlag"] = 0L;
+                    c.Reply["rankPos"] = -1L;
+                    c.Reply["retChallenge"] = J("canChallenge", 1L, "reason", 0L);
+                    c.Reply["matchId"] = c.Int("matchId");
+                    break;
+                case "game.cupMatchHandler.LaunchPreCupMatchChallenge":
+                    // The challenged club's lineup and cards.
+                    c.Reply["insertId"] = 1L;
+                    Seed.ArenaTeam(c.Reply);
+                    c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
+                    c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    break;
+                case "game.pkmatchHandler.getLocalServerRankOrSchedule":
+                    // The PK match's schedule (state 1) for another hour: the club at home to the stand-in's opponent,
+                    // neither leg played (goals -1), no handicap.
+                    c.Reply["state"] = 1L;
+                    c.Reply["serverCurrentTime"] = Now();
+                    c.Reply["endTime"] = Now(3600);
+                    c.Reply["scheduleArray"] = new JsonArray { J("id", 1L, "deposit", 100L, "isEnd", 0L, "letBalls", 0L,
+                        "clubs", new JsonArray { PkClub(c.ClubInt("id"), (string)club["name"]), PkClub(900001L, "本地对手") },
+                        "homeGuestResults", new JsonArray { J("goal0", -1L, "goal1", -1L, "discard", 0L), J("goal0", -1L, "goal1", -1L, "discard", 0L) }) };
+                    break;
+                case "game.pkmatchHandler.challenge":
+                    // The opponent's lineup and cards, its coach and jersey.
+                    Seed.ArenaTeam(c.Reply);
+                    c.Reply["lineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(PKMatchTeam), 3);
+                    c.Reply["cards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    c.Reply.Remove("arenaLineup");
+                    c.Reply.Remove("arenaCards");
+                    c.Reply["coachId"] = c.Reply["jerseyId"] = 1L;
+                    break;
                 case "game.arenaHandler.settlement":
                     c.Reply["cupNumbers"] = c.ClubInt("cupNumbers");   // the club's cups, which the result board shows
                     break;
@@ -463,6 +571,18 @@ namespace GameServer
                         Append("chatInfo", history);
                     break;
             }
+        }
+
+        // A side of a PK match's fixture.
+        static JsonObject PkClub(long id, string name)
+        {
+            return J("clubId", id, "name", name, "rank", 1L, "strength", 100L, "badgeId", 1L, "borderId", 25L);
+        }
+
+        // An event of the KOF count-down board, of its MacthType, open for a day.
+        static JsonObject CountDown(long type, string name)
+        {
+            return J("type", type, "matchId", 1L, "matchName", name, "timerName", name, "timer", Now(24 * 3600), "notifyMatch", 0L, "state", 1L);
         }
 
         // The club as notifyEntryGame carries it: the whole PRIVORA club, entered (200).
@@ -689,7 +809,9 @@ namespace GameServer
         void Settle(Call c)
         {
             JsonObject club = c.Club;
-            long our = c.Route.StartsWith("game.towerMatchHandler") ? c.Int("ball") : c.Int("ourGoal"), their = c.Int("npcGoal");
+            // The goals as each settlement names them (the cup's enemyGoal, the PK match's goal0/goal1).
+            long our = c.Route.StartsWith("game.towerMatchHandler") ? c.Int("ball") : c.Message.ContainsKey("goal0") ? c.Int("goal0") : c.Int("ourGoal"),
+                their = c.Message.ContainsKey("enemyGoal") ? c.Int("enemyGoal") : c.Message.ContainsKey("goal1") ? c.Int("goal1") : c.Int("npcGoal");
             int result = our > their ? 0 : our == their ? 1 : 2;
             club["money"] = c.ClubInt("money") + RewardMoney[result];
             club["exp"] = c.ClubInt("exp") + RewardExp[result];

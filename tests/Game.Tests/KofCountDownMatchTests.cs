@@ -1,0 +1,142 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The KOF matches reached through the menu's event boards, as a returning player starts them: the count-down
+// board lists the stand-in's events, each opens its own board, and its challenge starts the match on the stand-in
+// and loads the CoreGame scene with that match type and both teams. (Each type's end is joined and tested in
+// KofMatchTests.)
+public class KofCountDownMatchTests
+{
+    // The event of the count-down board with this MacthType.
+    static void OpenEvent(MenuPlayer p, MacthType type)
+    {
+        p.Click("BtnCountDown/BtnCountDown_");
+        p.Shown<CountDownAllBorad>();
+        CountDownAllBoradCell cell = null;
+        p.Wait(() => (cell = Object.FindObjectsOfType<CountDownAllBoradCell>().FirstOrDefault(c => c.transform.Find("nameTxt").GetComponent<UnityEngine.UI.Text>().text == Name(type))) != null);
+        Input.SimulateClick(cell.transform.Find("GotoBtn").gameObject);
+        TestEngine.RunUntil(() => false, 2);
+    }
+
+    static string Name(MacthType type)
+    {
+        return type == MacthType.CupMatch ? "杯赛" : type == MacthType.PKMatch ? "PK对决" : type == MacthType.LadderTournament ? "天梯赛" : "战术大师";
+    }
+
+    // The match scene loaded with the match type and both teams set.
+    static CoreGameManager Started(MenuPlayer p, MatchType type)
+    {
+        p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
+        CoreGameManager m = CoreGameManager.current;
+        Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(type, CoreGameManager.currentMatchType);
+        Assert.Equal("本地一队", m.teamA.data.name);
+        Assert.Equal(11, m.teamA.ballers.Count(b => b));
+        Assert.Equal(11, m.teamB.ballers.Count(b => b));
+        return m;
+    }
+
+    // The ladder (club level 6 and up): the count-down board's ladder event opens the ladder board in its battle
+    // window; the ordinary battle's confirm challenges the stand-in, whose opponent the VS board shows, and the match
+    // starts against it.
+    [Fact]
+    public void TheLadderEventsOrdinaryBattleStartsALadderMatchAgainstTheStandInsOpponent()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
+        {
+            GM.current.showAppearence = false;
+            OpenEvent(p, MacthType.LadderTournament);
+            p.Shown<LadderTournamentBoard>();
+            p.Wait(() => p.Requests("game.superArenaHandler.getSuperArenaInfo") == 1 && p.Requests("game.rankHandler.getSuperArenaRank") == 1);
+            p.Click("LadderTournamentBoard(Clone)/ordinaryBattleButton_");
+            p.Shown<LadderTournamentBattleConfirmBoard>();
+            // The battle kind's title, set once the board has taken its art, buff and score multiple.
+            Assert.Equal("普通模式", MenuPlayer.Find("LadderTournamentBattleConfirmBoard(Clone)/titleText_").GetComponent<UnityEngine.UI.Text>().text);
+            p.Click("LadderTournamentBattleConfirmBoard(Clone)/battleButton_");
+            p.Shown<LadderTournamentVSBoard>();
+            p.Wait(() => MenuPlayer.Find("LadderTournamentVSBoard(Clone)/nameOpponent_")?.GetComponent<UnityEngine.UI.Text>().text == "本地对手");
+            Assert.Equal(1, p.Requests("game.superArenaHandler.superArenaChallenge"));
+            CoreGameManager m = Started(p, MatchType.LadderTournament);
+            Assert.Equal("本地对手", m.teamB.data.name);
+            Assert.Equal(new[] { 1, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21 }, m.teamB.ballers.Select(b => b.data.id).ToArray());
+        }
+    }
+
+    // The tactician contest: the count-down board's event opens its sign-up board (the club has not joined); signing
+    // up opens the contest's board with the club's contest lineup; its battle, confirmed, challenges the stand-in
+    // and the match starts against its opponent.
+    [Fact]
+    public void TheTacticianEventSignsUpAndItsBattleStartsATacticianMatch()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
+        {
+            GM.current.showAppearence = false;
+            OpenEvent(p, MacthType.TacticsMaster);
+            p.Shown<TacticianSignUpBoard>();
+            p.Click("TacticianSignUpBoard(Clone)/signUpButton_");
+            p.Shown<TacticianMainBoard>();
+            p.Wait(() => p.Requests("game.tacticianHandler.getTacticianLineupData") == 1);
+            Assert.Equal(1, p.Requests("game.tacticianHandler.tacticianSignUp"));
+            p.Click("TacticianMainBoard(Clone)/battleButton_");
+            p.Shown<ControllableConfirmBoard>();
+            p.Click("ControllableConfirmBoard(Clone)/buttonConfirm_");
+            CoreGameManager m = Started(p, MatchType.Tactician);
+            Assert.Equal(1, p.Requests("game.tacticianHandler.tacticianChallenge"));
+            Assert.Equal(0, GM.current.playerClub.tacticianCupMatch);   // the contest the challenge named (the event's 18)
+            Assert.Equal("本地对手", m.teamB.data.name);
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, m.teamA.ballers.Select(b => b.data.id).ToArray());
+        }
+    }
+
+    // The cup: the menu's cup button (the cup on) lists the stand-in's cup; in its pre-round the cup board lists the
+    // challengers, and challenging one, confirmed, starts the pre-round match against it.
+    [Fact]
+    public void TheCupsPreRoundChallengeStartsACupPreliminaryMatch()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
+        {
+            GM.current.showAppearence = false;
+            p.Click("BtnCupMatchBoard");
+            p.Shown<CupMatchAllInfoBorad>();
+            p.Wait(() => MenuPlayer.Find("CupMatchAllInfoCell(Clone)/IconBtn") != null);
+            p.Click("CupMatchAllInfoCell(Clone)/IconBtn");
+            p.Shown<CupMatchBorad>();
+            p.Wait(() => MenuPlayer.Find("CupRaceCellItem(Clone)/RankingBtn") != null);
+            Assert.Equal("本地对手", MenuPlayer.Find("CupRaceCellItem(Clone)/ClubName").GetComponent<UnityEngine.UI.Text>().text);
+            p.Click("CupRaceCellItem(Clone)/RankingBtn");
+            p.Shown<CupMatchTipsBoard>();
+            p.Click("CupMatchTipsBoard(Clone)/confirmBtn");
+            CoreGameManager m = Started(p, MatchType.CupRacePreliminary);
+            Assert.Equal(1, p.Requests("game.cupMatchHandler.LaunchPreCupMatchChallenge"));
+            // The cup and the club the challenge named.
+            Assert.Equal(1, GM.current.playerClub.matchId);
+            Assert.Equal(900001, GM.current.playerClub.cupMatchInfoClub.clubId);
+            Assert.Equal("本地对手", m.teamB.data.name);
+        }
+    }
+
+    // The PK match: the menu's PK button (the PK match on) opens its board with the stand-in's schedule; the
+    // fixture's challenge, confirmed, starts the PK match against the other side.
+    [Fact]
+    public void ThePkMatchFixturesChallengeStartsAPkMatch()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
+        {
+            GM.current.showAppearence = false;
+            p.Click("BtnPKMath");
+            p.Shown<PKMatchBorad>();
+            p.Wait(() => MenuPlayer.Find("schedulewarpContent/content/00/RankButton") != null);
+            p.Click("schedulewarpContent/content/00/RankButton");
+            p.Shown<ConfirmBoard>();
+            p.Click("ConfirmBoard(Clone)/button_");
+            CoreGameManager m = Started(p, MatchType.PKMatch);
+            Assert.Equal(1, p.Requests("game.pkmatchHandler.challenge"));
+            // The fixture and the club the challenge named.
+            Assert.Equal(1, GM.current.playerClub.pKMatchScheduleId);
+            Assert.Equal(900001, GM.current.playerClub.pKMatchSchedulePlayerInfo.clubId);
+            Assert.Equal("本地对手", m.teamB.data.name);
+        }
+    }
+}
