@@ -302,10 +302,11 @@ namespace Start
             // The KOF formation control sits beside that area: it finds the board above it and opens the formation board
             // three levels up, in the board.
             EngineHost.AddToPrefab(lineup, "rightPart_/tactics/changeFormation", typeof(ChangeFormation));
-            // The PRIVORA lineup's bench list scrolls in a scroll view with its vertical scroll bar (set back to the top
-            // before the list is built).
+            // The PRIVORA lineup's bench list (card items) scrolls in a scroll view with its vertical scroll bar (set back to
+            // the top before the list is built).
             const string privoraLineup = "Prefabs/UI/Lineup/PRIVORALineupBoard";
             EngineHost.AddToPrefab(privoraLineup, "warpContent", typeof(DFCUIWarpContent));
+            EngineHost.AddToPrefab(privoraLineup, "warpContent/goItemPrefab", typeof(PRIVORACardItem));   // a bench card's row
             EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect", typeof(ScrollRect));
             EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect/verticalScrollbar", typeof(Scrollbar));
             EngineHost.LinkInPrefab(privoraLineup, "", "warpContent", "warpContent");
@@ -447,6 +448,9 @@ namespace Start
                 EngineHost.AddToPrefab(practice, part.Item1, part.Item3);
                 EngineHost.LinkInPrefab(practice, "privoRaPracticeAvatars", part.Item2, part.Item1);
             }
+            // The tower board's steps are the items its art holds in its content (the first step here).
+            EngineHost.RegisterPrefab("Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard", typeof(RectTransform), typeof(PRIVORAClimbTowerBoard));
+            EngineHost.AddToPrefab("Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard", "ContentTrans_/step1", typeof(PRIVORAClimbTowerItem));
             // The career boards (normal and elite) show their other objects while their close button is their last one
             // (AutoEnableChildrenBehaviour), which switches the other board in with the child it finds as "SwitthButton".
             // A globe holds only its leagues' markers (it clears them on return from a match): the sphere they turn with,
