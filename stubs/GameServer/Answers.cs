@@ -316,17 +316,13 @@ namespace GameServer
                 case "game.friendHandler.challenge":
                     // The challenged club's (the tower's, a friend's) lineup and cards; the tower names its opponent too.
                     if (c.Stack != Stack.Kof) break;
-                    Seed.ArenaTeam(c.Reply);
+                    OpponentTeam(c, "arenaLineup", typeof(ArenaTeam), "arenaCards");
                     if (c.Route.StartsWith("game.pataMatchHandler"))
                     {
                         JsonObject o = Seed.ArenaClub();
                         foreach (string m in new[] { "clubName", "badgeId", "borderId", "coachId" }) c.Reply[m] = o[m];
                         c.Reply["clothId"] = o["jerseyId"];
                     }
-                    // The lineup as stored: the entities it does not hold (its formation buff...) are left out, so the
-                    // client keeps its own "none" (-99) for them.
-                    c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
-                    c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
                     break;
                 case "game.playerHandler.getAllMatchItems":
                     // The KOF events of the count-down board, each open for a day (MacthType: 9 cup, 11 PK, 13 ladder,
@@ -350,9 +346,7 @@ namespace GameServer
                 case "game.superArenaHandler.superArenaChallenge":
                     // The ladder's opponent, with the lineup and cards it plays with.
                     c.Reply["superArenaClub"] = Seed.ArenaClub();
-                    Seed.ArenaTeam(c.Reply);
-                    c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
-                    c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    OpponentTeam(c, "arenaLineup", typeof(ArenaTeam), "arenaCards");
                     break;
                 case "game.tacticianHandler.getTacticianInfo":
                     // The tactician contest's battle window is open (stage 2) for an hour, free to enter; the club has
@@ -379,11 +373,7 @@ namespace GameServer
                 case "game.tacticianHandler.tacticianChallenge":
                     // The contest's opponent, with the lineup and cards it plays with.
                     c.Reply["tacticianClub"] = Seed.ArenaClub();
-                    Seed.ArenaTeam(c.Reply);
-                    c.Reply["tacticianLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(TacticianTeam), 3);
-                    c.Reply["tacticianCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
-                    c.Reply.Remove("arenaLineup");
-                    c.Reply.Remove("arenaCards");
+                    OpponentTeam(c, "tacticianLineup", typeof(TacticianTeam), "tacticianCards");
                     break;
                 case "game.cupMatchHandler.getAllCupMatchInfo":
                     // One KOF cup (CupMatchIcon 1), launched and open, in its pre-round.
@@ -409,9 +399,7 @@ namespace GameServer
                 case "game.cupMatchHandler.LaunchPreCupMatchChallenge":
                     // The challenged club's lineup and cards.
                     c.Reply["insertId"] = 1L;
-                    Seed.ArenaTeam(c.Reply);
-                    c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
-                    c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    OpponentTeam(c, "arenaLineup", typeof(ArenaTeam), "arenaCards");
                     break;
                 case "game.pkmatchHandler.getLocalServerRankOrSchedule":
                     // The PK match's schedule (state 1) for another hour: the club at home to the stand-in's opponent,
@@ -425,11 +413,7 @@ namespace GameServer
                     break;
                 case "game.pkmatchHandler.challenge":
                     // The opponent's lineup and cards, its coach and jersey.
-                    Seed.ArenaTeam(c.Reply);
-                    c.Reply["lineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(PKMatchTeam), 3);
-                    c.Reply["cards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
-                    c.Reply.Remove("arenaLineup");
-                    c.Reply.Remove("arenaCards");
+                    OpponentTeam(c, "lineup", typeof(PKMatchTeam), "cards");
                     c.Reply["coachId"] = c.Reply["jerseyId"] = 1L;
                     break;
                 case "game.arenaHandler.settlement":
@@ -606,6 +590,17 @@ namespace GameServer
 
         // A KOF lineup request (formationHandler) keeps the lineup members it sends in the side it names
         // (homeOrGuest 1: the guest lineup).
+        // The stand-in's opponent's lineup and cards in the reply members a challenge's answer names. The lineup as
+        // stored: the entities it does not hold (its formation buff...) are left out, so the client keeps its own
+        // "none" (-99) for them.
+        static void OpponentTeam(Call c, string lineup, Type team, string cards)
+        {
+            var reply = new JsonObject();
+            Seed.ArenaTeam(reply);
+            c.Reply[lineup] = Schema.Game.Shape(reply["arenaLineup"], team, 3);
+            c.Reply[cards] = Schema.Game.Shape(reply["arenaCards"], typeof(Card[]), 1);
+        }
+
         static void KeepLineup(Call c)
         {
             if (!c.Club.TryGetValue(c.Int("homeOrGuest") == 1 ? "lineupGuest" : "lineup", out object l) || !(l is JsonObject lineup)) return;
