@@ -537,6 +537,9 @@ namespace Start
             WarpList("GuildLogBoard", "", typeof(UIWarpContent), typeof(GuildLogItem));
             WarpList("GuildRentBoard", "", typeof(UIWarpContent), typeof(GuildRentAskItem));
             WarpList("GuildCardBagBoard", "", typeof(UIWarpContent), typeof(GuildCardBagItem));
+            // The level-up awards tab of the activity boards is a warp list of its steps.
+            WarpList("LevelUpAwardBoard", "", typeof(UIWarpContent), typeof(LevelUpAwardItem));
+            WarpList("PRIVORALevelUpAwardBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORALevelUpAwardItem));
             WarpList("PRIVORAGuildDescInfoBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildMemberViewItem));
             WarpList("PRIVORAGuildLogBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLogItem));
             WarpList("PRIVORAGuildRentBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLendItem));

@@ -12,7 +12,7 @@
 // it names), a KOF card's star-up (one star more), a PRIVORA coach's post and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
-// claimed by club level), a draw or card-turntable spin (a card the club lacks), scout tickets bought
+// claimed by club level), the level-up awards (claimed by club level), the day's login award, a draw or card-turntable spin (a card the club lacks), scout tickets bought
 // with diamonds, fragments made into their item, the KOF guide's captain card group, the PRIVORA upgrade board's
 // decompose (the items taken, a money a unit back), and payments, which are never paid; guilds and rank lists are answered in Guilds.
 using System;
@@ -30,6 +30,7 @@ namespace GameServer
         const long MatchEnergy = 6, EnergyPrice = 50, EnergyBought = 60, ExchangePrice = 20, ExchangeMoney = 2000, AwardMoney = 100,
             QuizQuestions = 10, GrowthFundPrice = 1000, GrowthFundDiamonds = 200;
         static readonly long[] GrowthFundLevels = { 2, 5, 10 };   // the growth fund's steps (club levels)
+        static readonly long[] LevelUpLevels = { 3, 5, 8 };       // the level-up awards' steps (club levels)
         // A scout ticket (ConsumeItem 701, its price the table's effectId1), the card ids a draw hands out and the
         // fragments (ConsumeItemDebris) that make one consume item of the same id (the table's consumeNumber).
         const long ScoutTicketPrice = 20, ScoutTicket = 701, CardIds = 22, FragmentsPerItem = 5;
@@ -192,6 +193,24 @@ namespace GameServer
                 case "game.paymentHandler.getLevelDiamondAccumulatedAwards":
                     if (!GrowthFund(c)) return;
                     break;
+                case "game.paymentHandler.levelUpForAccumulated":
+                case "game.paymentHandler.getLevelUpAccumulatedAwards":
+                    if (!LevelUpAwards(c)) return;
+                    break;
+                case "game.festivalHandler.loginAwardInfo":
+                case "game.festivalHandler.loginAward":
+                    {
+                        // The day's login award: once a day, kept as claimed for the day.
+                        string today = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+                        bool claimed = c.Club.TryGetValue("loginAwardDay", out object day) && Equals(day, today);
+                        if (c.Route.EndsWith("Info")) { c.Reply["state"] = claimed ? 0L : 1L; break; }
+                        if (claimed) { c.Error = Cdn.NotDone; return; }
+                        club["loginAwardDay"] = today;
+                        Award(c, null, 0);
+                        c.Reply["itemGroupStr"] = c.Reply["itemGroup"];
+                        c.Reply.Remove("itemGroup");
+                    }
+                    break;
                 case "game.drawCardHandler.drawCards":
                     c.Reply["itemGroup"] = J("id", 0L, "contexts", "21," + Draw(c) + ",1");
                     break;
@@ -285,6 +304,7 @@ namespace GameServer
                         if (!known || used) { c.Error = Cdn.BadCode; return; }
                         Award(c, "redeemedCodes", code);
                         c.Reply["itemGroupStr"] = c.Reply["itemGroup"];
+                c.Reply.Remove("itemGroup");
                     }
                     break;
                 case "game.taskDailyHandler.getAnswer":
@@ -709,6 +729,31 @@ namespace GameServer
             foreach (long step in GrowthFundLevels)
                 steps.Add(J("taskId", step, "costCount", step, "itemGroupStr", J("id", 0L, "contexts", "5,0," + GrowthFundDiamonds),
                     "state", claimed.Any(x => Schema.Long(x) == step) ? 2L : bought && level >= step ? 1L : 0L));
+            c.Reply["steps"] = steps;
+            return true;
+        }
+
+        // The level-up awards: each of their steps (a club level) gives its money once the club has reached that level,
+        // kept as claimed. Every answer sends the steps as they stand.
+        bool LevelUpAwards(Call c)
+        {
+            var claimed = c.Club.TryGetValue("levelUpClaimed", out object l) && l is JsonArray a ? a : new JsonArray();
+            long level = c.ClubInt("level");
+            if (c.Route.EndsWith("Awards"))
+            {
+                long step = c.Int("taskId");
+                if (!LevelUpLevels.Contains(step) || level < step || claimed.Any(x => Schema.Long(x) == step)) { c.Error = Cdn.NotDone; return false; }
+                claimed.Add(step);
+                c.Club["levelUpClaimed"] = claimed;
+                Award(c, null, 0);
+                c.Reply["itemGroupStr"] = c.Reply["itemGroup"];
+                c.Reply.Remove("itemGroup");
+            }
+            c.Reply["endTimeType"] = 1L;   // no end
+            var steps = new JsonArray();
+            foreach (long step in LevelUpLevels)
+                steps.Add(J("taskId", step, "costCount", step, "itemGroupStr", J("id", 0L, "contexts", "1,0," + AwardMoney),
+                    "state", claimed.Any(x => Schema.Long(x) == step) ? 2L : level >= step ? 1L : 0L));
             c.Reply["steps"] = steps;
             return true;
         }

@@ -53,8 +53,8 @@ namespace GameServer
             ["game.tacticianHandler.getTacticianDetailResultById"] = new object[] { "detailedResult", "{}" },
             ["game.pkmatchHandler.getDetailResult"] = new object[] { "detailResult", "{}" },
             ["game.playerHandler.redeemCodeOpenState"] = new object[] { "redeemState", 1L },
-            ["game.taskDailyHandler.getPayActivityState"] = new object[] { "activeThreeRecharge", 1L, "activeAccumulatedLevelDiamond", 1L, "notifyCupMatchState", 1L,
-                "pkMatchOpenState", 1L, "pkMatchLevel", 1L },   // the first pay's offer (ThreeRecharge 1), the growth fund, the KOF cup and PK match (from level 1) on,
+            ["game.taskDailyHandler.getPayActivityState"] = new object[] { "activeThreeRecharge", 1L, "activeAccumulatedLevelDiamond", 1L, "activeAccumulatedLevelUp", 1L, "notifyLoginAward", 1L, "notifyCupMatchState", 1L,
+                "pkMatchOpenState", 1L, "pkMatchLevel", 1L },   // the first pay's offer (ThreeRecharge 1), the growth fund, the level-up awards, the login award, the KOF cup and PK match (from level 1) on,
             ["game.paymentHandler.paymentForFirst"] = new object[] { "step", 1L },                           // at its first step
             ["game.settingHandler.redeemCodeOpenState"] = new object[] { "redeemState", 1L },
             ["game.playerHandler.getRedPointNotify"] = new object[] { "doubleDay", new JsonArray { 1L, 1L, 1L, 1L, 1L } },   // no mode's drops doubled

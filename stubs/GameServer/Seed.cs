@@ -81,7 +81,7 @@ namespace GameServer
             club["gameQualify"] = J("qualifySocre", 0L);
             club["oneOnOneSign"] = 1L;   // the one-on-one open to it, three matches a day
             club["totalOneOnOneTime"] = 3L;
-            club["activeStates"] = A(J("type", 1000L, "state", 1L), J("type", 1L, "state", 1L), J("type", 10L, "state", 1L), J("type", 23L, "state", 1L));   // the activities on: the lantern riddles (the day's quiz), the first pay, the growth fund, the fixed-grade turntable
+            club["activeStates"] = A(J("type", 1000L, "state", 1L), J("type", 1L, "state", 1L), J("type", 10L, "state", 1L), J("type", 23L, "state", 1L), J("type", 6L, "state", 1L));   // the activities on: the lantern riddles (the day's quiz), the first pay, the growth fund, the fixed-grade turntable, the level-up awards
             // Two coaches of the club (coach country, club and skill 1): 1 the head coach, 2 not yet given a post.
             club["coachs"] = A(new long[] { 1, 2 }.Select(id => (object)J("id", id, "name", "教练" + id, "quality", 3L, "clubId", account, "headIcon", 1L,
                 "countryId", 1L, "teamId", 1L, "skillId", 1L, "identity", id == 1 ? 1L : 0L, "ownerType", 0L)).ToArray());
