@@ -199,11 +199,12 @@ public sealed class NewUserTests : IDisposable
         Click("GuideStep6_200(Clone)/handPosButton_");
         Wait(() => UnityEngine.Object.FindObjectOfType<DrawBoard>() != null);
         Click("GuideStep6_201(Clone)/drawBoardItem_/buyButton_");
-        Wait(() => Find("CommonConfirmBoard(Clone)/confirmButton_") != null);   // the guide's draw, its result shown
+        // The guide's draw, the captain club's ten-draw (DrawCard 2550): its ten-card panel shown and the draw guide closed.
+        Wait(() => UnityEngine.Object.FindObjectOfType<DrawTenPanel>() != null && Find("GuideStep6_201(Clone)") == null);
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<girlClothChose>());
         Assert.Equal(1L, server_.Store.Club((long)account["id"], Stack.Kof)["clothId"]);
-        Assert.Equal(1, GM.current.playerClub.captionClubId);
+        Assert.Equal(2550, GM.current.playerClub.captionClubId);
         Assert.Equal(1, log_.Count(l => l.Contains("game.drawCardHandler.drawCards")));
-        Assert.All(new[] { 203, 204, 6100, 6101, 6200 }, g => Assert.True(GM.current.playerClub.needGuide(g), "guide " + g));
+        Assert.All(new[] { 203, 204, 6100, 6101, 6200, 6201 }, g => Assert.True(GM.current.playerClub.needGuide(g), "guide " + g));
     }
 }
