@@ -68,6 +68,8 @@ namespace GameServer
             // The golden awards: the lever not yet pulled (isFinish 1), no rate chosen.
             club["matchGolden"] = J("isFinish", 1L);
             club["isRote"] = 0L;
+            // A second main task, the pass drill (TaskMain 2650, its go button starts the drill), not yet done.
+            club["taskMain"] = A(Task(), J("taskId", 2650L, "progress", 0L, "state", 1L));
             return club;
         }
 

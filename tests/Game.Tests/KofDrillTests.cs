@@ -1,0 +1,30 @@
+using System.Linq;
+using GameServer;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The KOF training drills, started from the task board as a returning player starts them from the main menu against
+// the game-server stand-in: the stand-in's main task list holds the pass drill (TaskMain 2650, goto type 9), whose go
+// button loads the CoreGame scene with the drill set and the two training teams (NPCTeamTrain 8003, 8004).
+public class KofDrillTests
+{
+    [Fact]
+    public void ThePassDrillTasksGoButtonStartsTheDrill()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnTask");
+            p.Shown<TaskBoard>();
+            p.Wait(() => MenuPlayer.Find("TaskMainItem(Clone)/goToButton_") != null);
+            var row = UnityEngine.Object.FindObjectsOfType<TaskMainItem>().Single(i => i.transform.Find("goToButton_") != null && i.transform.Find("goToButton_").gameObject.activeInHierarchy);
+            p.Click("TaskMainItem(Clone)/goToButton_");
+            p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.CoreGame && CoreGameManager.current, 3000);
+            Assert.True(GM.current.playerClub.isTrainGame);
+            Assert.Equal(MatchType.Guide, CoreGameManager.currentMatchType);
+            p.Wait(() => CoreGameManager.current.matchState == MatchState.TrainGame2PersonPass, 1500);
+            Assert.Equal(new[] { "南美明星", "欧洲明星" }, new[] { CoreGameManager.current.teamA.data.name, CoreGameManager.current.teamB.data.name });
+            Assert.Equal(CoreGameManager.current.teamA.ballers[9], CoreGameManager.current.selectedBaller);
+        }
+    }
+}
