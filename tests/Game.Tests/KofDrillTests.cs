@@ -9,6 +9,7 @@ using Xunit;
 // button loads the CoreGame scene with the drill set and the two training teams (NPCTeamTrain 8003, 8004).
 public class KofDrillTests
 {
+    // The pass drill starts with the passer (baller 9) holding the ball for the receiver (baller 10).
     [Fact]
     public void ThePassDrillTasksGoButtonStartsTheDrill()
     {
@@ -17,10 +18,11 @@ public class KofDrillTests
             p.Click("BtnTask");
             p.Shown<TaskBoard>();
             p.Wait(() => MenuPlayer.Find("TaskMainItem(Clone)/goToButton_") != null);
-            var row = UnityEngine.Object.FindObjectsOfType<TaskMainItem>().Single(i => i.transform.Find("goToButton_") != null && i.transform.Find("goToButton_").gameObject.activeInHierarchy);
+            int synced = p.Requests("game.playerHandler.updateGuideTaskCompleted");
             p.Click("TaskMainItem(Clone)/goToButton_");
             p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.CoreGame && CoreGameManager.current, 3000);
             Assert.True(GM.current.playerClub.isTrainGame);
+            Assert.Equal(synced + 1, p.Requests("game.playerHandler.updateGuideTaskCompleted"));   // the drill's entry guide task
             Assert.Equal(MatchType.Guide, CoreGameManager.currentMatchType);
             p.Wait(() => CoreGameManager.current.matchState == MatchState.TrainGame2PersonPass, 1500);
             Assert.Equal(new[] { "南美明星", "欧洲明星" }, new[] { CoreGameManager.current.teamA.data.name, CoreGameManager.current.teamB.data.name });
