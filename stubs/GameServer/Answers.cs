@@ -49,7 +49,7 @@ namespace GameServer
             "game.matchHandler.settlementMatch", "game.arenaHandler.settlement", "game.practiceMatchHandler.overMatch", "game.towerMatchHandler.overMatch",
             "game.superArenaHandler.superArenaSettlement", "game.tacticianHandler.tacticianSettlement", "game.cupMatchHandler.LaunchPreCupMatchChallengeResult",
             "game.pkmatchHandler.commitResult",
-            "game.goldenHandler.settlementMatch",
+            "game.goldenHandler.settlementMatch", "game.societyCupMatchHandler.LaunchPreSocietyCupMatchChallengeResult",
         };
 
         readonly StandIn s_;
@@ -330,9 +330,9 @@ namespace GameServer
                     break;
                 case "game.playerHandler.getAllMatchItems":
                     // The KOF events of the count-down board, each open for a day (MacthType: 9 cup, 11 PK, 13 ladder,
-                    // 18 tactician; state 1 running).
+                    // 18 tactician, 10 guild cup; state 1 running).
                     if (c.Stack != Stack.Kof) break;
-                    c.Reply["matchItems"] = new JsonArray { CountDown(9, "杯赛"), CountDown(11, "PK对决"), CountDown(13, "天梯赛"), CountDown(18, "战术大师") };
+                    c.Reply["matchItems"] = new JsonArray { CountDown(9, "杯赛"), CountDown(11, "PK对决"), CountDown(13, "天梯赛"), CountDown(18, "战术大师"), CountDown(10, "战队杯赛") };
                     break;
                 case "game.superArenaHandler.getSuperArenaInfo":
                     // The ladder's battle window is open (openState 2) for an hour, with five free challenges; the
@@ -407,11 +407,31 @@ namespace GameServer
                     c.Reply["matchId"] = c.Int("matchId");
                     break;
                 case "game.cupMatchHandler.LaunchPreCupMatchChallenge":
+                case "game.societyCupMatchHandler.LaunchPreSocietyCupMatchChallenge":
                     // The challenged club's lineup and cards.
                     c.Reply["insertId"] = 1L;
                     Seed.ArenaTeam(c.Reply);
                     c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
                     c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    break;
+                case "game.societyCupMatchHandler.getSocietyCupMatchInfo":
+                    // The guild cup's pre-round runs for another hour, the club's guild signed up; three challenges left.
+                    c.Reply["preCupMatchTimes"] = 3L;
+                    c.Reply["cupMatchSetting"] = J("curRound", 0L, "startRound", 1L, "numberOfClubs", 2L, "curRoundBeginTime", Now(-3600), "curRoundEndTime", Now(3600),
+                        "nextRoundPreBeginTime", Now(7200), "nextRoundBeginTime", Now(7200), "serverCurrentTime", Now(), "buyTimeDiamondBase", 10L, "cupMatchName", "战队杯赛", "localServerOnly", 1L);
+                    c.Reply["signInfo"] = J("signed", 1L);
+                    break;
+                case "game.societyCupMatchHandler.getPreSocietyCupMatchChallengers":
+                    // The pre-round's challengers: the stand-in's guild, its strongest club the stand-in's opponent (an NPC,
+                    // its entry 100 money); the club's guild is not ranked yet (rankPos -1), has no result yet and may challenge.
+                    c.Reply["preCupMatchChallengersList"] = new JsonArray { J("id", 0L, "locking", 0L, "societyId", 900001L, "societyAreaId", c.Area, "societyName", "本地战队",
+                        "highestClubInfo", J("clubId", 900001L, "npc", 1L, "name", "本地对手", "badgeId", 1L, "borderId", 25L, "strength", 100L, "clothId", 1L, "coachId", 1L,
+                        "clubAreaId", c.Area, "clubAreaName", "本服"), "moneyRequires", J("id", 0L, "contexts", "1,0,100")) };
+                    c.Reply["matchingFlag"] = 0L;
+                    c.Reply["rankPos"] = -1L;
+                    c.Reply["preCupMatchResult"] = new JsonArray { 0L };
+                    c.Reply["retChallenge"] = J("canChallenge", 1L, "reason", 0L);
+                    c.Reply["societyId"] = c.ClubInt("societyId");
                     break;
                 case "game.pkmatchHandler.getLocalServerRankOrSchedule":
                     // The PK match's schedule (state 1) for another hour: the club at home to the stand-in's opponent,
