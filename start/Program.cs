@@ -521,6 +521,10 @@ namespace Start
             // The ladder's battle confirm board holds a title background and a button sprite for each battle kind.
             EngineHost.SizeInPrefab("LadderTournamentBattleConfirmBoard", "bgGroups_", Enum.GetValues(typeof(LadderBattleType)).Length);
             EngineHost.SizeInPrefab("LadderTournamentBattleConfirmBoard", "btnGroups_", Enum.GetValues(typeof(LadderBattleType)).Length);
+            // The KOF guild board's league panel starts hidden: its tab shows it (and it loads the league then).
+            EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/GuildInfoBoard", "guildLeagueBoard_", "active", false);
+            // The guild league's sign-up button holds a background for the unsigned and each of its three teams.
+            EngineHost.SizeInPrefab("GuildLeagueSignUpTeamItem", "ButtonBg_", 4);
             // The PK match board's schedule is a warp list of its fixtures.
             EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent", typeof(UIWarpContent));
             EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent/goItemPrefab", typeof(PKMatchBoradItem));

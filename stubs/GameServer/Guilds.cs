@@ -5,7 +5,8 @@
 // A club with no guild has societyId -1; it creates a guild (and leads it) or joins one open to all, and from then
 // on every reply that carries a society carries its guild, the members read from their clubs. A rank list is the
 // mode's clubs (or guilds, for a guild list) by level, with the club's own row (or its guild's) beside it; the KOF
-// qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend.
+// qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend; its
+// guild league's season is open for sign-up, and a team it signs up is kept with the clubs it entered.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -109,6 +110,36 @@ namespace GameServer
                         c.Reply["societyId"] = guild["id"];
                     }
                     break;
+                case "game.societyHandler.getSocietyMatchStatus":
+                    {
+                        // KOF: the guild league's season is open, in its sign-up (stage 1) for another day; its three
+                        // teams, each signed up (curStage 2, with the clubs it entered) once its guild has signed it up.
+                        if (c.Stack != Stack.Kof) break;
+                        JsonObject entered = Entered(Find(c.Stack, c.ClubInt("societyId")));
+                        c.Reply["open"] = 1L;
+                        c.Reply["stage"] = 1L;
+                        c.Reply["curRound"] = 1L;
+                        c.Reply["serverTime"] = Schema.Date(DateTime.Now);
+                        c.Reply["beginTime"] = Schema.Date(DateTime.Now.AddHours(-1));
+                        c.Reply["endTime"] = Schema.Date(DateTime.Now.AddDays(1));
+                        // A team's size and its least cost in reputation: the values the client holds as its defaults.
+                        c.Reply["costConstant"] = 1L;
+                        c.Reply["totalSelectNumber"] = 7L;
+                        c.Reply["minReputationPoint"] = 30000L;
+                        Set(c, "teams", A(new[] { 1L, 2L, 3L }.Select(t => (object)(entered.TryGetValue(t.ToString(), out object ids)
+                            ? J("teamId", t, "curStage", 2L, "myEnter", 1L, "ClubIds", ids) : J("teamId", t, "curStage", 1L, "myEnter", 0L)))));
+                    }
+                    break;
+                case "game.societyHandler.signupSocietyMatch":
+                    {
+                        // The team's clubs are kept as entered; the guild's reputation is sent back as it stands.
+                        JsonObject guild = Find(c.Stack, c.ClubInt("societyId"));
+                        if (guild == null) { c.Error = 500; return; }
+                        Entered(guild)[c.Int("teamId").ToString()] = c.Message["ClubIds"];
+                        s_.Store.SaveLists();
+                        c.Reply["reputationPoints"] = Schema.Long(guild.TryGetValue("reputationPoints", out object rp) ? rp : null) ?? 0;
+                    }
+                    break;
                 case "game.societyHandler.saveSocietyIsApproval":
                     {
                         JsonObject guild = Find(c.Stack, c.ClubInt("societyId"));
@@ -125,6 +156,14 @@ namespace GameServer
         }
 
         static JsonArray Members(JsonObject guild) { return (JsonArray)guild["members"]; }
+
+        // The KOF guild league's teams the guild has signed up (team id -> the club ids entered); none without a guild.
+        static JsonObject Entered(JsonObject guild)
+        {
+            if (guild == null) return new JsonObject();
+            if (!(guild.TryGetValue("leagueTeams", out object e) && e is JsonObject entered)) guild["leagueTeams"] = entered = new JsonObject();
+            return entered;
+        }
 
         // The cards the guild's members lend (KOF card rent); none without a guild.
         static JsonArray Leases(JsonObject guild)
