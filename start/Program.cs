@@ -521,6 +521,10 @@ namespace Start
             // The ladder's battle confirm board holds a title background and a button sprite for each battle kind.
             EngineHost.SizeInPrefab("LadderTournamentBattleConfirmBoard", "bgGroups_", Enum.GetValues(typeof(LadderBattleType)).Length);
             EngineHost.SizeInPrefab("LadderTournamentBattleConfirmBoard", "btnGroups_", Enum.GetValues(typeof(LadderBattleType)).Length);
+            // The KOF guild board's league panel starts hidden: its tab shows it (and it loads the league then).
+            EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/GuildInfoBoard", "guildLeagueBoard_", "active", false);
+            // The guild league's sign-up button holds a background for the unsigned and each of its three teams.
+            EngineHost.SizeInPrefab("GuildLeagueSignUpTeamItem", "ButtonBg_", 4);
             // The PK match board's schedule is a warp list of its fixtures.
             EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent", typeof(UIWarpContent));
             EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent/goItemPrefab", typeof(PKMatchBoradItem));
@@ -537,6 +541,9 @@ namespace Start
             WarpList("GuildLogBoard", "", typeof(UIWarpContent), typeof(GuildLogItem));
             WarpList("GuildRentBoard", "", typeof(UIWarpContent), typeof(GuildRentAskItem));
             WarpList("GuildCardBagBoard", "", typeof(UIWarpContent), typeof(GuildCardBagItem));
+            // The level-up awards tab of the activity boards is a warp list of its steps.
+            WarpList("LevelUpAwardBoard", "", typeof(UIWarpContent), typeof(LevelUpAwardItem));
+            WarpList("PRIVORALevelUpAwardBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORALevelUpAwardItem));
             WarpList("PRIVORAGuildDescInfoBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildMemberViewItem));
             WarpList("PRIVORAGuildLogBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLogItem));
             WarpList("PRIVORAGuildRentBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLendItem));
