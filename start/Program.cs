@@ -307,6 +307,9 @@ namespace Start
             const string privoraLineup = "Prefabs/UI/Lineup/PRIVORALineupBoard";
             EngineHost.AddToPrefab(privoraLineup, "warpContent", typeof(DFCUIWarpContent));
             EngineHost.AddToPrefab(privoraLineup, "warpContent/goItemPrefab", typeof(PRIVORACardItem));   // a bench card's row
+            // A card item's board is the lineup board showing it, which the code hands it (PRIVORALineupBoard.cs:780,
+            // PRIVORALineupArea.cs:42): the item's prefab holds none (a blank there was a whole board of its own, running).
+            EngineHost.SizeInPrefab("PRIVORACardItem", "lineupBoard", 0);
             EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect", typeof(ScrollRect));
             EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect/verticalScrollbar", typeof(Scrollbar));
             EngineHost.LinkInPrefab(privoraLineup, "", "warpContent", "warpContent");
