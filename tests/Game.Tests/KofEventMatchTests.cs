@@ -117,7 +117,7 @@ public class KofEventMatchTests : IDisposable
         CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
         CMM.current.server = new KOFServerList { host = server_.Host, port = server_.Port, debug = CMDebugState.ASync };
         CCPomeloManager.current.ConnectGate(server_.Host, server_.Port);
-        Assert.True(TestEngine.RunUntil(GM.current.getConnectGateState, 500));
+        Assert.True(TestEngine.RunUntilAnswered(GM.current.getConnectGateState, 500));
         using (var match = new KofMatchScene(10f))
         {
             CoreGameManager.currentMatchType = MatchType.GoldenAwards;

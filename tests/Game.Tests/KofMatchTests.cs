@@ -29,7 +29,7 @@ public class KofMatchTests : IDisposable
         CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
         CMM.current.server = new KOFServerList { host = server_.Host, port = server_.Port, debug = CMDebugState.ASync };
         CCPomeloManager.current.ConnectGate(server_.Host, server_.Port);
-        Assert.True(TestEngine.RunUntil(GM.current.getConnectGateState, 500));
+        Assert.True(TestEngine.RunUntilAnswered(GM.current.getConnectGateState, 500));
     }
 
     // The guide steps reported done, as the server keeps them: each one's state is 1.
