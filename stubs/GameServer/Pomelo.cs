@@ -151,7 +151,7 @@ namespace GameServer
                 {
                     byte[] head = c.Read(4);
                     byte[] body = c.Read((head[1] << 16) | (head[2] << 8) | head[3]);
-                    if (head[0] == 1) c.Send(1, Encoding.UTF8.GetBytes(Json("code", 200, "sys", Json("heartbeat", 1)).ToString()));
+                    if (head[0] == 1) c.Send(1, Encoding.UTF8.GetBytes(Json("code", 200, "sys", Json("heartbeat", 10)).ToString()));
                     else if (head[0] == 3) c.Send(3, new byte[0]);
                     else if (head[0] == 4 && !request(c, body)) break;
                 }
