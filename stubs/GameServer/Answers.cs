@@ -390,6 +390,21 @@ namespace GameServer
                     c.Reply["allMatchBaseInfo"] = new JsonArray { J("matchId", 1L, "cupMatchName", "杯赛", "openState", 1L, "cupMatchLaunchDate", Now(-3600),
                         "cupMatchCloseDate", Now(7 * 24 * 3600), "notifyCupMatch", 0L, "matchTypeId", 1L, "startRound", 1L, "curRound", 0L) };
                     break;
+                case "game.matchHandler.getAllCupMatchInfo":
+                    // One PRIVORA cup (PRIVORACupMatchIcon 1) taking sign-ups for another day, the club not yet signed up.
+                    c.Reply["allMatchBaseInfo"] = new JsonArray { J("matchType", 2L, "matchId", 1L, "cupMatchName", "杯赛", "openState", 1L, "cupMatchBigStage", 2L,
+                        "signUpState", 0L, "cupMatchLaunchDate", Now(-3600), "cupMatchCloseDate", Now(24 * 3600), "matchTypeId", 1L, "startRound", 1L, "curRound", 0L) };
+                    c.Reply["serverCurrentTime"] = Now();
+                    break;
+                case "game.matchHandler.getCupStatus":
+                    // That cup: a cup of one (no doubles), no conditions, no ticket, its fee some money, no rewards listed.
+                    c.Reply["matchType"] = 2L;
+                    c.Reply["specialItem"] = null;
+                    c.Reply["startRound"] = 1L;
+                    c.Reply["Reward"] = new JsonArray();
+                    c.Reply["requires"] = new JsonArray();
+                    c.Reply["moneyRequires"] = J("id", 0L, "contexts", "1,0,100");
+                    break;
                 case "game.cupMatchHandler.getCupMatchInfo":
                     // The cup's pre-round runs for another hour; three challenges left.
                     c.Reply["preCupMatchTimes"] = 3L;
@@ -852,6 +867,7 @@ namespace GameServer
             long room = nextRoom_++, account = c.Account, matchType = c.Int("matchType");
             signedUp_[account] = room;
             c.Club["waitMatchType"] = matchType;
+            c.Club["lastSignUp"] = c.Message;   // the sign-up as it came (its match, city or cup)
             c.Reply["signUpResult"] = 0L;
             s_.Later(1000, () =>
             {

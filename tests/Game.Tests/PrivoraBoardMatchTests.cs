@@ -102,4 +102,50 @@ public class PrivoraBoardMatchTests
             Assert.Equal((long)PRIVORAGameMatchType.OneOnOne, Convert.ToInt64(p.Club(GameServer.Stack.Privora)["waitMatchType"]));
         }
     }
+
+    // The city match (item 34): the menu's button lists the cities the stand-in sends, a city's tile opens its sign-up
+    // board, and the sign-up, paid in diamonds and confirmed, signs the club up for a city room with that city.
+    [Fact]
+    public void TheCityMatchListsACityWhoseSignUpBoardSignsTheClubUpForACityRoom()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCityMatch");
+            p.Shown<PRIVORACityMatchListBoard>();
+            p.Wait(() => MenuPlayer.Find("PRIVORACityMatchListBoard(Clone)/content_/PRIVORACityMatchItem(Clone)") != null);
+            TestEngine.RunUntil(() => false, 20);
+            p.Click("PRIVORACityMatchListBoard(Clone)/content_/PRIVORACityMatchItem(Clone)/btnItem_");
+            p.Shown<PRIVORACityMatchSignBoard>();
+            p.Click("PRIVORACityMatchSignBoard(Clone)/signUpBtn_");
+            p.Click("PRIVORAConfirmBoard(Clone)/button_");
+            p.Shown<PRIVORACityMatchGroupInfoBorad>();
+            Assert.Equal(1, p.Requests("game.matchHandler.signUpRoom"));
+            var sent = (JsonObject)p.Club(GameServer.Stack.Privora)["lastSignUp"];
+            Assert.Equal((long)PRIVORAGameMatchType.City, Convert.ToInt64(sent["matchType"]));
+            Assert.Equal(1L, Convert.ToInt64(sent["cityMatchTypeId"]));
+        }
+    }
+
+    // The cup (item 28): the menu's button lists the cups the stand-in sends, a cup taking sign-ups opens its sign-up
+    // board, whose sign-up signs the club up for that cup's room.
+    [Fact]
+    public void TheCupListsACupWhoseSignUpBoardSignsTheClubUpForTheCup()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCupMatch");
+            p.Shown<PRIVORACupMatchAllInfoBorad>();
+            p.Wait(() => MenuPlayer.Find("PRIVORACupMatchAllInfoBorad(Clone)/content/PRIVORACupMatchAllInfoCell(Clone)/signUpBtn")?.activeInHierarchy == true);
+            p.Click("PRIVORACupMatchAllInfoBorad(Clone)/content/PRIVORACupMatchAllInfoCell(Clone)/signUpBtn");
+            p.Shown<PRIVORACupMatchSignUpBorad>();
+            p.Wait(() => p.Requests("game.matchHandler.getCupStatus") == 1);
+            TestEngine.RunUntil(() => false, 20);
+            p.Click("PRIVORACupMatchSignUpBorad(Clone)/signUpBtn");
+            p.Wait(() => p.Requests("game.matchHandler.signUpRoom") == 1);
+            p.Wait(() => DFCGM.current.PRIVORAPlayerClub.cupMatchId == 1);
+            var sent = (JsonObject)p.Club(GameServer.Stack.Privora)["lastSignUp"];
+            Assert.Equal((long)PRIVORAGameMatchType.Cup, Convert.ToInt64(sent["matchType"]));
+            Assert.Equal(1L, Convert.ToInt64(sent["matchId"]));
+        }
+    }
 }
