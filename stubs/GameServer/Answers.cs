@@ -308,7 +308,18 @@ namespace GameServer
                     }
                     break;
                 case "game.matchHandler.signUpRoom":
-                    if (c.Stack == Stack.Privora) SignUp(c);
+                    if (c.Stack == Stack.Privora) SignUp(c, c.Int("matchType"));
+                    break;
+                case "game.doubleRowMatchHandler.buildTeam":
+                    // A 2v2 team of the club alone (its partner is matched with the room), for this kind of 2v2.
+                    c.Reply["doubleRowTeamInfo"] = J("doubleRowTeamId", c.Account, "doubleRowMatchType", c.Int("doubleRowMatchType"), "doubleRowScore", 0L,
+                        "doubleRowEndTime", Now(60), "serverCurrentTime", Now(), "teamClubs", A(J("clubId", c.Account, "name", club["name"],
+                        "badgeId", club["badgeId"], "borderId", club["borderId"], "doubleRowSocre", 0L, "qualifyLineupId", 0L, "state", 1L)));
+                    break;
+                case "game.doubleRowMatchHandler.selectLineupConfirm":
+                    // The team's lineup confirmed: it waits for a 2v2 room as a sign-up does.
+                    PushTo(c.Account, "notifyDoubleRowWaitMatch", new JsonObject());
+                    SignUp(c, c.Int("doubleRowMatchType"));
                     break;
                 case "game.arenaHandler.challengeClub":
                 case "game.qualifyHandler.LaunchQualifyChallenge":
@@ -862,9 +873,9 @@ namespace GameServer
 
         // PRIVORA sign-up: answered at once; then the club is told it waits for a match, and a moment later that
         // its room (with an opponent) is ready, unless it cancelled in between.
-        void SignUp(Call c)
+        void SignUp(Call c, long matchType)
         {
-            long room = nextRoom_++, account = c.Account, matchType = c.Int("matchType");
+            long room = nextRoom_++, account = c.Account;
             signedUp_[account] = room;
             c.Club["waitMatchType"] = matchType;
             c.Club["lastSignUp"] = c.Message;   // the sign-up as it came (its match, city or cup)

@@ -83,6 +83,10 @@ namespace GameServer
             club["totalOneOnOneTime"] = 3L;
             // The city match open to it, three a day: one city (PRIVORACityMatchData 1), its sign-up 10 diamonds, its
             // three places' rewards and its total prize some money.
+            // The 2v2 open to it, its 2v2 score none yet, in the first season.
+            club["doubleRowSign"] = 1L;
+            club["gameDoubleRow"] = J("doubleRowSocre", 0L, "doubleRowStarNum", 0L);
+            club["teamSeasonInfo"] = J("id", 1L, "picId", 1L, "startTime", "2026-01-01 00:00:00", "endTime", "2027-01-01 00:00:00");
             club["cityMatchSign"] = 1L;
             club["totalCityMatchTime"] = 3L;
             club["cityMatchTypeInfos"] = A(J("cityMatchTypeId", 1L, "signItem", J("id", 0L, "contexts", "5,0,10"), "reward1", J("id", 0L, "contexts", "1,0,500"),

@@ -148,4 +148,27 @@ public class PrivoraBoardMatchTests
             Assert.Equal(1L, Convert.ToInt64(sent["matchId"]));
         }
     }
+
+    // The 2v2 (item 30): the qualifying menu's 2v2 button builds the club's team and takes it to the 2v2 lineup board,
+    // whose confirm puts the team in the wait for a 2v2 room.
+    [Fact]
+    public void TheTwoOnTwoButtonBuildsATeamWhoseLineupBoardPutsItInTheWaitForATwoOnTwoRoom()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnQualify");
+            p.Wait(() => MenuPlayer.Find("PRIVORAAllMatchBoard(Clone)/doubleAutoBtn") != null);
+            p.Click("PRIVORAAllMatchBoard(Clone)/doubleAutoBtn");
+            p.Shown<PRIVORADoubleRowLineupBoard>();
+            Assert.Equal(new[] { 1, 1 }, new[] { "buildTeam", "selectLineup" }.Select(r => p.Log.Count(l => l.EndsWith("game.doubleRowMatchHandler." + r))));
+            TestEngine.RunUntil(() => false, 20);
+            p.Click("PRIVORADoubleRowLineupBoard(Clone)/rankBtn");
+            p.Shown<PRIVORAQualifyWaitBoard>();
+            Assert.Equal(1, p.Requests("game.doubleRowMatchHandler.selectLineupConfirm"));
+            Assert.True(DFCGM.current.PRIVORAPlayerClub.isQualifyWait);
+            Assert.Equal((long)PRIVORAGameMatchType.DoubleRow, Convert.ToInt64(p.Club(GameServer.Stack.Privora)["waitMatchType"]));
+            Started(p, PRIVORAMatchType.DoubleRow, "本地对手");
+            Assert.Equal((long)PRIVORAGameMatchType.DoubleRow, Convert.ToInt64(Start(p, "game.matchHandler.challengeMatch")["matchType"]));
+        }
+    }
 }
