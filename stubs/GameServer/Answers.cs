@@ -871,8 +871,9 @@ namespace GameServer
             s_.Later(1000, () => PushTo(account, "notifyClientQualifyEnd", end));
         }
 
-        // PRIVORA sign-up: answered at once; then the club is told it waits for a match, and a moment later that
-        // its room (with an opponent) is ready, unless it cancelled in between.
+        // PRIVORA sign-up: answered at once; then the club is told it waits for a match (the scheduled matches only:
+        // cup, guild, friendly and cup 2v2; the client takes the notice as a wrong match type for the others), and a
+        // moment later that its room (with an opponent) is ready, unless it cancelled in between.
         void SignUp(Call c, long matchType)
         {
             long room = nextRoom_++, account = c.Account;
@@ -882,7 +883,7 @@ namespace GameServer
             c.Reply["signUpResult"] = 0L;
             s_.Later(1000, () =>
             {
-                if (!signedUp_.TryGetValue(account, out long r) || r != room) return;
+                if (!signedUp_.TryGetValue(account, out long r) || r != room || !new long[] { 2, 3, 6, 9 }.Contains(matchType)) return;
                 PushTo(account, "notifyClubWaitMatch", J("matchType", matchType, "roomId", room, "cupMatchId", 0L, "joinRoomEndTime", Now(60),
                     "matchBeginTime", Now(5), "serverCurrentTime", Now()));
             });

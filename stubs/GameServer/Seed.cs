@@ -82,14 +82,14 @@ namespace GameServer
             club["oneOnOneSign"] = 1L;   // the one-on-one open to it, three matches a day
             club["totalOneOnOneTime"] = 3L;
             // The city match open to it, three a day: one city (PRIVORACityMatchData 1), its sign-up 10 diamonds, its
-            // three places' rewards and its total prize some money.
+            // three places' rewards and its total prize some money; its ticket (PRIVORAConsumeItem 2400) not held.
             // The 2v2 open to it, its 2v2 score none yet, in the first season.
             club["doubleRowSign"] = 1L;
             club["gameDoubleRow"] = J("doubleRowSocre", 0L, "doubleRowStarNum", 0L);
             club["teamSeasonInfo"] = J("id", 1L, "picId", 1L, "startTime", "2026-01-01 00:00:00", "endTime", "2027-01-01 00:00:00");
             club["cityMatchSign"] = 1L;
             club["totalCityMatchTime"] = 3L;
-            club["cityMatchTypeInfos"] = A(J("cityMatchTypeId", 1L, "signItem", J("id", 0L, "contexts", "5,0,10"), "reward1", J("id", 0L, "contexts", "1,0,500"),
+            club["cityMatchTypeInfos"] = A(J("cityMatchTypeId", 1L, "specialItem", J("id", 0L, "contexts", "22,2400,1"), "signItem", J("id", 0L, "contexts", "5,0,10"), "reward1", J("id", 0L, "contexts", "1,0,500"),
                 "reward2", J("id", 0L, "contexts", "1,0,200"), "reward3", J("id", 0L, "contexts", "1,0,100"), "totalItem", J("id", 0L, "contexts", "1,0,800")));
             club["activeStates"] = A(J("type", 1000L, "state", 1L), J("type", 1L, "state", 1L), J("type", 10L, "state", 1L), J("type", 23L, "state", 1L));   // the activities on: the lantern riddles (the day's quiz), the first pay, the growth fund, the fixed-grade turntable
             // Two coaches of the club (coach country, club and skill 1): 1 the head coach, 2 not yet given a post.

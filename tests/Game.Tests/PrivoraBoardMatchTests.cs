@@ -123,6 +123,8 @@ public class PrivoraBoardMatchTests
             var sent = (JsonObject)p.Club(GameServer.Stack.Privora)["lastSignUp"];
             Assert.Equal((long)PRIVORAGameMatchType.City, Convert.ToInt64(sent["matchType"]));
             Assert.Equal(1L, Convert.ToInt64(sent["cityMatchTypeId"]));
+            Started(p, PRIVORAMatchType.City, "本地对手");
+            Assert.Equal((long)PRIVORAGameMatchType.City, Convert.ToInt64(Start(p, "game.matchHandler.challengeMatch")["matchType"]));
         }
     }
 
