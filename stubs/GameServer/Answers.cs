@@ -6,13 +6,13 @@
 // challenge match of the club's length, its cards synced, its starters), the end push), the KOF arena's opponent when
 // challenged (and a qualifying, tower or friend challenge's; the league's day, today's league match and the tower's floors), the KOF topspeed stages played and the golden awards' lever (the rate chosen, the slots stopped on the first
 // country, the lever reset by the settlement), the KOF count-down board's events and their match windows sent as open (the ladder, the
-// tactician contest with its sign-up kept, the cup's pre-round, the PK match's schedule), each with the stand-in's opponent when
+// tactician contest with its sign-up kept, the cup's pre-round, the PK match's schedule, the guild cup's pre-round with the club's guild signed up), each with the stand-in's opponent when
 // challenged, chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
 // it names), a KOF card's star-up (one star more), a PRIVORA coach's post and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
-// claimed by club level), a draw or card-turntable spin (a card the club lacks), scout tickets bought
+// claimed by club level), the level-up awards (claimed by club level), the day's login award, a draw or card-turntable spin (a card the club lacks), scout tickets bought
 // with diamonds, fragments made into their item, the KOF guide's captain card group, the PRIVORA upgrade board's
 // decompose (the items taken, a money a unit back), and payments, which are never paid; guilds and rank lists are answered in Guilds.
 using System;
@@ -30,6 +30,7 @@ namespace GameServer
         const long MatchEnergy = 6, EnergyPrice = 50, EnergyBought = 60, ExchangePrice = 20, ExchangeMoney = 2000, AwardMoney = 100,
             QuizQuestions = 10, GrowthFundPrice = 1000, GrowthFundDiamonds = 200;
         static readonly long[] GrowthFundLevels = { 2, 5, 10 };   // the growth fund's steps (club levels)
+        static readonly long[] LevelUpLevels = { 3, 5, 8 };       // the level-up awards' steps (club levels)
         // A scout ticket (ConsumeItem 701, its price the table's effectId1), the card ids a draw hands out and the
         // fragments (ConsumeItemDebris) that make one consume item of the same id (the table's consumeNumber).
         const long ScoutTicketPrice = 20, ScoutTicket = 701, CardIds = 22, FragmentsPerItem = 5;
@@ -49,7 +50,7 @@ namespace GameServer
             "game.matchHandler.settlementMatch", "game.arenaHandler.settlement", "game.practiceMatchHandler.overMatch", "game.towerMatchHandler.overMatch",
             "game.superArenaHandler.superArenaSettlement", "game.tacticianHandler.tacticianSettlement", "game.cupMatchHandler.LaunchPreCupMatchChallengeResult",
             "game.pkmatchHandler.commitResult",
-            "game.goldenHandler.settlementMatch",
+            "game.goldenHandler.settlementMatch", "game.societyCupMatchHandler.LaunchPreSocietyCupMatchChallengeResult",
         };
 
         readonly StandIn s_;
@@ -192,6 +193,24 @@ namespace GameServer
                 case "game.paymentHandler.getLevelDiamondAccumulatedAwards":
                     if (!GrowthFund(c)) return;
                     break;
+                case "game.paymentHandler.levelUpForAccumulated":
+                case "game.paymentHandler.getLevelUpAccumulatedAwards":
+                    if (!LevelUpAwards(c)) return;
+                    break;
+                case "game.festivalHandler.loginAwardInfo":
+                case "game.festivalHandler.loginAward":
+                    {
+                        // The day's login award: once a day, kept as claimed for the day.
+                        string today = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+                        bool claimed = c.Club.TryGetValue("loginAwardDay", out object day) && Equals(day, today);
+                        if (c.Route.EndsWith("Info")) { c.Reply["state"] = claimed ? 0L : 1L; break; }
+                        if (claimed) { c.Error = Cdn.NotDone; return; }
+                        club["loginAwardDay"] = today;
+                        Award(c, null, 0);
+                        c.Reply["itemGroupStr"] = c.Reply["itemGroup"];
+                        c.Reply.Remove("itemGroup");
+                    }
+                    break;
                 case "game.drawCardHandler.drawCards":
                     c.Reply["itemGroup"] = J("id", 0L, "contexts", "21," + Draw(c) + ",1");
                     break;
@@ -285,6 +304,7 @@ namespace GameServer
                         if (!known || used) { c.Error = Cdn.BadCode; return; }
                         Award(c, "redeemedCodes", code);
                         c.Reply["itemGroupStr"] = c.Reply["itemGroup"];
+                c.Reply.Remove("itemGroup");
                     }
                     break;
                 case "game.taskDailyHandler.getAnswer":
@@ -327,23 +347,19 @@ namespace GameServer
                 case "game.friendHandler.challenge":
                     // The challenged club's (the tower's, a friend's) lineup and cards; the tower names its opponent too.
                     if (c.Stack != Stack.Kof) break;
-                    Seed.ArenaTeam(c.Reply);
+                    OpponentTeam(c, "arenaLineup", typeof(ArenaTeam), "arenaCards");
                     if (c.Route.StartsWith("game.pataMatchHandler"))
                     {
                         JsonObject o = Seed.ArenaClub();
                         foreach (string m in new[] { "clubName", "badgeId", "borderId", "coachId" }) c.Reply[m] = o[m];
                         c.Reply["clothId"] = o["jerseyId"];
                     }
-                    // The lineup as stored: the entities it does not hold (its formation buff...) are left out, so the
-                    // client keeps its own "none" (-99) for them.
-                    c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
-                    c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
                     break;
                 case "game.playerHandler.getAllMatchItems":
                     // The KOF events of the count-down board, each open for a day (MacthType: 9 cup, 11 PK, 13 ladder,
-                    // 18 tactician; state 1 running).
+                    // 18 tactician, 10 guild cup; state 1 running).
                     if (c.Stack != Stack.Kof) break;
-                    c.Reply["matchItems"] = new JsonArray { CountDown(9, "杯赛"), CountDown(11, "PK对决"), CountDown(13, "天梯赛"), CountDown(18, "战术大师") };
+                    c.Reply["matchItems"] = new JsonArray { CountDown(9, "杯赛"), CountDown(11, "PK对决"), CountDown(13, "天梯赛"), CountDown(18, "战术大师"), CountDown(10, "战队杯赛") };
                     break;
                 case "game.superArenaHandler.getSuperArenaInfo":
                     // The ladder's battle window is open (openState 2) for an hour, with five free challenges; the
@@ -361,9 +377,7 @@ namespace GameServer
                 case "game.superArenaHandler.superArenaChallenge":
                     // The ladder's opponent, with the lineup and cards it plays with.
                     c.Reply["superArenaClub"] = Seed.ArenaClub();
-                    Seed.ArenaTeam(c.Reply);
-                    c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
-                    c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    OpponentTeam(c, "arenaLineup", typeof(ArenaTeam), "arenaCards");
                     break;
                 case "game.tacticianHandler.getTacticianInfo":
                     // The tactician contest's battle window is open (stage 2) for an hour, free to enter; the club has
@@ -390,11 +404,7 @@ namespace GameServer
                 case "game.tacticianHandler.tacticianChallenge":
                     // The contest's opponent, with the lineup and cards it plays with.
                     c.Reply["tacticianClub"] = Seed.ArenaClub();
-                    Seed.ArenaTeam(c.Reply);
-                    c.Reply["tacticianLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(TacticianTeam), 3);
-                    c.Reply["tacticianCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
-                    c.Reply.Remove("arenaLineup");
-                    c.Reply.Remove("arenaCards");
+                    OpponentTeam(c, "tacticianLineup", typeof(TacticianTeam), "tacticianCards");
                     break;
                 case "game.cupMatchHandler.getAllCupMatchInfo":
                     // One KOF cup (CupMatchIcon 1), launched and open, in its pre-round.
@@ -433,11 +443,29 @@ namespace GameServer
                     c.Reply["matchId"] = c.Int("matchId");
                     break;
                 case "game.cupMatchHandler.LaunchPreCupMatchChallenge":
+                case "game.societyCupMatchHandler.LaunchPreSocietyCupMatchChallenge":
                     // The challenged club's lineup and cards.
                     c.Reply["insertId"] = 1L;
-                    Seed.ArenaTeam(c.Reply);
-                    c.Reply["arenaLineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(ArenaTeam), 3);
-                    c.Reply["arenaCards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
+                    OpponentTeam(c, "arenaLineup", typeof(ArenaTeam), "arenaCards");
+                    break;
+                case "game.societyCupMatchHandler.getSocietyCupMatchInfo":
+                    // The guild cup's pre-round runs for another hour, the club's guild signed up; three challenges left.
+                    c.Reply["preCupMatchTimes"] = 3L;
+                    c.Reply["cupMatchSetting"] = J("curRound", 0L, "startRound", 1L, "numberOfClubs", 2L, "curRoundBeginTime", Now(-3600), "curRoundEndTime", Now(3600),
+                        "nextRoundPreBeginTime", Now(7200), "nextRoundBeginTime", Now(7200), "serverCurrentTime", Now(), "buyTimeDiamondBase", 10L, "cupMatchName", "战队杯赛", "localServerOnly", 1L);
+                    c.Reply["signInfo"] = J("signed", 1L);
+                    break;
+                case "game.societyCupMatchHandler.getPreSocietyCupMatchChallengers":
+                    // The pre-round's challengers: the stand-in's guild, its strongest club the stand-in's opponent (an NPC,
+                    // its entry 100 money); the club's guild is not ranked yet (rankPos -1), has no result yet and may challenge.
+                    c.Reply["preCupMatchChallengersList"] = new JsonArray { J("id", 0L, "locking", 0L, "societyId", 900001L, "societyAreaId", c.Area, "societyName", "本地战队",
+                        "highestClubInfo", J("clubId", 900001L, "npc", 1L, "name", "本地对手", "badgeId", 1L, "borderId", 25L, "strength", 100L, "clothId", 1L, "coachId", 1L,
+                        "clubAreaId", c.Area, "clubAreaName", "本服"), "moneyRequires", J("id", 0L, "contexts", "1,0,100")) };
+                    c.Reply["matchingFlag"] = 0L;
+                    c.Reply["rankPos"] = -1L;
+                    c.Reply["preCupMatchResult"] = new JsonArray { 0L };
+                    c.Reply["retChallenge"] = J("canChallenge", 1L, "reason", 0L);
+                    c.Reply["societyId"] = c.ClubInt("societyId");
                     break;
                 case "game.pkmatchHandler.getLocalServerRankOrSchedule":
                     // The PK match's schedule (state 1) for another hour: the club at home to the stand-in's opponent,
@@ -451,11 +479,7 @@ namespace GameServer
                     break;
                 case "game.pkmatchHandler.challenge":
                     // The opponent's lineup and cards, its coach and jersey.
-                    Seed.ArenaTeam(c.Reply);
-                    c.Reply["lineup"] = Schema.Game.Shape(c.Reply["arenaLineup"], typeof(PKMatchTeam), 3);
-                    c.Reply["cards"] = Schema.Game.Shape(c.Reply["arenaCards"], typeof(Card[]), 1);
-                    c.Reply.Remove("arenaLineup");
-                    c.Reply.Remove("arenaCards");
+                    OpponentTeam(c, "lineup", typeof(PKMatchTeam), "cards");
                     c.Reply["coachId"] = c.Reply["jerseyId"] = 1L;
                     break;
                 case "game.arenaHandler.settlement":
@@ -632,6 +656,17 @@ namespace GameServer
 
         // A KOF lineup request (formationHandler) keeps the lineup members it sends in the side it names
         // (homeOrGuest 1: the guest lineup).
+        // The stand-in's opponent's lineup and cards in the reply members a challenge's answer names. The lineup as
+        // stored: the entities it does not hold (its formation buff...) are left out, so the client keeps its own
+        // "none" (-99) for them.
+        static void OpponentTeam(Call c, string lineup, Type team, string cards)
+        {
+            var reply = new JsonObject();
+            Seed.ArenaTeam(reply);
+            c.Reply[lineup] = Schema.Game.Shape(reply["arenaLineup"], team, 3);
+            c.Reply[cards] = Schema.Game.Shape(reply["arenaCards"], typeof(Card[]), 1);
+        }
+
         static void KeepLineup(Call c)
         {
             if (!c.Club.TryGetValue(c.Int("homeOrGuest") == 1 ? "lineupGuest" : "lineup", out object l) || !(l is JsonObject lineup)) return;
@@ -735,6 +770,31 @@ namespace GameServer
             foreach (long step in GrowthFundLevels)
                 steps.Add(J("taskId", step, "costCount", step, "itemGroupStr", J("id", 0L, "contexts", "5,0," + GrowthFundDiamonds),
                     "state", claimed.Any(x => Schema.Long(x) == step) ? 2L : bought && level >= step ? 1L : 0L));
+            c.Reply["steps"] = steps;
+            return true;
+        }
+
+        // The level-up awards: each of their steps (a club level) gives its money once the club has reached that level,
+        // kept as claimed. Every answer sends the steps as they stand.
+        bool LevelUpAwards(Call c)
+        {
+            var claimed = c.Club.TryGetValue("levelUpClaimed", out object l) && l is JsonArray a ? a : new JsonArray();
+            long level = c.ClubInt("level");
+            if (c.Route.EndsWith("Awards"))
+            {
+                long step = c.Int("taskId");
+                if (!LevelUpLevels.Contains(step) || level < step || claimed.Any(x => Schema.Long(x) == step)) { c.Error = Cdn.NotDone; return false; }
+                claimed.Add(step);
+                c.Club["levelUpClaimed"] = claimed;
+                Award(c, null, 0);
+                c.Reply["itemGroupStr"] = c.Reply["itemGroup"];
+                c.Reply.Remove("itemGroup");
+            }
+            c.Reply["endTimeType"] = 1L;   // no end
+            var steps = new JsonArray();
+            foreach (long step in LevelUpLevels)
+                steps.Add(J("taskId", step, "costCount", step, "itemGroupStr", J("id", 0L, "contexts", "1,0," + AwardMoney),
+                    "state", claimed.Any(x => Schema.Long(x) == step) ? 2L : level >= step ? 1L : 0L));
             c.Reply["steps"] = steps;
             return true;
         }
