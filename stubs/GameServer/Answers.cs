@@ -328,7 +328,18 @@ namespace GameServer
                     }
                     break;
                 case "game.matchHandler.signUpRoom":
-                    if (c.Stack == Stack.Privora) SignUp(c);
+                    if (c.Stack == Stack.Privora) SignUp(c, c.Int("matchType"));
+                    break;
+                case "game.doubleRowMatchHandler.buildTeam":
+                    // A 2v2 team of the club alone (its partner is matched with the room), for this kind of 2v2.
+                    c.Reply["doubleRowTeamInfo"] = J("doubleRowTeamId", c.Account, "doubleRowMatchType", c.Int("doubleRowMatchType"), "doubleRowScore", 0L,
+                        "doubleRowEndTime", Now(60), "serverCurrentTime", Now(), "teamClubs", A(J("clubId", c.Account, "name", club["name"],
+                        "badgeId", club["badgeId"], "borderId", club["borderId"], "doubleRowSocre", 0L, "qualifyLineupId", 0L, "state", 1L)));
+                    break;
+                case "game.doubleRowMatchHandler.selectLineupConfirm":
+                    // The team's lineup confirmed: it waits for a 2v2 room as a sign-up does.
+                    PushTo(c.Account, "notifyDoubleRowWaitMatch", new JsonObject());
+                    SignUp(c, c.Int("doubleRowMatchType"));
                     break;
                 case "game.arenaHandler.challengeClub":
                 case "game.qualifyHandler.LaunchQualifyChallenge":
@@ -399,6 +410,21 @@ namespace GameServer
                     // One KOF cup (CupMatchIcon 1), launched and open, in its pre-round.
                     c.Reply["allMatchBaseInfo"] = new JsonArray { J("matchId", 1L, "cupMatchName", "杯赛", "openState", 1L, "cupMatchLaunchDate", Now(-3600),
                         "cupMatchCloseDate", Now(7 * 24 * 3600), "notifyCupMatch", 0L, "matchTypeId", 1L, "startRound", 1L, "curRound", 0L) };
+                    break;
+                case "game.matchHandler.getAllCupMatchInfo":
+                    // One PRIVORA cup (PRIVORACupMatchIcon 1) taking sign-ups for another day, the club not yet signed up.
+                    c.Reply["allMatchBaseInfo"] = new JsonArray { J("matchType", 2L, "matchId", 1L, "cupMatchName", "杯赛", "openState", 1L, "cupMatchBigStage", 2L,
+                        "signUpState", 0L, "cupMatchLaunchDate", Now(-3600), "cupMatchCloseDate", Now(24 * 3600), "matchTypeId", 1L, "startRound", 1L, "curRound", 0L) };
+                    c.Reply["serverCurrentTime"] = Now();
+                    break;
+                case "game.matchHandler.getCupStatus":
+                    // That cup: a cup of one (no doubles), no conditions, no ticket, its fee some money, no rewards listed.
+                    c.Reply["matchType"] = 2L;
+                    c.Reply["specialItem"] = null;
+                    c.Reply["startRound"] = 1L;
+                    c.Reply["Reward"] = new JsonArray();
+                    c.Reply["requires"] = new JsonArray();
+                    c.Reply["moneyRequires"] = J("id", 0L, "contexts", "1,0,100");
                     break;
                 case "game.cupMatchHandler.getCupMatchInfo":
                     // The cup's pre-round runs for another hour; three challenges left.
@@ -905,17 +931,19 @@ namespace GameServer
             s_.Later(1000, () => PushTo(account, "notifyClientQualifyEnd", end));
         }
 
-        // PRIVORA sign-up: answered at once; then the club is told it waits for a match, and a moment later that
-        // its room (with an opponent) is ready, unless it cancelled in between.
-        void SignUp(Call c)
+        // PRIVORA sign-up: answered at once; then the club is told it waits for a match (the scheduled matches only:
+        // cup, guild, friendly and cup 2v2; the client takes the notice as a wrong match type for the others), and a
+        // moment later that its room (with an opponent) is ready, unless it cancelled in between.
+        void SignUp(Call c, long matchType)
         {
-            long room = nextRoom_++, account = c.Account, matchType = c.Int("matchType");
+            long room = nextRoom_++, account = c.Account;
             signedUp_[account] = room;
             c.Club["waitMatchType"] = matchType;
+            c.Club["lastSignUp"] = c.Message;   // the sign-up as it came (its match, city or cup)
             c.Reply["signUpResult"] = 0L;
             s_.Later(1000, () =>
             {
-                if (!signedUp_.TryGetValue(account, out long r) || r != room) return;
+                if (!signedUp_.TryGetValue(account, out long r) || r != room || !new long[] { 2, 3, 6, 9 }.Contains(matchType)) return;
                 PushTo(account, "notifyClubWaitMatch", J("matchType", matchType, "roomId", room, "cupMatchId", 0L, "joinRoomEndTime", Now(60),
                     "matchBeginTime", Now(5), "serverCurrentTime", Now()));
             });
