@@ -319,6 +319,12 @@ namespace Start
             EngineHost.LinkInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "privoRaLineupBoard", "");
             EngineHost.SetInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "lockSprite",
                 new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) });
+            // The PRIVORA qualify loading board lists the eight clubs of the room, one row each.
+            const string qualifyLoading = "Prefabs/UI/Lineup/PRIVORAQualifyLoadingBoard";
+            EngineHost.RegisterPrefab(qualifyLoading, typeof(PRIVORAQualifyLoadingBoard));
+            EngineHost.AddToPrefab(qualifyLoading, "rank", typeof(RectTransform));
+            for (int row = 0; row < 8; row++) EngineHost.AddToPrefab(qualifyLoading, "rank/" + row, typeof(PRIVORALoadingRankPlayerInfo));
+            EngineHost.LinkInPrefab(qualifyLoading, "", "rankRectTransform", "rank");
             // The card bag's tabs (by the index each marks: lineup, the four positions, recruits, rented) and the marker
             // each lights.
             const string cardBag = "Prefabs/UI/DynamicReading/CardBagBoard";
@@ -370,6 +376,7 @@ namespace Start
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent", typeof(DFCUIWarpContent));
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent/goItemPrefab", typeof(PRIVORACoachItem));
             EngineHost.LinkInPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "", "contentTrans_", "warpContent/content");
+            EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
             // The PRIVORA card catalogue's channel toggles, each named after its channel (cards on at first).
             const string cardAll = "Prefabs/UI/CardAll/PRIVORACardAllBoard";
             EngineHost.RegisterPrefab(cardAll, typeof(PRIVORACardAllBoard));
