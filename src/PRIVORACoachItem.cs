@@ -164,16 +164,6 @@ public class PRIVORACoachItem: PRIVORACoachCommonItem
                 wrapper.syncToMemory();
                 CMM.current.ui.show<PRIVORAGuideCommunitySpeak>("Prefabs/UI/Guide/").loadData(new int[] { 203, 204 });
             }
-            else if (identity == 2 && !DFCGM.current.PRIVORAPlayerClub.passGuide(205))
-            {
-                // The assistant step that speech 203/204 points to: its guides are done and speech 206 sends the player back.
-                PRIVORAGuideNotForceWrapper wrapper = new PRIVORAGuideNotForceWrapper();
-                wrapper.guideIds = "203,204,205,206";
-                yield return StartCoroutine(wrapper.sync());
-                if (wrapper.hasServerError) { yield break; }
-                wrapper.syncToMemory();
-                CMM.current.ui.show<PRIVORAGuideCommunitySpeak>("Prefabs/UI/Guide/").loadData(new int[] { 206 });
-            }
         }
         else
         {

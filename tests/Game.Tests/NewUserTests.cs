@@ -149,32 +149,6 @@ public sealed class NewUserTests : IDisposable
         Assert.Equal(1L, club["clothId"]);
         Assert.Equal("新手一队", Shown("Menu/PRIVORAClubInfo/name_"));
         Assert.All(new[] { 1, 10, 20, 100, 200 }, g => Assert.True(DFCGM.current.PRIVORAPlayerClub.passGuide(g), "guide " + g));
-
-        // The coach's words send the player to name a head coach and an assistant, then back to the menu, where the
-        // qualifying button leads through the match board to the guide's room: its loading board lists the eight clubs
-        // and opens the novice lineup with the guide's card shop, where the player buys the guide's card.
-        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
-        Click("warpContent/content/00/btnChiefCoach_");
-        Wait(() => Shown("PRIVORAGuideCommunitySpeak(Clone)/context_") == "guide 203 {0}");
-        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
-        Wait(() => Shown("PRIVORAGuideCommunitySpeak(Clone)/context_") == "guide 204 {0}");
-        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
-        Click("warpContent/content/00/btnAssistant_");
-        Wait(() => Shown("PRIVORAGuideCommunitySpeak(Clone)/context_") == "guide 206 {0}");
-        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
-        Click("PRIVORACoachBoard(Clone)/closeButton");
-        Wait(() => Shown("PRIVORAGuideCommunitySpeak(Clone)/context_") == "guide 300 {0}");
-        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
-        Click("Menu/PRIVORABtnQualify");
-        Click("PRIVORAAllMatchBoard(Clone)/qualifyBtn");
-        Click("PRIVORAQualifyBoard(Clone)/rankBtn");
-        Wait(() => Shown("PRIVORAQualifyLoadingBoard(Clone)/rank/1/nameTxt") == "npc1");
-        Wait(() => Shown("PRIVORAGuideCommunitySpeak(Clone)/context_") == "guide 303 {0}");
-        Assert.Equal(PRIVORAGameMatchType.Novice, DFCGM.current.PRIVORAPlayerClub.matchType);
-        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
-        Click("PRIVORABuyCardItem(Clone)/buyBtn_");
-        Wait(() => Shown("PRIVORAGuideCommunitySpeak(Clone)/context_") == "guide 400 {0}");
-        Assert.All(new[] { 202, 206, 304 }, g => Assert.True(DFCGM.current.PRIVORAPlayerClub.passGuide(g), "guide " + g));
     }
 
     // Registered and logged in, the new user enters the KOF mode: the game server makes the club, and its guide
