@@ -412,10 +412,31 @@ namespace GameServer
                         "cupMatchCloseDate", Now(7 * 24 * 3600), "notifyCupMatch", 0L, "matchTypeId", 1L, "startRound", 1L, "curRound", 0L) };
                     break;
                 case "game.matchHandler.getAllCupMatchInfo":
-                    // One PRIVORA cup (PRIVORACupMatchIcon 1) taking sign-ups for another day, the club not yet signed up.
-                    c.Reply["allMatchBaseInfo"] = new JsonArray { J("matchType", 2L, "matchId", 1L, "cupMatchName", "杯赛", "openState", 1L, "cupMatchBigStage", 2L,
-                        "signUpState", 0L, "cupMatchLaunchDate", Now(-3600), "cupMatchCloseDate", Now(24 * 3600), "matchTypeId", 1L, "startRound", 1L, "curRound", 0L) };
+                    // One PRIVORA cup (PRIVORACupMatchIcon 1) taking sign-ups for another day, or, once the club has signed
+                    // up for it, at its match time (stage 4).
+                    {
+                        bool signed = c.ClubInt("cupMatchId") == 1;
+                        c.Reply["allMatchBaseInfo"] = new JsonArray { J("matchType", 2L, "matchId", 1L, "cupMatchName", "杯赛", "openState", 1L, "cupMatchBigStage", signed ? 4L : 2L,
+                            "signUpState", signed ? 1L : 0L, "cupMatchLaunchDate", Now(-3600), "cupMatchCloseDate", Now(24 * 3600), "matchTypeId", 1L, "startRound", 1L, "curRound", 0L) };
+                    }
                     c.Reply["serverCurrentTime"] = Now();
+                    break;
+                case "game.matchHandler.getFrienflyMatchInfo":
+                    // The friendly: taking sign-ups (stage 2) for a money fee; once the club has signed up, its match is on
+                    // (stage 3) for the next hour.
+                    {
+                        bool signed = c.ClubInt("waitMatchType") == 6;
+                        c.Reply["stage"] = signed ? 3L : 2L;
+                        c.Reply["isSignUp"] = signed ? 1L : 0L;
+                        c.Reply["dieOut"] = 0L;
+                        c.Reply["isOverMatch"] = 0L;
+                        c.Reply["qualifyLineupId"] = 0L;
+                        c.Reply["signUpItem"] = J("id", 0L, "contexts", "1,0,100");
+                        c.Reply["rewardItem"] = J("id", 0L, "contexts", "1,0,500");
+                        c.Reply["signUpTime"] = Now(3600);
+                        c.Reply["matchTime"] = Now(signed ? 3600 : 7200);
+                        c.Reply["serverCurrentTime"] = Now();
+                    }
                     break;
                 case "game.matchHandler.getCupStatus":
                     // That cup: a cup of one (no doubles), no conditions, no ticket, its fee some money, no rewards listed.
@@ -512,6 +533,22 @@ namespace GameServer
                     c.Reply["lineup"] = Schema.Game.Shape(club["lineup"], typeof(PRIVORALineup), 1);
                     c.Reply["cards"] = Schema.Game.Shape(club["cards"], typeof(PRIVORACard[]), 1);
                     break;
+                case "game.matchHandler.waitMatchInfo":
+                    // A club asks for the room of its scheduled match: the cup it signed up for (the cup it names), else its
+                    // guild's league round (a club in a guild). The room has an opponent, is open to join for a minute
+                    // from now, and its match has begun.
+                    if (c.Stack == Stack.Privora)
+                    {
+                        long type = c.Int("cupMatchId") > 0 && c.Int("cupMatchId") == c.ClubInt("cupMatchId") ? 2 : c.ClubInt("societyId") > 0 ? 3 : 0;
+                        if (type == 0) break;
+                        long room = c.ClubInt("roomId") > 0 ? c.ClubInt("roomId") : nextRoom_++;
+                        club["roomId"] = room;
+                        club["matchType"] = club["waitMatchType"] = type;
+                        Seed.Opponent(club, room);
+                        foreach (var kv in J("matchType", type, "roomId", room, "cupMatchId", c.ClubInt("cupMatchId"), "joinRoomEndTime", Now(60),
+                            "matchBeginTime", Now(), "serverCurrentTime", Now())) c.Reply[kv.Key] = kv.Value;
+                    }
+                    break;
                 case "game.matchHandler.cancelSignUpRoom":
                     signedUp_.Remove(c.Account);
                     club["roomId"] = 0L;
@@ -539,13 +576,18 @@ namespace GameServer
                     }
                     break;
                 case "game.matchHandler.getAllMatchItems":
-                    // The PRIVORA hotspot list: the tower event (match type 8, activity 1) and the one-on-one (match type 11,
-                    // the menu's item 19), on for a day from now.
+                    // The PRIVORA hotspot list: the tower event (match type 8, activity 1), the one-on-one (match type 11,
+                    // the menu's item 19), the friendly (match type 6) and the guild war (a ranked entry of hotspot type 16),
+                    // on for a day from now.
                     if (c.Stack == Stack.Privora)
                         c.Reply["matchItems"] = A(J("type", 0L, "matchType", 8L, "matchName", "世界巡回赛", "timerName", "世界巡回赛", "timer", Now(86400),
                             "stage", 1L, "state", 1L, "enterGame", 1L, "matchId", 1L, "activityId", 1L),
                             J("type", 19L, "matchType", 11L, "matchName", "1V1单挑赛", "timerName", "1V1单挑赛", "timer", Now(86400),
-                            "stage", 1L, "state", 1L, "enterGame", 1L, "matchId", 2L, "activityId", 2L));
+                            "stage", 1L, "state", 1L, "enterGame", 1L, "matchId", 2L, "activityId", 2L),
+                            J("type", 15L, "matchType", 6L, "matchName", "友谊赛", "timerName", "友谊赛", "timer", Now(86400),
+                            "stage", 1L, "state", 1L, "enterGame", 1L, "matchId", 3L, "activityId", 3L),
+                            J("type", 16L, "matchType", 1L, "matchName", "公会大战", "timerName", "公会大战", "timer", Now(86400),
+                            "stage", 1L, "state", 1L, "enterGame", 1L, "matchId", 4L, "activityId", 4L));
                     break;
                 case "game.towerMatchHandler.getStepInfo":
                     // The tower's first step (PRIVORATowerData 1), not yet played (state 0), its cards playable three times.
@@ -940,11 +982,13 @@ namespace GameServer
             signedUp_[account] = room;
             c.Club["waitMatchType"] = matchType;
             c.Club["lastSignUp"] = c.Message;   // the sign-up as it came (its match, city or cup)
+            long cup = matchType == 2 ? c.Int("matchId") : 0;
+            if (cup != 0) c.Club["cupMatchId"] = cup;
             c.Reply["signUpResult"] = 0L;
             s_.Later(1000, () =>
             {
                 if (!signedUp_.TryGetValue(account, out long r) || r != room || !new long[] { 2, 3, 6, 9 }.Contains(matchType)) return;
-                PushTo(account, "notifyClubWaitMatch", J("matchType", matchType, "roomId", room, "cupMatchId", 0L, "joinRoomEndTime", Now(60),
+                PushTo(account, "notifyClubWaitMatch", J("matchType", matchType, "roomId", room, "cupMatchId", cup, "joinRoomEndTime", Now(60),
                     "matchBeginTime", Now(5), "serverCurrentTime", Now()));
             });
             s_.Later(2000, () =>

@@ -130,6 +130,19 @@ namespace GameServer
                             ? J("teamId", t, "curStage", 2L, "myEnter", 1L, "ClubIds", ids) : J("teamId", t, "curStage", 1L, "myEnter", 0L)))));
                     }
                     break;
+                case "game.societyMatchHandler.getSocietyMatchStatus":
+                    // PRIVORA: the guild league's round is being played (stage 3) for another hour, the club entered in its
+                    // guild's one team.
+                    if (c.ClubInt("societyId") <= 0) break;
+                    c.Reply["open"] = 1L;
+                    c.Reply["stage"] = 3L;
+                    c.Reply["curRound"] = 1L;
+                    c.Reply["round"] = "1";
+                    c.Reply["serverTime"] = Schema.Date(DateTime.Now);
+                    c.Reply["beginTime"] = Schema.Date(DateTime.Now.AddHours(-1));
+                    c.Reply["endTime"] = Schema.Date(DateTime.Now.AddHours(1));
+                    Set(c, "teams", A(new object[] { J("teamId", 1L, "curStage", 3L, "myEnter", 1L, "clubIds", A(new object[] { c.Club["id"] })) }));
+                    break;
                 case "game.societyHandler.signupSocietyMatch":
                     {
                         // The team's clubs are kept as entered; the guild's reputation is sent back as it stands.

@@ -6,9 +6,10 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The PRIVORA menu's practice and tower matches, as a returning player starts them: from the menu button through the
-// mode's boards and the lineup board to the start request, which reaches the stand-in with its fields, and the match
-// scene loaded with the match type and both teams (the ends of both types are joined in MatchTests).
+// The PRIVORA menu's practice and tower matches and its room matches, as a returning player starts them: from the menu
+// button through the mode's boards (and a room's sign-up, pushes and lineup board) to the start request, which reaches
+// the stand-in with its fields, and the match scene loaded with the match type and both teams (the ends of every type
+// are joined in MatchTests).
 public class PrivoraBoardMatchTests
 {
     // The match scene with this type, at its kick-off: the club's eleven against the opponent the board named.
@@ -100,6 +101,10 @@ public class PrivoraBoardMatchTests
             p.Shown<PRIVORAOneOnOnePlayerInfoBorad>();
             Assert.Equal(1, p.Requests("game.matchHandler.signUpRoom"));
             Assert.Equal((long)PRIVORAGameMatchType.OneOnOne, Convert.ToInt64(p.Club(GameServer.Stack.Privora)["waitMatchType"]));
+            // The room's entry push takes it through the one-on-one loading board and the room's lineup board to the match.
+            p.Shown<PRIVORAOneOnOneLoadingBoard>();
+            Started(p, PRIVORAMatchType.OneOnOne, "本地对手");
+            Assert.Equal((long)PRIVORAGameMatchType.OneOnOne, Convert.ToInt64(Start(p, "game.matchHandler.challengeMatch")["matchType"]));
         }
     }
 
@@ -171,6 +176,103 @@ public class PrivoraBoardMatchTests
             Assert.Equal((long)PRIVORAGameMatchType.DoubleRow, Convert.ToInt64(p.Club(GameServer.Stack.Privora)["waitMatchType"]));
             Started(p, PRIVORAMatchType.DoubleRow, "本地对手");
             Assert.Equal((long)PRIVORAGameMatchType.DoubleRow, Convert.ToInt64(Start(p, "game.matchHandler.challengeMatch")["matchType"]));
+        }
+    }
+
+    // The hotspot list's entry of this name, tapped.
+    static void Hotspot(MenuPlayer p, string name)
+    {
+        p.Click("PRIVORABtnHotspot");
+        p.Shown<PRIVORACountDownAllBoradCell>();
+        GameObject go = null;
+        p.Wait(() => (go = UnityEngine.Object.FindObjectsOfType<PRIVORACountDownAllBoradCell>().Select(c => c.transform)
+            .Where(c => c.Find("nameTxt").GetComponent<Text>().text == name).Select(c => c.Find("GotoBtn").gameObject).FirstOrDefault()) != null);
+        Input.SimulateClick(go);
+    }
+
+    // The friendly (the hotspot list's match type 6): its board's sign-up, paid and confirmed, signs the club up; the
+    // stand-in's wait notice closes the board for the match notice, whose confirm opens it again at match time, and its
+    // battle button enters the room, whose lineup board starts the match.
+    [Fact]
+    public void TheFriendlySignsUpAndAtItsMatchNoticeEntersItsRoomForTheMatch()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            Hotspot(p, "友谊赛");
+            p.Shown<PRIVORAQualifyFriendlyBoard>();
+            p.Wait(() => p.Requests("game.matchHandler.getFrienflyMatchInfo") == 1);
+            TestEngine.RunUntil(() => false, 20);
+            p.Click("PRIVORAQualifyFriendlyBoard(Clone)/signUpBtn");
+            p.Click("PRIVORAConfirmBoard(Clone)/button_");
+            p.Wait(() => MenuPlayer.Find("PRIVORAMatchStartNoticeBoard(Clone)/btnConfirm_") != null, 600);
+            Assert.Equal((long)PRIVORAGameMatchType.Friendly, Convert.ToInt64(((JsonObject)p.Club(GameServer.Stack.Privora)["lastSignUp"])["matchType"]));
+            p.Click("PRIVORAMatchStartNoticeBoard(Clone)/btnConfirm_");
+            p.Shown<PRIVORAQualifyFriendlyBoard>();
+            p.Wait(() => p.Requests("game.matchHandler.getFrienflyMatchInfo") == 2);
+            TestEngine.RunUntil(() => false, 20);
+            p.Click("PRIVORAQualifyFriendlyBoard(Clone)/battleBtn");
+            Started(p, PRIVORAMatchType.FriendlyMatch, "本地对手");
+            Assert.Equal(1, p.Requests("game.matchHandler.enterRoom"));
+            Assert.Equal((long)PRIVORAGameMatchType.Friendly, Convert.ToInt64(Start(p, "game.matchHandler.challengeMatch")["matchType"]));
+        }
+    }
+
+    // The guild war (the hotspot list's ranked entry of hotspot type 16): its board's match button signs the club up for
+    // a ranked room (the board sends Qualify), whose pushes take it to the match.
+    [Fact]
+    public void TheGuildWarBoardSignsUpForARankedRoomAndItsMatch()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            Hotspot(p, "公会大战");
+            p.Shown<PRIVORASocietyWarBoard>();
+            p.Wait(() => p.Requests("game.rankHandler.getSocietyBattleRank") == 1);
+            p.Click("PRIVORASocietyWarBoard(Clone)/btnMatch_");
+            p.Shown<PRIVORAQualifyWaitBoard>();
+            Assert.Equal((long)PRIVORAGameMatchType.Qualify, Convert.ToInt64(((JsonObject)p.Club(GameServer.Stack.Privora)["lastSignUp"])["matchType"]));
+            Started(p, PRIVORAMatchType.Qualifying, "本地对手");
+            Start(p, "game.matchHandler.challengeMatch");
+        }
+    }
+
+    // The guild side: for a club in a guild whose league round is being played, the guild match button's league page
+    // asks for the club's wait (its room), and its battle button, through the lineup choice, enters the room for the
+    // guild match.
+    [Fact]
+    public void TheGuildLeaguesBattleButtonEntersTheRoomOfItsRoundsMatch()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => { c["societyId"] = 1L; c["societyPrivilegeId"] = 1L; }))
+        {
+            p.Server.Store.Lists["privoraGuilds"] = new JsonArray { GameServer.PomeloServer.Json("id", 1L, "name", "本地公会", "supportClubId", 1L, "declaration", "",
+                "isApproval", 0L, "members", new JsonArray { GameServer.PomeloServer.Json("id", p.Club(GameServer.Stack.Privora)["id"], "societyPrivilegeId", 1L) },
+                "logs", new JsonArray()) };
+            p.Click("PRIVORABtnSocietyMatch");
+            p.Shown<PRIVORAGuildInfoBoard>();
+            p.Wait(() => p.Requests("game.matchHandler.waitMatchInfo") == 1);
+            TestEngine.RunUntil(() => false, 20);
+            p.Click("PRIVORAGuildInfoBoard(Clone)/guildLeagueBoard_/guildLeagueBattle_/btnBattle_");
+            p.Shown<PRIVORASetLineUpBoard>();
+            TestEngine.RunUntil(() => false, 10);
+            p.Click("PRIVORASetLineUpBoard(Clone)/btnBattle_");
+            Started(p, PRIVORAMatchType.Society, "本地对手");
+            Assert.Equal((long)PRIVORAGameMatchType.Society, Convert.ToInt64(Start(p, "game.matchHandler.challengeMatch")["matchType"]));
+        }
+    }
+
+    // A club signed up for the cup: at the cup's match time (stage 4) the cup list's cell asks for its wait and shows
+    // its join button, which enters the cup's room for the match.
+    [Fact]
+    public void ASignedUpCupsJoinButtonAtMatchTimeEntersItsRoomForTheMatch()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => c["cupMatchId"] = 1L))
+        {
+            p.Click("PRIVORABtnCupMatch");
+            p.Shown<PRIVORACupMatchAllInfoBorad>();
+            p.Wait(() => MenuPlayer.Find("PRIVORACupMatchAllInfoBorad(Clone)/content/PRIVORACupMatchAllInfoCell(Clone)/joinButton")?.activeInHierarchy == true);
+            p.Click("PRIVORACupMatchAllInfoBorad(Clone)/content/PRIVORACupMatchAllInfoCell(Clone)/joinButton");
+            Started(p, PRIVORAMatchType.Cup, "本地对手");
+            Assert.Equal(new[] { 1, 1, 1 }, new[] { "waitMatchInfo", "getCupMatchInfo", "enterRoom" }.Select(r => p.Requests("game.matchHandler." + r)));
+            Assert.Equal((long)PRIVORAGameMatchType.Cup, Convert.ToInt64(Start(p, "game.matchHandler.challengeMatch")["matchType"]));
         }
     }
 }
