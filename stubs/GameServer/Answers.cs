@@ -3,7 +3,8 @@
 // again on each retry), the new club's name and guide states, the GM commands the client sends, match start
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
 // or cancel, then the waiting and entry pushes, the room with the club's lineup and cards and an opponent, its round (a
-// challenge match of the club's length, its cards synced, its starters), the end push), the KOF arena's opponent when
+// challenge match of the club's length, its cards synced, its starters), the end push; the room of a scheduled match
+// (the cup signed up for, the guild's league round) when asked for its wait; the friendly's sign-up and match stages), the KOF arena's opponent when
 // challenged (and a qualifying, tower or friend challenge's; the league's day, today's league match and the tower's floors), the KOF topspeed stages played and the golden awards' lever (the rate chosen, the slots stopped on the first
 // country, the lever reset by the settlement), the KOF count-down board's events and their match windows sent as open (the ladder, the
 // tactician contest with its sign-up kept, the cup's pre-round, the PK match's schedule, the guild cup's pre-round with the club's guild signed up), each with the stand-in's opponent when

@@ -6,7 +6,8 @@
 // on every reply that carries a society carries its guild, the members read from their clubs. A rank list is the
 // mode's clubs (or guilds, for a guild list) by level, with the club's own row (or its guild's) beside it; the KOF
 // qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend; its
-// guild league's season is open for sign-up, and a team it signs up is kept with the clubs it entered.
+// guild league's season is open for sign-up, and a team it signs up is kept with the clubs it entered; a PRIVORA
+// guild's league round is being played, with the club entered in its guild's one team.
 using System;
 using System.Collections.Generic;
 using System.Linq;
