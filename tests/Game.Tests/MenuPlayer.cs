@@ -93,11 +93,12 @@ public sealed class MenuPlayer : IDisposable
     // The object on screen with this name or path end (the start's Player finds it as the player names it).
     public static GameObject Find(string name) { return Start.Player.Find(name); }
 
-    // The player taps it through the engine's input; the tap lands at the start of the next frame.
+    // The player taps it through the engine's input as soon as it is on screen; the tap lands at the start of the
+    // next frame.
     public void Click(string name)
     {
-        GameObject target = Find(name);
-        Assert.True(target != null, name + " is not on screen");
+        GameObject target = null;
+        Assert.True(TestEngine.RunUntil(() => (target = Find(name)) != null, 300), name + " is not on screen");
         Input.SimulateClick(target);
         TestEngine.RunUntil(() => false, 2);
     }
