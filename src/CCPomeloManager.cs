@@ -180,10 +180,16 @@ public class CCPomeloManager : MonoBehaviour
         errorLogs = host + " trans to ipv6 ";
         gateConfig_.host = host;
         gateConfig_.port = port;
-        if (pomeloClient_ != null)
-            pomeloClient_.disconnect();
-        // The client's callbacks run on its own threads and may come before it is stored here: both sides hold the lock.
-        lock (this) pomeloClient_ = new PomeloAsyncClient(host, port, OnGateConnected, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
+        // The client's callbacks run on its own threads and may come before it is stored here, or after a newer client
+        // replaced it: both sides hold the lock, and a replaced client's callbacks are dropped (they would act on the
+        // newer one). A callback made while the client is being made (a failed connect) is its own.
+        lock (this)
+        {
+            if (pomeloClient_ != null)
+                pomeloClient_.disconnect();
+            PomeloAsyncClient client = null;
+            pomeloClient_ = client = new PomeloAsyncClient(host, port, jo => { lock (this) if (client == null || pomeloClient_ == client) OnGateConnected(jo); }, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
+        }
         errorLogs += pomeloClient_.IPV6ServerIP;
         invokeRequest();
         busy = true;
@@ -222,7 +228,7 @@ public class CCPomeloManager : MonoBehaviour
         JsonObject jod = new JsonObject();
         jod["uid"] = CMM.current.deviceUniqueIdentifier;
         
-        lock (this) pomeloClient_.request("gate.gateHandler.queryEntry", jod, OnGateRequest);
+        lock (this) { PomeloAsyncClient client = pomeloClient_; client.request("gate.gateHandler.queryEntry", jod, r => { lock (this) if (pomeloClient_ == client) OnGateRequest(r); }); }
     }
 
     void OnConnectorConnected(JsonObject jo)
@@ -241,8 +247,8 @@ public class CCPomeloManager : MonoBehaviour
         string keyis = desKeys_ + key1.ToString();
 
         msssJson["m"] = key1.ToString() + EncryptDES(currentMessage_.message.ToString(), keyis);
-        lock (this) pomeloClient_.request(currentMessage_.route, msssJson
-            , OnConnectorRequested);
+        lock (this) { PomeloAsyncClient client = pomeloClient_; client.request(currentMessage_.route, msssJson
+            , r => { lock (this) if (pomeloClient_ == client) OnConnectorRequested(r); }); }
     }
 
     void OnGateRequest(JsonObject jo)
@@ -455,11 +461,14 @@ public class CCPomeloManager : MonoBehaviour
             return;
         }
 
-        if (pomeloClient_ != null)
-            pomeloClient_.disconnect();
-
         errorLogs = connectorConfig_.host + " trans to ipv6 ";
-        lock (this) pomeloClient_ = new PomeloAsyncClient(connectorConfig_.host, connectorConfig_.port, OnConnectorConnected, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
+        lock (this)
+        {
+            if (pomeloClient_ != null)
+                pomeloClient_.disconnect();
+            PomeloAsyncClient client = null;
+            pomeloClient_ = client = new PomeloAsyncClient(connectorConfig_.host, connectorConfig_.port, jo => { lock (this) if (client == null || pomeloClient_ == client) OnConnectorConnected(jo); }, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
+        }
         errorLogs += pomeloClient_.IPV6ServerIP;
         invokeRequest();
     }

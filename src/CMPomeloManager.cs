@@ -180,10 +180,16 @@ public class CMPomeloManager : MonoBehaviour
 
         gateConfig_.host = host;
         gateConfig_.port = port;
-        if (pomeloClient_ != null)
-            pomeloClient_.disconnect();
-        // The client's callbacks run on its own threads and may come before it is stored here: both sides hold the lock.
-        lock (this) pomeloClient_ = new PomeloAsyncClient(host, port, OnGateConnected, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
+        // The client's callbacks run on its own threads and may come before it is stored here, or after a newer client
+        // replaced it: both sides hold the lock, and a replaced client's callbacks are dropped (they would act on the
+        // newer one). A callback made while the client is being made (a failed connect) is its own.
+        lock (this)
+        {
+            if (pomeloClient_ != null)
+                pomeloClient_.disconnect();
+            PomeloAsyncClient client = null;
+            pomeloClient_ = client = new PomeloAsyncClient(host, port, jo => { lock (this) if (client == null || pomeloClient_ == client) OnGateConnected(jo); }, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
+        }
         invokeRequest();
         busy = true;
     }
@@ -221,7 +227,7 @@ public class CMPomeloManager : MonoBehaviour
         JsonObject jod = new JsonObject();
         jod["uid"] = CMM.current.deviceUniqueIdentifier;
         
-        lock (this) pomeloClient_.request("gate.gateHandler.queryEntry", jod, OnGateRequest);
+        lock (this) { PomeloAsyncClient client = pomeloClient_; client.request("gate.gateHandler.queryEntry", jod, r => { lock (this) if (pomeloClient_ == client) OnGateRequest(r); }); }
     }
 
     void OnConnectorConnected(JsonObject jo)
@@ -240,8 +246,8 @@ public class CMPomeloManager : MonoBehaviour
         string keyis = desKeys_ + key1.ToString();
 
         msssJson["m"] = key1.ToString() + EncryptDES(currentMessage_.message.ToString(), keyis);
-        lock (this) pomeloClient_.request(currentMessage_.route, msssJson
-            , OnConnectorRequested);
+        lock (this) { PomeloAsyncClient client = pomeloClient_; client.request(currentMessage_.route, msssJson
+            , r => { lock (this) if (pomeloClient_ == client) OnConnectorRequested(r); }); }
     }
 
     void OnGateRequest(JsonObject jo)
@@ -452,10 +458,13 @@ public class CMPomeloManager : MonoBehaviour
             return;
         }
 
-        if (pomeloClient_ != null)
-            pomeloClient_.disconnect();
-
-        lock (this) pomeloClient_ = new PomeloAsyncClient(connectorConfig_.host, connectorConfig_.port, OnConnectorConnected, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
+        lock (this)
+        {
+            if (pomeloClient_ != null)
+                pomeloClient_.disconnect();
+            PomeloAsyncClient client = null;
+            pomeloClient_ = client = new PomeloAsyncClient(connectorConfig_.host, connectorConfig_.port, jo => { lock (this) if (client == null || pomeloClient_ == client) OnConnectorConnected(jo); }, timeOutSeconds,(Pomelo.DotNetClient.CMDebugState) myDebugState);
+        }
         invokeRequest();
     }
 
