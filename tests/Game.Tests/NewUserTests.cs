@@ -99,8 +99,9 @@ public sealed class NewUserTests : IDisposable
         Wait(() => CMM.current.realNameCertify && Find("PRIVORAIdentityBindingBoard(Clone)") == null);
     }
 
-    // Signs up through the login box's register button, logs in with that account and taps the enter button.
-    void RegisterAndEnter(string account)
+    // Signs up through the login box's register button, logs in with that account and taps the enter button
+    // (clubSetUp, if given, first sets the account's PRIVORA club at the stand-in).
+    void RegisterAndEnter(string account, Action<JsonObject> clubSetUp = null)
     {
         Click("LoginBox/registerButton_");
         Type("AccountRegisterBoard(Clone)/account_", account);
@@ -112,8 +113,16 @@ public sealed class NewUserTests : IDisposable
         Wait(() => Shown("LoginBox/userNameText_/Text") == account);   // the register board filled the login box
         Click("LoginBox/loginButton_");
         Click("LoginGameNoticeBoard(Clone)/confirmButton_");
+        if (clubSetUp != null)
+        {
+            long id = (long)server_.Store.Account("name", account)["id"];
+            clubSetUp(server_.Store.Club(id, Stack.Privora));
+            server_.Store.SaveClub(id, Stack.Privora);
+        }
         Click("LoginBoard/enterGameButton_");
     }
+
+    void Says(string words) { Wait(() => Shown("PRIVORAGuideCommunitySpeak(Clone)/context_") == words); }
 
     // Registered through the login box's register button and logged in with that account, the new user enters
     // the PRIVORA mode; its guide names the club, gives it a badge and a cloth, and after the coach's words on
@@ -149,6 +158,58 @@ public sealed class NewUserTests : IDisposable
         Assert.Equal(1L, club["clothId"]);
         Assert.Equal("新手一队", Shown("Menu/PRIVORAClubInfo/name_"));
         Assert.All(new[] { 1, 10, 20, 100, 200 }, g => Assert.True(DFCGM.current.PRIVORAPlayerClub.passGuide(g), "guide " + g));
+    }
+
+    // A new PRIVORA club that left after its first lessons (named, its badge and cloth chosen, the coach's words
+    // heard; the settings lesson 1400-1402 done) comes back: the guide's hand leads to the coach, where a head coach
+    // and an assistant are named (the stand-in's answer to the head coach's step tells the client that step 200,
+    // closed on its side only, is not done, so the assistant's step sends it with 203-207), back to the menu and
+    // through the qualifying button into the guide's novice room, whose loading board lists its eight clubs.
+    [Fact]
+    public void ANewPrivoraClubNamesItsCoachesAndGoesOnToTheGuidesNoviceRoom()
+    {
+        Boot(CMServerType.PRIVORA);
+        RegisterAndEnter("newuser03", club =>
+        {
+            club["name"] = "新手三队";
+            var guides = (JsonArray)club["guideStates"];
+            foreach (long id in new long[] { 1, 10, 20, 100, 101, 102, 103, 1400, 1401, 1402 })
+            {
+                JsonObject g = guides.Cast<JsonObject>().FirstOrDefault(x => (long)x["id"] == id);
+                if (g == null) guides.Add(g = new JsonObject { ["id"] = id });
+                g["state"] = 1L;
+            }
+        });
+        Wait(() => log_.Any(l => l.EndsWith("game.rankHandler.getSocietyRankList")));   // the menu's entry has loaded
+
+        Click("PRIVORAGuideClickCoachBtn(Clone)/handPosButton_");
+        Says("guide 201 {0}");
+        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+        Click("warpContent/content/00/btnChiefCoach_");
+        Says("guide 203 {0}");
+        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+        Says("guide 204 {0}");
+        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+        Wait(() => Find("PRIVORAGuideClickAssistantCoach(Clone)") != null);
+        Click("warpContent/content/00/btnAssistant_");
+        Says("guide 206 {0}");
+        Wait(() => Find("PRIVORAGuideClickAssistantCoach(Clone)") == null);   // the assistant's hint closed: 205 passed
+        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+        Click("PRIVORACoachBoard(Clone)/closeButton");
+        Says("guide 300 {0}");
+        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+        Click("Menu/PRIVORABtnQualify");
+        Click("PRIVORAAllMatchBoard(Clone)/qualifyBtn");
+        Click("PRIVORAQualifyBoard(Clone)/rankBtn");
+        Wait(() => Shown("PRIVORAQualifyLoadingBoard(Clone)/rank/1/nameTxt") == "npc1");
+        Says("guide 303 {0}");
+
+        Assert.Equal(PRIVORAGameMatchType.Novice, DFCGM.current.PRIVORAPlayerClub.matchType);
+        JsonObject account = server_.Store.Account("name", "newuser03");
+        JsonObject club = server_.Store.Club((long)account["id"], Stack.Privora);
+        var done = ((JsonArray)club["guideStates"]).Cast<JsonObject>().Where(g => (long)g["state"] == 1).Select(g => (long)g["id"]).ToHashSet();
+        Assert.Subset(done, new long[] { 200, 201, 202, 203, 204, 205, 206, 207 }.ToHashSet());
+        Assert.Equal(2, log_.Count(l => l.EndsWith("game.coachHandler.setCoachIdentity")));
     }
 
     // Registered and logged in, the new user enters the KOF mode: the game server makes the club, and its guide
