@@ -484,5 +484,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
     private void closeTrainGame3Person()
     {
         StartCoroutine(closeTrainGame3PersonNow());
+        // The drill's end: its closing dialogue, the guides and the finish reported, then back to the menu.
+        StartCoroutine(finishTrainGame3PersonPass());
     }
 }

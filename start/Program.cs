@@ -103,9 +103,16 @@ namespace Start
             // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
             EngineHost.LinkInScene(5, "CameraListUseForCeremony", "cam", "CameraListUseForCeremony/cam1", "CameraListUseForCeremony/cam2", "CameraListUseForCeremony/cam3");
             EngineHost.LinkInScene(5, "Football", "kFootball", "KFootball");
+            // The ball that the ball animator's clips move (a receive, a dribble): the animator's own object, which the
+            // match ball copies while an animation holds it.
+            EngineHost.AddToScene(5, "FootBallAnimatorController/animotor_", typeof(Animator));
+            EngineHost.LinkInScene(5, "Football", "animatorFootball", "FootBallAnimatorController/animotor_");
             // The ground under the pitch and around it, its top at height 0.
             EngineHost.SetInScene(5, "ground", "size", new Vector3(300f, 1f, 300f));
             EngineHost.SetInScene(5, "ground", "center", new Vector3(0f, -0.5f, 0f));
+            // The pass drill's line ahead of its players (a drill player or the ball reaching its z fails the drill): the
+            // front of the penalty area of the half that team A attacks, z = Length / 2 - GoalAreaWidth (Team.cs:233).
+            EngineHost.SetInScene(5, "OffsideLineJinQu", "position", new Vector3(0f, 0.1f, 36f));
             Scene(7, "PRIVORALoading", O("Canvas/PRIVORALoadingController", typeof(PRIVORALoadingController)));
             // The PRIVORA main menu: its controller, the chat switch (its panels are its own fields), the club info, the
             // activity countdown, the menu effect, the money controllers and the menu's buttons.

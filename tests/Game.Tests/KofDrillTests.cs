@@ -1,5 +1,7 @@
 using System.Linq;
 using GameServer;
+using SimpleJson;
+using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -9,11 +11,22 @@ using Xunit;
 // button loads the CoreGame scene with the drill set and the two training teams (NPCTeamTrain 8003, 8004).
 public class KofDrillTests
 {
-    // The pass drill starts with the passer (baller 9) holding the ball for the receiver (baller 10).
-    [Fact]
-    public void ThePassDrillTasksGoButtonStartsTheDrill()
+    // The guides that the pass drill sets when it ends (CoreGameManager.10.cs): a club that has not passed it.
+    static readonly long[] DrillGuides = { 51, 52, 53, 54, 55, 60, 61, 62, 63, 64, 65, 560, 561, 562, 563 };
+
+    static void NotDrilled(JsonObject club)
     {
-        using (var p = new MenuPlayer(CMServerType.KOF))
+        foreach (JsonObject g in (JsonArray)club["guideStates"]) if (DrillGuides.Contains((long)g["id"])) g["state"] = 0L;
+    }
+
+    // The pass drill starts with the passer (baller 9) holding the ball for the receiver (baller 10), and the player plays
+    // it to its end: each dialogue closed with its button, each pass dragged on the pass control from the ball's holder
+    // toward a teammate the drill marks (9 to 10 and back, then three passes among 8, 9 and 10); the end reports the
+    // drill's guides and its finish to the stand-in and goes back to the main menu.
+    [Fact]
+    public void ThePassDrillTasksGoButtonStartsTheDrillAndThePlayerPassesItToItsEnd()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, NotDrilled))
         {
             p.Click("BtnTask");
             p.Shown<TaskBoard>();
@@ -25,8 +38,45 @@ public class KofDrillTests
             Assert.Equal(synced + 1, p.Requests("game.playerHandler.updateGuideTaskCompleted"));   // the drill's entry guide task
             Assert.Equal(MatchType.Guide, CoreGameManager.currentMatchType);
             p.Wait(() => CoreGameManager.current.matchState == MatchState.TrainGame2PersonPass, 1500);
-            Assert.Equal(new[] { "南美明星", "欧洲明星" }, new[] { CoreGameManager.current.teamA.data.name, CoreGameManager.current.teamB.data.name });
-            Assert.Equal(CoreGameManager.current.teamA.ballers[9], CoreGameManager.current.selectedBaller);
+            CoreGameManager m = CoreGameManager.current;
+            Assert.Equal(new[] { "南美明星", "欧洲明星" }, new[] { m.teamA.data.name, m.teamB.data.name });
+            Assert.Equal(m.teamA.ballers[9], m.selectedBaller);
+
+            bool threePlayers = false;
+            p.Wait(() =>
+            {
+                if (SceneManager.GetActiveScene().buildIndex != (int)CMSceneLevel.CoreGame || !m) return SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Community;
+                threePlayers |= m.matchState == MatchState.TrainGame3PersonPass;
+                if (Time.frameCount % 30 == 0) Play(m);
+                return false;
+            }, 6000);
+            Assert.True(threePlayers);
+            p.Shown<TaskBoard>();   // the menu opens again the board the drill was started from
+            Assert.False(GM.current.playerClub.isTrainGame);
+            Assert.Equal(1, p.Requests("game.playerHandler.updateNotForceGuide"));
+            Assert.Equal(1, p.Requests("game.matchHandler.trainMatchFinaish"));
+            Assert.Equal(synced + 2, p.Requests("game.playerHandler.updateGuideTaskCompleted"));   // the drill's win task
+            var kept = ((JsonArray)p.Club(Stack.Kof)["guideStates"]).Cast<JsonObject>();
+            Assert.All(DrillGuides, id => Assert.Equal(1L, kept.Single(g => (long)g["id"] == id)["state"]));
         }
+    }
+
+    // What the player does now: closes a dialogue that is up, or drags the pass control from the holder of the ball
+    // toward a teammate the drill marks (screen right is the pitch's +z, screen up its -x).
+    static void Play(CoreGameManager m)
+    {
+        GuideCommonMatchSpeak speak = Object.FindObjectOfType<GuideCommonMatchSpeak>();
+        if (speak != null && speak.gameObject.activeInHierarchy && !speak.isRealClose)
+        {
+            Input.SimulateClick(speak.transform.Find("handPosButton_").gameObject);
+            return;
+        }
+        Baller holder = m.possessingBaller;
+        GameObject pass = MenuPlayer.Find("JoystickButtons/buttonPass_");
+        if (holder == null || pass == null || m.matchState != MatchState.TrainGame2PersonPass && m.matchState != MatchState.TrainGame3PersonPass) return;
+        Baller marked = m.teamA.ballers.FirstOrDefault(b => b != holder && b.gameObject.activeInHierarchy && b.transform.Find("401(Clone)") is Transform fx && fx.gameObject.activeSelf);
+        if (marked == null) return;
+        Vector3 d = marked.transform.position - holder.transform.position;
+        Input.SimulateDrag(pass, null, Vector2.zero, new Vector2(d.z, -d.x).normalized * 100f);
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (input module): Input, KeyCode, Touch. An input state that a test or a host sets
-// through the Simulate* calls (keys, mouse, touches, and taps, drags and typing on UI objects); by default nothing is
-// pressed. A change is seen from the next frame on, as Unity samples input at the start of a frame.
+// through the Simulate* calls (keys, mouse, touches, and taps, drags (with their screen points) and typing on UI
+// objects); by default nothing is pressed. A change is seen from the next frame on, as Unity samples input at the
+// start of a frame.
 using System;
 using System.Collections.Generic;
 
@@ -117,16 +118,25 @@ namespace UnityEngine
         // second takes the drop (pointerDrag names the dragged object), the drag ends and the pointer goes up.
         public static void SimulateDrag(GameObject source, GameObject target)
         {
+            SimulateDrag(source, target, mousePosition_, mousePosition_);
+        }
+
+        // The same drag with its screen points: the pointer goes down and the drag begins at from, and it is dragged,
+        // dropped, ended and lifted at to (so the drag has a direction, to - from).
+        public static void SimulateDrag(GameObject source, GameObject target, Vector2 from, Vector2 to)
+        {
             pointerEvents_.Add(() =>
             {
                 if (source == null || !source.activeInHierarchy) return;
-                var data = new EventSystems.PointerEventData(EventSystems.EventSystem.current) { position = mousePosition_ };
+                var data = new EventSystems.PointerEventData(EventSystems.EventSystem.current) { position = from };
                 Send(source, data, EventSystems.ExecuteEvents.pointerDownHandler);
                 for (Transform t = source.transform; t != null && data.pointerDrag == null; t = t.parent)
                     if (t.GetComponent<EventSystems.IBeginDragHandler>() != null) data.pointerDrag = t.gameObject;
                 if (data.pointerDrag != null)
                 {
                     EventSystems.ExecuteEvents.Execute(data.pointerDrag, data, EventSystems.ExecuteEvents.beginDragHandler);
+                    data.delta = to - from;
+                    data.position = to;
                     EventSystems.ExecuteEvents.Execute(data.pointerDrag, data, EventSystems.ExecuteEvents.dragHandler);
                     if (target != null) Send(target, data, EventSystems.ExecuteEvents.dropHandler);
                     EventSystems.ExecuteEvents.Execute(data.pointerDrag, data, EventSystems.ExecuteEvents.endDragHandler);
