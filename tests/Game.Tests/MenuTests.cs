@@ -139,7 +139,7 @@ public class MenuTests : IDisposable
     {
         // The guides that the end of the first match reports done (GuideFirstMatchEnd).
         EnterKof(new[] { 1, 21, 22, 71, 72, 73, 88 }.Concat(Enumerable.Range(102, 22)));
-        Assert.NotNull(UnityEngine.Object.FindObjectOfType<GuideShaTan>());
+        Assert.True(TestEngine.RunUntilAnswered(() => UnityEngine.Object.FindObjectOfType<GuideShaTan>() != null, 600));
         // Four taps through its lines, the fifth ends it.
         for (int step = 0; step < 5; step++)
         {
