@@ -52,6 +52,7 @@ namespace GameServer
             "game.superArenaHandler.superArenaSettlement", "game.tacticianHandler.tacticianSettlement", "game.cupMatchHandler.LaunchPreCupMatchChallengeResult",
             "game.pkmatchHandler.commitResult",
             "game.goldenHandler.settlementMatch", "game.societyCupMatchHandler.LaunchPreSocietyCupMatchChallengeResult",
+            "game.cupMatchHandler.LaunchCupMatchChallengeResult", "game.societyCupMatchHandler.finishSocietyCupMatch",
         };
 
         readonly StandIn s_;
@@ -408,9 +409,9 @@ namespace GameServer
                     OpponentTeam(c, "tacticianLineup", typeof(TacticianTeam), "tacticianCards");
                     break;
                 case "game.cupMatchHandler.getAllCupMatchInfo":
-                    // One KOF cup (CupMatchIcon 1), launched and open, in its pre-round.
+                    // One KOF cup (CupMatchIcon 1), launched and open, in its pre-round (or the club's cup round).
                     c.Reply["allMatchBaseInfo"] = new JsonArray { J("matchId", 1L, "cupMatchName", "杯赛", "openState", 1L, "cupMatchLaunchDate", Now(-3600),
-                        "cupMatchCloseDate", Now(7 * 24 * 3600), "notifyCupMatch", 0L, "matchTypeId", 1L, "startRound", 1L, "curRound", 0L) };
+                        "cupMatchCloseDate", Now(7 * 24 * 3600), "notifyCupMatch", 0L, "matchTypeId", 1L, "startRound", 1L, "curRound", c.ClubInt("cupRound")) };
                     break;
                 case "game.matchHandler.getAllCupMatchInfo":
                     // One PRIVORA cup (PRIVORACupMatchIcon 1) taking sign-ups for another day, or, once the club has signed
@@ -449,10 +450,48 @@ namespace GameServer
                     c.Reply["moneyRequires"] = J("id", 0L, "contexts", "1,0,100");
                     break;
                 case "game.cupMatchHandler.getCupMatchInfo":
-                    // The cup's pre-round runs for another hour; three challenges left.
+                    // The cup's pre-round (or the club's cup round) runs for another hour; three challenges left.
                     c.Reply["preCupMatchTimes"] = 3L;
-                    c.Reply["cupMatchSetting"] = J("curRound", 0L, "startRound", 1L, "numberOfClubs", 2L, "curRoundBeginTime", Now(-3600), "curRoundEndTime", Now(3600),
-                        "nextRoundPreBeginTime", Now(7200), "nextRoundBeginTime", Now(7200), "serverCurrentTime", Now(), "buyTimeDiamondBase", 10L, "cupMatchName", "杯赛", "localServerOnly", 1L);
+                    c.Reply["cupMatchSetting"] = CupSetting(c, "杯赛");
+                    break;
+                case "game.cupMatchHandler.getCupMatchDetailInfo":
+                case "game.societyCupMatchHandler.getSocietyCupMatchDetailInfo":
+                    // A knockout round: the club (its guild) may play it; the bracket's lists are left empty.
+                    c.Reply["canChallenge"] = 1L;
+                    c.Reply["societyId"] = c.ClubInt("societyId");
+                    c.Reply["societyAreaId"] = c.Area;
+                    break;
+                case "game.cupMatchHandler.getCupMatchChallengerInfo":
+                    // The round's pair: the club at home to the stand-in's opponent (an NPC), neither leg played.
+                    c.Reply["cupMatchChallengerInfo"] = new JsonArray { RoundClub(c, c.ClubInt("id"), 0, (string)club["name"]), RoundClub(c, 900001L, 1, "本地对手") };
+                    break;
+                case "game.cupMatchHandler.LaunchCupMatchChallenge":
+                    // The challenged club's lineup and cards, its jersey and coach.
+                    c.Reply["insertId"] = 1L;
+                    c.Reply["clothId"] = c.Reply["coachId"] = 1L;
+                    OpponentTeam(c, "arenaLineup", typeof(ArenaTeam), "arenaCards");
+                    break;
+                case "game.societyCupMatchHandler.getSocietyCupMatchReadyInfo":
+                    // The round's other guild (the stand-in's), no battle of the club's three played yet, the round undecided.
+                    c.Reply["oppositeSociety"] = J("id", 900001L, "areaId", c.Area, "name", "本地战队", "leaderName", "本地对手", "server", "本服", "supportClubId", 1L,
+                        "societyLeaguePoints", 0L, "result", A(0L, 0L, 0L));
+                    c.Reply["myServer"] = "本服";
+                    c.Reply["myResult"] = A(0L, 0L, 0L);
+                    c.Reply["battleNum"] = 0L;
+                    c.Reply["totalBattleNum"] = 3L;
+                    c.Reply["isEnter"] = 1L;
+                    c.Reply["isWin"] = -1L;
+                    break;
+                case "game.societyCupMatchHandler.getSocietyCupMatchRankClubList":
+                    // The other guild's clubs to challenge: the stand-in's opponent (an NPC), ranked.
+                    c.Reply["societyCupMatchRankClubs"] = new JsonArray { J("id", 900001L, "areaId", c.Area, "npcId", 1L, "name", "本地对手", "level", 1L, "badgeId", 1L,
+                        "borderId", 25L, "strength", 100L, "societyPrivilegeId", 1L, "isRank", 1L, "clubAreaName", "本服") };
+                    break;
+                case "game.societyCupMatchHandler.startSocietyCupMatch":
+                    // The challenged club, with its jersey, coach, lineup and cards.
+                    c.Reply["insertId"] = 1L;
+                    c.Reply["opponentClub"] = J("matchSocietyClub", J("name", "本地对手", "badgeId", 1L, "borderId", 25L, "level", 1L, "strength", 100L), "jerseyId", 1L, "coachId", 1L);
+                    OpponentTeam(c, "arenaLineup", typeof(ArenaTeam), "arenaCards");
                     break;
                 case "game.cupMatchHandler.getPreCupMatchChallengers":
                     // The pre-round's challengers: the stand-in's opponent (an NPC, its entry 100 money); the club is not
@@ -471,10 +510,10 @@ namespace GameServer
                     OpponentTeam(c, "arenaLineup", typeof(ArenaTeam), "arenaCards");
                     break;
                 case "game.societyCupMatchHandler.getSocietyCupMatchInfo":
-                    // The guild cup's pre-round runs for another hour, the club's guild signed up; three challenges left.
+                    // The guild cup's pre-round (or the club's cup round) runs for another hour, the club's guild signed up;
+                    // three challenges left.
                     c.Reply["preCupMatchTimes"] = 3L;
-                    c.Reply["cupMatchSetting"] = J("curRound", 0L, "startRound", 1L, "numberOfClubs", 2L, "curRoundBeginTime", Now(-3600), "curRoundEndTime", Now(3600),
-                        "nextRoundPreBeginTime", Now(7200), "nextRoundBeginTime", Now(7200), "serverCurrentTime", Now(), "buyTimeDiamondBase", 10L, "cupMatchName", "战队杯赛", "localServerOnly", 1L);
+                    c.Reply["cupMatchSetting"] = CupSetting(c, "战队杯赛");
                     c.Reply["signInfo"] = J("signed", 1L);
                     break;
                 case "game.societyCupMatchHandler.getPreSocietyCupMatchChallengers":
@@ -702,6 +741,21 @@ namespace GameServer
         // The stand-in's opponent's lineup and cards in the reply members a challenge's answer names. The lineup as
         // stored: the entities it does not hold (its formation buff...) are left out, so the client keeps its own
         // "none" (-99) for them.
+        // A cup's round (the club's cupRound: 0 the pre-round, else that knockout round) open for another hour.
+        static JsonObject CupSetting(Call c, string name)
+        {
+            return J("curRound", c.ClubInt("cupRound"), "startRound", 1L, "numberOfClubs", 2L, "curRoundBeginTime", Now(-3600), "curRoundEndTime", Now(3600),
+                "curRoundFinishTime", Now(5400), "nextRoundPreBeginTime", Now(7200), "nextRoundBeginTime", Now(7200), "serverCurrentTime", Now(), "buyTimeDiamondBase", 10L,
+                "cupMatchName", name, "localServerOnly", 1L);
+        }
+
+        // A side of a cup round's pair, neither leg played (goals -1).
+        static JsonObject RoundClub(Call c, long id, long npc, string name)
+        {
+            return J("clubId", id, "npc", npc, "name", name, "win", 0L, "badgeId", 1L, "borderId", 25L, "strength", 100L, "clubAreaId", c.Area, "clubAreaName", "本服",
+                "homeGuestResults", J("goal0", -1L, "goal1", -1L, "discard", 0L, "ResultLog", "{}"));
+        }
+
         static void OpponentTeam(Call c, string lineup, Type team, string cards)
         {
             var reply = new JsonObject();
