@@ -7,7 +7,8 @@
 // (the cup signed up for, the guild's league round) when asked for its wait; the friendly's sign-up and match stages), the KOF arena's opponent when
 // challenged (and a qualifying, tower or friend challenge's; the league's day, today's league match and the tower's floors), the KOF topspeed stages played and the golden awards' lever (the rate chosen, the slots stopped on the first
 // country, the lever reset by the settlement), the KOF count-down board's events and their match windows sent as open (the ladder, the
-// tactician contest with its sign-up kept, the cup's pre-round, the PK match's schedule, the guild cup's pre-round with the club's guild signed up), each with the stand-in's opponent when
+// tactician contest with its sign-up kept, the cup's pre-round, the PK match's schedule, the guild cup's pre-round with the club's guild signed up; both cups in the
+// knockout round that the club's cupRound names, its pair the club and the stand-in's opponent), each with the stand-in's opponent when
 // challenged, chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
 // it names), a KOF card's star-up (one star more), a PRIVORA coach's post and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
