@@ -103,13 +103,20 @@ namespace Pomelo.DotNetClient
     /// </summary>
     internal class TimeOutSocket
     {
-        private static Exception socketexception;
-        private static ManualResetEvent TimeoutObject = new ManualResetEvent(false);
-        private static Socket socket_;
-        private static Action<Socket, Exception> callBack_;
-        private static int timeoutMiliSecond_;
+        private Exception socketexception;
+        private ManualResetEvent TimeoutObject = new ManualResetEvent(false);
+        private Socket socket_;
+        private Action<Socket, Exception> callBack_;
+        private int timeoutMiliSecond_;
 
+        // Each attempt has its own socket, callback and event: with these shared, an attempt begun while another was
+        // still connecting took over the other's end (its callback ran twice, once with a socket not yet connected).
         public static void TryConnect(IPEndPoint remoteEndPoint, AddressFamily addressFamily, int timeoutMiliSecond, Action<Socket, Exception> callBack, CMDebugState tState)
+        {
+            new TimeOutSocket().tryConnect(remoteEndPoint, addressFamily, timeoutMiliSecond, callBack, tState);
+        }
+
+        private void tryConnect(IPEndPoint remoteEndPoint, AddressFamily addressFamily, int timeoutMiliSecond, Action<Socket, Exception> callBack, CMDebugState tState)
         {
 
             TimeoutObject.Reset();
@@ -148,7 +155,7 @@ namespace Pomelo.DotNetClient
 
         }
 
-        private static void threadWait(object state)
+        private void threadWait(object state)
         {
             if (TimeoutObject.WaitOne(timeoutMiliSecond_, false))
             {
@@ -172,8 +179,8 @@ namespace Pomelo.DotNetClient
             }
         }
 
-        private static bool IsConnectionSuccessful = false;
-        private static void CallBackMethod(IAsyncResult asyncresult)
+        private bool IsConnectionSuccessful = false;
+        private void CallBackMethod(IAsyncResult asyncresult)
         {
             try
             {

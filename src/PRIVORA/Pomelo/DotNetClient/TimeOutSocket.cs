@@ -6,25 +6,28 @@ using System.Threading;
 
 namespace PRIVORA.Pomelo.DotNetClient
 {
-    /// <summary>
-    /// All state is static, so one connect attempt may run at a time; starting another before its
-    /// callback fires overwrites the shared socket, callback and event.
-    /// </summary>
     class TimeOutSocket
     {
-        private static Exception socketexception;
-        private static bool IsConnectionSuccessful = false;
-        private static Socket socket_;
-        private static Action<Socket, Exception> callBack_;
-        private static int timeoutMiliSecond_;
-        private static readonly ManualResetEvent TimeoutObject = new ManualResetEvent(false);
+        private Exception socketexception;
+        private bool IsConnectionSuccessful = false;
+        private Socket socket_;
+        private Action<Socket, Exception> callBack_;
+        private int timeoutMiliSecond_;
+        private readonly ManualResetEvent TimeoutObject = new ManualResetEvent(false);
 
+        // Each attempt has its own socket, callback and event: with these shared, an attempt begun while another was
+        // still connecting took over the other's end (its callback ran twice, once with a socket not yet connected).
         /// <summary>
         /// Attempts to connect to a remote endpoint with a timeout.
         /// </summary>
         /// <param name="remoteEndPoint">The remote endpoint to connect to.</param>
         /// <param name="timeoutMiliSecond">Timeout in milliseconds.</param>
         public static void TryConnect(IPEndPoint remoteEndPoint, AddressFamily addressFamily, int timeoutMiliSecond, Action<Socket, Exception> callBack, CMDebugState tState)
+        {
+            new TimeOutSocket().tryConnect(remoteEndPoint, addressFamily, timeoutMiliSecond, callBack, tState);
+        }
+
+        private void tryConnect(IPEndPoint remoteEndPoint, AddressFamily addressFamily, int timeoutMiliSecond, Action<Socket, Exception> callBack, CMDebugState tState)
         {
             // Reset event to initial state.
             TimeoutObject.Reset();
@@ -76,7 +79,7 @@ namespace PRIVORA.Pomelo.DotNetClient
             }
         }
 
-        private static void threadWait(System.Object state)
+        private void threadWait(System.Object state)
         {
             // True means the connect finished in time, successfully or not; IsConnectionSuccessful
             // tells which.
@@ -100,7 +103,7 @@ namespace PRIVORA.Pomelo.DotNetClient
             }
         }
 
-        private static void CallBackMethod(IAsyncResult asyncresult)
+        private void CallBackMethod(IAsyncResult asyncresult)
         {
             try
             {
