@@ -236,7 +236,7 @@ public class PRIVORALineupFetterBoard : MonoBehaviour
         DFCGM.current.PRIVORAPlayerClub.closeGuide(PRIVORAGuideStateType.GuideFetter10407);
         DFCGM.current.PRIVORAPlayerClub.FetterGuideState = true;
         // Recomputes matchAttrs, and the UpdateFetter call below then redraws from that result.
-        DFCGM.current.getPracticeFetters(DFCGM.current.PRIVORAPlayerClub.matchAttrs, DFCGM.current.PRIVORAPlayerClub.lineup.cardStartingIds, DFCGM.current.PRIVORAPlayerClub.cards, DFCGM.current.PRIVORAPlayerClub.fetterOpen);
+        DFCGM.current.PRIVORAPlayerClub.matchAttrs = DFCGM.current.getPracticeFetters(DFCGM.current.PRIVORAPlayerClub.matchAttrs, DFCGM.current.PRIVORAPlayerClub.lineup.cardStartingIds, DFCGM.current.PRIVORAPlayerClub.cards, DFCGM.current.PRIVORAPlayerClub.fetterOpen);
         this.UpdateFetter(this.privoraLineupBoard_, DFCGM.current.PRIVORAPlayerClub.matchAttrs);
 
         if (this.privoraLineupBoard_ != null)

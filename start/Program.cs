@@ -166,6 +166,8 @@ namespace Start
                 O("PRIVORAReferenceObject", typeof(PRIVORAReferenceObject)),
                 O("UI Root", typeof(Canvas)), O("UI Root/PRIVORAGamePoint", typeof(PRIVORAGamePoint)),
                 O("UI Root/PRIVORAFetterMatchBoard", typeof(PRIVORAFetterMatchBoard)),
+                // The match's lineup button (the fetter guide's step 10405 opens the lineup board from it).
+                O("UI Root/PRIVORAChangeLineup", typeof(Button), typeof(PRIVORAChangeLineup)),
                 O("UI Root/PRIVORAJoystickButtons", typeof(PRIVORAJoystickButtons)),
                 O("PRIVORASplashObj/inner", typeof(Animator)));
             foreach (string bone in Bones) EngineHost.AddToScene(9, "PRIVORARefereeBaller/" + bone);
@@ -322,6 +324,12 @@ namespace Start
             EngineHost.LinkInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "privoRaLineupBoard", "");
             EngineHost.SetInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "lockSprite",
                 new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) });
+            // A lineup fetter's detail board closes with the close control of its art (the fetter guide's step 10416 is
+            // closed by it, PRIVORABoardCloseController.cs:55).
+            EngineHost.RegisterPrefab("Prefabs/UI/Lineup/PRIVORALineUpFetterDetailBoard", typeof(PRIVORALineUpFetterDetailBoard));
+            EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineUpFetterDetailBoard", "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
+            // A fetter badge lights in one of its two kinds' sprites (PRIVORACardFetter type 1 or 2).
+            EngineHost.SizeInPrefab("PRIVORALineUpFetterItem", "lights_", 2);
             // The PRIVORA qualify loading board lists the eight clubs of the room, one row each.
             const string qualifyLoading = "Prefabs/UI/Lineup/PRIVORAQualifyLoadingBoard";
             EngineHost.RegisterPrefab(qualifyLoading, typeof(PRIVORAQualifyLoadingBoard));
