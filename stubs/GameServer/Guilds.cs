@@ -6,7 +6,8 @@
 // on every reply that carries a society carries its guild, the members read from their clubs. A rank list is the
 // mode's clubs (or guilds, for a guild list) by level, with the club's own row (or its guild's) beside it; the KOF
 // qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend; its
-// guild league's season is open for sign-up, and a team it signs up is kept with the clubs it entered.
+// guild league's season is open for sign-up, and a team it signs up is kept with the clubs it entered; a PRIVORA
+// guild's league round is being played, with the club entered in its guild's one team.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -129,6 +130,19 @@ namespace GameServer
                         Set(c, "teams", A(new[] { 1L, 2L, 3L }.Select(t => (object)(entered.TryGetValue(t.ToString(), out object ids)
                             ? J("teamId", t, "curStage", 2L, "myEnter", 1L, "ClubIds", ids) : J("teamId", t, "curStage", 1L, "myEnter", 0L)))));
                     }
+                    break;
+                case "game.societyMatchHandler.getSocietyMatchStatus":
+                    // PRIVORA: the guild league's round is being played (stage 3) for another hour, the club entered in its
+                    // guild's one team.
+                    if (c.ClubInt("societyId") <= 0) break;
+                    c.Reply["open"] = 1L;
+                    c.Reply["stage"] = 3L;
+                    c.Reply["curRound"] = 1L;
+                    c.Reply["round"] = "1";
+                    c.Reply["serverTime"] = Schema.Date(DateTime.Now);
+                    c.Reply["beginTime"] = Schema.Date(DateTime.Now.AddHours(-1));
+                    c.Reply["endTime"] = Schema.Date(DateTime.Now.AddHours(1));
+                    Set(c, "teams", A(new object[] { J("teamId", 1L, "curStage", 3L, "myEnter", 1L, "clubIds", A(new object[] { c.Club["id"] })) }));
                     break;
                 case "game.societyHandler.signupSocietyMatch":
                     {
