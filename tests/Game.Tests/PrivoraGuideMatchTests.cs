@@ -25,10 +25,12 @@ public class PrivoraGuideMatchTests
         ((JsonObject)club["gameQualify"])["qualifySocre"] = 100L;
     };
 
-    static PRIVORACoreGameManager StartFromTheMenu(MenuPlayer p)
+    // clockSet: the match's play is made the same from run to run before the coach's words are tapped (see below).
+    static PRIVORACoreGameManager StartFromTheMenu(MenuPlayer p, bool clockSet = false)
     {
         p.Wait(() => MenuPlayer.Find("PRIVORAGuideCommunitySpeak(Clone)/context_") != null);
         Assert.Equal("guide 10400 {0}", MenuPlayer.Find("PRIVORAGuideCommunitySpeak(Clone)/context_").GetComponent<UnityEngine.UI.Text>().text);
+        if (clockSet) MatchScene.StartClock();
         p.Click(Speech);
         p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACoreGame && PRIVORACoreGameManager.current
             && PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.KickStart, 3000);
@@ -61,20 +63,20 @@ public class PrivoraGuideMatchTests
     [Fact]
     public void TheFetterGuideMatchStopsForTheLineupsFetterLessonAndEndsOnTheResultBoard()
     {
-        // The lesson starts at the opponent's first tackle (10401), where a play has one before a goal and the tackled
-        // side does not fall first (10402): the stand-in's play is not the same from run to run (an AI's start differs
-        // at one seed), so the match is started again, from the menu, until its play stops for the coach's words.
-        for (int attempt = 0; ; attempt++)
+        // The lesson starts at the opponent's first tackle (10401) if it comes before a goal (the guide's side always
+        // scores, PRIVORABaller.4.cs:356) and the tackled side does not fall first (10402). Whether it comes is the play's:
+        // the engine's random numbers (seeded from the clock at the start, as the player's) and the clock at the kick-off
+        // (the frames run while the stand-in's replies to the login and the menu come in real time; the AIs' think gates
+        // compare Time.time differences, whose rounding moves with it). So the clock is set to a whole thousand seconds
+        // and the seed with it (MatchScene.StartClock) on the menu, and the match is the same from the tap on (no reply
+        // is awaited between the tap and the kick-off): at that seed the opponent tackles first, 2.5 s into the match.
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, FetterLessonHeard))
         {
-            using (var p = new MenuPlayer(CMServerType.PRIVORA, FetterLessonHeard))
-            {
-                PRIVORACoreGameManager m = StartFromTheMenu(p);
-                PRIVORAPlayerClubData club = DFCGM.current.PRIVORAPlayerClub;
-                TestEngine.RunUntil(() => MenuPlayer.Find(MatchSpeech) != null || club.passGuide(10402) || m.teamA.score + m.teamB.score > 0, 1500);
-                if (MenuPlayer.Find(MatchSpeech) == null && attempt < 9) continue;
-                PlayTheLesson(p, m, club);
-                return;
-            }
+            PRIVORACoreGameManager m = StartFromTheMenu(p, true);
+            PRIVORAPlayerClubData club = DFCGM.current.PRIVORAPlayerClub;
+            p.Wait(() => MenuPlayer.Find(MatchSpeech) != null || m.teamA.score + m.teamB.score > 0, 1500);
+            Assert.True(club.passGuide(10401) && MenuPlayer.Find(MatchSpeech) != null, "no tackle before the goal");
+            PlayTheLesson(p, m, club);
         }
     }
 
