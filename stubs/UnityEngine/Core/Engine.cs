@@ -17,6 +17,12 @@ namespace UnityEngine
 
         static readonly List<GameObject> s_GameObjects = new List<GameObject>();
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
+        // Of those, in the same order: the ones not started yet, and the ones whose type has each frame message.
+        static readonly List<MonoBehaviour> s_Unstarted = new List<MonoBehaviour>();
+        static readonly Dictionary<string, List<MonoBehaviour>> s_WithMessage = new Dictionary<string, List<MonoBehaviour>>
+        {
+            { "FixedUpdate", new List<MonoBehaviour>() }, { "Update", new List<MonoBehaviour>() }, { "LateUpdate", new List<MonoBehaviour>() },
+        };
         static readonly List<KeyValuePair<Object, float>> s_PendingDestroy = new List<KeyValuePair<Object, float>>();
         internal static int s_FixedStepCount;
         internal static bool s_InEndOfFrame;
@@ -29,6 +35,8 @@ namespace UnityEngine
                 if (!go.m_Destroyed) MarkDestroyed(go);
             s_GameObjects.Clear();
             s_Behaviours.Clear();
+            s_Unstarted.Clear();
+            foreach (List<MonoBehaviour> l in s_WithMessage.Values) l.Clear();
             s_PendingDestroy.Clear();
             s_FixedStepCount = 0;
             s_InEndOfFrame = false;
@@ -47,6 +55,7 @@ namespace UnityEngine
                 go.m_ActiveInHierarchyState = true;
             }
             Scenes.Roots(go.m_SceneHandle).Add(go.m_Transform);
+            Changed();
         }
 
         internal static IEnumerable<GameObject> LiveGameObjects()
@@ -59,6 +68,21 @@ namespace UnityEngine
         }
 
         internal static List<MonoBehaviour> Behaviours { get { return s_Behaviours; } }
+        internal static List<MonoBehaviour> Unstarted { get { return s_Unstarted; } }
+        internal static List<MonoBehaviour> WithMessage(string name) { return s_WithMessage[name]; }
+
+        static void AddBehaviour(MonoBehaviour mb)
+        {
+            s_Behaviours.Add(mb);
+            s_Unstarted.Add(mb);
+            foreach (KeyValuePair<string, List<MonoBehaviour>> p in s_WithMessage)
+                if (HasMessage(mb.GetType(), p.Key)) p.Value.Add(mb);
+        }
+
+        // What FindObjectsOfType found for a type, until an object, component, activation or destruction changes.
+        static readonly Dictionary<Type, Object[]> s_Found = new Dictionary<Type, Object[]>();
+
+        static void Changed() { s_Found.Clear(); }
 
         internal static T[] ToArray<T>(Component[] components)
         {
@@ -124,9 +148,10 @@ namespace UnityEngine
 
             Component c = CreateComponent(componentType, go);
             go.m_Components.Add(c);
+            Changed();
             if (c is MonoBehaviour mb)
             {
-                s_Behaviours.Add(mb);
+                AddBehaviour(mb);
                 Sync(mb);
             }
             return c;
@@ -151,6 +176,7 @@ namespace UnityEngine
             go.m_Components[go.m_Components.IndexOf(old)] = rt;
             go.m_Transform = rt;
             old.m_Destroyed = true;
+            Changed();
             return rt;
         }
 
@@ -186,11 +212,16 @@ namespace UnityEngine
             return found;
         }
 
+        static readonly Dictionary<(Type, string), MethodInfo> s_MessageCache = new Dictionary<(Type, string), MethodInfo>();
+
         static MethodInfo Message(Type type, string name)
         {
+            MethodInfo found;
+            if (s_MessageCache.TryGetValue((type, name), out found)) return found;
             foreach (MethodInfo m in Methods(type, name))
-                if (m.GetParameters().Length == 0) return m;
-            return null;
+                if (m.GetParameters().Length == 0) { found = m; break; }
+            s_MessageCache[(type, name)] = found;
+            return found;
         }
 
         static MethodInfo Message1(Type type, string name, Type argType)
@@ -369,6 +400,7 @@ namespace UnityEngine
             {
                 go.m_ActiveInHierarchyState = state;
                 changed.Add(go);
+                Changed();
             }
             foreach (Transform child in go.m_Transform.m_Children)
                 Recompute(child.gameObject, state, changed);
@@ -408,6 +440,7 @@ namespace UnityEngine
         static void SetAsset(GameObject go, bool asset)
         {
             go.m_IsAsset = asset;
+            Changed();
             foreach (Transform child in go.m_Transform.m_Children) SetAsset(child.gameObject, asset);
         }
 
@@ -447,6 +480,18 @@ namespace UnityEngine
         }
 
         internal static Object[] FindObjectsOfType(Type type, bool firstOnly)
+        {
+            Object[] found;
+            if (!s_Found.TryGetValue(type, out found))
+            {
+                found = Scan(type, firstOnly);
+                if (firstOnly) return found;
+                s_Found[type] = found;
+            }
+            return firstOnly && found.Length > 1 ? new[] { found[0] } : (Object[])found.Clone();
+        }
+
+        static Object[] Scan(Type type, bool firstOnly)
         {
             var list = new List<Object>();
             if (type == typeof(GameObject) || type == typeof(Object))
@@ -535,6 +580,7 @@ namespace UnityEngine
             }
             else Scenes.Roots(go.m_SceneHandle).Remove(go.m_Transform);
             foreach (GameObject g in all) g.m_ActiveInHierarchyState = false;
+            Changed();
             foreach (GameObject g in all)
                 foreach (Component c in g.m_Components.ToArray())
                     if (c is MonoBehaviour mb && !mb.m_Destroyed && mb.m_OnEnableCalled)
@@ -568,6 +614,7 @@ namespace UnityEngine
             }
             g.m_Destroyed = true;
             g.m_ActiveInHierarchyState = false;
+            Changed();
         }
 
         static void DestroyComponent(Component c)
@@ -586,6 +633,7 @@ namespace UnityEngine
             }
             c.m_Destroyed = true;
             if (go != null) go.m_Components.Remove(c);
+            Changed();
         }
 
         // Drops destroyed entries from the registries.
@@ -593,6 +641,8 @@ namespace UnityEngine
         {
             s_GameObjects.RemoveAll(g => g.m_Destroyed);
             s_Behaviours.RemoveAll(b => b.m_Destroyed);
+            s_Unstarted.RemoveAll(b => b.m_Destroyed || b.m_Started);
+            foreach (List<MonoBehaviour> l in s_WithMessage.Values) l.RemoveAll(b => b.m_Destroyed);
         }
 
         internal static void DontDestroyOnLoad(Object target)
@@ -681,7 +731,7 @@ namespace UnityEngine
                 Component clone = CreateComponent(c.GetType(), go);
                 go.m_Components.Add(clone);
                 if (c is Behaviour b) ((Behaviour)clone).m_Enabled = b.m_Enabled;
-                if (clone is MonoBehaviour mb) s_Behaviours.Add(mb);
+                if (clone is MonoBehaviour mb) AddBehaviour(mb);
                 map[c] = clone;
             }
             foreach (Transform child in st.m_Children)

@@ -370,7 +370,7 @@ namespace UnityEngine
 
         static void Starts()
         {
-            foreach (MonoBehaviour mb in Engine.Behaviours.ToArray())
+            foreach (MonoBehaviour mb in Engine.Unstarted.ToArray())
             {
                 if (mb.m_Started || !mb.m_Awoken || !mb.isActiveAndEnabled) continue;
                 mb.m_Started = true;
@@ -380,10 +380,9 @@ namespace UnityEngine
 
         static void Each(string message)
         {
-            foreach (MonoBehaviour mb in Engine.Behaviours.ToArray())
+            foreach (MonoBehaviour mb in Engine.WithMessage(message).ToArray())
             {
                 if (!mb.m_Started || !mb.isActiveAndEnabled) continue;
-                if (!Engine.HasMessage(mb.GetType(), message)) continue;
                 Engine.CallMessage(mb, message);
             }
         }

@@ -400,12 +400,12 @@ namespace UnityEngine.UI
         {
             if (m_Content == null) return new Bounds();
             m_Content.GetWorldCorners(m_Corners);
-            RectTransform view = viewRect;
+            Matrix4x4 toView = viewRect.worldToLocalMatrix;
             var vMin = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
             var vMax = new Vector3(float.MinValue, float.MinValue, float.MinValue);
             for (int j = 0; j < 4; j++)
             {
-                Vector3 v = view.InverseTransformPoint(m_Corners[j]);
+                Vector3 v = toView.MultiplyPoint3x4(m_Corners[j]);
                 vMin = Vector3.Min(v, vMin);
                 vMax = Vector3.Max(v, vMax);
             }
