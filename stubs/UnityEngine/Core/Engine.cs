@@ -82,7 +82,13 @@ namespace UnityEngine
         // What FindObjectsOfType found for a type, until an object, component, activation or destruction changes.
         static readonly Dictionary<Type, Object[]> s_Found = new Dictionary<Type, Object[]>();
 
-        static void Changed() { s_Found.Clear(); }
+        static int s_Changes, s_Compacted;
+
+        static void Changed()
+        {
+            s_Found.Clear();
+            s_Changes++;
+        }
 
         internal static T[] ToArray<T>(Component[] components)
         {
@@ -639,6 +645,8 @@ namespace UnityEngine
         // Drops destroyed entries from the registries.
         internal static void Compact()
         {
+            if (s_Compacted == s_Changes) return;   // nothing destroyed since (a started behaviour may wait in s_Unstarted)
+            s_Compacted = s_Changes;
             s_GameObjects.RemoveAll(g => g.m_Destroyed);
             s_Behaviours.RemoveAll(b => b.m_Destroyed);
             s_Unstarted.RemoveAll(b => b.m_Destroyed || b.m_Started);
