@@ -103,9 +103,16 @@ namespace Start
             // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
             EngineHost.LinkInScene(5, "CameraListUseForCeremony", "cam", "CameraListUseForCeremony/cam1", "CameraListUseForCeremony/cam2", "CameraListUseForCeremony/cam3");
             EngineHost.LinkInScene(5, "Football", "kFootball", "KFootball");
+            // The ball that the ball animator's clips move (a receive, a dribble): the animator's own object, which the
+            // match ball copies while an animation holds it.
+            EngineHost.AddToScene(5, "FootBallAnimatorController/animotor_", typeof(Animator));
+            EngineHost.LinkInScene(5, "Football", "animatorFootball", "FootBallAnimatorController/animotor_");
             // The ground under the pitch and around it, its top at height 0.
             EngineHost.SetInScene(5, "ground", "size", new Vector3(300f, 1f, 300f));
             EngineHost.SetInScene(5, "ground", "center", new Vector3(0f, -0.5f, 0f));
+            // The pass drill's line ahead of its players (a drill player or the ball reaching its z fails the drill): the
+            // front of the penalty area of the half that team A attacks, z = Length / 2 - GoalAreaWidth (Team.cs:233).
+            EngineHost.SetInScene(5, "OffsideLineJinQu", "position", new Vector3(0f, 0.1f, 36f));
             Scene(7, "PRIVORALoading", O("Canvas/PRIVORALoadingController", typeof(PRIVORALoadingController)));
             // The PRIVORA main menu: its controller, the chat switch (its panels are its own fields), the club info, the
             // activity countdown, the menu effect, the money controllers and the menu's buttons.
@@ -166,6 +173,8 @@ namespace Start
                 O("PRIVORAReferenceObject", typeof(PRIVORAReferenceObject)),
                 O("UI Root", typeof(Canvas)), O("UI Root/PRIVORAGamePoint", typeof(PRIVORAGamePoint)),
                 O("UI Root/PRIVORAFetterMatchBoard", typeof(PRIVORAFetterMatchBoard)),
+                // The match's lineup button (the fetter guide's step 10405 opens the lineup board from it).
+                O("UI Root/PRIVORAChangeLineup", typeof(Button), typeof(PRIVORAChangeLineup)),
                 O("UI Root/PRIVORAJoystickButtons", typeof(PRIVORAJoystickButtons)),
                 O("PRIVORASplashObj/inner", typeof(Animator)));
             foreach (string bone in Bones) EngineHost.AddToScene(9, "PRIVORARefereeBaller/" + bone);
@@ -322,6 +331,12 @@ namespace Start
             EngineHost.LinkInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "privoRaLineupBoard", "");
             EngineHost.SetInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "lockSprite",
                 new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) });
+            // A lineup fetter's detail board closes with the close control of its art (the fetter guide's step 10416 is
+            // closed by it, PRIVORABoardCloseController.cs:55).
+            EngineHost.RegisterPrefab("Prefabs/UI/Lineup/PRIVORALineUpFetterDetailBoard", typeof(PRIVORALineUpFetterDetailBoard));
+            EngineHost.AddToPrefab("Prefabs/UI/Lineup/PRIVORALineUpFetterDetailBoard", "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
+            // A fetter badge lights in one of its two kinds' sprites (PRIVORACardFetter type 1 or 2).
+            EngineHost.SizeInPrefab("PRIVORALineUpFetterItem", "lights_", 2);
             // The PRIVORA qualify loading board lists the eight clubs of the room, one row each.
             const string qualifyLoading = "Prefabs/UI/Lineup/PRIVORAQualifyLoadingBoard";
             EngineHost.RegisterPrefab(qualifyLoading, typeof(PRIVORAQualifyLoadingBoard));
