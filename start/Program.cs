@@ -222,6 +222,9 @@ namespace Start
             // A badge item learns its board when the board loads it (its field is empty in the art): the blank board
             // that the stand-in gives the field stays hidden, so that it does not start as a second board.
             EngineHost.SetInPrefab("Prefabs/UI/Guide/PRIVORAGuideBadgeItem", "boardParent", "active", false);
+            // The guide's words stand over the screen they speak of (its background is made clear for 504-506 so that
+            // screen stays seen): they hide nothing behind them.
+            EngineHost.SetInPrefab("Prefabs/UI/Guide/PRIVORAGuideCommunitySpeak", "", "hideBackward", false);
             EngineHost.RegisterPrefab("Prefabs/UI/Guide/PRIVORAGuideClubClothBoard", typeof(PRIVORAGuideClubClothBoard));
             EngineHost.AddToPrefab("Prefabs/UI/Guide/PRIVORAGuideClubClothBoard", "changePanel", typeof(EnhanceScrollView));
             // The PRIVORA match's end board shows one of its three result effects (win, draw, loss).

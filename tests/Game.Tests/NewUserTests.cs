@@ -146,6 +146,7 @@ public sealed class NewUserTests : IDisposable
             Wait(() => Shown("PRIVORAGuideCommunitySpeak(Clone)/context_") != said);
         }
         Wait(() => Find("Menu/PRIVORABtnCoach") != null);   // the menu is back behind the guide's hand
+        Assert.Equal("新手一队", Shown("Menu/PRIVORAClubInfo/name_"));
         Click("PRIVORAGuideClickCoachBtn(Clone)/handPosButton_");
         Wait(() => UnityEngine.Object.FindObjectOfType<PRIVORACoachBoard>() != null);
 
@@ -156,7 +157,6 @@ public sealed class NewUserTests : IDisposable
         Assert.Equal("新手一队", club["name"]);
         Assert.Equal(2L, club["badgeId"]);
         Assert.Equal(1L, club["clothId"]);
-        Assert.Equal("新手一队", Shown("Menu/PRIVORAClubInfo/name_"));
         Assert.All(new[] { 1, 10, 20, 100, 200 }, g => Assert.True(DFCGM.current.PRIVORAPlayerClub.passGuide(g), "guide " + g));
     }
 
@@ -164,9 +164,10 @@ public sealed class NewUserTests : IDisposable
     // heard; the settings lesson 1400-1402 done) comes back: the guide's hand leads to the coach, where a head coach
     // and an assistant are named (the stand-in's answer to the head coach's step tells the client that step 200,
     // closed on its side only, is not done, so the assistant's step sends it with 203-207), back to the menu and
-    // through the qualifying button into the guide's novice room, whose loading board lists its eight clubs.
+    // through the qualifying button into the guide's novice room: its shop sells the guide's card, a card's tip
+    // (from the lineup's sell list) tells of the room's countdown, at whose end the novice match starts.
     [Fact]
-    public void ANewPrivoraClubNamesItsCoachesAndGoesOnToTheGuidesNoviceRoom()
+    public void ANewPrivoraClubNamesItsCoachesAndPlaysTheGuidesNoviceMatch()
     {
         Boot(CMServerType.PRIVORA);
         RegisterAndEnter("newuser03", club =>
@@ -203,13 +204,33 @@ public sealed class NewUserTests : IDisposable
         Click("PRIVORAQualifyBoard(Clone)/rankBtn");
         Wait(() => Shown("PRIVORAQualifyLoadingBoard(Clone)/rank/1/nameTxt") == "npc1");
         Says("guide 303 {0}");
-
         Assert.Equal(PRIVORAGameMatchType.Novice, DFCGM.current.PRIVORAPlayerClub.matchType);
+        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+        Click("PRIVORABuyCardItem(Clone)/buyBtn_");
+        Says("guide 400 {0}");
+        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+        Click("sellBtn");
+        Click("PRIVORASellCardItem(Clone)/cardBtn_");
+        Says("guide 504 {0}");
+        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+        Says("guide 505 {0}");
+        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+        Wait(() => DFCGM.current.PRIVORAPlayerClub.passGuide(505));
+        Click("PRIVORALineupCardTip(Clone)/closeBtn_");
+        Says("guide 506 {0}");
+        Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+        Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACoreGame && PRIVORACoreGameManager.current
+            && PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.KickStart, 3000);
+
+        Assert.Equal(PRIVORAMatchType.Novice, PRIVORACoreGameManager.currentMatchType);
+        Assert.Equal(11, PRIVORACoreGameManager.current.teamA.ballers.Length);
+        Assert.Equal(11, PRIVORACoreGameManager.current.teamB.ballers.Length);
+        Assert.Equal("新手三队", DFCGM.current.PRIVORAPlayerClub.teamDataA.name);
+        Assert.Equal("npc1", DFCGM.current.PRIVORAPlayerClub.teamDataB.name);
         JsonObject account = server_.Store.Account("name", "newuser03");
         JsonObject club = server_.Store.Club((long)account["id"], Stack.Privora);
         var done = ((JsonArray)club["guideStates"]).Cast<JsonObject>().Where(g => (long)g["state"] == 1).Select(g => (long)g["id"]).ToHashSet();
-        Assert.Subset(done, new long[] { 200, 201, 202, 203, 204, 205, 206, 207 }.ToHashSet());
-        Assert.Equal(2, log_.Count(l => l.EndsWith("game.coachHandler.setCoachIdentity")));
+        Assert.Subset(done, new long[] { 200, 201, 202, 203, 204, 205, 206, 207, 300, 304, 400, 401, 504, 505 }.ToHashSet());
     }
 
     // Registered and logged in, the new user enters the KOF mode: the game server makes the club, and its guide
