@@ -54,9 +54,6 @@ namespace GameServer
         public static JsonObject KofClub(long account)
         {
             JsonObject club = Common(account);
-            // Its guide list holds every guide the client names, none done: an answer's list then tells the client of
-            // a step it closed only on its side (the coach button's 200), which the assistant coach's step sends.
-            club["guideStates"] = A(System.Enum.GetValues(typeof(PRIVORAGuideStateType)).Cast<int>().Distinct().Select(id => (object)J("id", (long)id, "state", 0L)).ToArray());
             club["cards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("id", (long)i, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
             // The cards the club has had (the card catalogue's owned ones), their award taken.
             club["totalCards"] = A(Enumerable.Range(1, Cards).Select(i => (object)J("cardId", (long)i, "state", 1L)).ToArray());
