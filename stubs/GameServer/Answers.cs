@@ -46,6 +46,7 @@ namespace GameServer
         static readonly HashSet<string> Starts = new HashSet<string>
         {
             "game.matchHandler.challengeMatch", "game.practiceMatchHandler.startMatch", "game.towerMatchHandler.startMatch",
+            "game.societyBossHandler.launchWorldBossChallenge",
         };
         static readonly HashSet<string> Settlements = new HashSet<string>
         {
@@ -54,6 +55,7 @@ namespace GameServer
             "game.pkmatchHandler.commitResult",
             "game.goldenHandler.settlementMatch", "game.societyCupMatchHandler.LaunchPreSocietyCupMatchChallengeResult",
             "game.cupMatchHandler.LaunchCupMatchChallengeResult", "game.societyCupMatchHandler.finishSocietyCupMatch",
+            "game.societyBossHandler.launchWorldBossChallengeResult",
         };
 
         readonly StandIn s_;
@@ -106,6 +108,16 @@ namespace GameServer
                     // The topspeed event opens for the club, with an hour of its time (ms) left.
                     club["isOpenTopSpeed"] = 1L;
                     club["closeTopSpeedTime"] = 3600000L;
+                    break;
+                case "game.societyBossHandler.getSocietyWorldBoss":
+                    // The guild world boss, open for a day: the boss of the first country (GoldenAwardsTeam typeId 1),
+                    // one challenge for the match's energy.
+                    c.Reply["state"] = 1L;
+                    c.Reply["serverCurrentTime"] = Now();
+                    c.Reply["endTime"] = Now(86400);
+                    c.Reply["worldBossEnergy"] = MatchEnergy;
+                    c.Reply["info"] = J("countryType", 1L, "number", 1L, "totalNumber", 1L, "clubScore", 0L, "guildScore", 0L, "failNumber", 0L,
+                        "buffName", "", "bossBuffNumber", 0L, "failBuffNumber", 0L);
                     break;
                 case "game.goldenHandler.setGoldRote":
                     // The rate chosen (GoldenRote), which the match info then sends back.

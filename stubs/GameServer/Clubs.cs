@@ -54,7 +54,7 @@ namespace GameServer
             ["game.pkmatchHandler.getDetailResult"] = new object[] { "detailResult", "{}" },
             ["game.playerHandler.redeemCodeOpenState"] = new object[] { "redeemState", 1L },
             ["game.taskDailyHandler.getPayActivityState"] = new object[] { "activeThreeRecharge", 1L, "activeAccumulatedLevelDiamond", 1L, "activeAccumulatedLevelUp", 1L, "notifyLoginAward", 1L, "notifyCupMatchState", 1L,
-                "pkMatchOpenState", 1L, "pkMatchLevel", 1L },   // the first pay's offer (ThreeRecharge 1), the growth fund, the level-up awards, the login award, the KOF cup and PK match (from level 1) on,
+                "pkMatchOpenState", 1L, "pkMatchLevel", 1L, "guildWorldBossOpenState", 1L },   // the first pay's offer (ThreeRecharge 1), the growth fund, the level-up awards, the login award, the KOF cup and PK match (from level 1) and the guild world boss on,
             ["game.paymentHandler.paymentForFirst"] = new object[] { "step", 1L },                           // at its first step
             ["game.settingHandler.redeemCodeOpenState"] = new object[] { "redeemState", 1L },
             ["game.playerHandler.getRedPointNotify"] = new object[] { "doubleDay", new JsonArray { 1L, 1L, 1L, 1L, 1L } },   // no mode's drops doubled
