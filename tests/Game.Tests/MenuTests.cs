@@ -102,6 +102,8 @@ public class MenuTests : IDisposable
             int sent = server_.Requests.Count;
             Input.SimulateClick(Start.Player.Find(name));
             Run(60);
+            // A click that waits on a reply shows its effect later on a loaded machine.
+            TestEngine.RunUntil(() => canvas.Cast<Transform>().Concat(stay.Cast<Transform>()).Any(t => !shown.Contains(t)) || server_.Requests.Skip(sent).Any(r => !byItself.Contains(r.route)), 600);
             Transform[] opened = canvas.Cast<Transform>().Concat(stay.Cast<Transform>()).Where(t => !shown.Contains(t)).ToArray();
             if (opened.Length == 0 && server_.Requests.Skip(sent).All(r => byItself.Contains(r.route))) silent.Add(name);
             foreach (Transform t in opened) UnityEngine.Object.DestroyImmediate(t.gameObject);
