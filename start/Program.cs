@@ -181,6 +181,10 @@ namespace Start
             // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
             EngineHost.LinkInScene(9, "PRIVORACameraListUseForCeremony", "cam", "PRIVORACameraListUseForCeremony/cam1", "PRIVORACameraListUseForCeremony/cam2", "PRIVORACameraListUseForCeremony/cam3");
             EngineHost.LinkInScene(9, "PRIVORAFootball", "kFootball", "DFCKFootball");
+            // The ball that the ball animator's clips move (a receive, a dribble): the animator's own object, which the
+            // match ball copies while an animation holds it.
+            EngineHost.AddToScene(9, "PRIVORAFootBallAnimatorController/animotor_", typeof(Animator));
+            EngineHost.LinkInScene(9, "PRIVORAFootball", "animatorFootball", "PRIVORAFootBallAnimatorController/animotor_");
             // The ground under the pitch and around it (the walk-out parks the ball beside the pitch), its top at height 0.
             EngineHost.SetInScene(9, "ground", "size", new Vector3(300f, 1f, 300f));
             EngineHost.SetInScene(9, "ground", "center", new Vector3(0f, -0.5f, 0f));
