@@ -18,10 +18,7 @@ public class KofBoardMatchTests
     // The match scene kicks off with the mode's type, the club's starters against the opponent's.
     static CoreGameManager KickOff(MenuPlayer p, MatchType type, string opponent)
     {
-        p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
-        CoreGameManager m = CoreGameManager.current;
-        Assert.Equal(type, CoreGameManager.currentMatchType);
-        Assert.Equal(opponent, m.teamB.data.name);
+        CoreGameManager m = p.KofKickOff(type, opponent);
         Assert.Equal(Ours, m.teamA.ballers.Select(b => b.data.id).ToArray());
         Assert.Equal(Theirs, m.teamB.ballers.Select(b => b.data.id).ToArray());
         return m;

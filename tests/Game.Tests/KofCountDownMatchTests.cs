@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // The KOF matches reached through the menu's event boards, as a returning player starts them: the count-down
@@ -25,19 +24,6 @@ public class KofCountDownMatchTests
         return type == MacthType.CupMatch ? "杯赛" : type == MacthType.PKMatch ? "PK对决" : type == MacthType.LadderTournament ? "天梯赛" : "战术大师";
     }
 
-    // The match scene loaded with the match type and both teams set.
-    static CoreGameManager Started(MenuPlayer p, MatchType type)
-    {
-        p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
-        CoreGameManager m = CoreGameManager.current;
-        Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
-        Assert.Equal(type, CoreGameManager.currentMatchType);
-        Assert.Equal("本地一队", m.teamA.data.name);
-        Assert.Equal(11, m.teamA.ballers.Count(b => b));
-        Assert.Equal(11, m.teamB.ballers.Count(b => b));
-        return m;
-    }
-
     // The ladder (club level 6 and up): the count-down board's ladder event opens the ladder board in its battle
     // window; the ordinary battle's confirm challenges the stand-in, whose opponent the VS board shows, and the match
     // starts against it.
@@ -58,8 +44,7 @@ public class KofCountDownMatchTests
             p.Shown<LadderTournamentVSBoard>();
             p.Wait(() => MenuPlayer.Find("LadderTournamentVSBoard(Clone)/nameOpponent_")?.GetComponent<UnityEngine.UI.Text>().text == "本地对手");
             Assert.Equal(1, p.Requests("game.superArenaHandler.superArenaChallenge"));
-            CoreGameManager m = Started(p, MatchType.LadderTournament);
-            Assert.Equal("本地对手", m.teamB.data.name);
+            CoreGameManager m = p.KofKickOff(MatchType.LadderTournament, "本地对手");
             Assert.Equal(new[] { 1, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21 }, m.teamB.ballers.Select(b => b.data.id).ToArray());
         }
     }
@@ -82,10 +67,9 @@ public class KofCountDownMatchTests
             p.Click("TacticianMainBoard(Clone)/battleButton_");
             p.Shown<ControllableConfirmBoard>();
             p.Click("ControllableConfirmBoard(Clone)/buttonConfirm_");
-            CoreGameManager m = Started(p, MatchType.Tactician);
+            CoreGameManager m = p.KofKickOff(MatchType.Tactician, "本地对手");
             Assert.Equal(1, p.Requests("game.tacticianHandler.tacticianChallenge"));
             Assert.Equal(0, GM.current.playerClub.tacticianCupMatch);   // the contest the challenge named (the event's 18)
-            Assert.Equal("本地对手", m.teamB.data.name);
             Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, m.teamA.ballers.Select(b => b.data.id).ToArray());
         }
     }
@@ -108,12 +92,11 @@ public class KofCountDownMatchTests
             p.Click("CupRaceCellItem(Clone)/RankingBtn");
             p.Shown<CupMatchTipsBoard>();
             p.Click("CupMatchTipsBoard(Clone)/confirmBtn");
-            CoreGameManager m = Started(p, MatchType.CupRacePreliminary);
+            CoreGameManager m = p.KofKickOff(MatchType.CupRacePreliminary, "本地对手");
             Assert.Equal(1, p.Requests("game.cupMatchHandler.LaunchPreCupMatchChallenge"));
             // The cup and the club the challenge named.
             Assert.Equal(1, GM.current.playerClub.matchId);
             Assert.Equal(900001, GM.current.playerClub.cupMatchInfoClub.clubId);
-            Assert.Equal("本地对手", m.teamB.data.name);
         }
     }
 
@@ -131,12 +114,11 @@ public class KofCountDownMatchTests
             p.Click("schedulewarpContent/content/00/RankButton");
             p.Shown<ConfirmBoard>();
             p.Click("ConfirmBoard(Clone)/button_");
-            CoreGameManager m = Started(p, MatchType.PKMatch);
+            CoreGameManager m = p.KofKickOff(MatchType.PKMatch, "本地对手");
             Assert.Equal(1, p.Requests("game.pkmatchHandler.challenge"));
             // The fixture and the club the challenge named.
             Assert.Equal(1, GM.current.playerClub.pKMatchScheduleId);
             Assert.Equal(900001, GM.current.playerClub.pKMatchSchedulePlayerInfo.clubId);
-            Assert.Equal("本地对手", m.teamB.data.name);
         }
     }
 }

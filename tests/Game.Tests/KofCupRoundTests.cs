@@ -2,7 +2,6 @@ using System.Linq;
 using GameServer;
 using SimpleJson;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // The KOF cups' knockout rounds (after the pre-round), as a returning player reaches them from the menu: the cup
@@ -11,19 +10,6 @@ using Xunit;
 // (Each type's end is joined and tested in KofMatchTests.)
 public class KofCupRoundTests
 {
-    static CoreGameManager Started(MenuPlayer p, MatchType type)
-    {
-        p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
-        CoreGameManager m = CoreGameManager.current;
-        Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
-        Assert.Equal(type, CoreGameManager.currentMatchType);
-        Assert.Equal("本地一队", m.teamA.data.name);
-        Assert.Equal("本地对手", m.teamB.data.name);
-        Assert.Equal(11, m.teamA.ballers.Count(b => b));
-        Assert.Equal(11, m.teamB.ballers.Count(b => b));
-        return m;
-    }
-
     static string Text(string path) { return MenuPlayer.Find(path)?.GetComponent<UnityEngine.UI.Text>().text; }
 
     // The cup in its first knockout round: the menu's cup button lists it, its icon opens the bracket board, whose
@@ -47,7 +33,7 @@ public class KofCupRoundTests
             p.Click("CupMatchRankInfo(Clone)/rankBtn");
             p.Shown<ConfirmBoard>();
             p.Click("ConfirmBoard(Clone)/button_");
-            Started(p, MatchType.CupRaceRound);
+            p.KofKickOff(MatchType.CupRaceRound, "本地对手");
             Assert.Equal(1, p.Requests("game.cupMatchHandler.LaunchCupMatchChallenge"));
             // The cup and the club the challenge named.
             Assert.Equal(1, GM.current.playerClub.matchId);
@@ -83,7 +69,7 @@ public class KofCupRoundTests
             p.Click("CupMatchGuildInfoItem(Clone)/cupMatchGuildInfo3/RankButton_");
             p.Shown<ConfirmBoard>();
             p.Click("ConfirmBoard(Clone)/button_");
-            Started(p, MatchType.GuildCupRaceRound);
+            p.KofKickOff(MatchType.GuildCupRaceRound, "本地对手");
             Assert.Equal(1, p.Requests("game.societyCupMatchHandler.startSocietyCupMatch"));
             // The cup and the club the challenge named.
             Assert.Equal(1, GM.current.playerClub.matchId);

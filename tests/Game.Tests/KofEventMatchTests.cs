@@ -3,7 +3,6 @@ using System.Linq;
 using GFDataCenter;
 using SimpleJson;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // The KOF menu's event matches, from their menu buttons through their boards to the match start: the topspeed
@@ -17,14 +16,10 @@ public class KofEventMatchTests : IDisposable
 
     public void Dispose() { TestEngine.EndJob(server_, stage_); }
 
-    static CoreGameManager Kickoff(MenuPlayer p)
+    static CoreGameManager Kickoff(MenuPlayer p, MatchType type, string opponent)
     {
-        p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
-        Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
-        CoreGameManager m = CoreGameManager.current;
-        Assert.Equal("本地一队", m.teamA.data.name);
+        CoreGameManager m = p.KofKickOff(type, opponent);
         Assert.Equal(GM.current.playerClub.lineup.cardStartingIds, m.teamA.ballers.Select(b => b.data.id).ToArray());
-        Assert.Equal(11, m.teamB.ballers.Length);
         return m;
     }
 
@@ -45,13 +40,11 @@ public class KofEventMatchTests : IDisposable
             p.Shown<TopspeedSmallMatchBoard>();
             p.Click("TopspeedSmallMatchBoard(Clone)/startButton_");
 
-            CoreGameManager m = Kickoff(p);
+            CoreGameManager m = Kickoff(p, MatchType.Topspeed, "TopspeedMatch 1");
             Assert.Equal(1, p.Requests("game.matchHandler.challengeMatch"));
             var start = GM.current.getDelivery<TopspeedMatchWrapper>();
             Assert.Equal(8, start.matchType);
             Assert.Equal(1, start.careerSmallId);
-            Assert.Equal(MatchType.Topspeed, CoreGameManager.currentMatchType);
-            Assert.Equal("TopspeedMatch 1", m.teamB.data.name);
         }
     }
 
@@ -78,11 +71,9 @@ public class KofEventMatchTests : IDisposable
             p.Shown<GoldenAwardsMatchBoard>();
             p.Click("GoldenAwardsMatchBoard(Clone)/startGameButton_");
 
-            CoreGameManager m = Kickoff(p);
+            CoreGameManager m = Kickoff(p, MatchType.GoldenAwards, "GoldenAwardsTeam 1");
             Assert.Equal(1, p.Requests("game.goldenHandler.challengeMatch"));
             Assert.Equal(1, GM.current.getDelivery<GoldenAwardsMatchWrapper>().goldenAwardsTeamId);
-            Assert.Equal(MatchType.GoldenAwards, CoreGameManager.currentMatchType);
-            Assert.Equal("GoldenAwardsTeam 1", m.teamB.data.name);
         }
     }
 
@@ -98,13 +89,11 @@ public class KofEventMatchTests : IDisposable
             p.Shown<YoungCupSmallMatchBoard>();
             p.Click("YoungCupSmallMatchBoard(Clone)/startButton_");
 
-            CoreGameManager m = Kickoff(p);
+            CoreGameManager m = Kickoff(p, MatchType.YoungCup, "CupMatchSmall 1");
             Assert.Equal(1, p.Requests("game.matchHandler.challengeMatch"));
             var start = GM.current.getDelivery<YoungCupMatchWrapper>();
             Assert.Equal((int)MatchType.YoungCup, start.matchType);
             Assert.Equal(1, start.careerSmallId);
-            Assert.Equal(MatchType.YoungCup, CoreGameManager.currentMatchType);
-            Assert.Equal("CupMatchSmall 1", m.teamB.data.name);
         }
     }
 

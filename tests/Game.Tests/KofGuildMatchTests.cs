@@ -2,7 +2,6 @@ using System.Linq;
 using GameServer;
 using SimpleJson;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // The KOF guild's matches as a returning player reaches them from the menu: the guild cup's pre-round, from the
@@ -31,18 +30,11 @@ public class KofGuildMatchTests
             p.Click("CupMatchGuildCellItem(Clone)/RankingBtn");
             p.Shown<ConfirmBoard>();
             p.Click("ConfirmBoard(Clone)/button_");
-            p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
-            CoreGameManager m = CoreGameManager.current;
-            Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
-            Assert.Equal(MatchType.GuildCupRacePreliminary, CoreGameManager.currentMatchType);
+            p.KofKickOff(MatchType.GuildCupRacePreliminary, "本地对手");
             Assert.Equal(1, p.Requests("game.societyCupMatchHandler.LaunchPreSocietyCupMatchChallenge"));
             // The cup and the guild the challenge named.
             Assert.Equal(1, GM.current.playerClub.matchId);
             Assert.Equal(900001, GM.current.playerClub.cupMatchGuildClub.societyId);
-            Assert.Equal("本地一队", m.teamA.data.name);
-            Assert.Equal("本地对手", m.teamB.data.name);
-            Assert.Equal(11, m.teamA.ballers.Count(b => b));
-            Assert.Equal(11, m.teamB.ballers.Count(b => b));
         }
     }
 

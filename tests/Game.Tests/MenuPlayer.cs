@@ -120,6 +120,21 @@ public sealed class MenuPlayer : IDisposable
         return board;
     }
 
+    // The KOF match a board started, at its kick-off: the match scene with the match type, the player's club against
+    // the opponent named, eleven a side.
+    public CoreGameManager KofKickOff(MatchType type, string opponent)
+    {
+        Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
+        CoreGameManager m = CoreGameManager.current;
+        Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(type, CoreGameManager.currentMatchType);
+        Assert.Equal("本地一队", m.teamA.data.name);
+        Assert.Equal(opponent, m.teamB.data.name);
+        Assert.Equal(11, m.teamA.ballers.Count(b => b));
+        Assert.Equal(11, m.teamB.ballers.Count(b => b));
+        return m;
+    }
+
     // The club the stand-in keeps for this player.
     public JsonObject Club(Stack stack) { return Server.Store.Club((long)Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"], stack); }
 

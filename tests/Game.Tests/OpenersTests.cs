@@ -2,7 +2,6 @@ using System.Linq;
 using GameServer;
 using SimpleJson;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // Matches whose boards were thought to have no opener: the KOF guild world boss is the guild board's boss tab. From
@@ -29,14 +28,8 @@ public class OpenersTests
             p.Click("matchInfo_/rankBtn_");
             p.Shown<ConfirmBoard>();
             p.Click("ConfirmBoard(Clone)/button_");
-            p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
-            CoreGameManager m = CoreGameManager.current;
-            Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
-            Assert.Equal(MatchType.GuildWorldBoss, CoreGameManager.currentMatchType);
+            p.KofKickOff(MatchType.GuildWorldBoss, "GoldenAwardsTeam 1");
             Assert.Equal(1, p.Requests("game.societyBossHandler.launchWorldBossChallenge"));
-            Assert.Equal("GoldenAwardsTeam 1", m.teamB.data.name);
-            Assert.Equal(11, m.teamA.ballers.Count(b => b));
-            Assert.Equal(11, m.teamB.ballers.Count(b => b));
         }
     }
 }
