@@ -456,6 +456,9 @@ namespace Start
                 Board(board, lists.Where(l => board.GetField(l.Item1, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) != null).ToArray());
                 EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/" + board.Name, "confirmButton_", typeof(Button));
             }
+            // The guild league's result board's parts each hold the board.
+            foreach (string part in new[] { "leftData_", "middleData_", "rightData_", "share_" })
+                EngineHost.LinkInPrefab("Prefabs/UI/DynamicReading/GuildLeagueResultBoard", part, "guildLeagueResultBoard_", "");
             // The career and golden awards boards' confirm buttons call them by name (the others wire their own).
             EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GameResultBoard", "confirmButton_", "onClick", "", "StartCoroutine", "confirmOK");
             EngineHost.CallInPrefab("Prefabs/UI/DynamicReading/GoldenAwardsMatchResultBoard", "confirmButton_", "onClick", "", "confirmClick");
@@ -553,6 +556,12 @@ namespace Start
             EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/GuildInfoBoard", "guildLeagueBoard_", "active", false);
             // The guild league's sign-up button holds a background for the unsigned and each of its three teams.
             EngineHost.SizeInPrefab("GuildLeagueSignUpTeamItem", "ButtonBg_", 4);
+            // So does its fight panel's team button, and a selected look for each.
+            EngineHost.SizeInPrefab("GuildLeagueBattleTeamItem", "ButtonBg_", 4);
+            EngineHost.SizeInPrefab("GuildLeagueBattleTeamItem", "SelectButtonBg_", 4);
+            // A guild's side of the fight panel holds its season's points in a group of their own, which it shows at the end.
+            EngineHost.AddToPrefab("GuildLeaguePlayerInfo", "TotalPoints", typeof(RectTransform));
+            EngineHost.AddToPrefab("GuildLeaguePlayerInfo", "TotalPoints/TotalSocietyLeaguePoints_", typeof(Text));
             // The PK match board's schedule is a warp list of its fixtures.
             EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent", typeof(UIWarpContent));
             EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent/goItemPrefab", typeof(PKMatchBoradItem));

@@ -9,7 +9,7 @@
 // country, the lever reset by the settlement), the KOF count-down board's events and their match windows sent as open (the ladder, the
 // tactician contest with its sign-up kept, the cup's pre-round, the PK match's schedule, the guild cup's pre-round with the club's guild signed up; both cups in the
 // knockout round that the club's cupRound names, its pair the club and the stand-in's opponent), each with the stand-in's opponent when
-// challenged, chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
+// challenged (so is the KOF guild league's battle), chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
 // it names), a KOF card's star-up (one star more), a PRIVORA coach's post and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
@@ -46,7 +46,7 @@ namespace GameServer
         static readonly HashSet<string> Starts = new HashSet<string>
         {
             "game.matchHandler.challengeMatch", "game.practiceMatchHandler.startMatch", "game.towerMatchHandler.startMatch",
-            "game.societyBossHandler.launchWorldBossChallenge",
+            "game.societyBossHandler.launchWorldBossChallenge", "game.societyHandler.startSocietyMatch",
         };
         static readonly HashSet<string> Settlements = new HashSet<string>
         {
@@ -55,7 +55,7 @@ namespace GameServer
             "game.pkmatchHandler.commitResult",
             "game.goldenHandler.settlementMatch", "game.societyCupMatchHandler.LaunchPreSocietyCupMatchChallengeResult",
             "game.cupMatchHandler.LaunchCupMatchChallengeResult", "game.societyCupMatchHandler.finishSocietyCupMatch",
-            "game.societyBossHandler.launchWorldBossChallengeResult",
+            "game.societyBossHandler.launchWorldBossChallengeResult", "game.societyHandler.finishSocietyMatch",
         };
 
         readonly StandIn s_;
@@ -504,6 +504,21 @@ namespace GameServer
                     // The challenged club, with its jersey, coach, lineup and cards.
                     c.Reply["insertId"] = 1L;
                     c.Reply["opponentClub"] = J("matchSocietyClub", J("name", "本地对手", "badgeId", 1L, "borderId", 25L, "level", 1L, "strength", 100L), "jerseyId", 1L, "coachId", 1L);
+                    OpponentTeam(c, "arenaLineup", typeof(ArenaTeam), "arenaCards");
+                    break;
+                case "game.societyHandler.startSocietyMatch":
+                    // The guild league's battle: a club of the stand-in's guild (the stand-in's opponent), with its jersey and coach.
+                    c.Reply["opponentClub"] = J("id", 900001L, "matchSocietyClub", J("id", 900001L, "name", "本地对手", "badgeId", 1L, "borderId", 25L, "level", 1L,
+                        "strength", 100L, "singlePoint", 0L), "jerseyId", 1L, "coachId", 1L);
+                    c.Reply["mySingleResult"] = A(0L, 0L, 0L);
+                    c.Reply["mySinglePoint"] = 0L;
+                    c.Reply["enemyAreaId"] = c.Area;
+                    break;
+                case "game.societyHandler.finishSocietyMatch":
+                    c.Reply["singlePoint"] = 0L;   // the team's points as they stand
+                    break;
+                case "game.societyHandler.getSocietyClubLineup":
+                    // The challenged club's lineup and cards.
                     OpponentTeam(c, "arenaLineup", typeof(ArenaTeam), "arenaCards");
                     break;
                 case "game.cupMatchHandler.getPreCupMatchChallengers":

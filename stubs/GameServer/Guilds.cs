@@ -6,7 +6,8 @@
 // on every reply that carries a society carries its guild, the members read from their clubs. A rank list is the
 // mode's clubs (or guilds, for a guild list) by level, with the club's own row (or its guild's) beside it; the KOF
 // qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend; its
-// guild league's season is open for sign-up, and a team it signs up is kept with the clubs it entered; a PRIVORA
+// guild league's season is open for sign-up (or at the stage the club's guildLeagueStage names: at 3 its teams' match
+// day against the stand-in's guild), and a team it signs up is kept with the clubs it entered; a PRIVORA
 // guild's league round is being played, with the club entered in its guild's one team.
 using System;
 using System.Collections.Generic;
@@ -113,13 +114,17 @@ namespace GameServer
                     break;
                 case "game.societyHandler.getSocietyMatchStatus":
                     {
-                        // KOF: the guild league's season is open, in its sign-up (stage 1) for another day; its three
-                        // teams, each signed up (curStage 2, with the clubs it entered) once its guild has signed it up.
+                        // KOF: the guild league's season is open, in its sign-up (stage 1) for another day, or at the
+                        // stage the club's guildLeagueStage names (the server's schedule; 3: the matches); its three
+                        // teams, each signed up (curStage 2, with the clubs it entered; past the sign-up, the season's
+                        // stage) once its guild has signed it up.
                         if (c.Stack != Stack.Kof) break;
                         JsonObject entered = Entered(Find(c.Stack, c.ClubInt("societyId")));
+                        long stage = Math.Max(1, c.ClubInt("guildLeagueStage"));
                         c.Reply["open"] = 1L;
-                        c.Reply["stage"] = 1L;
+                        c.Reply["stage"] = stage;
                         c.Reply["curRound"] = 1L;
+                        c.Reply["round"] = "1";
                         c.Reply["serverTime"] = Schema.Date(DateTime.Now);
                         c.Reply["beginTime"] = Schema.Date(DateTime.Now.AddHours(-1));
                         c.Reply["endTime"] = Schema.Date(DateTime.Now.AddDays(1));
@@ -128,8 +133,24 @@ namespace GameServer
                         c.Reply["totalSelectNumber"] = 7L;
                         c.Reply["minReputationPoint"] = 30000L;
                         Set(c, "teams", A(new[] { 1L, 2L, 3L }.Select(t => (object)(entered.TryGetValue(t.ToString(), out object ids)
-                            ? J("teamId", t, "curStage", 2L, "myEnter", 1L, "ClubIds", ids) : J("teamId", t, "curStage", 1L, "myEnter", 0L)))));
+                            ? J("teamId", t, "curStage", Math.Max(2, stage), "myEnter", 1L, "ClubIds", ids) : J("teamId", t, "curStage", 1L, "myEnter", 0L)))));
                     }
+                    break;
+                case "game.societyHandler.getSocietyMatchReadyInfo":
+                    // KOF: the team's match day, open for another hour against the stand-in's guild; none of its three
+                    // battles played yet, the round undecided.
+                    c.Reply["oppositeSociety"] = J("id", 900001L, "teamId", 1L, "areaId", c.Area, "name", "本地战队", "leaderName", "本地对手", "server", "本服",
+                        "supportClubId", 1L, "societyRank", 1L, "societyLeaguePoints", 0L, "result", A(new object[] { 0L, 0L, 0L }));
+                    c.Reply["myServer"] = "本服";
+                    c.Reply["mySocietyRank"] = 1L;
+                    c.Reply["mySocietyLeaguePoints"] = 0L;
+                    c.Reply["myResult"] = A(new object[] { 0L, 0L, 0L });
+                    c.Reply["fightStartTime"] = Schema.Date(DateTime.Now.AddHours(-1));
+                    c.Reply["fightEndTime"] = Schema.Date(DateTime.Now.AddHours(1));
+                    c.Reply["battleNum"] = 0L;
+                    c.Reply["totalBattleNum"] = 3L;
+                    c.Reply["isEnter"] = 1L;
+                    c.Reply["isWin"] = -1L;
                     break;
                 case "game.societyMatchHandler.getSocietyMatchStatus":
                     // PRIVORA: the guild league's round is being played (stage 3) for another hour, the club entered in its
