@@ -181,6 +181,10 @@ namespace Start
             // The scene's saved data: the ceremony's cameras, the ball's kick ball, the ground's extent.
             EngineHost.LinkInScene(9, "PRIVORACameraListUseForCeremony", "cam", "PRIVORACameraListUseForCeremony/cam1", "PRIVORACameraListUseForCeremony/cam2", "PRIVORACameraListUseForCeremony/cam3");
             EngineHost.LinkInScene(9, "PRIVORAFootball", "kFootball", "DFCKFootball");
+            // The ball that the ball animator's clips move (a receive, a dribble): the animator's own object, which the
+            // match ball copies while an animation holds it.
+            EngineHost.AddToScene(9, "PRIVORAFootBallAnimatorController/animotor_", typeof(Animator));
+            EngineHost.LinkInScene(9, "PRIVORAFootball", "animatorFootball", "PRIVORAFootBallAnimatorController/animotor_");
             // The ground under the pitch and around it (the walk-out parks the ball beside the pitch), its top at height 0.
             EngineHost.SetInScene(9, "ground", "size", new Vector3(300f, 1f, 300f));
             EngineHost.SetInScene(9, "ground", "center", new Vector3(0f, -0.5f, 0f));
@@ -222,6 +226,9 @@ namespace Start
             // A badge item learns its board when the board loads it (its field is empty in the art): the blank board
             // that the stand-in gives the field stays hidden, so that it does not start as a second board.
             EngineHost.SetInPrefab("Prefabs/UI/Guide/PRIVORAGuideBadgeItem", "boardParent", "active", false);
+            // The guide's words stand over the screen they speak of (its background is made clear for 504-506 so that
+            // screen stays seen): they hide nothing behind them.
+            EngineHost.SetInPrefab("Prefabs/UI/Guide/PRIVORAGuideCommunitySpeak", "", "hideBackward", false);
             EngineHost.RegisterPrefab("Prefabs/UI/Guide/PRIVORAGuideClubClothBoard", typeof(PRIVORAGuideClubClothBoard));
             EngineHost.AddToPrefab("Prefabs/UI/Guide/PRIVORAGuideClubClothBoard", "changePanel", typeof(EnhanceScrollView));
             // The PRIVORA match's end board shows one of its three result effects (win, draw, loss).
