@@ -1,8 +1,6 @@
-using System.Linq;
 using GameServer;
 using SimpleJson;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // The KOF guild league's match as a returning player reaches it from the menu: the season at its matches (stage 3,
@@ -35,20 +33,13 @@ public class KofGuildLeagueTests
             p.Click("Fighting_/BtnBattle_");
             p.Shown<GuildLeagueConfirmBoard>();
             p.Click("GuildLeagueConfirmBoard(Clone)/BtnConfirm_");
-            p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
-            CoreGameManager m = CoreGameManager.current;
-            Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
-            Assert.Equal(MatchType.GuildBattle, CoreGameManager.currentMatchType);
+            p.KofKickOff(MatchType.GuildBattle, "本地对手");
             Assert.Equal(1, p.Requests("game.societyHandler.startSocietyMatch"));
             // The battle the start named: the team's first.
             var start = (JsonObject)p.Club(Stack.Kof)["lastStart"];
             Assert.Equal(1L, System.Convert.ToInt64(((JsonObject)start["message"])["guildMatchCount"]));
             Assert.Equal(1, p.Requests("game.societyHandler.getSocietyClubLineup"));
             Assert.Equal(900001, GM.current.playerClub.opponentClub.id);
-            Assert.Equal("本地一队", m.teamA.data.name);
-            Assert.Equal("本地对手", m.teamB.data.name);
-            Assert.Equal(11, m.teamA.ballers.Count(b => b));
-            Assert.Equal(11, m.teamB.ballers.Count(b => b));
         }
     }
 }
