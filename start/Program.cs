@@ -38,6 +38,7 @@ namespace Start
             Scene(4, "Community", new[] { O("Canvas/Menu", typeof(DonotDisableMe)), O("Canvas/Menu/CommunityController", typeof(CommunityController)),
                     O("Canvas/Menu/MyTeamPage", typeof(MyTeamPage)), O("Canvas/Menu/MatchPage", typeof(MatchPage)),
                     O("Canvas/Menu/LeagueMatchPage", typeof(LeagueMatchPage)), O("Canvas/Menu/LeagueMatchPage/btnShouChong_", typeof(BtnShouChong)),
+                    O("Canvas/Menu/LeagueMatchPage/ballImage_", typeof(Animator)),   // its league level's ball plays that level's animation
                     O("Canvas/Menu/ChatPanelSwitch", typeof(ChatPanelSwitch)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_", typeof(SmallChatPanelNew)),
                     O("Canvas/Menu/ChatPanelSwitch/smallChatPanel_/currentContentTrans_", typeof(VerticalLayoutGroup)),
@@ -561,6 +562,8 @@ namespace Start
             EngineHost.SizeInPrefab("LadderTournamentBattleConfirmBoard", "btnGroups_", Enum.GetValues(typeof(LadderBattleType)).Length);
             // The KOF guild board's league panel starts hidden: its tab shows it (and it loads the league then).
             EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/GuildInfoBoard", "guildLeagueBoard_", "active", false);
+            // Its task panel's selected task is the row the player picks (SelectGuildTask.loadData sets it): none in the prefab.
+            EngineHost.EmptyInPrefab("SelectGuildTask", "selectGuildTaskItem_");
             // The guild league's sign-up button holds a background for the unsigned and each of its three teams.
             EngineHost.SizeInPrefab("GuildLeagueSignUpTeamItem", "ButtonBg_", 4);
             // So does its fight panel's team button, and a selected look for each.

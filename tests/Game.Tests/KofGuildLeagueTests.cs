@@ -25,6 +25,10 @@ public class KofGuildLeagueTests
             p.Click("BtnSocietyBoard");
             p.Shown<GuildInfoBoard>();
             p.Wait(() => MenuPlayer.Find("GuildInfoBoard(Clone)/guildBoard_/guildName_")?.GetComponent<UnityEngine.UI.Text>().text == "本地公会");
+            // Behind it the menu's league page plays its league level's ball (the first league: E), and the board's task panel
+            // counts the tasks left.
+            p.Wait(() => MenuPlayer.Find("guildTaskBoard_/LastText_")?.GetComponent<UnityEngine.UI.Text>().text.StartsWith("剩余执行任务的次数") == true);
+            Assert.True(Object.FindObjectOfType<LeagueMatchPage>().transform.Find("ballImage_").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("level_E"));
             p.Click("GuildInfoBoard(Clone)/LeagueButton_");
             p.Wait(() => MenuPlayer.Find("Fighting_/BattleNum_")?.GetComponent<UnityEngine.UI.Text>().text == "(3)");
             // Its side and the other guild's (the stand-in's), as its team's three battles left show.

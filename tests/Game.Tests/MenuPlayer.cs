@@ -124,7 +124,7 @@ public sealed class MenuPlayer : IDisposable
     // the opponent named, eleven a side.
     public CoreGameManager KofKickOff(MatchType type, string opponent)
     {
-        Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
+        Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.CoreGame && CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
         CoreGameManager m = CoreGameManager.current;
         Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(type, CoreGameManager.currentMatchType);
