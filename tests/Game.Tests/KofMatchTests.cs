@@ -71,7 +71,7 @@ public class KofMatchTests : IDisposable
             Assert.Equal("本地对手", MenuPlayer.Find("ArenaMatchItem(Clone)/clubNameText_").GetComponent<UnityEngine.UI.Text>().text);
             MatchScene.StartClock();
             p.Click("ArenaMatchItem(Clone)/challegeButton_");
-            p.Wait(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
+            p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.CoreGame && CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
             CoreGameManager m = CoreGameManager.current;
             Assert.Equal(MatchType.Arena, CoreGameManager.currentMatchType);
             Assert.Equal(1, p.Requests("game.arenaHandler.challengeClub"));
@@ -212,7 +212,7 @@ public class KofMatchTests : IDisposable
             TestEngine.RunFrames(1);
             Input.SimulateClick(Field<UnityEngine.UI.Button>(item, "startButton_").gameObject);
 
-            Assert.True(TestEngine.RunUntil(() => CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500));
+            Assert.True(TestEngine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.CoreGame && CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500));
             Assert.Equal(3, Convert.ToInt32(server_.Requests.Single(r => r.route == "game.leagueMatchHandler.startLeagueMatch").message["leagueMatchCount"]));
             Assert.Equal(MatchType.League, CoreGameManager.currentMatchType);
             Assert.Equal(3, GM.current.getDelivery<LeagueMatchWrapper>().leagueMatchCount);
