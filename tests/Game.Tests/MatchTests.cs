@@ -189,9 +189,10 @@ public class MatchTests : IDisposable
             Assert.Equal(0f, m.matchElapsedTime);
             Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal, 300));
 
-            // Team A's receiver has the ball just inside team B's half.
+            // Team A's receiver has the ball just inside team B's half (the ball follows its feet while it holds it).
             m.stopKinetic();
             m.football.transform.position = new Vector3(2.2f, 0.11f, 1f);
+            m.lastHoldingBaller.transform.position = new Vector3(2.2f, 0f, 1f);
             float t0 = m.matchElapsedTime;
             TestEngine.RunFrames(24);
             // Unscaled: 24 frames of 1/60 s count 0.4 s although the match runs at 1.8x.
