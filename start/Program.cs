@@ -470,9 +470,11 @@ namespace Start
             EngineHost.SizeInPrefab("PRIVORAPracticeBoard", "bgSprite", 3);
             EngineHost.SizeInPrefab("PRIVORAPracticeCell", "attackDescTxt_", Enum.GetValues(typeof(PRIVORATacticsfTipAttackMaxType)).Length);
             EngineHost.SizeInPrefab("PRIVORAPracticeCell", "defensekDescTxt_", 3);
-            // A qualifying tier's five stars, and the 2v2 lineup board's season art (the stand-in's season 1).
+            // A qualifying tier's five stars, and the 2v2 lineup board's and the qualifying board's season art (the
+            // stand-in's season 1).
             EngineHost.SizeInPrefab("PRIVORAQualifyStar", "stars", 5);
             EngineHost.SizeInPrefab("PRIVORADoubleRowLineupBoard", "seasonObj", 1);
+            EngineHost.SizeInPrefab("PRIVORAQualifyBoard", "seasonObj", 1);
             // The practice board's globe holds only its stage markers (it clears them on each tier): the sphere they turn
             // with, the centre point that picks the stage and the opponent card sit beside it in the board.
             const string practice = "Prefabs/UI/Practice/PRIVORAPracticeBoard";

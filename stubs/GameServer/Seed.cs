@@ -84,6 +84,7 @@ namespace GameServer
             club["items"] = A(J("id", 1L, "type", 22L, "number", 10L), J("id", 2L, "type", 22L, "number", 5L), J("id", 1L, "type", 29L, "number", 10L),
                 J("id", 1L, "type", 30L, "number", 10L));
             club["gameQualify"] = J("qualifySocre", 0L);
+            club["qualifySeasonInfo"] = J("id", 1L, "picId", 1L, "startTime", "2026-01-01 00:00:00", "endTime", "2027-01-01 00:00:00");   // the ranked season (its art 1)
             club["oneOnOneSign"] = 1L;   // the one-on-one open to it, three matches a day
             club["totalOneOnOneTime"] = 3L;
             // The 2v2 open to it, its 2v2 score none yet, in the first season.

@@ -187,6 +187,9 @@ public class MenuJobsGroup5Tests
             p.Shown<PRIVORAAllMatchBoard>();
             p.Click("PRIVORAAllMatchBoard(Clone)/qualifyBtn");
             p.Shown<PRIVORAQualifyBoard>();
+            // The season's art, as the stand-in's season names it, and the lineup tab's cell with its lineup's rule text.
+            Assert.NotNull(MenuPlayer.Find("PRIVORAQualifyBoard(Clone)/seasonObj (0)"));
+            Shows(p, "PRIVORAQualifyBoardCell(Clone)/memo_", "memo2001");
             p.Click("PRIVORAQualifyBoard(Clone)/rankBtn");
             p.Wait(() => p.Requests("game.matchHandler.signUpRoom") == 1);
             p.Shown<PRIVORAQualifyWaitBoard>();
