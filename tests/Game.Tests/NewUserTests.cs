@@ -192,6 +192,7 @@ public sealed class NewUserTests : IDisposable
         Says("guide 204 {0}");
         Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
         Wait(() => Find("PRIVORAGuideClickAssistantCoach(Clone)") != null);
+        Wait(() => !DFCGM.current.PRIVORAPlayerClub.passGuide(200));   // the head coach step's answer has come back
         Click("warpContent/content/00/btnAssistant_");
         Says("guide 206 {0}");
         Wait(() => Find("PRIVORAGuideClickAssistantCoach(Clone)") == null);   // the assistant's hint closed: 205 passed
