@@ -36,11 +36,15 @@ namespace GameServer
             return File.Exists(path) ? (JsonObject)SimpleJson.SimpleJson.DeserializeObject(File.ReadAllText(path)) : null;
         }
 
+        // One write at a time: the servers' threads and a caller of the store's own (a test) may save the same file.
         void Write(string name, JsonObject o)
         {
             string path = Path.Combine(dir_, name);
-            File.WriteAllText(path + ".new", o.ToString());
-            File.Move(path + ".new", path, true);
+            lock (this)
+            {
+                File.WriteAllText(path + ".new", o.ToString());
+                File.Move(path + ".new", path, true);
+            }
         }
 
         IEnumerable<JsonObject> Accounts { get { return ((JsonArray)accounts_["accounts"]).Cast<JsonObject>(); } }

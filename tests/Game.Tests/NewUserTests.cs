@@ -192,7 +192,8 @@ public sealed class NewUserTests : IDisposable
         Says("guide 204 {0}");
         Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
         Wait(() => Find("PRIVORAGuideClickAssistantCoach(Clone)") != null);
-        Wait(() => !DFCGM.current.PRIVORAPlayerClub.passGuide(200));   // the head coach step's answer has come back
+        // The head coach is set (the card takes no other tap before): its message shows.
+        Wait(() => UnityEngine.Object.FindObjectOfType<FloatMessage>()?.message?.StartsWith("主教练设置成功") == true);
         Click("warpContent/content/00/btnAssistant_");
         Says("guide 206 {0}");
         Wait(() => Find("PRIVORAGuideClickAssistantCoach(Clone)") == null);   // the assistant's hint closed: 205 passed
