@@ -87,9 +87,10 @@ namespace Start
                 O("FootBallAnimatorController", typeof(FootBallAnimatorController)), O("AIJoystickManager", typeof(AIJoystickManager)),
                 O("SplashObj", typeof(SplashObj)), O("RefereeBaller", typeof(RefereeBaller), typeof(RefereeBallerController)), O("ReferenceObject", typeof(ReferenceObject)),
                 O("SplashObj/inner", typeof(Animator)), O("UI Root", typeof(Canvas)), O("UI Root/GamePoint", typeof(GamePoint)),
-                O("Canvas/JoystickButtons", typeof(JoystickButtons)), O("_CoreGameManager", typeof(CoreGameManager)),
-                O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
+                O("_CoreGameManager", typeof(CoreGameManager)), O("_CoreGameManager/switchCameras", typeof(SwitchCameras)),
                 O("_CoreGameManager/switchCameras/cam0", typeof(Camera), typeof(GodCameraController)),
+                // The canvas after the manager: the match controls' OnEnable reads the manager's ball (set in its Awake).
+                O("Canvas", typeof(Canvas), typeof(CMUICanvas)), O("Canvas/JoystickButtons", typeof(JoystickButtons)),
                 O("GoalmouthPointsController", typeof(GoalmouthPointsController)), O("GameStart", typeof(GameStart)),
                 O("Canvas/PassSuccesText", typeof(Image), typeof(PassSuccesText)));
             foreach (string bone in Bones) EngineHost.AddToScene(5, "RefereeBaller/" + bone);
@@ -788,7 +789,7 @@ namespace Start
         static void Scene(int index, string name, params Tuple<string, Type[]>[] objects)
         {
             EngineHost.RegisterScene(index, name);
-            EngineHost.AddToScene(index, "Canvas", typeof(Canvas), typeof(CMUICanvas));
+            if (!objects.Any(o => o.Item1 == "Canvas")) EngineHost.AddToScene(index, "Canvas", typeof(Canvas), typeof(CMUICanvas));
             foreach (Tuple<string, Type[]> o in objects) EngineHost.AddToScene(index, o.Item1, o.Item2);
         }
 
