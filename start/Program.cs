@@ -190,6 +190,16 @@ namespace Start
             // The ground under the pitch and around it (the walk-out parks the ball beside the pitch), its top at height 0.
             EngineHost.SetInScene(9, "ground", "size", new Vector3(300f, 1f, 300f));
             EngineHost.SetInScene(9, "ground", "center", new Vector3(0f, -0.5f, 0f));
+            // The points counter's parts that its Start takes from its children: the number, the icon (its child the
+            // icon that the points fly to) and the flying icon.
+            foreach (Tuple<int, string, Type, Type> g in new[] { Tuple.Create(5, "UI Root/GamePoint", typeof(GamePointIcon), typeof(IconFX)),
+                Tuple.Create(9, "UI Root/PRIVORAGamePoint", typeof(PRIVORAGamePointIcon), typeof(PRIVORAIconFX)) })
+            {
+                EngineHost.AddToScene(g.Item1, g.Item2 + "/text", typeof(Text));
+                EngineHost.AddToScene(g.Item1, g.Item2 + "/icon2_", g.Item3);
+                EngineHost.AddToScene(g.Item1, g.Item2 + "/icon2_/to", g.Item3);
+                EngineHost.AddToScene(g.Item1, g.Item2 + "/iconFX", g.Item4);
+            }
             // The match buttons the joystick panel holds (its fields name their base type).
             foreach (Tuple<string, Type[]> b in new[] { O("skillButton_", typeof(Button), typeof(PRIVORASkillButton)), O("buttonShoot_", typeof(Button), typeof(PRIVORAShootButton)),
                 O("buttonDefense_", typeof(Button), typeof(PRIVORARightButton)), O("buttonSteal_", typeof(Button), typeof(PRIVORAStealButton)),
@@ -522,6 +532,7 @@ namespace Start
             }
             EngineHost.RegisterPrefab("League2D", typeof(Image), typeof(League2D));
             EngineHost.AddToPrefab("NumberFX", "label", typeof(Text));   // a floating text (the switch's) shows its label
+            EngineHost.AddToPrefab("PRIVORANumberFX", "label", typeof(Text));   // the match points counter's "+n" shows its label
             // A stage shows its two first-win rewards and its stars (a star panel holds its three stars); the normal
             // stage board's start button starts the match.
             EngineHost.SizeInPrefab("LeagueClubItem", "leagueFirstDropItem_", 2);

@@ -21,6 +21,7 @@ public class KofBoardMatchTests
         CoreGameManager m = p.KofKickOff(type, opponent);
         Assert.Equal(Ours, m.teamA.ballers.Select(b => b.data.id).ToArray());
         Assert.Equal(Theirs, m.teamB.ballers.Select(b => b.data.id).ToArray());
+        Assert.Equal(m.teamA.data.points.ToString(), GameObject.Find("UI Root/GamePoint/text").GetComponent<Text>().text);   // the points counter started
         return m;
     }
 

@@ -23,6 +23,7 @@ public class PrivoraBoardMatchTests
         Assert.Equal(opponent, m.teamB.data.name);
         Assert.Equal(11, m.teamA.ballers.Length);
         Assert.Equal(11, m.teamB.ballers.Length);
+        Assert.Equal(m.teamA.data.points.ToString(), GameObject.Find("UI Root/PRIVORAGamePoint/text").GetComponent<Text>().text);   // the points counter started
     }
 
     // The start request the stand-in kept.
