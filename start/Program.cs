@@ -244,6 +244,9 @@ namespace Start
             EngineHost.RegisterPrefab("CCLoadingBar", typeof(CCLoadingBar));
             EngineHost.AddToPrefab("CCLoadingBar", "top", typeof(Image));
             EngineHost.AddToPrefab("CCLoadingBar", "Text", typeof(Text));
+            EngineHost.RegisterPrefab("PRIVORALoadingBar", typeof(PRIVORALoadingBar));
+            EngineHost.AddToPrefab("PRIVORALoadingBar", "top", typeof(Image));
+            EngineHost.AddToPrefab("PRIVORALoadingBar", "Text", typeof(Text));
             foreach (Type button in new[] { typeof(CCButtonClickBehaviour), typeof(PRIVORAButtonClickBehaviour),
                     typeof(CCBoardCloseController), typeof(PRIVORABoardCloseController) })
                 EngineHost.RegisterPrefab(button.Name, typeof(Button));
