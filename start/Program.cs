@@ -580,6 +580,12 @@ namespace Start
             // The PK match board's schedule is a warp list of its fixtures.
             EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent", typeof(UIWarpContent));
             EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent/goItemPrefab", typeof(PKMatchBoradItem));
+            // The one-on-one board's rank list is a warp list of its small rank rows.
+            EngineHost.AddToPrefab("PRIVORAOneOnOneMatchBoard", "warpContent", typeof(DFCUIWarpContent));
+            EngineHost.AddToPrefab("PRIVORAOneOnOneMatchBoard", "warpContent/goItemPrefab", typeof(PRIVORAOneOnOneSmallRankItem));
+            // A rank row holds a medal for each of the first three ranks and two backgrounds (its own club's, the others').
+            EngineHost.SizeInPrefab("PRIVORAOneOnOneSmallRankItem", "Img", 3);
+            EngineHost.SizeInPrefab("PRIVORAOneOnOneSmallRankItem", "bgGroup_", 2);
             foreach (Type panel in new[] { typeof(PRIVORARankHomePageBoard), typeof(PRIVORAQualiyingRankBorad), typeof(PRIVORAGuildLeagueRankBoard),
                     typeof(PRIVORAGuildRankingsBoard), typeof(PRIVORADoubleRowRankBorad), typeof(PRIVORACityMatchRankBorad), typeof(PRIVORAOneOnOneRankBorad) })
                 EngineHost.AddToPrefab("PRIVORARankBoard", panel.Name, panel);

@@ -96,6 +96,7 @@ public class PrivoraBoardMatchTests
             p.Shown<PRIVORAOneOnOneMatchBoard>();
             p.Wait(() => p.Requests("game.matchHandler.getOneOnOneInfo") == 1);
             TestEngine.RunUntil(() => false, 20);
+            Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<PRIVORAOneOnOneSmallRankItem>());   // its rank list's rows
             p.Click("PRIVORAOneOnOneMatchBoard(Clone)/signUpBtn_");
             p.Click("PRIVORAConfirmBoard(Clone)/button_");
             p.Shown<PRIVORAOneOnOnePlayerInfoBorad>();
