@@ -600,6 +600,8 @@ namespace GameServer
                     if (c.Stack != Stack.Privora) break;
                     c.Reply["lineup"] = Schema.Game.Shape(club["lineup"], typeof(PRIVORALineup), 1);
                     c.Reply["cards"] = Schema.Game.Shape(club["cards"], typeof(PRIVORACard[]), 1);
+                    // The room's core items (armors, skill books, props): none; the lineup board's item list reads them.
+                    c.Reply["lineupItems"] = new JsonArray();
                     break;
                 case "game.matchHandler.waitMatchInfo":
                     // A club asks for the room of its scheduled match: the cup it signed up for (the cup it names), else its

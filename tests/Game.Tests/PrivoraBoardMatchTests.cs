@@ -105,6 +105,7 @@ public class PrivoraBoardMatchTests
             // The room's entry push takes it through the one-on-one loading board and the room's lineup board to the match.
             p.Shown<PRIVORAOneOnOneLoadingBoard>();
             Started(p, PRIVORAMatchType.OneOnOne, "本地对手");
+            Assert.Empty(DFCGM.current.PRIVORAPlayerClub.coreGameArmors);   // the room's core items, which its lineup board's item list read
             Assert.Equal((long)PRIVORAGameMatchType.OneOnOne, Convert.ToInt64(Start(p, "game.matchHandler.challengeMatch")["matchType"]));
         }
     }
