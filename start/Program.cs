@@ -617,6 +617,8 @@ namespace Start
                 EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i], typeof(LayoutElement));
                 EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i] + "/BtnSelects_ (" + i + ")");
             }
+            // Its league tab's panel starts hidden: the tab shows it (OnChangeButton hides only the tab shown before).
+            EngineHost.SetInPrefab("Prefabs/UI/Guild/PRIVORAGuildInfoBoard", "guildLeagueBoard_", "active", false);
             // A qualifying challenger's row holds the medals of ranks 1 to 3 (fimg, indexed by the rank).
             const string challenger = "Prefabs/UI/DynamicReading/QualifyingChallengeCell";
             EngineHost.RegisterPrefab(challenger, typeof(RectTransform), typeof(QualifyingChallengeCell));

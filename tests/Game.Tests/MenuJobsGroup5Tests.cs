@@ -78,7 +78,7 @@ public class MenuJobsGroup5Tests
             p.Click("PRIVORAGuildCreateBoard(Clone)/CreateButton_");
             p.Click("PRIVORAConfirmBoard(Clone)/button_");
 
-            p.Shown<PRIVORAGuildInfoBoard>();
+            Assert.False(p.Shown<PRIVORAGuildInfoBoard>().guildLeagueBoard_.gameObject.activeSelf);   // the league panel shows from its tab only
             Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", Guild);
             Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/bossNameText_", "会长：" + Club);
             Shows(p, "guildDescInfoBoard_/list/content/00/memberNameText_", Club);
