@@ -255,6 +255,9 @@ namespace Start
             EngineHost.RegisterPrefab("CCLoadingBar", typeof(CCLoadingBar));
             EngineHost.AddToPrefab("CCLoadingBar", "top", typeof(Image));
             EngineHost.AddToPrefab("CCLoadingBar", "Text", typeof(Text));
+            EngineHost.RegisterPrefab("PRIVORALoadingBar", typeof(PRIVORALoadingBar));
+            EngineHost.AddToPrefab("PRIVORALoadingBar", "top", typeof(Image));
+            EngineHost.AddToPrefab("PRIVORALoadingBar", "Text", typeof(Text));
             foreach (Type button in new[] { typeof(CCButtonClickBehaviour), typeof(PRIVORAButtonClickBehaviour),
                     typeof(CCBoardCloseController), typeof(PRIVORABoardCloseController) })
                 EngineHost.RegisterPrefab(button.Name, typeof(Button));
@@ -589,6 +592,12 @@ namespace Start
             // The PK match board's schedule is a warp list of its fixtures.
             EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent", typeof(UIWarpContent));
             EngineHost.AddToPrefab("PKMatchBorad", "schedulewarpContent/goItemPrefab", typeof(PKMatchBoradItem));
+            // The one-on-one board's rank list is a warp list of its small rank rows.
+            EngineHost.AddToPrefab("PRIVORAOneOnOneMatchBoard", "warpContent", typeof(DFCUIWarpContent));
+            EngineHost.AddToPrefab("PRIVORAOneOnOneMatchBoard", "warpContent/goItemPrefab", typeof(PRIVORAOneOnOneSmallRankItem));
+            // A rank row holds a medal for each of the first three ranks and two backgrounds (its own club's, the others').
+            EngineHost.SizeInPrefab("PRIVORAOneOnOneSmallRankItem", "Img", 3);
+            EngineHost.SizeInPrefab("PRIVORAOneOnOneSmallRankItem", "bgGroup_", 2);
             foreach (Type panel in new[] { typeof(PRIVORARankHomePageBoard), typeof(PRIVORAQualiyingRankBorad), typeof(PRIVORAGuildLeagueRankBoard),
                     typeof(PRIVORAGuildRankingsBoard), typeof(PRIVORADoubleRowRankBorad), typeof(PRIVORACityMatchRankBorad), typeof(PRIVORAOneOnOneRankBorad) })
                 EngineHost.AddToPrefab("PRIVORARankBoard", panel.Name, panel);
@@ -620,6 +629,8 @@ namespace Start
                 EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i], typeof(LayoutElement));
                 EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", tabs[i] + "/BtnSelects_ (" + i + ")");
             }
+            // Its league tab's panel starts hidden: the tab shows it (OnChangeButton hides only the tab shown before).
+            EngineHost.SetInPrefab("Prefabs/UI/Guild/PRIVORAGuildInfoBoard", "guildLeagueBoard_", "active", false);
             // A qualifying challenger's row holds the medals of ranks 1 to 3 (fimg, indexed by the rank).
             const string challenger = "Prefabs/UI/DynamicReading/QualifyingChallengeCell";
             EngineHost.RegisterPrefab(challenger, typeof(RectTransform), typeof(QualifyingChallengeCell));
