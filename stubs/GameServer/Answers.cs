@@ -486,14 +486,7 @@ namespace GameServer
                     break;
                 case "game.societyCupMatchHandler.getSocietyCupMatchReadyInfo":
                     // The round's other guild (the stand-in's), no battle of the club's three played yet, the round undecided.
-                    c.Reply["oppositeSociety"] = J("id", 900001L, "areaId", c.Area, "name", "本地战队", "leaderName", "本地对手", "server", "本服", "supportClubId", 1L,
-                        "societyLeaguePoints", 0L, "result", A(0L, 0L, 0L));
-                    c.Reply["myServer"] = "本服";
-                    c.Reply["myResult"] = A(0L, 0L, 0L);
-                    c.Reply["battleNum"] = 0L;
-                    c.Reply["totalBattleNum"] = 3L;
-                    c.Reply["isEnter"] = 1L;
-                    c.Reply["isWin"] = -1L;
+                    Guilds.AgainstStandInGuild(c);
                     break;
                 case "game.societyCupMatchHandler.getSocietyCupMatchRankClubList":
                     // The other guild's clubs to challenge: the stand-in's opponent (an NPC), ranked.
@@ -768,9 +761,6 @@ namespace GameServer
 
         // A KOF lineup request (formationHandler) keeps the lineup members it sends in the side it names
         // (homeOrGuest 1: the guest lineup).
-        // The stand-in's opponent's lineup and cards in the reply members a challenge's answer names. The lineup as
-        // stored: the entities it does not hold (its formation buff...) are left out, so the client keeps its own
-        // "none" (-99) for them.
         // A cup's round (the club's cupRound: 0 the pre-round, else that knockout round) open for another hour.
         static JsonObject CupSetting(Call c, string name)
         {
@@ -786,6 +776,9 @@ namespace GameServer
                 "homeGuestResults", J("goal0", -1L, "goal1", -1L, "discard", 0L, "ResultLog", "{}"));
         }
 
+        // The stand-in's opponent's lineup and cards in the reply members a challenge's answer names. The lineup as
+        // stored: the entities it does not hold (its formation buff...) are left out, so the client keeps its own
+        // "none" (-99) for them.
         static void OpponentTeam(Call c, string lineup, Type team, string cards)
         {
             var reply = new JsonObject();

@@ -30,6 +30,21 @@ namespace GameServer
         static long OpenToAll(Stack stack) { return stack == Stack.Kof ? 2 : 0; }
 
         static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
+
+        // A guild match's round against the stand-in's guild (the KOF guild league's match day, the guild cup's round):
+        // none of the club's three battles played yet, the round undecided.
+        internal static void AgainstStandInGuild(Call c)
+        {
+            c.Reply["oppositeSociety"] = J("id", 900001L, "areaId", c.Area, "name", "本地战队", "leaderName", "本地对手", "server", "本服", "supportClubId", 1L,
+                "societyLeaguePoints", 0L, "result", A(new object[] { 0L, 0L, 0L }));
+            c.Reply["myServer"] = "本服";
+            c.Reply["myResult"] = A(new object[] { 0L, 0L, 0L });
+            c.Reply["battleNum"] = 0L;
+            c.Reply["totalBattleNum"] = 3L;
+            c.Reply["isEnter"] = 1L;
+            c.Reply["isWin"] = -1L;
+        }
+
         static JsonArray A(IEnumerable<object> items) { var a = new JsonArray(); a.AddRange(items); return a; }
 
         JsonArray List(Stack stack)
@@ -139,18 +154,13 @@ namespace GameServer
                 case "game.societyHandler.getSocietyMatchReadyInfo":
                     // KOF: the team's match day, open for another hour against the stand-in's guild; none of its three
                     // battles played yet, the round undecided.
-                    c.Reply["oppositeSociety"] = J("id", 900001L, "teamId", 1L, "areaId", c.Area, "name", "本地战队", "leaderName", "本地对手", "server", "本服",
-                        "supportClubId", 1L, "societyRank", 1L, "societyLeaguePoints", 0L, "result", A(new object[] { 0L, 0L, 0L }));
-                    c.Reply["myServer"] = "本服";
+                    AgainstStandInGuild(c);
+                    ((JsonObject)c.Reply["oppositeSociety"])["teamId"] = 1L;
+                    ((JsonObject)c.Reply["oppositeSociety"])["societyRank"] = 1L;
                     c.Reply["mySocietyRank"] = 1L;
                     c.Reply["mySocietyLeaguePoints"] = 0L;
-                    c.Reply["myResult"] = A(new object[] { 0L, 0L, 0L });
                     c.Reply["fightStartTime"] = Schema.Date(DateTime.Now.AddHours(-1));
                     c.Reply["fightEndTime"] = Schema.Date(DateTime.Now.AddHours(1));
-                    c.Reply["battleNum"] = 0L;
-                    c.Reply["totalBattleNum"] = 3L;
-                    c.Reply["isEnter"] = 1L;
-                    c.Reply["isWin"] = -1L;
                     break;
                 case "game.societyMatchHandler.getSocietyMatchStatus":
                     // PRIVORA: the guild league's round is being played (stage 3) for another hour, the club entered in its
