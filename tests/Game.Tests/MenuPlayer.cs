@@ -126,7 +126,6 @@ public sealed class MenuPlayer : IDisposable
     {
         Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.CoreGame && CoreGameManager.current && CoreGameManager.current.matchState == MatchState.KickStart, 1500);
         CoreGameManager m = CoreGameManager.current;
-        Assert.Equal((int)CMSceneLevel.CoreGame, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(type, CoreGameManager.currentMatchType);
         Assert.Equal("本地一队", m.teamA.data.name);
         Assert.Equal(opponent, m.teamB.data.name);
