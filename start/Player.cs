@@ -1,6 +1,6 @@
 // The player at the keyboard: the start reads one command a line from its standard input and hands it to the
 // engine stand-in's input, as a player's taps and typing reach the screens' own buttons and fields.
-//   click NAME            tap the object NAME (a name, or the end of its path "Board/button_")
+//   click NAME            tap the object NAME (a name, the end of its path "Board/button_" or its whole path)
 //   type NAME TEXT        type TEXT into the input field NAME
 //   wait SECONDS          let the game run that long
 //   until NAME [SECONDS]  wait until an object NAME is on screen (30 s at most)
@@ -75,11 +75,11 @@ namespace Start
             Console.WriteLine("> unknown command: " + line);
         }
 
-        // The object on screen (active) with this name or path end; of several, the one made last (on top).
+        // The object on screen (active) with this name, path end or whole path; of several, the one made last (on top).
         public static GameObject Find(string name)
         {
             return UnityEngine.Object.FindObjectsOfType<Transform>()
-                .Where(t => t.name == name || Path(t).EndsWith("/" + name))
+                .Where(t => ("/" + Path(t)).EndsWith("/" + name))
                 .OrderBy(t => t.GetInstanceID()).Select(t => t.gameObject).LastOrDefault();
         }
 

@@ -118,7 +118,7 @@ public class MenuTests : IDisposable
         EnterKof(CCEntityFactory.createBySource<GuideState>().Select(g => g.id));
         Assert.NotNull(GM.current.communityController);
         Assert.Same(zhujiemian.current.leagueMatchPage_, UnityEngine.Object.FindObjectOfType<LeagueMatchPage>());
-        Assert.NotNull(Start.Player.Find("Menu/ChatPanelSwitch/smallChatPanel_"));
+        Assert.NotNull(Start.Player.Find("Canvas/Menu/ChatPanelSwitch/smallChatPanel_"));   // a whole path, as `screen` prints it
         Assert.Equal(44, UnityEngine.Object.FindObjectsOfType<CCButtonClickBehaviour>().Count(b => b.transform is RectTransform));
         // Each opens its board or message or sends its request, but for those whose click does nothing (menus.md)
         // and ChatOpen and TopOpen, which fold a menu panel.
