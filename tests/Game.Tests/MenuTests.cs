@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using SimpleJson;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // Each mode's main menu from the start's scene list, with the club that the entry leaves (the entryGame reply of
@@ -87,8 +89,10 @@ public class MenuTests : IDisposable
     }
 
     // Taps each button of the menu as the player does and returns those whose tap left nothing on screen (no
-    // board or message) and sent nothing that the menu does not send by itself; what a tap opened is closed.
-    List<string> TapEach<TButton>() where TButton : MonoBehaviour
+    // board or message) and sent nothing that the menu does not send by itself. What a tap opened the player closes
+    // with its close control (a button under it whose name says close or back), and so what that close opens in turn;
+    // a message goes by itself. A board that stays, or a menu not back, is added to left.
+    List<string> TapEach<TButton>(List<string> left) where TButton : MonoBehaviour
     {
         Transform canvas = CMM.current.ui.transform, stay = CMM.current.uiStay.transform;
         foreach (Transform t in canvas.Cast<Transform>().Where(t => t.name != "Menu").ToArray()) UnityEngine.Object.DestroyImmediate(t.gameObject);
@@ -99,14 +103,26 @@ public class MenuTests : IDisposable
         foreach (string name in UnityEngine.Object.FindObjectsOfType<TButton>().Select(b => b.name).OrderBy(n => n).ToArray())
         {
             var shown = new HashSet<Transform>(canvas.Cast<Transform>().Concat(stay.Cast<Transform>()));
+            Func<Transform[]> opened = () => canvas.Cast<Transform>().Concat(stay.Cast<Transform>()).Where(t => !shown.Contains(t)).ToArray();
             int sent = server_.Requests.Count;
             Input.SimulateClick(Start.Player.Find(name));
             Run(60);
             // A click that waits on a reply shows its effect later on a loaded machine.
-            TestEngine.RunUntil(() => canvas.Cast<Transform>().Concat(stay.Cast<Transform>()).Any(t => !shown.Contains(t)) || server_.Requests.Skip(sent).Any(r => !byItself.Contains(r.route)), 600);
-            Transform[] opened = canvas.Cast<Transform>().Concat(stay.Cast<Transform>()).Where(t => !shown.Contains(t)).ToArray();
-            if (opened.Length == 0 && server_.Requests.Skip(sent).All(r => byItself.Contains(r.route))) silent.Add(name);
-            foreach (Transform t in opened) UnityEngine.Object.DestroyImmediate(t.gameObject);
+            TestEngine.RunUntil(() => opened().Length > 0 || server_.Requests.Skip(sent).Any(r => !byItself.Contains(r.route)), 600);
+            if (opened().Length == 0 && server_.Requests.Skip(sent).All(r => byItself.Contains(r.route))) silent.Add(name);
+            for (int round = 0; round < 5 && opened().Length > 0; round++)
+            {
+                foreach (Transform board in opened())
+                {
+                    if (!board) continue;   // closed with the one before
+                    Button close = board.GetComponentsInChildren<Button>().FirstOrDefault(b => Regex.IsMatch(b.name, "close|back", RegexOptions.IgnoreCase));
+                    if (close != null) Input.SimulateClick(close.gameObject);
+                }
+                TestEngine.RunUntil(() => opened().Length == 0, 300);
+            }
+            left.AddRange(opened().Select(t => name + ": " + t.name));
+            if (Start.Player.Find("Canvas/Menu") == null) left.Add(name + ": the menu is not back");
+            foreach (Transform t in opened()) UnityEngine.Object.DestroyImmediate(t.gameObject);
             Run(5);
         }
         return silent;
@@ -122,7 +138,9 @@ public class MenuTests : IDisposable
         Assert.Equal(44, UnityEngine.Object.FindObjectsOfType<CCButtonClickBehaviour>().Count(b => b.transform is RectTransform));
         // Each opens its board or message or sends its request, but for those whose click does nothing (menus.md)
         // and ChatOpen and TopOpen, which fold a menu panel.
-        Assert.Empty(TapEach<CCButtonClickBehaviour>().Except(new[] { "BtnAround", "BtnBeach", "BtnInvite", "BtnPerTower", "BtnTraining", "BtnUrgent", "ChatOpen", "TopOpen" }));
+        var left = new List<string>();
+        Assert.Empty(TapEach<CCButtonClickBehaviour>(left).Except(new[] { "BtnAround", "BtnBeach", "BtnInvite", "BtnPerTower", "BtnTraining", "BtnUrgent", "ChatOpen", "TopOpen" }));
+        Assert.True(left.Count == 0, string.Join("\n", left));
     }
 
     [Fact]
@@ -131,7 +149,9 @@ public class MenuTests : IDisposable
         EnterPrivora();
         Assert.Contains(server_.Requests, r => r.route == "game.playerHandler.getVisitingCardFalg");   // the controller's start ran through
         Assert.Equal(24, UnityEngine.Object.FindObjectsOfType<PRIVORAButtonClickBehaviour>().Count(b => b.transform is RectTransform));
-        Assert.Empty(TapEach<PRIVORAButtonClickBehaviour>().Except(new[] { "PRIVORABtnQQ" }));   // its click does nothing
+        var left = new List<string>();
+        Assert.Empty(TapEach<PRIVORAButtonClickBehaviour>(left).Except(new[] { "PRIVORABtnQQ" }));   // its click does nothing
+        Assert.True(left.Count == 0, string.Join("\n", left));
     }
 
     // A club after the first match names itself: the menu opens the beach guide, whose last step opens the naming
