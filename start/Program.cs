@@ -684,6 +684,7 @@ namespace Start
             // Beside it, the layer that the PRIVORA server's error boards open on (it registers itself as the stay canvas does).
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UIPomeloErrorBoard", typeof(UIPomeloErrorBoard));
             ShopAndActivityBoards();
+            PrivoraCloseControls();
         }
 
         // The shop, recharge and activity boards' parts that their code finds in their prefabs, and their arrays that
@@ -742,6 +743,28 @@ namespace Start
             EngineHost.SizeInPrefab("AllActivityBoard", "board_", 32, false);
             Tabs("PRIVORAAllActivityBoard", "selectButton_", "selectSpriteBtn_", 30);
             EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "board_", 30, false);
+        }
+
+        // The PRIVORA boards that the main menu opens (by its buttons, its counters and on entry) and that their jobs open,
+        // whose code holds no control that closes them: each holds the close control of its art, a button with the close
+        // controller (under the board itself, opened on the canvas, so the controller closes the board and the menu or
+        // the board under it is shown again; it also runs the guide steps begun by a close, as 1015 -> 1100 on the
+        // activity board). The card catalogue and the tower board are built by their paths' shapes.
+        static void PrivoraCloseControls()
+        {
+            foreach (string board in new[] { "PRIVORAAllActivityBoard", "PRIVORACupMatchAllInfoBorad", "PRIVORACupMatchSignUpBorad",
+                    "PRIVORAFriendBoard", "PRIVORACountDownAllBorad", "PRIVORASysMailBoard", "DFCQQGameRewardBoard", "PRIVORARankBoard",
+                    "PRIVORAShopBoard", "PRIVORATaskBoard", "PRIVORARechargeAdsBoard", "PRIVORARechargeDiamondBoard",
+                    "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
+                    "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
+                EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
+            // A turntable's close button only brings the activity board back (PRIVORATurntableBoard.CloseClick), and the
+            // activity notice's close button has no listener: the controller is on each.
+            EngineHost.AddToPrefab("PRIVORATurntableBoard", "closeButton_", typeof(PRIVORABoardCloseController));
+            EngineHost.AddToPrefab("PRIVORAActivityNoticeBoard", "_closeBtn", typeof(PRIVORABoardCloseController));
+            // The practice board's close button calls its close, which keeps the lineup's changes first.
+            EngineHost.AddToPrefab("Prefabs/UI/Practice/PRIVORAPracticeBoard", "closeButton", typeof(Button));
+            EngineHost.CallInPrefab("Prefabs/UI/Practice/PRIVORAPracticeBoard", "closeButton", "onClick", "", "closeClick");
         }
 
         // A prefab's widget of one of its fields in a panel of its own, which the code shows or hides.

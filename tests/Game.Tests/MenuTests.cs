@@ -121,7 +121,8 @@ public class MenuTests : IDisposable
                 TestEngine.RunUntil(() => opened().Length == 0, 300);
             }
             left.AddRange(opened().Select(t => name + ": " + t.name));
-            if (Start.Player.Find("Canvas/Menu") == null) left.Add(name + ": the menu is not back");
+            // The PRIVORA menu is shown again by the canvas's next pass over its boards (CMuGUI3DZAxleManager, every 0.04 s).
+            if (!TestEngine.RunUntil(() => Start.Player.Find("Canvas/Menu") != null, 30)) left.Add(name + ": the menu is not back");
             foreach (Transform t in opened()) UnityEngine.Object.DestroyImmediate(t.gameObject);
             Run(5);
         }
