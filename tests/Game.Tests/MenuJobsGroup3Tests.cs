@@ -1,5 +1,6 @@
 using System.Linq;
 using GameServer;
+using SimpleJson;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -272,6 +273,37 @@ public class MenuJobsGroup3Tests
             Assert.Equal("充值", Text("PRIVORAFirstRechargeBoard(Clone)/getBtn_/Text"));
             p.Click("PRIVORAFirstRechargeBoard(Clone)/getBtn_");
             p.Shown<PRIVORARechargeDiamondBoard>();
+        }
+    }
+
+    // The PRIVORA seven days' guide (1010-1015, the club past the guides before it): the coach's words lead to the
+    // activity board, whose first day is claimed; the guide's hand then points at the board's close, whose close
+    // control ends step 1015 and shows the coach's words 1100, whose tap reports guide task 1100 to the stand-in.
+    [Fact]
+    public void ThePrivoraSevenDaysGuideEndsWithTheActivityBoardsCloseAndTheCoachsWords1100()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, club =>
+        {
+            foreach (JsonObject g in ((JsonArray)club["guideStates"]).Cast<JsonObject>().Where(g => (long)g["id"] >= 1010 && (long)g["id"] <= 1015 || (long)g["id"] == 1106))
+                g["state"] = 0L;
+        }))
+        {
+            p.Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");   // 1010
+            p.Click("PRIVORAGuideClick1011(Clone)/handPosButton_");
+            p.Shown<PRIVORASevenDaysBoard>();
+            p.Click("day0/receiveButton_");
+            p.Shown<PRIVORACommonConfirmBoard>();
+            p.Click("PRIVORACommonConfirmBoard(Clone)/confirmButton_");
+            p.Wait(() => Object.FindObjectOfType<PRIVORAGuideCommunitySpeak>()?.guideIds_.SequenceEqual(new[] { 1014 }) == true);
+            p.Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+            p.Shown<PRIVORAGuideClick1015>();
+            p.Click("PRIVORAAllActivityBoard(Clone)/closeButton");
+            p.Wait(() => Object.FindObjectOfType<PRIVORAGuideCommunitySpeak>()?.guideIds_.SequenceEqual(new[] { 1100 }) == true);
+            Assert.Null(Object.FindObjectOfType<PRIVORAAllActivityBoard>());
+            Assert.True(DFCGM.current.PRIVORAPlayerClub.passGuide(1015));
+            int reported = p.Requests("playerHandler.updateGuideTaskCompleted");
+            p.Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+            p.Wait(() => p.Requests("playerHandler.updateGuideTaskCompleted") > reported);
         }
     }
 
