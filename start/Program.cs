@@ -684,6 +684,7 @@ namespace Start
             // Beside it, the layer that the PRIVORA server's error boards open on (it registers itself as the stay canvas does).
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UIPomeloErrorBoard", typeof(UIPomeloErrorBoard));
             ShopAndActivityBoards();
+            AccountBoardTexts();
         }
 
         // The shop, recharge and activity boards' parts that their code finds in their prefabs, and their arrays that
@@ -742,6 +743,28 @@ namespace Start
             EngineHost.SizeInPrefab("AllActivityBoard", "board_", 32, false);
             Tabs("PRIVORAAllActivityBoard", "selectButton_", "selectSpriteBtn_", 30);
             EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "board_", 30, false);
+        }
+
+        // The account boards' texts, which their prefabs hold in a string list (desc_) and their code shows by index:
+        // each refused input's message, the titles and the tips, in the login box's words; an index the code never
+        // reads stays empty. The register and phone binding boards hold the same first seven (phone, password, code).
+        static void AccountBoardTexts()
+        {
+            string[] inputs = { "手机号为空！", "手机号输入有误！", "密码为空！", "密码至少6位！", "两次密码不一致！", "确认密码为空！", "验证码为空！" };
+            EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/AccountRegisterBoard", "", "desc_", inputs.Concat(new[] { "", "", "验证码有误！",
+                "注册账号", "重置密码", "用户名为空！", "请选择用户协议和隐私政策！", "用户名为6-12位字母和数字！" }).ToArray());
+            // The KOF binding boards: the club card's (titles for an account, a change of phone, a phone) and the menu's.
+            EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/AccountPhoneBindingBoard", "", "desc_", inputs.Concat(new[] { "", "发送验证码成功！",
+                "验证码有误！", "账号绑定", "更换手机", "用户名为空！", "手机绑定", "用户名最多12位！", "绑定成功！", "更换成功！", "新手机号与原手机号相同！" }).ToArray());
+            EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/PhoneBindingBoard", "", "desc_", inputs.Concat(new[] { "验证码已发送！",
+                "发送验证码成功！", "验证码有误！", "手机绑定", "手机解绑" }).ToArray());
+            // The real name: the ID's check digit, its length, done; the KOF board also shows a bound or pending state.
+            EngineHost.SetInPrefab("Prefabs/UI/Set/PRIVORAIdentityBindingBoard", "", "desc_",
+                new[] { "身份证号输入有误！", "身份证号为18位！", "实名认证成功！", "", "", "姓名输入有误！" });
+            EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/IdentityBindingBoard", "", "desc_",
+                new[] { "身份证号输入有误！", "身份证号为18位！", "实名认证成功！", "已完成实名认证", "实名认证审核中！", "身份证号或姓名输入有误！" });
+            // Opening a number of packs (or using coach offers): the count's label and the tip, at most 50 at a time.
+            EngineHost.SetInPrefab("Prefabs/UI/Bag/PRIVORAPackageOpenNumConfirm", "", "desc_", new[] { "选择打开数量", "每次最多打开50个", "选择使用数量", "每次最多使用50个" });
         }
 
         // A prefab's widget of one of its fields in a panel of its own, which the code shows or hides.

@@ -133,12 +133,15 @@ public class LoginTests : IDisposable
         Assert.Equal(server_.Privora.Port.ToString(), CMM.current.user.gameServerPort);
     }
 
-    // Registering makes the account (agreement signed); a second registration of the name and a wrong password
-    // are refused with the status table's codes; the right password logs the account in, and the real name the
-    // login then asks for certifies it.
+    // Registering with no name is refused with the board's own message; registering makes the account (agreement
+    // signed); a second registration of the name and a wrong password are refused with the status table's codes;
+    // the right password logs the account in, and the real name the login then asks for certifies it.
     [Fact]
     public void RegisteredAccountLogsInWithItsPasswordOnly()
     {
+        Press(box_, "registerButton_");
+        Press(Shown<AccountRegisterBoard>(), "btnRegister_");
+        Assert.Equal("用户名为空！", UnityEngine.Object.FindObjectOfType<FloatMessage>().message);
         Register("player01", "secret1");
         Wait(() => server_.Store.Account("name", "player01") != null && (long)server_.Store.Account("name", "player01")["agreed"] == 1);
         JsonObject account = server_.Store.Account("name", "player01");
