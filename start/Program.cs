@@ -77,7 +77,8 @@ namespace Start
                     typeof(Football), typeof(FootballController)),
                 O("Football/fx", typeof(ParticleSystem), typeof(ParticleSystemRenderer)),
                 O("KFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(KFootball)),
-                O("ground", typeof(BoxCollider)), O("TeamA", typeof(Team)), O("TeamB", typeof(Team)),
+                // The teams (their players under them) in one object: the radar shows a player while it, its team and that are active.
+                O("ground", typeof(BoxCollider)), O("Teams"), O("Teams/TeamA", typeof(Team)), O("Teams/TeamB", typeof(Team)),
                 O("OffsideLine", typeof(OffsideLine)), O("OffsideLineMinusX", typeof(OffsideLineMinusX)),
                 O("DownPassCenterTiShi", typeof(DownPassCenterTiShi)), O("OffsideLineJinQu", typeof(OffsideLineJinQu)),
                 O("AttackLine", typeof(AttackLine)), O("BallerShadowDirectionController", typeof(BallerShadowDirectionController)),
@@ -115,6 +116,7 @@ namespace Start
             // The pass drill's line ahead of its players (a drill player or the ball reaching its z fails the drill): the
             // front of the penalty area of the half that team A attacks, z = Length / 2 - GoalAreaWidth (Team.cs:233).
             EngineHost.SetInScene(5, "OffsideLineJinQu", "position", new Vector3(0f, 0.1f, 36f));
+            KofMatchUi();
             Scene(7, "PRIVORALoading", O("Canvas/PRIVORALoadingController", typeof(PRIVORALoadingController)));
             // The PRIVORA main menu: its controller, the chat switch (its panels are its own fields), the club info, the
             // activity countdown, the menu effect, the money controllers and the menu's buttons.
@@ -742,6 +744,48 @@ namespace Start
             EngineHost.SizeInPrefab("AllActivityBoard", "board_", 32, false);
             Tabs("PRIVORAAllActivityBoard", "selectButton_", "selectSpriteBtn_", 30);
             EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "board_", 30, false);
+        }
+
+        // The KOF match screen (scene 5): the parts that the walk-out ceremony hides and shows by name (UIInfos_), the
+        // auto-play, exit and camera-switch buttons, and the camera views that the switch cycles through.
+        static void KofMatchUi()
+        {
+            // The camera views, each with its controller: view 0 the far one (the drills' Switch(0), the full-time view),
+            // view 1 the near one (MatchDiskData's first flagOfSwitchCameras, the guide's Switch(1)). The switch's current
+            // view is one of them, set at run time, not a view of its own.
+            EngineHost.EmptyInPrefab("SwitchCameras", "current");
+            EngineHost.AddToScene(5, "_CoreGameManager/switchCameras/cam1", typeof(Camera), typeof(NearGodCameraController));
+            // The score board's texts in the order its Start takes them: the clubs' names, their scores (0 at the kick-off),
+            // the clock and the countdown.
+            EngineHost.AddToScene(5, "Canvas/ScoreBoard", typeof(ScoreBoard));
+            foreach (string text in new[] { "nameA", "nameB", "scoreA", "scoreB", "timeElapsed", "timeCountdown" })
+                EngineHost.AddToScene(5, "Canvas/ScoreBoard/" + text, typeof(Text));
+            EngineHost.SetInScene(5, "Canvas/ScoreBoard/scoreA", "text", "0");
+            EngineHost.SetInScene(5, "Canvas/ScoreBoard/scoreB", "text", "0");
+            // The radar in its frame, which turns with the camera view; its dots are prefabs, each with its highlight.
+            EngineHost.AddToScene(5, "Canvas/Radar");
+            EngineHost.AddToScene(5, "Canvas/Radar/RadarPanel", typeof(RadarPanel));
+            EngineHost.RegisterPrefab("Prefabs/UI/RadarBall");
+            foreach (string dot in new[] { "Prefabs/UI/RadarGreen", "Prefabs/UI/RadarRed" })
+            {
+                EngineHost.RegisterPrefab(dot, typeof(RadarBaller));
+                EngineHost.AddToPrefab(dot, "blurObj", typeof(CCFadeBehaviour));
+            }
+            // The star goals of a career match, whose skip button (shown once they are met) is the ceremony's
+            // ConditionSkipButton; the 3D layer; the exit button (ExitGame: the warning board, then the quit).
+            EngineHost.EmptyInPrefab("TeamStatisticData", "conditionSkipButton_");
+            EngineHost.AddToScene(5, "Canvas/TeamStatisticData", typeof(TeamStatisticData));
+            EngineHost.AddToScene(5, "Canvas/ConditionSkipButton", typeof(Button), typeof(ConditionSkipButton));
+            EngineHost.LinkInScene(5, "Canvas/TeamStatisticData", "conditionSkipButton_", "Canvas/ConditionSkipButton");
+            EngineHost.AddToScene(5, "Canvas/Other3D");
+            EngineHost.AddToScene(5, "Canvas/ExitGame", typeof(Button), typeof(ReturnCommunity));
+            EngineHost.LinkInScene(5, "CameraListUseForCeremony", "UIInfos_", "Canvas/JoystickButtons", "Canvas/ScoreBoard", "Canvas/Other3D",
+                "Canvas/Radar/RadarPanel", "Canvas/TeamStatisticData", "Canvas/ExitGame", "Canvas/ConditionSkipButton");
+            // The auto-play button (its three images show the play mode), which hides the match controls in auto play;
+            // the camera switch beside the radar.
+            EngineHost.AddToScene(5, "Canvas/AutoPlay", typeof(Button), typeof(AutoPlay));
+            EngineHost.LinkInScene(5, "Canvas/AutoPlay", "hideObjs_", "Canvas/JoystickButtons", "UI Root/GamePoint", "Canvas/Radar/RadarPanel");
+            EngineHost.AddToScene(5, "Canvas/ChangCameraTapped", typeof(Button), typeof(ChangCameraTapped));
         }
 
         // A prefab's widget of one of its fields in a panel of its own, which the code shows or hides.

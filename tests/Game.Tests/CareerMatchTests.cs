@@ -7,11 +7,12 @@ using Xunit;
 
 // The KOF career from the main menu: the campaign button opens the career board, whose globe turns to the club's open
 // league and lists its stages; a stage opens its match board, whose start button starts the career match on the
-// stand-in and plays it in the CoreGame scene against the stage's team. (The match's end is KofMatchTests'.)
+// stand-in and plays it in the CoreGame scene against the stage's team; the match's exit button leaves it (the warning
+// board's confirm sends the quit to the stand-in) for the main menu. (The match's end is KofMatchTests'.)
 public class CareerMatchTests
 {
     [Fact]
-    public void ACareerStageFromTheCampaignButtonStartsItsMatchAgainstTheStagesTeam()
+    public void ACareerStageFromTheCampaignButtonStartsItsMatchAgainstTheStagesTeamWhichTheExitButtonLeaves()
     {
         using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 10L))
         {
@@ -37,6 +38,12 @@ public class CareerMatchTests
             Assert.Equal("CareerSmall 1", m.teamB.data.name);
             Assert.Equal(CCEntityFactory.create<NPCTeamCareer1>(1).cardStartingIds, m.teamB.ballers.Select(b => b.data.id).ToArray());
             Assert.Equal(GM.current.playerClub.lineup.cardStartingIds, m.teamA.ballers.Select(b => b.data.id).ToArray());
+
+            p.Click("Canvas/ExitGame");
+            p.Shown<ExitGameWarningBoard>();
+            p.Click("ExitGameWarningBoard(Clone)/confirmButton_");
+            p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Community && MenuPlayer.Find("BtnPVE") != null, 1500);
+            Assert.Equal(1, p.Requests("game.matchHandler.forceQuitMatch"));
         }
     }
 

@@ -63,12 +63,16 @@ public sealed class KofMatchScene : IDisposable
         GM.current.loadingTxt = true;
         if (ownUser) CMM.current.user = new CMUserData();
         if (ownConfig) CMM.current.gameConfig = new KOFGameConfig();
-        // The player chose auto play (the match's AutoPlay button keeps the choice per account).
-        new MatchDiskData { flagOfAutoPlay = 1 }.saveResponse(CMM.current.gameConfig.channelId + "_" + CMM.current.user.areaId + "_" + CMM.current.user.accountId);
 
-        // The start's CoreGame scene, with the walk-out ceremony before the kick-off.
+        // The start's CoreGame scene, with the walk-out ceremony before the kick-off; a returning club's player chooses
+        // auto play with the match's AutoPlay button (which keeps the choice per account).
         EngineHost.LoadScene(5);
         MatchScene.RunToKickOff(() => Manager.matchState == MatchState.KickStart, () => Manager.matchState);
+        for (int i = 0; i < 2 && !newClub && Manager.playMode != PlayMode.AutoPlay; i++)
+        {
+            Input.SimulateClick(Start.Player.Find("Canvas/AutoPlay"));
+            TestEngine.RunFrames(1);
+        }
     }
 
     public void Dispose()

@@ -63,9 +63,8 @@ public class KofMatchTests : IDisposable
     {
         using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
         {
-            // Short halves; the player chose auto play (the match's AutoPlay button keeps the choice per account).
+            // Short halves.
             GM.current.configData.firstHalfMatchRealTime = GM.current.configData.secondHalfMatchRealTime = 10f;
-            new MatchDiskData { flagOfAutoPlay = 1 }.saveResponse(CMM.current.gameConfig.channelId + "_" + CMM.current.user.areaId + "_" + CMM.current.user.accountId);
             p.Click("BtnPVP");
             p.Wait(() => MenuPlayer.Find("ArenaMatchItem(Clone)/challegeButton_") != null);
             Assert.Equal("本地对手", MenuPlayer.Find("ArenaMatchItem(Clone)/clubNameText_").GetComponent<UnityEngine.UI.Text>().text);
@@ -75,6 +74,9 @@ public class KofMatchTests : IDisposable
             CoreGameManager m = CoreGameManager.current;
             Assert.Equal(MatchType.Arena, CoreGameManager.currentMatchType);
             Assert.Equal(1, p.Requests("game.arenaHandler.challengeClub"));
+            // The player taps the match's auto-play button: half auto play (the first choice) turns to auto play.
+            Assert.Equal(PlayMode.HalfAutoPlay, m.playMode);
+            p.Click("Canvas/AutoPlay");
             Assert.Equal(PlayMode.AutoPlay, m.playMode);
             Assert.Equal("本地对手", m.teamB.data.name);
             Assert.Equal(new[] { 1, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21 }, m.teamB.ballers.Select(b => b.data.id).ToArray());
@@ -166,9 +168,10 @@ public class KofMatchTests : IDisposable
     }
 
     // A new club's first match ends with the guide's end board instead: its steps are clicked through, the last
-    // reports the opening guide done to the server and returns to the main menu.
+    // reports the opening guide done to the server and returns to the main menu. The next match kicks off on the camera
+    // view that the guide match saved (its full time's view 0, the far one).
     [Fact]
-    public void ANewClubsFirstMatchEndsWithTheGuideWhoseLastStepClosesTheOpeningGuideAndReturnsToTheMainMenu()
+    public void ANewClubsFirstMatchEndsWithTheGuideWhoseLastStepClosesTheOpeningGuideAndReturnsToTheMainMenuThenTheNextMatchKicksOffOnTheViewItSaved()
     {
         Serve(m => null);
         using (var match = new KofMatchScene(10f, true))
@@ -185,6 +188,8 @@ public class KofMatchTests : IDisposable
             Assert.Contains("88,", (string)server_.Requests.Single(r => r.route == "game.playerHandler.updateNotForceGuide").message["guideIds"]);
             Assert.True(TestEngine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Community, 600));
             Assert.False(GM.current.playerClub.isNewClub());
+            using (var after = new KofMatchScene(10f))
+                Assert.IsType<GodCameraController>(after.Manager.switchCameras.current.GetComponent<CameraBaseController>());
         }
     }
 
