@@ -379,12 +379,13 @@ namespace Start
                 marks.Add("tabs/" + tab.Name + "/select");
             }
             EngineHost.LinkInPrefab(cardBag, "", "btnsSelect_", marks.ToArray());
-            // The position tabs list the bag's cards in a warp list of releasable cards.
-            EngineHost.AddToPrefab(cardBag, "warp", typeof(UIWarpContent));
-            EngineHost.AddToPrefab(cardBag, "warp/goItemPrefab", typeof(CardBagRelease));
+            // The position tabs list the bag's cards in a warp list of releasable cards, in the scroll view that the
+            // lineup tab hides (so that the list's unloaded row is not among the rows that the bag refreshes on its return).
+            EngineHost.AddToPrefab(cardBag, "UIWarpScroll_/warp", typeof(UIWarpContent));
+            EngineHost.AddToPrefab(cardBag, "UIWarpScroll_/warp/goItemPrefab", typeof(CardBagRelease));
             // A bag card that can be released shows its lock state with one of two sprites.
             var lockSprites = new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) };
-            EngineHost.SetInPrefab(cardBag, "warp/goItemPrefab", "lockSprite_", lockSprites);
+            EngineHost.SetInPrefab(cardBag, "UIWarpScroll_/warp/goItemPrefab", "lockSprite_", lockSprites);
             // A card's info board holds its experience panel and its six armours and six free armours, one slot each.
             const string ballerInfo = "Prefabs/UI/DynamicReading/BallerInfoBoard";
             EngineHost.RegisterPrefab(ballerInfo, typeof(BallerInfoBoard));
@@ -684,6 +685,7 @@ namespace Start
             // Beside it, the layer that the PRIVORA server's error boards open on (it registers itself as the stay canvas does).
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UIPomeloErrorBoard", typeof(UIPomeloErrorBoard));
             ShopAndActivityBoards();
+            KofCloseControls();
         }
 
         // The shop, recharge and activity boards' parts that their code finds in their prefabs, and their arrays that
@@ -742,6 +744,38 @@ namespace Start
             EngineHost.SizeInPrefab("AllActivityBoard", "board_", 32, false);
             Tabs("PRIVORAAllActivityBoard", "selectButton_", "selectSpriteBtn_", 30);
             EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "board_", 30, false);
+        }
+
+        // The KOF boards' close controls, which their prefabs held and no line of the code adds: a button carrying the
+        // close controller, which closes the board it sits on (CCBoardCloseController.Start: its parent, or the board
+        // above that parent where the parent is itself a board). The boards that the menu and the menu's jobs open under
+        // the canvas, where the board's code holds no control that closes it: the bags, the shops and the shops' buy
+        // boards by their base type, the others each (by their whole path where the start gives them one).
+        static void KofCloseControls()
+        {
+            foreach (string board in new[] { "BagBoard", "ShopBoard", "ShopConfirmBoard", "AllActivityBoard", "ArenaMatchBBoard", "CardAllBoard",
+                    "ClubInfoBoard", "CountDownAllBorad", "CupMatchAllInfoBorad", "CupMatchBorad", "DebrisBagComposite", "EliteCarrerSmallMatchBoard",
+                    "EnchantBoard", "EnergyExchangeBoard", "FriendBoard", "FriendChallengeInfoBoard", "GuildBaseInfoBoard", "GuildCardBagBoard",
+                    "LadderTournamentBoard", "MoneyExchangeBoard", "PataMatchBoard", "QualifyingBoard", "RechargeDiamondBoard", "ScoutExchangeBoard",
+                    "SevenDaysBoard", "SysMailBoard", "TacticianSignUpBoard", "TaskBoard", "YoungCupMatchBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
+                    "Prefabs/UI/DynamicReading/CareerSmallMatchBoard", "Prefabs/UI/DynamicReading/TopspeedSmallMatchBoard" })
+                EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(CCBoardCloseController));
+            // Where the board holds a close or back button whose listener does not close it (it plays music, saves, or
+            // is none), the controller is on that button.
+            foreach (string[] close in new[] { new[] { "DrawBoard", "closeBtn_" }, new[] { "HonorBoard", "closeBtn_" }, new[] { "PKMatchBorad", "CloseBtn" },
+                    new[] { "TacticianMainBoard", "closeButton_" }, new[] { "GoldenAwardsMatchBoard", "backButton" }, new[] { "QualitySet", "closeButton" },
+                    new[] { "CupMatchGroupInfoBorad", "CloseBtn" }, new[] { "CupMatchRankInfo", "CloseBtn" }, new[] { "CupMatchGuildBorad", "CloseBtn" },
+                    new[] { "CupMatchGuildGroupInfoBorad", "CloseBtn" }, new[] { "CupMatchGuildRankInfo", "CloseBtn" }, new[] { "CupMatchGuildInfoBoard", "CloseButton_" },
+                    new[] { "RankBoard", "backButton_" }, new[] { "leagueRaceTableBoard", "backButton_" }, new[] { "ShareBoard", "backButton_" },
+                    new[] { "Prefabs/UI/DynamicReading/BallerInfoBoard", "backButton_" } })
+                EngineHost.AddToPrefab(close[0], close[1], typeof(Button), typeof(CCBoardCloseController));
+            // The star-up board opens inside the card's info board: its close sits in its background, so that the controller
+            // closes the star-up board and not the info board under it.
+            EngineHost.AddToPrefab("StarUpgradeBoard", "bg");
+            EngineHost.AddToPrefab("StarUpgradeBoard", "bg/closeButton", typeof(Button), typeof(CCBoardCloseController));
+            // A KOF lineup card's board is the lineup board showing it, which the code hands it (LineupBoard.cs:796): the
+            // card's prefab holds none (a blank there was a whole lineup board of its own in each card, running and throwing).
+            EngineHost.EmptyInPrefab("CardItem", "lineupBoard");
         }
 
         // A prefab's widget of one of its fields in a panel of its own, which the code shows or hides.

@@ -26,6 +26,7 @@ public class MenuJobsGroup1Tests
             p.Click("BtnLineup");
             LineupBoard board = p.Shown<LineupBoard>();
             p.Wait(() => Under<CardItem, LineupArea>().Length == 11);
+            Assert.Single(Object.FindObjectsOfType<LineupBoard>());   // a card holds no lineup board of its own
             Assert.Equal(Enumerable.Range(1, 11), board.generateCardStartingIds());
             p.Click("tabs/LineupCardBagTabDF");
             p.Wait(() => Under<CardItem, PrepCardConent>().Length == 4);   // the bench's defenders, 12..15
@@ -99,6 +100,14 @@ public class MenuJobsGroup1Tests
             Assert.Equal(1, p.Requests("game.cardHandler.cardStarUpgrade"));
             Assert.Equal(2L, ((JsonArray)Club(p, Stack.Kof)["cards"]).Cast<JsonObject>().Single(c => (long)c["id"] == 1)["star"]);
             Assert.Equal(2, GM.current.playerClub.cards.Single(c => c.id == 1).star);
+
+            // The star-up board's close closes it and not the card's info board that it opened in; the info board's back
+            // goes back to the bag.
+            p.Click("StarUpgradeBoard(Clone)/bg/closeButton");
+            p.Wait(() => Object.FindObjectOfType<StarUpgradeBoard>() == null);
+            Assert.NotNull(MenuPlayer.Find("BallerInfoBoard(Clone)"));
+            p.Click("BallerInfoBoard(Clone)/backButton_");
+            p.Wait(() => Object.FindObjectOfType<BallerInfoBoard>() == null && MenuPlayer.Find("CardBagBoard(Clone)") != null);
         }
     }
 
