@@ -161,7 +161,8 @@ namespace Start
                     typeof(PRIVORAFootball), typeof(PRIVORAFootballController)),
                 O("PRIVORAFootball/fx", typeof(ParticleSystem), typeof(ParticleSystemRenderer)),
                 O("DFCKFootball", typeof(Rigidbody), typeof(SphereCollider), typeof(MeshRenderer), typeof(DFCKFootball)),
-                O("ground", typeof(BoxCollider)), O("PRIVORATeamA", typeof(PRIVORATeam)), O("PRIVORATeamB", typeof(PRIVORATeam)),
+                // The teams under one holder: a player's grandparent, whose state the radar checks (PRIVORARadarPanel.cs:133).
+                O("ground", typeof(BoxCollider)), O("PRIVORATeams"), O("PRIVORATeams/PRIVORATeamA", typeof(PRIVORATeam)), O("PRIVORATeams/PRIVORATeamB", typeof(PRIVORATeam)),
                 O("PRIVORAGameStart", typeof(PRIVORAGameStart)),
                 O("PRIVORAOffsideLine", typeof(PRIVORAOffsideLine)), O("PRIVORAOffsideLineMinusX", typeof(PRIVORAOffsideLineMinusX)),
                 O("PRIVORABallerShadowDirectionController", typeof(PRIVORABallerShadowDirectionController)),
@@ -208,6 +209,7 @@ namespace Start
                 EngineHost.AddToScene(9, "UI Root/PRIVORAJoystickButtons/" + b.Item1, b.Item2);
                 EngineHost.LinkInScene(9, "UI Root/PRIVORAJoystickButtons", b.Item1, "UI Root/PRIVORAJoystickButtons/" + b.Item1);
             }
+            PrivoraMatchUi();
             // The PRIVORA ballers: 3D models with their controller, the bones of their art and the ball they hold.
             foreach (Type baller in new[] { typeof(PRIVORABaller), typeof(PRIVORAGoalKeeper) })
             {
@@ -742,6 +744,43 @@ namespace Start
             EngineHost.SizeInPrefab("AllActivityBoard", "board_", 32, false);
             Tabs("PRIVORAAllActivityBoard", "selectButton_", "selectSpriteBtn_", 30);
             EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "board_", 30, false);
+        }
+
+        // The PRIVORA match screen (scene 9): the parts that the walk-out ceremony hides and shows by name (its UIInfos_:
+        // joystick, score board, Other3D, radar, team statistics, the exit button, the condition skip button), the
+        // auto-play and camera switch buttons, and the camera views that the camera switch indexes.
+        static void PrivoraMatchUi()
+        {
+            // The views are the switch's children in order, each with its controller: the wide view (0, which a match's
+            // end saves) and the near one (1, the first saved value). The switch's current camera is its Start's to set (a blank
+            // child in its place would count as a view).
+            EngineHost.AddToScene(9, "_PRIVORACoreGameManager/switchCameras/cam1", typeof(Camera), typeof(PRIVORANearGodCameraController));
+            EngineHost.EmptyInPrefab("PRIVORASwitchCameras", "current");
+            // The score board (both clubs, the score from 0, the clock), the exit button (which opens the match's
+            // settings board, whose exit opens the warning board), the statistics panel with the skip button it
+            // shows beside it (a lead of three goals), the radar with the camera switch beside it, and auto play.
+            EngineHost.AddToScene(9, "UI Root/PRIVORAScoreBoard", typeof(PRIVORAScoreBoard));
+            foreach (string score in new[] { "scoreA_", "scoreB_" }) EngineHost.SetInScene(9, "UI Root/PRIVORAScoreBoard/" + score, "text", "0");
+            EngineHost.AddToScene(9, "UI Root/Other3D");
+            EngineHost.AddToScene(9, "UI Root/ExitGame", typeof(Button), typeof(PRIVORAReturnCommunity));
+            EngineHost.AddToScene(9, "UI Root/PRIVORATeamStatisticData", typeof(PRIVORATeamStatisticData));
+            EngineHost.AddToScene(9, "UI Root/PRIVORAConditionSkipButton", typeof(Button), typeof(PRIVORAConditionSkipButton));
+            EngineHost.EmptyInPrefab("PRIVORATeamStatisticData", "conditionSkipButton_");
+            EngineHost.LinkInScene(9, "UI Root/PRIVORATeamStatisticData", "conditionSkipButton_", "UI Root/PRIVORAConditionSkipButton");
+            EngineHost.AddToScene(9, "UI Root/PRIVORARadarPanel", typeof(PRIVORARadarPanel));
+            EngineHost.AddToScene(9, "UI Root/PRIVORAChangCameraTapped", typeof(Button), typeof(PRIVORAChangCameraTapped));
+            EngineHost.AddToScene(9, "UI Root/PRIVORAAutoPlay", typeof(Button), typeof(PRIVORAAutoPlay));
+            // What auto play hides (the joystick; the points counter and the radar stay, PRIVORAAutoPlay.cs:58-63).
+            EngineHost.LinkInScene(9, "UI Root/PRIVORAAutoPlay", "hideObjs_", "UI Root/PRIVORAJoystickButtons", "UI Root/PRIVORAGamePoint", "UI Root/PRIVORARadarPanel");
+            EngineHost.LinkInScene(9, "PRIVORACameraListUseForCeremony", "UIInfos_", "UI Root/PRIVORAJoystickButtons", "UI Root/PRIVORAScoreBoard",
+                "UI Root/Other3D", "UI Root/PRIVORARadarPanel", "UI Root/PRIVORATeamStatisticData", "UI Root/ExitGame", "UI Root/PRIVORAConditionSkipButton");
+            // The radar's dots (a player's, its highlight the fading child) and its ball.
+            foreach (string dot in new[] { "PRIVORARadarGreen", "PRIVORARadarRed" })
+            {
+                EngineHost.RegisterPrefab("Prefabs/UI/CoreGame/" + dot, typeof(RectTransform), typeof(PRIVORARadarBaller));
+                EngineHost.AddToPrefab("Prefabs/UI/CoreGame/" + dot, "blur", typeof(CCFadeBehaviour));
+            }
+            EngineHost.RegisterPrefab("Prefabs/UI/CoreGame/PRIVORARadarBall", typeof(RectTransform));
         }
 
         // A prefab's widget of one of its fields in a panel of its own, which the code shows or hides.

@@ -91,6 +91,48 @@ public class MatchTests : IDisposable
         }
     }
 
+    // The match screen's exit button (after the guide: 904 passed) opens the match's settings board; its exit opens the
+    // warning board, whose confirm sends the quit request to the stand-in and goes back to the menu, with no settlement.
+    [Fact]
+    public void TheExitButtonLeavesAQualifyingMatchThroughTheWarningBoardsQuitRequestForTheMenu()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => c["level"] = 20L))
+        {
+            p.Click("PRIVORABtnQualify");
+            p.Wait(() => MenuPlayer.Find("PRIVORAAllMatchBoard(Clone)/qualifyBtn") != null);
+            p.Click("PRIVORAAllMatchBoard(Clone)/qualifyBtn");
+            p.Wait(() => MenuPlayer.Find("PRIVORAQualifyBoard(Clone)/rankBtn") != null);
+            p.Click("PRIVORAQualifyBoard(Clone)/rankBtn");
+            p.Wait(() => PRIVORACoreGameManager.current && PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.KickStart, 3000);
+            p.Click("UI Root/ExitGame");
+            p.Shown<PRIVORAMatchSetBoard>();
+            p.Click("PRIVORAMatchSetBoard(Clone)/exitMatch");
+            p.Shown<PRIVORAExitGameWarningBoard>();
+            p.Click("PRIVORAExitGameWarningBoard(Clone)/confirmButton_");
+            p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACommunity && MenuPlayer.Find("PRIVORABtnQualify") != null, 3000);
+            Assert.Equal(1, p.Requests("game.matchHandler.forceQuitMatch"));
+            Assert.Equal(0, p.Requests("game.matchHandler.settlementMatch"));
+        }
+    }
+
+    // The guide match's end keeps the wide camera view for the account (PRIVORACoreGameManager.10.cs:175); the next match
+    // starts on that view, whose controller places the camera at the kick-off.
+    [Fact]
+    public void TheMatchAfterTheGuideMatchStartsOnTheCameraViewItKeptAndKicksOff()
+    {
+        Connect();
+        using (var guide = new MatchScene(20f, PRIVORAMatchType.Novice))
+        {
+            guide.Manager.skipTimeOut();
+            LeaveForTheMenu();
+        }
+        using (var match = new MatchScene(20f))
+        {
+            Assert.Equal(0, match.Manager.switchCameras.currentIndex);
+            Assert.IsType<PRIVORAGodCameraController>(match.Manager.switchCameras.current.GetComponent<PRIVORACameraBaseController>());
+        }
+    }
+
     // Runs the match's end on: the result board is shown, then the menu scene is loaded.
     static void LeaveForTheMenu()
     {
