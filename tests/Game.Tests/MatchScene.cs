@@ -61,6 +61,10 @@ public sealed class MatchScene : IDisposable
         club.matchType = PRIVORAGameMatchType.Qualify;
         club.firstHalfMatchRealTime = halfSeconds;
         club.secondHalfMatchRealTime = halfSeconds;
+        // The room's round, as its match info and the lineup board's start leave it: it ends in three minutes (a room
+        // match's score board counts it down and ends the match there).
+        club.serverCurrentTime = club.qualifyCoutdown = DateTime.Now;
+        club.roundEndTime = club.serverCurrentTime.AddMinutes(3);
         DFCGM.current.PRIVORAPlayerClub = club;
         PRIVORACoreGameManager.currentMatchType = type;
 
