@@ -3,7 +3,7 @@
 // again on each retry), the new club's name and guide states, the GM commands the client sends, match start
 // (energy spent) and settlement (the result and its rewards stored in the club), the PRIVORA room flow (sign up
 // or cancel, then the waiting and entry pushes, the room with the club's lineup and cards and an opponent, its round (a
-// challenge match of the club's length, its cards synced, its starters), the end push; the room of a scheduled match
+// challenge match of the club's length, its cards synced, its starters), the end push (also on a quit); the room of a scheduled match
 // (the cup signed up for, the guild's league round) when asked for its wait; the friendly's sign-up and match stages), the KOF arena's opponent when
 // challenged (and a qualifying, tower or friend challenge's; the league's day, today's league match and the tower's floors), the KOF topspeed stages played and the golden awards' lever (the rate chosen, the slots stopped on the first
 // country, the lever reset by the settlement), the KOF count-down board's events and their match windows sent as open (the ladder, the
@@ -673,6 +673,16 @@ namespace GameServer
                     if (club.TryGetValue("lastMatch", out object last)) c.Reply["rank"] = ((JsonObject)last)["result"] is long r && r == 0 ? 1L : 2L;
                     club["roomId"] = 0L;
                     c.Reply["serverCurrentTime"] = Now();
+                    break;
+                case "game.matchHandler.forceQuitMatch":
+                    // A room match left through its exit (the reply class reads no member): the match is lost, its end push
+                    // goes out at once and the club leaves the room, as at a settlement (else the menu takes the club back
+                    // to the room, whose round starts again).
+                    if (c.Stack != Stack.Privora) break;
+                    club["roomId"] = 0L;
+                    long quitter = c.Account;
+                    JsonObject lost = J("matchType", c.Int("matchType"), "rank", 2L, "resultLogClubInfos", new JsonArray(), "serverCurrentTime", Now());
+                    s_.Later(0, () => PushTo(quitter, "notifyClientQualifyEnd", lost));
                     break;
                 case "game.cardHandler.cardStarUpgrade":
                     // The card named gains a star (the changed card goes back with the club's cards).

@@ -92,7 +92,8 @@ public class MatchTests : IDisposable
     }
 
     // The match screen's exit button (after the guide: 904 passed) opens the match's settings board; its exit opens the
-    // warning board, whose confirm sends the quit request to the stand-in and goes back to the menu, with no settlement.
+    // warning board, whose confirm sends the quit request to the stand-in and goes back to the menu, out of the room and
+    // with no settlement.
     [Fact]
     public void TheExitButtonLeavesAQualifyingMatchThroughTheWarningBoardsQuitRequestForTheMenu()
     {
@@ -112,6 +113,8 @@ public class MatchTests : IDisposable
             p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACommunity && MenuPlayer.Find("PRIVORABtnQualify") != null, 3000);
             Assert.Equal(1, p.Requests("game.matchHandler.forceQuitMatch"));
             Assert.Equal(0, p.Requests("game.matchHandler.settlementMatch"));
+            // The stand-in ended the room's match for the club (its end push): the menu does not take it back to the room.
+            Assert.True(DFCGM.current.PRIVORAPlayerClub.roomId <= 0);
         }
     }
 
