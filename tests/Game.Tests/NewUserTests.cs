@@ -246,6 +246,9 @@ public sealed class NewUserTests : IDisposable
         RegisterAndEnter("newuser02");
         Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.CoreGame && CoreGameManager.current != null);
         Assert.Equal(MatchType.Guide, CoreGameManager.currentMatchType);
+        // The guide match's ceremony hides the referee on its Start.
+        Wait(() => CoreGameManager.current.refereeBaller != null);
+        Assert.False(CoreGameManager.current.refereeBaller.gameObject.activeSelf);
 
         bool ended = false;
         Wait(() =>
