@@ -16,7 +16,8 @@
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
 // claimed by club level), the level-up awards (claimed by club level), the day's login award, a draw or card-turntable spin (a card the club lacks), scout tickets bought
 // with diamonds, fragments made into their item, the KOF guide's captain card group, the PRIVORA upgrade board's
-// decompose (the items taken, a money a unit back), and payments, which are never paid; guilds and rank lists are answered in Guilds.
+// decompose (the items taken, a money a unit back), the mails (read, deleted, the read ones cleared, attachments taken,
+// sent to another club or to the guild's members), and payments, which are never paid; guilds and rank lists are answered in Guilds.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -725,7 +726,52 @@ namespace GameServer
                     OpenRedPack(c, c.Int("redPackId"));
                     break;
                 case "game.mailHandler.getMailAccessory":
-                    TakeMail(c, c.Int("mailId"));
+                    {
+                        // PRIVORA reads back the mail claimed (its copy leaves the list) and what came in.
+                        string taken = TakeMail(c, c.Int("mailId"));
+                        if (c.Stack != Stack.Privora) break;
+                        c.Reply["mailId"] = c.Int("mailId");
+                        c.Reply["mailState"] = (long)MailState.Reward;
+                        c.Reply["itemGroup"] = J("contexts", taken);
+                    }
+                    break;
+                case "game.mailHandler.getAllMailAccessory":
+                    {
+                        // Every mail with an attachment is taken as one is: their ids and all that came in.
+                        var ids = Mails(club).OfType<JsonObject>().Where(m => m.TryGetValue("accessory", out object ac) && ac is JsonArray a && a.Count > 0).Select(m => Schema.Long(m["id"]) ?? 0).ToList();
+                        c.Reply["mailIds"] = A(ids.Cast<object>().ToArray());
+                        c.Reply["itemGroup"] = J("contexts", string.Join(";", ids.Select(id => TakeMail(c, id))));
+                    }
+                    break;
+                case "game.mailHandler.refreshClubFlagSysMail":
+                    {
+                        // The mail is read: kept so, its id and state sent back for the client's copy.
+                        JsonObject mail = Mail(club, c.Int("mailId"));
+                        if (mail != null) mail["state"] = (long)MailState.Read;
+                        c.Reply["mailId"] = c.Int("mailId");
+                        c.Reply["mailState"] = (long)MailState.Read;
+                    }
+                    break;
+                case "game.mailHandler.deleteClubSysMail":
+                    Mails(club).Remove(Mail(club, c.Int("mailId")));
+                    break;
+                case "game.mailHandler.deleteReadedMailsByClubId":
+                    // The read mails leave the club, and the claimed ones, which the client's list ranks after them.
+                    Mails(club).RemoveAll(m => m is JsonObject o && o.TryGetValue("state", out object st) && Schema.Long(st) != (long)MailState.New);
+                    break;
+                case "game.mailHandler.sendMailToPalyer":
+                    SendMail(c, c.Int("toClubId"), 1, "", c.Str("content"));   // a player's mail (type 1), its text
+                    break;
+                case "game.societyHandler.sendMailByAllClubs":
+                case "game.mailHandler.sendMailsToSociatyMembers":
+                    {
+                        // A guild's mail (type 2), its title and text, to each other member of the club's guild (Guilds' list).
+                        string title = c.Str(c.Stack == Stack.Kof ? "mailTitle" : "title"), content = c.Str(c.Stack == Stack.Kof ? "mailContent" : "content");
+                        JsonObject guild = s_.Store.Lists.TryGetValue(c.Stack == Stack.Kof ? "kofGuilds" : "privoraGuilds", out object gl) && gl is JsonArray guilds
+                            ? guilds.OfType<JsonObject>().FirstOrDefault(g => Schema.Long(g["id"]) == c.ClubInt("societyId")) : null;
+                        foreach (long member in guild == null ? new long[0] : ((JsonArray)guild["members"]).OfType<JsonObject>().Select(m => Schema.Long(m["id"]) ?? 0))
+                            if (member != c.ClubInt("id")) SendMail(c, member, 2, title, content);
+                    }
                     break;
                 case "game.chatHandler.getChatInfo":
                     // How many lines the client keeps and shows (the client's own starting limits).
@@ -1000,14 +1046,34 @@ namespace GameServer
             c.Reply["redPackOpenRecords"] = records;
         }
 
-        // A mail's attachment taken: the mail leaves the club and what it held is added (money, diamonds and energy
-        // to the club's own, anything else to its items); PRIVORA shows it as the reply's item group.
-        void TakeMail(Call c, long id)
+        // A club's stored mails (the list getSysMail answers), kept in it.
+        static JsonArray Mails(JsonObject club)
         {
-            var mails = c.Club.TryGetValue("mails", out object m) && m is JsonArray a ? a : new JsonArray();
-            JsonObject mail = mails.OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == id);
-            if (mail == null) return;
-            mails.Remove(mail);
+            if (!(club.TryGetValue("mails", out object m) && m is JsonArray mails)) club["mails"] = mails = new JsonArray();
+            return mails;
+        }
+
+        static JsonObject Mail(JsonObject club, long id) { return Mails(club).OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == id); }
+
+        // A mail from the club to the mode's club of that id, kept in its mails under their next id: unread, no
+        // attachment, sent now, its sender the club (id, name, badge and border, which a reply is sent back to).
+        void SendMail(Call c, long to, long type, string title, string content)
+        {
+            var (account, club) = s_.Store.Clubs(c.Stack).FirstOrDefault(x => Schema.Long(x.club["id"]) == to);
+            if (club == null) return;
+            long id = Mails(club).OfType<JsonObject>().Select(x => Schema.Long(x["id"]) ?? 0).DefaultIfEmpty(0).Max() + 1;
+            Mails(club).Add(J("id", id, "type", type, "sendId", c.Club["id"], "sendName", c.Club["name"], "badgeId", c.Club["badgeId"], "borderId", c.Club["borderId"],
+                "title", title, "content", content, "accessory", new JsonArray(), "state", (long)MailState.New, "sendTime", Now()));
+            s_.Store.SaveClub(account, c.Stack);
+        }
+
+        // A mail's attachment taken: the mail leaves the club and what it held is added (money, diamonds and energy
+        // to the club's own, anything else to its items); what was taken comes back as an item group's contexts.
+        string TakeMail(Call c, long id)
+        {
+            JsonObject mail = Mail(c.Club, id);
+            if (mail == null) return "";
+            Mails(c.Club).Remove(mail);
             var taken = new List<string>();
             foreach (JsonObject item in mail.TryGetValue("accessory", out object ac) && ac is JsonArray al ? al.OfType<JsonObject>() : Enumerable.Empty<JsonObject>())
             {
@@ -1017,7 +1083,7 @@ namespace GameServer
                 else AddItem(c.Club, type, itemId, number);
                 taken.Add(type + "," + itemId + "," + number);
             }
-            if (c.Stack == Stack.Privora) c.Reply["itemGroup"] = J("contexts", string.Join(";", taken));
+            return string.Join(";", taken);
         }
 
         // A match's end: its result stored in the club (lastMatch, matchRecord, PRIVORA's qualifying score and
