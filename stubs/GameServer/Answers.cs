@@ -762,6 +762,10 @@ namespace GameServer
                 case "game.mailHandler.sendMailToPalyer":
                     SendMail(c, c.Int("toClubId"), 1, "", c.Str("content"));   // a player's mail (type 1), its text
                     break;
+                case "game.mailHandler.searchClubIdByClubName":
+                    // The id of the mode's club of that name (the club a KOF reply goes to; 0: none).
+                    c.Reply["clubId"] = s_.Store.Clubs(c.Stack).Select(x => x.club).Where(x => Equals(x["name"], c.Str("clubName"))).Select(x => x["id"]).FirstOrDefault() ?? 0L;
+                    break;
                 case "game.societyHandler.sendMailByAllClubs":
                 case "game.mailHandler.sendMailsToSociatyMembers":
                     {
