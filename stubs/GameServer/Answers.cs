@@ -62,8 +62,9 @@ namespace GameServer
         static long nextRoom_ = 1;
         readonly Dictionary<long, long> signedUp_ = new Dictionary<long, long>();   // account -> room being formed
         readonly Guilds guilds_;
+        readonly Friends friends_;
 
-        public Answers(StandIn s) { s_ = s; guilds_ = new Guilds(s); }
+        public Answers(StandIn s) { s_ = s; guilds_ = new Guilds(s); friends_ = new Friends(s); }
 
         static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
         static JsonArray A(params object[] items) { var a = new JsonArray(); a.AddRange(items); return a; }
@@ -736,6 +737,7 @@ namespace GameServer
                         Append("chatInfo", history);
                     break;
             }
+            friends_.Answer(c);   // after the visiting card, which it marks a friend's or not
         }
 
         // A side of a PK match's fixture.

@@ -142,8 +142,7 @@ namespace GameServer
         // club's own list of the same name (in its club file) comes first.
         public static JsonObject Lists()
         {
-            return J("friends", new JsonArray(), "recommendfriends", new JsonArray(), "recommendClubs", new JsonArray(),
-                "friendsApply", new JsonArray(), "societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray(),
+            return J("societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray(),
                 "arenaClubs", A(ArenaClub()), "itemsContext", Goods(), "shopList", A(1L, 10L), "redeemCodes", A("WELCOME"),
                 "drawCardList", A(J("id", 1L)));
         }

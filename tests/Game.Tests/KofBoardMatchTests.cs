@@ -12,7 +12,7 @@ using Xunit;
 // the CoreGame scene kicks off with the mode's match type and both teams. (Each type's end is run in KofMatchTests.)
 public class KofBoardMatchTests
 {
-    const string Opponent = "本地对手", Other = "第二队";
+    const string Opponent = "本地对手", Other = "远方球队";
     static readonly int[] Ours = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, Theirs = { 1, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21 };
 
     // The match scene kicks off with the mode's type, the club's starters against the opponent's.
@@ -90,13 +90,14 @@ public class KofBoardMatchTests
         }
     }
 
-    // A friend of the friend list, challenged and confirmed, is played.
+    // A friend of the friend list (a second club of the store, asked and agreed through the friend boards), challenged
+    // and confirmed, is played.
     [Fact]
     public void AFriendsChallengeIsPlayed()
     {
-        using (var p = new MenuPlayer(CMServerType.KOF, club => club["friends"] = new JsonArray {
-            PomeloServer.Json("friendClubId", 999L, "clubName", Other, "clubLevel", 30L, "badgeId", 1L, "borderId", 25L, "jerseyId", 1L) }))
+        using (var p = new MenuPlayer(CMServerType.KOF))
         {
+            long other = MenuJobsGroup4Tests.Befriended(p, CMServerType.KOF);
             p.Click("BtnFriend");
             p.Shown<FriendBoard>();
             p.Wait(() => MenuPlayer.Find("FriendItem(Clone)/buttonChallenge_") != null);
@@ -104,7 +105,7 @@ public class KofBoardMatchTests
             p.Click("ConfirmBoard(Clone)/button_");
             KickOff(p, MatchType.FriendChallenge, Other);
             Assert.Equal(1, p.Requests("game.friendHandler.challenge"));
-            Assert.Equal(999, GM.current.getDelivery<ChallengeWrapper>().enemyClubId);
+            Assert.Equal(other, GM.current.getDelivery<ChallengeWrapper>().enemyClubId);
         }
     }
 }

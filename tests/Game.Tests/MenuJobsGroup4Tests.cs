@@ -2,6 +2,7 @@ using System.Linq;
 using GameServer;
 using SimpleJson;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -67,43 +68,125 @@ public class MenuJobsGroup4Tests
         }
     }
 
-    static JsonArray Recommended()
+    // The other club of the store: a second account's (it logs in by its name and password), named, its guide done.
+    static long OtherClub(MenuPlayer p, Stack stack)
     {
-        return new JsonArray { J("friendClubId", 77L, "clubName", "远方球队", "clubLevel", 5L, "badgeId", 1L, "borderId", 25L, "enterGameTime", "2020-01-01 10:00:00") };
+        long id = (long)p.Server.Store.NewAccount("name", "farside", "password", "secret1", "certified", true, "agreed", 1L)["id"];
+        JsonObject club = p.Server.Store.Club(id, stack);
+        club["name"] = "远方球队";
+        club["guideStates"] = p.Club(stack)["guideStates"];
+        p.Server.Store.SaveClub(id, stack);
+        return id;
     }
 
-    [Fact]
-    public void KofFriendsRecommendAClubAndAddingItAsksItToAgree()
+    // The game started again, as the player closes and opens it, and logged in to the mode's main menu: as the
+    // device's visitor (the player's club), or by the other account's name and password.
+    static void LogIn(MenuPlayer p, CMServerType mode, bool other)
     {
-        using (var p = new MenuPlayer(CMServerType.KOF))
+        PRIVORAPomeloManager.current.DisconnectByManual();
+        CMPomeloManager.current.ClearAllMessage();
+        CCPomeloManager.current.ClearAllMessage();
+        PRIVORAPomeloManager.current.ClearAllMessage();
+        PlayerPrefs.DeleteKey("CMUserDiskData");
+        EngineHost.LoadScene(0);
+        p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Logon && MenuPlayer.Find("FastButton_") != null);
+        TestEngine.RunFrames(2);
+        if (other)
         {
-            p.Server.Store.Lists["recommendfriends"] = Recommended();
-            p.Click("BtnFriend");
-            p.Shown<FriendBoard>();
+            p.Type("LoginBox/userNameText_", "farside");
+            p.Type("LoginBox/passwordText_", "secret1");
+        }
+        p.Click(other ? "LoginBox/loginButton_" : "FastButton_");
+        p.Wait(() => MenuPlayer.Find("LoginGameNoticeBoard(Clone)/confirmButton_") != null && !CMPomeloManager.current.busy);
+        p.Click("LoginGameNoticeBoard(Clone)/confirmButton_");
+        p.Click("enterGameButton_");
+        int menu = (int)(mode == CMServerType.KOF ? CMSceneLevel.Community : CMSceneLevel.PRIVORACommunity);
+        p.Wait(() => SceneManager.GetActiveScene().buildIndex == menu);
+        TestEngine.RunUntil(() => false, 120);
+    }
+
+    // A club's friends or applications as the stand-in keeps them (club ids).
+    static long[] Kept(MenuPlayer p, long club, Stack stack, string list)
+    {
+        return p.Server.Store.Club(club, stack).TryGetValue(list, out object l) ? ((JsonArray)l).Select(x => (long)x).ToArray() : new long[0];
+    }
+
+    // The menu's friend button opens the friend board (x: the mode's prefix), once its friends have come.
+    static void OpenFriends(MenuPlayer p, string x)
+    {
+        p.Click(x + "BtnFriend");
+        Component board = x == "" ? (Component)p.Shown<FriendBoard>() : p.Shown<PRIVORAFriendBoard>();
+        p.Wait(() => ScreensSetup.Field<object>(board, "getFriendsWrapper_") != null);
+    }
+
+    // The row's add asks the other club, which keeps the player's club's application; the other club, logged in, sees
+    // it on its friend board's applications and answers it (agree or refuse).
+    static void AskedAndAnswered(MenuPlayer p, CMServerType mode, Stack stack, long other, string answer)
+    {
+        string x = mode == CMServerType.KOF ? "" : "PRIVORA";
+        long own = (long)p.Club(stack)["id"];
+        p.Click(x + "FriendRecommendItem(Clone)/addButton_");
+        p.Wait(() => Kept(p, other, stack, "friendApplyIds").Contains(own));
+        LogIn(p, mode, true);
+        OpenFriends(p, x);
+        p.Click("applyFriendButton_");
+        p.Wait(() => Shown(x + "FriendApplyItem(Clone)/nameText_") == "本地一队");
+        p.Click(x + "FriendApplyItem(Clone)/" + answer);
+        p.Wait(() => MenuPlayer.Find(x + "FriendApplyItem(Clone)") == null);
+    }
+
+    // The player's club finds the other club of the store by name (the recommended clubs list it) and asks it; the
+    // other club, logged in after, sees the application and agrees, and its friend board lists the player's club; then
+    // the player's club is logged in again. Returns the other club's id.
+    internal static long Befriended(MenuPlayer p, CMServerType mode)
+    {
+        string x = mode == CMServerType.KOF ? "" : "PRIVORA";
+        Stack stack = mode == CMServerType.KOF ? Stack.Kof : Stack.Privora;
+        long other = OtherClub(p, stack);
+        OpenFriends(p, x);
+        p.Click("addFriendButton_");
+        p.Wait(() => Shown(x + "FriendRecommendItem(Clone)/nameText_") == "远方球队");
+        p.Type("searchInput_", "远方球队");
+        p.Click("serachButton_");
+        p.Wait(() => p.Requests("game.friendHandler.searchFriend") == 1 && Shown(x + "FriendRecommendItem(Clone)/nameText_") == "远方球队");
+        AskedAndAnswered(p, mode, stack, other, "agreeButton_");
+        p.Click("myFriendButton_");
+        p.Wait(() => Shown(x + "FriendItem(Clone)/nameText_") == "本地一队");
+        Assert.Empty(Kept(p, other, stack, "friendApplyIds"));
+        LogIn(p, mode, false);
+        return other;
+    }
+
+    // Two clubs of the store made friends (above): the player's friend board lists the other; its removal ends it on
+    // both sides, and the other is recommended again; asked again, the other club (logged in) refuses.
+    static void FriendsAgreedAreRemovedAndRefused(CMServerType mode)
+    {
+        using (var p = new MenuPlayer(mode))
+        {
+            string x = mode == CMServerType.KOF ? "" : "PRIVORA";
+            Stack stack = mode == CMServerType.KOF ? Stack.Kof : Stack.Privora;
+            long other = Befriended(p, mode), own = (long)p.Club(stack)["id"];
+            OpenFriends(p, x);
+            p.Wait(() => Shown(x + "FriendItem(Clone)/nameText_") == "远方球队");
+            Assert.Equal(new[] { own }, Kept(p, other, stack, "friendIds"));
+            p.Click(x + "FriendItem(Clone)/buttonDel_");
+            p.Click(x + "ConfirmBoard(Clone)/button_");
+            p.Wait(() => p.Requests("game.friendHandler.removeFriend") == 1);
+            Assert.Empty(Kept(p, own, stack, "friendIds"));
+            Assert.Empty(Kept(p, other, stack, "friendIds"));
             p.Click("addFriendButton_");
-            p.Wait(() => Shown("FriendRecommendItem(Clone)/nameText_") == "远方球队");
-            p.Click("FriendRecommendItem(Clone)/addButton_");
-            p.Wait(() => MenuPlayer.Find("FriendRecommendItem(Clone)/addButton_") == null);   // asked
-            Assert.Equal(1, p.Requests("game.friendHandler.addFriendApply"));
+            p.Wait(() => Shown(x + "FriendRecommendItem(Clone)/nameText_") == "远方球队");
+            AskedAndAnswered(p, mode, stack, other, "rejectButton_");
+            Assert.Empty(Kept(p, other, stack, "friendApplyIds"));
+            Assert.Empty(Kept(p, other, stack, "friendIds"));
         }
     }
 
     [Fact]
-    public void PrivoraFriendsRecommendAClubAndAddingItAsksItToAgree()
-    {
-        using (var p = new MenuPlayer(CMServerType.PRIVORA))
-        {
-            p.Server.Store.Lists["recommendClubs"] = Recommended();
-            p.Click("PRIVORABtnFriend");
-            PRIVORAFriendBoard board = p.Shown<PRIVORAFriendBoard>();
-            p.Wait(() => ScreensSetup.Field<PRIVORAGetFriendsWrapper>(board, "getFriendsWrapper_") != null);   // the friends have come
-            p.Click("addFriendButton_");
-            p.Wait(() => Shown("PRIVORAFriendRecommendItem(Clone)/nameText_") == "远方球队");
-            p.Click("PRIVORAFriendRecommendItem(Clone)/addButton_");
-            p.Wait(() => MenuPlayer.Find("PRIVORAFriendRecommendItem(Clone)/addButton_") == null);   // asked
-            Assert.Equal(1, p.Requests("game.friendHandler.addFriendApply"));
-        }
-    }
+    public void KofFriendsAskedAreAgreedOnBothSidesThenRemovedAndRefused() { FriendsAgreedAreRemovedAndRefused(CMServerType.KOF); }
+
+    [Fact]
+    public void PrivoraFriendsAskedAreAgreedOnBothSidesThenRemovedAndRefused() { FriendsAgreedAreRemovedAndRefused(CMServerType.PRIVORA); }
 
     // Whether a text under a row of this type shows the words.
     static bool RowShows<T>(string words) where T : Component
