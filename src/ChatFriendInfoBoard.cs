@@ -186,6 +186,7 @@ public class ChatFriendInfoBoard : MonoBehaviour {
             clubLevelText_.text = asyncFriend_.clubLevel.ToString();
         }
         else {
+            asyncFriend_.friendClubId = friendclubid;   // the club shown, which the add asks
             addButton_.gameObject.SetActive(true);
             delButton_.gameObject.SetActive(false);
             clubLevelText_.text = GM.current.playerClub.getClubLevel(data.expand);
