@@ -119,13 +119,13 @@ public class MenuJobsGroup4Tests
         p.Wait(() => ScreensSetup.Field<object>(board, "getFriendsWrapper_") != null);
     }
 
-    // The row's add asks the other club, which keeps the player's club's application; the other club, logged in, sees
-    // it on its friend board's applications and answers it (agree or refuse).
-    static void AskedAndAnswered(MenuPlayer p, CMServerType mode, Stack stack, long other, string answer)
+    // The add (a row's or a card's) asks the other club, which keeps the player's club's application; the other club,
+    // logged in, sees it on its friend board's applications and answers it (agree or refuse).
+    static void AskedAndAnswered(MenuPlayer p, CMServerType mode, Stack stack, long other, string add, string answer)
     {
         string x = mode == CMServerType.KOF ? "" : "PRIVORA";
         long own = (long)p.Club(stack)["id"];
-        p.Click(x + "FriendRecommendItem(Clone)/addButton_");
+        p.Click(add);
         p.Wait(() => Kept(p, other, stack, "friendApplyIds").Contains(own));
         LogIn(p, mode, true);
         OpenFriends(p, x);
@@ -149,7 +149,7 @@ public class MenuJobsGroup4Tests
         p.Type("searchInput_", "远方球队");
         p.Click("serachButton_");
         p.Wait(() => p.Requests("game.friendHandler.searchFriend") == 1 && Shown(x + "FriendRecommendItem(Clone)/nameText_") == "远方球队");
-        AskedAndAnswered(p, mode, stack, other, "agreeButton_");
+        AskedAndAnswered(p, mode, stack, other, x + "FriendRecommendItem(Clone)/addButton_", "agreeButton_");
         p.Click("myFriendButton_");
         p.Wait(() => Shown(x + "FriendItem(Clone)/nameText_") == "本地一队");
         Assert.Empty(Kept(p, other, stack, "friendApplyIds"));
@@ -158,7 +158,8 @@ public class MenuJobsGroup4Tests
     }
 
     // Two clubs of the store made friends (above): the player's friend board lists the other; its removal ends it on
-    // both sides, and the other is recommended again; asked again, the other club (logged in) refuses.
+    // both sides, and the other is recommended again; asked again (KOF: from its card), the other club (logged in)
+    // refuses.
     static void FriendsAgreedAreRemovedAndRefused(CMServerType mode)
     {
         using (var p = new MenuPlayer(mode))
@@ -174,9 +175,21 @@ public class MenuJobsGroup4Tests
             p.Wait(() => p.Requests("game.friendHandler.removeFriend") == 1);
             Assert.Empty(Kept(p, own, stack, "friendIds"));
             Assert.Empty(Kept(p, other, stack, "friendIds"));
+            int lists = p.Requests("game.friendHandler.getFriends");
+            p.Click("myFriendButton_");   // the friends again (the KOF card reads the club's last list)
+            p.Wait(() => p.Requests("game.friendHandler.getFriends") > lists);
+            TestEngine.RunUntil(() => false, 10);
+            Assert.Null(MenuPlayer.Find(x + "FriendItem(Clone)"));
             p.Click("addFriendButton_");
             p.Wait(() => Shown(x + "FriendRecommendItem(Clone)/nameText_") == "远方球队");
-            AskedAndAnswered(p, mode, stack, other, "rejectButton_");
+            if (x == "")
+            {
+                // KOF: the recommended club's card shows its add (isFriend not 0), which asks it.
+                p.Click("FriendRecommendItem(Clone)/infoButton_");
+                p.Wait(() => p.Requests("game.friendHandler.isFriend") == 1);
+                TestEngine.RunUntil(() => false, 10);
+            }
+            AskedAndAnswered(p, mode, stack, other, x == "" ? "ShareBoard(Clone)/addFriendButton_" : x + "FriendRecommendItem(Clone)/addButton_", "rejectButton_");
             Assert.Empty(Kept(p, other, stack, "friendApplyIds"));
             Assert.Empty(Kept(p, other, stack, "friendIds"));
         }
