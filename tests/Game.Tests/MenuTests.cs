@@ -55,7 +55,9 @@ public class MenuTests : IDisposable
         for (int i = 1; i <= 11; i++) starting.Add(i);
         JsonObject club = Json("name", "club", "level", 1, "badgeId", 1, "borderId", 25, "cards", cards, "items", new JsonArray(), "totalCards", new JsonArray(), "sevenDayReward", new JsonArray(), "guideStates", Guides(guidesDone),
             "lineup", Json("captainCardId", 1, "cardStartingIds", starting, "formationId", 1, "coachId", 1, "tacticsAttackId", 2, "tacticsDefendId", 52));
-        Serve(route => route == "game.playerHandler.entryGame" ? club : route == "game.playerHandler.checkoutClubName" ? Json("arrClubName", new JsonArray { "Lions" }) : null);
+        // The activity state's golden card record is a text (its reader splits it), empty when no card is up.
+        Serve(route => route == "game.playerHandler.entryGame" ? club : route == "game.playerHandler.checkoutClubName" ? Json("arrClubName", new JsonArray { "Lions" })
+            : route == "game.taskDailyHandler.getPayActivityState" ? Json("goldenCardUp", "") : null);
         CMM.current.server = new KOFServerList { host = server_.Host, port = server_.Port, debug = CMDebugState.ASync };
         CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
         GM.current.readConfig();
