@@ -1,9 +1,12 @@
 // Stands in for the game servers' guilds (societies) and rank lists, as far as the client's guild and rank boards
 // need them. The guilds of each mode are kept in the data folder's lists (kofGuilds, privoraGuilds): a guild's
-// name, emblem, whether anyone may join (isApproval: KOF 2, PRIVORA 0; its leader sets it), its members' club ids
-// with their rank in it, and its log.
-// A club with no guild has societyId -1; it creates a guild (and leads it) or joins one open to all, and from then
-// on every reply that carries a society carries its guild, the members read from their clubs. A rank list is the
+// name (its leader renames it), emblem, notice and QQ group, whether anyone may join (isApproval: KOF 2, PRIVORA 0,
+// else 1; its leader sets it), its dissolving pending (state 1, until cancelled), its members' club ids with their
+// rank in it (leader 1, vice leader 2, member 3: the leader sets them or hands the guild over), the clubs that have
+// applied to it, and its log.
+// A club with no guild has societyId -1; it creates a guild (and leads it), joins one open to all or applies to one
+// (its leader or vice leaders, who see the applications, let it in or refuse it), and from then on every reply that
+// carries a society carries its guild, the members read from their clubs, until it leaves or is put out. A rank list is the
 // mode's clubs (or guilds, for a guild list) by level, with the club's own row (or its guild's) beside it; the KOF
 // qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend; its
 // guild league's season is open for sign-up (or at the stage the club's guildLeagueStage names: at 3 its teams' match
@@ -18,7 +21,7 @@ namespace GameServer
 {
     sealed class Guilds
     {
-        const long MaxMembers = 30, Leader = 1, Member = 3, CreateLog = 6, JoinLog = 7, NoRank = -99;
+        const long MaxMembers = 30, Leader = 1, ViceLeader = 2, Member = 3, CreateLog = 6, JoinLog = 7, NoRank = -99;
         // The cards a KOF club may lend to its guild's card rent, and ask for, a day.
         const long LendsADay = 2, AsksADay = 2;
 
@@ -88,7 +91,7 @@ namespace GameServer
                         long id = List(c.Stack).Cast<JsonObject>().Select(g => Schema.Long(g["id"]) ?? 0).DefaultIfEmpty(0).Max() + 1;
                         List(c.Stack).Add(J("id", id, "name", name, "supportClubId", c.Int("supportClubId"), "declaration", "", "isApproval", OpenToAll(c.Stack),
                             "members", new JsonArray(), "logs", new JsonArray()));
-                        Enter(c, Find(c.Stack, id), Leader, CreateLog);
+                        Enter(c.Club, Find(c.Stack, id), Leader, CreateLog);
                     }
                     break;
                 case "game.societyHandler.joinSociety":
@@ -99,7 +102,7 @@ namespace GameServer
                             c.Error = 500;
                             return;
                         }
-                        Enter(c, guild, Member, JoinLog);
+                        Enter(c.Club, guild, Member, JoinLog);
                     }
                     break;
                 case "game.societyHandler.getSocietyLeaseInfo":
@@ -187,8 +190,97 @@ namespace GameServer
                     break;
                 case "game.societyHandler.saveSocietyIsApproval":
                     {
+                        // Kept when the leader sets it, and sent back as the guild has it.
                         JsonObject guild = Find(c.Stack, c.ClubInt("societyId"));
                         if (guild != null && c.ClubInt("societyPrivilegeId") == Leader) { guild["isApproval"] = c.Int("isApproval"); s_.Store.SaveLists(); }
+                        if (guild != null) c.Reply["isApproval"] = guild["isApproval"];
+                    }
+                    break;
+                case "game.societyHandler.quitSociety":
+                    // The club leaves its guild: off its members, with no guild (societyId -1) and no rank.
+                    Leave(c.Stack, Own(c), c.Account);
+                    break;
+                case "game.societyHandler.kickClub":
+                    // The member named is put out of the club's guild, as if it had left.
+                    if (Own(c) != null && Members(Own(c)).Cast<JsonObject>().Any(m => Schema.Long(m["id"]) == c.Int("playerId"))) Leave(c.Stack, Own(c), c.Int("playerId"));
+                    break;
+                case "game.societyHandler.dissolveSociety":
+                case "game.societyHandler.canelDissolveSociety":
+                case "game.societyHandler.cancelDissolveSociety":
+                    // The guild's dissolving is pending (state 1) until it is cancelled (state 0).
+                    if (Own(c) == null) { c.Error = 500; return; }
+                    Own(c)["state"] = c.Route.EndsWith(".dissolveSociety") ? 1L : 0L;
+                    s_.Store.SaveLists();
+                    break;
+                case "game.societyHandler.changeSocietyName":
+                    {
+                        // The guild renamed, to a name no other guild has.
+                        JsonObject guild = Own(c);
+                        string name = c.Str("name").Trim();
+                        if (guild == null || name == "" || List(c.Stack).Cast<JsonObject>().Any(g => g != guild && (string)g["name"] == name)) { c.Error = Cdn.ClubNameTaken; return; }
+                        guild["name"] = name;
+                        s_.Store.SaveLists();
+                    }
+                    break;
+                case "game.societyHandler.changeDeclaration":
+                case "game.societyHandler.updateQQGroup":
+                    {
+                        // The guild's notice (sent back as kept), or its QQ group.
+                        string key = c.Route.EndsWith(".changeDeclaration") ? "declaration" : "qqGroup";
+                        if (Own(c) == null) { c.Error = 500; return; }
+                        Own(c)[key] = c.Reply[key] = c.Str(key);
+                        s_.Store.SaveLists();
+                    }
+                    break;
+                case "game.societyHandler.applyForSociety":
+                    {
+                        // An application kept on the guild (its applicants) and in the club's own applications.
+                        JsonObject guild = Find(c.Stack, c.Int("societyId"));
+                        if (guild == null || c.ClubInt("societyId") > 0) { c.Error = 500; return; }
+                        if (!Applicants(guild).Contains(c.Club["id"])) Applicants(guild).Add(c.Club["id"]);
+                        if (!(c.Club.TryGetValue("applySocietyInfos", out object a) && a is JsonArray own)) c.Club["applySocietyInfos"] = own = new JsonArray();
+                        if (!own.Cast<JsonObject>().Any(x => Equals(x["societyId"], guild["id"]))) own.Add(J("societyId", guild["id"]));
+                        s_.Store.SaveLists();
+                    }
+                    break;
+                case "game.societyHandler.getApplyInfoList":
+                    // KOF: the applications to the club's guild, for its leader and vice leaders (PRIVORA: in its society).
+                    if (Own(c) != null && c.ClubInt("societyPrivilegeId") <= ViceLeader) Set(c, "applyInfos", Applications(c.Stack, Own(c)));
+                    break;
+                case "game.societyHandler.checkSocietyApply":
+                case "game.societyHandler.oneKeyCheckSocietyApply":
+                    {
+                        // The application named (or every one) agreed (applyState 1: the applicant enters as a joining club
+                        // does, while it has no guild and the guild has room) or refused; either way it is gone.
+                        JsonObject guild = Own(c);
+                        if (guild == null || c.ClubInt("societyPrivilegeId") > ViceLeader) { c.Error = 500; return; }
+                        foreach (object id in Applicants(guild).ToArray())
+                            if (c.Route.EndsWith(".oneKeyCheckSocietyApply") || Schema.Long(id) == c.Int("playerClubId"))
+                            {
+                                Applicants(guild).Remove(id);
+                                JsonObject club = s_.Store.Club(Schema.Long(id) ?? 0, c.Stack);
+                                if (club.TryGetValue("applySocietyInfos", out object a) && a is JsonArray own)
+                                    foreach (JsonObject x in own.Cast<JsonObject>().Where(x => Equals(x["societyId"], guild["id"])).ToArray()) own.Remove(x);
+                                if (c.Int("applyState") == 1 && Schema.Long(club["societyId"]) <= 0 && Members(guild).Count < MaxMembers) Enter(club, guild, Member, JoinLog);
+                                s_.Store.SaveClub(Schema.Long(id) ?? 0, c.Stack);
+                            }
+                        s_.Store.SaveLists();
+                    }
+                    break;
+                case "game.societyHandler.transferableSociety":
+                case "game.societyHandler.upToViceMaster":
+                case "game.societyHandler.downToNormal":
+                case "game.societyHandler.changePrivilege":
+                    {
+                        // The member named gets the rank (KOF by the route, PRIVORA the one sent); the leader who hands
+                        // the guild over becomes a member.
+                        long rank = c.Route.EndsWith(".transferableSociety") ? Leader : c.Route.EndsWith(".upToViceMaster") ? ViceLeader
+                            : c.Route.EndsWith(".downToNormal") ? Member : c.Int("changePrivilegeId");
+                        JsonObject guild = Own(c);
+                        if (guild == null || rank < Leader || rank > Member || !Members(guild).Cast<JsonObject>().Any(m => Schema.Long(m["id"]) == c.Int("playerId"))) { c.Error = 500; return; }
+                        Rank(c.Stack, guild, c.Int("playerId"), rank);
+                        if (rank == Leader) Rank(c.Stack, guild, Schema.Long(c.Club["id"]) ?? 0, Member);
+                        s_.Store.SaveLists();
                     }
                     break;
             }
@@ -196,8 +288,47 @@ namespace GameServer
             if (!c.Reply.ContainsKey("society") && Schema.Game.ReplyMembers(c.Stack, c.Route).ContainsKey("society"))
             {
                 JsonObject guild = Find(c.Stack, c.Route.EndsWith(".getSocietyById") ? c.Int("societyId") : c.ClubInt("societyId"));
-                if (guild != null) Set(c, "society", Society(c.Stack, guild));
+                JsonObject society = guild == null ? null : Society(c.Stack, guild);
+                // Its leader and vice leaders see the applications to it.
+                if (society != null && guild == Own(c) && c.ClubInt("societyPrivilegeId") <= ViceLeader) society["applyInfos"] = Applications(c.Stack, guild);
+                if (society != null) Set(c, "society", society);
             }
+        }
+
+        // The club's own guild (null: none).
+        JsonObject Own(Call c) { return Find(c.Stack, c.ClubInt("societyId")); }
+
+        // The club ids that have applied to the guild.
+        static JsonArray Applicants(JsonObject guild)
+        {
+            if (!(guild.TryGetValue("applicants", out object a) && a is JsonArray applicants)) guild["applicants"] = applicants = new JsonArray();
+            return applicants;
+        }
+
+        // The applications to the guild as its leaders see them: the applicant clubs' rows.
+        JsonArray Applications(Stack stack, JsonObject guild)
+        {
+            return A(Applicants(guild).Select(id => { JsonObject row = Row(s_.Store.Club(Schema.Long(id) ?? 0, stack)); row["societyId"] = guild["id"]; return (object)row; }));
+        }
+
+        // The club leaves the guild (or is put out of it): off its members, with no guild and no rank.
+        void Leave(Stack stack, JsonObject guild, long clubId)
+        {
+            if (guild == null) return;
+            foreach (JsonObject m in Members(guild).Cast<JsonObject>().Where(m => Schema.Long(m["id"]) == clubId).ToArray()) Members(guild).Remove(m);
+            JsonObject club = s_.Store.Club(clubId, stack);
+            club["societyId"] = -1L;
+            club.Remove("societyPrivilegeId");
+            s_.Store.SaveClub(clubId, stack);
+            s_.Store.SaveLists();
+        }
+
+        // The member's rank in the guild, on its member list and in its club.
+        void Rank(Stack stack, JsonObject guild, long clubId, long rank)
+        {
+            foreach (JsonObject m in Members(guild).Cast<JsonObject>().Where(m => Schema.Long(m["id"]) == clubId)) m["societyPrivilegeId"] = rank;
+            s_.Store.Club(clubId, stack)["societyPrivilegeId"] = rank;
+            s_.Store.SaveClub(clubId, stack);
         }
 
         static JsonArray Members(JsonObject guild) { return (JsonArray)guild["members"]; }
@@ -219,13 +350,13 @@ namespace GameServer
         }
 
         // The club becomes a member of the guild (its leader when it made it), which logs it.
-        void Enter(Call c, JsonObject guild, long privilege, long logType)
+        void Enter(JsonObject club, JsonObject guild, long privilege, long logType)
         {
-            Members(guild).Add(J("id", c.Club["id"], "societyPrivilegeId", privilege));
-            ((JsonArray)guild["logs"]).Add(J("id", (long)((JsonArray)guild["logs"]).Count + 1, "clubId", c.Club["id"], "clubName", c.Club["name"],
+            Members(guild).Add(J("id", club["id"], "societyPrivilegeId", privilege));
+            ((JsonArray)guild["logs"]).Add(J("id", (long)((JsonArray)guild["logs"]).Count + 1, "clubId", club["id"], "clubName", club["name"],
                 "logType", logType, "logTime", Schema.Date(DateTime.Now)));
-            c.Club["societyId"] = guild["id"];
-            c.Club["societyPrivilegeId"] = privilege;
+            club["societyId"] = guild["id"];
+            club["societyPrivilegeId"] = privilege;
             s_.Store.SaveLists();
         }
 
