@@ -589,6 +589,8 @@ namespace Start
             EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/GuildInfoBoard", "guildLeagueBoard_", "active", false);
             // Its task panel's selected task is the row the player picks (SelectGuildTask.loadData sets it): none in the prefab.
             EngineHost.EmptyInPrefab("SelectGuildTask", "selectGuildTaskItem_");
+            // An approval row's guild board is the one it is shown in, found in its parents: none in the prefab.
+            foreach (string item in new[] { "GuildCheckMangerItem", "PRIVORAGuildCheckMangerItem" }) EngineHost.EmptyInPrefab(item, "guildInfoBoard_");
             // The guild league's sign-up button holds a background for the unsigned and each of its three teams.
             EngineHost.SizeInPrefab("GuildLeagueSignUpTeamItem", "ButtonBg_", 4);
             // So does its fight panel's team button, and a selected look for each.

@@ -55,13 +55,12 @@ public class GuildTests
         p.Wait(() => MenuPlayer.Find(path)?.GetComponent<Text>()?.text == text);
     }
 
-    // The button of the guild hall's entry for this guild.
-    static void ClickInHall<T>(MenuPlayer p, string guild, string button) where T : Component
+    // Taps the button of the row (a guild of the hall, a member, an application) whose name text is this one.
+    static void ClickIn<T>(MenuPlayer p, string nameText, string name, string button) where T : Component
     {
-        Transform item = null;
-        p.Wait(() => (item = Object.FindObjectsOfType<T>().Select(i => i.transform)
-            .FirstOrDefault(i => i.Find("GuildNameText_").GetComponent<Text>().text == guild)) != null);
-        Input.SimulateClick(item.Find(button).gameObject);
+        Transform row = null;
+        p.Wait(() => (row = Object.FindObjectsOfType<T>().Select(i => i.transform).FirstOrDefault(i => i.Find(nameText).GetComponent<Text>().text == name)) != null);
+        Input.SimulateClick(row.Find(button).gameObject);
         TestEngine.RunUntil(() => false, 2);
     }
 
@@ -77,7 +76,7 @@ public class GuildTests
             MakesAGuild(p, third, Stack.Kof, "三队公会");
             p.Click("BtnSocietyBoard");
             p.Shown<GuildBaseInfoBoard>();
-            ClickInHall<GuildInfoItem>(p, "二队公会", "JiaruButton_");
+            ClickIn<GuildInfoItem>(p, "GuildNameText_", "二队公会", "JiaruButton_");
             Shows(p, "GuildInfoBoard(Clone)/guildBoard_/guildName_", "二队公会");
             p.Click("GuildInfoBoard(Clone)/guildBoard_/ExitButton_");
             p.Click("ControllableConfirmBoard(Clone)/buttonConfirm_");
@@ -92,7 +91,7 @@ public class GuildTests
             p.Wait(() => Object.FindObjectOfType<GuildBaseInfoBoard>() == null);
             p.Click("BtnSocietyBoard");
             p.Shown<GuildBaseInfoBoard>();
-            ClickInHall<GuildInfoItem>(p, "三队公会", "JiaruButton_");
+            ClickIn<GuildInfoItem>(p, "GuildNameText_", "三队公会", "JiaruButton_");
             Shows(p, "GuildInfoBoard(Clone)/guildBoard_/guildName_", "三队公会");
             Shows(p, "GuildInfoBoard(Clone)/guildBoard_/MemberText_", "成员：2/30");
 
@@ -117,7 +116,7 @@ public class GuildTests
             MakesAGuild(p, third, Stack.Privora, "三队公会");
             p.Click("PRIVORABtnSocietyBoard");
             p.Shown<PRIVORAGuildBaseInfoBoard>();
-            ClickInHall<PRIVORAGuildInfoItem>(p, "二队公会", "JiaruButton_");
+            ClickIn<PRIVORAGuildInfoItem>(p, "GuildNameText_", "二队公会", "JiaruButton_");
             Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", "二队公会");
             p.Click("PRIVORAGuildInfoBoard(Clone)/guildBoard_/ExitButton_");
             p.Click("PRIVORAControllableConfirmBoard(Clone)/buttonConfirm_");
@@ -130,7 +129,7 @@ public class GuildTests
             p.Wait(() => Object.FindObjectOfType<PRIVORAGuildBaseInfoBoard>() == null);
             p.Click("PRIVORABtnSocietyBoard");
             p.Shown<PRIVORAGuildBaseInfoBoard>();
-            ClickInHall<PRIVORAGuildInfoItem>(p, "三队公会", "JiaruButton_");
+            ClickIn<PRIVORAGuildInfoItem>(p, "GuildNameText_", "三队公会", "JiaruButton_");
             Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", "三队公会");
             Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/MemberText_", "成员：2/30");
 
@@ -140,6 +139,79 @@ public class GuildTests
             p.Click("PRIVORABtnSocietyBoard");
             p.Shown<PRIVORAGuildBaseInfoBoard>();
             Assert.Equal(-1, DFCGM.current.PRIVORAPlayerClub.societyId);
+        }
+    }
+
+    // KOF: the club leads a guild that needs approval (set on its approval tab); another club's application reaches
+    // that tab and, agreed, makes it a member, whom the leader makes vice leader, a member again and then the leader.
+    // Before that, the guild renamed shows its new name on the next fetch, and its dissolving shows its cancel.
+    [Fact]
+    public void AnApplicationToAKofGuildAgreedByItsLeaderMakesAMember()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => { c["level"] = 15L; c["diamond"] = 5000L; }))
+        {
+            long second = OtherClub(p, Stack.Kof, "第二队");
+            p.Click("BtnGuild");
+            p.Shown<GuildBaseInfoBoard>();
+            p.Click("GuildBaseInfoBoard(Clone)/CreateButton_");
+            p.Type("GuildCreateBoard(Clone)/GuildNameText_", "本地公会");
+            p.Click("GuildCreateBoard(Clone)/CreateButton_");
+            p.Click("ConfirmBoard(Clone)/button_");
+            p.Shown<GuildInfoBoard>();
+            Shows(p, "GuildInfoBoard(Clone)/guildBoard_/guildName_", "本地公会");
+            p.Click("GuildInfoBoard(Clone)/ApprovalButton_");
+            p.Wait(() => p.Requests("game.societyHandler.getApplyInfoList") == 1);
+            TestEngine.RunUntil(() => false, 30);   // the reply read, the tab's toggles set
+            p.Click("guildApprovalBoard_/toggleNoNeed_");
+            Assert.Equal(1, p.Shown<GuildCheckMangerBoard>().isNeed);
+            p.Click("GuildInfoBoard(Clone)/CloseButton_");
+            p.Wait(() => Object.FindObjectOfType<GuildInfoBoard>() == null);
+            Assert.Equal(1, GM.current.playerClub.society.isApproval);
+            long guild = (long)p.Club(Stack.Kof)["societyId"];
+
+            // Renamed, the guild shows its new name on the next fetch; dissolved, it shows its cancel.
+            p.Click("BtnSocietyBoard");
+            p.Click("GuildInfoBoard(Clone)/guildBoard_/ChangeNameButton_");
+            p.Type("GuildChangeName(Clone)/GuildNameText_", "新公会");
+            p.Click("GuildChangeName(Clone)/ChangeButton_");
+            p.Click("ConfirmBoard(Clone)/button_");
+            p.Wait(() => Object.FindObjectOfType<GuildChangeName>() == null);
+            p.Click("GuildInfoBoard(Clone)/guildBoard_/dissolvedButton_");
+            p.Click("ControllableConfirmBoard(Clone)/buttonConfirm_");
+            p.Wait(() => MenuPlayer.Find("GuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_") != null);
+            p.Click("GuildInfoBoard(Clone)/CloseButton_");
+            p.Wait(() => Object.FindObjectOfType<GuildInfoBoard>() == null);
+            p.Click("BtnSocietyBoard");
+            Shows(p, "GuildInfoBoard(Clone)/guildBoard_/guildName_", "新公会");
+            p.Wait(() => MenuPlayer.Find("GuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_") != null);
+            p.Click("GuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_");
+            p.Wait(() => MenuPlayer.Find("GuildInfoBoard(Clone)/guildBoard_/dissolvedButton_") != null);
+            p.Click("GuildInfoBoard(Clone)/CloseButton_");
+            p.Wait(() => Object.FindObjectOfType<GuildInfoBoard>() == null);
+
+            // The other club applies; the leader sees it on the approval tab and agrees.
+            Assert.Equal(200, Send(p, second, Stack.Kof, "game.societyHandler.applyForSociety", "societyId", guild));
+            p.Click("BtnSocietyBoard");
+            p.Shown<GuildInfoBoard>();
+            p.Click("GuildInfoBoard(Clone)/ApprovalButton_");
+            ClickIn<GuildCheckMangerItem>(p, "MemberNameText_", "第二队", "AgreeButton_");
+            p.Wait(() => Object.FindObjectOfType<GuildCheckMangerItem>() == null);
+            Assert.Equal(guild, p.Server.Store.Club(second, Stack.Kof)["societyId"]);
+            p.Click("GuildInfoBoard(Clone)/InfoButton_");
+            Shows(p, "GuildInfoBoard(Clone)/guildBoard_/MemberText_", "成员：2/30");
+
+            // The leader makes the member vice leader, then a member again, then hands the guild over to it.
+            foreach (string rank in new[] { "changeViceLeaderButton_", "changeNormalButton_", "changeLeaderButton_" })
+            {
+                ClickIn<GuildMemberViewItem>(p, "MemberNameText_", "第二队", "ButtonManage_");
+                p.Click("GuildCheekTip(Clone)/" + rank);
+                p.Click("ControllableConfirmBoard(Clone)/buttonConfirm_");
+                p.Wait(() => Object.FindObjectOfType<GuildCheekTip>() == null);
+                long expected = rank == "changeViceLeaderButton_" ? 2 : rank == "changeNormalButton_" ? 3 : 1;
+                Assert.Equal(expected, p.Server.Store.Club(second, Stack.Kof)["societyPrivilegeId"]);
+                Assert.Equal(expected, (long)GM.current.playerClub.society.clubs.Single(m => m.name == "第二队").societyPrivilegeId);
+            }
+            Assert.Equal(3, GM.current.playerClub.societyPrivilegeId);
         }
     }
 }
