@@ -59,7 +59,7 @@ public class GuildTests
     static void ClickIn<T>(MenuPlayer p, string nameText, string name, string button) where T : Component
     {
         Transform row = null;
-        p.Wait(() => (row = Object.FindObjectsOfType<T>().Select(i => i.transform).FirstOrDefault(i => i.Find(nameText).GetComponent<Text>().text == name)) != null);
+        p.Wait(() => (row = Object.FindObjectsOfType<T>().Select(i => i.transform).LastOrDefault(i => i.Find(nameText).GetComponent<Text>().text == name)) != null);
         Input.SimulateClick(row.Find(button).gameObject);
         TestEngine.RunUntil(() => false, 2);
     }
@@ -212,6 +212,77 @@ public class GuildTests
                 Assert.Equal(expected, (long)GM.current.playerClub.society.clubs.Single(m => m.name == "第二队").societyPrivilegeId);
             }
             Assert.Equal(3, GM.current.playerClub.societyPrivilegeId);
+        }
+    }
+
+    // PRIVORA: the same, on the PRIVORA guild board (the ranks set through its one privilege route).
+    [Fact]
+    public void AnApplicationToAPrivoraGuildAgreedByItsLeaderMakesAMember()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => c["diamond"] = 5000L))
+        {
+            long second = OtherClub(p, Stack.Privora, "第二队");
+            p.Click("PRIVORABtnSocietyBoard");
+            p.Shown<PRIVORAGuildBaseInfoBoard>();
+            p.Click("PRIVORAGuildBaseInfoBoard(Clone)/CreateButton_");
+            p.Type("PRIVORAGuildCreateBoard(Clone)/GuildNameText_", "本地公会");
+            p.Click("PRIVORAGuildCreateBoard(Clone)/CreateButton_");
+            p.Click("PRIVORAConfirmBoard(Clone)/button_");
+            p.Shown<PRIVORAGuildInfoBoard>();
+            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", "本地公会");
+            p.Click("PRIVORAGuildInfoBoard(Clone)/ApprovalButton_");
+            p.Wait(() => p.Requests("game.societyHandler.getApplyInfoList") == 1);
+            TestEngine.RunUntil(() => false, 30);
+            p.Click("guildApprovalBoard_/toggleNoNeed_");
+            Assert.Equal(1, p.Shown<PRIVORAGuildCheckMangerBoard>().isNeed);
+            p.Click("PRIVORAGuildInfoBoard(Clone)/CloseButton_");
+            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildInfoBoard>() == null);
+            Assert.Equal(1, DFCGM.current.PRIVORAPlayerClub.society.isApproval);
+            long guild = (long)p.Club(Stack.Privora)["societyId"];
+
+            p.Click("PRIVORABtnSocietyBoard");
+            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", "本地公会");
+            p.Click("PRIVORAGuildInfoBoard(Clone)/guildBoard_/ChangeNameButton_");
+            p.Type("PRIVORAGuildChangeName(Clone)/GuildNameText_", "新公会");
+            p.Click("PRIVORAGuildChangeName(Clone)/ChangeButton_");
+            p.Click("PRIVORAConfirmBoard(Clone)/button_");
+            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildChangeName>() == null);
+            p.Click("PRIVORAGuildInfoBoard(Clone)/guildBoard_/dissolvedButton_");
+            p.Click("PRIVORAControllableConfirmBoard(Clone)/buttonConfirm_");
+            p.Wait(() => MenuPlayer.Find("PRIVORAGuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_") != null);
+            p.Click("PRIVORAGuildInfoBoard(Clone)/CloseButton_");
+            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildInfoBoard>() == null);
+            p.Click("PRIVORABtnSocietyBoard");
+            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", "新公会");
+            p.Wait(() => MenuPlayer.Find("PRIVORAGuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_") != null);
+            p.Click("PRIVORAGuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_");
+            p.Wait(() => MenuPlayer.Find("PRIVORAGuildInfoBoard(Clone)/guildBoard_/dissolvedButton_") != null);
+
+            p.Click("PRIVORAGuildInfoBoard(Clone)/CloseButton_");
+            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildInfoBoard>() == null);
+
+            Assert.Equal(200, Send(p, second, Stack.Privora, "game.societyHandler.applyForSociety", "societyId", guild));
+            p.Click("PRIVORABtnSocietyBoard");
+            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", "新公会");
+            p.Click("PRIVORAGuildInfoBoard(Clone)/ApprovalButton_");
+            ClickIn<PRIVORAGuildCheckMangerItem>(p, "MemberNameText_", "第二队", "AgreeButton_");
+            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildCheckMangerItem>() == null);
+            Assert.Equal(guild, p.Server.Store.Club(second, Stack.Privora)["societyId"]);
+            p.Click("PRIVORAGuildInfoBoard(Clone)/InfoButton_");
+            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/MemberText_", "成员：2/30");
+
+            foreach (string rank in new[] { "changeViceLeaderButton_", "changeNormalButton_", "changeLeaderButton_" })
+            {
+                ClickIn<PRIVORAGuildMemberViewItem>(p, "memberNameText_", "第二队", "buttonManage_");
+                p.Click("PRIVORAGuildCheekTip(Clone)/" + rank);
+                p.Click("PRIVORAControllableConfirmBoard(Clone)/buttonConfirm_");
+                p.Wait(() => Object.FindObjectOfType<PRIVORAGuildCheekTip>() == null);
+                TestEngine.RunUntil(() => false, 30);   // the member list drawn again
+                long expected = rank == "changeViceLeaderButton_" ? 2 : rank == "changeNormalButton_" ? 3 : 1;
+                Assert.Equal(expected, p.Server.Store.Club(second, Stack.Privora)["societyPrivilegeId"]);
+                Assert.Equal(expected, (long)DFCGM.current.PRIVORAPlayerClub.society.clubs.Single(m => m.name == "第二队").societyPrivilegeId);
+            }
+            Assert.Equal(3, DFCGM.current.PRIVORAPlayerClub.societyPrivilegeId);
         }
     }
 }
