@@ -305,10 +305,18 @@ namespace GameServer
             return applicants;
         }
 
-        // The applications to the guild as its leaders see them: the applicant clubs' rows.
+        // The applications to the guild as its leaders see them: the applicant clubs' rows, with (PRIVORA) the
+        // qualifying level of the club's score (the shipped PRIVORAQualifyScore: a level each 100 points, 1 to 25).
         JsonArray Applications(Stack stack, JsonObject guild)
         {
-            return A(Applicants(guild).Select(id => { JsonObject row = Row(s_.Store.Club(Schema.Long(id) ?? 0, stack)); row["societyId"] = guild["id"]; return (object)row; }));
+            return A(Applicants(guild).Select(id =>
+            {
+                JsonObject club = s_.Store.Club(Schema.Long(id) ?? 0, stack), row = Row(club);
+                long score = club.TryGetValue("gameQualify", out object q) && q is JsonObject qo && qo.TryGetValue("qualifySocre", out object v) ? Schema.Long(v) ?? 0 : 0;
+                row["societyId"] = guild["id"];
+                row["qualifyLevel"] = Math.Min(25, score / 100 + 1);
+                return (object)row;
+            }));
         }
 
         // The club leaves the guild (or is put out of it): off its members, with no guild and no rank.

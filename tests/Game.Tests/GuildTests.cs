@@ -8,15 +8,14 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// A club's life in a guild, in both modes, against the game-server stand-in: the player's club leaves its guild
-// (or is put out of it) and joins another; it leads a guild that needs approval, where another club's application
-// reaches it and, agreed, makes that club a member, and it renames, dissolves and hands over its guild. The other
-// clubs are other accounts' clubs of the stand-in, whose guilds and applications go to the stand-in as their
+// A club's life in a guild, in each mode (the PRIVORA boards are the KOF ones' twins, named with its prefix),
+// against the game-server stand-in: the player's club leaves its guild (or is put out of it) and joins another; it
+// leads a guild that needs approval, where another club's application reaches it and, agreed, makes that club a
+// member, and it renames and dissolves its guild, keeps its notice and QQ group, and sets the member's rank. The
+// other clubs are other accounts' clubs of the stand-in, whose guilds and applications go to the stand-in as their
 // client's requests.
 public class GuildTests
 {
-    const string Club = "本地一队";
-
     // Another account's club of the mode, named.
     static long OtherClub(MenuPlayer p, Stack stack, string name)
     {
@@ -55,234 +54,163 @@ public class GuildTests
         p.Wait(() => MenuPlayer.Find(path)?.GetComponent<Text>()?.text == text);
     }
 
-    // Taps the button of the row (a guild of the hall, a member, an application) whose name text is this one.
-    static void ClickIn<T>(MenuPlayer p, string nameText, string name, string button) where T : Component
+    // Taps the button of the row (a guild of the hall, a member, an application: the mode's row class) whose name
+    // text is this one; the last drawn, where a list is drawn again.
+    static void ClickIn(MenuPlayer p, string rowClass, string nameText, string name, string button)
     {
         Transform row = null;
-        p.Wait(() => (row = Object.FindObjectsOfType<T>().Select(i => i.transform).LastOrDefault(i => i.Find(nameText).GetComponent<Text>().text == name)) != null);
+        p.Wait(() => (row = Object.FindObjectsOfType<MonoBehaviour>().Where(b => b.GetType().Name == rowClass).Select(b => b.transform)
+            .LastOrDefault(i => i.Find(nameText).GetComponent<Text>().text == name)) != null);
         Input.SimulateClick(row.Find(button).gameObject);
         TestEngine.RunUntil(() => false, 2);
     }
 
-    // KOF: the club joins another club's guild from the guild hall and leaves it; the guild button then shows the
-    // hall, from which it joins a third club's guild; that guild's leader puts it out, and the button shows the hall.
-    [Fact]
-    public void AKofClubLeavesItsGuildAndJoinsAnother()
+    static Stack StackOf(CMServerType mode) { return mode == CMServerType.KOF ? Stack.Kof : Stack.Privora; }
+
+    // What the client holds of its club's guild: its id, the club's rank, the guild's approval and notice, and the
+    // named member's rank (0: not a member).
+    static (int id, int rank, int approval, string notice, int member) Held(CMServerType mode, string member)
     {
-        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 15L))
+        if (mode == CMServerType.KOF)
         {
-            long second = OtherClub(p, Stack.Kof, "第二队"), third = OtherClub(p, Stack.Kof, "第三队");
-            MakesAGuild(p, second, Stack.Kof, "二队公会");
-            MakesAGuild(p, third, Stack.Kof, "三队公会");
-            p.Click("BtnSocietyBoard");
-            p.Shown<GuildBaseInfoBoard>();
-            ClickIn<GuildInfoItem>(p, "GuildNameText_", "二队公会", "JiaruButton_");
-            Shows(p, "GuildInfoBoard(Clone)/guildBoard_/guildName_", "二队公会");
-            p.Click("GuildInfoBoard(Clone)/guildBoard_/ExitButton_");
-            p.Click("ControllableConfirmBoard(Clone)/buttonConfirm_");
-            p.Wait(() => Object.FindObjectOfType<GuildInfoBoard>() == null);
-            p.Shown<GuildBaseInfoBoard>();
-            Assert.Equal(-1L, p.Club(Stack.Kof)["societyId"]);
-            Assert.Equal(-1, GM.current.playerClub.societyId);
-            Assert.Single((JsonArray)((JsonObject)((JsonArray)p.Server.Store.Lists["kofGuilds"])[0])["members"]);
+            PlayerClubData c = GM.current.playerClub;
+            return (c.societyId, c.societyPrivilegeId, c.society.isApproval, c.society.declaration, (int?)c.society.clubs?.LastOrDefault(m => m.name == member)?.societyPrivilegeId ?? 0);
+        }
+        PRIVORAPlayerClubData d = DFCGM.current.PRIVORAPlayerClub;
+        return (d.societyId, d.societyPrivilegeId, d.society.isApproval, d.society.declaration, (int?)d.society.clubs?.LastOrDefault(m => m.name == member)?.societyPrivilegeId ?? 0);
+    }
+
+    // The guild button, once the guild board it opened (or the hall) is closed.
+    static void ClosesAndOpens(MenuPlayer p, string M, string board, string close)
+    {
+        p.Click(M + board + "(Clone)/" + close);
+        p.Wait(() => MenuPlayer.Find(M + board + "(Clone)") == null);
+        p.Click(M + "BtnSocietyBoard");
+    }
+
+    // The club joins another club's guild from the guild hall and leaves it; the guild button then shows the hall,
+    // from which it joins a third club's guild; that guild's leader puts it out, and the button shows the hall.
+    [Theory]
+    [InlineData(CMServerType.KOF)]
+    [InlineData(CMServerType.PRIVORA)]
+    public void AClubLeavesItsGuildAndJoinsAnother(CMServerType mode)
+    {
+        string M = mode == CMServerType.KOF ? "" : "PRIVORA";   // the mode's board names
+        Stack stack = StackOf(mode);
+        using (var p = new MenuPlayer(mode, c => c["level"] = 15L))
+        {
+            long second = OtherClub(p, stack, "第二队"), third = OtherClub(p, stack, "第三队");
+            MakesAGuild(p, second, stack, "二队公会");
+            MakesAGuild(p, third, stack, "三队公会");
+            p.Click(M + "BtnSocietyBoard");
+            ClickIn(p, M + "GuildInfoItem", "GuildNameText_", "二队公会", "JiaruButton_");
+            Shows(p, M + "GuildInfoBoard(Clone)/guildBoard_/guildName_", "二队公会");
+            p.Click(M + "GuildInfoBoard(Clone)/guildBoard_/ExitButton_");
+            p.Click(M + "ControllableConfirmBoard(Clone)/buttonConfirm_");
+            p.Wait(() => MenuPlayer.Find(M + "GuildInfoBoard(Clone)") == null && MenuPlayer.Find(M + "GuildBaseInfoBoard(Clone)") != null);
+            Assert.Equal(-1L, p.Club(stack)["societyId"]);
+            Assert.Equal((-1, 0), (Held(mode, "").id, Held(mode, "").rank));
 
             // The guild button shows the hall again; the club joins the third club's guild.
-            p.Click("GuildBaseInfoBoard(Clone)/closeButton");
-            p.Wait(() => Object.FindObjectOfType<GuildBaseInfoBoard>() == null);
-            p.Click("BtnSocietyBoard");
-            p.Shown<GuildBaseInfoBoard>();
-            ClickIn<GuildInfoItem>(p, "GuildNameText_", "三队公会", "JiaruButton_");
-            Shows(p, "GuildInfoBoard(Clone)/guildBoard_/guildName_", "三队公会");
-            Shows(p, "GuildInfoBoard(Clone)/guildBoard_/MemberText_", "成员：2/30");
+            ClosesAndOpens(p, M, "GuildBaseInfoBoard", "closeButton");
+            ClickIn(p, M + "GuildInfoItem", "GuildNameText_", "三队公会", "JiaruButton_");
+            Shows(p, M + "GuildInfoBoard(Clone)/guildBoard_/guildName_", "三队公会");
+            Shows(p, M + "GuildInfoBoard(Clone)/guildBoard_/MemberText_", "成员：2/30");
 
             // Its leader puts the club out: the guild button shows the hall.
-            Assert.Equal(200, Send(p, third, Stack.Kof, "game.societyHandler.kickClub", "playerId", p.Club(Stack.Kof)["id"]));
-            p.Click("GuildInfoBoard(Clone)/CloseButton_");
-            p.Wait(() => Object.FindObjectOfType<GuildInfoBoard>() == null);
-            p.Click("BtnSocietyBoard");
-            p.Shown<GuildBaseInfoBoard>();
-            Assert.Equal(-1, GM.current.playerClub.societyId);
+            Assert.Equal(200, Send(p, third, stack, "game.societyHandler.kickClub", "playerId", p.Club(stack)["id"]));
+            ClosesAndOpens(p, M, "GuildInfoBoard", "CloseButton_");
+            p.Wait(() => MenuPlayer.Find(M + "GuildBaseInfoBoard(Clone)") != null);
+            Assert.Equal(-1, Held(mode, "").id);
         }
     }
 
-    // PRIVORA: the same, from the PRIVORA guild hall.
-    [Fact]
-    public void APrivoraClubLeavesItsGuildAndJoinsAnother()
+    // The club leads a guild and sets it to need approval on its approval tab; renamed, it shows its new name on the
+    // next fetch, and dissolved, its cancel (which takes the dissolving back); its notice and QQ group are kept.
+    // Another club's application reaches the approval tab and, agreed, makes it a member (a refused one is gone),
+    // whom the leader makes vice leader, a member again and then the leader.
+    [Theory]
+    [InlineData(CMServerType.KOF)]
+    [InlineData(CMServerType.PRIVORA)]
+    public void AnApplicationAgreedByTheLeaderMakesAMember(CMServerType mode)
     {
-        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        string M = mode == CMServerType.KOF ? "" : "PRIVORA";
+        Stack stack = StackOf(mode);
+        using (var p = new MenuPlayer(mode, c => { c["level"] = 15L; c["diamond"] = 5000L; }))
         {
-            long second = OtherClub(p, Stack.Privora, "第二队"), third = OtherClub(p, Stack.Privora, "第三队");
-            MakesAGuild(p, second, Stack.Privora, "二队公会");
-            MakesAGuild(p, third, Stack.Privora, "三队公会");
-            p.Click("PRIVORABtnSocietyBoard");
-            p.Shown<PRIVORAGuildBaseInfoBoard>();
-            ClickIn<PRIVORAGuildInfoItem>(p, "GuildNameText_", "二队公会", "JiaruButton_");
-            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", "二队公会");
-            p.Click("PRIVORAGuildInfoBoard(Clone)/guildBoard_/ExitButton_");
-            p.Click("PRIVORAControllableConfirmBoard(Clone)/buttonConfirm_");
-            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildInfoBoard>() == null);
-            p.Shown<PRIVORAGuildBaseInfoBoard>();
-            Assert.Equal(-1L, p.Club(Stack.Privora)["societyId"]);
-            Assert.Equal(-1, DFCGM.current.PRIVORAPlayerClub.societyId);
-
-            p.Click("PRIVORAGuildBaseInfoBoard(Clone)/closeButton");
-            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildBaseInfoBoard>() == null);
-            p.Click("PRIVORABtnSocietyBoard");
-            p.Shown<PRIVORAGuildBaseInfoBoard>();
-            ClickIn<PRIVORAGuildInfoItem>(p, "GuildNameText_", "三队公会", "JiaruButton_");
-            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", "三队公会");
-            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/MemberText_", "成员：2/30");
-
-            Assert.Equal(200, Send(p, third, Stack.Privora, "game.societyHandler.kickClub", "playerId", p.Club(Stack.Privora)["id"]));
-            p.Click("PRIVORAGuildInfoBoard(Clone)/CloseButton_");
-            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildInfoBoard>() == null);
-            p.Click("PRIVORABtnSocietyBoard");
-            p.Shown<PRIVORAGuildBaseInfoBoard>();
-            Assert.Equal(-1, DFCGM.current.PRIVORAPlayerClub.societyId);
-        }
-    }
-
-    // KOF: the club leads a guild that needs approval (set on its approval tab); another club's application reaches
-    // that tab and, agreed, makes it a member, whom the leader makes vice leader, a member again and then the leader.
-    // Before that, the guild renamed shows its new name on the next fetch, and its dissolving shows its cancel.
-    [Fact]
-    public void AnApplicationToAKofGuildAgreedByItsLeaderMakesAMember()
-    {
-        using (var p = new MenuPlayer(CMServerType.KOF, c => { c["level"] = 15L; c["diamond"] = 5000L; }))
-        {
-            long second = OtherClub(p, Stack.Kof, "第二队");
-            p.Click("BtnGuild");
-            p.Shown<GuildBaseInfoBoard>();
-            p.Click("GuildBaseInfoBoard(Clone)/CreateButton_");
-            p.Type("GuildCreateBoard(Clone)/GuildNameText_", "本地公会");
-            p.Click("GuildCreateBoard(Clone)/CreateButton_");
-            p.Click("ConfirmBoard(Clone)/button_");
-            p.Shown<GuildInfoBoard>();
-            Shows(p, "GuildInfoBoard(Clone)/guildBoard_/guildName_", "本地公会");
-            p.Click("GuildInfoBoard(Clone)/ApprovalButton_");
+            long second = OtherClub(p, stack, "第二队"), third = OtherClub(p, stack, "第三队");
+            p.Click(mode == CMServerType.KOF ? "BtnGuild" : "PRIVORABtnSocietyBoard");
+            p.Click(M + "GuildBaseInfoBoard(Clone)/CreateButton_");
+            p.Type(M + "GuildCreateBoard(Clone)/GuildNameText_", "本地公会");
+            p.Click(M + "GuildCreateBoard(Clone)/CreateButton_");
+            p.Click(M + "ConfirmBoard(Clone)/button_");
+            Shows(p, M + "GuildInfoBoard(Clone)/guildBoard_/guildName_", "本地公会");
+            p.Click(M + "GuildInfoBoard(Clone)/ApprovalButton_");
             p.Wait(() => p.Requests("game.societyHandler.getApplyInfoList") == 1);
             TestEngine.RunUntil(() => false, 30);   // the reply read, the tab's toggles set
             p.Click("guildApprovalBoard_/toggleNoNeed_");
-            Assert.Equal(1, p.Shown<GuildCheckMangerBoard>().isNeed);
-            p.Click("GuildInfoBoard(Clone)/CloseButton_");
-            p.Wait(() => Object.FindObjectOfType<GuildInfoBoard>() == null);
-            Assert.Equal(1, GM.current.playerClub.society.isApproval);
-            long guild = (long)p.Club(Stack.Kof)["societyId"];
+            ClosesAndOpens(p, M, "GuildInfoBoard", "CloseButton_");   // the approval saved as the board closes
+            Assert.Equal(1, Held(mode, "").approval);
+            long guild = (long)p.Club(stack)["societyId"];
 
-            // Renamed, the guild shows its new name on the next fetch; dissolved, it shows its cancel.
-            p.Click("BtnSocietyBoard");
-            p.Click("GuildInfoBoard(Clone)/guildBoard_/ChangeNameButton_");
-            p.Type("GuildChangeName(Clone)/GuildNameText_", "新公会");
-            p.Click("GuildChangeName(Clone)/ChangeButton_");
-            p.Click("ConfirmBoard(Clone)/button_");
-            p.Wait(() => Object.FindObjectOfType<GuildChangeName>() == null);
-            p.Click("GuildInfoBoard(Clone)/guildBoard_/dissolvedButton_");
-            p.Click("ControllableConfirmBoard(Clone)/buttonConfirm_");
-            p.Wait(() => MenuPlayer.Find("GuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_") != null);
-            p.Click("GuildInfoBoard(Clone)/CloseButton_");
-            p.Wait(() => Object.FindObjectOfType<GuildInfoBoard>() == null);
-            p.Click("BtnSocietyBoard");
-            Shows(p, "GuildInfoBoard(Clone)/guildBoard_/guildName_", "新公会");
-            p.Wait(() => MenuPlayer.Find("GuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_") != null);
-            p.Click("GuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_");
-            p.Wait(() => MenuPlayer.Find("GuildInfoBoard(Clone)/guildBoard_/dissolvedButton_") != null);
-            p.Click("GuildInfoBoard(Clone)/CloseButton_");
-            p.Wait(() => Object.FindObjectOfType<GuildInfoBoard>() == null);
+            Shows(p, M + "GuildInfoBoard(Clone)/guildBoard_/guildName_", "本地公会");
+            p.Click(M + "GuildInfoBoard(Clone)/guildBoard_/ChangeNameButton_");
+            p.Type(M + "GuildChangeName(Clone)/GuildNameText_", "新公会");
+            p.Click(M + "GuildChangeName(Clone)/ChangeButton_");
+            p.Click(M + "ConfirmBoard(Clone)/button_");
+            p.Wait(() => MenuPlayer.Find(M + "GuildChangeName(Clone)") == null);
+            p.Click(M + "GuildInfoBoard(Clone)/guildBoard_/dissolvedButton_");
+            p.Click(M + "ControllableConfirmBoard(Clone)/buttonConfirm_");
+            p.Wait(() => MenuPlayer.Find(M + "GuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_") != null);
+            p.Click(M + "GuildInfoBoard(Clone)/guildBoard_/EditorButton_");
+            p.Type(M + "GuildbillboadinfoBoard(Clone)/GuildbillboardinfoText_", "本周六训练");
+            p.Click(M + "GuildbillboadinfoBoard(Clone)/SaveButton_");
+            p.Wait(() => MenuPlayer.Find(M + "GuildbillboadinfoBoard(Clone)") == null);
+            p.Click(M + "GuildInfoBoard(Clone)/guildBoard_/btnAddQQGroup_");
+            p.Type(M + "GuildAddQQGroupBoard(Clone)/input_", "123456");
+            p.Click(M + "GuildAddQQGroupBoard(Clone)/btnSave_");
+            p.Wait(() => p.Requests("game.societyHandler.updateQQGroup") == 1);
+            p.Click(M + "GuildAddQQGroupBoard(Clone)/btnClose_");
+            ClosesAndOpens(p, M, "GuildInfoBoard", "CloseButton_");
+            Shows(p, M + "GuildInfoBoard(Clone)/guildBoard_/guildName_", "新公会");
+            Assert.Equal("本周六训练", Held(mode, "").notice);
+            p.Click(M + "GuildInfoBoard(Clone)/guildBoard_/btnAddQQGroup_");
+            p.Wait(() => MenuPlayer.Find(M + "GuildAddQQGroupBoard(Clone)/input_")?.GetComponent<InputField>().text == "123456");
+            p.Click(M + "GuildAddQQGroupBoard(Clone)/btnClose_");
+            p.Click(M + "GuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_");
+            p.Wait(() => MenuPlayer.Find(M + "GuildInfoBoard(Clone)/guildBoard_/dissolvedButton_") != null);
 
-            // The other club applies; the leader sees it on the approval tab and agrees.
-            Assert.Equal(200, Send(p, second, Stack.Kof, "game.societyHandler.applyForSociety", "societyId", guild));
-            p.Click("BtnSocietyBoard");
-            p.Shown<GuildInfoBoard>();
-            p.Click("GuildInfoBoard(Clone)/ApprovalButton_");
-            ClickIn<GuildCheckMangerItem>(p, "MemberNameText_", "第二队", "AgreeButton_");
-            p.Wait(() => Object.FindObjectOfType<GuildCheckMangerItem>() == null);
-            Assert.Equal(guild, p.Server.Store.Club(second, Stack.Kof)["societyId"]);
-            p.Click("GuildInfoBoard(Clone)/InfoButton_");
-            Shows(p, "GuildInfoBoard(Clone)/guildBoard_/MemberText_", "成员：2/30");
+            // Two clubs apply; the leader sees them on the approval tab, agrees to one and refuses the other.
+            Assert.Equal(200, Send(p, second, stack, "game.societyHandler.applyForSociety", "societyId", guild));
+            Assert.Equal(200, Send(p, third, stack, "game.societyHandler.applyForSociety", "societyId", guild));
+            ClosesAndOpens(p, M, "GuildInfoBoard", "CloseButton_");
+            p.Click(M + "GuildInfoBoard(Clone)/ApprovalButton_");
+            ClickIn(p, M + "GuildCheckMangerItem", "MemberNameText_", "第二队", "AgreeButton_");
+            ClickIn(p, M + "GuildCheckMangerItem", "MemberNameText_", "第三队", "refuseButton_");
+            p.Wait(() => MenuPlayer.Find(M + "GuildCheckMangerItem(Clone)") == null);
+            Assert.Equal(guild, p.Server.Store.Club(second, stack)["societyId"]);
+            Assert.Equal(-1L, p.Server.Store.Club(third, stack)["societyId"]);
+            p.Click(M + "GuildInfoBoard(Clone)/InfoButton_");
+            Shows(p, M + "GuildInfoBoard(Clone)/guildBoard_/MemberText_", "成员：2/30");
+            ClosesAndOpens(p, M, "GuildInfoBoard", "CloseButton_");
+            p.Click(M + "GuildInfoBoard(Clone)/ApprovalButton_");
+            TestEngine.RunUntil(() => false, 30);
+            Assert.Null(MenuPlayer.Find(M + "GuildCheckMangerItem(Clone)"));
 
             // The leader makes the member vice leader, then a member again, then hands the guild over to it.
-            foreach (string rank in new[] { "changeViceLeaderButton_", "changeNormalButton_", "changeLeaderButton_" })
+            p.Click(M + "GuildInfoBoard(Clone)/InfoButton_");
+            foreach (var (button, rank) in new[] { ("changeViceLeaderButton_", 2), ("changeNormalButton_", 3), ("changeLeaderButton_", 1) })
             {
-                ClickIn<GuildMemberViewItem>(p, "MemberNameText_", "第二队", "ButtonManage_");
-                p.Click("GuildCheekTip(Clone)/" + rank);
-                p.Click("ControllableConfirmBoard(Clone)/buttonConfirm_");
-                p.Wait(() => Object.FindObjectOfType<GuildCheekTip>() == null);
-                long expected = rank == "changeViceLeaderButton_" ? 2 : rank == "changeNormalButton_" ? 3 : 1;
-                Assert.Equal(expected, p.Server.Store.Club(second, Stack.Kof)["societyPrivilegeId"]);
-                Assert.Equal(expected, (long)GM.current.playerClub.society.clubs.Single(m => m.name == "第二队").societyPrivilegeId);
-            }
-            Assert.Equal(3, GM.current.playerClub.societyPrivilegeId);
-        }
-    }
-
-    // PRIVORA: the same, on the PRIVORA guild board (the ranks set through its one privilege route).
-    [Fact]
-    public void AnApplicationToAPrivoraGuildAgreedByItsLeaderMakesAMember()
-    {
-        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => c["diamond"] = 5000L))
-        {
-            long second = OtherClub(p, Stack.Privora, "第二队");
-            p.Click("PRIVORABtnSocietyBoard");
-            p.Shown<PRIVORAGuildBaseInfoBoard>();
-            p.Click("PRIVORAGuildBaseInfoBoard(Clone)/CreateButton_");
-            p.Type("PRIVORAGuildCreateBoard(Clone)/GuildNameText_", "本地公会");
-            p.Click("PRIVORAGuildCreateBoard(Clone)/CreateButton_");
-            p.Click("PRIVORAConfirmBoard(Clone)/button_");
-            p.Shown<PRIVORAGuildInfoBoard>();
-            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", "本地公会");
-            p.Click("PRIVORAGuildInfoBoard(Clone)/ApprovalButton_");
-            p.Wait(() => p.Requests("game.societyHandler.getApplyInfoList") == 1);
-            TestEngine.RunUntil(() => false, 30);
-            p.Click("guildApprovalBoard_/toggleNoNeed_");
-            Assert.Equal(1, p.Shown<PRIVORAGuildCheckMangerBoard>().isNeed);
-            p.Click("PRIVORAGuildInfoBoard(Clone)/CloseButton_");
-            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildInfoBoard>() == null);
-            Assert.Equal(1, DFCGM.current.PRIVORAPlayerClub.society.isApproval);
-            long guild = (long)p.Club(Stack.Privora)["societyId"];
-
-            p.Click("PRIVORABtnSocietyBoard");
-            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", "本地公会");
-            p.Click("PRIVORAGuildInfoBoard(Clone)/guildBoard_/ChangeNameButton_");
-            p.Type("PRIVORAGuildChangeName(Clone)/GuildNameText_", "新公会");
-            p.Click("PRIVORAGuildChangeName(Clone)/ChangeButton_");
-            p.Click("PRIVORAConfirmBoard(Clone)/button_");
-            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildChangeName>() == null);
-            p.Click("PRIVORAGuildInfoBoard(Clone)/guildBoard_/dissolvedButton_");
-            p.Click("PRIVORAControllableConfirmBoard(Clone)/buttonConfirm_");
-            p.Wait(() => MenuPlayer.Find("PRIVORAGuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_") != null);
-            p.Click("PRIVORAGuildInfoBoard(Clone)/CloseButton_");
-            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildInfoBoard>() == null);
-            p.Click("PRIVORABtnSocietyBoard");
-            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", "新公会");
-            p.Wait(() => MenuPlayer.Find("PRIVORAGuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_") != null);
-            p.Click("PRIVORAGuildInfoBoard(Clone)/guildBoard_/CanceldissolvedButton_");
-            p.Wait(() => MenuPlayer.Find("PRIVORAGuildInfoBoard(Clone)/guildBoard_/dissolvedButton_") != null);
-
-            p.Click("PRIVORAGuildInfoBoard(Clone)/CloseButton_");
-            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildInfoBoard>() == null);
-
-            Assert.Equal(200, Send(p, second, Stack.Privora, "game.societyHandler.applyForSociety", "societyId", guild));
-            p.Click("PRIVORABtnSocietyBoard");
-            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/guildName_", "新公会");
-            p.Click("PRIVORAGuildInfoBoard(Clone)/ApprovalButton_");
-            ClickIn<PRIVORAGuildCheckMangerItem>(p, "MemberNameText_", "第二队", "AgreeButton_");
-            p.Wait(() => Object.FindObjectOfType<PRIVORAGuildCheckMangerItem>() == null);
-            Assert.Equal(guild, p.Server.Store.Club(second, Stack.Privora)["societyId"]);
-            p.Click("PRIVORAGuildInfoBoard(Clone)/InfoButton_");
-            Shows(p, "PRIVORAGuildInfoBoard(Clone)/guildBoard_/MemberText_", "成员：2/30");
-
-            foreach (string rank in new[] { "changeViceLeaderButton_", "changeNormalButton_", "changeLeaderButton_" })
-            {
-                ClickIn<PRIVORAGuildMemberViewItem>(p, "memberNameText_", "第二队", "buttonManage_");
-                p.Click("PRIVORAGuildCheekTip(Clone)/" + rank);
-                p.Click("PRIVORAControllableConfirmBoard(Clone)/buttonConfirm_");
-                p.Wait(() => Object.FindObjectOfType<PRIVORAGuildCheekTip>() == null);
+                if (mode == CMServerType.KOF) ClickIn(p, "GuildMemberViewItem", "MemberNameText_", "第二队", "ButtonManage_");
+                else ClickIn(p, "PRIVORAGuildMemberViewItem", "memberNameText_", "第二队", "buttonManage_");
+                p.Click(M + "GuildCheekTip(Clone)/" + button);
+                p.Click(M + "ControllableConfirmBoard(Clone)/buttonConfirm_");
+                p.Wait(() => MenuPlayer.Find(M + "GuildCheekTip(Clone)") == null);
                 TestEngine.RunUntil(() => false, 30);   // the member list drawn again
-                long expected = rank == "changeViceLeaderButton_" ? 2 : rank == "changeNormalButton_" ? 3 : 1;
-                Assert.Equal(expected, p.Server.Store.Club(second, Stack.Privora)["societyPrivilegeId"]);
-                Assert.Equal(expected, (long)DFCGM.current.PRIVORAPlayerClub.society.clubs.Single(m => m.name == "第二队").societyPrivilegeId);
+                Assert.Equal((long)rank, p.Server.Store.Club(second, stack)["societyPrivilegeId"]);
+                Assert.Equal(rank, Held(mode, "第二队").member);
             }
-            Assert.Equal(3, DFCGM.current.PRIVORAPlayerClub.societyPrivilegeId);
+            Assert.Equal(3, Held(mode, "").rank);
         }
     }
 }
