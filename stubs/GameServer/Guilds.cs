@@ -6,10 +6,10 @@
 // applied to it, and its log.
 // A club with no guild has societyId -1; it creates a guild (and leads it), joins one open to all or applies to one
 // (its leader or vice leaders, who see the applications, let it in or refuse it), and from then on every reply that
-// carries a society carries its guild, the members read from their clubs, until it leaves or is put out. A rank list is the
-// mode's clubs (or guilds, for a guild list) by level, with the club's own row (or its guild's) beside it; the KOF
-// qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend; its
-// guild league's season is open for sign-up (or at the stage the club's guildLeagueStage names: at 3 its teams' match
+// carries a society carries its guild, the members read from their clubs, until it leaves or is put out; every reply
+// gives the club its own guild id and rank. A rank list is the mode's clubs (or guilds, for a guild list) by level,
+// with the club's own row (or its guild's) beside it; the KOF qualifying challengers are the other clubs in that
+// order. A KOF guild's card rent lists the cards its members lend; its guild league's season is open for sign-up (or at the stage the club's guildLeagueStage names: at 3 its teams' match
 // day against the stand-in's guild), and a team it signs up is kept with the clubs it entered; a PRIVORA
 // guild's league round is being played, with the club entered in its guild's one team.
 using System;

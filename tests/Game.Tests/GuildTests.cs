@@ -189,13 +189,15 @@ public class GuildTests
             ClickIn(p, M + "GuildCheckMangerItem", "MemberNameText_", "第三队", "refuseButton_");
             p.Wait(() => MenuPlayer.Find(M + "GuildCheckMangerItem(Clone)") == null);
             Assert.Equal(guild, p.Server.Store.Club(second, stack)["societyId"]);
-            Assert.Equal(-1L, p.Server.Store.Club(third, stack)["societyId"]);
+            Assert.Empty((JsonArray)p.Server.Store.Club(third, stack)["applySocietyInfos"]);
             p.Click(M + "GuildInfoBoard(Clone)/InfoButton_");
             Shows(p, M + "GuildInfoBoard(Clone)/guildBoard_/MemberText_", "成员：2/30");
+            int asked = p.Requests("game.societyHandler.getApplyInfoList");
             ClosesAndOpens(p, M, "GuildInfoBoard", "CloseButton_");
             p.Click(M + "GuildInfoBoard(Clone)/ApprovalButton_");
+            p.Wait(() => p.Requests("game.societyHandler.getApplyInfoList") > asked);
             TestEngine.RunUntil(() => false, 30);
-            Assert.Null(MenuPlayer.Find(M + "GuildCheckMangerItem(Clone)"));
+            Assert.Null(MenuPlayer.Find(M + "GuildCheckMangerItem(Clone)"));   // none left to decide
 
             // The leader makes the member vice leader, then a member again, then hands the guild over to it.
             p.Click(M + "GuildInfoBoard(Clone)/InfoButton_");
