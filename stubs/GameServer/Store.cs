@@ -1,6 +1,6 @@
 // Stands in for the game servers' database: the accounts with their sign-in tokens (accounts.json), one club
 // per account and mode (clubs/<account>.kof.json, clubs/<account>.privora.json) and the lists every club is
-// shown (lists.json: mails, friends, guilds... under the names the replies give them), all JSON files in the
+// shown (lists.json: guilds, chat, shop goods... under the names the replies give them), all JSON files in the
 // stand-in's data folder. A new club is seeded from Seed.
 using System;
 using System.Collections.Generic;
