@@ -60,6 +60,9 @@ namespace Start
                     O("Canvas/Menu/TopOpen", typeof(Button), typeof(TopOpen)), O("Canvas/Menu/ClubInfo", typeof(ClubInfo)),
                     O("Canvas/Menu/DiamondController", typeof(DiamondController)), O("Canvas/Menu/EnergyController", typeof(EnergyController)),
                     O("Canvas/Menu/ScoutController", typeof(ScoutController)), O("Canvas/Menu/MoneyController", typeof(MoneyController)),
+                    // The top bar's money, diamond and energy bars, whose icons a reward's or a sale's coins fly to.
+                    O("Canvas/Menu/MoneyBar"), O("Canvas/Menu/MoneyBar/Icon"), O("Canvas/Menu/DiamondBar"), O("Canvas/Menu/DiamondBar/Icon"),
+                    O("Canvas/Menu/EnergyBar"), O("Canvas/Menu/EnergyBar/Icon"),
                     O("Canvas/Menu/BtnCountDown", typeof(BtnCountDown)), O("Canvas/Menu/BtnTactician", typeof(BtnTactician)) }
                 .Concat(Buttons(typeof(BtnActivity), typeof(BtnAllActivity), typeof(BtnAround), typeof(BtnBaller), typeof(BtnBeach),
                     typeof(BtnBuyCard), typeof(BtnClubInfo), typeof(BtnCupMatch), typeof(BtnCupMatchBoard), typeof(BtnDressRoom),
