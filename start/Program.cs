@@ -154,6 +154,10 @@ namespace Start
                 .ToArray());
             // The KOF big chat panel starts closed; its switch opens it.
             EngineHost.SetInScene(4, "Canvas/Menu/ChatPanelSwitch/bigChatPanel_", "active", false);
+            // The KOF canvas's guide line top (its lineTopTrans), above the menu: the boards not shown over the line, and
+            // the chat switch once its big panel hides, go below it.
+            EngineHost.AddToScene(4, "Canvas/lineTop");
+            EngineHost.LinkInScene(4, "Canvas", "lineTopTrans", "Canvas/lineTop");
             EngineHost.LinkInScene(8, "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_", "toggleTabs_",
                 "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleWorld", "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleUnion");
             EngineHost.SetInScene(8, "Canvas/Menu/PRIVORAChatSwitch/bigChatPanel_/ToggleUnion", "isOn", false);

@@ -112,7 +112,8 @@ public class MenuJobsGroup4Tests
     }
 
     // The world chat: the player's line goes to the stand-in, signed with the club as the chat rows read it, and
-    // shows in the world channel beside what another club said before (the history the stand-in keeps).
+    // shows in the world channel beside what another club said before (the history the stand-in keeps); the big panel
+    // hides again (the chat closed, as the league page's guide waits for).
     [Fact]
     public void KofWorldChatSendsThePlayersLineSignedWithItsClubAndShowsItBesideTheKeptLines()
     {
@@ -123,8 +124,14 @@ public class MenuJobsGroup4Tests
             p.Type("bigChatPanel_/inputFieldText_", "大家好");
             p.Click("bigChatPanel_/sendButton_");
             p.Wait(() => RowShows<WorldChatSentenceSelf>("大家好") && p.Requests("game.chatHandler.sendWorldChatInfo") == 1);
+            string thrown = null;
+            Application.LogCallback log = (c, st, t) => { if (t == LogType.Exception) thrown = c; };
+            Application.logMessageReceived += log;
             p.Click("ChatPanelSwitch/hideBigChatPanelButton_");
             p.Wait(() => RowShows<WorldChatSentenceSmall>("大家好") && RowShows<WorldChatSentenceSmall>("欢迎新人"));
+            Application.logMessageReceived -= log;
+            Assert.Null(thrown);
+            Assert.False(GM.current.playerClub.isOpenChat);   // the hide ran to its end: the league page's guide shows again
             JsonObject sent = ((JsonArray)p.Server.Store.Lists["chatInfo"]).Cast<JsonObject>().Last();
             Assert.Equal("大家好", sent["message"]);
             Assert.StartsWith(GM.current.playerClub.id + "=本地一队=", (string)sent["expand"]);
