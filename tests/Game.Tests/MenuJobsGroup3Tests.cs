@@ -307,8 +307,8 @@ public class MenuJobsGroup3Tests
         }
     }
 
-    // The daily tasks: the stand-in's done task's award is claimed; the quiz (above club level 12) takes an answer
-    // and asks the next question.
+    // The daily tasks: the stand-in's done task's award is claimed (its coins flown to the top bar's bars, its
+    // board closed); the quiz (above club level 12) takes an answer and asks the next question.
     [Fact]
     public void TheKofTasksGiveADoneTasksAwardAndTheQuizItsNextQuestion()
     {
@@ -323,9 +323,14 @@ public class MenuJobsGroup3Tests
             p.Shown<TaskDailyItemConfirm>();
             Assert.Contains(p.Log, l => l.EndsWith("getTaskDailyRewardGroup"));
             Assert.Equal(3L, (long)((SimpleJson.JsonObject)((SimpleJson.JsonArray)p.Club(Stack.Kof)["taskDaily"])[0])["state"]);   // its award claimed
+            string thrown = null;
+            Application.LogCallback log = (c, st, t) => { if (t == LogType.Exception) thrown = c; };
+            Application.logMessageReceived += log;
             p.Click("TaskDailyItemConfirm(Clone)/confirmButton_");
 
-            p.Wait(() => tasks.gameObject.activeInHierarchy);
+            p.Wait(() => tasks.gameObject.activeInHierarchy && Object.FindObjectOfType<TaskDailyItemConfirm>() == null);
+            Application.logMessageReceived -= log;
+            Assert.Null(thrown);
             Assert.Equal("0/10", Text("AnswerDailyItem(Clone)/text_"));
             p.Click("AnswerDailyItem(Clone)/gotoBtn_");
             p.Wait(() => MenuPlayer.Find("AnswerBoard(Clone)/numberText_") != null && Text("AnswerBoard(Clone)/numberText_") == "1");
