@@ -16,7 +16,8 @@
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
 // claimed by club level), the level-up awards (claimed by club level), the day's login award, a draw or card-turntable spin (a card the club lacks), scout tickets bought
 // with diamonds, fragments made into their item, the KOF guide's captain card group, the PRIVORA upgrade board's
-// decompose (the items taken, a money a unit back), and payments, which are never paid; guilds and rank lists are answered in Guilds.
+// decompose (the items taken, a money a unit back), items sold (their price in), KOF cards fired or released (a release's
+// soul stone back), soul stone and fetter locks, and payments, which are never paid; guilds and rank lists are answered in Guilds.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -36,6 +37,10 @@ namespace GameServer
         // A scout ticket (ConsumeItem 701, its price the table's effectId1), the card ids a draw hands out and the
         // fragments (ConsumeItemDebris) that make one consume item of the same id (the table's consumeNumber).
         const long ScoutTicketPrice = 20, ScoutTicket = 701, CardIds = 22, FragmentsPerItem = 5;
+        // An item's sell price (the item tables' price, which the sell board shows: 1 on every row that sells), and
+        // what a KOF card's release gives back: a soul stone (CardSoulStone 1, the one the shipped table holds).
+        const long ItemPrice = 1;
+        const string ReleaseReturn = "30,1,";
         // The PRIVORA fixed-grade turntable: ten prizes (ConsumeItem 1, then 100 money, in turn), a spin costing one
         // ConsumeItem 2, the last prize the best; a spin always wins the first.
         const string TurntablePrizes = "22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100";
@@ -254,6 +259,25 @@ namespace GameServer
                         club["money"] = c.ClubInt("money") + units;
                         c.Reply["itemGroup"] = J("id", 0L, "contexts", "1,0," + units);
                     }
+                    break;
+                case "game.itemHandler.sellItem":
+                    // The items sold leave the club and their price comes in as money.
+                    AddItem(club, c.Int("itemType"), c.Int("itemId"), -c.Int("itemNumber"));
+                    club["money"] = c.ClubInt("money") + ItemPrice * c.Int("itemNumber");
+                    break;
+                case "game.itemHandler.changeSoulStoneLockState":
+                case "game.itemHandler.changeFetterLockState":
+                    // The lock kept on the card's soul stones (CardSoulStone 30) or fetter cards (FetterLevelUpDebris 36).
+                    foreach (JsonObject item in ((JsonArray)club["items"]).OfType<JsonObject>().Where(x => Schema.Long(x["id"]) == c.Int("cardId")
+                        && Schema.Long(x["type"]) == (c.Route.EndsWith("changeSoulStoneLockState") ? 30 : 36)))
+                        item["isLock"] = c.Int("isLock");
+                    break;
+                case "game.cardHandler.fireCard":
+                case "game.cardHandler.releaseCard":
+                case "game.cardHandler.batchReleaseCard":
+                case "game.cardHandler.readyReleaseCard":
+                case "game.cardHandler.readyBatchReleaseCard":
+                    ReleaseCards(c);
                     break;
                 case "game.festivalHandler.getFixedTurntableInfo":
                 case "game.festivalHandler.getCardTurntableInfo":
@@ -769,8 +793,6 @@ namespace GameServer
             }
         }
 
-        // A KOF lineup request (formationHandler) keeps the lineup members it sends in the side it names
-        // (homeOrGuest 1: the guest lineup).
         // A cup's round (the club's cupRound: 0 the pre-round, else that knockout round) open for another hour.
         static JsonObject CupSetting(Call c, string name)
         {
@@ -797,8 +819,11 @@ namespace GameServer
             c.Reply[cards] = Schema.Game.Shape(reply["arenaCards"], typeof(Card[]), 1);
         }
 
+        // A KOF lineup request (formationHandler) keeps the lineup members it sends in the side it names
+        // (homeOrGuest 1: the guest lineup).
         static void KeepLineup(Call c)
         {
+            if (Schema.Game.ReplyMembers(c.Stack, c.Route).ContainsKey("homeOrGuest")) c.Reply["homeOrGuest"] = c.Int("homeOrGuest");   // answered as asked
             if (!c.Club.TryGetValue(c.Int("homeOrGuest") == 1 ? "lineupGuest" : "lineup", out object l) || !(l is JsonObject lineup)) return;
             foreach (Member m in Schema.Game.Response(typeof(Lineup)))
                 if (m.Name != "id" && c.Message.TryGetValue(m.Name, out object v) && v != null) lineup[m.Name] = v;
@@ -812,6 +837,20 @@ namespace GameServer
             if (card == null) return;
             foreach (Member m in Schema.Game.Response(typeof(Card)))
                 if (m.Name != "id" && c.Message.TryGetValue(m.Name, out object v) && v != null) card[m.Name] = v;
+        }
+
+        // KOF cards fired (cardIndex), released (cardId) or released in a batch (cardIds) leave the club's cards; a
+        // release gives back a soul stone a card, which its preview (ready...: no money asked) names without releasing.
+        static void ReleaseCards(Call c)
+        {
+            long[] ids = c.Message.TryGetValue("cardIds", out object l) && l is JsonArray list ? list.Select(x => Schema.Long(x) ?? 0).ToArray()
+                : new[] { c.Int(c.Route.EndsWith("fireCard") ? "cardIndex" : "cardId") };
+            var cards = (JsonArray)c.Club["cards"];
+            var released = cards.OfType<JsonObject>().Where(x => ids.Contains(Schema.Long(x["id"]) ?? 0)).ToList();
+            if (!c.Route.EndsWith("fireCard")) c.Reply["itemGroup"] = J("id", 0L, "contexts", ReleaseReturn + released.Count);
+            if (c.Route.Contains(".ready")) return;
+            foreach (JsonObject card in released) cards.Remove(card);
+            if (!c.Route.EndsWith("fireCard")) AddItem(c.Club, 30, 1, released.Count);
         }
 
         bool NameTaken(Call c, string name)
