@@ -1,0 +1,97 @@
+using System.Linq;
+using GameServer;
+using SimpleJson;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The bag and card bag's jobs that change what the club holds, from the menu buttons against the game-server stand-in:
+// what the player sold, released, locked or picked is kept by the stand-in, so the next entry (which sends the stored
+// club) has it as the player left it.
+public class BagTests
+{
+    static JsonObject Stored(MenuPlayer p, string list, long type, long id)
+    {
+        return ((JsonArray)p.Club(Stack.Kof)[list]).Cast<JsonObject>().SingleOrDefault(x => (type == 0 || Schema.Long(x["type"]) == type) && Schema.Long(x["id"]) == id);
+    }
+
+    static string[] BagNames<T>() where T : Component
+    {
+        return Object.FindObjectsOfType<Text>().Where(t => t.name == "nameText_" && t.transform.parent.name == "ItemBagItem(Clone)" && t.GetComponentInParent<T>() != null)
+            .Select(t => t.text).ToArray();
+    }
+
+    // KOF bag: the first item (ConsumeItem 1, 10 held, price 1) sold on the sell board (all 10) brings 10 money in; the
+    // bag opened again no longer lists it. A soul stone locked on the fragment bag's detail is kept locked.
+    [Fact]
+    public void AKofItemSoldFromTheBagBringsItsPriceInAndIsGoneWhenTheBagOpensAgain()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnItemBag");
+            p.Wait(() => BagNames<ItemBagBoard>().Length == 3);
+            p.Click("ItemBagBoard(Clone)/ItemBagItemDetail(Clone)/sellButton_");
+            Assert.Equal("10", MenuPlayer.Find("ItemBagItemConfirm(Clone)/receiveMoneyText_").GetComponent<Text>().text);
+            p.Click("ItemBagItemConfirm(Clone)/sellButton_");
+            p.Wait(() => p.Requests("game.itemHandler.sellItem") == 1 && MenuPlayer.Find("ItemBagItemConfirm(Clone)") == null);
+            Assert.Equal(10010, GM.current.playerClub.money);
+            p.Click("ItemBagBoard(Clone)/closeButton");
+            p.Wait(() => MenuPlayer.Find("ItemBagBoard(Clone)") == null);
+            p.Click("BtnItemBag");
+            p.Wait(() => BagNames<ItemBagBoard>().Length == 2);
+            Assert.DoesNotContain("ConsumeItem 1", BagNames<ItemBagBoard>());
+            Assert.Equal(10010L, p.Club(Stack.Kof)["money"]);
+            Assert.Equal(0L, Stored(p, "items", 22, 1)["number"]);
+
+            p.Click("BtnItemFragment");
+            Text stone = null;
+            p.Wait(() => (stone = Object.FindObjectsOfType<Text>().FirstOrDefault(t => t.text == "CardSoulStone 1" && t.GetComponentInParent<DebrisBagBoard>() != null)) != null);
+            Input.SimulateClick(stone.transform.parent.Find("ItemButton_").gameObject);
+            p.Click("DebrisBagBoard(Clone)/ItemBagItemDetail(Clone)/btnLock_");
+            p.Wait(() => p.Requests("game.itemHandler.changeSoulStoneLockState") == 1);
+            Assert.Equal(1L, Stored(p, "items", 30, 1)["isLock"]);
+        }
+    }
+
+    // KOF card bag: a bench card (12, on the defenders' tab) released from its row, confirmed, leaves the club's cards
+    // and gives back the soul stone its release board listed. A formation picked on the lineup's away tab goes to the
+    // away lineup (the reply's homeOrGuest), and the home lineup keeps its own, also once the lineup is saved.
+    [Fact]
+    public void AKofCardReleasedFromTheCardBagIsGoneAtTheNextEntryAndGivesItsSoulStone()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnBaller");
+            p.Shown<CardBagBoard>();
+            p.Click("tabs/CardBagTabDF");
+            p.Click("content/00/releaseButton_");
+            p.Wait(() => Object.FindObjectsOfType<CardBagReleaseExpItem>().Length == 1);
+            p.Click("CardBagReleaseInfoBoard(Clone)/releaseButton_");
+            p.Click("ConfirmBoard(Clone)/button_");
+            p.Wait(() => p.Requests("game.cardHandler.releaseCard") == 1 && Object.FindObjectOfType<CardBagReleaseInfoBoard>() == null);
+            Assert.Null(Stored(p, "cards", 0, 12));
+            Assert.Equal(11L, Stored(p, "items", 30, 1)["number"]);
+            Assert.DoesNotContain(GM.current.playerClub.cards, c => c.id == 12);
+            p.Click("CommonConfirmBoard(Clone)/confirmButton_");
+            p.Click("CardBagBoard(Clone)/closeButton");
+
+            p.Click("BtnLineup");
+            p.Shown<LineupBoard>();
+            p.Wait(() => GM.current.playerClub.gameformationArray != null);
+            p.Click("LineupBoard(Clone)/guestButton_");
+            p.Wait(() => GM.current.playerClub.isGuest);
+            p.Click("tactics/changeFormation/changeFormationButton_");
+            p.Shown<ChangeFormationBoard>();
+            p.Click("ChangeFormationBoard(Clone)/goRightButton_");
+            p.Wait(() => Object.FindObjectsOfType<ChangeFormationBoardItem>().Length == 1 && Object.FindObjectOfType<ChangeFormationBoardItem>().GetComponentInChildren<Text>().text == "4-3-3");
+            Input.SimulateClick(Object.FindObjectOfType<ChangeFormationBoardItem>().transform.Find("button_").gameObject);
+            p.Click("ChangeFormationBoard(Clone)/goSureButton_");
+            p.Wait(() => p.Requests("game.formationHandler.setLineupFormation") == 1 && Object.FindObjectOfType<ChangeFormationBoard>() == null);
+            Assert.Equal(1, GM.current.playerClub.lineup.formationId);
+            p.Click("LineupBoard(Clone)/backButton_");
+            p.Wait(() => MenuPlayer.Find("LineupBoard(Clone)") == null && MenuPlayer.Find("BtnLineup") != null);
+            Assert.Equal(2L, ((JsonObject)p.Club(Stack.Kof)["lineupGuest"])["formationId"]);
+            Assert.Equal(1L, ((JsonObject)p.Club(Stack.Kof)["lineup"])["formationId"]);
+        }
+    }
+}
