@@ -94,4 +94,38 @@ public class BagTests
             Assert.Equal(1L, ((JsonObject)p.Club(Stack.Kof)["lineup"])["formationId"]);
         }
     }
+
+    static PRIVORADebrisBagItem Cell(PRIVORAClassType type)
+    {
+        return Object.FindObjectsOfType<PRIVORADebrisBagItem>().FirstOrDefault(c => c.item_ != null && c.item_.type == type && c.item_.id == 1 && c.item_.number > 0);
+    }
+
+    // PRIVORA bag: ConsumeItem 1 (10 held, price 1) sold on the sell board (all 10) brings 10 money in; the bag's list
+    // built again no longer holds it. A soul stone locked on its detail is kept locked.
+    [Fact]
+    public void APrivoraItemSoldFromTheBagBringsItsPriceInAndIsGoneWhenTheBagOpensAgain()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnItemFragment");
+            PRIVORADebrisBagItem cell = null;
+            p.Wait(() => (cell = Cell(PRIVORAClassType.PRIVORAConsumeItem)) != null);
+            Input.SimulateClick(cell.transform.Find("ItemButton_").gameObject);
+            p.Click("PRIVORAItemBagItemDetail(Clone)/sellButton_");
+            Assert.Equal("10", MenuPlayer.Find("PRIVORAItemBagItemConfirm(Clone)/receiveMoneyText_").GetComponent<Text>().text);
+            p.Click("PRIVORAItemBagItemConfirm(Clone)/sellButton_");
+            p.Wait(() => p.Requests("game.itemHandler.sellItem") == 1 && MenuPlayer.Find("PRIVORAItemBagItemConfirm(Clone)") == null);
+            Assert.Equal(10010, DFCGM.current.PRIVORAPlayerClub.money);
+            p.Click("tabs/PRIVORADebrisBagTabScroll");   // the bag (which holds no close control of its own) listed again
+            p.Click("tabs/PRIVORADebrisBagTabAll");
+            p.Wait(() => Cell(PRIVORAClassType.PRIVORAConsumeItemDebris) != null);
+            Assert.Null(Cell(PRIVORAClassType.PRIVORAConsumeItem));
+            Assert.Equal(10010L, p.Club(Stack.Privora)["money"]);
+
+            Input.SimulateClick(Cell(PRIVORAClassType.PRIVORACardSoulStone).transform.Find("ItemButton_").gameObject);
+            p.Click("PRIVORAItemBagItemDetail(Clone)/btnLock_");
+            p.Wait(() => p.Requests("game.itemHandler.changeSoulStoneLockState") == 1);
+            Assert.Equal(1L, ((JsonArray)p.Club(Stack.Privora)["items"]).Cast<JsonObject>().Single(x => Schema.Long(x["type"]) == 30)["isLock"]);
+        }
+    }
 }
