@@ -108,6 +108,7 @@ public class KofCountDownMatchTests
         using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
         {
             GM.current.showAppearence = false;
+            p.Wait(() => GM.current.playerClub.pkMatchOpenState);   // the menu's activity state has come back
             p.Click("BtnPKMath");
             p.Shown<PKMatchBorad>();
             p.Wait(() => MenuPlayer.Find("schedulewarpContent/content/00/RankButton") != null);
