@@ -157,9 +157,9 @@ public class MenuJobsGroup4Tests
         return other;
     }
 
-    // Two clubs of the store made friends (above): the player's friend board lists the other; its removal ends it on
-    // both sides, and the other is recommended again; asked again (KOF: from its card), the other club (logged in)
-    // refuses.
+    // Two clubs of the store made friends (above): the player's friend board lists the other (KOF: a mail from its row
+    // shows on the other's mail board); its removal ends it on both sides, and the other is recommended again; asked
+    // again (KOF: from its card), the other club (logged in) refuses.
     static void FriendsAgreedAreRemovedAndRefused(CMServerType mode)
     {
         using (var p = new MenuPlayer(mode))
@@ -167,6 +167,19 @@ public class MenuJobsGroup4Tests
             string x = mode == CMServerType.KOF ? "" : "PRIVORA";
             Stack stack = mode == CMServerType.KOF ? Stack.Kof : Stack.Privora;
             long other = Befriended(p, mode), own = (long)p.Club(stack)["id"];
+            if (x == "")
+            {
+                // KOF: the friend row's mail reaches the other club, whose board lists it (its sender a friend).
+                OpenFriends(p, x);
+                p.Click("FriendItem(Clone)/buttonMail_");
+                p.Type("SysSendMailItem(Clone)/msg_", "明天见");
+                p.Click("SysSendMailItem(Clone)/sendBtn_");
+                p.Wait(() => MenuPlayer.Find("SysSendMailItem(Clone)") == null);
+                LogIn(p, mode, true);
+                p.Click("BtnMail");
+                p.Wait(() => RowShows<SysMailItem>("明天见"));
+                LogIn(p, mode, false);
+            }
             OpenFriends(p, x);
             p.Wait(() => Shown(x + "FriendItem(Clone)/nameText_") == "远方球队");
             Assert.Equal(new[] { own }, Kept(p, other, stack, "friendIds"));
