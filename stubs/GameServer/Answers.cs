@@ -17,7 +17,7 @@
 // claimed by club level), the level-up awards (claimed by club level), the day's login award, a draw or card-turntable spin (a card the club lacks), scout tickets bought
 // with diamonds, fragments made into their item, the KOF guide's captain card group, the PRIVORA upgrade board's
 // decompose (the items taken, a money a unit back), the mails (read, deleted, the read ones cleared, attachments taken,
-// sent to another club or to the guild's members), items sold (their price in), KOF cards fired or released (a release's
+// sent to another club), items sold (their price in), KOF cards fired or released (a release's
 // soul stone back), soul stone and fetter locks, and payments, which are never paid; guilds and rank lists are answered
 // in Guilds, friends in Friends.
 using System;
@@ -786,22 +786,11 @@ namespace GameServer
                     Mails(club).RemoveAll(m => m is JsonObject o && o.TryGetValue("state", out object st) && Schema.Long(st) != (long)MailState.New);
                     break;
                 case "game.mailHandler.sendMailToPalyer":
-                    SendMail(c, c.Int("toClubId"), 1, "", c.Str("content"));   // a player's mail (type 1), its text
+                    SendMail(c, c.Int("toClubId"), c.Str("content"));
                     break;
                 case "game.mailHandler.searchClubIdByClubName":
                     // The id of the mode's club of that name (the club a KOF reply goes to; 0: none).
                     c.Reply["clubId"] = s_.Store.Clubs(c.Stack).Select(x => x.club).Where(x => Equals(x["name"], c.Str("clubName"))).Select(x => x["id"]).FirstOrDefault() ?? 0L;
-                    break;
-                case "game.societyHandler.sendMailByAllClubs":
-                case "game.mailHandler.sendMailsToSociatyMembers":
-                    {
-                        // A guild's mail (type 2), its title and text, to each other member of the club's guild (Guilds' list).
-                        string title = c.Str(c.Stack == Stack.Kof ? "mailTitle" : "title"), content = c.Str(c.Stack == Stack.Kof ? "mailContent" : "content");
-                        JsonObject guild = s_.Store.Lists.TryGetValue(c.Stack == Stack.Kof ? "kofGuilds" : "privoraGuilds", out object gl) && gl is JsonArray guilds
-                            ? guilds.OfType<JsonObject>().FirstOrDefault(g => Schema.Long(g["id"]) == c.ClubInt("societyId")) : null;
-                        foreach (long member in guild == null ? new long[0] : ((JsonArray)guild["members"]).OfType<JsonObject>().Select(m => Schema.Long(m["id"]) ?? 0))
-                            if (member != c.ClubInt("id")) SendMail(c, member, 2, title, content);
-                    }
                     break;
                 case "game.chatHandler.getChatInfo":
                     // How many lines the client keeps and shows (the client's own starting limits).
@@ -1101,15 +1090,16 @@ namespace GameServer
 
         static JsonObject Mail(JsonObject club, long id) { return Mails(club).OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == id); }
 
-        // A mail from the club to the mode's club of that id, kept in its mails under their next id: unread, no
-        // attachment, sent now, its sender the club (id, name, badge and border, which a reply is sent back to).
-        void SendMail(Call c, long to, long type, string title, string content)
+        // A player's mail (type 1) with its text from the club to the mode's club of that id, kept in its mails under
+        // their next id: unread, no attachment, sent now, its sender the club (id, name, badge and border, which a
+        // reply is sent back to).
+        void SendMail(Call c, long to, string content)
         {
             var (account, club) = s_.Store.Clubs(c.Stack).FirstOrDefault(x => Schema.Long(x.club["id"]) == to);
             if (club == null) return;
             long id = Mails(club).OfType<JsonObject>().Select(x => Schema.Long(x["id"]) ?? 0).DefaultIfEmpty(0).Max() + 1;
-            Mails(club).Add(J("id", id, "type", type, "sendId", c.Club["id"], "sendName", c.Club["name"], "badgeId", c.Club["badgeId"], "borderId", c.Club["borderId"],
-                "title", title, "content", content, "accessory", new JsonArray(), "state", (long)MailState.New, "sendTime", Now()));
+            Mails(club).Add(J("id", id, "type", 1L, "sendId", c.Club["id"], "sendName", c.Club["name"], "badgeId", c.Club["badgeId"], "borderId", c.Club["borderId"],
+                "title", "", "content", content, "accessory", new JsonArray(), "state", (long)MailState.New, "sendTime", Now()));
             s_.Store.SaveClub(account, c.Stack);
         }
 
