@@ -17,8 +17,8 @@
 // claimed by club level), the level-up awards (claimed by club level), the day's login award, a draw or card-turntable spin (a card the club lacks), scout tickets bought
 // with diamonds, fragments made into their item, the KOF guide's captain card group, the PRIVORA upgrade board's
 // decompose (the items taken, a money a unit back), the mails (read, deleted, the read ones cleared, attachments taken,
-// sent to another club), items sold (their price in), KOF cards fired or released (a release's
-// soul stone back), soul stone and fetter locks, and payments, which are never paid; guilds and rank lists are answered
+// sent to another club), items sold (their price in), KOF cards released (a soul stone
+// back), soul stone and fetter locks, and payments, which are never paid; guilds and rank lists are answered
 // in Guilds, friends in Friends.
 using System;
 using System.Collections.Generic;
@@ -275,7 +275,6 @@ namespace GameServer
                         && Schema.Long(x["type"]) == (c.Route.EndsWith("changeSoulStoneLockState") ? 30 : 36)))
                         item["isLock"] = c.Int("isLock");
                     break;
-                case "game.cardHandler.fireCard":
                 case "game.cardHandler.releaseCard":
                 case "game.cardHandler.batchReleaseCard":
                 case "game.cardHandler.readyReleaseCard":
@@ -881,18 +880,18 @@ namespace GameServer
                 if (m.Name != "id" && c.Message.TryGetValue(m.Name, out object v) && v != null) card[m.Name] = v;
         }
 
-        // KOF cards fired (cardIndex), released (cardId) or released in a batch (cardIds) leave the club's cards; a
-        // release gives back a soul stone a card, which its preview (ready...: no money asked) names without releasing.
+        // KOF cards released (cardId) or released in a batch (cardIds) leave the club's cards and give back a soul stone
+        // a card, which their preview (ready...: no money asked) names without releasing.
         static void ReleaseCards(Call c)
         {
             long[] ids = c.Message.TryGetValue("cardIds", out object l) && l is JsonArray list ? list.Select(x => Schema.Long(x) ?? 0).ToArray()
-                : new[] { c.Int(c.Route.EndsWith("fireCard") ? "cardIndex" : "cardId") };
+                : new[] { c.Int("cardId") };
             var cards = (JsonArray)c.Club["cards"];
             var released = cards.OfType<JsonObject>().Where(x => ids.Contains(Schema.Long(x["id"]) ?? 0)).ToList();
-            if (!c.Route.EndsWith("fireCard")) c.Reply["itemGroup"] = J("id", 0L, "contexts", ReleaseReturn + released.Count);
+            c.Reply["itemGroup"] = J("id", 0L, "contexts", ReleaseReturn + released.Count);
             if (c.Route.Contains(".ready")) return;
             foreach (JsonObject card in released) cards.Remove(card);
-            if (!c.Route.EndsWith("fireCard")) AddItem(c.Club, 30, 1, released.Count);
+            AddItem(c.Club, 30, 1, released.Count);
         }
 
         bool NameTaken(Call c, string name)
