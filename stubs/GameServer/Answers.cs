@@ -732,7 +732,7 @@ namespace GameServer
                 case "game.playerHandler.getVisitingCard":
                     {
                         // The visited club's card, from the club the stand-in keeps under that id.
-                        JsonObject visited = s_.Store.Clubs(c.Stack).Select(x => x.club).FirstOrDefault(x => Schema.Long(x["id"]) == c.Int("visitedClubId"));
+                        JsonObject visited = s_.Store.ClubById(c.Stack, c.Int("visitedClubId")).club;
                         if (visited == null) break;
                         var card = new JsonObject();
                         foreach (var kv in visited) card[kv.Key] = kv.Value;
@@ -1094,7 +1094,7 @@ namespace GameServer
         // reply is sent back to).
         void SendMail(Call c, long to, string content)
         {
-            var (account, club) = s_.Store.Clubs(c.Stack).FirstOrDefault(x => Schema.Long(x.club["id"]) == to);
+            var (account, club) = s_.Store.ClubById(c.Stack, to);
             if (club == null) return;
             long id = Mails(club).OfType<JsonObject>().Select(x => Schema.Long(x["id"]) ?? 0).DefaultIfEmpty(0).Max() + 1;
             Mails(club).Add(J("id", id, "type", 1L, "sendId", c.Club["id"], "sendName", c.Club["name"], "badgeId", c.Club["badgeId"], "borderId", c.Club["borderId"],

@@ -58,18 +58,18 @@ namespace GameServer
                     }
                     break;
                 case "game.friendHandler.getFriends":
-                    Set(c, "friends", Rows(c, Ids(c.Club, FriendIds)));
+                    Guilds.Set(c, "friends", Rows(c, Ids(c.Club, FriendIds)));
                     break;
                 case "game.friendHandler.getFriendsApply":
-                    Set(c, "friendsApply", Rows(c, Ids(c.Club, ApplyIds)));
+                    Guilds.Set(c, "friendsApply", Rows(c, Ids(c.Club, ApplyIds)));
                     break;
                 case "game.friendHandler.getRecommendFriend":
                     {
                         // KOF recommendfriends, PRIVORA recommendClubs.
                         var rows = Rows(c, s_.Store.Clubs(c.Stack).Select(x => Schema.Long(x.club["id"]) ?? 0)
                             .Where(id => id != own && !Ids(c.Club, FriendIds).Contains(id)));
-                        Set(c, "recommendfriends", rows);
-                        Set(c, "recommendClubs", rows);
+                        Guilds.Set(c, "recommendfriends", rows);
+                        Guilds.Set(c, "recommendClubs", rows);
                     }
                     break;
                 case "game.friendHandler.searchFriend":
@@ -77,8 +77,8 @@ namespace GameServer
                         // KOF searchFriends, PRIVORA searchFriend: the clubs of that name.
                         string name = c.Str("friendName").Trim();
                         var rows = Rows(c, s_.Store.Clubs(c.Stack).Where(x => (string)x.club["name"] == name).Select(x => Schema.Long(x.club["id"]) ?? 0));
-                        Set(c, "searchFriends", rows);
-                        Set(c, "searchFriend", rows);
+                        Guilds.Set(c, "searchFriends", rows);
+                        Guilds.Set(c, "searchFriend", rows);
                     }
                     break;
                 case "game.friendHandler.isFriend":
@@ -101,7 +101,7 @@ namespace GameServer
         // The club of the mode with this id among the clubs of the store (null: none).
         JsonObject Club(Call c, long id)
         {
-            return s_.Store.Clubs(c.Stack).Select(x => x.club).FirstOrDefault(x => Schema.Long(x["id"]) == id);
+            return s_.Store.ClubById(c.Stack, id).club;
         }
 
         void Save(Call c, JsonObject club) { s_.Store.SaveClub(Schema.Long(club["id"]) ?? 0, c.Stack); }
@@ -134,12 +134,6 @@ namespace GameServer
                 rows.Add(row);
             }
             return rows;
-        }
-
-        // A reply member, shaped to its type (none where the mode's reply has no member of that name).
-        static void Set(Call c, string name, object value)
-        {
-            if (Schema.Game.ReplyMembers(c.Stack, c.Route).TryGetValue(name, out System.Type t)) c.Reply[name] = Schema.Game.Shape(value, t, 1);
         }
     }
 }

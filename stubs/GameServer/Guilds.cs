@@ -448,8 +448,8 @@ namespace GameServer
             if (members.ContainsKey("rankType")) c.Reply["rankType"] = c.Int("rankType");
         }
 
-        // A reply member, shaped to its type.
-        static void Set(Call c, string name, object value)
+        // A reply member, shaped to its type (none where the mode's reply has no member of that name); Friends sets its lists so too.
+        internal static void Set(Call c, string name, object value)
         {
             if (Schema.Game.ReplyMembers(c.Stack, c.Route).TryGetValue(name, out Type t)) c.Reply[name] = Schema.Game.Shape(value, t, 1);
         }

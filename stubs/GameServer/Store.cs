@@ -110,6 +110,12 @@ namespace GameServer
             if (clubs_.TryGetValue(name, out JsonObject club)) Write(name, club);
         }
 
+        // The mode's saved club with this club id, with its account (club null: none).
+        public (long account, JsonObject club) ClubById(Stack mode, long id)
+        {
+            return Clubs(mode).FirstOrDefault(x => Schema.Long(x.club["id"]) == id);
+        }
+
         // Every saved club of a mode, by account.
         public IEnumerable<(long account, JsonObject club)> Clubs(Stack mode)
         {
