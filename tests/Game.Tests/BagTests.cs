@@ -53,9 +53,10 @@ public class BagTests
         }
     }
 
-    // KOF card bag: a bench card (12, on the defenders' tab) released from its row, confirmed, leaves the club's cards
-    // and gives back the soul stone its release board listed. A formation picked on the lineup's away tab goes to the
-    // away lineup (the reply's homeOrGuest), and the home lineup keeps its own, also once the lineup is saved.
+    // KOF card bag: a bench card (12, on the defenders' tab) tapped on its row opens its info board; released from its
+    // row, confirmed, it leaves the club's cards and gives back the soul stone its release board listed. A formation
+    // picked on the lineup's away tab goes to the away lineup (the reply's homeOrGuest), and the home lineup keeps its
+    // own, also once the lineup is saved.
     [Fact]
     public void AKofCardReleasedFromTheCardBagIsGoneAtTheNextEntryAndGivesItsSoulStone()
     {
@@ -64,6 +65,11 @@ public class BagTests
             p.Click("BtnBaller");
             p.Shown<CardBagBoard>();
             p.Click("tabs/CardBagTabDF");
+            p.Click("content/00");
+            p.Shown<BallerInfoBoard>();
+            Assert.Equal("Card 12", MenuPlayer.Find("BallerInfoBoard(Clone)/ballerName_").GetComponent<Text>().text);
+            p.Click("BallerInfoBoard(Clone)/backButton_");
+            p.Wait(() => Object.FindObjectOfType<BallerInfoBoard>() == null);
             p.Click("content/00/releaseButton_");
             p.Wait(() => Object.FindObjectsOfType<CardBagReleaseExpItem>().Length == 1);
             p.Click("CardBagReleaseInfoBoard(Clone)/releaseButton_");
