@@ -396,11 +396,8 @@ namespace Start
             // The position tabs list the bag's cards in a warp list of releasable cards, in the scroll view that the
             // lineup tab hides (so that the list's unloaded row is not among the rows that the bag refreshes on its return).
             EngineHost.AddToPrefab(cardBag, "UIWarpScroll_/warp", typeof(UIWarpContent));
-            // Each row is a button (a tap opens its card's info board); a release row holds no armour slots: the warp list
-            // works out no card's armours (only the other tabs' list does, CardBagBoard.cs:389), and a row fills only the
-            // slots it holds.
+            // Each row is a button: a tap opens its card's info board.
             EngineHost.AddToPrefab(cardBag, "UIWarpScroll_/warp/goItemPrefab", typeof(Button), typeof(CardBagRelease));
-            for (int i = 1; i <= 6; i++) EngineHost.EmptyInPrefab("CardBagRelease", "armor" + i);
             // A bag card that can be released shows its lock state with one of two sprites.
             var lockSprites = new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) };
             EngineHost.SetInPrefab(cardBag, "UIWarpScroll_/warp/goItemPrefab", "lockSprite_", lockSprites);
