@@ -675,6 +675,7 @@ public class GM : ZalsaRexManager
         wrapper.syncFreeArmor();
         wrapper.syncGuideStates();
         wrapper.syncLineup();
+        wrapper.calAllCardsArmors();
         if (string.IsNullOrEmpty(wrapper.name))
         {
             // An empty server name is replaced with a fixed default name.
