@@ -53,10 +53,10 @@ public class BagTests
         }
     }
 
-    // KOF card bag: a bench card (12, on the defenders' tab) tapped on its row opens its info board; released from its
-    // row, confirmed, it leaves the club's cards and gives back the soul stone its release board listed. A formation
-    // picked on the lineup's away tab goes to the away lineup (the reply's homeOrGuest), and the home lineup keeps its
-    // own, also once the lineup is saved.
+    // KOF card bag: the defenders' tab lists its four bench cards; a bench card (12) tapped on its row opens its info
+    // board; released from its row, confirmed, it leaves the club's cards and gives back the soul stone its release board
+    // listed. A formation picked on the lineup's away tab goes to the away lineup (the reply's homeOrGuest), and the home
+    // lineup keeps its own, also once the lineup is saved.
     [Fact]
     public void AKofCardReleasedFromTheCardBagIsGoneAtTheNextEntryAndGivesItsSoulStone()
     {
@@ -65,6 +65,9 @@ public class BagTests
             p.Click("BtnBaller");
             p.Shown<CardBagBoard>();
             p.Click("tabs/CardBagTabDF");
+            p.Wait(() => MenuPlayer.Find("warp/content/03/name_") != null);
+            Assert.Equal(new[] { "Card 12", "Card 13", "Card 14", "Card 15" },
+                Enumerable.Range(0, 4).Select(i => MenuPlayer.Find("warp/content/0" + i + "/name_").GetComponent<Text>().text));
             p.Click("content/00");
             p.Shown<BallerInfoBoard>();
             Assert.Equal("Card 12", MenuPlayer.Find("BallerInfoBoard(Clone)/ballerName_").GetComponent<Text>().text);
