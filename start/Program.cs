@@ -295,10 +295,11 @@ namespace Start
                 EngineHost.AddToPrefab(row, "QualifingText_", typeof(Text), typeof(ContentSizeFitter));
                 EngineHost.AddToPrefab(row, "Quality_", typeof(LayoutElement));
             }
-            // A guild row marks the sender's rank in the guild with one of three images.
+            // A guild row (the player's own too) marks the sender's rank in the guild with one of three images.
             string[] ranks = { "PresidentImages_ (0)", "PresidentImages_ (1)", "PresidentImages_ (2)" };
             foreach (string rank in ranks) EngineHost.AddToPrefab("UnionChatSentence", rank, typeof(Image));
-            EngineHost.LinkInPrefab("Prefabs/UI/DynamicReading/UnionChatSentence", "", "PresidentImages_", ranks);
+            foreach (string row in new[] { "UnionChatSentence", "UnionChatSentenceSelf" })
+                EngineHost.LinkInPrefab("Prefabs/UI/DynamicReading/" + row, "", "PresidentImages_", ranks);
             // The PRIVORA chat lists make their rows by prefab name: the player's own big row is a big row, and a small
             // row's text fits itself.
             EngineHost.RegisterPrefab("PRIVORAChatBigSentenceSelf", typeof(PRIVORAChatBigSentence));
@@ -587,6 +588,11 @@ namespace Start
                 EngineHost.AddToPrefab("RankBoard", panel.Name, panel);
             EngineHost.AddToPrefab("RankBoard", "WorldRankList", typeof(WorldRankBoard));
             WarpList("RankBoard", "WorldRankList/", typeof(UIWarpContent), typeof(RankWorldRankInfo));
+            // A world rank row holds its name backgrounds: self's, the others', its own club's and ranks 1 to 3's (4 + rank).
+            EngineHost.SizeInPrefab("RankWorldRankInfo", "nameBg", 8);
+            // A guild rank row holds a crown for each of the first three ranks and a background for each position.
+            EngineHost.SizeInPrefab("RankSociety", "crowns_", 3);
+            EngineHost.SizeInPrefab("RankSociety", "bgGroup_", Enum.GetValues(typeof(SocietyPos)).Length);
             EngineHost.AddToPrefab("RankBoard", "qualiying", typeof(QualiyingRankBorad));
             EngineHost.AddToPrefab("RankBoard", "PKRankList", typeof(RankPKMatchBoard));
             // The ladder's battle confirm board holds a title background and a button sprite for each battle kind.
