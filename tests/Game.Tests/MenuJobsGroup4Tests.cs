@@ -284,7 +284,8 @@ public class MenuJobsGroup4Tests
             p.Wait(() => !ScreensSetup.Field<bool>(Object.FindObjectOfType<BigChatBoard>(), "busy"));   // the rows are laid out
             p.Type("bigChatPanel_/inputFieldText_", "收到");
             p.Click("bigChatPanel_/sendButton_");
-            p.Wait(() => RowShows<UnionChatSentence>("收到") && p.Requests("game.chatHandler.sendSocietyChatInfo") == 1);
+            p.Wait(() => RowShows<UnionChatSentenceSelf>("收到") && p.Requests("game.chatHandler.sendSocietyChatInfo") == 1);
+            Assert.Null(MenuPlayer.Find("UnionChatSentenceSelf(Clone)/RedPacketPanel_"));   // a plain line: its row loaded to its end
             p.Wait(() => !ScreensSetup.Field<bool>(Object.FindObjectOfType<BigChatBoard>(), "busy"));
             p.Click("UnionChatSentence(Clone)/OpenButton_");
             p.Wait(() => Shown("RedPacketReciveBoard(Clone)/Diamond_") == "20");

@@ -1,5 +1,6 @@
 using System.Linq;
 using GameServer;
+using SimpleJson;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -58,11 +59,16 @@ public class MenuJobsGroup5Tests
             p.Wait(() => p.Requests("game.societyHandler.getClubSocietyId") == 1);
             Shows(p, "GuildInfoBoard(Clone)/guildBoard_/guildName_", Guild);
             p.Click("GuildInfoBoard(Clone)/CloseButton_");
+            // Another club's guild of the server, listed after the club's own.
+            AnotherClub(p, Stack.Kof);
+            ((JsonArray)p.Server.Store.Lists["kofGuilds"]).Add(PomeloServer.Json("id", 9L, "name", "第二会", "supportClubId", 1L,
+                "members", new JsonArray { PomeloServer.Json("id", 999L, "societyPrivilegeId", 1L) }, "logs", new JsonArray()));
             p.Wait(() => MenuPlayer.Find("BtnRankBoard") != null);
             p.Click("BtnRankBoard");
             p.Shown<RankBoard>();
             p.Click("RankBoard(Clone)/btnSocietyReputationRealClick_");
             Shows(p, "GuildRankingsBoard/topConter_/RankSociety(Clone)/nameText_", Guild);
+            p.Wait(() => Object.FindObjectsOfType<RankSociety>().Any(r => r.transform.Find("nameText_").GetComponent<Text>().text == "第二会"));
         }
     }
 
@@ -121,6 +127,7 @@ public class MenuJobsGroup5Tests
             p.Wait(() => Object.FindObjectsOfType<RankArenaCupRealTime>().Length == 2);
             p.Click("RankBoard(Clone)/btnWorldRankClick_");
             Shows(p, "WorldRankList/selfConter_/RankWorldRankInfo(Clone)/ClubName", Other);
+            Shows(p, "WorldRankList/list/content/01/ClubName", Other);   // the list: the club's own row, then the server's first
             Assert.Equal(1, p.Requests("game.worldRankHandle.getWorldRankList"));
         }
     }
