@@ -130,11 +130,13 @@ public class MenuJobsGroup5Tests
     {
         using (var p = new MenuPlayer(CMServerType.PRIVORA))
         {
+            AnotherClub(p, Stack.Privora);
             p.Click("PRIVORABtnRankBoard");
             p.Shown<PRIVORARankBoard>();
             Shows(p, "PRIVORARankHomePageItem(Clone)/Name_", Club);
             p.Click("PRIVORARankBoard(Clone)/btnQualifyRankClick_");
-            Shows(p, "PRIVORAQualiyingRankBorad/list/content/00/ClubName", Club);
+            Shows(p, "PRIVORAQualiyingRankBorad/list/content/00/ClubName", Club);   // the club's own row, then the list
+            Shows(p, "PRIVORAQualiyingRankBorad/list/content/01/ClubName", Other);
             Assert.Equal(1, p.Requests("game.rankHandler.getQualifyRankList"));
         }
     }
