@@ -763,6 +763,19 @@ namespace Start
             EngineHost.SizeInPrefab("AllActivityBoard", "board_", 32, false);
             Tabs("PRIVORAAllActivityBoard", "selectButton_", "selectSpriteBtn_", 30);
             EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "board_", 30, false);
+            // The QQ hall board's title for each of its kinds (titles_[kind - 1]) and text and ad for each of its tabs' types
+            // (types_, adsSprite_[type - 1]); its tabs are its own parts, each of the type its name says (novice, upgrade,
+            // every day, in the types' order) and holding the board.
+            const string qqGame = "Prefabs/UI/QQGame/DFCQQGameRewardBoard";
+            EngineHost.SizeInPrefab("DFCQQGameRewardBoard", "titles_", Enum.GetValues(typeof(DFCQQGameRewardType)).Length);
+            foreach (string field in new[] { "types_", "adsSprite_" })
+                EngineHost.SizeInPrefab("DFCQQGameRewardBoard", field, Enum.GetValues(typeof(DFCQQGameSelectType)).Length);
+            string[] qqTabs = { "noviceButton_", "upgradeButton_", "everyDayButton_" };
+            for (int i = 0; i < qqTabs.Length; i++)
+            {
+                EngineHost.SetInPrefab(qqGame, qqTabs[i], "smallType_", (DFCQQGameSelectType)(i + 1));
+                EngineHost.LinkInPrefab(qqGame, qqTabs[i], "qqGameRewardBoard_", "");
+            }
         }
 
         // The PRIVORA boards that the main menu opens (by its buttons, its counters and on entry) and that their jobs open,

@@ -5,9 +5,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The shops, recharge (the stand-in leaves it unpaid), activities, tasks with sign-in and quiz, and gift codes
-// of each mode's main menu, against the game-server stand-in: from the menu's button to the board, what the
-// stand-in sent on it, and one action that reaches the stand-in and comes back shown.
+// The shops, recharge (the stand-in leaves it unpaid), activities (PRIVORA: the QQ hall's too), tasks with sign-in
+// and quiz, and gift codes of each mode's main menu, against the game-server stand-in: from the menu's button to the
+// board, what the stand-in sent on it, and one action that reaches the stand-in and comes back shown.
 public class MenuJobsGroup3Tests
 {
     static string Text(string name) { var o = MenuPlayer.Find(name); if (o == null) throw new System.Exception(name + " not on screen:\n" + Start.Player.Screen()); return o.GetComponent<Text>().text; }
@@ -304,6 +304,21 @@ public class MenuJobsGroup3Tests
             int reported = p.Requests("playerHandler.updateGuideTaskCompleted");
             p.Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
             p.Wait(() => p.Requests("playerHandler.updateGuideTaskCompleted") > reported);
+        }
+    }
+
+    // The QQ hall button opens its reward board, whose upgrade tab, tapped, is the one marked and asks for its steps.
+    [Fact]
+    public void ThePrivoraQQHallBoardSwitchesToTheTabTapped()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnQQHall");
+            p.Shown<DFCQQGameRewardBoard>();
+            p.Click("DFCQQGameRewardBoard(Clone)/upgradeButton_/button_");
+            p.Wait(() => p.Requests("game.paymentHandler.levelPaymentActivityQQ") == 1);
+            Assert.NotNull(MenuPlayer.Find("upgradeButton_/buttonSelected_"));
+            Assert.Null(MenuPlayer.Find("noviceButton_/buttonSelected_"));
         }
     }
 
