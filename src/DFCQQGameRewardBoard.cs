@@ -99,8 +99,8 @@ public class DFCQQGameRewardBoard : PRIVORAMaskBehaviour
 
         // Index 1 is the sprite for an active membership (flag equal to 1) and index 0 is the
         // sprite for any other value, so each sprite array needs two entries.
-        btnBlueVip_.GetComponentInChildren<Image>().sprite = DFCGM.current.PRIVORAPlayerClub.blueVipInfo.isBlueVip == 1 ? btnBlueVipSprite_[1] : btnBlueVipSprite_[0];
-        btnBlueVipYear_.GetComponentInChildren<Image>().sprite = DFCGM.current.PRIVORAPlayerClub.blueVipInfo.isYearBlueVip == 1 ? btnBlueVipYearSprite_[1] : btnBlueVipYearSprite_[0];
+        btnBlueVip_.GetComponentInChildren<Image>(true).sprite = DFCGM.current.PRIVORAPlayerClub.blueVipInfo.isBlueVip == 1 ? btnBlueVipSprite_[1] : btnBlueVipSprite_[0];
+        btnBlueVipYear_.GetComponentInChildren<Image>(true).sprite = DFCGM.current.PRIVORAPlayerClub.blueVipInfo.isYearBlueVip == 1 ? btnBlueVipYearSprite_[1] : btnBlueVipYearSprite_[0];
 
         // 刷新按钮
         Show(DFCQQGameSelectType.Novice);
