@@ -764,17 +764,20 @@ namespace Start
             Tabs("PRIVORAAllActivityBoard", "selectButton_", "selectSpriteBtn_", 30);
             EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "board_", 30, false);
             // The QQ hall board's title for each of its kinds (titles_[kind - 1]) and text and ad for each of its tabs' types
-            // (types_, adsSprite_[type - 1]); its tabs are its own parts, each of the type its name says (novice, upgrade,
-            // every day, in the types' order) and holding the board.
+            // (types_, adsSprite_[type - 1]); its tabs are its own parts, each a button of the type its name says (novice,
+            // upgrade, every day, in the types' order) and holding the board.
             const string qqGame = "Prefabs/UI/QQGame/DFCQQGameRewardBoard";
             EngineHost.SizeInPrefab("DFCQQGameRewardBoard", "titles_", Enum.GetValues(typeof(DFCQQGameRewardType)).Length);
             foreach (string field in new[] { "types_", "adsSprite_" })
                 EngineHost.SizeInPrefab("DFCQQGameRewardBoard", field, Enum.GetValues(typeof(DFCQQGameSelectType)).Length);
             string[] qqTabs = { "noviceButton_", "upgradeButton_", "everyDayButton_" };
+            EngineHost.EmptyInPrefab("DFCQQGameSelectItem", "button_");
             for (int i = 0; i < qqTabs.Length; i++)
             {
+                EngineHost.AddToPrefab("DFCQQGameRewardBoard", qqTabs[i], typeof(Button), typeof(DFCQQGameSelectItem));
                 EngineHost.SetInPrefab(qqGame, qqTabs[i], "smallType_", (DFCQQGameSelectType)(i + 1));
                 EngineHost.LinkInPrefab(qqGame, qqTabs[i], "qqGameRewardBoard_", "");
+                EngineHost.LinkInPrefab(qqGame, qqTabs[i], "button_", qqTabs[i]);
             }
         }
 
