@@ -307,7 +307,8 @@ public class MenuJobsGroup3Tests
         }
     }
 
-    // The QQ hall button opens its reward board, whose upgrade tab, tapped, is the one marked and asks for its steps.
+    // The QQ hall button opens its reward board on its novice tab, which asks for its steps; its upgrade tab, tapped, is
+    // the one marked and asks for its own.
     [Fact]
     public void ThePrivoraQQHallBoardSwitchesToTheTabTapped()
     {
@@ -315,7 +316,8 @@ public class MenuJobsGroup3Tests
         {
             p.Click("PRIVORABtnQQHall");
             p.Shown<DFCQQGameRewardBoard>();
-            p.Click("DFCQQGameRewardBoard(Clone)/upgradeButton_/button_");
+            p.Wait(() => p.Requests("game.paymentHandler.paymentForFirstQQ") == 1);
+            p.Click("DFCQQGameRewardBoard(Clone)/upgradeButton_");
             p.Wait(() => p.Requests("game.paymentHandler.levelPaymentActivityQQ") == 1);
             Assert.NotNull(MenuPlayer.Find("upgradeButton_/buttonSelected_"));
             Assert.Null(MenuPlayer.Find("noviceButton_/buttonSelected_"));
