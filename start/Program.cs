@@ -619,8 +619,9 @@ namespace Start
             // The one-on-one board's rank list is a warp list of its small rank rows.
             EngineHost.AddToPrefab("PRIVORAOneOnOneMatchBoard", "warpContent", typeof(DFCUIWarpContent));
             EngineHost.AddToPrefab("PRIVORAOneOnOneMatchBoard", "warpContent/goItemPrefab", typeof(PRIVORAOneOnOneSmallRankItem));
-            // A rank row holds a medal for each of the first three ranks and two backgrounds (its own club's, the others').
-            EngineHost.SizeInPrefab("PRIVORAOneOnOneSmallRankItem", "Img", 3);
+            // A rank row (the one-on-one's, the qualifying list's) holds a medal for each of the first three ranks (Img[rank - 1])
+            // and two backgrounds (its own club's, the others').
+            foreach (string row in new[] { "PRIVORAOneOnOneSmallRankItem", "PRIVORARankQualifInfo" }) EngineHost.SizeInPrefab(row, "Img", 3);
             EngineHost.SizeInPrefab("PRIVORAOneOnOneSmallRankItem", "bgGroup_", 2);
             foreach (Type panel in new[] { typeof(PRIVORARankHomePageBoard), typeof(PRIVORAQualiyingRankBorad), typeof(PRIVORAGuildLeagueRankBoard),
                     typeof(PRIVORAGuildRankingsBoard), typeof(PRIVORADoubleRowRankBorad), typeof(PRIVORACityMatchRankBorad), typeof(PRIVORAOneOnOneRankBorad) })
@@ -769,6 +770,22 @@ namespace Start
             EngineHost.SizeInPrefab("AllActivityBoard", "board_", 32, false);
             Tabs("PRIVORAAllActivityBoard", "selectButton_", "selectSpriteBtn_", 30);
             EngineHost.SizeInPrefab("PRIVORAAllActivityBoard", "board_", 30, false);
+            // The QQ hall board's title for each of its kinds (titles_[kind - 1]) and text and ad for each of its tabs' types
+            // (types_, adsSprite_[type - 1]); its tabs are its own parts, each a button of the type its name says (novice,
+            // upgrade, every day, in the types' order) and holding the board.
+            const string qqGame = "Prefabs/UI/QQGame/DFCQQGameRewardBoard";
+            EngineHost.SizeInPrefab("DFCQQGameRewardBoard", "titles_", Enum.GetValues(typeof(DFCQQGameRewardType)).Length);
+            foreach (string field in new[] { "types_", "adsSprite_" })
+                EngineHost.SizeInPrefab("DFCQQGameRewardBoard", field, Enum.GetValues(typeof(DFCQQGameSelectType)).Length);
+            string[] qqTabs = { "noviceButton_", "upgradeButton_", "everyDayButton_" };
+            EngineHost.EmptyInPrefab("DFCQQGameSelectItem", "button_");
+            for (int i = 0; i < qqTabs.Length; i++)
+            {
+                EngineHost.AddToPrefab("DFCQQGameRewardBoard", qqTabs[i], typeof(Button), typeof(DFCQQGameSelectItem));
+                EngineHost.SetInPrefab(qqGame, qqTabs[i], "smallType_", (DFCQQGameSelectType)(i + 1));
+                EngineHost.LinkInPrefab(qqGame, qqTabs[i], "qqGameRewardBoard_", "");
+                EngineHost.LinkInPrefab(qqGame, qqTabs[i], "button_", qqTabs[i]);
+            }
         }
 
         // The PRIVORA boards that the main menu opens (by its buttons, its counters and on entry) and that their jobs open,
