@@ -352,9 +352,18 @@ namespace Start
             const string privoraLineup = "Prefabs/UI/Lineup/PRIVORALineupBoard";
             EngineHost.AddToPrefab(privoraLineup, "warpContent", typeof(DFCUIWarpContent));
             EngineHost.AddToPrefab(privoraLineup, "warpContent/goItemPrefab", typeof(PRIVORACardItem));   // a bench card's row
-            // A card item's board is the lineup board showing it, which the code hands it (PRIVORALineupBoard.cs:780,
-            // PRIVORALineupArea.cs:42): the item's prefab holds none (a blank there was a whole board of its own, running).
-            EngineHost.SizeInPrefab("PRIVORACardItem", "lineupBoard", 0);
+            // Its items board lists the club's armors, skill books and props, one cell per row (PRIVORALineupItemsBoard.cs:299).
+            EngineHost.AddToPrefab(privoraLineup, "PRIVORALineupItemsBoard_/warpContent/goItemPrefab", typeof(PRIVORALineupItemsBoardCell));
+            // The lineup board of a card item, of the buy, sell and reward boards, of a card's tip and of the prop board is the
+            // one showing them, which the code hands them (PRIVORALineupBoard.cs:780, PRIVORALineupArea.cs:42, their loadData,
+            // the cards' cardClick, setPRIVORALineupBoard): their prefabs hold none (a blank there was a whole board of its own,
+            // running, that took the lineup board's pushes over and dropped them when it closed).
+            foreach (string[] holder in new[] { new[] { "PRIVORACardItem", "lineupBoard" }, new[] { "PRIVORABuyCardItemBoard", "privoRaLineupBoard" },
+                new[] { "PRIVORASellCardItemBoard", "privoRaLineupBoard" }, new[] { "PRIVORAChooseRewardBoard", "privoRaLineupBoard" },
+                new[] { "PRIVORALineupCardTip", "privoRaLineupBoard" }, new[] { "PRIVORAPropChangeCard", "privoRaLineupBoard_" } })
+                EngineHost.EmptyInPrefab(holder[0], holder[1]);
+            // A card's tip shows its four items (three armors and a skill book, PRIVORAPlayerClubData.8.cs:242), a slot each.
+            EngineHost.SizeInPrefab("PRIVORALineupCardTip", "privoRaLineupCardTipItems", 4);
             EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect", typeof(ScrollRect));
             EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect/verticalScrollbar", typeof(Scrollbar));
             EngineHost.LinkInPrefab(privoraLineup, "", "warpContent", "warpContent");
