@@ -157,6 +157,8 @@ public class MenuJobsGroup1Tests
             Assert.True(p.Requests("game.matchHandler.getMatchAllLienupInfo") >= 1);
             p.Wait(() => Under<PRIVORACardItem, PRIVORALineupArea>().Length == 11);
             Assert.Equal(Enumerable.Range(1, 11), board.generateCardStartingIds());
+            // Its items board lists the club's items (the practice's two armors), a row each, to put on the cards.
+            p.Wait(() => Under<PRIVORALineupItemsBoardCell, PRIVORALineupItemsBoard>().Count(c => c.getLineupItem() != null) == 2);
             p.Click("tactics/tacticAndFormationArea/tacticsButton_");
             p.Shown<PRIVORATacticsSettingBorad>();
             Assert.True(MenuPlayer.Find("PRIVORATacticsSettingBorad(Clone)/attack/0").GetComponent<Toggle>().isOn);

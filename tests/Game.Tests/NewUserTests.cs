@@ -218,9 +218,17 @@ public sealed class NewUserTests : IDisposable
         Says("guide 505 {0}");
         Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
         Wait(() => DFCGM.current.PRIVORAPlayerClub.passGuide(505));
+        // The tip shows the card's four item slots (three armors and a skill book), empty on the guide's card.
+        string slot = "PRIVORALineupCardTip(Clone)/privoRaLineupCardTipItems (";
+        Assert.Equal(4, Enumerable.Range(0, 4).Count(i => Find(slot + i + ")/notHaveObject_") != null && Find(slot + i + ")/haveObject_") == null));
         Click("PRIVORALineupCardTip(Clone)/closeBtn_");
         Says("guide 506 {0}");
         Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+        // The sell board closed, the room's chat pushes still go to the lineup board.
+        Click("PRIVORASellCardItemBoard(Clone)/closeBtn");
+        Wait(() => Find("PRIVORASellCardItemBoard(Clone)") == null);
+        var pushes = ScreensSetup.Field<System.Collections.Generic.Dictionary<string, Action>>(DFCGM.current.PRIVORAPlayerClub, "listenerDic_");
+        Assert.Same(Find("PRIVORALineupBoard(Clone)").GetComponent<PRIVORALineupBoard>(), pushes["updateLineupChatInfo"].Target);
         Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACoreGame && PRIVORACoreGameManager.current
             && PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.KickStart, 3000);
 
