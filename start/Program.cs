@@ -628,8 +628,8 @@ namespace Start
             // The one-on-one board's rank list is a warp list of its small rank rows.
             EngineHost.AddToPrefab("PRIVORAOneOnOneMatchBoard", "warpContent", typeof(DFCUIWarpContent));
             EngineHost.AddToPrefab("PRIVORAOneOnOneMatchBoard", "warpContent/goItemPrefab", typeof(PRIVORAOneOnOneSmallRankItem));
-            // A rank row (the one-on-one's, the qualifying list's) holds a medal for each of the first three ranks (Img[rank - 1])
-            // and two backgrounds (its own club's, the others').
+            // A rank row (the one-on-one's, the qualifying list's) holds a medal for each of the first three ranks (Img[rank - 1]);
+            // the one-on-one's also two backgrounds (its own club's, the others').
             foreach (string row in new[] { "PRIVORAOneOnOneSmallRankItem", "PRIVORARankQualifInfo" }) EngineHost.SizeInPrefab(row, "Img", 3);
             EngineHost.SizeInPrefab("PRIVORAOneOnOneSmallRankItem", "bgGroup_", 2);
             foreach (Type panel in new[] { typeof(PRIVORARankHomePageBoard), typeof(PRIVORAQualiyingRankBorad), typeof(PRIVORAGuildLeagueRankBoard),
