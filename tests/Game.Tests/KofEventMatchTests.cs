@@ -48,12 +48,13 @@ public class KofEventMatchTests : IDisposable
         }
     }
 
-    // At club level 10 the golden awards' lever opens the rate picker (its rate item is a button); the rate chosen
-    // goes to the stand-in, the lever's pull stops the slots on a country, and that country's board starts the match.
+    // At club level 30 (the band of levels 30 to 39: GoldenAwardsTeam3 and its NPC tables) the golden awards' lever
+    // opens the rate picker (its rate item is a button); the rate chosen goes to the stand-in, the lever's pull stops
+    // the slots on a country, and that country's board starts the match.
     [Fact]
     public void TheGoldenAwardsSpinChoosesACountryWhoseMatchStarts()
     {
-        using (var p = new MenuPlayer(CMServerType.KOF, club => { club["level"] = 10L; club["goldenMatchTimes"] = 3L; }))
+        using (var p = new MenuPlayer(CMServerType.KOF, club => { club["level"] = 30L; club["goldenMatchTimes"] = 3L; }))
         {
             p.Click("BtnWarmUp");
             p.Shown<GoldenAwardsBoard>();
