@@ -457,6 +457,10 @@ namespace Start
             EngineHost.RegisterPrefab("Prefabs/UI/CardAll/PRIVORACardAllItem", typeof(PRIVORACardAllItem));
             EngineHost.AddToPrefab("Prefabs/UI/CardAll/PRIVORACardAllItem", "badge");
             EngineHost.AddToPrefab("Prefabs/UI/CardAll/PRIVORACardAllItem", "badge/qualityBadge_");
+            // The KOF card catalogue lists its cards in a warp list of catalogue rows; each of its award slots (the five
+            // steps' and the composed one) holds the button that its code finds in it.
+            WarpList("CardAllBoard", "", typeof(UIWarpContent), typeof(CardAllItem));
+            EngineHost.AddToPrefab("CardAllAwardItem", "button", typeof(Button));
             // The tactics boards of both modes: the attack's five toggles and the defence's three, each row in its group; the
             // pass style buttons (side, left, right) with their labels; each toggle's plain and chosen labels (attack's, then
             // defence's); the descriptions of the attacks and defences (art text, blank here).
