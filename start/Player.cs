@@ -1,6 +1,7 @@
 // The player at the keyboard: the start reads one command a line from its standard input and hands it to the
 // engine stand-in's input, as a player's taps and typing reach the screens' own buttons and fields.
-//   click NAME            tap the object NAME (a name, the end of its path "Board/button_" or its whole path)
+//   click NAME            tap the object NAME (a name, the end of its path "Board/button_" or its whole path; the
+//                         rest of the line, so that a name may hold spaces, as an array's "items_ (0)")
 //   type NAME TEXT        type TEXT into the input field NAME
 //   wait SECONDS          let the game run that long
 //   until NAME [SECONDS]  wait until an object NAME is on screen (30 s at most)
@@ -48,6 +49,7 @@ namespace Start
         {
             string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) return;
+            if (words[0] == "click" && words.Length > 1) words = new[] { words[0], line.Substring(words[0].Length).Trim() };
             GameObject target = words.Length > 1 ? Find(words[1]) : null;
             switch (words[0])
             {
