@@ -143,12 +143,13 @@ public class MenuJobsGroup1Tests
         }
     }
 
-    // PRIVORA lineup: the practice's own lineup is the first of the match lineups the stand-in sent, its eleven on
-    // the pitch; its tactics board shows the lineup's attack and defence.
+    // PRIVORA lineup, a club at level 20 (its item and skill counts from the club level table): the practice's own
+    // lineup is the first of the match lineups the stand-in sent, its eleven on the pitch; its tactics board shows
+    // the lineup's attack and defence.
     [Fact]
     public void ThePrivoraPracticeLineupShowsTheElevenOfTheStandInsLineup()
     {
-        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, club => club["level"] = 20L))
         {
             p.Click("PRIVORABtnPractice");
             p.Shown<PRIVORAPracticeBoard>();
