@@ -14,7 +14,8 @@
 // it names), a KOF card's star-up (one star more), a PRIVORA coach's post and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
-// claimed by club level), the level-up awards (claimed by club level), the day's login award, a draw or card-turntable spin (a card the club lacks), scout tickets bought
+// claimed by club level), the level-up awards (claimed by club level), the KOF card catalogue's collection awards
+// (claimed by cards collected), the day's login award, a draw or card-turntable spin (a card the club lacks), scout tickets bought
 // with diamonds, fragments made into their item, the KOF guide's captain card group, the PRIVORA upgrade board's
 // decompose (the items taken, a money a unit back), the mails (read, deleted, the read ones cleared, attachments taken,
 // sent to another club), items sold (their price in), KOF cards released (a soul stone
@@ -36,6 +37,7 @@ namespace GameServer
             QuizQuestions = 10, GrowthFundPrice = 1000, GrowthFundDiamonds = 200;
         static readonly long[] GrowthFundLevels = { 2, 5, 10 };   // the growth fund's steps (club levels)
         static readonly long[] LevelUpLevels = { 3, 5, 8 };       // the level-up awards' steps (club levels)
+        static readonly long[] CardAwardCounts = { 5, 10, 15, 20, CardIds };   // the card catalogue's tasks 1..5 (cards collected)
         // A scout ticket (ConsumeItem 701, its price the table's effectId1), the card ids a draw hands out and the
         // fragments (ConsumeItemDebris) that make one consume item of the same id (the table's consumeNumber).
         const long ScoutTicketPrice = 20, ScoutTicket = 701, CardIds = 22, FragmentsPerItem = 5;
@@ -219,6 +221,10 @@ namespace GameServer
                 case "game.paymentHandler.levelUpForAccumulated":
                 case "game.paymentHandler.getLevelUpAccumulatedAwards":
                     if (!LevelUpAwards(c)) return;
+                    break;
+                case "game.cardHandler.cardForAccumulated":
+                case "game.cardHandler.getCardAccumulatedAwards":
+                    if (!CardAwards(c)) return;
                     break;
                 case "game.festivalHandler.loginAwardInfo":
                 case "game.festivalHandler.loginAward":
@@ -1006,6 +1012,28 @@ namespace GameServer
                 steps.Add(J("taskId", step, "costCount", step, "itemGroupStr", J("id", 0L, "contexts", "1,0," + AwardMoney),
                     "state", claimed.Any(x => Schema.Long(x) == step) ? 2L : level >= step ? 1L : 0L));
             c.Reply["steps"] = steps;
+            return true;
+        }
+
+        // The card catalogue's collection awards: tasks 1..5 (its five slots) and 10 + each compose (its composed slot,
+        // the whole catalogue), each giving its money once the club has collected that many cards (totalCards), kept as
+        // claimed. The list answer sends the steps as they stand; the claim's reply reads only the club's changes.
+        bool CardAwards(Call c)
+        {
+            var claimed = c.Club.TryGetValue("cardAwardsClaimed", out object l) && l is JsonArray a ? a : new JsonArray();
+            long collected = c.Club.TryGetValue("totalCards", out object t) && t is JsonArray ta ? ta.Count : 0;
+            var steps = CardAwardCounts.Select((n, i) => (task: i + 1L, count: n)).Concat(Enum.GetValues(typeof(ComposeEnum)).Cast<ComposeEnum>()
+                .Where(x => x != ComposeEnum.None).Select(x => (task: 10L + (long)x, count: CardIds)));
+            if (c.Route.EndsWith("Awards"))
+            {
+                long task = c.Int("taskId");
+                if (!steps.Any(x => x.task == task && collected >= x.count) || claimed.Any(x => Schema.Long(x) == task)) { c.Error = Cdn.NotDone; return false; }
+                Award(c, "cardAwardsClaimed", task);
+                c.Reply.Remove("itemGroup");
+                return true;
+            }
+            c.Reply["steps"] = A(steps.Select(x => (object)J("taskId", x.task, "costCount", x.count, "itemGroupStr", J("id", 0L, "contexts", "1,0," + AwardMoney),
+                "state", claimed.Any(y => Schema.Long(y) == x.task) ? 2L : collected >= x.count ? 1L : 0L)).ToArray());
             return true;
         }
 
