@@ -461,6 +461,9 @@ namespace Start
             // steps' and the composed one) holds the button that its code finds in it.
             WarpList("CardAllBoard", "", typeof(UIWarpContent), typeof(CardAllItem));
             EngineHost.AddToPrefab("CardAllAwardItem", "button", typeof(Button));
+            // An award's confirm board stands over the catalogue and hides nothing behind it: its claim reloads the award
+            // panel that it finds there.
+            EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/CardAllAwardConfirm", "", "hideBackward", false);
             // The tactics boards of both modes: the attack's five toggles and the defence's three, each row in its group; the
             // pass style buttons (side, left, right) with their labels; each toggle's plain and chosen labels (attack's, then
             // defence's); the descriptions of the attacks and defences (art text, blank here).
