@@ -182,6 +182,31 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // KOF cards: the card catalogue lists the cards and a row's tap shows its card; the first collection award, which
+    // the club's 16 collected cards reach, is claimed on its confirm board, kept by the stand-in and shown got on the
+    // award panel's reload.
+    [Fact]
+    public void TheKofCardCatalogueShowsATappedCardAndClaimsTheFirstCollectionAward()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnHandBook");
+            p.Shown<CardAllBoard>();
+            p.Wait(() => MenuPlayer.Find("content/01/ItemButton_") != null && p.Requests("game.cardHandler.cardForAccumulated") == 1);
+            string name = MenuPlayer.Find("content/01/nameText_").GetComponent<Text>().text;
+            p.Click("content/01/ItemButton_");
+            Assert.Equal(name, MenuPlayer.Find("CardAllBoard(Clone)/ballerName_").GetComponent<Text>().text);
+
+            CardAllAwardItem first = MenuPlayer.Find("cardAllAwardItems_ (0)").GetComponent<CardAllAwardItem>();
+            Assert.Equal(CardAllAwardState.CanGet, first.state);
+            p.Click("cardAllAwardItems_ (0)/button");
+            p.Shown<CardAllAwardConfirm>();
+            p.Click("CardAllAwardConfirm(Clone)/confirmButton_");
+            p.Wait(() => p.Requests("game.cardHandler.cardForAccumulated") == 2 && first.state == CardAllAwardState.Gotten);
+            Assert.Equal(new long[] { 1 }, ((JsonArray)Club(p, Stack.Kof)["cardAwardsClaimed"]).Select(x => System.Convert.ToInt64(x)));
+        }
+    }
+
     // PRIVORA coaches: the head coach on top and the coach without a post in the list; making him head coach goes to
     // the stand-in, which gives him the post (the other loses it), and the board shows him on top.
     [Fact]
