@@ -365,6 +365,8 @@ namespace Start
                 EngineHost.EmptyInPrefab(holder[0], holder[1]);
             // A card's tip shows its four items (three armors and a skill book, PRIVORAPlayerClubData.8.cs:242), a slot each.
             EngineHost.SizeInPrefab("PRIVORALineupCardTip", "privoRaLineupCardTipItems", 4);
+            // So does a card on another club's lineup board (PRIVORARankCardItem.loadArmorImage), a background and a picture each.
+            foreach (string slots in new[] { "armorBgImg", "armorImg" }) EngineHost.SizeInPrefab("PRIVORARankCardItem", slots, 4);
             EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect", typeof(ScrollRect));
             EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect/verticalScrollbar", typeof(Scrollbar));
             EngineHost.LinkInPrefab(privoraLineup, "", "warpContent", "warpContent");
@@ -521,6 +523,13 @@ namespace Start
             EngineHost.SizeInPrefab("PRIVORAPracticeBoard", "bgSprite", 3);
             EngineHost.SizeInPrefab("PRIVORAPracticeCell", "attackDescTxt_", Enum.GetValues(typeof(PRIVORATacticsfTipAttackMaxType)).Length);
             EngineHost.SizeInPrefab("PRIVORAPracticeCell", "defensekDescTxt_", 3);
+            // The tactics tip (another club's lineup board's) holds a text per attack kind and per defence, and a picture per
+            // attack kind and per defence but None (PRIVORATacticsfTip.loadData).
+            int attacks = Enum.GetValues(typeof(PRIVORATacticsfTipAttackMaxType)).Length, defences = Enum.GetValues(typeof(PRIVORATacticsDefenseType)).Length;
+            EngineHost.SizeInPrefab("PRIVORATacticsfTip", "attackDescTxt_", attacks);
+            EngineHost.SizeInPrefab("PRIVORATacticsfTip", "defensekDescTxt_", defences);
+            EngineHost.SizeInPrefab("PRIVORATacticsfTip", "attackDescSprite_", attacks - 1);
+            EngineHost.SizeInPrefab("PRIVORATacticsfTip", "defensekDescSprite_", defences - 1);
             // A qualifying tier's five stars, and the 2v2 lineup board's and the qualifying board's season art (the
             // stand-in's season 1).
             EngineHost.SizeInPrefab("PRIVORAQualifyStar", "stars", 5);
