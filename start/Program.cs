@@ -379,6 +379,12 @@ namespace Start
             EngineHost.LinkInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "privoRaLineupBoard", "");
             EngineHost.SetInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "lockSprite",
                 new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) });
+            // The lineup board's panels of the practice's opponent, the custom match and the tower's step start hidden: each
+            // shows only in its mode (setPracticeData, setCustom, setTowerData). So does the tower buff button of another
+            // club's lineup board (setTowerBuffId).
+            foreach (string panel in new[] { "privoRaPracticeBattle_", "privoRaCustomBattle", "towerBattleBoard_" })
+                EngineHost.SetInPrefab(privoraLineup, panel, "active", false);
+            EngineHost.SetInPrefab("Prefabs/UI/Lineup/PRIVORARankLineupBoard", "towerBuffButton_", "active", false);
             // A lineup fetter's detail board closes with the close control of its art (the fetter guide's step 10416 is
             // closed by it, PRIVORABoardCloseController.cs:55).
             EngineHost.RegisterPrefab("Prefabs/UI/Lineup/PRIVORALineUpFetterDetailBoard", typeof(PRIVORALineUpFetterDetailBoard));
