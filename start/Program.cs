@@ -828,6 +828,7 @@ namespace Start
         {
             foreach (string board in new[] { "PRIVORAAllActivityBoard", "PRIVORACupMatchAllInfoBorad", "PRIVORACupMatchSignUpBorad",
                     "PRIVORAFriendBoard", "PRIVORACountDownAllBorad", "PRIVORASysMailBoard", "DFCQQGameRewardBoard", "PRIVORARankBoard",
+                    "PRIVORAPracticeStragegyInfo", "PRIVORAOneOnOneRewardTip",
                     "PRIVORAShopBoard", "PRIVORATaskBoard", "PRIVORARechargeAdsBoard", "PRIVORARechargeDiamondBoard",
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
