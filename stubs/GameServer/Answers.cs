@@ -684,6 +684,11 @@ namespace GameServer
                             J("type", 16L, "matchType", 1L, "matchName", "公会大战", "timerName", "公会大战", "timer", Now(86400),
                             "stage", 1L, "state", 1L, "enterGame", 1L, "matchId", 4L, "activityId", 4L));
                     break;
+                case "game.matchHandler.getOneOnOneInfo":
+                    // The one-on-one's rewards, which its room match's settlement pays: a win's money and a loss's.
+                    c.Reply["winReward"] = J("id", 0L, "contexts", "1,0," + RewardMoney[0]);
+                    c.Reply["loseReward"] = J("id", 0L, "contexts", "1,0," + RewardMoney[2]);
+                    break;
                 case "game.towerMatchHandler.getStepInfo":
                     // The tower's first step (PRIVORATowerData 1), not yet played (state 0), its cards playable three times.
                     c.Reply["stepArray"] = A(J("id", 1L, "tableStepId", 1L, "state", 0L, "buffSwitch", 0L, "buffSwitchState", 0L, "ball", 0L, "score", 0L));
