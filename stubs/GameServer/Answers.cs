@@ -699,6 +699,18 @@ namespace GameServer
                     if (c.Stack == Stack.Privora && club.TryGetValue("lineup", out object rl) && rl is JsonObject roomLineup)
                         c.Reply["cardStartingIds"] = roomLineup["cardStartingIds"];
                     break;
+                case "game.matchHandler.getMatchAllLienupInfo":
+                    // Each match lineup's cards are the club's cards that it starts, in its slots' order (a lineup's board
+                    // puts card i on the formation's slot i, PRIVORARankLineupBoard.cs:170).
+                    if (c.Stack == Stack.Privora && club.TryGetValue("lineupList", out object ml) && ml is JsonArray)
+                    {
+                        var lineups = (JsonArray)Schema.Game.Shape(ml, typeof(PRIVORALienupInfo[]), 1);
+                        var cards = ((JsonArray)Schema.Game.Shape(club["cards"], typeof(PRIVORACard[]), 1)).OfType<JsonObject>();
+                        foreach (JsonObject x in lineups)
+                            x["cardList"] = A(((JsonArray)((JsonObject)x["lineup"])["cardStartingIds"]).Select(id => (object)cards.First(card => Equals(card["id"], id))).ToArray());
+                        c.Reply["lineupList"] = lineups;
+                    }
+                    break;
                 case "game.matchHandler.setLineupFormation":
                     // The formation goes into the club's lineup and its copies in the match lineups.
                     if (c.Stack != Stack.Privora) break;

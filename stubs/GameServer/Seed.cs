@@ -101,8 +101,8 @@ namespace GameServer
             // Two coaches of the club (coach country, club and skill 1): 1 the head coach, 2 not yet given a post.
             club["coachs"] = A(new long[] { 1, 2 }.Select(id => (object)J("id", id, "name", "教练" + id, "quality", 3L, "clubId", account, "headIcon", 1L,
                 "countryId", 1L, "teamId", 1L, "skillId", 1L, "identity", id == 1 ? 1L : 0L, "ownerType", 0L)).ToArray());
-            // The match lineups the client picks from (getMatchAllLienupInfo): the club's lineup with its cards.
-            club["lineupList"] = A(J("openLevel", 0L, "lineup", Lineup(1, Starting), "cardList", club["cards"]));
+            // The match lineups the client picks from (getMatchAllLienupInfo, which lists each one's cards): the club's lineup.
+            club["lineupList"] = A(J("openLevel", 0L, "lineup", Lineup(1, Starting)));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             // The opponent of its room matches, which the client reads from the entry.
             Opponent(club, 0);
