@@ -4,8 +4,9 @@ using UnityEngine.UI;
 using Xunit;
 
 // The match-mode boards of both main menus up to the moment a match starts, as a returning player opens them: the
-// league, topspeed and golden awards boards of the KOF menu and the practice board of the PRIVORA menu ask the
-// stand-in for their state and show what came back.
+// league, topspeed and golden awards boards of the KOF menu and the practice and one-on-one boards of the PRIVORA menu
+// ask the stand-in for their state and show what came back (the practice's opponent, its strategy and lineup; the
+// one-on-one's rewards).
 public class MenuMatchBoardsTests
 {
     static void Shows(MenuPlayer p, string path, string text)
@@ -68,6 +69,58 @@ public class MenuMatchBoardsTests
             p.Shown<PRIVORAPracticeBoard>();
             Shows(p, "PRIVORAPracticeBoard(Clone)/practiceCell/nameTxt", "name1");
             Assert.Equal(1, p.Requests("game.practiceMatchHandler.getStepInfo"));
+        }
+    }
+
+    // The opponent's strategy: its level and title (the strategy's name split at its colon); the info closes.
+    [Fact]
+    public void ThePrivoraPracticeCellShowsItsOpponentsStrategy()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnPractice");
+            Shows(p, "PRIVORAPracticeBoard(Clone)/practiceCell/nameTxt", "name1");
+            p.Click("PRIVORAPracticeBoard(Clone)/practiceCell/attackDescBtn_");
+            Shows(p, "PRIVORAPracticeStragegyInfo(Clone)/level_", "level1");
+            Shows(p, "PRIVORAPracticeStragegyInfo(Clone)/title", "name1");
+            p.Click("PRIVORAPracticeStragegyInfo(Clone)/closeButton");
+            p.Wait(() => MenuPlayer.Find("PRIVORAPracticeStragegyInfo(Clone)") == null && MenuPlayer.Find("PRIVORAPracticeBoard(Clone)") != null);
+        }
+    }
+
+    // The opponent's lineup: its eleven cards, and its tactics tip with the pictures of its attack and defence.
+    [Fact]
+    public void ThePrivoraPracticeCellShowsItsOpponentsLineupAndTactics()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnPractice");
+            Shows(p, "PRIVORAPracticeBoard(Clone)/practiceCell/nameTxt", "name1");
+            p.Click("PRIVORAPracticeBoard(Clone)/practiceCell/clubInfoBtn");
+            p.Shown<PRIVORARankLineupBoard>();
+            Assert.Equal(11, Object.FindObjectsOfType<PRIVORARankCardItem>().Length);
+            p.Click("PRIVORARankLineupBoard(Clone)/tacticsButton_");
+            PRIVORATacticsfTip tip = p.Shown<PRIVORATacticsfTip>();
+            Assert.NotNull(ScreensSetup.Field<Image>(tip, "attackImage_").sprite);
+            Assert.NotNull(ScreensSetup.Field<Image>(tip, "defensekImage_").sprite);
+        }
+    }
+
+    // The one-on-one's rewards, as its room match's settlement pays them: a win's money and a loss's; the tip closes.
+    [Fact]
+    public void ThePrivoraOneOnOneRewardTipListsItsRewards()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnOneOnOne");
+            p.Shown<PRIVORAOneOnOneMatchBoard>();
+            p.Wait(() => p.Requests("game.matchHandler.getOneOnOneInfo") == 1);
+            TestEngine.RunUntil(() => false, 20);
+            p.Click("PRIVORAOneOnOneMatchBoard(Clone)/rewardBtn_");
+            Shows(p, "PRIVORAOneOnOneRewardTip(Clone)/winReward_/count_", "x500");
+            Shows(p, "PRIVORAOneOnOneRewardTip(Clone)/loseReward_/count_", "x100");
+            p.Click("PRIVORAOneOnOneRewardTip(Clone)/closeButton");
+            p.Wait(() => MenuPlayer.Find("PRIVORAOneOnOneRewardTip(Clone)") == null && MenuPlayer.Find("PRIVORAOneOnOneMatchBoard(Clone)") != null);
         }
     }
 }
