@@ -365,6 +365,8 @@ namespace Start
                 EngineHost.EmptyInPrefab(holder[0], holder[1]);
             // A card's tip shows its four items (three armors and a skill book, PRIVORAPlayerClubData.8.cs:242), a slot each.
             EngineHost.SizeInPrefab("PRIVORALineupCardTip", "privoRaLineupCardTipItems", 4);
+            // So does a card on another club's lineup board (PRIVORARankCardItem.loadArmorImage), a background and a picture each.
+            foreach (string slots in new[] { "armorBgImg", "armorImg" }) EngineHost.SizeInPrefab("PRIVORARankCardItem", slots, 4);
             EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect", typeof(ScrollRect));
             EngineHost.AddToPrefab(privoraLineup, "warpContent/scrollRect/verticalScrollbar", typeof(Scrollbar));
             EngineHost.LinkInPrefab(privoraLineup, "", "warpContent", "warpContent");
@@ -377,6 +379,12 @@ namespace Start
             EngineHost.LinkInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "privoRaLineupBoard", "");
             EngineHost.SetInPrefab("Prefabs/UI/Lineup/PRIVORALineupBoard", "privoRaLineupBoardTop_", "lockSprite",
                 new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) });
+            // The lineup board's panels of the practice's opponent, the custom match and the tower's step start hidden: each
+            // shows only in its mode (setPracticeData, setCustom, setTowerData). So does the tower buff button of another
+            // club's lineup board (setTowerBuffId).
+            foreach (string panel in new[] { "privoRaPracticeBattle_", "privoRaCustomBattle", "towerBattleBoard_" })
+                EngineHost.SetInPrefab(privoraLineup, panel, "active", false);
+            EngineHost.SetInPrefab("Prefabs/UI/Lineup/PRIVORARankLineupBoard", "towerBuffButton_", "active", false);
             // A lineup fetter's detail board closes with the close control of its art (the fetter guide's step 10416 is
             // closed by it, PRIVORABoardCloseController.cs:55).
             EngineHost.RegisterPrefab("Prefabs/UI/Lineup/PRIVORALineUpFetterDetailBoard", typeof(PRIVORALineUpFetterDetailBoard));
@@ -521,6 +529,13 @@ namespace Start
             EngineHost.SizeInPrefab("PRIVORAPracticeBoard", "bgSprite", 3);
             EngineHost.SizeInPrefab("PRIVORAPracticeCell", "attackDescTxt_", Enum.GetValues(typeof(PRIVORATacticsfTipAttackMaxType)).Length);
             EngineHost.SizeInPrefab("PRIVORAPracticeCell", "defensekDescTxt_", 3);
+            // The tactics tip (another club's lineup board's) holds a text per attack kind and per defence, and a picture per
+            // attack kind and per defence but None (PRIVORATacticsfTip.loadData).
+            int attacks = Enum.GetValues(typeof(PRIVORATacticsfTipAttackMaxType)).Length, defences = Enum.GetValues(typeof(PRIVORATacticsDefenseType)).Length;
+            EngineHost.SizeInPrefab("PRIVORATacticsfTip", "attackDescTxt_", attacks);
+            EngineHost.SizeInPrefab("PRIVORATacticsfTip", "defensekDescTxt_", defences);
+            EngineHost.SizeInPrefab("PRIVORATacticsfTip", "attackDescSprite_", attacks - 1);
+            EngineHost.SizeInPrefab("PRIVORATacticsfTip", "defensekDescSprite_", defences - 1);
             // A qualifying tier's five stars, and the 2v2 lineup board's and the qualifying board's season art (the
             // stand-in's season 1).
             EngineHost.SizeInPrefab("PRIVORAQualifyStar", "stars", 5);
@@ -813,6 +828,7 @@ namespace Start
         {
             foreach (string board in new[] { "PRIVORAAllActivityBoard", "PRIVORACupMatchAllInfoBorad", "PRIVORACupMatchSignUpBorad",
                     "PRIVORAFriendBoard", "PRIVORACountDownAllBorad", "PRIVORASysMailBoard", "DFCQQGameRewardBoard", "PRIVORARankBoard",
+                    "PRIVORAPracticeStragegyInfo", "PRIVORAOneOnOneRewardTip",
                     "PRIVORAShopBoard", "PRIVORATaskBoard", "PRIVORARechargeAdsBoard", "PRIVORARechargeDiamondBoard",
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })

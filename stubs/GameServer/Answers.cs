@@ -684,6 +684,11 @@ namespace GameServer
                             J("type", 16L, "matchType", 1L, "matchName", "公会大战", "timerName", "公会大战", "timer", Now(86400),
                             "stage", 1L, "state", 1L, "enterGame", 1L, "matchId", 4L, "activityId", 4L));
                     break;
+                case "game.matchHandler.getOneOnOneInfo":
+                    // The one-on-one's rewards, which its room match's settlement pays: a win's money and a loss's.
+                    c.Reply["winReward"] = J("id", 0L, "contexts", "1,0," + RewardMoney[0]);
+                    c.Reply["loseReward"] = J("id", 0L, "contexts", "1,0," + RewardMoney[2]);
+                    break;
                 case "game.towerMatchHandler.getStepInfo":
                     // The tower's first step (PRIVORATowerData 1), not yet played (state 0), its cards playable three times.
                     c.Reply["stepArray"] = A(J("id", 1L, "tableStepId", 1L, "state", 0L, "buffSwitch", 0L, "buffSwitchState", 0L, "ball", 0L, "score", 0L));
@@ -693,6 +698,18 @@ namespace GameServer
                     // The room lineup's starters: the club lineup's.
                     if (c.Stack == Stack.Privora && club.TryGetValue("lineup", out object rl) && rl is JsonObject roomLineup)
                         c.Reply["cardStartingIds"] = roomLineup["cardStartingIds"];
+                    break;
+                case "game.matchHandler.getMatchAllLienupInfo":
+                    // Each match lineup's cards are the club's cards that it starts, in its slots' order (a lineup's board
+                    // puts card i on the formation's slot i, PRIVORARankLineupBoard.cs:170).
+                    if (c.Stack == Stack.Privora && club.TryGetValue("lineupList", out object ml) && ml is JsonArray)
+                    {
+                        var lineups = (JsonArray)Schema.Game.Shape(ml, typeof(PRIVORALienupInfo[]), 1);
+                        var cards = ((JsonArray)Schema.Game.Shape(club["cards"], typeof(PRIVORACard[]), 1)).OfType<JsonObject>();
+                        foreach (JsonObject x in lineups)
+                            x["cardList"] = A(((JsonArray)((JsonObject)x["lineup"])["cardStartingIds"]).Select(id => (object)cards.First(card => Equals(card["id"], id))).ToArray());
+                        c.Reply["lineupList"] = lineups;
+                    }
                     break;
                 case "game.matchHandler.setLineupFormation":
                     // The formation goes into the club's lineup and its copies in the match lineups.
