@@ -605,8 +605,10 @@ namespace Start
                 EngineHost.AddToPrefab("RankBoard", panel.Name, panel);
             EngineHost.AddToPrefab("RankBoard", "WorldRankList", typeof(WorldRankBoard));
             WarpList("RankBoard", "WorldRankList/", typeof(UIWarpContent), typeof(RankWorldRankInfo));
-            // A world rank row holds its name backgrounds: self's, the others', its own club's and ranks 1 to 3's (4 + rank).
-            EngineHost.SizeInPrefab("RankWorldRankInfo", "nameBg", 8);
+            // So is the cup ranks' panel, of cup rank rows.
+            WarpList("RankBoard", "ScoreRankBoard/", typeof(UIWarpContent), typeof(CrossCupRankInfo));
+            // A world or cup rank row holds its name backgrounds: self's, the others', its own club's and ranks 1 to 3's (4 + rank).
+            foreach (string row in new[] { "RankWorldRankInfo", "CrossCupRankInfo" }) EngineHost.SizeInPrefab(row, "nameBg", 8);
             // A guild rank row holds a crown for each of the first three ranks and a background for each position.
             EngineHost.SizeInPrefab("RankSociety", "crowns_", 3);
             EngineHost.SizeInPrefab("RankSociety", "bgGroup_", Enum.GetValues(typeof(SocietyPos)).Length);
