@@ -637,14 +637,19 @@ namespace Start
             // The one-on-one board's rank list is a warp list of its small rank rows.
             EngineHost.AddToPrefab("PRIVORAOneOnOneMatchBoard", "warpContent", typeof(DFCUIWarpContent));
             EngineHost.AddToPrefab("PRIVORAOneOnOneMatchBoard", "warpContent/goItemPrefab", typeof(PRIVORAOneOnOneSmallRankItem));
-            // A rank row (the one-on-one's, the qualifying list's) holds a medal for each of the first three ranks (Img[rank - 1]);
-            // the one-on-one's also two backgrounds (its own club's, the others').
-            foreach (string row in new[] { "PRIVORAOneOnOneSmallRankItem", "PRIVORARankQualifInfo" }) EngineHost.SizeInPrefab(row, "Img", 3);
+            // A rank row (the one-on-one's, the qualifying, city match and one-on-one lists') holds a medal for each of the first
+            // three ranks (Img[rank - 1]); the one-on-one's also two backgrounds (its own club's, the others').
+            foreach (string row in new[] { "PRIVORAOneOnOneSmallRankItem", "PRIVORARankQualifInfo", "PRIVORACityMatchRankItem", "PRIVORAOneOnOneRankItem" })
+                EngineHost.SizeInPrefab(row, "Img", 3);
             EngineHost.SizeInPrefab("PRIVORAOneOnOneSmallRankItem", "bgGroup_", 2);
             foreach (Type panel in new[] { typeof(PRIVORARankHomePageBoard), typeof(PRIVORAQualiyingRankBorad), typeof(PRIVORAGuildLeagueRankBoard),
                     typeof(PRIVORAGuildRankingsBoard), typeof(PRIVORADoubleRowRankBorad), typeof(PRIVORACityMatchRankBorad), typeof(PRIVORAOneOnOneRankBorad) })
                 EngineHost.AddToPrefab("PRIVORARankBoard", panel.Name, panel);
             WarpList("PRIVORARankBoard", "PRIVORAQualiyingRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORARankQualifInfo));
+            // The 2v2 (qualifying rows), city match and one-on-one rank panels are warp lists of their rows too.
+            WarpList("PRIVORARankBoard", "PRIVORADoubleRowRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORARankQualifInfo));
+            WarpList("PRIVORARankBoard", "PRIVORACityMatchRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORACityMatchRankItem));
+            WarpList("PRIVORARankBoard", "PRIVORAOneOnOneRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORAOneOnOneRankItem));
             // The club's own rank row shows its goals in a row of their own.
             EngineHost.AddToPrefab("RankSelfInfoType", "goals");
             EngineHost.AddToPrefab("RankSelfInfoType", "goals/winGoalText_");
