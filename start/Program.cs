@@ -578,6 +578,13 @@ namespace Start
             EngineHost.RegisterPrefab(stage, typeof(RectTransform), typeof(CareerSmallMatchBoard));
             EngineHost.AddToPrefab(stage, "startButton_", typeof(Button));
             EngineHost.CallInPrefab(stage, "startButton_", "onClick", "", "StartCoroutine", "startGame");
+            // A stage's rank board (normal and elite) picks the rows it lists by its tabs (fastest, goal difference, lowest
+            // strength), each with the label whose colour marks the tab chosen.
+            foreach (Type tab in new[] { typeof(CareerMatchRankTabFast), typeof(CareerMatchRankTabHightGoal), typeof(CareerMatchRankTabLowStrength) })
+            {
+                EngineHost.AddToPrefab("CareerMatchRankBoard", tab.Name, typeof(Image), typeof(Button), tab);
+                EngineHost.AddToPrefab("CareerMatchRankBoard", tab.Name + "/label", typeof(Text));
+            }
             // The golden awards board tints its three slots' images and hides their lineup buttons' images.
             for (int i = 1; i <= 3; i++)
             {

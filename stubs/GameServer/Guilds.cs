@@ -8,8 +8,8 @@
 // (its leader or vice leaders, who see the applications, let it in or refuse it), and from then on every reply that
 // carries a society carries its guild, the members read from their clubs, until it leaves or is put out; every reply
 // gives the club its own guild id and rank. A rank list is the mode's clubs (or guilds, for a guild list) by level,
-// with the club's own row (or its guild's) beside it; the KOF qualifying challengers are the other clubs in that
-// order. A KOF guild's card rent lists the cards its members lend; its guild league's season is open for sign-up (or at the stage the club's guildLeagueStage names: at 3 its teams' match
+// with the club's own row (or its guild's) beside it (a KOF career stage's: the clubs under each of its top kinds); the
+// KOF qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend; its guild league's season is open for sign-up (or at the stage the club's guildLeagueStage names: at 3 its teams' match
 // day against the stand-in's guild), and a team it signs up is kept with the clubs it entered; a PRIVORA
 // guild's league round is being played, with the club entered in its guild's one team.
 using System;
@@ -67,6 +67,15 @@ namespace GameServer
             if (c.Route.StartsWith("game.rankHandler.") || c.Route.StartsWith("game.worldRankHandle.")) Ranks(c);
             switch (c.Route)
             {
+                case "game.rankHandler.getCareerRank":
+                    // A career stage's ranks: the clubs so ranked under each of the career's top kinds (each rank tab lists one).
+                    Set(c, "rankDatas", A(Enum.GetValues(typeof(CareerTopType)).Cast<CareerTopType>().SelectMany(kind => RankedClubs(c.Stack).Select((r, i) =>
+                    {
+                        r["rank"] = (long)i + 1;
+                        r["careerTopType"] = (long)kind;
+                        return (object)r;
+                    }))));
+                    break;
                 case "game.qualifyHandler.getQualifyChallengers":
                     // The challengers are the mode's other clubs, ranked as a rank list ranks them.
                     Set(c, "qualifyChallengersList", A(RankedClubs(c.Stack).Where(r => Schema.Long(r["id"]) != Schema.Long(c.Club["id"])).Select((r, i) => (object)J(
