@@ -826,7 +826,7 @@ namespace Start
         static void PrivoraCloseControls()
         {
             foreach (string board in new[] { "PRIVORAAllActivityBoard", "PRIVORACupMatchAllInfoBorad", "PRIVORACupMatchSignUpBorad",
-                    "PRIVORAFriendBoard", "PRIVORACountDownAllBorad", "PRIVORASysMailBoard", "DFCQQGameRewardBoard", "PRIVORARankBoard",
+                    "PRIVORAFriendBoard", "PRIVORACountDownAllBorad", "PRIVORASysMailBoard", "DFCQQGameRewardBoard", "PRIVORARankBoard", "PRIVORARuleBoard",
                     "PRIVORAShopBoard", "PRIVORATaskBoard", "PRIVORARechargeAdsBoard", "PRIVORARechargeDiamondBoard",
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
