@@ -914,8 +914,9 @@ namespace Start
             foreach (string board in new[] { "BagBoard", "ShopBoard", "ShopConfirmBoard", "AllActivityBoard", "ArenaMatchBBoard", "CardAllBoard",
                     "ClubInfoBoard", "CountDownAllBorad", "CupMatchAllInfoBorad", "CupMatchBorad", "DebrisBagComposite", "EliteCarrerSmallMatchBoard",
                     "EnchantBoard", "EnergyExchangeBoard", "FriendBoard", "FriendChallengeInfoBoard", "GuildBaseInfoBoard", "GuildCardBagBoard",
-                    "LadderTournamentBoard", "MoneyExchangeBoard", "PataMatchBoard", "QualifyingBoard", "RechargeDiamondBoard", "ScoutExchangeBoard",
-                    "SevenDaysBoard", "SysMailBoard", "TacticianSignUpBoard", "TaskBoard", "YoungCupMatchBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
+                    "LadderTournamentBoard", "LeagueRule", "MoneyExchangeBoard", "PataMatchBoard", "QualifyingBoard", "RankWordRuleBoard",
+                    "RechargeDiamondBoard", "RuleBoard", "ScoutExchangeBoard", "SevenDaysBoard", "SysMailBoard", "TacticianSignUpBoard", "TaskBoard",
+                    "TopspeedMatchRule", "YoungCupMatchBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
                     "Prefabs/UI/DynamicReading/CareerSmallMatchBoard", "Prefabs/UI/DynamicReading/TopspeedSmallMatchBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(CCBoardCloseController));
             // Where the board holds a close or back button whose listener does not close it (it plays music, saves, or
