@@ -8,7 +8,8 @@ using Xunit;
 // The KOF career from the main menu: the campaign button opens the career board, whose globe turns to the club's open
 // league and lists its stages; a stage opens its match board, whose start button starts the career match on the
 // stand-in and plays it in the CoreGame scene against the stage's team; the match's exit button leaves it (the warning
-// board's confirm sends the quit to the stand-in) for the main menu. (The match's end is KofMatchTests'.)
+// board's confirm sends the quit to the stand-in) for the main menu; a stage's rank board lists the clubs by its tabs.
+// (The match's end is KofMatchTests'.)
 public class CareerMatchTests
 {
     [Fact]
@@ -44,6 +45,23 @@ public class CareerMatchTests
             p.Click("ExitGameWarningBoard(Clone)/confirmButton_");
             p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Community && MenuPlayer.Find("BtnPVE") != null, 1500);
             Assert.Equal(1, p.Requests("game.matchHandler.forceQuitMatch"));
+        }
+    }
+
+    // A stage's rank board lists the stand-in's clubs under the tab chosen (goal difference).
+    [Fact]
+    public void ACareerStagesRankTabListsTheServersClubs()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 10L))
+        {
+            p.Click("BtnPVE");
+            p.Click("leagueClubList_/LeagueClubItem(Clone)");
+            p.Click("CareerSmallMatchBoard(Clone)/rankBoardButton_");
+            p.Click("CareerMatchRankBoard(Clone)/CareerMatchRankTabHightGoal");
+            p.Wait(() => MenuPlayer.Find("CareerMatchRankBoard(Clone)/infoText_").GetComponent<UnityEngine.UI.Text>().text == "净胜球"
+                && UnityEngine.Object.FindObjectsOfType<CareerMatchRankItem>().Length == 1);
+            Assert.Equal("本地一队", MenuPlayer.Find("CareerMatchRankItem(Clone)/clubNameText_").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal(1, p.Requests("game.rankHandler.getCareerRank"));
         }
     }
 

@@ -9,7 +9,8 @@ using Xunit;
 // The guild and rank jobs of both main menus against the game-server stand-in, as a returning player does them:
 // the guild button of a club with no guild opens the guild list, the club creates a guild there and sees its
 // info, its members and its log, and its guild in the rank board's guild list; the rank button opens the rank
-// board, whose lists show the stand-in's clubs. Then the PRIVORA way back to the qualifying board.
+// board, whose lists (its cup and city match tabs too) show the stand-in's clubs; a rule board of each mode shows its
+// text and closes. Then the PRIVORA way back to the qualifying board.
 public class MenuJobsGroup5Tests
 {
     const string Guild = "本地公会", Club = "本地一队", Other = "第二队";
@@ -145,6 +146,66 @@ public class MenuJobsGroup5Tests
             Shows(p, "PRIVORAQualiyingRankBorad/list/content/00/ClubName", Club);   // the club's own row, then the list
             Shows(p, "PRIVORAQualiyingRankBorad/list/content/01/ClubName", Other);
             Assert.Equal(1, p.Requests("game.rankHandler.getQualifyRankList"));
+        }
+    }
+
+    // A cup rank tab lists the stand-in's clubs in cup rank rows, the club's own row first.
+    [Fact]
+    public void TheKofRankBoardsCupTabListsTheServersClubs()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 3L))
+        {
+            AnotherClub(p, Stack.Kof);
+            p.Click("BtnRankBoard");
+            p.Shown<RankBoard>();
+            p.Click("RankBoard(Clone)/btnMonthCup_");
+            Shows(p, "ScoreRankBoard/list/content/00/ClubName", Club);
+            Shows(p, "ScoreRankBoard/list/content/01/ClubName", Other);
+        }
+    }
+
+    [Fact]
+    public void ThePrivoraRankBoardsCityMatchTabListsTheServersClubs()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            AnotherClub(p, Stack.Privora);
+            p.Click("PRIVORABtnRankBoard");
+            p.Shown<PRIVORARankBoard>();
+            p.Click("PRIVORARankBoard(Clone)/btnCityMatchRankClick_");
+            Shows(p, "PRIVORACityMatchRankBorad/list/content/00/ClubName", Club);
+            Shows(p, "PRIVORACityMatchRankBorad/list/content/01/ClubName", Other);
+        }
+    }
+
+    // The rule buttons show the rule text of the board's rule type (RuleMemo 19, the guild rank's; PRIVORARuleMemo 22, the
+    // cup's), and the rule board's close brings the board back.
+    [Fact]
+    public void TheKofGuildRanksRuleShowsItsTextAndCloses()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 3L))
+        {
+            p.Click("BtnRankBoard");
+            p.Shown<RankBoard>();
+            p.Click("RankBoard(Clone)/btnSocietyReputationRealClick_");
+            p.Click("GuildRankingsBoard/GuildRuleButton_");
+            Shows(p, "LeagueRule(Clone)/contentText_", "memo");
+            p.Click("LeagueRule(Clone)/closeButton");
+            p.Wait(() => MenuPlayer.Find("LeagueRule(Clone)") == null && MenuPlayer.Find("RankBoard(Clone)/btnMonthCup_") != null);
+        }
+    }
+
+    [Fact]
+    public void ThePrivoraCupsRuleShowsItsTextAndCloses()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCupMatch");
+            p.Shown<PRIVORACupMatchAllInfoBorad>();
+            p.Click("PRIVORACupMatchAllInfoBorad(Clone)/RuleBtn");
+            Shows(p, "PRIVORARuleBoard(Clone)/contentText_", "memo22");
+            p.Click("PRIVORARuleBoard(Clone)/closeButton");
+            p.Wait(() => MenuPlayer.Find("PRIVORARuleBoard(Clone)") == null && MenuPlayer.Find("PRIVORACupMatchAllInfoBorad(Clone)/RuleBtn") != null);
         }
     }
 
