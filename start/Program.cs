@@ -593,6 +593,13 @@ namespace Start
             EngineHost.RegisterPrefab(stage, typeof(RectTransform), typeof(CareerSmallMatchBoard));
             EngineHost.AddToPrefab(stage, "startButton_", typeof(Button));
             EngineHost.CallInPrefab(stage, "startButton_", "onClick", "", "StartCoroutine", "startGame");
+            // A stage's rank board (normal and elite) picks the rows it lists by its tabs (fastest, goal difference, lowest
+            // strength), each with the label whose colour marks the tab chosen.
+            foreach (Type tab in new[] { typeof(CareerMatchRankTabFast), typeof(CareerMatchRankTabHightGoal), typeof(CareerMatchRankTabLowStrength) })
+            {
+                EngineHost.AddToPrefab("CareerMatchRankBoard", tab.Name, typeof(Image), typeof(Button), tab);
+                EngineHost.AddToPrefab("CareerMatchRankBoard", tab.Name + "/label", typeof(Text));
+            }
             // The golden awards board tints its three slots' images and hides their lineup buttons' images.
             for (int i = 1; i <= 3; i++)
             {
@@ -620,8 +627,10 @@ namespace Start
                 EngineHost.AddToPrefab("RankBoard", panel.Name, panel);
             EngineHost.AddToPrefab("RankBoard", "WorldRankList", typeof(WorldRankBoard));
             WarpList("RankBoard", "WorldRankList/", typeof(UIWarpContent), typeof(RankWorldRankInfo));
-            // A world rank row holds its name backgrounds: self's, the others', its own club's and ranks 1 to 3's (4 + rank).
-            EngineHost.SizeInPrefab("RankWorldRankInfo", "nameBg", 8);
+            // So is the cup ranks' panel, of cup rank rows.
+            WarpList("RankBoard", "ScoreRankBoard/", typeof(UIWarpContent), typeof(CrossCupRankInfo));
+            // A world or cup rank row holds its name backgrounds: self's, the others', its own club's and ranks 1 to 3's (4 + rank).
+            foreach (string row in new[] { "RankWorldRankInfo", "CrossCupRankInfo" }) EngineHost.SizeInPrefab(row, "nameBg", 8);
             // A guild rank row holds a crown for each of the first three ranks and a background for each position.
             EngineHost.SizeInPrefab("RankSociety", "crowns_", 3);
             EngineHost.SizeInPrefab("RankSociety", "bgGroup_", Enum.GetValues(typeof(SocietyPos)).Length);
@@ -650,14 +659,19 @@ namespace Start
             // The one-on-one board's rank list is a warp list of its small rank rows.
             EngineHost.AddToPrefab("PRIVORAOneOnOneMatchBoard", "warpContent", typeof(DFCUIWarpContent));
             EngineHost.AddToPrefab("PRIVORAOneOnOneMatchBoard", "warpContent/goItemPrefab", typeof(PRIVORAOneOnOneSmallRankItem));
-            // A rank row (the one-on-one's, the qualifying list's) holds a medal for each of the first three ranks (Img[rank - 1]);
-            // the one-on-one's also two backgrounds (its own club's, the others').
-            foreach (string row in new[] { "PRIVORAOneOnOneSmallRankItem", "PRIVORARankQualifInfo" }) EngineHost.SizeInPrefab(row, "Img", 3);
+            // A rank row (the one-on-one's, the qualifying, city match and one-on-one lists') holds a medal for each of the first
+            // three ranks (Img[rank - 1]); the one-on-one's also two backgrounds (its own club's, the others').
+            foreach (string row in new[] { "PRIVORAOneOnOneSmallRankItem", "PRIVORARankQualifInfo", "PRIVORACityMatchRankItem", "PRIVORAOneOnOneRankItem" })
+                EngineHost.SizeInPrefab(row, "Img", 3);
             EngineHost.SizeInPrefab("PRIVORAOneOnOneSmallRankItem", "bgGroup_", 2);
             foreach (Type panel in new[] { typeof(PRIVORARankHomePageBoard), typeof(PRIVORAQualiyingRankBorad), typeof(PRIVORAGuildLeagueRankBoard),
                     typeof(PRIVORAGuildRankingsBoard), typeof(PRIVORADoubleRowRankBorad), typeof(PRIVORACityMatchRankBorad), typeof(PRIVORAOneOnOneRankBorad) })
                 EngineHost.AddToPrefab("PRIVORARankBoard", panel.Name, panel);
             WarpList("PRIVORARankBoard", "PRIVORAQualiyingRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORARankQualifInfo));
+            // The 2v2 (qualifying rows), city match and one-on-one rank panels are warp lists of their rows too.
+            WarpList("PRIVORARankBoard", "PRIVORADoubleRowRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORARankQualifInfo));
+            WarpList("PRIVORARankBoard", "PRIVORACityMatchRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORACityMatchRankItem));
+            WarpList("PRIVORARankBoard", "PRIVORAOneOnOneRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORAOneOnOneRankItem));
             // The club's own rank row shows its goals in a row of their own.
             EngineHost.AddToPrefab("RankSelfInfoType", "goals");
             EngineHost.AddToPrefab("RankSelfInfoType", "goals/winGoalText_");
@@ -827,7 +841,7 @@ namespace Start
         static void PrivoraCloseControls()
         {
             foreach (string board in new[] { "PRIVORAAllActivityBoard", "PRIVORACupMatchAllInfoBorad", "PRIVORACupMatchSignUpBorad",
-                    "PRIVORAFriendBoard", "PRIVORACountDownAllBorad", "PRIVORASysMailBoard", "DFCQQGameRewardBoard", "PRIVORARankBoard",
+                    "PRIVORAFriendBoard", "PRIVORACountDownAllBorad", "PRIVORASysMailBoard", "DFCQQGameRewardBoard", "PRIVORARankBoard", "PRIVORARuleBoard",
                     "PRIVORAPracticeStragegyInfo", "PRIVORAOneOnOneRewardTip",
                     "PRIVORAShopBoard", "PRIVORATaskBoard", "PRIVORARechargeAdsBoard", "PRIVORARechargeDiamondBoard",
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
@@ -916,8 +930,9 @@ namespace Start
             foreach (string board in new[] { "BagBoard", "ShopBoard", "ShopConfirmBoard", "AllActivityBoard", "ArenaMatchBBoard", "CardAllBoard",
                     "ClubInfoBoard", "CountDownAllBorad", "CupMatchAllInfoBorad", "CupMatchBorad", "DebrisBagComposite", "EliteCarrerSmallMatchBoard",
                     "EnchantBoard", "EnergyExchangeBoard", "FriendBoard", "FriendChallengeInfoBoard", "GuildBaseInfoBoard", "GuildCardBagBoard",
-                    "LadderTournamentBoard", "MoneyExchangeBoard", "PataMatchBoard", "QualifyingBoard", "RechargeDiamondBoard", "ScoutExchangeBoard",
-                    "SevenDaysBoard", "SysMailBoard", "TacticianSignUpBoard", "TaskBoard", "YoungCupMatchBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
+                    "LadderTournamentBoard", "LeagueRule", "MoneyExchangeBoard", "PataMatchBoard", "QualifyingBoard", "RankWordRuleBoard",
+                    "RechargeDiamondBoard", "RuleBoard", "ScoutExchangeBoard", "SevenDaysBoard", "SysMailBoard", "TacticianSignUpBoard", "TaskBoard",
+                    "TopspeedMatchRule", "YoungCupMatchBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
                     "Prefabs/UI/DynamicReading/CareerSmallMatchBoard", "Prefabs/UI/DynamicReading/TopspeedSmallMatchBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(CCBoardCloseController));
             // Where the board holds a close or back button whose listener does not close it (it plays music, saves, or
