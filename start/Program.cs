@@ -780,6 +780,16 @@ namespace Start
             EngineHost.AddToPrefab("TaskBoard", "tabButtons_ (1)", typeof(TaskDailyTab));
             EngineHost.AddToPrefab("TaskBoard", "tabButtons_ (2)", typeof(TaskDailyAwardTab));
             EngineHost.AddToPrefab("TaskBoard", "lastSelectedBtn_", typeof(TaskMainTab));
+            // The PRIVORA task board's tabs, its tabButtons_ in that order; the seven days' tab is the button it hides
+            // outside that event (dailtyAwardBtn_).
+            const string privoraTasks = "Prefabs/UI/Task/PRIVORATaskBoard";
+            string[] taskTabs = { "tabs/PRIVORATaskMainTab", "tabs/PRIVORATaskDailyTab", "tabs/PRIVORATaskDailyAwardTab" };
+            EngineHost.AddToPrefab("PRIVORATaskBoard", "tabs");
+            foreach (Type tab in new[] { typeof(PRIVORATaskMainTab), typeof(PRIVORATaskDailyTab), typeof(PRIVORATaskDailyAwardTab) })
+                EngineHost.AddToPrefab("PRIVORATaskBoard", "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+            EngineHost.EmptyInPrefab("PRIVORATaskBoard", "tabButtons_");
+            EngineHost.LinkInPrefab(privoraTasks, "", "tabButtons_", taskTabs);
+            EngineHost.LinkInPrefab(privoraTasks, "", "dailtyAwardBtn_", taskTabs[2]);
             EngineHost.SizeInPrefab("AnswerDailyItem", "bgs_", Enum.GetValues(typeof(AnswerType)).Length);   // a background per quiz kind
             EngineHost.SizeInPrefab("PRIVORAAnswerDailyItem", "bgs_", Enum.GetValues(typeof(PRIVORAAnswerType)).Length);
             InPanel("PRIVORALanternRiddlesBoard", "item_");   // the riddles' award, hidden with its panel
