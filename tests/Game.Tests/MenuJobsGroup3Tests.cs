@@ -379,6 +379,22 @@ public class MenuJobsGroup3Tests
         }
     }
 
+    // The PRIVORA task board's main tab lists the club's main tasks (the stand-in's one) in place of the daily ones.
+    [Fact]
+    public void ThePrivoraTaskBoardsMainTabListsTheMainTasks()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnTask");
+            p.Shown<PRIVORATaskBoard>();
+            p.Wait(() => MenuPlayer.Find("PRIVORATaskDailyItem(Clone)") != null);
+            p.Click("tabs/PRIVORATaskMainTab");
+            p.Wait(() => Object.FindObjectsOfType<PRIVORATaskMainItem>().Length == 1 && MenuPlayer.Find("PRIVORATaskDailyItem(Clone)") == null);
+            Assert.Equal(1, p.Requests("game.taskMainHandler.getTaskMainList"));
+            Assert.Equal("主线", Text("PRIVORATaskBoard(Clone)/title_"));
+        }
+    }
+
     // A gift code of the stand-in's, typed on the club card's (KOF) or settings' (PRIVORA) code board, gives its award.
     [Fact]
     public void TheKofCodeBoardRedeemsAGiftCode()
