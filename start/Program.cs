@@ -451,6 +451,12 @@ namespace Start
             foreach (string channel in channels) EngineHost.AddToPrefab(cardAll, channel, typeof(Toggle));
             EngineHost.LinkInPrefab(cardAll, "channels", "toggleTabs_", channels);
             EngineHost.SetInPrefab(cardAll, "channels/" + PRIVORACardAllChannel.ToggleCard, "isOn", true);
+            // Its quality tabs, each lighting the selection mark its showSelect names (btnSelects_ 0 to 5).
+            EngineHost.AddToPrefab(cardAll, "tabs");
+            foreach (Type tab in new[] { typeof(PRIVORACardAllTabAll), typeof(PRIVORACardAllTabNormal), typeof(PRIVORACardAllTabAmateur), typeof(PRIVORACardAllTabStar),
+                    typeof(PRIVORACardAllTabMaster), typeof(PRIVORACardAllTabLegend), typeof(PRIVORACardAllTabGodCard), typeof(PRIVORACardAllTabDiamondCard) })
+                EngineHost.AddToPrefab(cardAll, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+            EngineHost.SizeInPrefab("PRIVORACardAllBoard", "btnSelects_", 6);
             // The board and each of its cards hide a quality badge with the panel that holds it.
             EngineHost.AddToPrefab(cardAll, "badge");
             EngineHost.AddToPrefab(cardAll, "badge/qualityBadge_");
