@@ -182,6 +182,25 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // PRIVORA cards: the catalogue's quality tabs list their cards: the all tab those above star quality (none: the
+    // shipped cards are all of star quality), so the list empties; the star tab every card again.
+    [Fact]
+    public void ThePrivoraCardCataloguesQualityTabsListTheirCards()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCardAll");
+            p.Shown<PRIVORACardAllBoard>();
+            int cards = PRIVORAEntityFactory.createBySource<PRIVORACard>().Length;
+            p.Wait(() => Under<PRIVORACardAllItem, PRIVORACardAllBoard>().Length == cards);
+            p.Click("tabs/PRIVORACardAllTabAll");
+            p.Wait(() => Under<PRIVORACardAllItem, PRIVORACardAllBoard>().Length == 0);
+            p.Click("tabs/PRIVORACardAllTabStar");
+            p.Wait(() => Under<PRIVORACardAllItem, PRIVORACardAllBoard>().Length == cards);
+            Assert.Equal("明星", MenuPlayer.Find("PRIVORACardAllBoard(Clone)/typeTxt_").GetComponent<Text>().text);
+        }
+    }
+
     // KOF cards: the card catalogue lists the cards and a row's tap shows its card; the first collection award, which
     // the club's 16 collected cards reach, is claimed on its confirm board, kept by the stand-in and shown got on the
     // award panel's reload.
