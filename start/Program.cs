@@ -353,6 +353,15 @@ namespace Start
             const string privoraLineup = "Prefabs/UI/Lineup/PRIVORALineupBoard";
             EngineHost.AddToPrefab(privoraLineup, "warpContent", typeof(DFCUIWarpContent));
             EngineHost.AddToPrefab(privoraLineup, "warpContent/goItemPrefab", typeof(PRIVORACardItem));   // a bench card's row
+            // Its position tabs, which narrow the bench, sit in the list that its selector button opens and a tab's pick
+            // hides (togglesBG_). The rent tab is not among them: its bench is none, which the list can't take
+            // (PRIVORALineupBoard.cs:767).
+            foreach (Type tab in new[] { typeof(PRIVORALineupCardBagTabAll), typeof(PRIVORALineupCardBagTabGK), typeof(PRIVORALineupCardBagTabDF),
+                    typeof(PRIVORALineupCardBagTabMF), typeof(PRIVORALineupCardBagTabFW) })
+                EngineHost.AddToPrefab(privoraLineup, "togglesBG_/" + tab.Name, typeof(Image), typeof(Button), tab);
+            // The tabbed boards' last tab is one of their tabs, which their Awake picks: their prefabs hold no other (a
+            // blank one was found among the tabs, and its tap threw at PRIVORALineupBoard.cs:990).
+            foreach (string board in new[] { "PRIVORALineupBoard", "PRIVORACardAllBoard", "PRIVORATaskBoard" }) EngineHost.EmptyInPrefab(board, "lastSelectedBtn_");
             // Its items board lists the club's armors, skill books and props, one cell per row (PRIVORALineupItemsBoard.cs:299).
             EngineHost.AddToPrefab(privoraLineup, "PRIVORALineupItemsBoard_/warpContent/goItemPrefab", typeof(PRIVORALineupItemsBoardCell));
             // The lineup board of a card item, of the buy, sell and reward boards, of a card's tip and of the prop board is the
