@@ -167,6 +167,24 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // PRIVORA lineup: the practice lineup's forwards' tab narrows its bench (cards 12..22, the first five in view) to the
+    // forwards, 20..22.
+    [Fact]
+    public void ThePrivoraPracticeLineupsForwardsTabListsTheBenchsForwards()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnPractice");
+            p.Shown<PRIVORAPracticeBoard>();
+            p.Click("customBtn");
+            p.Shown<PRIVORALineupBoard>();
+            System.Func<int[]> bench = () => Under<PRIVORACardItem, DFCUIWarpContent>().Where(c => c.getBagCard() != null).Select(c => c.getBagCard().id).OrderBy(id => id).ToArray();
+            p.Wait(() => bench().SequenceEqual(Enumerable.Range(12, 5)));
+            p.Click("togglesBG_/PRIVORALineupCardBagTabFW");
+            p.Wait(() => bench().SequenceEqual(Enumerable.Range(20, 3)));
+        }
+    }
+
     // PRIVORA cards: the card catalogue lists the cards with the first one's details.
     [Fact]
     public void ThePrivoraCardCatalogueListsTheCards()
