@@ -713,6 +713,7 @@ namespace Start
             EngineHost.SetInPrefab("Prefabs/UI/Bag/PRIVORAUpGrageBoard", "selectToggleTabs_/amateur", "dFCFIFAAbilityEnum", DFCFIFAAbilityEnum.Amateur);
             EngineHost.SizeInPrefab("ItemBagItemDetail", "lockSprite_", 2);
             EngineHost.SizeInPrefab("PRIVORAItemBagItemDetail", "lockSprite_", 2);
+            EngineHost.SizeInPrefab("PRIVORAItemBagOutCome", "outComes_", 3);   // an item's outcome panel: its three drop stages
             // The dressing rooms load their 3D players into their baller3D_, which turns them.
             EngineHost.AddToPrefab("DressingRoomBoard", "baller3D_", typeof(CCRotate3D));
             // The guide's draw step stays shown over the draw board that opens it (nothing hides it behind the board).
@@ -838,6 +839,7 @@ namespace Start
         {
             foreach (string board in new[] { "PRIVORAAllActivityBoard", "PRIVORACupMatchAllInfoBorad", "PRIVORACupMatchSignUpBorad",
                     "PRIVORAFriendBoard", "PRIVORACountDownAllBorad", "PRIVORASysMailBoard", "DFCQQGameRewardBoard", "PRIVORARankBoard",
+                    "PRIVORAItemBagOutCome",
                     "PRIVORAShopBoard", "PRIVORATaskBoard", "PRIVORARechargeAdsBoard", "PRIVORARechargeDiamondBoard",
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
