@@ -137,4 +137,24 @@ public class BagTests
             Assert.Equal(1L, ((JsonArray)p.Club(Stack.Privora)["items"]).Cast<JsonObject>().Single(x => Schema.Long(x["type"]) == 30)["isLock"]);
         }
     }
+
+    // PRIVORA bag: an item's detail button shows its outcome panel (its name, no drop known) over the bag, whose close
+    // brings the bag back.
+    [Fact]
+    public void APrivoraItemsOutcomePanelShowsOverTheBagAndClosesBackToIt()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnItemFragment");
+            PRIVORADebrisBagItem cell = null;
+            p.Wait(() => (cell = Cell(PRIVORAClassType.PRIVORAConsumeItem)) != null);
+            Input.SimulateClick(cell.transform.Find("ItemButton_").gameObject);
+            p.Click("PRIVORAItemBagItemDetail(Clone)/Button_");
+            p.Shown<PRIVORAItemBagOutCome>();
+            Assert.Equal("name1", MenuPlayer.Find("PRIVORAItemBagOutCome(Clone)/itemNameText_").GetComponent<Text>().text);
+            Assert.Equal("暂无掉落", MenuPlayer.Find("PRIVORAItemBagOutCome(Clone)/noOutCome_").GetComponent<Text>().text);
+            p.Click("PRIVORAItemBagOutCome(Clone)/closeButton");
+            p.Wait(() => Object.FindObjectOfType<PRIVORAItemBagOutCome>() == null && MenuPlayer.Find("PRIVORADebrisBagBoard(Clone)") != null);
+        }
+    }
 }
