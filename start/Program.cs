@@ -452,6 +452,8 @@ namespace Start
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent/goItemPrefab", typeof(PRIVORACoachItem));
             EngineHost.LinkInPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "", "contentTrans_", "warpContent/content");
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
+            // A post's coach shows his skill in the slot that an empty post clears (coachSkillTrans_, PRIVORACoachTopItem.cs:46).
+            EngineHost.AddToPrefab("PRIVORACoachTopItem", "coachSkillTrans_/privoRaCoachSkillItem_");
             // The PRIVORA card catalogue's channel toggles, each named after its channel (cards on at first).
             const string cardAll = "Prefabs/UI/CardAll/PRIVORACardAllBoard";
             EngineHost.RegisterPrefab(cardAll, typeof(PRIVORACardAllBoard));
@@ -839,7 +841,7 @@ namespace Start
         {
             foreach (string board in new[] { "PRIVORAAllActivityBoard", "PRIVORACupMatchAllInfoBorad", "PRIVORACupMatchSignUpBorad",
                     "PRIVORAFriendBoard", "PRIVORACountDownAllBorad", "PRIVORASysMailBoard", "DFCQQGameRewardBoard", "PRIVORARankBoard",
-                    "PRIVORAItemBagOutCome",
+                    "PRIVORAItemBagOutCome", "PRIVORACoachDetailBoard",
                     "PRIVORAShopBoard", "PRIVORATaskBoard", "PRIVORARechargeAdsBoard", "PRIVORARechargeDiamondBoard",
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
