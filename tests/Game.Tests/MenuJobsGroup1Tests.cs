@@ -264,4 +264,23 @@ public class MenuJobsGroup1Tests
             Assert.Single(Under<PRIVORACoachItem, DFCUIWarpContent>().Where(c => c.transform.parent.name == "content"));
         }
     }
+
+    // PRIVORA coaches: the head coach's skill opens his details, which close back to the coach board; the empty
+    // assistant's post shows no skill.
+    [Fact]
+    public void APrivoraHeadCoachsSkillOpensHisDetails()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCoach");
+            p.Shown<PRIVORACoachBoard>();
+            p.Wait(() => MenuPlayer.Find("content/00/btnChiefCoach_") != null);
+            Assert.Null(MenuPlayer.Find("assistantCoachItem_/coachSkillTrans_/privoRaCoachSkillItem_"));
+            p.Click("chiefCoachItem_/coachSkillTrans_/privoRaCoachSkillItem_/btnItem_");
+            p.Shown<PRIVORACoachDetailBoard>();
+            Assert.Equal("教练1", MenuPlayer.Find("PRIVORACoachDetailBoard(Clone)/name_").GetComponent<Text>().text);
+            p.Click("PRIVORACoachDetailBoard(Clone)/closeButton");
+            p.Wait(() => Object.FindObjectOfType<PRIVORACoachDetailBoard>() == null && MenuPlayer.Find("PRIVORACoachBoard(Clone)") != null);
+        }
+    }
 }
