@@ -11,7 +11,7 @@
 // knockout round that the club's cupRound names, its pair the club and the stand-in's opponent), each with the stand-in's opponent when
 // challenged (so is the KOF guild league's battle), chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
-// it names), a KOF card's star-up (one star more), a PRIVORA coach's post and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
+// it names), a KOF card's star-up (one star more), a PRIVORA coach's post (and his decompose: gone, a money back) and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
 // claimed by club level), the level-up awards (claimed by club level), the KOF card catalogue's collection awards
@@ -731,6 +731,13 @@ namespace GameServer
                         foreach (JsonObject coach in coaches.OfType<JsonObject>())
                             if (Schema.Long(coach["id"]) == c.Int("coachId")) coach["identity"] = c.Int("identity");
                             else if (Schema.Long(coach["identity"]) == c.Int("identity")) coach["identity"] = 0L;
+                    break;
+                case "game.coachHandler.decompose":
+                    // The coach leaves the club; the stand-in gives one money back for him (the game's own yield is its
+                    // server's rule), which the result board lists.
+                    ((JsonArray)club["coachs"]).RemoveAll(x => x is JsonObject coach && Schema.Long(coach["id"]) == c.Int("coachId"));
+                    club["money"] = c.ClubInt("money") + ItemPrice;
+                    c.Reply["itemGroup"] = J("id", 0L, "contexts", "1,0," + ItemPrice);
                     break;
                 case "game.chatHandler.sendChatInfo":
                     Chat(c);
