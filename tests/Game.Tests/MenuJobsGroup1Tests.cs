@@ -283,4 +283,22 @@ public class MenuJobsGroup1Tests
             p.Wait(() => Object.FindObjectOfType<PRIVORACoachDetailBoard>() == null && MenuPlayer.Find("PRIVORACoachBoard(Clone)") != null);
         }
     }
+
+    // PRIVORA coaches: the coach without a post, decomposed, leaves the club at the stand-in, and the result board shows
+    // what he gave (the stand-in's money).
+    [Fact]
+    public void APrivoraCoachDecomposedLeavesTheClubAndTheResultBoardShowsWhatHeGave()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCoach");
+            p.Shown<PRIVORACoachBoard>();
+            p.Click("content/00/btnDecompose_");
+            p.Click("PRIVORAControllableConfirmBoard(Clone)/buttonConfirm_");
+            p.Shown<PRIVORACommonConfirmBoard>();
+            p.Wait(() => MenuPlayer.Find("PRIVORACommonConfirmBoard(Clone)/accessoryContentTrans_/PRIVORADisplayItem(Clone)") != null);
+            Assert.Equal("PRIVORACurrency1", MenuPlayer.Find("PRIVORADisplayItem(Clone)/itemAvatar_").GetComponent<Image>().sprite.name);   // money's icon
+            Assert.Equal(new[] { 1L }, ((JsonArray)Club(p, Stack.Privora)["coachs"]).Cast<JsonObject>().Select(c => (long)c["id"]));
+        }
+    }
 }
