@@ -725,6 +725,9 @@ namespace Start
             EngineHost.AddToPrefab("PRIVORADressingRoomBoard", "baller3D_", typeof(PRIVORARotate3D));
             foreach (string board in new[] { "DressingRoomBoard", "PRIVORADressingRoomBoard" })
                 foreach (string model in new[] { "real3DBallerObj_", "real3DGoalKeeperObj_" }) EngineHost.EmptyInPrefab(board, model);
+            // The PRIVORA room dresses a model of the club's props, not of its lineup (no code fills lineupCards_, which the
+            // card button steps through): it holds that button hidden.
+            EngineHost.SetInPrefab("Prefabs/UI/DressRoom/PRIVORADressingRoomBoard", "changeCardButton_", "active", false);
             // A turntable lights one of its ten prizes (awards_), each shown in its own place, and lists the winners in a
             // warp list.
             EngineHost.SizeInPrefab("PRIVORATurntableBoard", "awards_", 10);
