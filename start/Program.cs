@@ -728,6 +728,16 @@ namespace Start
             // The PRIVORA room dresses a model of the club's props, not of its lineup (no code fills lineupCards_, which the
             // card button steps through): it holds that button hidden.
             EngineHost.SetInPrefab("Prefabs/UI/DressRoom/PRIVORADressingRoomBoard", "changeCardButton_", "active", false);
+            // The PRIVORA mail board's new-thread button is in its feedback panel (board_[1]), where its code shows it; the
+            // board opens on its inbox, the panel hidden. The feedback thread makes its rows by prefab name (the support's
+            // and the club's lines), each a feedback row whose message fits itself.
+            EngineHost.AddToPrefab("PRIVORASysMailBoard", "board_ (1)/btnNewOpinion_");
+            EngineHost.SetInPrefab("Prefabs/UI/Mail/PRIVORASysMailBoard", "board_ (1)", "active", false);
+            foreach (string row in new[] { "PRIVORAOpinionItemGm", "PRIVORAOpinionItemSelf" })
+            {
+                EngineHost.RegisterPrefab(row, typeof(PRIVORAOpinionItem));
+                EngineHost.AddToPrefab(row, "message_", typeof(Text), typeof(ContentSizeFitter));
+            }
             // A turntable lights one of its ten prizes (awards_), each shown in its own place, and lists the winners in a
             // warp list.
             EngineHost.SizeInPrefab("PRIVORATurntableBoard", "awards_", 10);
