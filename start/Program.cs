@@ -353,6 +353,15 @@ namespace Start
             const string privoraLineup = "Prefabs/UI/Lineup/PRIVORALineupBoard";
             EngineHost.AddToPrefab(privoraLineup, "warpContent", typeof(DFCUIWarpContent));
             EngineHost.AddToPrefab(privoraLineup, "warpContent/goItemPrefab", typeof(PRIVORACardItem));   // a bench card's row
+            // Its position tabs, which narrow the bench, sit in the list that its selector button opens and a tab's pick
+            // hides (togglesBG_). The rent tab is not among them: its bench is none, which the list can't take
+            // (PRIVORALineupBoard.cs:767).
+            foreach (Type tab in new[] { typeof(PRIVORALineupCardBagTabAll), typeof(PRIVORALineupCardBagTabGK), typeof(PRIVORALineupCardBagTabDF),
+                    typeof(PRIVORALineupCardBagTabMF), typeof(PRIVORALineupCardBagTabFW) })
+                EngineHost.AddToPrefab(privoraLineup, "togglesBG_/" + tab.Name, typeof(Image), typeof(Button), tab);
+            // The tabbed boards' last tab is one of their tabs, which their Awake picks: their prefabs hold no other (a
+            // blank one was found among the tabs, and its tap threw at PRIVORALineupBoard.cs:990).
+            foreach (string board in new[] { "PRIVORALineupBoard", "PRIVORACardAllBoard", "PRIVORATaskBoard" }) EngineHost.EmptyInPrefab(board, "lastSelectedBtn_");
             // Its items board lists the club's armors, skill books and props, one cell per row (PRIVORALineupItemsBoard.cs:299).
             EngineHost.AddToPrefab(privoraLineup, "PRIVORALineupItemsBoard_/warpContent/goItemPrefab", typeof(PRIVORALineupItemsBoardCell));
             // The lineup board of a card item, of the buy, sell and reward boards, of a card's tip and of the prop board is the
@@ -451,6 +460,8 @@ namespace Start
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent/goItemPrefab", typeof(PRIVORACoachItem));
             EngineHost.LinkInPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "", "contentTrans_", "warpContent/content");
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
+            // A post's coach shows his skill in the slot that an empty post clears (coachSkillTrans_, PRIVORACoachTopItem.cs:46).
+            EngineHost.AddToPrefab("PRIVORACoachTopItem", "coachSkillTrans_/privoRaCoachSkillItem_");
             // The PRIVORA card catalogue's channel toggles, each named after its channel (cards on at first).
             const string cardAll = "Prefabs/UI/CardAll/PRIVORACardAllBoard";
             EngineHost.RegisterPrefab(cardAll, typeof(PRIVORACardAllBoard));
@@ -459,6 +470,12 @@ namespace Start
             foreach (string channel in channels) EngineHost.AddToPrefab(cardAll, channel, typeof(Toggle));
             EngineHost.LinkInPrefab(cardAll, "channels", "toggleTabs_", channels);
             EngineHost.SetInPrefab(cardAll, "channels/" + PRIVORACardAllChannel.ToggleCard, "isOn", true);
+            // Its quality tabs, each lighting the selection mark its showSelect names (btnSelects_ 0 to 5).
+            EngineHost.AddToPrefab(cardAll, "tabs");
+            foreach (Type tab in new[] { typeof(PRIVORACardAllTabAll), typeof(PRIVORACardAllTabNormal), typeof(PRIVORACardAllTabAmateur), typeof(PRIVORACardAllTabStar),
+                    typeof(PRIVORACardAllTabMaster), typeof(PRIVORACardAllTabLegend), typeof(PRIVORACardAllTabGodCard), typeof(PRIVORACardAllTabDiamondCard) })
+                EngineHost.AddToPrefab(cardAll, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+            EngineHost.SizeInPrefab("PRIVORACardAllBoard", "btnSelects_", 6);
             // The board and each of its cards hide a quality badge with the panel that holds it.
             EngineHost.AddToPrefab(cardAll, "badge");
             EngineHost.AddToPrefab(cardAll, "badge/qualityBadge_");
@@ -727,6 +744,7 @@ namespace Start
             EngineHost.SetInPrefab("Prefabs/UI/Bag/PRIVORAUpGrageBoard", "selectToggleTabs_/amateur", "dFCFIFAAbilityEnum", DFCFIFAAbilityEnum.Amateur);
             EngineHost.SizeInPrefab("ItemBagItemDetail", "lockSprite_", 2);
             EngineHost.SizeInPrefab("PRIVORAItemBagItemDetail", "lockSprite_", 2);
+            EngineHost.SizeInPrefab("PRIVORAItemBagOutCome", "outComes_", 3);   // an item's outcome panel: its three drop stages
             // The dressing rooms load their 3D players into their baller3D_, which turns them.
             EngineHost.AddToPrefab("DressingRoomBoard", "baller3D_", typeof(CCRotate3D));
             // The guide's draw step stays shown over the draw board that opens it (nothing hides it behind the board).
@@ -736,6 +754,19 @@ namespace Start
             EngineHost.AddToPrefab("PRIVORADressingRoomBoard", "baller3D_", typeof(PRIVORARotate3D));
             foreach (string board in new[] { "DressingRoomBoard", "PRIVORADressingRoomBoard" })
                 foreach (string model in new[] { "real3DBallerObj_", "real3DGoalKeeperObj_" }) EngineHost.EmptyInPrefab(board, model);
+            // The PRIVORA room dresses a model of the club's props, not of its lineup (no code fills lineupCards_, which the
+            // card button steps through): it holds that button hidden.
+            EngineHost.SetInPrefab("Prefabs/UI/DressRoom/PRIVORADressingRoomBoard", "changeCardButton_", "active", false);
+            // The PRIVORA mail board's new-thread button is in its feedback panel (board_[1]), where its code shows it; the
+            // board opens on its inbox, the panel hidden. The feedback thread makes its rows by prefab name (the support's
+            // and the club's lines), each a feedback row whose message fits itself.
+            EngineHost.AddToPrefab("PRIVORASysMailBoard", "board_ (1)/btnNewOpinion_");
+            EngineHost.SetInPrefab("Prefabs/UI/Mail/PRIVORASysMailBoard", "board_ (1)", "active", false);
+            foreach (string row in new[] { "PRIVORAOpinionItemGm", "PRIVORAOpinionItemSelf" })
+            {
+                EngineHost.RegisterPrefab(row, typeof(PRIVORAOpinionItem));
+                EngineHost.AddToPrefab(row, "message_", typeof(Text), typeof(ContentSizeFitter));
+            }
             // A turntable lights one of its ten prizes (awards_), each shown in its own place, and lists the winners in a
             // warp list.
             EngineHost.SizeInPrefab("PRIVORATurntableBoard", "awards_", 10);
@@ -809,6 +840,16 @@ namespace Start
             EngineHost.AddToPrefab("TaskBoard", "tabButtons_ (1)", typeof(TaskDailyTab));
             EngineHost.AddToPrefab("TaskBoard", "tabButtons_ (2)", typeof(TaskDailyAwardTab));
             EngineHost.AddToPrefab("TaskBoard", "lastSelectedBtn_", typeof(TaskMainTab));
+            // The PRIVORA task board's tabs, its tabButtons_ in that order; the seven days' tab is the button it hides
+            // outside that event (dailtyAwardBtn_).
+            const string privoraTasks = "Prefabs/UI/Task/PRIVORATaskBoard";
+            string[] taskTabs = { "tabs/PRIVORATaskMainTab", "tabs/PRIVORATaskDailyTab", "tabs/PRIVORATaskDailyAwardTab" };
+            EngineHost.AddToPrefab("PRIVORATaskBoard", "tabs");
+            foreach (Type tab in new[] { typeof(PRIVORATaskMainTab), typeof(PRIVORATaskDailyTab), typeof(PRIVORATaskDailyAwardTab) })
+                EngineHost.AddToPrefab("PRIVORATaskBoard", "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+            EngineHost.EmptyInPrefab("PRIVORATaskBoard", "tabButtons_");
+            EngineHost.LinkInPrefab(privoraTasks, "", "tabButtons_", taskTabs);
+            EngineHost.LinkInPrefab(privoraTasks, "", "dailtyAwardBtn_", taskTabs[2]);
             EngineHost.SizeInPrefab("AnswerDailyItem", "bgs_", Enum.GetValues(typeof(AnswerType)).Length);   // a background per quiz kind
             EngineHost.SizeInPrefab("PRIVORAAnswerDailyItem", "bgs_", Enum.GetValues(typeof(PRIVORAAnswerType)).Length);
             InPanel("PRIVORALanternRiddlesBoard", "item_");   // the riddles' award, hidden with its panel
@@ -842,7 +883,7 @@ namespace Start
         {
             foreach (string board in new[] { "PRIVORAAllActivityBoard", "PRIVORACupMatchAllInfoBorad", "PRIVORACupMatchSignUpBorad",
                     "PRIVORAFriendBoard", "PRIVORACountDownAllBorad", "PRIVORASysMailBoard", "DFCQQGameRewardBoard", "PRIVORARankBoard", "PRIVORARuleBoard",
-                    "PRIVORAPracticeStragegyInfo", "PRIVORAOneOnOneRewardTip",
+                    "PRIVORAPracticeStragegyInfo", "PRIVORAOneOnOneRewardTip", "PRIVORAItemBagOutCome", "PRIVORACoachDetailBoard",
                     "PRIVORAShopBoard", "PRIVORATaskBoard", "PRIVORARechargeAdsBoard", "PRIVORARechargeDiamondBoard",
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })

@@ -167,6 +167,24 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // PRIVORA lineup: the practice lineup's forwards' tab narrows its bench (cards 12..22, the first five in view) to the
+    // forwards, 20..22.
+    [Fact]
+    public void ThePrivoraPracticeLineupsForwardsTabListsTheBenchsForwards()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnPractice");
+            p.Shown<PRIVORAPracticeBoard>();
+            p.Click("customBtn");
+            p.Shown<PRIVORALineupBoard>();
+            System.Func<int[]> bench = () => Under<PRIVORACardItem, DFCUIWarpContent>().Where(c => c.getBagCard() != null).Select(c => c.getBagCard().id).OrderBy(id => id).ToArray();
+            p.Wait(() => bench().SequenceEqual(Enumerable.Range(12, 5)));
+            p.Click("togglesBG_/PRIVORALineupCardBagTabFW");
+            p.Wait(() => bench().SequenceEqual(Enumerable.Range(20, 3)));
+        }
+    }
+
     // PRIVORA cards: the card catalogue lists the cards with the first one's details.
     [Fact]
     public void ThePrivoraCardCatalogueListsTheCards()
@@ -179,6 +197,25 @@ public class MenuJobsGroup1Tests
             p.Wait(() => Under<PRIVORACardAllItem, PRIVORACardAllBoard>().Length >= 11);
             Assert.Contains(Under<Text, PRIVORACardAllItem>(), t => t.text == "name1");
             Assert.Equal("name1", MenuPlayer.Find("PRIVORACardAllBoard(Clone)/ballerName_").GetComponent<Text>().text);
+        }
+    }
+
+    // PRIVORA cards: the catalogue's quality tabs list their cards: the all tab those above star quality (none: the
+    // shipped cards are all of star quality), so the list empties; the star tab every card again.
+    [Fact]
+    public void ThePrivoraCardCataloguesQualityTabsListTheirCards()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCardAll");
+            p.Shown<PRIVORACardAllBoard>();
+            int cards = PRIVORAEntityFactory.createBySource<PRIVORACard>().Length;
+            p.Wait(() => Under<PRIVORACardAllItem, PRIVORACardAllBoard>().Length == cards);
+            p.Click("tabs/PRIVORACardAllTabAll");
+            p.Wait(() => Under<PRIVORACardAllItem, PRIVORACardAllBoard>().Length == 0);
+            p.Click("tabs/PRIVORACardAllTabStar");
+            p.Wait(() => Under<PRIVORACardAllItem, PRIVORACardAllBoard>().Length == cards);
+            Assert.Equal("明星", MenuPlayer.Find("PRIVORACardAllBoard(Clone)/typeTxt_").GetComponent<Text>().text);
         }
     }
 
@@ -225,6 +262,43 @@ public class MenuJobsGroup1Tests
             JsonObject[] coaches = ((JsonArray)Club(p, Stack.Privora)["coachs"]).Cast<JsonObject>().ToArray();
             Assert.Equal(new[] { 0L, 1L }, coaches.Select(c => (long)c["identity"]));
             Assert.Single(Under<PRIVORACoachItem, DFCUIWarpContent>().Where(c => c.transform.parent.name == "content"));
+        }
+    }
+
+    // PRIVORA coaches: the head coach's skill opens his details, which close back to the coach board; the empty
+    // assistant's post shows no skill.
+    [Fact]
+    public void APrivoraHeadCoachsSkillOpensHisDetails()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCoach");
+            p.Shown<PRIVORACoachBoard>();
+            p.Wait(() => MenuPlayer.Find("content/00/btnChiefCoach_") != null);
+            Assert.Null(MenuPlayer.Find("assistantCoachItem_/coachSkillTrans_/privoRaCoachSkillItem_"));
+            p.Click("chiefCoachItem_/coachSkillTrans_/privoRaCoachSkillItem_/btnItem_");
+            p.Shown<PRIVORACoachDetailBoard>();
+            Assert.Equal("教练1", MenuPlayer.Find("PRIVORACoachDetailBoard(Clone)/name_").GetComponent<Text>().text);
+            p.Click("PRIVORACoachDetailBoard(Clone)/closeButton");
+            p.Wait(() => Object.FindObjectOfType<PRIVORACoachDetailBoard>() == null && MenuPlayer.Find("PRIVORACoachBoard(Clone)") != null);
+        }
+    }
+
+    // PRIVORA coaches: the coach without a post, decomposed, leaves the club at the stand-in, and the result board shows
+    // what he gave (the stand-in's money).
+    [Fact]
+    public void APrivoraCoachDecomposedLeavesTheClubAndTheResultBoardShowsWhatHeGave()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCoach");
+            p.Shown<PRIVORACoachBoard>();
+            p.Click("content/00/btnDecompose_");
+            p.Click("PRIVORAControllableConfirmBoard(Clone)/buttonConfirm_");
+            p.Shown<PRIVORACommonConfirmBoard>();
+            p.Wait(() => MenuPlayer.Find("PRIVORACommonConfirmBoard(Clone)/accessoryContentTrans_/PRIVORADisplayItem(Clone)") != null);
+            Assert.Equal("PRIVORACurrency1", MenuPlayer.Find("PRIVORADisplayItem(Clone)/itemAvatar_").GetComponent<Image>().sprite.name);   // money's icon
+            Assert.Equal(new[] { 1L }, ((JsonArray)Club(p, Stack.Privora)["coachs"]).Cast<JsonObject>().Select(c => (long)c["id"]));
         }
     }
 }
