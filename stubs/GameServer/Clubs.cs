@@ -85,11 +85,12 @@ namespace GameServer
             var before = new Dictionary<string, string>();
             foreach (var kv in club) before[kv.Key] = kv.Value == null ? null : SimpleJson.SimpleJson.SerializeObject(kv.Value);
 
-            // Request members named like club members are stored back.
-            HashSet<string> clubMembers = ClubMembers();
+            // Request members named like club members are stored back, a list only in the place of a list of the same
+            // kind (the card ids whose skill odds are set are not the club's cards).
+            Dictionary<string, Type> clubMembers = ClubMembers();
             foreach (Type t in schema.Classes(stack_, r.Route))
                 foreach (Member m in schema.Request(t))
-                    if (clubMembers.Contains(m.Name) && !NotStored.Contains(m.Name) && r.Message.TryGetValue(m.Name, out object v) && v != null)
+                    if (clubMembers.TryGetValue(m.Name, out Type held) && (held == m.Type || !held.IsArray && !m.Type.IsArray) && !NotStored.Contains(m.Name) && r.Message.TryGetValue(m.Name, out object v) && v != null)
                         Store(club, m.Name, v);
 
             answers_.Answer(call);
@@ -155,10 +156,10 @@ namespace GameServer
             club[name] = sent;
         }
 
-        HashSet<string> clubMembers_;
-        HashSet<string> ClubMembers()
+        Dictionary<string, Type> clubMembers_;
+        Dictionary<string, Type> ClubMembers()
         {
-            return clubMembers_ ?? (clubMembers_ = new HashSet<string>(Schema.Game.Response(Schema.Game.Club(stack_)).Select(m => m.Name)));
+            return clubMembers_ ?? (clubMembers_ = Schema.Game.Response(Schema.Game.Club(stack_)).ToDictionary(m => m.Name, m => m.Type));
         }
     }
 }
