@@ -337,6 +337,7 @@ namespace Start
                 EngineHost.AddToPrefab(lineup, panel);
             foreach (Type tab in new[] { typeof(LineupCardBagTabGK), typeof(LineupCardBagTabDF), typeof(LineupCardBagTabMF), typeof(LineupCardBagTabFW), typeof(LineupCardBagTabRent) })
                 EngineHost.AddToPrefab(lineup, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+            EngineHost.EmptyInPrefab("LineupBoard", "lastSelectedBtn_");   // one of those tabs, which its Awake sets (a blank tab there was one of no position)
             // Each mode's lineup board holds its tactics and formation area in its right part, two levels down (the area's
             // boards open in the board's canvas, over the board, and find the board above them).
             foreach (var board in new[] { Tuple.Create(lineup, typeof(TacticAndFormationArea)), Tuple.Create("Prefabs/UI/Lineup/PRIVORALineupBoard", typeof(PRIVORATacticAndFormationArea)) })
