@@ -349,6 +349,9 @@ namespace Start
             // The KOF formation control sits beside that area: it finds the board above it and opens the formation board
             // three levels up, in the board.
             EngineHost.AddToPrefab(lineup, "rightPart_/tactics/changeFormation", typeof(ChangeFormation));
+            // A formation's boost board belongs to the formation item that opens it, which the code hands it
+            // (ChangeFormationBoardItem.cs:265): its prefab holds none (a blank there was an item outside any lineup board).
+            EngineHost.EmptyInPrefab("ChangeFormationDiamondBoard", "boardParent_");
             // The PRIVORA lineup's bench list (card items) scrolls in a scroll view with its vertical scroll bar (set back to
             // the top before the list is built).
             const string privoraLineup = "Prefabs/UI/Lineup/PRIVORALineupBoard";
