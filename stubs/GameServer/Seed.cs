@@ -138,13 +138,14 @@ namespace GameServer
             reply["arenaCards"] = A(OpponentStarting.Select(id => (object)J("id", id, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
         }
 
-        // The lists every club is shown, by the reply member names that carry them (the draw pool: DrawCard 1); a
-        // club's own list of the same name (in its club file) comes first.
+        // The lists every club is shown, by the reply member names that carry them (the draw pool: DrawCard 1; the draw
+        // board's card groups: team 2 of DrawTeamShow, open, whose two draws are DrawCard 2 and 3); a club's own list of
+        // the same name (in its club file) comes first.
         public static JsonObject Lists()
         {
             return J("societys", new JsonArray(), "chatInfo", new JsonArray(), "worldChatDatas", new JsonArray(),
                 "arenaClubs", A(ArenaClub()), "itemsContext", Goods(), "shopList", A(1L, 10L), "redeemCodes", A("WELCOME"),
-                "drawCardList", A(J("id", 1L)));
+                "drawCardList", A(J("id", 1L)), "teamInfoArray", A(J("sortId", 1L, "teamId", 2L, "openState", 1L)));
         }
 
         // The goods every shop shows (ItemsContext: the item as type, id and number, its price as currency type and
