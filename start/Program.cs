@@ -687,6 +687,9 @@ namespace Start
             // A draw offer's board is the one that lists it, set as it loads; the bags show a selection mark per tab
             // (btnSelects_ by the tab's number) and an item's lock by its state (lockSprite_ by isLock 0 or 1).
             EngineHost.EmptyInPrefab("DrawBoardItem", "drawBoard_");
+            // So are a card group's board and its team banner, which the board hands it (DrawBoard.cs:339): a blank board there
+            // asked the stand-in for the draw lists again.
+            foreach (string field in new[] { "drawBoad_", "drawCardFlagShow_" }) EngineHost.EmptyInPrefab("CardGroupItem", field);
             EngineHost.SizeInPrefab("BagBoard", "btnSelects_", 7);
             // The league schedule refreshes the mask of its list and marks the chosen weekday (by DayOfWeek).
             EngineHost.AddToPrefab("leagueRaceTableBoard", "Viewport", typeof(MyMask));
