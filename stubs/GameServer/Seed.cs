@@ -120,7 +120,9 @@ namespace GameServer
         // A KOF arena opponent (one of the arena list) and the lineup and cards it plays with when challenged.
         public static JsonObject ArenaClub()
         {
-            return J("id", 900001L, "clubName", "本地对手", "badgeId", 1L, "borderId", 25L, "jerseyId", 1L, "coachId", 1L, "clubLevel", 1L, "strength", 100L);
+            JsonObject club = J("id", 900001L, "clubName", "本地对手", "badgeId", 1L, "borderId", 25L, "jerseyId", 1L, "coachId", 1L, "clubLevel", 1L, "strength", 100L);
+            club["commonAttribute"] = J("jerseyId", club["jerseyId"], "clubLevel", club["clubLevel"], "vipLevel", 0L);   // what its club card shows of it
+            return club;
         }
 
         // The league's opponent: the arena's, with the lineup and cards it plays with.
@@ -128,6 +130,8 @@ namespace GameServer
         {
             JsonObject club = ArenaClub(), lineup = Lineup(3, OpponentStarting);
             foreach (var kv in lineup) if (kv.Key != "id") club[kv.Key] = kv.Value;
+            club["lineup"] = lineup;   // also as its club card reads it, with its strength
+            lineup["strength"] = club["strength"];
             club["lineupCards"] = A(OpponentStarting.Select(id => (object)J("id", id, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
             return club;
         }
