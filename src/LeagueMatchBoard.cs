@@ -498,6 +498,7 @@ public class LeagueMatchBoard : CCMaskBehaviour
         arenaClubInfo.badgeId = enemyClubInfo.badgeId;
         arenaClubInfo.formationId = enemyClubInfo.formationId;
         arenaClubInfo.commonAttribute = enemyClubInfo.commonAttribute;
+        arenaClubInfo.lineup = enemyClubInfo.lineup;
 
         arenaClubInfo.cardStartingIds = enemyClubInfo.cardStartingIds;
         arenaClubInfo.captainCardId = enemyClubInfo.captainCardId;
