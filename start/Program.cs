@@ -723,12 +723,15 @@ namespace Start
             for (int i = 0; i < 10; i++) EngineHost.AddToPrefab("PRIVORATurntableBoard", "AwardPanle_/prize" + i);
             EngineHost.AddToPrefab("PRIVORATurntableChatBoard", "list", typeof(DFCUIWarpContent));   // its winners' lines
             EngineHost.AddToPrefab("PRIVORATurntableChatBoard", "list/goItemPrefab", typeof(PRIVORATurntableChatBoardCell));
-            // A level of the PRIVORA honour room scrolls its cups (its conter_) in a scroll rect that its code finds below it.
-            const string honours = "Prefabs/UI/HonorRoom/PRIVORAHonorRoomItem";
-            EngineHost.RegisterPrefab(honours, typeof(PRIVORAHonorRoomItem));
-            EngineHost.AddToPrefab(honours, "scroll", typeof(ScrollRect), typeof(PRIVORANewScroll));
-            EngineHost.AddToPrefab(honours, "scroll/conter_");
-            EngineHost.LinkInPrefab(honours, "scroll", "m_Content", "scroll/conter_");
+            // A level of each mode's honour room scrolls its cups (its conter_) in a scroll rect that its code finds below it.
+            foreach (var honours in new[] { Tuple.Create("Prefabs/UI/DynamicReading/HonorRoomItem", typeof(HonorRoomItem), typeof(NewScroll)),
+                    Tuple.Create("Prefabs/UI/HonorRoom/PRIVORAHonorRoomItem", typeof(PRIVORAHonorRoomItem), typeof(PRIVORANewScroll)) })
+            {
+                EngineHost.RegisterPrefab(honours.Item1, honours.Item2);
+                EngineHost.AddToPrefab(honours.Item1, "scroll", typeof(ScrollRect), honours.Item3);
+                EngineHost.AddToPrefab(honours.Item1, "scroll/conter_");
+                EngineHost.LinkInPrefab(honours.Item1, "scroll", "m_Content", "scroll/conter_");
+            }
             // Beside it, the layer that the PRIVORA server's error boards open on (it registers itself as the stay canvas does).
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UIPomeloErrorBoard", typeof(UIPomeloErrorBoard));
             ShopAndActivityBoards();
