@@ -867,13 +867,17 @@ namespace GameServer
         }
 
         // A KOF lineup request (formationHandler) keeps the lineup members it sends in the side it names
-        // (homeOrGuest 1: the guest lineup).
+        // (homeOrGuest 1: the guest lineup), or in both while it says the lineups are copied (isAlreadyCopyLineup 1: the
+        // client keeps the two as one, LineupBoard.cs:2025).
         static void KeepLineup(Call c)
         {
             if (Schema.Game.ReplyMembers(c.Stack, c.Route).ContainsKey("homeOrGuest")) c.Reply["homeOrGuest"] = c.Int("homeOrGuest");   // answered as asked
-            if (!c.Club.TryGetValue(c.Int("homeOrGuest") == 1 ? "lineupGuest" : "lineup", out object l) || !(l is JsonObject lineup)) return;
-            foreach (Member m in Schema.Game.Response(typeof(Lineup)))
-                if (m.Name != "id" && c.Message.TryGetValue(m.Name, out object v) && v != null) lineup[m.Name] = v;
+            foreach (string side in c.Int("isAlreadyCopyLineup") == 1 ? new[] { "lineup", "lineupGuest" } : new[] { c.Int("homeOrGuest") == 1 ? "lineupGuest" : "lineup" })
+            {
+                if (!c.Club.TryGetValue(side, out object l) || !(l is JsonObject lineup)) continue;
+                foreach (Member m in Schema.Game.Response(typeof(Lineup)))
+                    if (m.Name != "id" && c.Message.TryGetValue(m.Name, out object v) && v != null) lineup[m.Name] = v;
+            }
         }
 
         // A KOF card request (cardHandler) keeps the card members it sends on the club's card it names (cardId).
