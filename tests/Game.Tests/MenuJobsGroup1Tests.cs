@@ -49,6 +49,56 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // KOF lineup tabs: each tab the board shows, tapped in turn, switches the bench list; then the midfielders' tab lists
+    // the bench's midfielder (card 16).
+    [Fact]
+    public void AKofLineupPositionTabListsItsBenchCardsAfterEachTabIsTapped()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnLineup");
+            LineupBoard board = p.Shown<LineupBoard>();
+            p.Wait(() => Under<CardItem, LineupArea>().Length == 11);
+            foreach (CCTabButton tab in board.GetComponentsInChildren<CCTabButton>())
+            {
+                Input.SimulateClick(tab.gameObject);
+                TestEngine.RunUntil(() => false, 2);
+            }
+            p.Click("tabs/LineupCardBagTabMF");
+            p.Wait(() => Under<CardItem, PrepCardConent>().Select(c => c.getBagCard().id).SequenceEqual(new[] { 16 }));
+        }
+    }
+
+    // KOF lineup copy: a bench defender put in for a starter at home and saved, the home lineup copied to the away one;
+    // each of the copy's requests reaches the stand-in (the club keeps its cards), and the away side shows the home eleven.
+    [Fact]
+    public void TheKofHomeLineupCopiedToTheAwayOneIsShownOnTheAwaySide()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnLineup");
+            p.Shown<LineupBoard>();
+            p.Wait(() => Under<CardItem, LineupArea>().Length == 11);
+            p.Click("tabs/LineupCardBagTabDF");
+            p.Wait(() => Under<CardItem, PrepCardConent>().Length == 4);
+            Input.SimulateDrag(Under<CardItem, PrepCardConent>().Single(c => c.getBagCard().id == 12).gameObject,
+                Under<CardItem, LineupArea>().Single(c => c.getBagCard().id == 2).gameObject);
+            TestEngine.RunUntil(() => false, 2);
+            p.Click("LineupBoard(Clone)/backButton_");
+            p.Wait(() => p.Requests("game.cardHandler.saveNewToOld") == 1 && MenuPlayer.Find("BtnLineup") != null);
+
+            p.Click("BtnLineup");
+            LineupBoard board = p.Shown<LineupBoard>();
+            p.Wait(() => Under<CardItem, LineupArea>().Length == 11 && p.Requests("game.formationHandler.getFormationBuffs") == 2);   // the board's Start done
+            p.Click("LineupBoard(Clone)/homeToGuestCopyButton_");
+            p.Wait(() => p.Requests("game.formationHandler.setLineupNewTacticsId") == 1);   // the last of the copy's requests
+            Assert.Equal(16, ((JsonArray)Club(p, Stack.Kof)["cards"]).OfType<JsonObject>().Count());   // the club's cards, kept
+            p.Click("LineupBoard(Clone)/guestButton_");
+            p.Wait(() => GM.current.playerClub.isGuest && Under<CardItem, LineupArea>().Length == 11);
+            Assert.Equal(new[] { 1, 12, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, board.generateCardStartingIds());
+        }
+    }
+
     // KOF cards: the card bag lists the lineup's cards, a position tab the bag's others; a card's lock goes to the
     // stand-in, which keeps it, and the card shows it locked.
     [Fact]

@@ -69,6 +69,22 @@ public class MenuJobsGroup2Tests
         }
     }
 
+    // The draw board's card group tab: the stand-in's team (DrawTeamShow 2) named in its row and banner, its two draws
+    // listed.
+    [Fact]
+    public void KofDrawBoardsCardGroupTabShowsTheTeamAndItsDraws()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnBuyCard");
+            p.Wait(() => MenuPlayer.Find("DrawBoard(Clone)/gridObject_/DrawBoardItem(Clone)/buyButton_") != null);
+            p.Click("DrawBoard(Clone)/BtnCardGroup_");
+            p.Wait(() => Shown("CardGroupBottom_/CardGroupItem(Clone)/name_") == "二队" && Object.FindObjectsOfType<DrawBoardItem>().Length == 2);
+            Assert.Equal("二队", Shown("DrawBoard(Clone)/drawCardFlagShow_/name_"));
+            Assert.Single(Object.FindObjectsOfType<DrawBoard>());   // a card group holds no draw board of its own
+        }
+    }
+
     [Fact]
     public void PrivoraTurntableShowsItsPrizesAndASpinWinsOne()
     {

@@ -402,6 +402,25 @@ public class MenuJobsGroup4Tests
         }
     }
 
+    // Another club's card: the league board's opponent (the stand-in's) with its level and strength, and its honour room's
+    // four levels.
+    [Fact]
+    public void TheKofLeagueOpponentsCardShowsTheClubAndItsHonourRoom()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnLeagueCup");
+            p.Wait(() => MenuPlayer.Find("LeagueMatchBoard(Clone)/teamBBtn_") != null);   // shown with the stand-in's league match
+            p.Click("LeagueMatchBoard(Clone)/teamBBtn_");
+            p.Wait(() => Shown("ShareBoard(Clone)/name_") == "本地对手");
+            Assert.Equal("1", Shown("ShareBoard(Clone)/lv_"));
+            Assert.Equal("100", Shown("ShareBoard(Clone)/abilityText_"));
+            p.Click("ShareBoard(Clone)/cupsRoomButton_");
+            p.Wait(() => Shown("HonorRoomBoard(Clone)/countText_") == "0");
+            Assert.Equal(4, Object.FindObjectsOfType<HonorRoomItem>().Count(i => i.transform.Find("countText_").GetComponent<Text>().text == "0"));
+        }
+    }
+
     // The club's card is the one the stand-in sends for the club; hiding it from others is kept by the stand-in. The
     // settings' notices are those the stand-in's file server holds.
     [Fact]
