@@ -337,6 +337,7 @@ namespace Start
                 EngineHost.AddToPrefab(lineup, panel);
             foreach (Type tab in new[] { typeof(LineupCardBagTabGK), typeof(LineupCardBagTabDF), typeof(LineupCardBagTabMF), typeof(LineupCardBagTabFW), typeof(LineupCardBagTabRent) })
                 EngineHost.AddToPrefab(lineup, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+            EngineHost.EmptyInPrefab("LineupBoard", "lastSelectedBtn_");   // one of those tabs, which its Awake sets (a blank tab there was one of no position)
             // Each mode's lineup board holds its tactics and formation area in its right part, two levels down (the area's
             // boards open in the board's canvas, over the board, and find the board above them).
             foreach (var board in new[] { Tuple.Create(lineup, typeof(TacticAndFormationArea)), Tuple.Create("Prefabs/UI/Lineup/PRIVORALineupBoard", typeof(PRIVORATacticAndFormationArea)) })
@@ -348,6 +349,9 @@ namespace Start
             // The KOF formation control sits beside that area: it finds the board above it and opens the formation board
             // three levels up, in the board.
             EngineHost.AddToPrefab(lineup, "rightPart_/tactics/changeFormation", typeof(ChangeFormation));
+            // A formation's boost board belongs to the formation item that opens it, which the code hands it
+            // (ChangeFormationBoardItem.cs:265): its prefab holds none (a blank there was an item outside any lineup board).
+            EngineHost.EmptyInPrefab("ChangeFormationDiamondBoard", "boardParent_");
             // The PRIVORA lineup's bench list (card items) scrolls in a scroll view with its vertical scroll bar (set back to
             // the top before the list is built).
             const string privoraLineup = "Prefabs/UI/Lineup/PRIVORALineupBoard";
@@ -729,6 +733,9 @@ namespace Start
             // A draw offer's board is the one that lists it, set as it loads; the bags show a selection mark per tab
             // (btnSelects_ by the tab's number) and an item's lock by its state (lockSprite_ by isLock 0 or 1).
             EngineHost.EmptyInPrefab("DrawBoardItem", "drawBoard_");
+            // So are a card group's board and its team banner, which the board hands it (DrawBoard.cs:339): a blank board there
+            // asked the stand-in for the draw lists again.
+            foreach (string field in new[] { "drawBoad_", "drawCardFlagShow_" }) EngineHost.EmptyInPrefab("CardGroupItem", field);
             EngineHost.SizeInPrefab("BagBoard", "btnSelects_", 7);
             // The league schedule refreshes the mask of its list and marks the chosen weekday (by DayOfWeek).
             EngineHost.AddToPrefab("leagueRaceTableBoard", "Viewport", typeof(MyMask));
@@ -776,12 +783,15 @@ namespace Start
             for (int i = 0; i < 10; i++) EngineHost.AddToPrefab("PRIVORATurntableBoard", "AwardPanle_/prize" + i);
             EngineHost.AddToPrefab("PRIVORATurntableChatBoard", "list", typeof(DFCUIWarpContent));   // its winners' lines
             EngineHost.AddToPrefab("PRIVORATurntableChatBoard", "list/goItemPrefab", typeof(PRIVORATurntableChatBoardCell));
-            // A level of the PRIVORA honour room scrolls its cups (its conter_) in a scroll rect that its code finds below it.
-            const string honours = "Prefabs/UI/HonorRoom/PRIVORAHonorRoomItem";
-            EngineHost.RegisterPrefab(honours, typeof(PRIVORAHonorRoomItem));
-            EngineHost.AddToPrefab(honours, "scroll", typeof(ScrollRect), typeof(PRIVORANewScroll));
-            EngineHost.AddToPrefab(honours, "scroll/conter_");
-            EngineHost.LinkInPrefab(honours, "scroll", "m_Content", "scroll/conter_");
+            // A level of each mode's honour room scrolls its cups (its conter_) in a scroll rect that its code finds below it.
+            foreach (var honours in new[] { Tuple.Create("Prefabs/UI/DynamicReading/HonorRoomItem", typeof(HonorRoomItem), typeof(NewScroll)),
+                    Tuple.Create("Prefabs/UI/HonorRoom/PRIVORAHonorRoomItem", typeof(PRIVORAHonorRoomItem), typeof(PRIVORANewScroll)) })
+            {
+                EngineHost.RegisterPrefab(honours.Item1, honours.Item2);
+                EngineHost.AddToPrefab(honours.Item1, "scroll", typeof(ScrollRect), honours.Item3);
+                EngineHost.AddToPrefab(honours.Item1, "scroll/conter_");
+                EngineHost.LinkInPrefab(honours.Item1, "scroll", "m_Content", "scroll/conter_");
+            }
             // Beside it, the layer that the PRIVORA server's error boards open on (it registers itself as the stay canvas does).
             EngineHost.AddToPrefab("Prefabs/UI/UICanvasStay", "UIPomeloErrorBoard", typeof(UIPomeloErrorBoard));
             ShopAndActivityBoards();
@@ -989,6 +999,13 @@ namespace Start
             // closes the star-up board and not the info board under it.
             EngineHost.AddToPrefab("StarUpgradeBoard", "bg");
             EngineHost.AddToPrefab("StarUpgradeBoard", "bg/closeButton", typeof(Button), typeof(CCBoardCloseController));
+            // The league's score log and rewards, the arena's log, a tower floor's club, the PK match's recharge awards and the
+            // club info's identity binding hold no close control in their code: their prefab's close button closes them. A
+            // reward preview's close-only button (onlyCloseBtn_, which its code shows or hides) is one too.
+            foreach (string board in new[] { "LeaguematchLogBoard", "LeagueRewardBoard", "ArenaMatchLogBoard", "PataLayInfoBoard", "RechargeGoldenAwardsBoard",
+                    "IdentityBindingBoard" })
+                EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(CCBoardCloseController));
+            EngineHost.AddToPrefab("ShowPackageConfirm", "onlyCloseBtn_", typeof(Button), typeof(CCBoardCloseController));
             // A KOF lineup card's board is the lineup board showing it, which the code hands it (LineupBoard.cs:796): the
             // card's prefab holds none (a blank there was a whole lineup board of its own in each card, running and throwing).
             EngineHost.EmptyInPrefab("CardItem", "lineupBoard");
