@@ -684,6 +684,12 @@ namespace Start
             // (btnSelects_ by the tab's number) and an item's lock by its state (lockSprite_ by isLock 0 or 1).
             EngineHost.EmptyInPrefab("DrawBoardItem", "drawBoard_");
             EngineHost.SizeInPrefab("BagBoard", "btnSelects_", 7);
+            // The KOF bags' tabs, each lighting the mark of its number: the item bag's armours (0), scrolls (1), consume
+            // items (2), soul stones (4) and fetter cards (5), the last two with their batch release; the fragment bag's
+            // all (0), scrolls (1), armours (3) and free armours (6).
+            Tabs("ItemBagBoard", typeof(ItemBagTabArmor), typeof(ItemBagTabScroll), typeof(ItemBagTabConsumeItem), typeof(ItemBagTabSoulStone),
+                typeof(ItemBagTabFetterLevelUpDebris));
+            Tabs("DebrisBagBoard", typeof(DebrisBagTabAll), typeof(DebrisBagTabScroll), typeof(DebrisBagTabArmor), typeof(DebrisBagTabFreeArmor));
             // The league schedule refreshes the mask of its list and marks the chosen weekday (by DayOfWeek).
             EngineHost.AddToPrefab("leagueRaceTableBoard", "Viewport", typeof(MyMask));
             EngineHost.SizeInPrefab("leagueRaceTableBoard", "weekdaysBtnSelect_", 7);
@@ -893,11 +899,12 @@ namespace Start
         // The KOF boards' close controls, which their prefabs held and no line of the code adds: a button carrying the
         // close controller, which closes the board it sits on (CCBoardCloseController.Start: its parent, or the board
         // above that parent where the parent is itself a board). The boards that the menu and the menu's jobs open under
-        // the canvas, where the board's code holds no control that closes it: the bags, the shops and the shops' buy
-        // boards by their base type, the others each (by their whole path where the start gives them one).
+        // the canvas, where the board's code holds no control that closes it: the shops and the shops' buy boards by their
+        // base type, the others each (by their whole path where the start gives them one; the bags, which hold their own
+        // tabs, by their own type).
         static void KofCloseControls()
         {
-            foreach (string board in new[] { "BagBoard", "ShopBoard", "ShopConfirmBoard", "AllActivityBoard", "ArenaMatchBBoard", "CardAllBoard",
+            foreach (string board in new[] { "ItemBagBoard", "DebrisBagBoard", "ShopBoard", "ShopConfirmBoard", "AllActivityBoard", "ArenaMatchBBoard", "CardAllBoard",
                     "ClubInfoBoard", "CountDownAllBorad", "CupMatchAllInfoBorad", "CupMatchBorad", "DebrisBagComposite", "EliteCarrerSmallMatchBoard",
                     "EnchantBoard", "EnergyExchangeBoard", "FriendBoard", "FriendChallengeInfoBoard", "GuildBaseInfoBoard", "GuildCardBagBoard",
                     "LadderTournamentBoard", "MoneyExchangeBoard", "PataMatchBoard", "QualifyingBoard", "RechargeDiamondBoard", "ScoutExchangeBoard",
@@ -977,6 +984,13 @@ namespace Start
                 EngineHost.AddToPrefab(board, buttons + " (" + i + ")", typeof(LayoutElement));
                 EngineHost.AddToPrefab(board, buttons + " (" + i + ")/" + marks + " (" + i + ")");
             }
+        }
+
+        // A board's tabs that it finds among its children (CCTabs.Awake), each a button of its tab class, named after it.
+        static void Tabs(string board, params Type[] tabs)
+        {
+            EngineHost.AddToPrefab(board, "tabs");
+            foreach (Type tab in tabs) EngineHost.AddToPrefab(board, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
         }
 
         static void Tactics(string path, Type board, Type group)
