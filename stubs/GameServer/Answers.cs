@@ -19,7 +19,8 @@
 // with diamonds, fragments made into their item, the KOF guide's captain card group, the PRIVORA upgrade board's
 // decompose (the items taken, a money a unit back), the mails (read, deleted, the read ones cleared, attachments taken,
 // sent to another club), items sold (their price in), KOF cards released (a soul stone
-// back), soul stone and fetter locks, and payments, which are never paid; guilds and rank lists are answered
+// back), KOF soul stones and fetter cards released in a batch (paid at their conversion rate), soul stone and fetter
+// locks, and payments, which are never paid; guilds and rank lists are answered
 // in Guilds, friends in Friends.
 using System;
 using System.Collections.Generic;
@@ -45,6 +46,9 @@ namespace GameServer
         // what a KOF card's release gives back: a soul stone (CardSoulStone 1, the one the shipped table holds).
         const long ItemPrice = 1;
         const string ReleaseReturn = "30,1,";
+        // A soul stone's or fetter card's worth in a batch release (the shipped CardSoulStoneConversionRate and
+        // FetterCardConversionRate: 1 at quality 1, the quality of every such item the tables hold).
+        const double ConversionRate = 1;
         // The PRIVORA fixed-grade turntable: ten prizes (ConsumeItem 1, then 100 money, in turn), a spin costing one
         // ConsumeItem 2, the last prize the best; a spin always wins the first.
         const string TurntablePrizes = "22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100";
@@ -280,6 +284,10 @@ namespace GameServer
                     foreach (JsonObject item in ((JsonArray)club["items"]).OfType<JsonObject>().Where(x => Schema.Long(x["id"]) == c.Int("cardId")
                         && Schema.Long(x["type"]) == (c.Route.EndsWith("changeSoulStoneLockState") ? 30 : 36)))
                         item["isLock"] = c.Int("isLock");
+                    break;
+                case "game.itemHandler.batchReleaseSoulStone":
+                case "game.itemHandler.batchReleaseFetter":
+                    ReleaseItems(c);
                     break;
                 case "game.cardHandler.releaseCard":
                 case "game.cardHandler.batchReleaseCard":
@@ -898,6 +906,20 @@ namespace GameServer
             if (c.Route.Contains(".ready")) return;
             foreach (JsonObject card in released) cards.Remove(card);
             AddItem(c.Club, 30, 1, released.Count);
+        }
+
+        // KOF soul stones or fetter cards released in a batch (cardIds, each its number) leave the club and are paid as
+        // their release board showed: their count at the conversion rate, cut to a whole number, in all-purpose ones (id
+        // 99999) of the same kind.
+        static void ReleaseItems(Call c)
+        {
+            long type = c.Route.EndsWith("SoulStone") ? 30 : 36;
+            long[] ids = ((JsonArray)c.Message["cardIds"]).Select(x => Schema.Long(x) ?? 0).ToArray();
+            long[] numbers = ((JsonArray)c.Message["number"]).Select(x => Schema.Long(x) ?? 0).ToArray();
+            for (int i = 0; i < ids.Length; i++) AddItem(c.Club, type, ids[i], -numbers[i]);
+            long paid = (long)(numbers.Sum() * ConversionRate);
+            AddItem(c.Club, type, 99999, paid);
+            c.Reply["itemGroup"] = J("id", 0L, "contexts", type + ",99999," + paid);
         }
 
         bool NameTaken(Call c, string name)
