@@ -904,7 +904,7 @@ namespace Start
         // tabs, by their own type).
         static void KofCloseControls()
         {
-            foreach (string board in new[] { "ItemBagBoard", "DebrisBagBoard", "ShopBoard", "ShopConfirmBoard", "AllActivityBoard", "ArenaMatchBBoard", "CardAllBoard",
+            foreach (string board in new[] { "ItemBagBoard", "DebrisBagBoard", "ItemBagOutCome", "ShopBoard", "ShopConfirmBoard", "AllActivityBoard", "ArenaMatchBBoard", "CardAllBoard",
                     "ClubInfoBoard", "CountDownAllBorad", "CupMatchAllInfoBorad", "CupMatchBorad", "DebrisBagComposite", "EliteCarrerSmallMatchBoard",
                     "EnchantBoard", "EnergyExchangeBoard", "FriendBoard", "FriendChallengeInfoBoard", "GuildBaseInfoBoard", "GuildCardBagBoard",
                     "LadderTournamentBoard", "MoneyExchangeBoard", "PataMatchBoard", "QualifyingBoard", "RechargeDiamondBoard", "ScoutExchangeBoard",
