@@ -703,6 +703,7 @@ namespace Start
             EngineHost.AddToPrefab("PRIVORAUpGrageBoard", "selectToggleTabs_/amateur", typeof(PRIVORAQualityTabUpGrage));
             EngineHost.SetInPrefab("Prefabs/UI/Bag/PRIVORAUpGrageBoard", "selectToggleTabs_/amateur", "dFCFIFAAbilityEnum", DFCFIFAAbilityEnum.Amateur);
             EngineHost.SizeInPrefab("ItemBagItemDetail", "lockSprite_", 2);
+            EngineHost.EmptyInPrefab("BagItemDetail", "selectItem");   // the KOF details' selected cell: no KOF code sets it
             EngineHost.SizeInPrefab("PRIVORAItemBagItemDetail", "lockSprite_", 2);
             // The dressing rooms load their 3D players into their baller3D_, which turns them.
             EngineHost.AddToPrefab("DressingRoomBoard", "baller3D_", typeof(CCRotate3D));
