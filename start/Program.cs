@@ -411,6 +411,8 @@ namespace Start
             // A bag card that can be released shows its lock state with one of two sprites.
             var lockSprites = new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) };
             EngineHost.SetInPrefab(cardBag, "UIWarpScroll_/warp/goItemPrefab", "lockSprite_", lockSprites);
+            // Their batch release button is the panel (batchRelease_) that the code shows once such a list fills.
+            EngineHost.LinkInPrefab(cardBag, "", "batchRelease_", "btnBatchRelease_");
             // A card's info board holds its experience panel and its six armours and six free armours, one slot each.
             const string ballerInfo = "Prefabs/UI/DynamicReading/BallerInfoBoard";
             EngineHost.RegisterPrefab(ballerInfo, typeof(BallerInfoBoard));
