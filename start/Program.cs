@@ -439,6 +439,25 @@ namespace Start
                 }
                 EngineHost.LinkInPrefab(ballerInfo, "", slots.Item1, slots.Item1);
             }
+            // Its star-up output board shows an item's making in a queue of steps, cloned from the first one, and where an
+            // item drops in three stage buttons (outCome1 to 3), beside the debug button that shows the item's id in its
+            // second label; its free armour board's type toggles are named by the type each shows (0: all, then types 1 to
+            // 6, ShowByType's order).
+            EngineHost.AddToPrefab("ArmorOutputBoard", "comQueue_/0", typeof(ArmorComDisplayItem));
+            for (int i = 0; i < 3; i++) EngineHost.AddToPrefab("ItemOutputs", "outcomes_/" + i, typeof(Button), typeof(ItemOutCome));
+            EngineHost.AddToPrefab("ItemOutputs", "debugGetButton_/itemId", typeof(Text));
+            const string freeArmors = "Prefabs/UI/DynamicReading/BallerFreeArmorsBoard";
+            EngineHost.RegisterPrefab(freeArmors, typeof(BallerFreeArmorsBoard));
+            EngineHost.EmptyInPrefab("BallerInfoBoard", "ballerFreeArmorsBoard_");   // the info board makes it as it wakes
+            EngineHost.EmptyInPrefab("BallerFreeArmorsBoard", "freeArmorTypeToggles_");
+            EngineHost.AddToPrefab(freeArmors, "types", typeof(ToggleGroup));
+            string[] armorTypes = Enumerable.Range(0, 7).Select(i => "types/" + i).ToArray();
+            foreach (string type in armorTypes)
+            {
+                EngineHost.AddToPrefab(freeArmors, type, typeof(Toggle));
+                EngineHost.LinkInPrefab(freeArmors, type, "m_Group", "types");
+            }
+            EngineHost.LinkInPrefab(freeArmors, "", "freeArmorTypeToggles_", armorTypes);
             // The PRIVORA coach board lists the coaches without a post in a warp list.
             EngineHost.RegisterPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", typeof(PRIVORACoachBoard));
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent", typeof(DFCUIWarpContent));
