@@ -481,6 +481,20 @@ namespace Start
             // The KOF card catalogue lists its cards in a warp list of catalogue rows; each of its award slots (the five
             // steps' and the composed one) holds the button that its code finds in it.
             WarpList("CardAllBoard", "", typeof(UIWarpContent), typeof(CardAllItem));
+            // Its tabs (the cards of a grade or of a series), each listed anew in that list's content (conten_, which the
+            // board empties first), and its search's choice of what a keyword names, a toggle each in CardScreeType's order
+            // (name, country, club, position), one on at a time.
+            Tabs("CardAllBoard", typeof(CardAllTabAll), typeof(CardAllTabNormal), typeof(CardAllTabAmateur), typeof(CardAllTabStar), typeof(CardAllTabMaster),
+                typeof(CardAllTabLegend), typeof(CardAllTabGodCard), typeof(CardAllTabDiamondCard), typeof(CardSeriesTabYouWen), typeof(CardSeriesTabYinHe),
+                typeof(CardSeriesTabYuZhou), typeof(CardSeriesLiwupu));
+            const string cardAllKof = "Prefabs/UI/DynamicReading/CardAllBoard";
+            EngineHost.LinkInPrefab(cardAllKof, "", "conten_", "list/content");
+            EngineHost.AddToPrefab("CardAllBoard", "toggles_", typeof(ToggleGroup), typeof(ToggleGroupController));
+            foreach (string screen in Enum.GetNames(typeof(CardScreeType)))
+            {
+                EngineHost.AddToPrefab("CardAllBoard", "toggles_/" + screen, typeof(Toggle));
+                EngineHost.LinkInPrefab(cardAllKof, "toggles_/" + screen, "m_Group", "toggles_");
+            }
             EngineHost.AddToPrefab("CardAllAwardItem", "button", typeof(Button));
             // An award's confirm board stands over the catalogue and hides nothing behind it: its claim reloads the award
             // panel that it finds there.
