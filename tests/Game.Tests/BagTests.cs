@@ -104,6 +104,29 @@ public class BagTests
         }
     }
 
+    // KOF bag: the soul-stone tab lists card 1's soul stones; its batch release board shows what they are worth (10
+    // all-purpose soul stones, at the conversion rate 1) and the release, confirmed, reaches the stand-in, which takes
+    // them and pays that: the club keeps no soul stone of a card.
+    [Fact]
+    public void AKofSoulStoneTabsBatchReleaseTakesTheSoulStonesAndPaysWhatItsBoardShowed()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnItemBag");
+            p.Click("tabs/ItemBagTabSoulStone");
+            p.Wait(() => BagNames<ItemBagBoard>().SequenceEqual(new[] { "CardSoulStone 1" }));
+            p.Click("ItemBagBoard(Clone)/btnBatchRelease_");
+            p.Wait(() => MenuPlayer.Find("CardBagReleaseExpItem(Clone)/count_") != null);
+            Assert.Equal("X10", MenuPlayer.Find("CardBagReleaseExpItem(Clone)/count_").GetComponent<Text>().text);
+            p.Click("CardBagReleaseInfoBoard(Clone)/releaseButton_");
+            p.Click("ConfirmBoard(Clone)/button_");
+            p.Wait(() => p.Requests("game.itemHandler.batchReleaseSoulStone") == 1 && MenuPlayer.Find("CommonConfirmBoard(Clone)") != null);
+            Assert.Equal(0L, Stored(p, "items", 30, 1)["number"]);
+            Assert.Equal(10L, Stored(p, "items", 30, 99999)["number"]);
+            Assert.DoesNotContain(GM.current.playerClub.items, i => i.type == ClassType.CardSoulStone && i.id != 99999 && i.number > 0);
+        }
+    }
+
     static PRIVORADebrisBagItem Cell(PRIVORAClassType type)
     {
         return Object.FindObjectsOfType<PRIVORADebrisBagItem>().FirstOrDefault(c => c.item_ != null && c.item_.type == type && c.item_.id == 1 && c.item_.number > 0);

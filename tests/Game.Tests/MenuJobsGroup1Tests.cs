@@ -74,6 +74,17 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // Card 1's info board, opened from its row in the card bag.
+    static void OpenCardOne(MenuPlayer p)
+    {
+        p.Click("BtnBaller");
+        p.Shown<CardBagBoard>();
+        CardBagItem one = null;
+        p.Wait(() => (one = Under<CardBagItem, CardBagBoard>().FirstOrDefault(c => c.GetComponentsInChildren<Text>().Any(t => t.text == "Card 1"))) != null);
+        Input.SimulateClick(one.gameObject);
+        p.Shown<BallerInfoBoard>();
+    }
+
     // KOF card growth: card 1 opened from the card bag has the soul stones for a star; the star-up, confirmed (twice:
     // the guide step asks again, through the canvas's confirm), goes to the stand-in, which gives the card its star,
     // and the star-up board shows it.
@@ -82,12 +93,7 @@ public class MenuJobsGroup1Tests
     {
         using (var p = new MenuPlayer(CMServerType.KOF))
         {
-            p.Click("BtnBaller");
-            p.Shown<CardBagBoard>();
-            CardBagItem one = null;
-            p.Wait(() => (one = Under<CardBagItem, CardBagBoard>().FirstOrDefault(c => c.GetComponentsInChildren<Text>().Any(t => t.text == "Card 1"))) != null);
-            Input.SimulateClick(one.gameObject);
-            p.Shown<BallerInfoBoard>();
+            OpenCardOne(p);
             Assert.True(MenuPlayer.Find("BallerInfoBoard(Clone)/starButton_").activeInHierarchy);
             p.Click("BallerInfoBoard(Clone)/starButton_");
             p.Shown<ConfirmBoard>();
@@ -108,6 +114,27 @@ public class MenuJobsGroup1Tests
             Assert.NotNull(MenuPlayer.Find("BallerInfoBoard(Clone)"));
             p.Click("BallerInfoBoard(Clone)/backButton_");
             p.Wait(() => Object.FindObjectOfType<BallerInfoBoard>() == null && MenuPlayer.Find("CardBagBoard(Clone)") != null);
+        }
+    }
+
+    // KOF card growth: card 1's info board opens the star-up output board of its soul stones (10 of the 10 its star
+    // needs) and the free armour board, whose type toggles pick one type at a time.
+    [Fact]
+    public void AKofCardsInfoBoardOpensItsStarUpOutputAndFreeArmourBoards()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            OpenCardOne(p);
+            p.Click("BallerInfoBoard(Clone)/addStarButton_");
+            p.Shown<ArmorOutputBoard>();
+            Assert.Equal("CardSoulStone 1", MenuPlayer.Find("ArmorOutputBoard(Clone)/comQueue_/0/nameText_").GetComponent<Text>().text);
+            Assert.Equal("(10/10)", MenuPlayer.Find("ArmorOutputBoard(Clone)/itemOutputs_/debrisText_").GetComponent<Text>().text);
+            p.Click("ArmorOutputBoard(Clone)/closeBtn_");
+            p.Wait(() => Object.FindObjectOfType<ArmorOutputBoard>() == null);
+
+            p.Click("BallerInfoBoard(Clone)/freeAmorButton_");
+            p.Click("BallerFreeArmorsBoard(Clone)/types/3");
+            Assert.Equal(new[] { "3" }, Under<Toggle, BallerFreeArmorsBoard>().Where(t => t.isOn).Select(t => t.name));
         }
     }
 
@@ -204,6 +231,30 @@ public class MenuJobsGroup1Tests
             p.Click("CardAllAwardConfirm(Clone)/confirmButton_");
             p.Wait(() => p.Requests("game.cardHandler.cardForAccumulated") == 2 && first.state == CardAllAwardState.Gotten);
             Assert.Equal(new long[] { 1 }, ((JsonArray)Club(p, Stack.Kof)["cardAwardsClaimed"]).Select(x => System.Convert.ToInt64(x)));
+        }
+    }
+
+    static string[] CatalogueRows()
+    {
+        return Object.FindObjectsOfType<CardAllItem>().Where(r => r.transform.parent.name == "content").OrderBy(r => r.name)
+            .Select(r => r.transform.Find("nameText_").GetComponent<Text>().text).ToArray();
+    }
+
+    // KOF card catalogue: a name searched for narrows the list to the cards whose name holds it; the star tab lists the
+    // catalogue's one star card (22).
+    [Fact]
+    public void TheKofCardCatalogueNarrowsItsListByANameSearchAndByATab()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnHandBook");
+            p.Shown<CardAllBoard>();
+            p.Wait(() => CatalogueRows().Contains("Card 1"));
+            p.Type("searchInput_", "Card 2");
+            p.Click("searchButton_");
+            p.Wait(() => CatalogueRows().SequenceEqual(new[] { "Card 2", "Card 20", "Card 21", "Card 22" }));
+            p.Click("tabs/CardAllTabStar");
+            p.Wait(() => CatalogueRows().SequenceEqual(new[] { "Card 22" }));
         }
     }
 
