@@ -406,6 +406,7 @@ namespace Start
             // The position tabs list the bag's cards in a warp list of releasable cards, in the scroll view that the
             // lineup tab hides (so that the list's unloaded row is not among the rows that the bag refreshes on its return).
             EngineHost.AddToPrefab(cardBag, "UIWarpScroll_/warp", typeof(UIWarpContent));
+            EngineHost.LinkInPrefab(cardBag, "", "UIWarpContentTrans_", "UIWarpScroll_/warp/content");   // emptied before each tab's list
             // Each row is a button: a tap opens its card's info board.
             EngineHost.AddToPrefab(cardBag, "UIWarpScroll_/warp/goItemPrefab", typeof(Button), typeof(CardBagRelease));
             // A bag card that can be released shows its lock state with one of two sprites.
