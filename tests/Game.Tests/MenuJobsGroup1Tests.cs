@@ -50,7 +50,7 @@ public class MenuJobsGroup1Tests
     }
 
     // KOF cards: the card bag lists the lineup's cards, a position tab the bag's others; a card's lock goes to the
-    // stand-in, which keeps it, and the card shows it locked.
+    // stand-in, which keeps it, and the card shows it locked; another position tab lists its cards instead.
     [Fact]
     public void AKofCardLockedInTheCardBagIsKeptByTheStandInAndShownLocked()
     {
@@ -71,6 +71,10 @@ public class MenuJobsGroup1Tests
             p.Wait(() => p.Requests("game.cardHandler.changeCardLockState") == 1 && shown.isLock == 1);
             JsonObject kept = ((JsonArray)Club(p, Stack.Kof)["cards"]).Cast<JsonObject>().Single(c => (long)c["id"] == 12);
             Assert.Equal(1L, kept["isLock"]);
+
+            // The midfielders' tab lists its own bench card in place of the defenders.
+            p.Click("tabs/CardBagTabMF");
+            p.Wait(() => Under<Text, UIWarpContent>().Where(t => t.name == "name_" && t.transform.parent.parent.name == "content").Select(t => t.text).SequenceEqual(new[] { "Card 16" }));
         }
     }
 
