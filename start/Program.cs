@@ -427,11 +427,14 @@ namespace Start
             // The position tabs list the bag's cards in a warp list of releasable cards, in the scroll view that the
             // lineup tab hides (so that the list's unloaded row is not among the rows that the bag refreshes on its return).
             EngineHost.AddToPrefab(cardBag, "UIWarpScroll_/warp", typeof(UIWarpContent));
+            EngineHost.LinkInPrefab(cardBag, "", "UIWarpContentTrans_", "UIWarpScroll_/warp/content");   // emptied before each tab's list
             // Each row is a button: a tap opens its card's info board.
             EngineHost.AddToPrefab(cardBag, "UIWarpScroll_/warp/goItemPrefab", typeof(Button), typeof(CardBagRelease));
             // A bag card that can be released shows its lock state with one of two sprites.
             var lockSprites = new[] { Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero), Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero) };
             EngineHost.SetInPrefab(cardBag, "UIWarpScroll_/warp/goItemPrefab", "lockSprite_", lockSprites);
+            // Their batch release button is the panel (batchRelease_) that the code shows once such a list fills.
+            EngineHost.LinkInPrefab(cardBag, "", "batchRelease_", "btnBatchRelease_");
             // A card's info board holds its experience panel and its six armours and six free armours, one slot each.
             const string ballerInfo = "Prefabs/UI/DynamicReading/BallerInfoBoard";
             EngineHost.RegisterPrefab(ballerInfo, typeof(BallerInfoBoard));
@@ -458,6 +461,25 @@ namespace Start
                 }
                 EngineHost.LinkInPrefab(ballerInfo, "", slots.Item1, slots.Item1);
             }
+            // Its star-up output board shows an item's making in a queue of steps, cloned from the first one, and where an
+            // item drops in three stage buttons (outCome1 to 3), beside the debug button that shows the item's id in its
+            // second label; its free armour board's type toggles are named by the type each shows (0: all, then types 1 to
+            // 6, ShowByType's order).
+            EngineHost.AddToPrefab("ArmorOutputBoard", "comQueue_/0", typeof(ArmorComDisplayItem));
+            for (int i = 0; i < 3; i++) EngineHost.AddToPrefab("ItemOutputs", "outcomes_/" + i, typeof(Button), typeof(ItemOutCome));
+            EngineHost.AddToPrefab("ItemOutputs", "debugGetButton_/itemId", typeof(Text));
+            const string freeArmors = "Prefabs/UI/DynamicReading/BallerFreeArmorsBoard";
+            EngineHost.RegisterPrefab(freeArmors, typeof(BallerFreeArmorsBoard));
+            EngineHost.EmptyInPrefab("BallerInfoBoard", "ballerFreeArmorsBoard_");   // the info board makes it as it wakes
+            EngineHost.EmptyInPrefab("BallerFreeArmorsBoard", "freeArmorTypeToggles_");
+            EngineHost.AddToPrefab(freeArmors, "types", typeof(ToggleGroup));
+            string[] armorTypes = Enumerable.Range(0, 7).Select(i => "types/" + i).ToArray();
+            foreach (string type in armorTypes)
+            {
+                EngineHost.AddToPrefab(freeArmors, type, typeof(Toggle));
+                EngineHost.LinkInPrefab(freeArmors, type, "m_Group", "types");
+            }
+            EngineHost.LinkInPrefab(freeArmors, "", "freeArmorTypeToggles_", armorTypes);
             // The PRIVORA coach board lists the coaches without a post in a warp list.
             EngineHost.RegisterPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", typeof(PRIVORACoachBoard));
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent", typeof(DFCUIWarpContent));
@@ -489,6 +511,20 @@ namespace Start
             // The KOF card catalogue lists its cards in a warp list of catalogue rows; each of its award slots (the five
             // steps' and the composed one) holds the button that its code finds in it.
             WarpList("CardAllBoard", "", typeof(UIWarpContent), typeof(CardAllItem));
+            // Its tabs (the cards of a grade or of a series), each listed anew in that list's content (conten_, which the
+            // board empties first), and its search's choice of what a keyword names, a toggle each in CardScreeType's order
+            // (name, country, club, position), one on at a time.
+            Tabs("CardAllBoard", typeof(CardAllTabAll), typeof(CardAllTabNormal), typeof(CardAllTabAmateur), typeof(CardAllTabStar), typeof(CardAllTabMaster),
+                typeof(CardAllTabLegend), typeof(CardAllTabGodCard), typeof(CardAllTabDiamondCard), typeof(CardSeriesTabYouWen), typeof(CardSeriesTabYinHe),
+                typeof(CardSeriesTabYuZhou), typeof(CardSeriesLiwupu));
+            const string cardAllKof = "Prefabs/UI/DynamicReading/CardAllBoard";
+            EngineHost.LinkInPrefab(cardAllKof, "", "conten_", "list/content");
+            EngineHost.AddToPrefab("CardAllBoard", "toggles_", typeof(ToggleGroup), typeof(ToggleGroupController));
+            foreach (string screen in Enum.GetNames(typeof(CardScreeType)))
+            {
+                EngineHost.AddToPrefab("CardAllBoard", "toggles_/" + screen, typeof(Toggle));
+                EngineHost.LinkInPrefab(cardAllKof, "toggles_/" + screen, "m_Group", "toggles_");
+            }
             EngineHost.AddToPrefab("CardAllAwardItem", "button", typeof(Button));
             // An award's confirm board stands over the catalogue and hides nothing behind it: its claim reloads the award
             // panel that it finds there.
@@ -737,6 +773,12 @@ namespace Start
             // asked the stand-in for the draw lists again.
             foreach (string field in new[] { "drawBoad_", "drawCardFlagShow_" }) EngineHost.EmptyInPrefab("CardGroupItem", field);
             EngineHost.SizeInPrefab("BagBoard", "btnSelects_", 7);
+            // The KOF bags' tabs, each lighting the mark of its number: the item bag's armours (0), scrolls (1), consume
+            // items (2), soul stones (4) and fetter cards (5), the last two with their batch release; the fragment bag's
+            // all (0), scrolls (1), armours (3) and free armours (6).
+            Tabs("ItemBagBoard", typeof(ItemBagTabArmor), typeof(ItemBagTabScroll), typeof(ItemBagTabConsumeItem), typeof(ItemBagTabSoulStone),
+                typeof(ItemBagTabFetterLevelUpDebris));
+            Tabs("DebrisBagBoard", typeof(DebrisBagTabAll), typeof(DebrisBagTabScroll), typeof(DebrisBagTabArmor), typeof(DebrisBagTabFreeArmor));
             // The league schedule refreshes the mask of its list and marks the chosen weekday (by DayOfWeek).
             EngineHost.AddToPrefab("leagueRaceTableBoard", "Viewport", typeof(MyMask));
             EngineHost.SizeInPrefab("leagueRaceTableBoard", "weekdaysBtnSelect_", 7);
@@ -750,6 +792,7 @@ namespace Start
             EngineHost.AddToPrefab("PRIVORAUpGrageBoard", "selectToggleTabs_/amateur", typeof(PRIVORAQualityTabUpGrage));
             EngineHost.SetInPrefab("Prefabs/UI/Bag/PRIVORAUpGrageBoard", "selectToggleTabs_/amateur", "dFCFIFAAbilityEnum", DFCFIFAAbilityEnum.Amateur);
             EngineHost.SizeInPrefab("ItemBagItemDetail", "lockSprite_", 2);
+            EngineHost.EmptyInPrefab("BagItemDetail", "selectItem");   // the KOF details' selected cell: no KOF code sets it
             EngineHost.SizeInPrefab("PRIVORAItemBagItemDetail", "lockSprite_", 2);
             EngineHost.SizeInPrefab("PRIVORAItemBagOutCome", "outComes_", 3);   // an item's outcome panel: its three drop stages
             // The dressing rooms load their 3D players into their baller3D_, which turns them.
@@ -974,11 +1017,12 @@ namespace Start
         // The KOF boards' close controls, which their prefabs held and no line of the code adds: a button carrying the
         // close controller, which closes the board it sits on (CCBoardCloseController.Start: its parent, or the board
         // above that parent where the parent is itself a board). The boards that the menu and the menu's jobs open under
-        // the canvas, where the board's code holds no control that closes it: the bags, the shops and the shops' buy
-        // boards by their base type, the others each (by their whole path where the start gives them one).
+        // the canvas, where the board's code holds no control that closes it: the shops and the shops' buy boards by their
+        // base type, the others each (by their whole path where the start gives them one; the bags, which hold their own
+        // tabs, by their own type).
         static void KofCloseControls()
         {
-            foreach (string board in new[] { "BagBoard", "ShopBoard", "ShopConfirmBoard", "AllActivityBoard", "ArenaMatchBBoard", "CardAllBoard",
+            foreach (string board in new[] { "ItemBagBoard", "DebrisBagBoard", "ItemBagOutCome", "ShopBoard", "ShopConfirmBoard", "AllActivityBoard", "ArenaMatchBBoard", "CardAllBoard",
                     "ClubInfoBoard", "CountDownAllBorad", "CupMatchAllInfoBorad", "CupMatchBorad", "DebrisBagComposite", "EliteCarrerSmallMatchBoard",
                     "EnchantBoard", "EnergyExchangeBoard", "FriendBoard", "FriendChallengeInfoBoard", "GuildBaseInfoBoard", "GuildCardBagBoard",
                     "LadderTournamentBoard", "LeagueRule", "MoneyExchangeBoard", "PataMatchBoard", "QualifyingBoard", "RankWordRuleBoard",
@@ -1066,6 +1110,13 @@ namespace Start
                 EngineHost.AddToPrefab(board, buttons + " (" + i + ")", typeof(LayoutElement));
                 EngineHost.AddToPrefab(board, buttons + " (" + i + ")/" + marks + " (" + i + ")");
             }
+        }
+
+        // A board's tabs that it finds among its children (CCTabs.Awake), each a button of its tab class, named after it.
+        static void Tabs(string board, params Type[] tabs)
+        {
+            EngineHost.AddToPrefab(board, "tabs");
+            foreach (Type tab in tabs) EngineHost.AddToPrefab(board, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
         }
 
         static void Tactics(string path, Type board, Type group)

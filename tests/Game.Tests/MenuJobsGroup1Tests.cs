@@ -100,7 +100,7 @@ public class MenuJobsGroup1Tests
     }
 
     // KOF cards: the card bag lists the lineup's cards, a position tab the bag's others; a card's lock goes to the
-    // stand-in, which keeps it, and the card shows it locked.
+    // stand-in, which keeps it, and the card shows it locked; another position tab lists its cards instead.
     [Fact]
     public void AKofCardLockedInTheCardBagIsKeptByTheStandInAndShownLocked()
     {
@@ -121,7 +121,22 @@ public class MenuJobsGroup1Tests
             p.Wait(() => p.Requests("game.cardHandler.changeCardLockState") == 1 && shown.isLock == 1);
             JsonObject kept = ((JsonArray)Club(p, Stack.Kof)["cards"]).Cast<JsonObject>().Single(c => (long)c["id"] == 12);
             Assert.Equal(1L, kept["isLock"]);
+
+            // The midfielders' tab lists its own bench card in place of the defenders.
+            p.Click("tabs/CardBagTabMF");
+            p.Wait(() => Under<Text, UIWarpContent>().Where(t => t.name == "name_" && t.transform.parent.parent.name == "content").Select(t => t.text).SequenceEqual(new[] { "Card 16" }));
         }
+    }
+
+    // Card 1's info board, opened from its row in the card bag.
+    static void OpenCardOne(MenuPlayer p)
+    {
+        p.Click("BtnBaller");
+        p.Shown<CardBagBoard>();
+        CardBagItem one = null;
+        p.Wait(() => (one = Under<CardBagItem, CardBagBoard>().FirstOrDefault(c => c.GetComponentsInChildren<Text>().Any(t => t.text == "Card 1"))) != null);
+        Input.SimulateClick(one.gameObject);
+        p.Shown<BallerInfoBoard>();
     }
 
     // KOF card growth: card 1 opened from the card bag has the soul stones for a star; the star-up, confirmed (twice:
@@ -132,12 +147,7 @@ public class MenuJobsGroup1Tests
     {
         using (var p = new MenuPlayer(CMServerType.KOF))
         {
-            p.Click("BtnBaller");
-            p.Shown<CardBagBoard>();
-            CardBagItem one = null;
-            p.Wait(() => (one = Under<CardBagItem, CardBagBoard>().FirstOrDefault(c => c.GetComponentsInChildren<Text>().Any(t => t.text == "Card 1"))) != null);
-            Input.SimulateClick(one.gameObject);
-            p.Shown<BallerInfoBoard>();
+            OpenCardOne(p);
             Assert.True(MenuPlayer.Find("BallerInfoBoard(Clone)/starButton_").activeInHierarchy);
             p.Click("BallerInfoBoard(Clone)/starButton_");
             p.Shown<ConfirmBoard>();
@@ -158,6 +168,27 @@ public class MenuJobsGroup1Tests
             Assert.NotNull(MenuPlayer.Find("BallerInfoBoard(Clone)"));
             p.Click("BallerInfoBoard(Clone)/backButton_");
             p.Wait(() => Object.FindObjectOfType<BallerInfoBoard>() == null && MenuPlayer.Find("CardBagBoard(Clone)") != null);
+        }
+    }
+
+    // KOF card growth: card 1's info board opens the star-up output board of its soul stones (10 of the 10 its star
+    // needs) and the free armour board, whose type toggles pick one type at a time.
+    [Fact]
+    public void AKofCardsInfoBoardOpensItsStarUpOutputAndFreeArmourBoards()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            OpenCardOne(p);
+            p.Click("BallerInfoBoard(Clone)/addStarButton_");
+            p.Shown<ArmorOutputBoard>();
+            Assert.Equal("CardSoulStone 1", MenuPlayer.Find("ArmorOutputBoard(Clone)/comQueue_/0/nameText_").GetComponent<Text>().text);
+            Assert.Equal("(10/10)", MenuPlayer.Find("ArmorOutputBoard(Clone)/itemOutputs_/debrisText_").GetComponent<Text>().text);
+            p.Click("ArmorOutputBoard(Clone)/closeBtn_");
+            p.Wait(() => Object.FindObjectOfType<ArmorOutputBoard>() == null);
+
+            p.Click("BallerInfoBoard(Clone)/freeAmorButton_");
+            p.Click("BallerFreeArmorsBoard(Clone)/types/3");
+            Assert.Equal(new[] { "3" }, Under<Toggle, BallerFreeArmorsBoard>().Where(t => t.isOn).Select(t => t.name));
         }
     }
 
@@ -291,6 +322,30 @@ public class MenuJobsGroup1Tests
             p.Click("CardAllAwardConfirm(Clone)/confirmButton_");
             p.Wait(() => p.Requests("game.cardHandler.cardForAccumulated") == 2 && first.state == CardAllAwardState.Gotten);
             Assert.Equal(new long[] { 1 }, ((JsonArray)Club(p, Stack.Kof)["cardAwardsClaimed"]).Select(x => System.Convert.ToInt64(x)));
+        }
+    }
+
+    static string[] CatalogueRows()
+    {
+        return Object.FindObjectsOfType<CardAllItem>().Where(r => r.transform.parent.name == "content").OrderBy(r => r.name)
+            .Select(r => r.transform.Find("nameText_").GetComponent<Text>().text).ToArray();
+    }
+
+    // KOF card catalogue: a name searched for narrows the list to the cards whose name holds it; the star tab lists the
+    // catalogue's one star card (22).
+    [Fact]
+    public void TheKofCardCatalogueNarrowsItsListByANameSearchAndByATab()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnHandBook");
+            p.Shown<CardAllBoard>();
+            p.Wait(() => CatalogueRows().Contains("Card 1"));
+            p.Type("searchInput_", "Card 2");
+            p.Click("searchButton_");
+            p.Wait(() => CatalogueRows().SequenceEqual(new[] { "Card 2", "Card 20", "Card 21", "Card 22" }));
+            p.Click("tabs/CardAllTabStar");
+            p.Wait(() => CatalogueRows().SequenceEqual(new[] { "Card 22" }));
         }
     }
 
