@@ -1027,7 +1027,8 @@ namespace Start
                     "EnchantBoard", "EnergyExchangeBoard", "FriendBoard", "FriendChallengeInfoBoard", "GuildBaseInfoBoard", "GuildCardBagBoard",
                     "LadderTournamentBoard", "LeagueRule", "MoneyExchangeBoard", "PataMatchBoard", "QualifyingBoard", "RankWordRuleBoard",
                     "RechargeDiamondBoard", "RuleBoard", "ScoutExchangeBoard", "SevenDaysBoard", "SysMailBoard", "TacticianSignUpBoard", "TaskBoard",
-                    "TopspeedMatchRule", "YoungCupMatchBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
+                    "TopspeedMatchRule", "YoungCupMatchBoard", "LeaguematchLogBoard", "LeagueRewardBoard", "ArenaMatchLogBoard", "PataLayInfoBoard",
+                    "RechargeGoldenAwardsBoard", "IdentityBindingBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
                     "Prefabs/UI/DynamicReading/CareerSmallMatchBoard", "Prefabs/UI/DynamicReading/TopspeedSmallMatchBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(CCBoardCloseController));
             // Where the board holds a close or back button whose listener does not close it (it plays music, saves, or
@@ -1043,12 +1044,7 @@ namespace Start
             // closes the star-up board and not the info board under it.
             EngineHost.AddToPrefab("StarUpgradeBoard", "bg");
             EngineHost.AddToPrefab("StarUpgradeBoard", "bg/closeButton", typeof(Button), typeof(CCBoardCloseController));
-            // The league's score log and rewards, the arena's log, a tower floor's club, the PK match's recharge awards and the
-            // club info's identity binding hold no close control in their code: their prefab's close button closes them. A
-            // reward preview's close-only button (onlyCloseBtn_, which its code shows or hides) is one too.
-            foreach (string board in new[] { "LeaguematchLogBoard", "LeagueRewardBoard", "ArenaMatchLogBoard", "PataLayInfoBoard", "RechargeGoldenAwardsBoard",
-                    "IdentityBindingBoard" })
-                EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(CCBoardCloseController));
+            // A reward preview's close-only button (onlyCloseBtn_, which its code shows or hides) closes it.
             EngineHost.AddToPrefab("ShowPackageConfirm", "onlyCloseBtn_", typeof(Button), typeof(CCBoardCloseController));
             // A KOF lineup card's board is the lineup board showing it, which the code hands it (LineupBoard.cs:796): the
             // card's prefab holds none (a blank there was a whole lineup board of its own in each card, running and throwing).
