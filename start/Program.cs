@@ -480,6 +480,18 @@ namespace Start
                 EngineHost.LinkInPrefab(freeArmors, type, "m_Group", "types");
             }
             EngineHost.LinkInPrefab(freeArmors, "", "freeArmorTypeToggles_", armorTypes);
+            // The enchant board holds the chosen card's six armour slots (cardContext_, hidden until a card is chosen), an
+            // EnchantAmor each; what it shows once an armour is picked (EnchantBoard.setCurrentArmor) starts hidden too: the
+            // bag's materials (its list in itemsContext_), the confirm and one-key buttons and the money and diamond counts,
+            // each in a panel of its own.
+            for (int i = 0; i < 6; i++) EngineHost.AddToPrefab("EnchantBoard", "cardContext_/" + i, typeof(EnchantAmor));
+            EngineHost.AddToPrefab("EnchantAmor", "avatar_/enchantAmorButton_");   // a slot's button is its armour's icon, hidden where the card wears none
+            EngineHost.AddToPrefab("EnchantBoard", "itemsContext_/itemsList_");
+            EngineHost.AddToPrefab("EnchantBoard", "itemsContentButton_/itemsContentText_");   // the hint that stands in the bag's place
+            InPanel("EnchantBoard", "money_");
+            InPanel("EnchantBoard", "diamond_");
+            foreach (string shown in new[] { "cardContext_", "itemsContext_", "confirmButton_", "oneKeyButton_", "money_Panel", "diamond_Panel" })
+                EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/EnchantBoard", shown, "active", false);
             // The PRIVORA coach board lists the coaches without a post in a warp list.
             EngineHost.RegisterPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", typeof(PRIVORACoachBoard));
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "warpContent", typeof(DFCUIWarpContent));
