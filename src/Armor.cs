@@ -4,8 +4,8 @@ using System.Text;
 
 
 /// <summary>
-/// Equipment item; the enchantment objects are ignored by the table and serializer and must be set
-/// elsewhere.
+/// Equipment item; the enchantment objects are ignored by the table and serializer: CardBase.calArmor
+/// sets them from the wearing card's slot.
 /// </summary>
 public class Armor:Item{
     public Armor():base(){

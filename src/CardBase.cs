@@ -432,6 +432,14 @@ public class CardBase:BaseTipData
     }
     
     armors = armors_;
+    // A worn armour takes the card's enchantment of its slot (enchantment1..6, enchantmentExp1..6).
+    for (int i = 0; armors != null && i < armors.Length; i++){
+      if (!isWearing(armors[i], i + 1)) continue;
+      int level = getValue<int>("enchantment" + (i + 1));
+      armors[i].enchantment = CCEntityFactory.createBySource<Enchantment>().FirstOrDefault(a => a.typeId == armors[i].enchantmentTypeId && a.level == level);
+      armors[i].enchantmentAttribute = CCEntityFactory.createBySource<EnchantmentAttribute>().FirstOrDefault(a => a.typeId == armors[i].enchantmentAttributeTypeId && a.level == level);
+      armors[i].enchantmentExp = getValue<int>("enchantmentExp" + (i + 1));
+    }
   }
 
 	public int getAttributeArmor(string propName){

@@ -162,9 +162,9 @@ public class EnchantBoard : CCMaskBehaviour
     public bool isCanClick()
     {
         bool result = false;
-        // True only once the preview level has reached the top level for this armor's enchantment
-        // type. Callers can use it to stop more materials from being added.
-        if (maxEnchantment_.level == enchantmentLevel_)
+        // True while the preview level is below the top level for this armor's enchantment type, so
+        // no more materials are added once it is reached.
+        if (maxEnchantment_.level > enchantmentLevel_)
         {
             result = true; 
         }
@@ -550,7 +550,7 @@ public class EnchantBoard : CCMaskBehaviour
         request.syncToMemory();
         selectedCard_.calArmor();//重新计算战力
         selectedCard_.abilityValue = selectedCard_.newAbilityValue;//新的战力赋值给旧战力
-        // The preview level is set to the top, so isCanClick reports true before onDataChanged
+        // The preview level is set to the top, so isCanClick reports false before onDataChanged
         // refreshes the view.
         enchantmentLevel_ = maxEnchantment_.level;
         GM.current.playerClub.invokeEventListeners();
