@@ -19,7 +19,8 @@
 // with diamonds, fragments made into their item, the KOF guide's captain card group, the PRIVORA upgrade board's
 // decompose (the items taken, a money a unit back), the mails (read, deleted, the read ones cleared, attachments taken,
 // sent to another club), items sold (their price in), KOF cards released (a soul stone
-// back), KOF soul stones and fetter cards released in a batch (paid at their conversion rate), soul stone and fetter
+// back), KOF soul stones and fetter cards released in a batch (paid at their conversion rate), a KOF card's armour
+// enchanted (its materials taken and paid for, its slot's experience and level raised), soul stone and fetter
 // locks, and payments, which are never paid; guilds and rank lists are answered
 // in Guilds, friends in Friends.
 using System;
@@ -49,6 +50,11 @@ namespace GameServer
         // A soul stone's or fetter card's worth in a batch release (the shipped CardSoulStoneConversionRate and
         // FetterCardConversionRate: 1 at quality 1, the quality of every such item the tables hold).
         const double ConversionRate = 1;
+        // A KOF armour's enchanting, as the shipped tables have it: the experience each level of Enchantment type 1
+        // takes to the next (levels 0 to 3, the top), a money a point, and a material's points (Armor 1's
+        // enchantmentNumber, the one material the tables hold).
+        static readonly long[] EnchantmentLevelUp = { 100, 200, 300 };
+        const long EnchantmentNumber = 100, EnchantmentMoneyRate = 1;
         // The PRIVORA fixed-grade turntable: ten prizes (ConsumeItem 1, then 100 money, in turn), a spin costing one
         // ConsumeItem 2, the last prize the best; a spin always wins the first.
         const string TurntablePrizes = "22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100";
@@ -288,6 +294,9 @@ namespace GameServer
                 case "game.itemHandler.batchReleaseSoulStone":
                 case "game.itemHandler.batchReleaseFetter":
                     ReleaseItems(c);
+                    break;
+                case "game.cardHandler.cardArmorEnchantment":
+                    if (!Enchant(c)) return;
                     break;
                 case "game.cardHandler.releaseCard":
                 case "game.cardHandler.batchReleaseCard":
@@ -934,6 +943,28 @@ namespace GameServer
             if (c.Route.Contains(".ready")) return;
             foreach (JsonObject card in released) cards.Remove(card);
             AddItem(c.Club, 30, 1, released.Count);
+        }
+
+        // A KOF card's armour enchanted (armorIndex: its slot, 1 to 6) with the materials sent (arritemData: "type,id,number;"
+        // each): they leave the club and their points, paid for in money, go to the slot's experience, which raises its
+        // level (enchantment1..6, enchantmentExp1..6) by the Enchantment table's steps.
+        bool Enchant(Call c)
+        {
+            JsonObject card = ((JsonArray)c.Club["cards"]).OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == c.Int("cardId"));
+            if (card == null) { c.Error = Cdn.NotDone; return false; }
+            string slot = c.Int("armorIndex").ToString(CultureInfo.InvariantCulture);
+            long level = Schema.Long(card.TryGetValue("enchantment" + slot, out object l) ? l : null) ?? 0, points = 0;
+            foreach (long[] part in c.Str("arritemData").Split(';', StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(',').Select(long.Parse).ToArray()))
+            {
+                AddItem(c.Club, part[0], part[1], -part[2]);
+                points += EnchantmentNumber * part[2];
+            }
+            if (!Pay(c, "money", EnchantmentMoneyRate * points, Cdn.NotEnoughMoney)) return false;
+            long exp = (Schema.Long(card.TryGetValue("enchantmentExp" + slot, out object e) ? e : null) ?? 0) + points;
+            for (; level < EnchantmentLevelUp.Length && exp >= EnchantmentLevelUp[level]; level++) exp -= EnchantmentLevelUp[level];
+            card["enchantment" + slot] = level;
+            card["enchantmentExp" + slot] = exp;
+            return true;
         }
 
         // KOF soul stones or fetter cards released in a batch (cardIds, each its number) leave the club and are paid as
