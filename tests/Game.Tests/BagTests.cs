@@ -127,6 +127,41 @@ public class BagTests
         }
     }
 
+    // KOF enchanting: with each card wearing armour 1 in its first slot and three more in the bag, the first card's armour
+    // picked on the enchant board, one armour from the bag added and the enchanting confirmed: the stand-in takes the
+    // material and its money and raises the slot's level (Armor 1 gives the 100 points of level 0), and the card's armour
+    // has that level.
+    [Fact]
+    public void AKofCardsArmourEnchantedWithAMaterialFromTheBagGoesUpALevel()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club =>
+        {
+            foreach (JsonObject card in ((JsonArray)club["cards"]).Cast<JsonObject>())
+            {
+                card["armorId1"] = 1L;
+                card["enchantment1"] = card["enchantmentExp1"] = 0L;
+            }
+            ((JsonArray)club["items"]).Add(PomeloServer.Json("id", 1L, "type", 31L, "number", 3L));
+        }))
+        {
+            p.Click("BtnEnchant");
+            p.Shown<EnchantBoard>();
+            p.Click("EnchantBoard(Clone)/buttonChooseCard_");
+            p.Click("chooseCardButton_");
+            p.Click("cardContext_/0/avatar_/enchantAmorButton_");
+            p.Click("EnchantBagItem(Clone)/tipButton_");
+            p.Click("EnchantBoard(Clone)/confirmButton_");
+            p.Wait(() => p.Requests("game.cardHandler.cardArmorEnchantment") == 1 && GM.current.playerClub.cards.Any(c => c.enchantment1 == 1));
+            JsonObject enchanted = ((JsonArray)p.Club(Stack.Kof)["cards"]).Cast<JsonObject>().Single(c => Schema.Long(c["enchantment1"]) == 1);
+            Assert.Equal(0L, enchanted["enchantmentExp1"]);
+            Assert.Equal(2L, Stored(p, "items", 31, 1)["number"]);
+            Assert.Equal(9900L, p.Club(Stack.Kof)["money"]);
+            Card card = GM.current.playerClub.cards.Single(c => c.id == Schema.Long(enchanted["id"]));
+            Assert.Equal(1, card.armors[0].enchantment.level);
+            Assert.Equal(2, GM.current.playerClub.getSortedEnchant().Single().number);
+        }
+    }
+
     static PRIVORADebrisBagItem Cell(PRIVORAClassType type)
     {
         return Object.FindObjectsOfType<PRIVORADebrisBagItem>().FirstOrDefault(c => c.item_ != null && c.item_.type == type && c.item_.id == 1 && c.item_.number > 0);
