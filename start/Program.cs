@@ -435,6 +435,10 @@ namespace Start
             EngineHost.SetInPrefab(cardBag, "UIWarpScroll_/warp/goItemPrefab", "lockSprite_", lockSprites);
             // Their batch release button is the panel (batchRelease_) that the code shows once such a list fills.
             EngineHost.LinkInPrefab(cardBag, "", "batchRelease_", "btnBatchRelease_");
+            // The batch release board of a card row and of the card's detail is the one listing them, which the code hands
+            // them (BatchReleaseBoard.cs:86, BatchReleaseCardItem.cs:49): their prefabs hold none (a blank there was a
+            // board of its own in each row, whose release button threw at BatchReleaseBoard.cs:24).
+            foreach (string holder in new[] { "BatchReleaseCardItem", "BatchReleaseCardItemDetail" }) EngineHost.EmptyInPrefab(holder, "boardParent");
             // A card's info board holds its experience panel and its six armours and six free armours, one slot each.
             const string ballerInfo = "Prefabs/UI/DynamicReading/BallerInfoBoard";
             EngineHost.RegisterPrefab(ballerInfo, typeof(BallerInfoBoard));
@@ -465,6 +469,9 @@ namespace Start
             // item drops in three stage buttons (outCome1 to 3), beside the debug button that shows the item's id in its
             // second label; its free armour board's type toggles are named by the type each shows (0: all, then types 1 to
             // 6, ShowByType's order).
+            // Its root holds the Image that an unworn armour's info board turns off as it opens the board beside it
+            // (ArmorInfoBoard.cs:213).
+            EngineHost.RegisterPrefab("ArmorOutputBoard", typeof(Image));
             EngineHost.AddToPrefab("ArmorOutputBoard", "comQueue_/0", typeof(ArmorComDisplayItem));
             for (int i = 0; i < 3; i++) EngineHost.AddToPrefab("ItemOutputs", "outcomes_/" + i, typeof(Button), typeof(ItemOutCome));
             EngineHost.AddToPrefab("ItemOutputs", "debugGetButton_/itemId", typeof(Text));
@@ -1028,7 +1035,7 @@ namespace Start
                     "LadderTournamentBoard", "LeagueRule", "MoneyExchangeBoard", "PataMatchBoard", "QualifyingBoard", "RankWordRuleBoard",
                     "RechargeDiamondBoard", "RuleBoard", "ScoutExchangeBoard", "SevenDaysBoard", "SysMailBoard", "TacticianSignUpBoard", "TaskBoard",
                     "TopspeedMatchRule", "YoungCupMatchBoard", "LeaguematchLogBoard", "LeagueRewardBoard", "ArenaMatchLogBoard", "PataLayInfoBoard",
-                    "RechargeGoldenAwardsBoard", "IdentityBindingBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
+                    "RechargeGoldenAwardsBoard", "IdentityBindingBoard", "BatchReleaseBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
                     "Prefabs/UI/DynamicReading/CareerSmallMatchBoard", "Prefabs/UI/DynamicReading/TopspeedSmallMatchBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(CCBoardCloseController));
             // Where the board holds a close or back button whose listener does not close it (it plays music, saves, or
