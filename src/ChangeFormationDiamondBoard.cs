@@ -144,7 +144,7 @@ public class ChangeFormationDiamondBoard : MonoBehaviour
     /// </summary>
     IEnumerator BuyFormationBuffWrapper(int buffId)
     {
-        if (lineupMatchType_ == LineupMatchType.Battle)
+        if (lineupMatchType_ == LineupMatchType.None || lineupMatchType_ == LineupMatchType.Battle)
         {
             BuyFormationBuffWrapper wrapper = new BuyFormationBuffWrapper();
             wrapper.formationBuffId = buffId;
@@ -182,7 +182,7 @@ public class ChangeFormationDiamondBoard : MonoBehaviour
 
     IEnumerator GetFormationBuffByIdWrapper()
     {
-        if (lineupMatchType_ == LineupMatchType.Battle)
+        if (lineupMatchType_ == LineupMatchType.None || lineupMatchType_ == LineupMatchType.Battle)
         {
             GetFormationBuffsWrapper wrapper = new GetFormationBuffsWrapper();
             yield return StartCoroutine(wrapper.sync());
