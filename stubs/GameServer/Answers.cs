@@ -11,7 +11,8 @@
 // knockout round that the club's cupRound names, its pair the club and the stand-in's opponent), each with the stand-in's opponent when
 // challenged (so is the KOF guild league's battle), chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
-// it names), a KOF card's star-up (one star more), a PRIVORA coach's post (and his decompose: gone, a money back) and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
+// it names), a KOF card's star-up (one star more), a KOF formation's boosts (the stand-in's own costs, bought with lineup boost
+// tickets or diamonds for those short, the boost's end kept), a PRIVORA coach's post (and his decompose: gone, a money back) and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
 // claimed by club level), the level-up awards (claimed by club level), the KOF card catalogue's collection awards
@@ -42,6 +43,10 @@ namespace GameServer
         // A scout ticket (ConsumeItem 701, its price the table's effectId1), the card ids a draw hands out and the
         // fragments (ConsumeItemDebris) that make one consume item of the same id (the table's consumeNumber).
         const long ScoutTicketPrice = 20, ScoutTicket = 701, CardIds = 22, FragmentsPerItem = 5;
+        // A KOF formation's boosts (no table gives them): a short and a long one for each formation the club has, their
+        // hours and their price in lineup boost tickets (ConsumeItem 702; FormationCost id: the formation's id * 10 + 1 or 2).
+        static readonly long[] BoostHours = { 1, 8 }, BoostTickets = { 2, 10 };
+        const long BoostTicket = 702;
         // An item's sell price (the item tables' price, which the sell board shows: 1 on every row that sells), and
         // what a KOF card's release gives back: a soul stone (CardSoulStone 1, the one the shipped table holds).
         const long ItemPrice = 1;
@@ -108,6 +113,7 @@ namespace GameServer
                         // digits: seconds).
                         c.Whole["enterGameTime"] = Now();
                         c.Whole["enterGameTimeStr"] = DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString();
+                        c.Whole["formationArray"] = FormationCosts(club);
                     }
                     else
                     {
@@ -741,6 +747,17 @@ namespace GameServer
                     JsonObject lost = J("matchType", c.Int("matchType"), "rank", 2L, "resultLogClubInfos", new JsonArray(), "serverCurrentTime", Now());
                     s_.Later(0, () => PushTo(quitter, "notifyClientQualifyEnd", lost));
                     break;
+                case "game.formationHandler.getFormationBuffs":
+                case "game.tacticianHandler.getFormationBuffs":
+                    c.Reply["formationArray"] = FormationCosts(club);
+                    break;
+                case "game.formationHandler.buyFormationBuff":
+                case "game.tacticianHandler.buyFormationBuff":
+                    if (!BuyFormationBuff(c)) return;
+                    break;
+                case "game.formationHandler.getFormationBuffById":
+                    c.Reply["formationBuff"] = Schema.Game.Shape(FormationBuffs(club).FirstOrDefault(x => Schema.Long(x["formationId"]) == c.Int("formationId")), typeof(FormationBuff), 1);
+                    break;
                 case "game.cardHandler.cardStarUpgrade":
                     // The card named gains a star (the changed card goes back with the club's cards).
                     foreach (JsonObject card in ((JsonArray)club["cards"]).OfType<JsonObject>().Where(x => Schema.Long(x["id"]) == c.Int("cardId")))
@@ -948,6 +965,42 @@ namespace GameServer
             long paid = (long)(numbers.Sum() * ConversionRate);
             AddItem(c.Club, type, 99999, paid);
             c.Reply["itemGroup"] = J("id", 0L, "contexts", type + ",99999," + paid);
+        }
+
+        // The club's formation boosts (FormationCost), BoostHours' and BoostTickets' for each of its formations.
+        static JsonArray FormationCosts(JsonObject club)
+        {
+            var costs = new JsonArray();
+            foreach (long f in ((JsonArray)club["formationIds"]).Select(x => Schema.Long(x) ?? 0))
+                for (int k = 0; k < BoostHours.Length; k++)
+                    costs.Add(J("id", f * 10 + k + 1, "formationId", f, "hours", BoostHours[k], "costNumber", BoostTickets[k]));
+            return costs;
+        }
+
+        static List<JsonObject> FormationBuffs(JsonObject club)
+        {
+            return club.TryGetValue("formationBuffs", out object b) && b is JsonArray a ? a.OfType<JsonObject>().ToList() : new List<JsonObject>();
+        }
+
+        // A formation's boost bought (a FormationCosts entry, by its id): its tickets taken, a diamond for each one short
+        // (the client's offer), and its hours added to the formation's boost (from now, or from the end of the one running).
+        bool BuyFormationBuff(Call c)
+        {
+            JsonObject cost = FormationCosts(c.Club).OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == c.Int("formationBuffId"));
+            if (cost == null) { c.Error = Cdn.NotDone; return false; }
+            long price = (long)cost["costNumber"], formation = (long)cost["formationId"];
+            long tickets = Math.Min(price, ((JsonArray)c.Club["items"]).OfType<JsonObject>().Where(x => Schema.Long(x["id"]) == BoostTicket && Schema.Long(x["type"]) == 22)
+                .Select(x => Schema.Long(x["number"]) ?? 0).FirstOrDefault());
+            if (!Pay(c, "diamond", price - tickets, Cdn.NotEnoughDiamond)) return false;
+            if (tickets > 0) AddItem(c.Club, 22, BoostTicket, -tickets);
+            List<JsonObject> buffs = FormationBuffs(c.Club);
+            JsonObject buff = buffs.FirstOrDefault(x => Schema.Long(x["formationId"]) == formation);
+            if (buff == null) buffs.Add(buff = J("formationId", formation, "endTime", Now()));
+            DateTime end = DateTime.Parse((string)buff["endTime"], CultureInfo.InvariantCulture);
+            if (end <= DateTime.Now) { end = DateTime.Now; buff["startTime"] = Now(); }
+            buff["endTime"] = Schema.Date(end.AddHours((long)cost["hours"]));
+            c.Club["formationBuffs"] = A(buffs.Cast<object>().ToArray());
+            return true;
         }
 
         bool NameTaken(Call c, string name)
