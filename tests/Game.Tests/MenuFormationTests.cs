@@ -49,6 +49,33 @@ public class MenuFormationTests
         }
     }
 
+    // KOF formation boost (a club of level 30 holding three lineup boost tickets, ConsumeItem 702): a formation's boost
+    // board shows the stand-in's short and long boosts; the short one, confirmed, is bought at the stand-in, which takes
+    // its two tickets, and the board and the formation show its hour running.
+    [Fact]
+    public void AKofFormationsBoostBoughtWithTicketsTakesThemAndShowsItsTime()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => { club["level"] = 30L; ((JsonArray)club["items"]).Add(PomeloServer.Json("id", 702L, "type", 22L, "number", 3L)); }))
+        {
+            p.Click("BtnLineup");
+            p.Shown<LineupBoard>();
+            p.Wait(() => GM.current.playerClub.gameformationArray != null);
+            p.Click("tactics/changeFormation/changeFormationButton_");
+            p.Click("ChangeFormationBoardItem(Clone)/bugButton_");
+            p.Shown<ChangeFormationDiamondBoard>();
+            string Shown(string text) { return MenuPlayer.Find(text).GetComponent<Text>().text; }
+            Assert.Equal(new[] { "2", "强化1小时", "10", "强化8小时", "3" }, new[] { "oneText_", "oneTimeText_", "longText_", "longTimeText_", "lineupBuffTicketText_" }
+                .Select(t => Shown("ChangeFormationDiamondBoard(Clone)/" + t)));
+            p.Click("ChangeFormationDiamondBoard(Clone)/oneButton_");
+            p.Click("ConfirmBoard(Clone)/button_");
+            p.Wait(() => Shown("ChangeFormationDiamondBoard(Clone)/lineupBuffTicketText_") == "1");
+            Assert.Equal(1, p.Requests("game.formationHandler.buyFormationBuff"));
+            Assert.Equal(1L, ((JsonArray)p.Club(Stack.Kof)["items"]).Cast<JsonObject>().Single(i => (long)i["id"] == 702)["number"]);
+            Assert.StartsWith("剩余时间：", Shown("ChangeFormationDiamondBoard(Clone)/effectiveTimeText_"));
+            Assert.StartsWith("剩余时间：", Shown("ChangeFormationBoardItem(Clone)/effectiveTimeText_"));
+        }
+    }
+
     // PRIVORA (a club of the C league, where the formation board opens): the practice lineup's formation board pages
     // to the 4-3-3, whose pick goes to the stand-in, which keeps it in the club's lineups; the lineup opened again
     // shows it.

@@ -192,6 +192,24 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // KOF card armour: an armour that card 1 does not wear (its first slot's; the club holds none of it), its equip
+    // button tapped on its info board, opens beside it where the armour comes from, without the output board's own
+    // background.
+    [Fact]
+    public void AKofCardsUnwornArmourOpensWhereItComesFrom()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 3L))
+        {
+            OpenCardOne(p);
+            p.Click("BallerInfoBoard(Clone)/armorsTran_/0");
+            p.Shown<ArmorInfoBoard>();
+            p.Click("ArmorInfoBoard(Clone)/equipButton_");
+            ArmorOutputBoard board = p.Shown<ArmorOutputBoard>();
+            Assert.Equal("Armor 1", MenuPlayer.Find("ArmorOutputBoard(Clone)/comQueue_/0/nameText_").GetComponent<Text>().text);
+            Assert.False(board.GetComponent<Image>().enabled);
+        }
+    }
+
     // KOF tactics and set pieces: the tactics board shows the stand-in's attack and defence; the set-piece board shows the
     // stand-in's penalty taker, another starter picked for it goes to the stand-in, which keeps him, and the board shows him.
     [Fact]
