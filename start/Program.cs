@@ -488,6 +488,11 @@ namespace Start
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
             // A post's coach shows his skill in the slot that an empty post clears (coachSkillTrans_, PRIVORACoachTopItem.cs:46).
             EngineHost.AddToPrefab("PRIVORACoachTopItem", "coachSkillTrans_/privoRaCoachSkillItem_");
+            // Its own-coach buttons sit in the own coach's panel, which an empty post hides (self_, PRIVORACoachTopItem.cs:31).
+            foreach (string button in new[] { "btnChiefCoach_", "btnAssistant_", "btnDecompose_" }) EngineHost.AddToPrefab("PRIVORACoachTopItem", "self_/" + button);
+            // The lineup's coach tip shows no skill (PRIVORACoachCommonItem.cs:48): its empty post hides nothing, and the
+            // coach's details (its icon's) show his skill.
+            EngineHost.EmptyInPrefab("PRIVORALineUpCoachTipItem", "privoRaCoachSkillItem_");
             // The PRIVORA card catalogue's channel toggles, each named after its channel (cards on at first).
             const string cardAll = "Prefabs/UI/CardAll/PRIVORACardAllBoard";
             EngineHost.RegisterPrefab(cardAll, typeof(PRIVORACardAllBoard));
