@@ -598,11 +598,12 @@ namespace Start
             EngineHost.SizeInPrefab("PRIVORATacticsfTip", "defensekDescTxt_", defences);
             EngineHost.SizeInPrefab("PRIVORATacticsfTip", "attackDescSprite_", attacks - 1);
             EngineHost.SizeInPrefab("PRIVORATacticsfTip", "defensekDescSprite_", defences - 1);
-            // A qualifying tier's five stars, and the 2v2 lineup board's and the qualifying board's season art (the
-            // stand-in's season 1).
+            // A qualifying tier's five stars, and the 2v2 lineup board's, the qualifying board's and their season award
+            // board's season art (the stand-in's season 1).
             EngineHost.SizeInPrefab("PRIVORAQualifyStar", "stars", 5);
             EngineHost.SizeInPrefab("PRIVORADoubleRowLineupBoard", "seasonObj", 1);
             EngineHost.SizeInPrefab("PRIVORAQualifyBoard", "seasonObj", 1);
+            EngineHost.SizeInPrefab("PRIVORAQualifyAwardBoard", "seasonObj", 1);
             // The practice board's globe holds only its stage markers (it clears them on each tier): the sphere they turn
             // with, the centre point that picks the stage and the opponent card sit beside it in the board.
             const string practice = "Prefabs/UI/Practice/PRIVORAPracticeBoard";
