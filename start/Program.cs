@@ -945,6 +945,8 @@ namespace Start
                     "PRIVORAPracticeStragegyInfo", "PRIVORAOneOnOneRewardTip", "PRIVORAItemBagOutCome", "PRIVORACoachDetailBoard",
                     "PRIVORAShopBoard", "PRIVORATaskBoard", "PRIVORARechargeAdsBoard", "PRIVORARechargeDiamondBoard",
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
+                    "PRIVORAGengYinShiGirlTip", "PRIVORACupMatchGroupInfoBorad", "PRIVORACityMatchGroupInfoBorad", "PRIVORASocietyWarRewardBoard",
+                    "PRIVORAItemBagItemConfirm",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
             // A turntable's close button only brings the activity board back (PRIVORATurntableBoard.CloseClick), and the
