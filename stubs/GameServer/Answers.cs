@@ -779,6 +779,11 @@ namespace GameServer
                         if (visited.TryGetValue("gameQualify", out object q) && q is JsonObject qo)
                             foreach (var kv in qo) qualify[kv.Key] = kv.Value;
                         card["qualify"] = qualify;
+                        // Its double-row record so, from its 2v2 record (gameDoubleRow), its best season the team match score table's first.
+                        var doubleQualify = new JsonObject { ["doubleRowMaxSeason"] = 1L };
+                        if (visited.TryGetValue("gameDoubleRow", out object d) && d is JsonObject dq)
+                            foreach (var kv in dq) doubleQualify[kv.Key] = kv.Value;
+                        card["doubleQualify"] = doubleQualify;
                         c.Reply["vistingCard"] = Schema.Game.Entity(Schema.Game.Named("PRIVORAClubShareInfo"), card);
                     }
                     break;
