@@ -389,6 +389,24 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // PRIVORA coaches: the empty assistant's post shows none of the own coach's buttons (head coach, assistant,
+    // decompose), which the head coach's post shows.
+    [Fact]
+    public void AnEmptyPrivoraCoachPostShowsNoOwnCoachButtons()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCoach");
+            PRIVORACoachBoard board = p.Shown<PRIVORACoachBoard>();
+            p.Wait(() => MenuPlayer.Find("content/00/btnChiefCoach_") != null);
+            foreach (string button in new[] { "btnChiefCoach_", "btnAssistant_", "btnDecompose_" })
+            {
+                Assert.False(ScreensSetup.Field<Button>(ScreensSetup.Field<PRIVORACoachTopItem>(board, "assistantCoachItem_"), button).gameObject.activeInHierarchy);
+                Assert.True(ScreensSetup.Field<Button>(ScreensSetup.Field<PRIVORACoachTopItem>(board, "chiefCoachItem_"), button).gameObject.activeInHierarchy);
+            }
+        }
+    }
+
     // PRIVORA coaches: the coach without a post, decomposed, leaves the club at the stand-in, and the result board shows
     // what he gave (the stand-in's money).
     [Fact]

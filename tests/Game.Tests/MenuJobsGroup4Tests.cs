@@ -444,4 +444,20 @@ public class MenuJobsGroup4Tests
             Assert.Contains("游戏服务器替身", Shown("PRIVORALoginNoticeItemMemo(Clone)/titleText_"));
         }
     }
+
+    // The club's card shows its double-row record, as the stand-in sends it from the club's 2v2 record, once its
+    // double-row switch is tapped.
+    [Fact]
+    public void PrivoraClubCardShowsItsDoubleRowRecord()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnClubInfo");
+            p.Wait(() => Shown("PRIVORAShareBoard(Clone)/maxSeason_") == "单人排位最高段位");
+            p.Click("PRIVORAShareBoard(Clone)/doubleButton_");
+            p.Wait(() => Shown("PRIVORAShareBoard(Clone)/maxSeason_") == "双人排位最高段位");
+            Assert.Equal("qualifyingName1", Shown("PRIVORAShareBoard(Clone)/maxSeasonNumber_"));   // PRIVORATeamMatchScore 1
+            Assert.Equal("0", Shown("PRIVORAShareBoard(Clone)/totalNumber_"));
+        }
+    }
 }

@@ -273,6 +273,23 @@ public class MenuJobsGroup5Tests
         }
     }
 
+    // PRIVORA: the qualifying board's reward button opens the season's awards, with the season's art (the stand-in's
+    // season 1), and asks the stand-in for them.
+    [Fact]
+    public void APrivoraQualifyingBoardOpensItsSeasonsAwards()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnQualify");
+            p.Click("PRIVORAAllMatchBoard(Clone)/qualifyBtn");
+            p.Shown<PRIVORAQualifyBoard>();
+            p.Click("PRIVORAQualifyBoard(Clone)/rewardBtn");
+            p.Shown<PRIVORAQualifyAwardBoard>();
+            p.Wait(() => p.Requests("game.matchHandler.getSeasonRewardListInfo") == 1);
+            Assert.NotNull(MenuPlayer.Find("PRIVORAQualifyAwardBoard(Clone)/seasonObj (0)"));
+        }
+    }
+
     // The KOF club leads a guild of its own in the stand-in's lists.
     static void LeadsAGuild(MenuPlayer p)
     {
