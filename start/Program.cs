@@ -507,6 +507,11 @@ namespace Start
             EngineHost.AddToPrefab("Prefabs/UI/Coach/PRIVORACoachBoard", "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
             // A post's coach shows his skill in the slot that an empty post clears (coachSkillTrans_, PRIVORACoachTopItem.cs:46).
             EngineHost.AddToPrefab("PRIVORACoachTopItem", "coachSkillTrans_/privoRaCoachSkillItem_");
+            // Its own-coach buttons sit in the own coach's panel, which an empty post hides (self_, PRIVORACoachTopItem.cs:31).
+            foreach (string button in new[] { "btnChiefCoach_", "btnAssistant_", "btnDecompose_" }) EngineHost.AddToPrefab("PRIVORACoachTopItem", "self_/" + button);
+            // The lineup's coach tip shows no skill (PRIVORACoachCommonItem.cs:48): its empty post hides nothing, and the
+            // coach's details (its icon's) show his skill.
+            EngineHost.EmptyInPrefab("PRIVORALineUpCoachTipItem", "privoRaCoachSkillItem_");
             // The PRIVORA card catalogue's channel toggles, each named after its channel (cards on at first).
             const string cardAll = "Prefabs/UI/CardAll/PRIVORACardAllBoard";
             EngineHost.RegisterPrefab(cardAll, typeof(PRIVORACardAllBoard));
@@ -612,11 +617,12 @@ namespace Start
             EngineHost.SizeInPrefab("PRIVORATacticsfTip", "defensekDescTxt_", defences);
             EngineHost.SizeInPrefab("PRIVORATacticsfTip", "attackDescSprite_", attacks - 1);
             EngineHost.SizeInPrefab("PRIVORATacticsfTip", "defensekDescSprite_", defences - 1);
-            // A qualifying tier's five stars, and the 2v2 lineup board's and the qualifying board's season art (the
-            // stand-in's season 1).
+            // A qualifying tier's five stars, and the 2v2 lineup board's, the qualifying board's and their season award
+            // board's season art (the stand-in's season 1).
             EngineHost.SizeInPrefab("PRIVORAQualifyStar", "stars", 5);
             EngineHost.SizeInPrefab("PRIVORADoubleRowLineupBoard", "seasonObj", 1);
             EngineHost.SizeInPrefab("PRIVORAQualifyBoard", "seasonObj", 1);
+            EngineHost.SizeInPrefab("PRIVORAQualifyAwardBoard", "seasonObj", 1);
             // The practice board's globe holds only its stage markers (it clears them on each tier): the sphere they turn
             // with, the centre point that picks the stage and the opponent card sit beside it in the board.
             const string practice = "Prefabs/UI/Practice/PRIVORAPracticeBoard";
@@ -958,6 +964,8 @@ namespace Start
                     "PRIVORAPracticeStragegyInfo", "PRIVORAOneOnOneRewardTip", "PRIVORAItemBagOutCome", "PRIVORACoachDetailBoard",
                     "PRIVORAShopBoard", "PRIVORATaskBoard", "PRIVORARechargeAdsBoard", "PRIVORARechargeDiamondBoard",
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
+                    "PRIVORAGengYinShiGirlTip", "PRIVORACupMatchGroupInfoBorad", "PRIVORACityMatchGroupInfoBorad", "PRIVORASocietyWarRewardBoard",
+                    "PRIVORAItemBagItemConfirm",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
             // A turntable's close button only brings the activity board back (PRIVORATurntableBoard.CloseClick), and the
