@@ -11,7 +11,7 @@
 // knockout round that the club's cupRound names, its pair the club and the stand-in's opponent), each with the stand-in's opponent when
 // challenged (so is the KOF guild league's battle), chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
-// it names), a KOF card's star-up (one star more), a PRIVORA coach's post (and his decompose: gone, a money back) and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
+// it names), a KOF club's card (the lineups and their cards of the club asked for, or of the stand-in's opponent), a KOF card's star-up (one star more), a PRIVORA coach's post (and his decompose: gone, a money back) and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
 // claimed by club level), the level-up awards (claimed by club level), the KOF card catalogue's collection awards
@@ -96,6 +96,7 @@ namespace GameServer
             if (c.Route.StartsWith("game.shopHandler.buy") && !Buy(c)) return;
             if (c.Stack == Stack.Kof && c.Route.StartsWith("game.formationHandler.")) KeepLineup(c);
             if (c.Stack == Stack.Kof && c.Route.StartsWith("game.cardHandler.")) KeepCard(c);
+            if (c.Stack == Stack.Kof && (c.Message.ContainsKey("societyClubId") || c.Message.ContainsKey("otherClubID"))) ClubCard(c);
             guilds_.Answer(c);
             if (c.Error != 0) return;
             switch (c.Route)
@@ -909,6 +910,18 @@ namespace GameServer
                 if (!c.Club.TryGetValue(side, out object l) || !(l is JsonObject lineup)) continue;
                 foreach (Member m in Schema.Game.Response(typeof(Lineup)))
                     if (m.Name != "id" && c.Message.TryGetValue(m.Name, out object v) && v != null) lineup[m.Name] = v;
+            }
+        }
+
+        // A KOF club's card (its home and away lineups and their cards) for the club that the request names: a club of the
+        // store as it keeps it, else the stand-in's opponent, which plays its one lineup home and away.
+        void ClubCard(Call c)
+        {
+            JsonObject club = s_.Store.ClubById(c.Stack, c.Int(c.Message.ContainsKey("otherClubID") ? "otherClubID" : "societyClubId")).club, opponent = Seed.LeagueClub();
+            foreach (string side in new[] { "lineup", "lineupGuest" })
+            {
+                Guilds.Set(c, side, club == null ? opponent["lineup"] : club[side]);
+                Guilds.Set(c, side + "Cards", club == null ? opponent["lineupCards"] : Seed.LineupCards(club, side));
             }
         }
 

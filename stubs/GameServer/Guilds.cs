@@ -8,7 +8,7 @@
 // (its leader or vice leaders, who see the applications, let it in or refuse it), and from then on every reply that
 // carries a society carries its guild, the members read from their clubs, until it leaves or is put out; every reply
 // gives the club its own guild id and rank. A rank list is the mode's clubs (or guilds, for a guild list) by level,
-// with the club's own row (or its guild's) beside it (a KOF career stage's: the clubs under each of its top kinds); the
+// with the club's own row (or its guild's) beside it (a KOF career stage's: the clubs under each of its top kinds, with their lineups); the
 // KOF qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend; its guild league's season is open for sign-up (or at the stage the club's guildLeagueStage names: at 3 its teams' match
 // day against the stand-in's guild), and a team it signs up is kept with the clubs it entered; a PRIVORA
 // guild's league round is being played, with the club entered in its guild's one team.
@@ -68,11 +68,15 @@ namespace GameServer
             switch (c.Route)
             {
                 case "game.rankHandler.getCareerRank":
-                    // A career stage's ranks: the clubs so ranked under each of the career's top kinds (each rank tab lists one).
+                    // A career stage's ranks: the clubs so ranked under each of the career's top kinds (each rank tab lists one),
+                    // each with its lineup and the lineup's cards.
                     Set(c, "rankDatas", A(Enum.GetValues(typeof(CareerTopType)).Cast<CareerTopType>().SelectMany(kind => RankedClubs(c.Stack).Select((r, i) =>
                     {
                         r["rank"] = (long)i + 1;
                         r["careerTopType"] = (long)kind;
+                        JsonObject club = s_.Store.ClubById(c.Stack, Schema.Long(r["id"]) ?? 0).club;
+                        r["lineup"] = club["lineup"];
+                        r["cards"] = Seed.LineupCards(club, "lineup");
                         return (object)r;
                     }))));
                     break;

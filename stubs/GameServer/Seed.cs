@@ -136,6 +136,13 @@ namespace GameServer
             return club;
         }
 
+        // The cards of a club's lineup (its "lineup" or "lineupGuest"), in the lineup's order.
+        public static JsonArray LineupCards(JsonObject club, string side)
+        {
+            var cards = ((JsonArray)club["cards"]).OfType<JsonObject>().ToList();
+            return A(((JsonArray)((JsonObject)club[side])["cardStartingIds"]).SelectMany(id => cards.Where(x => Equals(x["id"], id))).ToArray());
+        }
+
         public static void ArenaTeam(JsonObject reply)
         {
             reply["arenaLineup"] = Lineup(3, OpponentStarting);
