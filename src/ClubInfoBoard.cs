@@ -289,6 +289,7 @@ public class ClubInfoBoard : CCMaskBehaviour {
             // border come from local club data.
             ac.tmpTotalCardList = wrapper.tmpTotalCardList;
             ac.lineup = wrapper.lineup;
+            ac.captainCardId = wrapper.lineup.captainCardId;
             ac.lineupGuest = wrapper.lineupGuest;
             ac.lineupGuestCards = wrapper.lineupGuestCards;
             ac.lineupCards = wrapper.lineupCards;

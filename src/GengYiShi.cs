@@ -175,6 +175,7 @@ public class GengYiShi : CCMaskBehaviour {
         arenaClub.commonAttribute = infoWrapper.commonAttribute;
         arenaClub.tmpTotalCardList = infoWrapper.tmpTotalCardList;
         arenaClub.lineup = infoWrapper.lineup;
+        arenaClub.captainCardId = infoWrapper.lineup.captainCardId;
         arenaClub.lineupGuest = infoWrapper.lineupGuest;
         arenaClub.lineupGuestCards = infoWrapper.lineupGuestCards;
         arenaClub.lineupCards = infoWrapper.lineupCards;

@@ -103,6 +103,7 @@ public class HonorBoard: CCMaskBehaviour {
 		cup.tmpTotalCardList = res.tmpTotalCardList;
 
 		cup.lineup = res.lineup;
+		cup.captainCardId = res.lineup.captainCardId;
 		cup.lineupGuest = res.lineupGuest;
 		cup.lineupGuestCards = res.lineupGuestCards;
 

@@ -1168,6 +1168,7 @@ public class LeagueMatchPage : MonoBehaviour
         club.commonAttribute = wrapper.commonAttribute;
         club.tmpTotalCardList = wrapper.tmpTotalCardList;
         club.lineup = wrapper.lineup;
+        club.captainCardId = wrapper.lineup.captainCardId;
         club.lineupGuest = wrapper.lineupGuest;
         club.lineupGuestCards = wrapper.lineupGuestCards;
         club.lineupCards = wrapper.lineupCards;
