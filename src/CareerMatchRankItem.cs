@@ -86,6 +86,10 @@ public class CareerMatchRankItem : MonoBehaviour
 
 
         tmpClub.captainCardId = careerRankData_.lineup.captainCardId;
+        Lineup lineup = careerRankData_.lineup;
+        tmpClub.lineup = new RankLineUpData { strength = lineup.strength, captainCardId = lineup.captainCardId, formationId = lineup.formationId, cardStartingIds = lineup.cardStartingIds,
+            coachId = lineup.coachId, tmpFormationBuff = lineup.tmpFormationBuff, newTacticsAttackId = lineup.newTacticsAttackId, newTacticsDefendId = lineup.newTacticsDefendId };
+        tmpClub.lineupCards = careerRankData_.cards;
         tmpClub.commonAttribute.clubLevel = careerRankData_.clubLevel;
         CMM.current.ui.show<RankLineupBoard>().loadData(tmpClub, careerRankData_.cards, false);
     }
