@@ -529,6 +529,8 @@ namespace Start
             // An award's confirm board stands over the catalogue and hides nothing behind it: its claim reloads the award
             // panel that it finds there.
             EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/CardAllAwardConfirm", "", "hideBackward", false);
+            // So does a cup's prompt for more tries: its buy refreshes the cup board that it finds beside it.
+            EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/CupMatchTimeTitle", "", "hideBackward", false);
             // The tactics boards of both modes: the attack's five toggles and the defence's three, each row in its group; the
             // pass style buttons (side, left, right) with their labels; each toggle's plain and chosen labels (attack's, then
             // defence's); the descriptions of the attacks and defences (art text, blank here).
@@ -593,6 +595,9 @@ namespace Start
             EngineHost.SizeInPrefab("PRIVORATacticsfTip", "defensekDescTxt_", defences);
             EngineHost.SizeInPrefab("PRIVORATacticsfTip", "attackDescSprite_", attacks - 1);
             EngineHost.SizeInPrefab("PRIVORATacticsfTip", "defensekDescSprite_", defences - 1);
+            // The KOF tactics tip (a club's lineup board's) holds a text per attack kind and per defence (TacticsfTip.loadData).
+            EngineHost.SizeInPrefab("TacticsfTip", "attackDescTxt_", Enum.GetValues(typeof(TacticsAttackMaxType)).Length);
+            EngineHost.SizeInPrefab("TacticsfTip", "defensekDescTxt_", Enum.GetValues(typeof(TacticsDefenseType)).Length);
             // A qualifying tier's five stars, and the 2v2 lineup board's and the qualifying board's season art (the
             // stand-in's season 1).
             EngineHost.SizeInPrefab("PRIVORAQualifyStar", "stars", 5);
@@ -1029,6 +1034,8 @@ namespace Start
                     "RechargeDiamondBoard", "RuleBoard", "ScoutExchangeBoard", "SevenDaysBoard", "SysMailBoard", "TacticianSignUpBoard", "TaskBoard",
                     "TopspeedMatchRule", "YoungCupMatchBoard", "LeaguematchLogBoard", "LeagueRewardBoard", "ArenaMatchLogBoard", "PataLayInfoBoard",
                     "RechargeGoldenAwardsBoard", "IdentityBindingBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
+                    "RankLineupBoard", "GengYinShiGirlTip", "QualifyingTipsBoard", "CupMatchTimeTitle", "ItemBagItemConfirm",
+                    "Prefabs/UI/DynamicReading/YoungCupSmallMatchBoard",
                     "Prefabs/UI/DynamicReading/CareerSmallMatchBoard", "Prefabs/UI/DynamicReading/TopspeedSmallMatchBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(CCBoardCloseController));
             // Where the board holds a close or back button whose listener does not close it (it plays music, saves, or
