@@ -8,7 +8,8 @@ using Xunit;
 // The KOF career from the main menu: the campaign button opens the career board, whose globe turns to the club's open
 // league and lists its stages; a stage opens its match board, whose start button starts the career match on the
 // stand-in and plays it in the CoreGame scene against the stage's team; the match's exit button leaves it (the warning
-// board's confirm sends the quit to the stand-in) for the main menu; a stage's rank board lists the clubs by its tabs.
+// board's confirm sends the quit to the stand-in) for the main menu; a stage's rank board lists the clubs by its tabs, a row
+// its club's lineup.
 // (The match's end is KofMatchTests'.)
 public class CareerMatchTests
 {
@@ -62,6 +63,23 @@ public class CareerMatchTests
                 && UnityEngine.Object.FindObjectsOfType<CareerMatchRankItem>().Length == 1);
             Assert.Equal("本地一队", MenuPlayer.Find("CareerMatchRankItem(Clone)/clubNameText_").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal(1, p.Requests("game.rankHandler.getCareerRank"));
+        }
+    }
+
+    // A stage's rank row shows its club's lineup: the eleven cards it ranked with.
+    [Fact]
+    public void ACareerStagesRankRowShowsItsClubsLineup()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 10L))
+        {
+            p.Click("BtnPVE");
+            p.Click("leagueClubList_/LeagueClubItem(Clone)");
+            p.Click("CareerSmallMatchBoard(Clone)/rankBoardButton_");
+            p.Wait(() => MenuPlayer.Find("CareerMatchRankItem(Clone)/button_") != null);
+            p.Click("CareerMatchRankItem(Clone)/button_");
+            p.Shown<RankLineupBoard>();
+            Assert.Equal(GM.current.playerClub.lineup.cardStartingIds.OrderBy(id => id),
+                UnityEngine.Object.FindObjectsOfType<RankCardItem>().Select(c => c.getBagCard().id).OrderBy(id => id));
         }
     }
 

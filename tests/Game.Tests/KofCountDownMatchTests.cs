@@ -100,6 +100,26 @@ public class KofCountDownMatchTests
         }
     }
 
+    // The cup's pre-round board buys a try from its prompt: the buy goes to the stand-in, the prompt closes and the board
+    // shows its tries again as the stand-in sends them.
+    [Fact]
+    public void TheCupsPreRoundBoardBuysATryFromItsPrompt()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
+        {
+            p.Click("BtnCupMatchBoard");
+            p.Wait(() => MenuPlayer.Find("CupMatchAllInfoCell(Clone)/IconBtn") != null);
+            p.Click("CupMatchAllInfoCell(Clone)/IconBtn");
+            p.Shown<CupMatchBorad>();
+            int asked = p.Requests("game.cupMatchHandler.getCupMatchInfo");
+            p.Click("CupMatchBorad(Clone)/UpdateAddBtn");
+            p.Click("CupMatchTimeTitle(Clone)/confirmBtn");
+            p.Wait(() => MenuPlayer.Find("CupMatchTimeTitle(Clone)") == null && p.Requests("game.cupMatchHandler.getCupMatchInfo") == asked + 1);
+            Assert.Equal(1, p.Requests("game.cupMatchHandler.buyPreCupMatchTime"));
+            Assert.NotNull(MenuPlayer.Find("CupMatchBorad(Clone)"));
+        }
+    }
+
     // The PK match: the menu's PK button (the PK match on) opens its board with the stand-in's schedule; the
     // fixture's challenge, confirmed, starts the PK match against the other side.
     [Fact]

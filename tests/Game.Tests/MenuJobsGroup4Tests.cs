@@ -402,6 +402,26 @@ public class MenuJobsGroup4Tests
         }
     }
 
+    // The club's lineup from its card: the eleven cards of its lineup, its captain (card 1) marked; the lineup closes
+    // back to the card.
+    [Fact]
+    public void TheKofClubsCardShowsItsLineupWithItsCaptain()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnClubInfo");
+            p.Click("ClubInfoBoard(Clone)/sysSet_");
+            p.Wait(() => Shown("ShareBoard(Clone)/name_") == "本地一队");
+            p.Click("ShareBoard(Clone)/lineupButton_");
+            p.Shown<RankLineupBoard>();
+            RankCardItem[] cards = Object.FindObjectsOfType<RankCardItem>();
+            Assert.Equal(11, cards.Length);
+            Assert.Equal(new[] { CCEntityFactory.create<Card>(1).name }, cards.Where(c => ScreensSetup.Field<Image>(c, "captain_").gameObject.activeSelf).Select(c => c.name));
+            p.Click("RankLineupBoard(Clone)/closeButton");
+            p.Wait(() => MenuPlayer.Find("RankLineupBoard(Clone)") == null && Shown("ShareBoard(Clone)/name_") == "本地一队");
+        }
+    }
+
     // Another club's card: the league board's opponent (the stand-in's) with its level and strength, and its honour room's
     // four levels.
     [Fact]
