@@ -988,13 +988,11 @@ namespace GameServer
             JsonObject card = ((JsonArray)c.Club["cards"]).OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == c.Int("cardId"));
             if (card == null) { c.Error = Cdn.NotDone; return false; }
             string slot = c.Int("armorIndex").ToString(CultureInfo.InvariantCulture);
-            long level = Schema.Long(card.TryGetValue("enchantment" + slot, out object l) ? l : null) ?? 0, points = 0;
-            foreach (long[] part in c.Str("arritemData").Split(';', StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(',').Select(long.Parse).ToArray()))
-            {
-                AddItem(c.Club, part[0], part[1], -part[2]);
-                points += EnchantmentNumber * part[2];
-            }
+            long level = Schema.Long(card.TryGetValue("enchantment" + slot, out object l) ? l : null) ?? 0;
+            long[][] parts = c.Str("arritemData").Split(';', StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(',').Select(long.Parse).ToArray()).ToArray();
+            long points = EnchantmentNumber * parts.Sum(part => part[2]);
             if (!Pay(c, "money", EnchantmentMoneyRate * points, Cdn.NotEnoughMoney)) return false;
+            foreach (long[] part in parts) AddItem(c.Club, part[0], part[1], -part[2]);
             long exp = (Schema.Long(card.TryGetValue("enchantmentExp" + slot, out object e) ? e : null) ?? 0) + points;
             for (; level < EnchantmentLevelUp.Length && exp >= EnchantmentLevelUp[level]; level++) exp -= EnchantmentLevelUp[level];
             card["enchantment" + slot] = level;
