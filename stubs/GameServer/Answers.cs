@@ -314,8 +314,7 @@ namespace GameServer
                 case "game.festivalHandler.getFixedTurntableInfo":
                 case "game.festivalHandler.getCardTurntableInfo":
                     {
-                        long held = club["items"] is JsonArray items ? items.Cast<JsonObject>().Where(x => Schema.Long(x["id"]) == 2 && Schema.Long(x["type"]) == 22)
-                            .Select(x => Schema.Long(x["number"]) ?? 0).FirstOrDefault() : 0;
+                        long held = Held(club, 22, 2);
                         bool cards = c.Route.EndsWith("getCardTurntableInfo");
                         c.Reply["turnTableInfos"] = new JsonArray { J("itemGroup", J("id", 0L, "contexts", cards ? CardTurntablePrizes : TurntablePrizes),
                             "consumeItemGroup", J("id", 0L, "contexts", "22,2,1"), "consumeTenItemGroup", J("id", 0L, "contexts", "22,2,10"),
@@ -1036,8 +1035,7 @@ namespace GameServer
             JsonObject cost = FormationCosts(c.Club).OfType<JsonObject>().FirstOrDefault(x => Schema.Long(x["id"]) == c.Int("formationBuffId"));
             if (cost == null) { c.Error = Cdn.NotDone; return false; }
             long price = (long)cost["costNumber"], formation = (long)cost["formationId"];
-            long tickets = Math.Min(price, ((JsonArray)c.Club["items"]).OfType<JsonObject>().Where(x => Schema.Long(x["id"]) == BoostTicket && Schema.Long(x["type"]) == 22)
-                .Select(x => Schema.Long(x["number"]) ?? 0).FirstOrDefault());
+            long tickets = Math.Min(price, Held(c.Club, 22, BoostTicket));
             if (!Pay(c, "diamond", price - tickets, Cdn.NotEnoughDiamond)) return false;
             if (tickets > 0) AddItem(c.Club, 22, BoostTicket, -tickets);
             List<JsonObject> buffs = FormationBuffs(c.Club);
@@ -1228,6 +1226,13 @@ namespace GameServer
             for (long id = 1; id <= CardIds; id++)
                 if (AddCard(c, id)) return id;
             return 1;
+        }
+
+        // How many of an item the club holds.
+        static long Held(JsonObject club, long type, long id)
+        {
+            return club["items"] is JsonArray items ? items.Cast<JsonObject>().Where(x => Schema.Long(x["id"]) == id && Schema.Long(x["type"]) == type)
+                .Select(x => Schema.Long(x["number"]) ?? 0).FirstOrDefault() : 0;
         }
 
         static void AddItem(JsonObject club, long type, long id, long number)
