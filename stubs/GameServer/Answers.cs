@@ -944,13 +944,14 @@ namespace GameServer
         }
 
         // A KOF club's card (its home and away lineups and their cards) for the club that the request names: a club of the
-        // store as it keeps it, else the stand-in's opponent, which plays its one lineup home and away.
+        // store as it keeps it, else the stand-in's opponent, which plays its one lineup home and away. The lineups as
+        // stored (as OpponentTeam's): a formation boost none holds is left out, so the client keeps its own "none".
         void ClubCard(Call c)
         {
             JsonObject club = s_.Store.ClubById(c.Stack, c.Int(c.Message.ContainsKey("otherClubID") ? "otherClubID" : "societyClubId")).club, opponent = Seed.LeagueClub();
             foreach (string side in new[] { "lineup", "lineupGuest" })
             {
-                Guilds.Set(c, side, club == null ? opponent["lineup"] : club[side]);
+                Guilds.Set(c, side, club == null ? opponent["lineup"] : club[side], 3);
                 Guilds.Set(c, side + "Cards", club == null ? opponent["lineupCards"] : Seed.LineupCards(club, side));
             }
         }

@@ -462,9 +462,9 @@ namespace GameServer
         }
 
         // A reply member, shaped to its type (none where the mode's reply has no member of that name); Friends sets its lists so too.
-        internal static void Set(Call c, string name, object value)
+        internal static void Set(Call c, string name, object value, int depth = 1)
         {
-            if (Schema.Game.ReplyMembers(c.Stack, c.Route).TryGetValue(name, out Type t)) c.Reply[name] = Schema.Game.Shape(value, t, 1);
+            if (Schema.Game.ReplyMembers(c.Stack, c.Route).TryGetValue(name, out Type t)) c.Reply[name] = Schema.Game.Shape(value, t, depth);
         }
     }
 }

@@ -76,6 +76,27 @@ public class MenuFormationTests
         }
     }
 
+    // KOF: the own club's lineup board, seen from its card, leaves the own cards' formation as it was (its rows hand the
+    // lineup's boost to the club, RankCardItem.cs:422): a career stage (a club of level 10) shows their strength as before.
+    [Fact]
+    public void AKofClubsLineupBoardSeenLeavesTheOwnCardsFormationForACareerStage()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => club["level"] = 10L))
+        {
+            string ability = GM.current.playerClub.getLineupCardsAbillity(0).ToString();
+            p.Click("BtnClubInfo");
+            p.Click("ClubInfoBoard(Clone)/sysSet_");
+            p.Shown<ShareBoard>();
+            p.Click("ShareBoard(Clone)/lineupButton_");
+            p.Shown<RankLineupBoard>();
+            p.Click("RankLineupBoard(Clone)/closeButton");
+            p.Click("BtnPVE");
+            p.Click("leagueClubList_/LeagueClubItem(Clone)");
+            p.Shown<CareerSmallMatchBoard>();
+            Assert.Equal(ability, MenuPlayer.Find("CareerSmallMatchBoard(Clone)/selfTotalAbility_").GetComponent<Text>().text);
+        }
+    }
+
     // PRIVORA (a club of the C league, where the formation board opens): the practice lineup's formation board pages
     // to the 4-3-3, whose pick goes to the stand-in, which keeps it in the club's lineups; the lineup opened again
     // shows it.
