@@ -475,7 +475,9 @@ public class LeagueMatchBoard : CCMaskBehaviour
         arenaClubInfo.clubName = GM.current.playerClub.name;
         arenaClubInfo.badgeId = GM.current.playerClub.badgeId;
         arenaClubInfo.commonAttribute = societyWrapper.commonAttribute;
+        arenaClubInfo.tmpTotalCardList = societyWrapper.tmpTotalCardList;
         arenaClubInfo.lineup = societyWrapper.lineup;
+        arenaClubInfo.captainCardId = societyWrapper.lineup.captainCardId;
         arenaClubInfo.lineupGuest = societyWrapper.lineupGuest;
         arenaClubInfo.lineupGuestCards = societyWrapper.lineupGuestCards;
         arenaClubInfo.lineupCards = societyWrapper.lineupCards;
