@@ -90,6 +90,9 @@ public class CareerMatchRankItem : MonoBehaviour
         tmpClub.lineup = new RankLineUpData { strength = lineup.strength, captainCardId = lineup.captainCardId, formationId = lineup.formationId, cardStartingIds = lineup.cardStartingIds,
             coachId = lineup.coachId, tmpFormationBuff = lineup.tmpFormationBuff, newTacticsAttackId = lineup.newTacticsAttackId, newTacticsDefendId = lineup.newTacticsDefendId };
         tmpClub.lineupCards = careerRankData_.cards;
+        tmpClub.lineupGuest = tmpClub.lineup;
+        tmpClub.lineupGuestCards = tmpClub.lineupCards;
+        tmpClub.tmpTotalCardList = GM.current.playerClub.GetEnemyRentTotalCards(new TotalCards[0], careerRankData_.cards);
         tmpClub.commonAttribute.clubLevel = careerRankData_.clubLevel;
         CMM.current.ui.show<RankLineupBoard>().loadData(tmpClub, careerRankData_.cards, false);
     }

@@ -9,7 +9,7 @@ using Xunit;
 // league and lists its stages; a stage opens its match board, whose start button starts the career match on the
 // stand-in and plays it in the CoreGame scene against the stage's team; the match's exit button leaves it (the warning
 // board's confirm sends the quit to the stand-in) for the main menu; a stage's rank board lists the clubs by its tabs, a row
-// its club's lineup.
+// its club's lineup, home and away.
 // (The match's end is KofMatchTests'.)
 public class CareerMatchTests
 {
@@ -66,7 +66,7 @@ public class CareerMatchTests
         }
     }
 
-    // A stage's rank row shows its club's lineup: the eleven cards it ranked with.
+    // A stage's rank row shows its club's lineup, home and away: the eleven cards it ranked with.
     [Fact]
     public void ACareerStagesRankRowShowsItsClubsLineup()
     {
@@ -78,8 +78,13 @@ public class CareerMatchTests
             p.Wait(() => MenuPlayer.Find("CareerMatchRankItem(Clone)/button_") != null);
             p.Click("CareerMatchRankItem(Clone)/button_");
             p.Shown<RankLineupBoard>();
-            Assert.Equal(GM.current.playerClub.lineup.cardStartingIds.OrderBy(id => id),
-                UnityEngine.Object.FindObjectsOfType<RankCardItem>().Select(c => c.getBagCard().id).OrderBy(id => id));
+            RankCardItem[] home = UnityEngine.Object.FindObjectsOfType<RankCardItem>();
+            var lineup = GM.current.playerClub.lineup.cardStartingIds.OrderBy(id => id);
+            Assert.Equal(lineup, home.Select(c => c.getBagCard().id).OrderBy(id => id));
+            p.Click("RankLineupBoard(Clone)/guestButton_");   // the away tab loads its cards anew: the same lineup's
+            RankCardItem[] away = UnityEngine.Object.FindObjectsOfType<RankCardItem>();
+            Assert.Empty(away.Intersect(home));
+            Assert.Equal(lineup, away.Select(c => c.getBagCard().id).OrderBy(id => id));
         }
     }
 
