@@ -970,7 +970,7 @@ namespace Start
                     "PRIVORAShopBoard", "PRIVORATaskBoard", "PRIVORARechargeAdsBoard", "PRIVORARechargeDiamondBoard",
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
                     "PRIVORAGengYinShiGirlTip", "PRIVORACupMatchGroupInfoBorad", "PRIVORACityMatchGroupInfoBorad", "PRIVORASocietyWarRewardBoard",
-                    "PRIVORAItemBagItemConfirm",
+                    "PRIVORAItemBagItemConfirm", "PRIVORADebrisBagComposite",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
             // A turntable's close button only brings the activity board back (PRIVORATurntableBoard.CloseClick), and the
