@@ -17,7 +17,7 @@
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
 // claimed by club level), the level-up awards (claimed by club level), the KOF card catalogue's collection awards
 // (claimed by cards collected), the day's login award, a draw or card-turntable spin (a card the club lacks), scout tickets bought
-// with diamonds, fragments made into their item, the KOF guide's captain card group, the PRIVORA upgrade board's
+// with diamonds, fragments made into their item (an armour's taken and paid for, refused when short), the KOF guide's captain card group, the PRIVORA upgrade board's
 // decompose (the items taken, a money a unit back), the mails (read, deleted, the read ones cleared, attachments taken,
 // sent to another club), items sold (their price in), KOF cards released (a soul stone
 // back), KOF soul stones and fetter cards released in a batch (paid at their conversion rate), a KOF card's armour
@@ -44,6 +44,8 @@ namespace GameServer
         // A scout ticket (ConsumeItem 701, its price the table's effectId1), the card ids a draw hands out and the
         // fragments (ConsumeItemDebris) that make one consume item of the same id (the table's consumeNumber).
         const long ScoutTicketPrice = 20, ScoutTicket = 701, CardIds = 22, FragmentsPerItem = 5;
+        // What an armour takes of its fragments (ArmorDebris: the tables' consumeNumber) and in money (their consumeMoney).
+        const long FragmentsPerArmor = 5, ArmorMoney = 100;
         // A KOF formation's boosts (no table gives them): a short and a long one for each formation the club has, their
         // hours and their price in lineup boost tickets (ConsumeItem 702; FormationCost id: the formation's id * 10 + 1 or 2).
         static readonly long[] BoostHours = { 1, 8 }, BoostTickets = { 2, 10 };
@@ -270,6 +272,17 @@ namespace GameServer
                         AddItem(club, 29, id, -FragmentsPerItem * made);
                         AddItem(club, 22, id, made);
                         c.Reply["itemGroup"] = J("id", 0L, "contexts", "22," + id + "," + made);
+                    }
+                    break;
+                case "game.itemHandler.compositeItem":
+                    {
+                        // itemNumber of the fragments' item (the type before theirs, of their id: Armor 31 of ArmorDebris 32),
+                        // each made of their table's number and money; refused when the club holds too few.
+                        long type = c.Int("itemType"), id = c.Int("itemId"), made = c.Int("itemNumber");
+                        if (Held(club, type, id) < FragmentsPerArmor * made) { c.Error = Cdn.NotDone; return; }
+                        if (!Pay(c, "money", ArmorMoney * made, Cdn.NotEnoughMoney)) return;
+                        AddItem(club, type, id, -FragmentsPerArmor * made);
+                        AddItem(club, type - 1, id, made);
                     }
                     break;
                 case "game.itemHandler.dcomposeUpGrage":
