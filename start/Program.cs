@@ -622,6 +622,9 @@ namespace Start
             // The KOF tactics tip (a club's lineup board's) holds a text per attack kind and per defence (TacticsfTip.loadData).
             EngineHost.SizeInPrefab("TacticsfTip", "attackDescTxt_", Enum.GetValues(typeof(TacticsAttackMaxType)).Length);
             EngineHost.SizeInPrefab("TacticsfTip", "defensekDescTxt_", Enum.GetValues(typeof(TacticsDefenseType)).Length);
+            // A card's tip (a club's lineup board's, the shop's, the rent cards') holds an icon, a name and a row of cards per
+            // link of the card's six (CardBase.cardFetterAllInfo, LineupCardTip.setFatterInfo).
+            foreach (string slots in new[] { "fetterImages_", "fetterNames_", "fetters_" }) EngineHost.SizeInPrefab("LineupCardTip", slots, 6);
             // A qualifying tier's five stars, and the 2v2 lineup board's, the qualifying board's and their season award
             // board's season art (the stand-in's season 1).
             EngineHost.SizeInPrefab("PRIVORAQualifyStar", "stars", 5);
@@ -1061,7 +1064,7 @@ namespace Start
                     "RechargeDiamondBoard", "RuleBoard", "ScoutExchangeBoard", "SevenDaysBoard", "SysMailBoard", "TacticianSignUpBoard", "TaskBoard",
                     "TopspeedMatchRule", "YoungCupMatchBoard", "LeaguematchLogBoard", "LeagueRewardBoard", "ArenaMatchLogBoard", "PataLayInfoBoard",
                     "RechargeGoldenAwardsBoard", "IdentityBindingBoard", "BatchReleaseBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
-                    "RankLineupBoard", "GengYinShiGirlTip", "QualifyingTipsBoard", "CupMatchTimeTitle", "ItemBagItemConfirm",
+                    "RankLineupBoard", "GengYinShiGirlTip", "LineupCardTip", "QualifyingTipsBoard", "CupMatchTimeTitle", "ItemBagItemConfirm",
                     "Prefabs/UI/DynamicReading/YoungCupSmallMatchBoard",
                     "Prefabs/UI/DynamicReading/CareerSmallMatchBoard", "Prefabs/UI/DynamicReading/TopspeedSmallMatchBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(CCBoardCloseController));

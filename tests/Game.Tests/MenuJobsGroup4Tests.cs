@@ -402,8 +402,8 @@ public class MenuJobsGroup4Tests
         }
     }
 
-    // The club's lineup from its card: the eleven cards of its lineup, its captain (card 1) marked; the lineup closes
-    // back to the card.
+    // The club's lineup from its card: the eleven cards of its lineup, its captain (card 1) marked, his tip on a tap;
+    // the lineup closes back to the card.
     [Fact]
     public void TheKofClubsCardShowsItsLineupWithItsCaptain()
     {
@@ -417,6 +417,13 @@ public class MenuJobsGroup4Tests
             RankCardItem[] cards = Object.FindObjectsOfType<RankCardItem>();
             Assert.Equal(11, cards.Length);
             Assert.Equal(new[] { CCEntityFactory.create<Card>(1).name }, cards.Where(c => ScreensSetup.Field<Image>(c, "captain_").gameObject.activeSelf).Select(c => c.name));
+            // A player's tip: the captain's name and his link (Fetter 1, with card 2), closed by its close control.
+            p.Click("RankLineupBoard(Clone)/lineupArea_/Card 1/button_");
+            p.Wait(() => Shown("LineupCardTip(Clone)/ballerName_") == "Card 1");
+            Assert.Equal("Fetter 1", Shown("LineupCardTip(Clone)/fetterNames_ (0)"));
+            Assert.Equal("Card 2", Shown("LineupCardTip(Clone)/fetters_ (0)/LineupCardFetterItem(Clone)/nameText_"));
+            p.Click("LineupCardTip(Clone)/closeButton");
+            p.Wait(() => MenuPlayer.Find("LineupCardTip(Clone)") == null);
             p.Click("RankLineupBoard(Clone)/closeButton");
             p.Wait(() => MenuPlayer.Find("RankLineupBoard(Clone)") == null && Shown("ShareBoard(Clone)/name_") == "本地一队");
         }
