@@ -21,8 +21,8 @@
 // decompose (the items taken, a money a unit back), the mails (read, deleted, the read ones cleared, attachments taken,
 // sent to another club), items sold (their price in), KOF cards released (a soul stone
 // back), KOF soul stones and fetter cards released in a batch (paid at their conversion rate), a KOF card's armour
-// enchanted (its materials taken and paid for, its slot's experience and level raised), soul stone and fetter
-// locks, and payments, which are never paid; guilds and rank lists are answered
+// enchanted (its materials taken and paid for, its slot's experience and level raised), an item made from its formula
+// (its materials taken, its cost paid), soul stone and fetter locks, and payments, which are never paid; guilds and rank lists are answered
 // in Guilds, friends in Friends.
 using System;
 using System.Collections.Generic;
@@ -60,6 +60,9 @@ namespace GameServer
         // enchantmentNumber, the one material the tables hold).
         static readonly long[] EnchantmentLevelUp = { 100, 200, 300 };
         const long EnchantmentNumber = 100, EnchantmentMoneyRate = 1;
+        // The items made from a formula, as the shipped ArmorFormula has them (PRIVORAArmorFormula holds none): the mode, the
+        // item's type and id, its costMoney and its materials ("type,id,number;" each).
+        static readonly (Stack stack, long type, long id, long cost, string materials)[] Formulas = { (Stack.Kof, 31, 1, 1, "32,1,5") };
         // The PRIVORA fixed-grade turntable: ten prizes (ConsumeItem 1, then 100 money, in turn), a spin costing one
         // ConsumeItem 2, the last prize the best; a spin always wins the first.
         const string TurntablePrizes = "22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100;22,1,1;1,0,100";
@@ -304,6 +307,10 @@ namespace GameServer
                     break;
                 case "game.cardHandler.cardArmorEnchantment":
                     if (!Enchant(c)) return;
+                    break;
+                case "game.itemHandler.compositeArmor":
+                case "game.itemHandler.compositePRIVORAItem":
+                    if (!Compose(c)) return;
                     break;
                 case "game.cardHandler.releaseCard":
                 case "game.cardHandler.batchReleaseCard":
@@ -988,7 +995,7 @@ namespace GameServer
             if (card == null) { c.Error = Cdn.NotDone; return false; }
             string slot = c.Int("armorIndex").ToString(CultureInfo.InvariantCulture);
             long level = Schema.Long(card.TryGetValue("enchantment" + slot, out object l) ? l : null) ?? 0;
-            long[][] parts = c.Str("arritemData").Split(';', StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(',').Select(long.Parse).ToArray()).ToArray();
+            long[][] parts = Parts(c.Str("arritemData"));
             long points = EnchantmentNumber * parts.Sum(part => part[2]);
             if (!Pay(c, "money", EnchantmentMoneyRate * points, Cdn.NotEnoughMoney)) return false;
             foreach (long[] part in parts) AddItem(c.Club, part[0], part[1], -part[2]);
@@ -997,6 +1004,26 @@ namespace GameServer
             card["enchantment" + slot] = level;
             card["enchantmentExp" + slot] = exp;
             return true;
+        }
+
+        // An item made from its formula (itemId, and itemType: the item's, or its materials' where they are fragments): its
+        // materials taken and its costMoney paid, refused when the club holds too few of them or too little money.
+        bool Compose(Call c)
+        {
+            long type = c.Int("itemType"), id = c.Int("itemId");
+            var formula = Formulas.FirstOrDefault(f => f.stack == c.Stack && f.id == id && (f.type == type || f.materials.StartsWith(type + ",")));
+            long[][] parts = Parts(formula.materials ?? "");
+            if (parts.Length == 0 || parts.Any(part => Held(c.Club, part[0], part[1]) < part[2])) { c.Error = Cdn.NotDone; return false; }
+            if (!Pay(c, "money", formula.cost, Cdn.NotEnoughMoney)) return false;
+            foreach (long[] part in parts) AddItem(c.Club, part[0], part[1], -part[2]);
+            AddItem(c.Club, formula.type, formula.id, 1);
+            return true;
+        }
+
+        // Items as "type,id,number;" each.
+        static long[][] Parts(string items)
+        {
+            return items.Split(';', StringSplitOptions.RemoveEmptyEntries).Select(x => x.Split(',').Select(long.Parse).ToArray()).ToArray();
         }
 
         // KOF soul stones or fetter cards released in a batch (cardIds, each its number) leave the club and are paid as
