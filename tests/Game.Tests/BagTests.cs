@@ -162,6 +162,32 @@ public class BagTests
         }
     }
 
+    // KOF armour made from its formula (Armor 1: 5 ArmorDebris 1 and 1 money), with the fragments in the bag of a club of
+    // level 3 (below it no armour opens): card 1's unworn armour, its equip button tapped on its info board, and the output
+    // board's compose button: the stand-in takes the fragments and the money, and the club holds the armour.
+    [Fact]
+    public void AKofArmourComposedOnItsOutputBoardTakesItsFragmentsAndMoneyAndIsHeld()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club =>
+        {
+            club["level"] = 3L;
+            ((JsonArray)club["items"]).Add(PomeloServer.Json("id", 1L, "type", 32L, "number", 5L));
+        }))
+        {
+            p.Click("BtnBaller");
+            CardBagItem one = null;
+            p.Wait(() => (one = Object.FindObjectsOfType<CardBagItem>().FirstOrDefault(c => c.GetComponentsInChildren<Text>().Any(t => t.text == "Card 1"))) != null);
+            Input.SimulateClick(one.gameObject);
+            p.Click("BallerInfoBoard(Clone)/armorsTran_/0");
+            p.Click("ArmorInfoBoard(Clone)/equipButton_");
+            p.Click("ArmorOutputBoard(Clone)/itemCompose_/comButton_");
+            p.Wait(() => p.Requests("game.itemHandler.compositeArmor") == 1 && GM.current.playerClub.exist(ClassType.Armor, 1));
+            Assert.Equal(0L, Stored(p, "items", 32, 1)["number"]);
+            Assert.Equal(1L, Stored(p, "items", 31, 1)["number"]);
+            Assert.Equal(9999L, p.Club(Stack.Kof)["money"]);
+        }
+    }
+
     static PRIVORADebrisBagItem Cell(PRIVORAClassType type)
     {
         return Object.FindObjectsOfType<PRIVORADebrisBagItem>().FirstOrDefault(c => c.item_ != null && c.item_.type == type && c.item_.id == 1 && c.item_.number > 0);
