@@ -1,7 +1,8 @@
 // The player at the keyboard: the start reads one command a line from its standard input and hands it to the
 // engine stand-in's input, as a player's taps and typing reach the screens' own buttons and fields.
 //   click NAME            tap the object NAME (a name, the end of its path "Board/button_" or its whole path; the
-//                         rest of the line, so that a name may hold spaces, as an array's "items_ (0)")
+//                         rest of the line, so that a name may hold spaces, as an array's "items_ (0)"; a path part
+//                         may name one of several of its name under one parent by its place, from 1: "Row(Clone)[4]/Go")
 //   type NAME TEXT        type TEXT into the input field NAME
 //   wait SECONDS          let the game run that long
 //   until NAME [SECONDS]  wait until an object NAME is on screen (30 s at most)
@@ -10,6 +11,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -78,11 +80,33 @@ namespace Start
         }
 
         // The object on screen (active) with this name, path end or whole path; of several, the one made last (on top).
+        // A path part may name one of several objects of that name under one parent by its place among them, from 1
+        // in their order there: "CountDownAllBoradCell(Clone)[4]/GotoBtn".
         public static GameObject Find(string name)
         {
+            Match[] places = name.Split('/').Select(part => Regex.Match(part, @"^(.+)\[(\d+)\]$")).ToArray();
+            string path = string.Join("/", name.Split('/').Select((part, i) => places[i].Success ? places[i].Groups[1].Value : part));
             return UnityEngine.Object.FindObjectsOfType<Transform>()
-                .Where(t => ("/" + Path(t)).EndsWith("/" + name))
+                .Where(t => ("/" + Path(t)).EndsWith("/" + path) && AtPlaces(t, places))
                 .OrderBy(t => t.GetInstanceID()).Select(t => t.gameObject).LastOrDefault();
+        }
+
+        // Whether t and its parents stand at the places that the path's parts name, the last part being t.
+        static bool AtPlaces(Transform t, Match[] places)
+        {
+            for (int i = places.Length - 1; i >= 0 && t != null; i--, t = t.parent)
+                if (places[i].Success && Place(t) != int.Parse(places[i].Groups[2].Value)) return false;
+            return true;
+        }
+
+        // Its place among the objects of its name under its parent, from 1.
+        static int Place(Transform t)
+        {
+            if (t.parent == null) return 1;
+            int place = 0;
+            for (int i = 0; i <= t.GetSiblingIndex(); i++)
+                if (t.parent.GetChild(i).name == t.name) place++;
+            return place;
         }
 
         // The buttons and fields on screen, and what the texts show.
