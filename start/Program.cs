@@ -850,6 +850,10 @@ namespace Start
                 EngineHost.RegisterPrefab(row, typeof(PRIVORAOpinionItem));
                 EngineHost.AddToPrefab(row, "message_", typeof(Text), typeof(ContentSizeFitter));
             }
+            // Each mode's mail confirm stands over the mail board and hides nothing behind it: the mail read or deleted there
+            // reloads the board's list.
+            EngineHost.SetInPrefab("Prefabs/UI/DynamicReading/SysMailItemConfirm", "", "hideBackward", false);
+            EngineHost.SetInPrefab("Prefabs/UI/Mail/PRIVORASysMailItemConfirm", "", "hideBackward", false);
             // A turntable lights one of its ten prizes (awards_), each shown in its own place, and lists the winners in a
             // warp list.
             EngineHost.SizeInPrefab("PRIVORATurntableBoard", "awards_", 10);

@@ -36,7 +36,7 @@ public class MailTests
     }
 
     // The mode's ("" KOF, "PRIVORA") board opened from the menu, the plain mail (欢迎, id 1) opened and closed: it
-    // leaves the club, and the board closed and opened again lists the other two.
+    // leaves the club and the open board's list, and the board closed and opened again lists the other two.
     static void ReadAndClose<TBoard, TItem, TConfirm>(MenuPlayer p, string mode, Stack stack, params string[] others)
         where TBoard : Component where TItem : Component where TConfirm : Component
     {
@@ -45,6 +45,7 @@ public class MailTests
         Open<TItem>("欢迎");
         p.Click(mode + "SysMailItemConfirm(Clone)/closeButton_");
         p.Wait(() => Object.FindObjectOfType<TConfirm>() == null && Object.FindObjectOfType<TBoard>() != null);
+        p.Wait(() => Listed<TItem>().SequenceEqual(others));
         Assert.Equal(new[] { 2L, 3L }, Stored(p.Club(stack)));
         p.Click(mode + "SysMailBoard(Clone)/closeButton");
         p.Wait(() => Object.FindObjectOfType<TBoard>() == null);
