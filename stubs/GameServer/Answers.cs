@@ -11,7 +11,7 @@
 // knockout round that the club's cupRound names, its pair the club and the stand-in's opponent), each with the stand-in's opponent when
 // challenged (so is the KOF guild league's battle), chat (updateChatInfo pushed to the clubs' connections), currency exchanges and shop goods refused when
 // the currency falls short, the KOF lineup and card members a lineup or card request sends (kept in the lineup or card
-// it names), a KOF club's card (the lineups and their cards of the club asked for, or of the stand-in's opponent), a KOF card's star-up (one star more), a KOF formation's boosts (the stand-in's own costs, bought with lineup boost
+// it names), a KOF club's card and its tactician contest card (the lineups and their cards of the club asked for, or of the stand-in's opponent), a KOF card's star-up (one star more), a KOF formation's boosts (the stand-in's own costs, bought with lineup boost
 // tickets or diamonds for those short, the boost's end kept), a PRIVORA coach's post (and his decompose: gone, a money back) and lineup formation, awards claimed (kept as claimed, a little money each; so are gift codes, the
 // stand-in's own, once a club), the day's sign-in and quiz (the days signed and the questions answered counted), a VIP
 // level's package (bought once, for a level the club has reached), the growth fund (bought for diamonds, its steps
@@ -490,6 +490,9 @@ namespace GameServer
                     c.Reply["tacticianLineupGuest"] = Schema.Game.Shape(club["lineupGuest"], typeof(TacticianMyTeam), 1);
                     c.Reply["tacticianCards"] = Schema.Game.Shape(club["cards"], typeof(Card[]), 1);
                     c.Reply["tacticianTotalCardList"] = Schema.Game.Shape(club["totalCards"], typeof(TotalCards[]), 1);
+                    break;
+                case "game.tacticianHandler.getTacticianClubInfo":
+                    TacticianClub(c);
                     break;
                 case "game.tacticianHandler.tacticianChallenge":
                     // The contest's opponent, with the lineup and cards it plays with.
@@ -974,6 +977,22 @@ namespace GameServer
                 Guilds.Set(c, side, club == null ? opponent["lineup"] : club[side], 3);
                 Guilds.Set(c, side + "Cards", club == null ? opponent["lineupCards"] : Seed.LineupCards(club, side));
             }
+        }
+
+        // A KOF club's contest card (the contest board's own badge, a rank or log row) for the club asked for (clubId): a club of the
+        // store, else the stand-in's opponent, as a club's card finds it; its lineups as stored (no formation boost none holds),
+        // its cards and the cards it has had, as getTacticianLineupData sends the own club's.
+        void TacticianClub(Call c)
+        {
+            JsonObject club = s_.Store.ClubById(c.Stack, c.Int("clubId")).club, o = club ?? Seed.LeagueClub();
+            JsonObject guild = club == null ? null : guilds_.Find(c.Stack, Schema.Long(club["societyId"]) ?? -1);
+            Guilds.Set(c, "tacticianClub", J("clubId", o["id"], "areaId", c.Area, "serverName", "本服", "clubName", club == null ? o["clubName"] : club["name"],
+                "badgeId", o["badgeId"], "borderId", o["borderId"], "jerseyId", o["jerseyId"], "level", club == null ? o["clubLevel"] : club["level"],
+                "vipLevel", club == null ? 0L : club["vipLevel"], "societyId", guild == null ? -1L : guild["id"], "societyName", guild == null ? "" : guild["name"]));
+            Guilds.Set(c, "tacticianLineup", club == null ? o["lineup"] : club["lineup"], 3);
+            Guilds.Set(c, "tacticianLineupGuest", club == null ? o["lineup"] : club["lineupGuest"], 3);
+            Guilds.Set(c, "tacticianCards", club == null ? o["lineupCards"] : club["cards"]);
+            Guilds.Set(c, "tacticianTotalCardList", club == null ? new JsonArray() : club["totalCards"]);
         }
 
         // A KOF card request (cardHandler) keeps the card members it sends on the club's card it names (cardId).

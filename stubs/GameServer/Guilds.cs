@@ -57,7 +57,7 @@ namespace GameServer
             return list;
         }
 
-        JsonObject Find(Stack stack, long id)
+        internal JsonObject Find(Stack stack, long id)
         {
             return List(stack).Cast<JsonObject>().FirstOrDefault(g => Schema.Long(g["id"]) == id);
         }

@@ -74,6 +74,31 @@ public class KofCountDownMatchTests
         }
     }
 
+    // The tactician contest's own badge opens the club's contest card (getTacticianClubInfo) and from it its lineup: the
+    // eleven cards of its lineup (cards 1 to 11). The contest's rank list closes by its close control.
+    [Fact]
+    public void TheTacticianContestsBadgeShowsTheOwnClubsCardAndItsLineup()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 10L))
+        {
+            OpenEvent(p, MacthType.TacticsMaster);
+            p.Click("TacticianSignUpBoard(Clone)/signUpButton_");
+            p.Shown<TacticianMainBoard>();
+            p.Click("TacticianMainBoard(Clone)/clubBorderTrans_/25(Clone)");
+            p.Wait(() => MenuPlayer.Find("ShareBoard(Clone)/name_")?.GetComponent<UnityEngine.UI.Text>().text == "本地一队");
+            p.Click("ShareBoard(Clone)/lineupButton_");
+            p.Shown<RankLineupBoard>();
+            RankCardItem[] cards = Object.FindObjectsOfType<RankCardItem>();
+            Assert.Equal(Enumerable.Range(1, 11).Select(i => "Card " + i).OrderBy(n => n), cards.Select(c => c.name).OrderBy(n => n));
+            p.Click("RankLineupBoard(Clone)/closeButton");
+            p.Click("ShareBoard(Clone)/backButton_");
+            p.Click("TacticianMainBoard(Clone)/rankHomePageGroup_/BtnWatch_");
+            p.Shown<LadderTournamentRankBoard>();
+            p.Click("LadderTournamentRankBoard(Clone)/closeButton");
+            p.Wait(() => MenuPlayer.Find("LadderTournamentRankBoard(Clone)") == null && MenuPlayer.Find("TacticianMainBoard(Clone)") != null);
+        }
+    }
+
     // The cup: the menu's cup button (the cup on) lists the stand-in's cup; in its pre-round the cup board lists the
     // challengers, and challenging one, confirmed, starts the pre-round match against it.
     [Fact]
