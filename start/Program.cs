@@ -762,6 +762,8 @@ namespace Start
             WarpList("PRIVORARankBoard", "PRIVORADoubleRowRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORARankQualifInfo));
             WarpList("PRIVORARankBoard", "PRIVORACityMatchRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORACityMatchRankItem));
             WarpList("PRIVORARankBoard", "PRIVORAOneOnOneRankBorad/", typeof(DFCUIWarpContent), typeof(PRIVORAOneOnOneRankItem));
+            // So is the tower's rank list, of tower rank rows.
+            WarpList("PRIVORATowerRankBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORATowerRankCell));
             // The club's own rank row shows its goals in a row of their own.
             EngineHost.AddToPrefab("RankSelfInfoType", "goals");
             EngineHost.AddToPrefab("RankSelfInfoType", "goals/winGoalText_");
@@ -973,7 +975,7 @@ namespace Start
                     "PRIVORAShopBoard", "PRIVORATaskBoard", "PRIVORARechargeAdsBoard", "PRIVORARechargeDiamondBoard",
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
                     "PRIVORAGengYinShiGirlTip", "PRIVORACupMatchGroupInfoBorad", "PRIVORACityMatchGroupInfoBorad", "PRIVORASocietyWarRewardBoard",
-                    "PRIVORAItemBagItemConfirm", "PRIVORADebrisBagComposite",
+                    "PRIVORAItemBagItemConfirm", "PRIVORADebrisBagComposite", "PRIVORATowerBuffBoard", "PRIVORATowerRankBoard",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
             // A turntable's close button only brings the activity board back (PRIVORATurntableBoard.CloseClick), and the

@@ -4,9 +4,9 @@ using UnityEngine.UI;
 using Xunit;
 
 // The match-mode boards of both main menus up to the moment a match starts, as a returning player opens them: the
-// league, topspeed and golden awards boards of the KOF menu and the practice and one-on-one boards of the PRIVORA menu
-// ask the stand-in for their state and show what came back (the practice's opponent, its strategy and lineup; the
-// one-on-one's rewards).
+// league, topspeed and golden awards boards of the KOF menu and the practice, one-on-one and tower boards of the PRIVORA
+// menu ask the stand-in for their state and show what came back (the practice's opponent, its strategy and lineup; the
+// one-on-one's rewards; the tower's rank list).
 public class MenuMatchBoardsTests
 {
     static void Shows(MenuPlayer p, string path, string text)
@@ -121,6 +121,26 @@ public class MenuMatchBoardsTests
             Shows(p, "PRIVORAOneOnOneRewardTip(Clone)/loseReward_/count_", "x100");
             p.Click("PRIVORAOneOnOneRewardTip(Clone)/closeButton");
             p.Wait(() => MenuPlayer.Find("PRIVORAOneOnOneRewardTip(Clone)") == null && MenuPlayer.Find("PRIVORAOneOnOneMatchBoard(Clone)") != null);
+        }
+    }
+
+    // The tower (the hotspot list's first row): its rank list shows the mode's clubs; it closes.
+    [Fact]
+    public void ThePrivoraTowersRankListShowsTheClubs()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnHotspot");
+            p.Shown<PRIVORACountDownAllBoradCell>();
+            TestEngine.RunUntil(() => false, 20);
+            p.Click("PRIVORACountDownAllBoradCell(Clone)[1]/GotoBtn");
+            p.Shown<PRIVORAClimbTowerBoard>();
+            p.Wait(() => p.Requests("game.towerMatchHandler.getStepInfo") == 1);
+            TestEngine.RunUntil(() => false, 20);
+            p.Click("PRIVORAClimbTowerBoard(Clone)/rankGroup_/BtnWatch_");
+            Shows(p, "PRIVORATowerRankBoard(Clone)/list/content/00/name_", "本地一队");
+            p.Click("PRIVORATowerRankBoard(Clone)/closeButton");
+            p.Wait(() => MenuPlayer.Find("PRIVORATowerRankBoard(Clone)") == null && MenuPlayer.Find("PRIVORAClimbTowerBoard(Clone)") != null);
         }
     }
 }
