@@ -80,6 +80,11 @@ namespace GameServer
                         return (object)r;
                     }))));
                     break;
+                case "game.rankHandler.getTowerRank":
+                    // The tower gives no rank rewards here (rankRewards none), so its rows carry none: an empty reward is one
+                    // of no items, which a row cannot show (PRIVORATowerRankCell.cs:62).
+                    foreach (JsonObject r in ((JsonArray)c.Reply["rankList"]).Cast<JsonObject>()) r.Remove("reward");
+                    break;
                 case "game.qualifyHandler.getQualifyChallengers":
                     // The challengers are the mode's other clubs, ranked as a rank list ranks them.
                     Set(c, "qualifyChallengersList", A(RankedClubs(c.Stack).Where(r => Schema.Long(r["id"]) != Schema.Long(c.Club["id"])).Select((r, i) => (object)J(
