@@ -37,7 +37,7 @@ public class MenuJobsGroup1Tests
             Assert.Equal(12, starter.getBagCard().id);
 
             p.Click("LineupBoard(Clone)/backButton_");
-            p.Wait(() => p.Requests("game.cardHandler.saveNewToOld") == 1 && MenuPlayer.Find("BtnLineup") != null);
+            p.Wait(() => p.Requests("game.cardHandler.saveNewToOld") == 1 && MenuPlayer.Find("LineupBoard(Clone)") == null && MenuPlayer.Find("BtnLineup") != null);
             JsonArray saved = (JsonArray)((JsonObject)Club(p, Stack.Kof)["lineup"])["cardStartingIds"];
             Assert.Equal(new long[] { 1, 12, 3, 4, 5, 6, 7, 8, 9, 10, 11 }, saved.Select(x => System.Convert.ToInt64(x)));
 
@@ -85,7 +85,7 @@ public class MenuJobsGroup1Tests
                 Under<CardItem, LineupArea>().Single(c => c.getBagCard().id == 2).gameObject);
             TestEngine.RunUntil(() => false, 2);
             p.Click("LineupBoard(Clone)/backButton_");
-            p.Wait(() => p.Requests("game.cardHandler.saveNewToOld") == 1 && MenuPlayer.Find("BtnLineup") != null);
+            p.Wait(() => p.Requests("game.cardHandler.saveNewToOld") == 1 && MenuPlayer.Find("LineupBoard(Clone)") == null && MenuPlayer.Find("BtnLineup") != null);
 
             p.Click("BtnLineup");
             LineupBoard board = p.Shown<LineupBoard>();
