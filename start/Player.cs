@@ -84,8 +84,9 @@ namespace Start
         // in their order there: "CountDownAllBoradCell(Clone)[4]/GotoBtn".
         public static GameObject Find(string name)
         {
-            Match[] places = name.Split('/').Select(part => Regex.Match(part, @"^(.+)\[(\d+)\]$")).ToArray();
-            string path = string.Join("/", name.Split('/').Select((part, i) => places[i].Success ? places[i].Groups[1].Value : part));
+            string[] parts = name.Split('/');
+            Match[] places = parts.Select(part => Regex.Match(part, @"^(.+)\[(\d+)\]$")).ToArray();
+            string path = string.Join("/", parts.Select((part, i) => places[i].Success ? places[i].Groups[1].Value : part));
             return UnityEngine.Object.FindObjectsOfType<Transform>()
                 .Where(t => ("/" + Path(t)).EndsWith("/" + path) && AtPlaces(t, places))
                 .OrderBy(t => t.GetInstanceID()).Select(t => t.gameObject).LastOrDefault();
