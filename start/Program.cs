@@ -625,6 +625,8 @@ namespace Start
             // A card's tip (a club's lineup board's, the shop's, the rent cards') holds an icon, a name and a row of cards per
             // link of the card's six (CardBase.cardFetterAllInfo, LineupCardTip.setFatterInfo).
             foreach (string slots in new[] { "fetterImages_", "fetterNames_", "fetters_" }) EngineHost.SizeInPrefab("LineupCardTip", slots, 6);
+            // Its armour tab holds one for each of the card's six free armour slots (Card.getFreeArmorItem 1 to 6, LineupCardTip.setFreeArmorInfo).
+            EngineHost.SizeInPrefab("LineupCardTip", "freeArmorItems_", 6);
             // A qualifying tier's five stars, and the 2v2 lineup board's, the qualifying board's and their season award
             // board's season art (the stand-in's season 1).
             EngineHost.SizeInPrefab("PRIVORAQualifyStar", "stars", 5);
@@ -724,6 +726,10 @@ namespace Start
             // A guild rank row holds a crown for each of the first three ranks and a background for each position.
             EngineHost.SizeInPrefab("RankSociety", "crowns_", 3);
             EngineHost.SizeInPrefab("RankSociety", "bgGroup_", Enum.GetValues(typeof(SocietyPos)).Length);
+            // So do the other rank rows (crowns_[i] or ranks_[i] for rank i + 1): the PRIVORA guild's, the ladder's and tactician's
+            // (their RankIndexShow), the PRIVORA rank board home page's, the tower's and the guild leagues'.
+            foreach (string row in new[] { "PRIVORARankSociety", "RankIndexShow", "PRIVORARankHomePageItem", "PRIVORATowerRankCell" }) EngineHost.SizeInPrefab(row, "crowns_", 3);
+            foreach (string row in new[] { "GuildLeagueRankItem", "PRIVORAGuildLeagueRankItem" }) EngineHost.SizeInPrefab(row, "ranks_", 3);
             EngineHost.AddToPrefab("RankBoard", "qualiying", typeof(QualiyingRankBorad));
             EngineHost.AddToPrefab("RankBoard", "PKRankList", typeof(RankPKMatchBoard));
             // The ladder's battle confirm board holds a title background and a button sprite for each battle kind.

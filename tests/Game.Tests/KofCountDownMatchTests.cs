@@ -1,11 +1,13 @@
 using System.Linq;
+using GameServer;
+using SimpleJson;
 using UnityEngine;
 using Xunit;
 
 // The KOF matches reached through the menu's event boards, as a returning player starts them: the count-down
 // board lists the stand-in's events, each opens its own board, and its challenge starts the match on the stand-in
 // and loads the CoreGame scene with that match type and both teams. (Each type's end is joined and tested in
-// KofMatchTests.)
+// KofMatchTests.) The tactician contest's rank list, and a club's card from it, too.
 public class KofCountDownMatchTests
 {
     // The event of the count-down board with this MacthType.
@@ -96,6 +98,33 @@ public class KofCountDownMatchTests
             p.Shown<LadderTournamentRankBoard>();
             p.Click("LadderTournamentRankBoard(Clone)/closeButton");
             p.Wait(() => MenuPlayer.Find("LadderTournamentRankBoard(Clone)") == null && MenuPlayer.Find("TacticianMainBoard(Clone)") != null);
+        }
+    }
+
+    // The contest's rank list shows its first row's crown (ranks 1 to 3 show one in place of their number); the row's club
+    // card leads to its lineup, where the tip of a card wearing an armour lists it on its armour tab.
+    [Fact]
+    public void TheTacticianRankListsFirstRowShowsItsCrownAndACardsTipItsArmour()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c =>
+        {
+            c["level"] = 10L;
+            JsonObject card = ((JsonArray)c["cards"]).Cast<JsonObject>().First();
+            card["freeArmorId1"] = card["freeArmorItemId1"] = 1L;
+            card["freeArmorExtra1"] = PomeloServer.Json("level", 1L, "exp", 0L, "quality", 1L);
+        }))
+        {
+            OpenEvent(p, MacthType.TacticsMaster);
+            p.Click("TacticianSignUpBoard(Clone)/signUpButton_");
+            p.Wait(() => p.Requests("game.rankHandler.getTacticianRank") == 1);
+            TestEngine.RunUntil(() => false, 20);   // the rank group takes the rank it shows
+            p.Click("TacticianMainBoard(Clone)/rankHomePageGroup_/BtnWatch_");
+            p.Wait(() => MenuPlayer.Find("LadderTournamentRankItem(Clone)/rankIndex_/crowns_ (0)") != null);
+            p.Click("LadderTournamentRankItem(Clone)/itemBtn_");
+            p.Click("ShareBoard(Clone)/lineupButton_");
+            p.Click("RankLineupBoard(Clone)/lineupArea_/Card 1/button_");
+            p.Click("LineupCardTip(Clone)/freeArmorTog_");
+            p.Wait(() => MenuPlayer.Find("LineupCardTip(Clone)/freeArmorItems_ (0)/nameText_")?.GetComponent<UnityEngine.UI.Text>().text == "FreeArmor 1");
         }
     }
 

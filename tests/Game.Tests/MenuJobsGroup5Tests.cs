@@ -149,6 +149,19 @@ public class MenuJobsGroup5Tests
         }
     }
 
+    // The rank board's home page shows the crown of its first row (the club, rank 1): ranks 1 to 3 show one in place of
+    // their number.
+    [Fact]
+    public void ThePrivoraRankBoardsHomePageShowsTheFirstRanksCrown()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnRankBoard");
+            Shows(p, "PRIVORARankHomePageItem(Clone)/Name_", Club);
+            p.Wait(() => MenuPlayer.Find("PRIVORARankHomePageItem(Clone)/crowns_ (0)") != null);
+        }
+    }
+
     // A cup rank tab lists the stand-in's clubs in cup rank rows, the club's own row first.
     [Fact]
     public void TheKofRankBoardsCupTabListsTheServersClubs()
