@@ -512,6 +512,11 @@ namespace Start
             // The lineup's coach tip shows no skill (PRIVORACoachCommonItem.cs:48): its empty post hides nothing, and the
             // coach's details (its icon's) show his skill.
             EngineHost.EmptyInPrefab("PRIVORALineUpCoachTipItem", "privoRaCoachSkillItem_");
+            // A coach's row (each kind of PRIVORACoachCommonItem) and his details hold a bonus line for each position a
+            // coach may boost (GK to RW), which their code fills in a loop from the coach's positions.
+            int coachPositions = Enum.GetValues(typeof(PRIVORACardPostion)).Cast<int>().Count(p => p > 0);
+            foreach (string coachView in new[] { "PRIVORACoachCommonItem", "PRIVORACoachDetailBoard", "PRIVORALineUpCoachDetailBoard" })
+                EngineHost.SizeInPrefab(coachView, "buffs_", coachPositions);
             // The PRIVORA card catalogue's channel toggles, each named after its channel (cards on at first).
             const string cardAll = "Prefabs/UI/CardAll/PRIVORACardAllBoard";
             EngineHost.RegisterPrefab(cardAll, typeof(PRIVORACardAllBoard));

@@ -3,7 +3,7 @@
 // is one the shipped tables hold (src/Resources: cards 1..22, formations 1 and 2, tactics 2/52, coach 1, items 1 and 2,
 // card 1's soul stones...).
 // A new club has no name and no guide done, so the client starts it in the new-player guide; it has no guild
-// (societyId -1).
+// (societyId -1). A PRIVORA club's coaches boost two positions each (CoachBonus).
 using System.Linq;
 using SimpleJson;
 
@@ -101,12 +101,27 @@ namespace GameServer
             // Two coaches of the club (coach country, club and skill 1): 1 the head coach, 2 not yet given a post.
             club["coachs"] = A(new long[] { 1, 2 }.Select(id => (object)J("id", id, "name", "教练" + id, "quality", 3L, "clubId", account, "headIcon", 1L,
                 "countryId", 1L, "teamId", 1L, "skillId", 1L, "identity", id == 1 ? 1L : 0L, "ownerType", 0L)).ToArray());
+            CoachBonus(club);
             // The match lineups the client picks from (getMatchAllLienupInfo, which lists each one's cards): the club's lineup.
             club["lineupList"] = A(J("openLevel", 0L, "lineup", Lineup(1, Starting)));
             club["mails"] = A(J("id", 1L, "sendName", "系统", "title", "欢迎", "content", "欢迎来到本地服务器。", "accessory", new JsonArray(), "state", 0L, "type", 0L));
             // The opponent of its room matches, which the client reads from the entry.
             Opponent(club, 0);
             return club;
+        }
+
+        // What each coach of a PRIVORA club boosts (PRIVORACoach.positions, as PRIVORACardPostion names, each with its
+        // bonus attribute in attrs), which the game's server gives a coach when it is made: the stand-in's boost the
+        // strikers' shooting and the central midfielders' passing. A stored coach without any gets them when its club
+        // is read.
+        public static void CoachBonus(JsonObject club)
+        {
+            if (club.TryGetValue("coachs", out object cl) && cl is JsonArray coaches)
+                foreach (JsonObject coach in coaches.OfType<JsonObject>().Where(o => !o.ContainsKey("positions")))
+                {
+                    coach["positions"] = A("ST", "CM");
+                    coach["attrs"] = A(J("shoot", 5L), J("passBall", 5L));
+                }
         }
 
         // A room match's opponent (the club fields the PRIVORA lineup board reads when the match starts).

@@ -1,7 +1,7 @@
 // Stands in for the game servers' database: the accounts with their sign-in tokens (accounts.json), one club
 // per account and mode (clubs/<account>.kof.json, clubs/<account>.privora.json) and the lists every club is
 // shown (lists.json: guilds, chat, shop goods... under the names the replies give them), all JSON files in the
-// stand-in's data folder. A new club is seeded from Seed.
+// stand-in's data folder. A new club is seeded from Seed; a stored club's coaches without a bonus get Seed's.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -99,6 +99,7 @@ namespace GameServer
                     club = mode == Stack.Kof ? Seed.KofClub(account) : Seed.PrivoraClub(account);
                     Write(name, club);
                 }
+                else Seed.CoachBonus(club);
                 clubs_[name] = club;
             }
             return club;

@@ -388,6 +388,21 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // PRIVORA coaches: a coach's row shows a bonus line for each position that the stand-in's coach boosts, the head
+    // coach's for the whole team, the coach without a post's by position.
+    [Fact]
+    public void APrivoraCoachsRowShowsHisBonusLines()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnCoach");
+            p.Shown<PRIVORACoachBoard>();
+            p.Wait(() => MenuPlayer.Find("content/00/btnChiefCoach_") != null);
+            Assert.Equal("<color=red>全体</color>：射术+5（+0%）", MenuPlayer.Find("chiefCoachItem_/buffs_ (0)").GetComponent<Text>().text);
+            Assert.Equal("中前卫：传球+5", MenuPlayer.Find("content/00/buffs_ (1)").GetComponent<Text>().text);
+        }
+    }
+
     // PRIVORA coaches: the head coach's skill opens his details, which close back to the coach board; the empty
     // assistant's post shows no skill.
     [Fact]
