@@ -1156,7 +1156,7 @@ namespace GameServer
 
         // An award claimed (a day of the seven days...): its number joins the club's list of those claimed (where it
         // has one), which goes back, and the award, some money, is added to the club and shown.
-        void Award(Call c, string list, object id)
+        internal static void Award(Call c, string list, object id)
         {
             var claimed = list != null && c.Club.TryGetValue(list, out object l) && l is JsonArray a ? a : new JsonArray();
             if (list != null && !claimed.Any(x => Equals(x, id))) claimed.Add(id);

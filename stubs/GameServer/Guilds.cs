@@ -12,6 +12,8 @@
 // KOF qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend; its guild league's season is open for sign-up (or at the stage the club's guildLeagueStage names: at 3 its teams' match
 // day against the stand-in's guild), and a team it signs up is kept with the clubs it entered; a PRIVORA
 // guild's league round is being played, with the club entered in its guild's one team.
+// A guild's tasks are its mode's task table's; a member's day with them is kept in its club (KOF: taken on, given up;
+// a reward taken once, while the club holds the item a task asks for: its award, and reputation for the guild).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -301,6 +303,14 @@ namespace GameServer
                         s_.Store.SaveLists();
                     }
                     break;
+                case "game.societyHandler.getSocietyTasks":
+                case "game.societyHandler.getOneSocietyTask":
+                case "game.societyHandler.giveupSocietyTask":
+                case "game.societyHandler.getRewardSocietyTask":
+                case "game.societyTaskHandler.getSocietyTasks":
+                case "game.societyTaskHandler.getRewardSocietyTask":
+                    if (!Tasks(c)) return;
+                    break;
             }
             // The club's guild (or the guild the request names) wherever the reply carries one.
             if (!c.Reply.ContainsKey("society") && Schema.Game.ReplyMembers(c.Stack, c.Route).ContainsKey("society"))
@@ -315,6 +325,78 @@ namespace GameServer
 
         // The club's own guild (null: none).
         JsonObject Own(Call c) { return Find(c.Stack, c.ClubInt("societyId")); }
+
+        // The guild tasks as the shipped tables hold them (SocietyTaskRule, PRIVORASocietyTaskRule: task 1, the club to
+        // hold an item, taskParameter2 its type and id, taskParameter1 how many; a PRIVORA task's totalFinish; each
+        // task's reward "1,0,100", the stand-in's award, and societyReward "12,0,10", the guild's reputation), a KOF
+        // task's day states (accepted, rewarded) and the tasks a club may do a day (no table gives it).
+        static readonly (long id, long itemType, long itemId, long number)[] KofTasks = { (1, 31, 1, 1) }, PrivoraTasks = { (1, 22, 1, 1) };
+        const long PrivoraFinishes = 1, TaskReputation = 10, Accepted = 1, Rewarded = 3, TasksADay = 3;
+
+        // The guild's tasks (every row of the mode's task table) and the club's day with them, kept in the club and begun
+        // anew each day: KOF: a task accepted (its day's state 1) while the club's tasks under way and done are fewer than
+        // TasksADay, given up (off the day's list), its reward taken (state 3) once the club holds the items it asks for;
+        // PRIVORA: its reward taken while the club holds them, up to its finishes (the day's progress) and TasksADay done.
+        // A reward is the club's award (money) and reputation for the guild.
+        bool Tasks(Call c)
+        {
+            // A club with no guild has none (the board of a club just put out still asks) and none to take on.
+            JsonObject guild = Own(c);
+            if (guild == null) { if (!c.Route.EndsWith(".getSocietyTasks")) c.Error = 500; return false; }
+            string today = DateTime.Now.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+            if (!(c.Club.TryGetValue("societyTaskDay", out object d) && Equals(d, today)))
+            {
+                c.Club["societyTaskDay"] = today;
+                c.Club["taskSocietyDailys"] = new JsonArray();
+                c.Club["completedCount"] = 0L;
+            }
+            bool kof = c.Stack == Stack.Kof;
+            var day = (JsonArray)c.Club["taskSocietyDailys"];
+            var tasks = kof ? KofTasks : PrivoraTasks;
+            var task = tasks.FirstOrDefault(t => t.id == c.Int("taskId"));
+            JsonObject own = day.Cast<JsonObject>().FirstOrDefault(t => Schema.Long(t["taskId"]) == task.id);
+            long done = c.ClubInt("completedCount"), state = Of(own, "state"), progress = Of(own, "progress");
+            if (c.Route.EndsWith(".getOneSocietyTask"))
+            {
+                if (task.id == 0 || own != null || day.Cast<JsonObject>().Count(t => Schema.Long(t["state"]) < Rewarded) >= TasksADay - done) { c.Error = Cdn.NotDone; return false; }
+                day.Add(J("taskId", task.id, "state", Accepted));
+            }
+            else if (c.Route.EndsWith(".giveupSocietyTask"))
+            {
+                if (state != Accepted) { c.Error = Cdn.NotDone; return false; }
+                day.Remove(own);
+            }
+            else if (c.Route.EndsWith(".getRewardSocietyTask"))
+            {
+                bool held = c.Club.TryGetValue("items", out object i) && i is JsonArray items && items.Cast<JsonObject>().Any(x =>
+                    Schema.Long(x["type"]) == task.itemType && Schema.Long(x["id"]) == task.itemId && Schema.Long(x["number"]) >= task.number);
+                if (!held || (kof ? state != Accepted : task.id == 0 || progress >= PrivoraFinishes || done >= TasksADay)) { c.Error = Cdn.NotDone; return false; }
+                if (own == null) day.Add(own = J("taskId", task.id));
+                if (kof) own["state"] = Rewarded;
+                else own["progress"] = progress + 1;
+                c.Club["completedCount"] = done + 1;
+                guild["reputationPoints"] = (Schema.Long(guild.TryGetValue("reputationPoints", out object rp) ? rp : null) ?? 0) + TaskReputation;
+                s_.Store.SaveLists();
+                Answers.Award(c, null, 0);
+                c.Reply["itemGroupStr"] = c.Reply["itemGroup"];
+                c.Reply.Remove("itemGroup");
+                c.Reply["reputationPoints"] = guild["reputationPoints"];
+            }
+            // KOF: each task in the state in which the board offers its buttons (SocietyTaskState.UnDisplayed, 2);
+            // PRIVORA: its finishes of the day, done (state 1) at its totalFinish.
+            Set(c, "societyTasks", A(tasks.Select(t =>
+            {
+                long n = Of(day.Cast<JsonObject>().FirstOrDefault(x => Schema.Long(x["taskId"]) == t.id), "progress");
+                return (object)(kof ? J("taskId", t.id, "state", 2L) : J("taskId", t.id, "totalFinish", n, "totalCount", PrivoraFinishes, "state", n >= PrivoraFinishes ? 1L : 0L));
+            })));
+            Set(c, "taskSocietyDaily", day);
+            Set(c, "maxTaskCount", TasksADay);
+            Set(c, "completedCount", c.Club["completedCount"]);
+            return true;
+        }
+
+        // A number of a kept object (0: none).
+        static long Of(JsonObject o, string key) { return o != null && o.TryGetValue(key, out object v) ? Schema.Long(v) ?? 0 : 0; }
 
         // The club ids that have applied to the guild.
         static JsonArray Applicants(JsonObject guild)
