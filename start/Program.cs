@@ -793,6 +793,9 @@ namespace Start
             }
             // Its league tab's panel starts hidden: the tab shows it (OnChangeButton hides only the tab shown before).
             EngineHost.SetInPrefab("Prefabs/UI/Guild/PRIVORAGuildInfoBoard", "guildLeagueBoard_", "active", false);
+            // Its task tab's art holds an item slot for each task that the stand-in sends (the task table's one).
+            EngineHost.AddToPrefab("PRIVORAGuildInfoBoard", "guildTaskBoard_/guildTaskItems (0)", typeof(PRIVORAGuildTaskItem));
+            EngineHost.LinkInPrefab("Prefabs/UI/Guild/PRIVORAGuildInfoBoard", "guildTaskBoard_", "guildTaskItems", "guildTaskBoard_/guildTaskItems (0)");
             // A qualifying challenger's row holds the medals of ranks 1 to 3 (fimg, indexed by the rank).
             const string challenger = "Prefabs/UI/DynamicReading/QualifyingChallengeCell";
             EngineHost.RegisterPrefab(challenger, typeof(RectTransform), typeof(QualifyingChallengeCell));

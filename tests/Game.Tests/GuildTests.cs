@@ -215,4 +215,40 @@ public class GuildTests
             Assert.Equal(3, Held(mode, "").rank);
         }
     }
+
+    // A member's task tab from the guild board lists its guild's tasks as the stand-in sends them (the mode's task
+    // table's) and shows one selected; the player takes it on: KOF accepts it, PRIVORA taps its slot, whose reward
+    // (the club holds the item it asks for) is taken. Either way the day's remaining tasks count one fewer.
+    [Theory]
+    [InlineData(CMServerType.KOF)]
+    [InlineData(CMServerType.PRIVORA)]
+    public void AMembersTaskTabListsItsGuildsTasks(CMServerType mode)
+    {
+        string M = mode == CMServerType.KOF ? "" : "PRIVORA", T = M + "GuildInfoBoard(Clone)/guildTaskBoard_/";
+        Stack stack = StackOf(mode);
+        using (var p = new MenuPlayer(mode, c => c["level"] = 15L))
+        {
+            MakesAGuild(p, OtherClub(p, stack, "第二队"), stack, "二队公会");
+            p.Click(M + "BtnSocietyBoard");
+            ClickIn(p, M + "GuildInfoItem", "GuildNameText_", "二队公会", "JiaruButton_");
+            Shows(p, M + "GuildInfoBoard(Clone)/guildBoard_/guildName_", "二队公会");
+            p.Click(M + "GuildInfoBoard(Clone)/TaskButton_");
+            Shows(p, T + "selectGuildTask_/NameText_", mode == CMServerType.KOF ? "SocietyTaskRule 1" : "name1");
+            Shows(p, T + "LastText_", "剩余执行任务的次数:3/3");
+            if (mode == CMServerType.KOF)
+            {
+                Shows(p, T + "contentTrans_/GuildTaskItem(Clone)/nameText_", "SocietyTaskRule 1");
+                p.Click(T + "selectGuildTask_/AcceptButton_");
+                p.Wait(() => MenuPlayer.Find(T + "selectGuildTask_/AcceptButton_") == null);
+            }
+            else
+            {
+                Shows(p, T + "guildTaskItems (0)/TimesText_", "0/1");
+                p.Click(T + "guildTaskItems (0)/selectBtn_");
+                Shows(p, T + "guildTaskItems (0)/TimesText_", "1/1");
+            }
+            Shows(p, T + "LastText_", "剩余执行任务的次数:2/3");
+            Assert.Single((JsonArray)p.Club(stack)["taskSocietyDailys"]);
+        }
+    }
 }
