@@ -9,11 +9,12 @@
 // carries a society carries its guild, the members read from their clubs, until it leaves or is put out; every reply
 // gives the club its own guild id and rank. A rank list is the mode's clubs (or guilds, for a guild list) by level,
 // with the club's own row (or its guild's) beside it (a KOF career stage's: the clubs under each of its top kinds, with their lineups); the
-// KOF qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend; its guild league's season is open for sign-up (or at the stage the club's guildLeagueStage names: at 3 its teams' match
+// KOF qualifying challengers are the other clubs in that order. A KOF guild's card rent lists the cards its members lend, which another member borrows for a day (up to its allowance, past which one it borrows is replaced); its guild league's season is open for sign-up (or at the stage the club's guildLeagueStage names: at 3 its teams' match
 // day against the stand-in's guild), and a team it signs up is kept with the clubs it entered; a PRIVORA
 // guild's league round is being played, with the club entered in its guild's one team.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using SimpleJson;
 
@@ -24,6 +25,9 @@ namespace GameServer
         const long MaxMembers = 30, Leader = 1, ViceLeader = 2, Member = 3, CreateLog = 6, JoinLog = 7, NoRank = -99;
         // The cards a KOF club may lend to its guild's card rent, and ask for, a day.
         const long LendsADay = 2, AsksADay = 2;
+        // The cards a KOF club may hold borrowed at once (the client's default allowance), each for a day (ms), as a card
+        // of its own whose id is the lent card's past the client's rentIdAdds.
+        const long BorrowMax = 2, LeaseTime = 86400000, RentIdAdds = 10000;
 
         readonly StandIn s_;
 
@@ -131,7 +135,14 @@ namespace GameServer
                         Set(c, "lendedCardIs", A(own.Select(l => ((JsonObject)((JsonArray)l["lendCardInfo"])[0])["id"])));
                         c.Reply["helpCount"] = Math.Max(0, LendsADay - own.Count);
                         c.Reply["helpMaxCount"] = LendsADay;
-                        c.Reply["askCount"] = c.Reply["askMaxCount"] = AsksADay;
+                        c.Reply["askCount"] = Math.Max(0, AsksADay - Asked(c.Club, leases));
+                        c.Reply["askMaxCount"] = AsksADay;
+                        // The cards it borrows, those past their lease time given back.
+                        foreach (JsonObject b in Borrowed(c.Club).Cast<JsonObject>().ToArray())
+                            if (DateTime.Parse((string)b["societyAskTime"], CultureInfo.InvariantCulture).AddMilliseconds(LeaseTime) < DateTime.Now) GiveBack(c.Club, b, null);
+                        Set(c, "borrowCardInfos", Borrowed(c.Club));
+                        c.Reply["borrowMaxCount"] = BorrowMax;
+                        c.Reply["leaseCardTime"] = LeaseTime;
                     }
                     break;
                 case "game.playerHandler.lendCard":
@@ -146,6 +157,31 @@ namespace GameServer
                         s_.Store.SaveLists();
                         Set(c, "societyLeaseInfo", lease);
                         c.Reply["societyId"] = guild["id"];
+                    }
+                    break;
+                case "game.playerHandler.borrowCardByLendInfo":
+                case "game.playerHandler.replaceRentCard":
+                    {
+                        // A card another member lent to the guild borrowed while the club has asks left today and room in
+                        // its allowance, or in place of one it borrows (borrowdCardId: given back, its lineup places to the
+                        // new one); the lease shows its borrower.
+                        JsonObject guild = Own(c), back = Borrowed(c.Club).Cast<JsonObject>().FirstOrDefault(b => Schema.Long(b["borrowCardId"]) == c.Int("borrowdCardId"));
+                        JsonObject lease = Leases(guild).Cast<JsonObject>().FirstOrDefault(l => Schema.Long(l["societyLeaseId"]) == c.Int("societyLeaseId"));
+                        if (lease == null || Schema.Long(lease["leaseState"]) != 0 || Equals(lease["lendClubId"], c.Club["id"]) || Asked(c.Club, Leases(guild)) >= AsksADay
+                            || (c.Route.EndsWith(".replaceRentCard") ? back == null : Borrowed(c.Club).Count >= BorrowMax)) { c.Error = 500; return; }
+                        var card = new JsonObject();
+                        foreach (var kv in (JsonObject)((JsonArray)lease["lendCardInfo"])[0]) card[kv.Key] = kv.Value;
+                        card["id"] = (Schema.Long(card["id"]) ?? 0) + RentIdAdds;
+                        if (Borrowed(c.Club).Cast<JsonObject>().Any(b => b != back && Schema.Long(b["borrowCardId"]) == Schema.Long(card["id"]))) { c.Error = 500; return; }
+                        if (back != null) GiveBack(c.Club, back, card["id"]);
+                        ((JsonArray)c.Club["cards"]).Add(card);
+                        Borrowed(c.Club).Add(J("borrowCardId", card["id"], "societyAskTime", Schema.Date(DateTime.Now), "societyLeaseId", lease["societyLeaseId"]));
+                        foreach (var kv in J("leaseState", 1L, "borrowName", c.Club["name"], "borrowClubId", c.Club["id"], "borrowBadgeId", c.Club["badgeId"], "borrowBorderId",
+                            c.Club["borderId"], "borrowCardTime", Schema.Date(DateTime.Now), "leaseCardTime", Schema.Date(DateTime.Now.AddMilliseconds(LeaseTime)))) lease[kv.Key] = kv.Value;
+                        s_.Store.SaveLists();
+                        Set(c, "societyLeaseInfo", lease);
+                        Set(c, "card", A(new object[] { card }));
+                        Set(c, "societyId", guild["id"]);
                     }
                     break;
                 case "game.societyHandler.getSocietyMatchStatus":
@@ -373,6 +409,37 @@ namespace GameServer
             if (guild == null) return new JsonArray();
             if (!(guild.TryGetValue("leases", out object l) && l is JsonArray leases)) guild["leases"] = leases = new JsonArray();
             return leases;
+        }
+
+        // The cards the club borrows (KOF card rent: each card's id, when it was borrowed, and its lease).
+        static JsonArray Borrowed(JsonObject club)
+        {
+            if (!(club.TryGetValue("borrowCardInfos", out object b) && b is JsonArray borrowed)) club["borrowCardInfos"] = borrowed = new JsonArray();
+            return borrowed;
+        }
+
+        // The leases the club borrowed today: each was one of its day's asks.
+        static long Asked(JsonObject club, JsonArray leases)
+        {
+            string today = Schema.Date(DateTime.Now).Substring(0, 10);
+            return leases.Cast<JsonObject>().Count(l => l.TryGetValue("borrowClubId", out object b) && Equals(b, club["id"]) && ((string)l["borrowCardTime"]).StartsWith(today));
+        }
+
+        // A borrowed card leaves the club; a place it held in a lineup goes to the card borrowed in its stead (none: to
+        // the first of the club's cards that the lineup does not hold).
+        static void GiveBack(JsonObject club, JsonObject borrowed, object instead)
+        {
+            long id = Schema.Long(borrowed["borrowCardId"]) ?? 0;
+            var cards = (JsonArray)club["cards"];
+            Borrowed(club).Remove(borrowed);
+            foreach (JsonObject card in cards.Cast<JsonObject>().Where(x => Schema.Long(x["id"]) == id).ToArray()) cards.Remove(card);
+            foreach (JsonObject lineup in new[] { "lineup", "lineupGuest" }.Select(side => club.TryGetValue(side, out object l) ? l as JsonObject : null).Where(l => l != null))
+            {
+                var ids = (JsonArray)lineup["cardStartingIds"];
+                object to = instead ?? cards.Cast<JsonObject>().Select(x => x["id"]).FirstOrDefault(x => !ids.Any(i => Schema.Long(i) == Schema.Long(x)));
+                for (int i = 0; i < ids.Count; i++) if (Schema.Long(ids[i]) == id) ids[i] = to;
+                foreach (string key in lineup.Keys.Where(k => k.EndsWith("CardId")).ToArray()) if (Schema.Long(lineup[key]) == id) lineup[key] = to;
+            }
         }
 
         // The club becomes a member of the guild (its leader when it made it), which logs it.

@@ -11,7 +11,8 @@ using Xunit;
 // A club's life in a guild, in each mode (the PRIVORA boards are the KOF ones' twins, named with its prefix),
 // against the game-server stand-in: the player's club leaves its guild (or is put out of it) and joins another; it
 // leads a guild that needs approval, where another club's application reaches it and, agreed, makes that club a
-// member, and it renames and dissolves its guild, keeps its notice and QQ group, and sets the member's rank. The
+// member, and it renames and dissolves its guild, keeps its notice and QQ group, and sets the member's rank; a KOF
+// member borrows the card another lent to the guild's card rent. The
 // other clubs are other accounts' clubs of the stand-in, whose guilds and applications go to the stand-in as their
 // client's requests.
 public class GuildTests
@@ -213,6 +214,28 @@ public class GuildTests
                 Assert.Equal(rank, Held(mode, "第二队").member);
             }
             Assert.Equal(3, Held(mode, "").rank);
+        }
+    }
+
+    // A card another member lent to the KOF guild's card rent, borrowed from its row: the club holds it as its borrowed
+    // card (the lent card's id past rentIdAdds), and the row shows the club as its borrower.
+    [Fact]
+    public void AKofMemberBorrowsTheCardAnotherLent()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 15L))
+        {
+            long other = OtherClub(p, Stack.Kof, "第二队"), guild = MakesAGuild(p, other, Stack.Kof, "二队公会");
+            Assert.Equal(200, Send(p, other, Stack.Kof, "game.playerHandler.lendCard", "lendCardId", 1L));
+            Assert.Equal(200, Send(p, (long)p.Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"], Stack.Kof, "game.societyHandler.joinSociety", "societyId", guild));
+            p.Click("BtnSocietyBoard");
+            p.Shown<GuildInfoBoard>();
+            p.Click("GuildInfoBoard(Clone)/RentButton");
+            Shows(p, "guildRentBoard_/list/content/01/LendName_", "第二队");
+            p.Click("guildRentBoard_/list/content/01/RentCardInfo_/askBtn_");
+            p.Click("ControllableConfirmBoard(Clone)/buttonConfirm_");
+            Shows(p, "guildRentBoard_/list/content/01/BorrowName_", (string)p.Club(Stack.Kof)["name"]);
+            Shows(p, "guildRentBoard_/askCount_", "1/2");
+            Assert.Equal(new[] { 10001 }, GM.current.playerClub.rentCards.Select(x => x.id));
         }
     }
 }
