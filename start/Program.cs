@@ -772,6 +772,12 @@ namespace Start
             // hold their selection mark (BtnSelects_ by index) in a layout element.
             WarpList("GuildLogBoard", "", typeof(UIWarpContent), typeof(GuildLogItem));
             WarpList("GuildRentBoard", "", typeof(UIWarpContent), typeof(GuildRentAskItem));
+            WarpList("GuildRentReplaceBoard", "", typeof(UIWarpContent), typeof(GuildRentReplaceItem));
+            // A rent row's ask button is a part of its lent card's panel, which the settings row hides.
+            EngineHost.AddToPrefab("GuildRentBoard", "list/goItemPrefab/RentCardInfo_");
+            EngineHost.AddToPrefab("GuildRentBoard", "list/goItemPrefab/RentCardInfo_/askBtn_", typeof(Image), typeof(Button));
+            EngineHost.LinkInPrefab("GuildRentBoard", "list/goItemPrefab", "RentCardInfo_", "list/goItemPrefab/RentCardInfo_");
+            EngineHost.LinkInPrefab("GuildRentBoard", "list/goItemPrefab", "askBtn_", "list/goItemPrefab/RentCardInfo_/askBtn_");
             WarpList("GuildCardBagBoard", "", typeof(UIWarpContent), typeof(GuildCardBagItem));
             // The level-up awards tab of the activity boards is a warp list of its steps.
             WarpList("LevelUpAwardBoard", "", typeof(UIWarpContent), typeof(LevelUpAwardItem));
