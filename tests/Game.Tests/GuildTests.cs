@@ -125,6 +125,29 @@ public class GuildTests
         }
     }
 
+    // KOF: a member's card from the guild's member list offers the diamond gift board, which lists a package (a Recharge
+    // row of type 4); tapped, it starts a payment, which the stand-in leaves unpaid.
+    [Fact]
+    public void AMembersDiamondGiftListsAPackageWhosePaymentStaysUnpaid()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 15L))
+        {
+            MakesAGuild(p, OtherClub(p, Stack.Kof, "第二队"), Stack.Kof, "二队公会");
+            p.Click("BtnSocietyBoard");
+            ClickIn(p, "GuildInfoItem", "GuildNameText_", "二队公会", "JiaruButton_");
+            p.Wait(() => p.Requests("game.societyHandler.getApplyInfoList") == 1);   // the board's requests, the guild's among them
+            TestEngine.RunUntil(() => false, 30);   // the member list drawn again from the guild's reply
+            ClickIn(p, "GuildMemberViewItem", "MemberNameText_", "第二队", "ItemButton_");
+            p.Wait(() => MenuPlayer.Find("ShareBoard(Clone)/giveButton_") != null);
+            p.Click("ShareBoard(Clone)/giveButton_");
+            Shows(p, "GiveDiamondBoard(Clone)/boardRecharge_/pack0/subTitle_", "memo");
+            p.Click("GiveDiamondBoard(Clone)/boardRecharge_/pack0/itemButton_");
+            p.Wait(() => Object.FindObjectOfType<FloatMessage>()?.message == "付费失败!");
+            Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
+            Assert.Equal(200, GM.current.playerClub.diamond);
+        }
+    }
+
     // The club leads a guild and sets it to need approval on its approval tab; renamed, it shows its new name on the
     // next fetch, and dissolved, its cancel (which takes the dissolving back); its notice and QQ group are kept.
     // Another club's application reaches the approval tab and, agreed, makes it a member (a refused one is gone),
