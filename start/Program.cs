@@ -981,6 +981,7 @@ namespace Start
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
                     "PRIVORAGengYinShiGirlTip", "PRIVORACupMatchGroupInfoBorad", "PRIVORACityMatchGroupInfoBorad", "PRIVORASocietyWarRewardBoard",
                     "PRIVORAItemBagItemConfirm", "PRIVORADebrisBagComposite", "PRIVORATowerBuffBoard", "PRIVORATowerRankBoard",
+                    "PRIVORAGuildNewRecommendBoard", "PRIVORAGuildbillboadinfoBoard",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
             // A turntable's close button only brings the activity board back (PRIVORATurntableBoard.CloseClick), and the
@@ -1072,7 +1073,7 @@ namespace Start
                     "TopspeedMatchRule", "YoungCupMatchBoard", "LeaguematchLogBoard", "LeagueRewardBoard", "ArenaMatchLogBoard", "PataLayInfoBoard",
                     "RechargeGoldenAwardsBoard", "IdentityBindingBoard", "BatchReleaseBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
                     "RankLineupBoard", "GengYinShiGirlTip", "LineupCardTip", "QualifyingTipsBoard", "CupMatchTimeTitle", "ItemBagItemConfirm",
-                    "Prefabs/UI/DynamicReading/YoungCupSmallMatchBoard",
+                    "Prefabs/UI/DynamicReading/YoungCupSmallMatchBoard", "Prefabs/UI/DynamicReading/GuildBagBoard", "GiveDiamondBoard", "SysSendMailItem", "GuildNewRecommendBoard",
                     "Prefabs/UI/DynamicReading/CareerSmallMatchBoard", "Prefabs/UI/DynamicReading/TopspeedSmallMatchBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(CCBoardCloseController));
             // Where the board holds a close or back button whose listener does not close it (it plays music, saves, or
