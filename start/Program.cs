@@ -922,10 +922,11 @@ namespace Start
             EngineHost.SizeInPrefab("PRIVORASignBoard", "contentTrans_", 5);   // the month's sign-in rows, seven days each
             foreach (string board in new[] { "MoneyExchangeBoard", "PRIVORAMoneyExchangeBoard" })
                 EngineHost.AddToPrefab(board, "resultScrollbar", typeof(Scrollbar));   // the exchanges' list scrolls
-            for (int i = 0; i < 6; i++)   // the recharge boards' diamond packs, each loaded with a Recharge row
+            for (int i = 0; i < 6; i++)   // the recharge boards' and the diamond gift's packs, each loaded with a Recharge row
             {
                 EngineHost.AddToPrefab("RechargeDiamondBoard", "boardRecharge_/pack" + i, typeof(RechargeDiamondBtnItem));
                 EngineHost.AddToPrefab("PRIVORARechargeDiamondBoard", "boardRecharge_/pack" + i, typeof(PRIVORARechargeDiamondBtnItem));
+                EngineHost.AddToPrefab("GiveDiamondBoard", "boardRecharge_/pack" + i, typeof(GiveDiamondBtnItem));
             }
             EngineHost.SizeInPrefab("PRIVORAActivityCountDown", "names_", 7);   // a name per day of the seven days' awards
             Tabs("PRIVORARechargeDiamondBoard", "vipRow", "BtnSelects_", 10);   // the VIP privileges' levels 1 to 10
@@ -1000,6 +1001,7 @@ namespace Start
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
                     "PRIVORAGengYinShiGirlTip", "PRIVORACupMatchGroupInfoBorad", "PRIVORACityMatchGroupInfoBorad", "PRIVORASocietyWarRewardBoard",
                     "PRIVORAItemBagItemConfirm", "PRIVORADebrisBagComposite", "PRIVORATowerBuffBoard", "PRIVORATowerRankBoard",
+                    "PRIVORAGuildNewRecommendBoard", "PRIVORAGuildbillboadinfoBoard",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
             // A turntable's close button only brings the activity board back (PRIVORATurntableBoard.CloseClick), and the
@@ -1091,7 +1093,7 @@ namespace Start
                     "TopspeedMatchRule", "YoungCupMatchBoard", "LeaguematchLogBoard", "LeagueRewardBoard", "ArenaMatchLogBoard", "PataLayInfoBoard",
                     "RechargeGoldenAwardsBoard", "IdentityBindingBoard", "BatchReleaseBoard", "Prefabs/UI/DynamicReading/CardBagBoard",
                     "RankLineupBoard", "GengYinShiGirlTip", "LineupCardTip", "QualifyingTipsBoard", "CupMatchTimeTitle", "ItemBagItemConfirm",
-                    "Prefabs/UI/DynamicReading/YoungCupSmallMatchBoard",
+                    "Prefabs/UI/DynamicReading/YoungCupSmallMatchBoard", "Prefabs/UI/DynamicReading/GuildBagBoard", "GiveDiamondBoard", "SysSendMailItem", "GuildNewRecommendBoard",
                     "Prefabs/UI/DynamicReading/CareerSmallMatchBoard", "Prefabs/UI/DynamicReading/TopspeedSmallMatchBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(CCBoardCloseController));
             // Where the board holds a close or back button whose listener does not close it (it plays music, saves, or
