@@ -1289,7 +1289,7 @@ namespace GameServer
         }
 
         // How many of an item the club holds.
-        static long Held(JsonObject club, long type, long id)
+        internal static long Held(JsonObject club, long type, long id)
         {
             return club["items"] is JsonArray items ? items.Cast<JsonObject>().Where(x => Schema.Long(x["id"]) == id && Schema.Long(x["type"]) == type)
                 .Select(x => Schema.Long(x["number"]) ?? 0).FirstOrDefault() : 0;

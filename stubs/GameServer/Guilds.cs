@@ -404,8 +404,7 @@ namespace GameServer
             }
             else if (c.Route.EndsWith(".getRewardSocietyTask"))
             {
-                bool held = c.Club.TryGetValue("items", out object i) && i is JsonArray items && items.Cast<JsonObject>().Any(x =>
-                    Schema.Long(x["type"]) == task.itemType && Schema.Long(x["id"]) == task.itemId && Schema.Long(x["number"]) >= task.number);
+                bool held = Answers.Held(c.Club, task.itemType, task.itemId) >= task.number;
                 if (!held || (kof ? state != Accepted : task.id == 0 || progress >= PrivoraFinishes || done >= TasksADay)) { c.Error = Cdn.NotDone; return false; }
                 if (own == null) day.Add(own = J("taskId", task.id));
                 if (kof) own["state"] = Rewarded;
