@@ -922,11 +922,12 @@ namespace Start
             EngineHost.SizeInPrefab("PRIVORASignBoard", "contentTrans_", 5);   // the month's sign-in rows, seven days each
             foreach (string board in new[] { "MoneyExchangeBoard", "PRIVORAMoneyExchangeBoard" })
                 EngineHost.AddToPrefab(board, "resultScrollbar", typeof(Scrollbar));   // the exchanges' list scrolls
-            for (int i = 0; i < 6; i++)   // the recharge boards' and the diamond gift's packs, each loaded with a Recharge row
+            for (int i = 0; i < 6; i++)   // the recharge boards', the diamond gift's and the golden coins board's packs, each loaded with a Recharge row
             {
                 EngineHost.AddToPrefab("RechargeDiamondBoard", "boardRecharge_/pack" + i, typeof(RechargeDiamondBtnItem));
                 EngineHost.AddToPrefab("PRIVORARechargeDiamondBoard", "boardRecharge_/pack" + i, typeof(PRIVORARechargeDiamondBtnItem));
                 EngineHost.AddToPrefab("GiveDiamondBoard", "boardRecharge_/pack" + i, typeof(GiveDiamondBtnItem));
+                EngineHost.AddToPrefab("RechargeGoldenAwardsBoard", "boardRecharge_/pack" + i, typeof(RechargeGoldenAwardsBtnItem));
             }
             EngineHost.SizeInPrefab("PRIVORAActivityCountDown", "names_", 7);   // a name per day of the seven days' awards
             Tabs("PRIVORARechargeDiamondBoard", "vipRow", "BtnSelects_", 10);   // the VIP privileges' levels 1 to 10

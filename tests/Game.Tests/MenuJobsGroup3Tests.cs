@@ -177,6 +177,24 @@ public class MenuJobsGroup3Tests
         }
     }
 
+    // KOF: the PK match board's recharge opens the golden coins board, which lists a package (a Recharge row of type
+    // 3); tapped, it starts a payment, which the stand-in leaves unpaid.
+    [Fact]
+    public void ThePkMatchBoardsGoldenCoinsPackageStartsAPaymentThatStaysUnpaid()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Wait(() => GM.current.playerClub.pkMatchOpenState);   // the menu's activity state has come back
+            p.Click("BtnPKMath");
+            p.Click("PKMatchBorad(Clone)/RechargeBtn");
+            p.Shown<RechargeGoldenAwardsBoard>();
+            p.Click("RechargeGoldenAwardsBoard(Clone)/boardRecharge_/pack0/itemButton_");
+            p.Wait(() => Object.FindObjectOfType<FloatMessage>()?.message == "付费失败!");
+            Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
+            Assert.Equal(200, GM.current.playerClub.diamond);
+        }
+    }
+
     // The activities board opens on the seven days' awards: the club's first day's award is claimed; the sign-in tab
     // signs today (the first of the month's days signed); the growth fund (a step per club level) is bought for its
     // 1000 diamonds; the first pay's tab shows its offer (ThreeRecharge 1, the
