@@ -927,6 +927,7 @@ namespace Start
                 EngineHost.AddToPrefab("RechargeDiamondBoard", "boardRecharge_/pack" + i, typeof(RechargeDiamondBtnItem));
                 EngineHost.AddToPrefab("PRIVORARechargeDiamondBoard", "boardRecharge_/pack" + i, typeof(PRIVORARechargeDiamondBtnItem));
                 EngineHost.AddToPrefab("GiveDiamondBoard", "boardRecharge_/pack" + i, typeof(GiveDiamondBtnItem));
+                EngineHost.AddToPrefab("PRIVORAGiveDiamondBoard", "boardRecharge_/pack" + i, typeof(PRIVORAGiveDiamondBtnItem));
             }
             EngineHost.SizeInPrefab("PRIVORAActivityCountDown", "names_", 7);   // a name per day of the seven days' awards
             Tabs("PRIVORARechargeDiamondBoard", "vipRow", "BtnSelects_", 10);   // the VIP privileges' levels 1 to 10
@@ -1001,7 +1002,7 @@ namespace Start
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
                     "PRIVORAGengYinShiGirlTip", "PRIVORACupMatchGroupInfoBorad", "PRIVORACityMatchGroupInfoBorad", "PRIVORASocietyWarRewardBoard",
                     "PRIVORAItemBagItemConfirm", "PRIVORADebrisBagComposite", "PRIVORATowerBuffBoard", "PRIVORATowerRankBoard",
-                    "PRIVORAGuildNewRecommendBoard", "PRIVORAGuildbillboadinfoBoard",
+                    "PRIVORAGuildNewRecommendBoard", "PRIVORAGuildbillboadinfoBoard", "PRIVORAGiveDiamondBoard",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
             // A turntable's close button only brings the activity board back (PRIVORATurntableBoard.CloseClick), and the

@@ -214,6 +214,25 @@ public class MenuJobsGroup4Tests
     [Fact]
     public void PrivoraFriendsAskedAreAgreedOnBothSidesThenRemovedAndRefused() { FriendsAgreedAreRemovedAndRefused(CMServerType.PRIVORA); }
 
+    // PRIVORA: a friend's row offers the diamond gift board, which lists a package (a PRIVORARecharge row of type 4);
+    // tapped, it starts a payment, which the stand-in leaves unpaid.
+    [Fact]
+    public void PrivoraFriendsDiamondGiftListsAPackageWhosePaymentStaysUnpaid()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            Befriended(p, CMServerType.PRIVORA);
+            OpenFriends(p, "PRIVORA");
+            p.Wait(() => Shown("PRIVORAFriendItem(Clone)/nameText_") == "远方球队");
+            p.Click("PRIVORAFriendItem(Clone)/buttonPresent_");
+            p.Wait(() => Shown("PRIVORAGiveDiamondBoard(Clone)/boardRecharge_/pack0/subTitle_") == "memo3");
+            p.Click("PRIVORAGiveDiamondBoard(Clone)/boardRecharge_/pack0/itemButton_");
+            p.Wait(() => Object.FindObjectOfType<FloatMessage>()?.message == "付费失败!");
+            Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
+            Assert.Equal(200, DFCGM.current.PRIVORAPlayerClub.diamond);
+        }
+    }
+
     // Whether a text under a row of this type shows the words.
     static bool RowShows<T>(string words) where T : Component
     {
