@@ -323,8 +323,9 @@ namespace Start
             // The club cards' back control is a button; the PRIVORA card's trophy button shows the trophy.
             EngineHost.AddToPrefab("ShareBoard", "backButton_", typeof(Button));
             EngineHost.AddToPrefab("PRIVORAShareBoard", "cupsRoomButton_", typeof(Button), typeof(Image));
-            // The floating message fades its canvas group.
+            // The floating messages fade their canvas group.
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
+            EngineHost.RegisterPrefab("FloatTipMessage", typeof(CanvasGroup));
             // A club's border, loaded by its id, carries the component that shows the badge.
             EngineHost.RegisterPrefab("Prefabs/Border/", typeof(BorderAvter));
             // The world rank shown on a border sits in the same folder under its own name.
@@ -794,6 +795,7 @@ namespace Start
             WarpList("LevelUpAwardBoard", "", typeof(UIWarpContent), typeof(LevelUpAwardItem));
             WarpList("PRIVORALevelUpAwardBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORALevelUpAwardItem));
             WarpList("PRIVORAGuildDescInfoBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildMemberViewItem));
+            WarpList("PRIVORAGuildOtherInfoBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildMemberViewItem));
             WarpList("PRIVORAGuildLogBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLogItem));
             WarpList("PRIVORAGuildRentBoard", "", typeof(DFCUIWarpContent), typeof(PRIVORAGuildLendItem));
             // The guild's collection has one tab (all items), which holds the tab's selection mark.

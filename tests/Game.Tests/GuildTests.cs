@@ -12,7 +12,7 @@ using Xunit;
 // against the game-server stand-in: the player's club leaves its guild (or is put out of it) and joins another; it
 // leads a guild that needs approval, where another club's application reaches it and, agreed, makes that club a
 // member, and it renames and dissolves its guild, keeps its notice and QQ group, and sets the member's rank; a KOF
-// member borrows the card another lent to the guild's card rent. The
+// member borrows the card another lent to the guild's card rent; another PRIVORA guild's info board lists its members. The
 // other clubs are other accounts' clubs of the stand-in, whose guilds and applications go to the stand-in as their
 // client's requests.
 public class GuildTests
@@ -273,6 +273,22 @@ public class GuildTests
             }
             Shows(p, T + "LastText_", "剩余执行任务的次数:2/3");
             Assert.Single((JsonArray)p.Club(stack)["taskSocietyDailys"]);
+        }
+    }
+
+    // PRIVORA: the watch button of a guild in the hall opens that guild's info board, which lists its member; its fund's
+    // tip shows (the tip's fade set).
+    [Fact]
+    public void AnotherGuildsInfoBoardListsItsMember()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => c["level"] = 15L))
+        {
+            MakesAGuild(p, OtherClub(p, Stack.Privora, "第二队"), Stack.Privora, "二队公会");
+            p.Click("PRIVORABtnSocietyBoard");
+            ClickIn(p, "PRIVORAGuildInfoItem", "GuildNameText_", "二队公会", "BtnWatch_");
+            Shows(p, "PRIVORAGuildOtherInfoBoard(Clone)/list/content/00/memberNameText_", "第二队");
+            p.Click("PRIVORAGuildOtherInfoBoard(Clone)/societyMoneyController_/btn_");
+            p.Wait(() => Object.FindObjectOfType<FloatTipMessage>()?.GetComponent<CanvasGroup>()?.alpha == 1);
         }
     }
 
