@@ -323,6 +323,7 @@ namespace Start
             // The club cards' back control is a button; the PRIVORA card's trophy button shows the trophy.
             EngineHost.AddToPrefab("ShareBoard", "backButton_", typeof(Button));
             EngineHost.AddToPrefab("PRIVORAShareBoard", "cupsRoomButton_", typeof(Button), typeof(Image));
+            InPanel("PRIVORAShareBoard", "id_");   // the club id's panel, which another club's card hides (PRIVORAShareBoard.cs:284)
             // The floating message fades its canvas group.
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
             // A club's border, loaded by its id, carries the component that shows the badge.
