@@ -149,8 +149,8 @@ public class PRIVORAFriendItem : MonoBehaviour
         else
             getVisitingCardWrapper.syncToMemory();
 
-        // The player's own club always opens the card, even when its flag is 0.
-        if (getVisitingCardWrapper.visitCardFlag != 0 || DFCGM.current.PRIVORAPlayerClub.id == asyncFriend_.friendClubId)
+        // The card opens when its flag is 0 (shown) or for the player's own club.
+        if (getVisitingCardWrapper.visitCardFlag == 0 || DFCGM.current.PRIVORAPlayerClub.id == asyncFriend_.friendClubId)
         {
             var share = CMM.current.ui.showPRIVORAScale<PRIVORAShareBoard>("Prefabs/UI/Share/");
             share.onLoad(asyncFriend_.friendClubId, getVisitingCardWrapper.visitCardFlag, getVisitingCardWrapper.doubleFlag);

@@ -188,8 +188,8 @@ public class PRIVORALineupRankPlayerInfo : MonoBehaviour {
         wrapper.syncToMemory();
 
         // Your own card always opens; other clubs only when the server reports their card flag as
-        // 1.
-        if (wrapper.visitCardFlag == 1 || DFCGM.current.PRIVORAPlayerClub.id == clubInfo_.clubId)
+        // 0.
+        if (wrapper.visitCardFlag == 0 || DFCGM.current.PRIVORAPlayerClub.id == clubInfo_.clubId)
         {
             PRIVORAShareBoard board;
             if (lineupBoard_ != null)

@@ -836,6 +836,14 @@ namespace GameServer
                         c.Reply["vistingCard"] = Schema.Game.Entity(Schema.Game.Named("PRIVORAClubShareInfo"), card);
                     }
                     break;
+                case "game.playerHandler.getVisitingCardFalg":
+                    {
+                        // The visited club's flags, not the caller's, as its club keeps them (setVisitingCardFalg); 0 where none is: shown.
+                        JsonObject visited = s_.Store.ClubById(c.Stack, c.Int("visitedClubId")).club ?? new JsonObject();
+                        foreach (string flag in new[] { "visitCardFlag", "doubleFlag" })
+                            c.Reply[flag] = visited.TryGetValue(flag, out object v) ? v : 0L;
+                    }
+                    break;
                 case "game.playerHandler.setVisitingCardFalg":
                     club["visitCardFlag"] = c.Int("visitingCardFalg");   // the flag the club's card is shown by
                     break;

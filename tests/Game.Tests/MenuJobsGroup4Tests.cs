@@ -214,6 +214,30 @@ public class MenuJobsGroup4Tests
     [Fact]
     public void PrivoraFriendsAskedAreAgreedOnBothSidesThenRemovedAndRefused() { FriendsAgreedAreRemovedAndRefused(CMServerType.PRIVORA); }
 
+    // A PRIVORA friend's card opens from its friend row; once the friend (logged in) hides it on its own card, the row
+    // says it is not open.
+    [Fact]
+    public void PrivoraFriendsCardOpensFromItsRowUntilTheFriendHidesIt()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            Befriended(p, CMServerType.PRIVORA);
+            OpenFriends(p, "PRIVORA");
+            p.Click("PRIVORAFriendItem(Clone)/buttonInfo_");
+            p.Wait(() => Shown("PRIVORAShareBoard(Clone)/name_") == "远方球队");
+            LogIn(p, CMServerType.PRIVORA, true);
+            p.Click("PRIVORABtnClubInfo");
+            p.Wait(() => Shown("PRIVORAShareBoard(Clone)/name_") == "远方球队");
+            p.Click("PRIVORAShareBoard(Clone)/showInfoButton_");
+            p.Wait(() => p.Requests("game.playerHandler.setVisitingCardFalg") == 1);
+            LogIn(p, CMServerType.PRIVORA, false);
+            OpenFriends(p, "PRIVORA");
+            p.Click("PRIVORAFriendItem(Clone)/buttonInfo_");
+            p.Wait(() => Object.FindObjectOfType<FloatMessage>()?.message == "对方未开启名片");
+            Assert.Null(MenuPlayer.Find("PRIVORAShareBoard(Clone)"));
+        }
+    }
+
     // Whether a text under a row of this type shows the words.
     static bool RowShows<T>(string words) where T : Component
     {
