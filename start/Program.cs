@@ -323,6 +323,7 @@ namespace Start
             // The club cards' back control is a button; the PRIVORA card's trophy button shows the trophy.
             EngineHost.AddToPrefab("ShareBoard", "backButton_", typeof(Button));
             EngineHost.AddToPrefab("PRIVORAShareBoard", "cupsRoomButton_", typeof(Button), typeof(Image));
+            InPanel("PRIVORAShareBoard", "id_");   // the club id's panel, which another club's card hides (PRIVORAShareBoard.cs:284)
             // The floating messages fade their canvas group.
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
             EngineHost.RegisterPrefab("FloatTipMessage", typeof(CanvasGroup));
@@ -1005,7 +1006,7 @@ namespace Start
                     "PRIVORAMoneyExchangeBoard", "PRIVORAEnergyExchangeBoard", "PRIVORAGuildBaseInfoBoard", "PRIVORASocietyWarBoard",
                     "PRIVORAGengYinShiGirlTip", "PRIVORACupMatchGroupInfoBorad", "PRIVORACityMatchGroupInfoBorad", "PRIVORASocietyWarRewardBoard",
                     "PRIVORAItemBagItemConfirm", "PRIVORADebrisBagComposite", "PRIVORATowerBuffBoard", "PRIVORATowerRankBoard",
-                    "PRIVORAGuildNewRecommendBoard", "PRIVORAGuildbillboadinfoBoard", "PRIVORAGiveDiamondBoard",
+                    "PRIVORAGuildNewRecommendBoard", "PRIVORAGuildbillboadinfoBoard", "PRIVORAGiveDiamondBoard", "PRIVORASysSendMailItem",
                     "Prefabs/UI/CardAll/PRIVORACardAllBoard", "Prefabs/UI/Hotspot/Tower/PRIVORAClimbTowerBoard" })
                 EngineHost.AddToPrefab(board, "closeButton", typeof(Button), typeof(PRIVORABoardCloseController));
             // A turntable's close button only brings the activity board back (PRIVORATurntableBoard.CloseClick), and the
