@@ -838,10 +838,9 @@ namespace GameServer
                     break;
                 case "game.playerHandler.getVisitingCardFalg":
                     {
-                        // The visited club's flags, not the caller's, as its club keeps them (setVisitingCardFalg); 0 where none is: shown.
+                        // The visited club's flag, not the caller's, as setVisitingCardFalg keeps it; 0 where none is: shown.
                         JsonObject visited = s_.Store.ClubById(c.Stack, c.Int("visitedClubId")).club ?? new JsonObject();
-                        foreach (string flag in new[] { "visitCardFlag", "doubleFlag" })
-                            c.Reply[flag] = visited.TryGetValue(flag, out object v) ? v : 0L;
+                        c.Reply["visitCardFlag"] = visited.TryGetValue("visitCardFlag", out object flag) ? flag : 0L;
                     }
                     break;
                 case "game.playerHandler.setVisitingCardFalg":
