@@ -120,9 +120,9 @@ public class PRIVORACupMatchGroupInfoItem : MonoBehaviour
 
         wrapper.syncToMemory();
 
-        // A club with its card closed can still view its own card; anyone else gets a message and
-        // nothing opens.
-        if (wrapper.visitCardFlag == 0 && DFCGM.current.PRIVORAPlayerClub.id != clubId)
+        // The card opens when its flag is 0 (shown) or for the player's own club; otherwise a
+        // message shows and nothing opens.
+        if (wrapper.visitCardFlag != 0 && DFCGM.current.PRIVORAPlayerClub.id != clubId)
         {
             CMM.current.ui.showSingletonMessage(DFCI.DFClocalize("对方未开启名片"), 1.5f);
             yield break;

@@ -178,7 +178,7 @@ public class MenuJobsGroup3Tests
     }
 
     // KOF: the PK match board's recharge opens the golden coins board, which lists a package (a Recharge row of type
-    // 3); tapped, it starts a payment, which the stand-in leaves unpaid.
+    // 3) in each of its packs; its last, tapped, starts a payment, which the stand-in leaves unpaid.
     [Fact]
     public void ThePkMatchBoardsGoldenCoinsPackageStartsAPaymentThatStaysUnpaid()
     {
@@ -188,7 +188,7 @@ public class MenuJobsGroup3Tests
             p.Click("BtnPKMath");
             p.Click("PKMatchBorad(Clone)/RechargeBtn");
             p.Shown<RechargeGoldenAwardsBoard>();
-            p.Click("RechargeGoldenAwardsBoard(Clone)/boardRecharge_/pack0/itemButton_");
+            p.Click("RechargeGoldenAwardsBoard(Clone)/boardRecharge_/pack5/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>()?.message == "付费失败!");
             Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
             Assert.Equal(200, GM.current.playerClub.diamond);
