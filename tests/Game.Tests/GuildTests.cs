@@ -127,7 +127,7 @@ public class GuildTests
     }
 
     // KOF: a member's card from the guild's member list offers the diamond gift board, which lists a package (a Recharge
-    // row of type 4); tapped, it starts a payment, which the stand-in leaves unpaid.
+    // row of type 4) in each of its packs; its last, tapped, starts a payment, which the stand-in leaves unpaid.
     [Fact]
     public void AMembersDiamondGiftListsAPackageWhosePaymentStaysUnpaid()
     {
@@ -141,8 +141,8 @@ public class GuildTests
             ClickIn(p, "GuildMemberViewItem", "MemberNameText_", "第二队", "ItemButton_");
             p.Wait(() => MenuPlayer.Find("ShareBoard(Clone)/giveButton_") != null);
             p.Click("ShareBoard(Clone)/giveButton_");
-            Shows(p, "GiveDiamondBoard(Clone)/boardRecharge_/pack0/subTitle_", "memo");
-            p.Click("GiveDiamondBoard(Clone)/boardRecharge_/pack0/itemButton_");
+            Shows(p, "GiveDiamondBoard(Clone)/boardRecharge_/pack5/subTitle_", "memo");
+            p.Click("GiveDiamondBoard(Clone)/boardRecharge_/pack5/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>()?.message == "付费失败!");
             Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
             Assert.Equal(200, GM.current.playerClub.diamond);

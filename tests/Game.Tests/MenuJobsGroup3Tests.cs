@@ -131,9 +131,9 @@ public class MenuJobsGroup3Tests
         {
             p.Click("DiamondController/btn_");
             p.Shown<RechargeDiamondBoard>();
-            p.Wait(() => Text("boardRecharge_/pack0/subTitle_").StartsWith("memo"));   // Recharge row 1's text
+            p.Wait(() => Text("boardRecharge_/pack5/subTitle_").StartsWith("memo"));   // the last pack's: Recharge row 13's text
             Assert.Equal("1", Text("RechargeDiamondBoard(Clone)/leftVIPLevel_"));
-            p.Click("boardRecharge_/pack0/itemButton_");
+            p.Click("boardRecharge_/pack5/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>() != null && Object.FindObjectOfType<FloatMessage>().message == "付费失败!");
             Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
             p.Wait(() => Object.FindObjectOfType<PaymentMaskBoard>() == null);
