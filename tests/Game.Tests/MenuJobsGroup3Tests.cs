@@ -158,9 +158,9 @@ public class MenuJobsGroup3Tests
         {
             p.Click("PRIVORADiamondController/btn_");
             p.Shown<PRIVORARechargeDiamondBoard>();
-            p.Wait(() => MenuPlayer.Find("boardRecharge_/pack0/subTitle_") != null && Text("boardRecharge_/pack0/subTitle_") == "firstMemo2");
+            p.Wait(() => MenuPlayer.Find("boardRecharge_/pack5/subTitle_") != null && Text("boardRecharge_/pack5/subTitle_") == "firstMemo14");
             Assert.Equal("VIP1", Text("PRIVORARechargeDiamondBoard(Clone)/VIPText_"));
-            p.Click("boardRecharge_/pack0/itemButton_");
+            p.Click("boardRecharge_/pack5/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>() != null && Object.FindObjectOfType<FloatMessage>().message == "付费失败!");
             Assert.Contains("privora game.paymentHandler.getTransIdForSteam", p.Log);
             p.Wait(() => Object.FindObjectOfType<PRIVORAPaymentMaskBoard>() == null);

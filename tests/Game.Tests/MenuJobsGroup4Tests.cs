@@ -249,8 +249,8 @@ public class MenuJobsGroup4Tests
             OpenFriends(p, "PRIVORA");
             p.Wait(() => Shown("PRIVORAFriendItem(Clone)/nameText_") == "远方球队");
             p.Click("PRIVORAFriendItem(Clone)/buttonPresent_");
-            p.Wait(() => Shown("PRIVORAGiveDiamondBoard(Clone)/boardRecharge_/pack0/subTitle_") == "memo3");
-            p.Click("PRIVORAGiveDiamondBoard(Clone)/boardRecharge_/pack0/itemButton_");
+            p.Wait(() => Shown("PRIVORAGiveDiamondBoard(Clone)/boardRecharge_/pack5/subTitle_") == "memo19");
+            p.Click("PRIVORAGiveDiamondBoard(Clone)/boardRecharge_/pack5/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>()?.message == "付费失败!");
             Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
             Assert.Equal(200, DFCGM.current.PRIVORAPlayerClub.diamond);
