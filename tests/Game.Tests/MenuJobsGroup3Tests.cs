@@ -147,6 +147,12 @@ public class MenuJobsGroup3Tests
             Assert.Equal("已购买", Text("RechargeDiamondBoard(Clone)/buyBtn_/Text"));
             Assert.Equal(1, GM.current.playerClub.vipReward[0]);
             Assert.Contains("kof game.paymentHandler.buyVIPReward", p.Log);
+
+            p.Click("RechargeDiamondBoard(Clone)/itemBtn_");   // the tip of ConsumeItem 7001
+            p.Shown<CommonTip>();
+            Assert.Equal("ConsumeItem 7001", Text("CommonTip(Clone)/title"));
+            p.Click("CommonTip(Clone)/closeButton_");
+            p.Wait(() => Object.FindObjectOfType<CommonTip>() == null);
         }
     }
 
