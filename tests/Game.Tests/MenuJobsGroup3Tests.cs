@@ -174,6 +174,10 @@ public class MenuJobsGroup3Tests
             p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "name_" && t.text == "name1"));   // ItemGroup 1's item
             Assert.Equal("已购买", Text("PRIVORARechargeDiamondBoard(Clone)/buyBtn_/Text"));
             Assert.Contains("privora game.paymentHandler.buyVIPReward", p.Log);
+            p.Click("PRIVORARechargeDiamondBoard(Clone)/itemBtn_");   // the board's item: PRIVORAConsumeItem 7001's tip
+            Assert.Equal("name7001", Text("PRIVORACommonTip(Clone)/title"));
+            p.Click("PRIVORACommonTip(Clone)/closeButton_");
+            p.Wait(() => Object.FindObjectOfType<PRIVORACommonTip>() == null);
         }
     }
 
