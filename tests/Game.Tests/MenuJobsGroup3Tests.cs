@@ -123,7 +123,8 @@ public class MenuJobsGroup3Tests
     }
 
     // The diamond counter opens the recharge board: the VIP level, a pack per Recharge row; a pack starts a
-    // payment, which the stand-in leaves unpaid. The privileges show the club's VIP level's package, bought once.
+    // payment, which the stand-in leaves unpaid. The privileges show the club's VIP level's package, bought once. The
+    // board's item button shows its item's tip.
     [Fact]
     public void TheKofRechargeBoardStartsAPaymentThatStaysUnpaidAndBuysTheVipPackage()
     {
@@ -180,7 +181,9 @@ public class MenuJobsGroup3Tests
             p.Wait(() => got.GetComponentsInChildren<Text>().Any(t => t.name == "name_" && t.text == "name1"));   // ItemGroup 1's item
             Assert.Equal("已购买", Text("PRIVORARechargeDiamondBoard(Clone)/buyBtn_/Text"));
             Assert.Contains("privora game.paymentHandler.buyVIPReward", p.Log);
+
             p.Click("PRIVORARechargeDiamondBoard(Clone)/itemBtn_");   // the board's item: PRIVORAConsumeItem 7001's tip
+            p.Shown<PRIVORACommonTip>();
             Assert.Equal("name7001", Text("PRIVORACommonTip(Clone)/title"));
             p.Click("PRIVORACommonTip(Clone)/closeButton_");
             p.Wait(() => Object.FindObjectOfType<PRIVORACommonTip>() == null);
