@@ -133,6 +133,7 @@ public class MenuJobsGroup3Tests
             p.Click("DiamondController/btn_");
             p.Shown<RechargeDiamondBoard>();
             p.Wait(() => Text("boardRecharge_/pack5/subTitle_").StartsWith("memo"));   // the last pack's: Recharge row 13's text
+            Assert.Equal("memo 0", Text("boardRecharge_/pack1/subTitle_"));   // offer 9: the days until endPayToFreeTime in place of its memo's []
             Assert.Equal("1", Text("RechargeDiamondBoard(Clone)/leftVIPLevel_"));
             p.Click("boardRecharge_/pack5/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>() != null && Object.FindObjectOfType<FloatMessage>().message == "付费失败!");
@@ -165,7 +166,9 @@ public class MenuJobsGroup3Tests
         {
             p.Click("PRIVORADiamondController/btn_");
             p.Shown<PRIVORARechargeDiamondBoard>();
-            p.Wait(() => MenuPlayer.Find("boardRecharge_/pack5/subTitle_") != null && Text("boardRecharge_/pack5/subTitle_") == "firstMemo14");
+            p.Wait(() => MenuPlayer.Find("boardRecharge_/pack5/subTitle_") != null && Text("boardRecharge_/pack5/subTitle_") == "firstMemo12");
+            var club = DFCGM.current.PRIVORAPlayerClub;   // pack0, the month card: its days left in place of its memo's [0] while it runs
+            Assert.Equal(club.monthOfCardEndTime < club.serverCurrentTime ? "firstMemo1" : "memo1 " + (club.monthOfCardEndTime - club.serverCurrentTime).Duration().Days, Text("boardRecharge_/pack0/subTitle_"));
             Assert.Equal("VIP1", Text("PRIVORARechargeDiamondBoard(Clone)/VIPText_"));
             p.Click("boardRecharge_/pack5/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>() != null && Object.FindObjectOfType<FloatMessage>().message == "付费失败!");
