@@ -144,7 +144,7 @@ public class GuildTests
             Shows(p, "GiveDiamondBoard(Clone)/boardRecharge_/pack5/subTitle_", "memo");
             p.Click("GiveDiamondBoard(Clone)/boardRecharge_/pack5/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>()?.message == "付费失败!");
-            Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
+            Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.PaymentSteps());
             Assert.Equal(200, GM.current.playerClub.diamond);
         }
     }

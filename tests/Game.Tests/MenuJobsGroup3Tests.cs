@@ -137,7 +137,7 @@ public class MenuJobsGroup3Tests
             Assert.Equal("1", Text("RechargeDiamondBoard(Clone)/leftVIPLevel_"));
             p.Click("boardRecharge_/pack5/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>() != null && Object.FindObjectOfType<FloatMessage>().message == "付费失败!");
-            Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
+            Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.PaymentSteps());
             p.Wait(() => Object.FindObjectOfType<PaymentMaskBoard>() == null);
             Assert.Equal(200, GM.current.playerClub.diamond);
 
@@ -206,7 +206,7 @@ public class MenuJobsGroup3Tests
             p.Shown<RechargeGoldenAwardsBoard>();
             p.Click("RechargeGoldenAwardsBoard(Clone)/boardRecharge_/pack5/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>()?.message == "付费失败!");
-            Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
+            Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.PaymentSteps());
             Assert.Equal(200, GM.current.playerClub.diamond);
         }
     }

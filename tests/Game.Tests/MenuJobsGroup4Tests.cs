@@ -252,7 +252,7 @@ public class MenuJobsGroup4Tests
             p.Wait(() => Shown("PRIVORAGiveDiamondBoard(Clone)/boardRecharge_/pack5/subTitle_") == "memo19");
             p.Click("PRIVORAGiveDiamondBoard(Clone)/boardRecharge_/pack5/itemButton_");
             p.Wait(() => Object.FindObjectOfType<FloatMessage>()?.message == "付费失败!");
-            Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3));
+            Assert.Equal(new[] { "getCanPayFlag", "getTransIdForSteam", "getTransState" }, p.PaymentSteps());
             Assert.Equal(200, DFCGM.current.PRIVORAPlayerClub.diamond);
         }
     }

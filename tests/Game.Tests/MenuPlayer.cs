@@ -139,4 +139,7 @@ public sealed class MenuPlayer : IDisposable
 
     // The requests the stand-in answered on this route (its one-line log).
     public int Requests(string route) { return Log.Count(l => l.Contains(route)); }
+
+    // The first three payment routes the stand-in answered, by their last name (the payment info asked apart).
+    public string[] PaymentSteps() { return Log.Where(l => l.Contains("paymentHandler") && !l.Contains("getPaymentInfo")).Select(l => l.Split('.').Last()).Take(3).ToArray(); }
 }
