@@ -935,6 +935,11 @@ namespace Start
             }
             EngineHost.SizeInPrefab("PRIVORAActivityCountDown", "names_", 7);   // a name per day of the seven days' awards
             Tabs("PRIVORARechargeDiamondBoard", "vipRow", "BtnSelects_", 10);   // the VIP privileges' levels 1 to 10
+            for (int i = 0; i < 10; i++)   // each level's row a button that shows its privileges (the board's OnVipClick)
+            {
+                EngineHost.AddToPrefab("PRIVORARechargeDiamondBoard", "vipRow (" + i + ")", typeof(Button));
+                EngineHost.CallInPrefab("Prefabs/UI/RechargeDiamond/PRIVORARechargeDiamondBoard", "vipRow (" + i + ")", "onClick", "", "OnVipClick", i + 1);
+            }
             foreach (string board in new[] { "RechargeDiamondBoard", "PRIVORARechargeDiamondBoard" })
                 EngineHost.AddToPrefab(board, "buyBtn_", typeof(Image));   // the VIP package's buy button shows its state in its image
             foreach (string board in new[] { "FirstRechargeBoard", "PRIVORAFirstRechargeBoard" })

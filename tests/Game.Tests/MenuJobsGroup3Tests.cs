@@ -5,9 +5,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The shops, recharge (the stand-in leaves it unpaid), activities (PRIVORA: the QQ hall's too), tasks with sign-in
-// and quiz, and gift codes of each mode's main menu, against the game-server stand-in: from the menu's button to the
-// board, what the stand-in sent on it, and one action that reaches the stand-in and comes back shown.
+// The shops, recharge (the stand-in leaves it unpaid; a VIP 5 club's privileges browsed), activities (PRIVORA: the
+// QQ hall's too), tasks with sign-in and quiz, and gift codes of each mode's main menu, against the game-server
+// stand-in: from the menu's button to the board, what the stand-in sent on it, and one action that reaches the
+// stand-in and comes back shown.
 public class MenuJobsGroup3Tests
 {
     static string Text(string name) { var o = MenuPlayer.Find(name); if (o == null) throw new System.Exception(name + " not on screen:\n" + Start.Player.Screen()); return o.GetComponent<Text>().text; }
@@ -190,6 +191,54 @@ public class MenuJobsGroup3Tests
             Assert.Equal("name7001", Text("PRIVORACommonTip(Clone)/title"));
             p.Click("PRIVORACommonTip(Clone)/closeButton_");
             p.Wait(() => Object.FindObjectOfType<PRIVORACommonTip>() == null);
+        }
+    }
+
+    // A VIP 5 club (level 5, for the money counter): the recharge board shows what VIP 6 needs, the privileges open on
+    // level 5 and the arrow browses them up to level 25, where it hides; the money exchange reads the club's VIP row.
+    [Fact]
+    public void AKofVip5ClubBrowsesThePrivilegesToLevel25AndOpensTheMoneyExchange()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club => { club["vipLevel"] = 5L; club["level"] = 5L; }))
+        {
+            p.Click("DiamondController/btn_");
+            var board = p.Shown<RechargeDiamondBoard>();
+            p.Wait(() => Text("RechargeDiamondBoard(Clone)/topRightExpsText_").EndsWith("VIP.6</color>"));
+            p.Click("RechargeDiamondBoard(Clone)/boardButton_");
+            Assert.Equal("5", Text("RechargeDiamondBoard(Clone)/boardPrivilegeVIPLevel_"));
+            for (int level = 6; level <= 25; level++)
+            {
+                p.Click("ForwardBackArrowBoard(Clone)/forwardButton");
+                Assert.Equal(level.ToString(), Text("RechargeDiamondBoard(Clone)/boardPrivilegeVIPLevel_"));
+            }
+            Assert.Null(MenuPlayer.Find("ForwardBackArrowBoard(Clone)/forwardButton"));
+            board.transform.CCClose();
+            p.Wait(() => MenuPlayer.Find("MoneyController/btn_") != null);
+            p.Click("MoneyController/btn_");
+            var exchange = p.Shown<MoneyExchangeBoard>();
+            p.Wait(() => Under(exchange, "usableTab_").GetComponent<Text>().text == "（今日可用 10/10）");
+        }
+    }
+
+    // The same club in PRIVORA: the privileges open on level 5; the row of level 10 tapped shows its privileges.
+    [Fact]
+    public void APrivoraVip5ClubShowsALevelRowsPrivilegesAndOpensTheMoneyExchange()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, club => { club["vipLevel"] = 5L; club["level"] = 5L; }))
+        {
+            p.Click("PRIVORADiamondController/btn_");
+            var board = p.Shown<PRIVORARechargeDiamondBoard>();
+            p.Wait(() => Text("PRIVORARechargeDiamondBoard(Clone)/VIPText_") == "VIP5");
+            p.Click("PRIVORARechargeDiamondBoard(Clone)/boardButton_");
+            Assert.Equal("VIP5等级特权", Text("PRIVORARechargeDiamondBoard(Clone)/boardPrivilegeVIPLevel_"));
+            p.Click("PRIVORARechargeDiamondBoard(Clone)/vipRow (9)");
+            Assert.Equal("VIP10等级特权", Text("PRIVORARechargeDiamondBoard(Clone)/boardPrivilegeVIPLevel_"));
+            Assert.Equal("memo10", Text("PRIVORARechargeDiamondBoard(Clone)/boardPrivilegeText_"));
+            board.transform.PRIVORAClose();
+            p.Wait(() => MenuPlayer.Find("PRIVORAMoneyController/btn_") != null);
+            p.Click("PRIVORAMoneyController/btn_");
+            var exchange = p.Shown<PRIVORAMoneyExchangeBoard>();
+            p.Wait(() => Under(exchange, "usableTab_").GetComponent<Text>().text == "（今日可用 10/10）");
         }
     }
 

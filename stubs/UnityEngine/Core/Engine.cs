@@ -1273,9 +1273,9 @@ namespace UnityEngine
                 isValue_ = true;
             }
 
-            // A persistent call on the UnityEvent member named field (a button's onClick): method, with the string
-            // argument if any, on the component of the object at target that has it.
-            internal Link(string owner, string field, string target, string method, string argument) : this(owner, field, new[] { target })
+            // A persistent call on the UnityEvent member named field (a button's onClick): method, with the string or
+            // int argument if any, on the component of the object at target that has it.
+            internal Link(string owner, string field, string target, string method, object argument) : this(owner, field, new[] { target })
             {
                 method_ = method;
                 value_ = argument;
@@ -1287,7 +1287,7 @@ namespace UnityEngine
             {
                 Transform target = find(targets_[0]);
                 if (target == null) throw new ArgumentException(where + ": no object '" + targets_[0] + "' to call.");
-                Type[] args = value_ == null ? Type.EmptyTypes : new[] { typeof(string) };
+                Type[] args = value_ == null ? Type.EmptyTypes : new[] { value_.GetType() };
                 foreach (Component c in owner.gameObject.m_Components)
                 {
                     object e = c.GetType().GetProperty(field_) != null ? c.GetType().GetProperty(field_).GetValue(c) : c.GetType().GetField(field_, InstanceAll)?.GetValue(c);
@@ -1295,7 +1295,7 @@ namespace UnityEngine
                     foreach (Component t in target.gameObject.m_Components)
                         if (t.GetType().GetMethod(method_, args) != null)
                         {
-                            ev.AddPersistentCall(t, method_, (string)value_);
+                            ev.AddPersistentCall(t, method_, value_);
                             return;
                         }
                     throw new ArgumentException(where + ": '" + targets_[0] + "' has no method '" + method_ + "'.");

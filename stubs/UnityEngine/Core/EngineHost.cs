@@ -183,9 +183,9 @@ namespace UnityEngine
         }
 
         // Gives the UnityEvent named eventName (a Button's onClick) of the object at objectPath in the prefab a call
-        // that the prefab's saved data holds: the public method of that name (with the string argument, if given;
+        // that the prefab's saved data holds: the public method of that name (with the string or int argument, if given;
         // StartCoroutine runs one by name) on the component of the object at targetPath that has it.
-        public static void CallInPrefab(string path, string objectPath, string eventName, string targetPath, string method, string argument = null)
+        public static void CallInPrefab(string path, string objectPath, string eventName, string targetPath, string method, object argument = null)
         {
             Resources.AddLink(path, new Engine.Link(objectPath, eventName, targetPath, method, argument));
         }

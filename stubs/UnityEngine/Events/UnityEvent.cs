@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UI): UnityEngine.Events, the UnityAction delegates and the UnityEvent family.
 // Invoke calls the persistent calls that a prefab's saved data gives a UnityEvent (EngineHost.CallInPrefab: a
-// public method by name on a component, with no argument or one string), then the runtime listeners present
+// public method by name on a component, with no argument, one string or one int), then the runtime listeners present
 // when it starts, in the order they were added.
 using System;
 using System.Collections.Generic;
@@ -24,6 +24,7 @@ namespace UnityEngine.Events
             public Object target;
             public string method;
             public string argument;
+            public bool intArgument;   // the argument is an int, kept as its text
         }
 
         [SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
@@ -32,9 +33,9 @@ namespace UnityEngine.Events
 
         public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
 
-        internal void AddPersistentCall(Object target, string method, string argument)
+        internal void AddPersistentCall(Object target, string method, object argument)
         {
-            m_PersistentCalls.Add(new PersistentCall { target = target, method = method, argument = argument });
+            m_PersistentCalls.Add(new PersistentCall { target = target, method = method, argument = argument?.ToString(), intArgument = argument is int });
         }
 
         protected void InvokePersistent()
@@ -42,8 +43,8 @@ namespace UnityEngine.Events
             foreach (PersistentCall call in m_PersistentCalls.ToArray())
             {
                 if (!call.target) continue;
-                Type[] args = call.argument == null ? Type.EmptyTypes : new[] { typeof(string) };
-                call.target.GetType().GetMethod(call.method, args).Invoke(call.target, call.argument == null ? null : new object[] { call.argument });
+                Type[] args = call.argument == null ? Type.EmptyTypes : new[] { call.intArgument ? typeof(int) : typeof(string) };
+                call.target.GetType().GetMethod(call.method, args).Invoke(call.target, call.argument == null ? null : new object[] { call.intArgument ? int.Parse(call.argument) : call.argument });
             }
         }
 
