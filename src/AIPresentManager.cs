@@ -34,7 +34,7 @@ public sealed class AIPresentManager : MonoBehaviour
     /// </summary>
     private string[] skillNames = new string[]{ l.localize("A"), l.localize("B"), l.localize("C"), l.localize("D") };
     /// <summary>
-    /// Indexed [colorButton, slot]; slot is the list count when the button is added.
+    /// Indexed [colorButton, slot]; slot is the first one in the row not held by a listed entry.
     /// </summary>
     private PerformSkill[,] passButtonArrs_ = new PerformSkill[max_count_of_skill, max_count_of_skill];
 
@@ -100,6 +100,22 @@ public sealed class AIPresentManager : MonoBehaviour
         yield return new WaitForEndOfFrame();
     }
 
+    private int freeSlot(int colorButton)
+    {
+        for (int j = 0; j < max_count_of_skill; ++j)
+        {
+            bool used = false;
+            for (int i = 0; i < abList_.Count; ++i)
+            {
+                if (abList_[i].button == passButtonArrs_[colorButton, j])
+                    used = true;
+            }
+            if (!used)
+                return j;
+        }
+        return abList_.Count;
+    }
+
     public IEnumerator addAndExcute(SingleAI ai, Baller baller)
     {
         yield return new WaitForSeconds(0.1f);
@@ -108,18 +124,18 @@ public sealed class AIPresentManager : MonoBehaviour
 
     public IEnumerator add(SingleAI ai, Baller baller, bool enoughPoint)
     {
+        // Waits, without a timeout, until the baller is in camera range.
+        while (!baller.isInCameraRange())
+        {
+            yield return new WaitForFixedUpdate();
+        }
+
         // A fifth concurrent skill is refused and its AI ends at once.
         if (abList_.Count >= max_count_of_skill)
         {
             ai.executeState = AIExecuteState.AllOver;
             Debug.LogWarning("AIPresentManager::add, you can not add new Initiative ai!");
             yield break;
-        }
-
-        // Waits, without a timeout, until the baller is in camera range.
-        while (!baller.isInCameraRange())
-        {
-            yield return new WaitForFixedUpdate();
         }
         for (int i = 0, cnt = abList_.Count; i < cnt; ++i)
         {
@@ -143,9 +159,8 @@ public sealed class AIPresentManager : MonoBehaviour
         }
 
         AIAndBaller newPair = new AIAndBaller(ai, baller);
-        // The slot is the current list count, so removing an earlier entry can let a later add
-        // reuse a slot still in use.
-        newPair.button = passButtonArrs_[ai.colorButton, abList_.Count];
+        // The slot is the first one in the row whose button no listed entry holds.
+        newPair.button = passButtonArrs_[ai.colorButton, freeSlot(ai.colorButton)];
         newPair.button.transform.SetAsLastSibling();
         abList_.Add(newPair);
         {
