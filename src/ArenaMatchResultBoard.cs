@@ -307,6 +307,9 @@ public class ArenaMatchResultBoard : MonoBehaviour {
 			var numRow = 2;
 			var cardItemPrefab = CMM.current.ui.createPrefab<GameResultCardItem>();
 
+			var lineupCards = GM.current.playerClub.getLineupCards();
+			var rowOffset = lineupCards != null ? lineupCards.Length : 0;
+
 			for (int i = 0, count = GM.current.playerClub.nowCardIds.Count; i < count; i++) {
 				var changeCardId = GM.current.playerClub.nowCardIds[i];
 				var playerInArena = CoreGameManager.current.teamA.ballers.FirstOrDefault(a => a.data.id == changeCardId);
@@ -326,7 +329,7 @@ public class ArenaMatchResultBoard : MonoBehaviour {
 					StartCoroutine(this.startProgressAnimation<CardLevel>(cardInfo, cardInfo.expsLoadingBar, cardInfo.LV, wrapperItem.exp, wrapperItem.exp, wrapperItem.level, wrapperItem.level));
 
 					var rect = cardInfo.transform as RectTransform;
-					rect.anchoredPosition = basicPos + new Vector2((i % numRow) * span.x, (i / numRow) * span.y);
+					rect.anchoredPosition = basicPos + new Vector2(((i + rowOffset) % numRow) * span.x, ((i + rowOffset) / numRow) * span.y);
 					rect.CCSetAllAlpha(0);
 					rect.runAction(new CCFadeAllTo(1, 0.1f));
 					yield return new WaitForSeconds(0.05f);
