@@ -72,6 +72,7 @@ public class ArenaTips : MonoBehaviour
                     yield break;
                 }
                 changeArenaWrapper.syncToMemory();
+                arenaClub_ = GM.current.playerClub.arenaClubs;
                 isExe = false;
                 // Waits 3 s between list refreshes.
                 yield return new WaitForSeconds(3);
