@@ -115,14 +115,14 @@ public class Armor:Item{
         for(int i=0; i<CardBase.AttributeNames.Length; ++i){
             int num=(int)enchantmentAttribute.getValue<float>( CardBase.AttributeNames[i] );
             int num2=(int)getValue<float>( CardBase.AttributeNames[i] );
-            // Only the lines that show a bonus raise index, so more than three lines can appear
-            // when some attributes have only a base value.
+            // Both kinds of line raise index, so at most three lines appear.
             if(num>0 && index<3 ){
                 index ++;
                 builder.AppendLine(string.Format("{0} + {1} <color=green>+ {2}</color>",
                     CardBase.AttributeFriendlyNames[i],num2,num));
             }
             else if(num2>0 &&index<3 ){
+                index ++;
                 builder.AppendLine(string.Format("{0} + {1}",
                     CardBase.AttributeFriendlyNames[i],num2));
             }
@@ -136,8 +136,8 @@ public class Armor:Item{
         for(int i=0; i<CardBase.AttributeNames.Length; ++i){
             int num=(int)enchantmentAttribute.getValue<float>( CardBase.AttributeNames[i] );
             int num2=(int)getValue<float>( CardBase.AttributeNames[i] );
-            // Both kinds of line raise index here, unlike the first-three method, so the two
-            // methods can repeat or skip lines between them.
+            // Both kinds of line raise index here, as in the first-three method, so the two
+            // methods split the lines between them.
             if(num>0 && index<=6 ){
                 index ++;
                 if(index>3){
