@@ -233,6 +233,11 @@ public class ItemCompose : MonoBehaviour
     {
         comButton_.onClick.AddListener(click);
     }
+    // Coroutines stop when the panel is deactivated, so the running flag is cleared here.
+    void OnDisable()
+    {
+        isExe = false;
+    }
 	/// <summary>
 	/// Only 1, 2 or 3 children are laid out. Any other count leaves the slots as they were set last
 	/// time.
