@@ -30,8 +30,8 @@ public class AssistantJerseyFashionReplacement : AssistantJerseyReplacement
         // against fresh data.
         assistantJerseys = CCEntityFactory.createBySource<AssistantJerseyFashion>();
 
-        // If the saved id is not in the list, tmpIdUseForBadge_ keeps its previous value, which
-        // show then indexes with.
+        // If the saved id is not in the list, tmpIdUseForBadge_ falls back to the first outfit.
+        tmpIdUseForBadge_ = 0;
         if (GM.current.playerClub.secretaryFashionCloths != null)
         {
             for (int i = 0, len = GM.current.playerClub.secretaryFashionCloths.Length; i < len; ++i)
@@ -86,6 +86,7 @@ public class AssistantJerseyFashionReplacement : AssistantJerseyReplacement
             // forever == 1 marks a permanent outfit; no countdown is started for it.
             if (fashionCloth.forever == 1)
             {
+                timeStart = false;
                 timeText_.text = "永久";
             }
             else
@@ -245,9 +246,9 @@ public class AssistantJerseyFashionReplacement : AssistantJerseyReplacement
             var secretaryFashionCloth = GM.current.playerClub.secretaryFashionCloths[tmpIdUseForBadge_];
             var fashionCloth = this.assistantJerseys.FirstOrDefault(a => a.id == secretaryFashionCloth.id);
 
-            // Throws if the outfit is missing from the source data, since FirstOrDefault then
-            // gives null.
-            GM.current.playerClub.secretaryFashionClothId = fashionCloth.id;
+            // The id is taken from the owned outfit, so an outfit missing from the source data
+            // is still saved locally.
+            GM.current.playerClub.secretaryFashionClothId = secretaryFashionCloth.id;
             GM.current.playerClub.syncLineup();
 
             show();
@@ -296,7 +297,7 @@ public class AssistantJerseyFashionReplacement : AssistantJerseyReplacement
             var secretaryFashionCloth = GM.current.playerClub.secretaryFashionCloths[tmpIdUseForBadge_];
             var fashionCloth = this.assistantJerseys.FirstOrDefault(a => a.id == secretaryFashionCloth.id);
 
-            GM.current.playerClub.secretaryFashionClothId = fashionCloth.id;
+            GM.current.playerClub.secretaryFashionClothId = secretaryFashionCloth.id;
             GM.current.playerClub.syncLineup();
 
             show();
