@@ -81,8 +81,8 @@ public class AssistantJerseyNormalReplacement : AssistantJerseyReplacement
 
             var cloth = this.assistantJerseys.FirstOrDefault(a => a.id == GM.current.playerClub.secretaryCloths[tmpIdUseForBadge_]);
 
-            // Throws if the id has no entry in the source data.
-            GM.current.playerClub.secretaryClothId = cloth.id;
+            // Uses the listed id even when it has no entry in the source data.
+            GM.current.playerClub.secretaryClothId = GM.current.playerClub.secretaryCloths[tmpIdUseForBadge_];
             GM.current.playerClub.syncLineup();
 
             show();
@@ -122,7 +122,7 @@ public class AssistantJerseyNormalReplacement : AssistantJerseyReplacement
 
             var cloth = this.assistantJerseys.FirstOrDefault(a => a.id == GM.current.playerClub.secretaryCloths[tmpIdUseForBadge_]);
 
-            GM.current.playerClub.secretaryClothId = cloth.id;
+            GM.current.playerClub.secretaryClothId = GM.current.playerClub.secretaryCloths[tmpIdUseForBadge_];
             GM.current.playerClub.syncLineup();
 
             show();
