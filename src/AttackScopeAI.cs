@@ -334,6 +334,8 @@ public class AttackScopeAI : NonHoldingBallAI
 
             }
 
+            pos.x = x;
+
         }
 
         float ballz = football.transform.position.z;
@@ -362,7 +364,7 @@ public class AttackScopeAI : NonHoldingBallAI
                     pos.z = -15;
                 }
 
-                if (currentBaller.team.attackForward.z * pos.z > Mathf.Abs(ballz + currentBaller.team.attackForward.z * 5))
+                if (currentBaller.team.attackForward.z * pos.z > currentBaller.team.attackForward.z * (ballz + currentBaller.team.attackForward.z * 5))
                 {
 
                     pos.z = ballz + currentBaller.team.attackForward.z * 5;
@@ -397,7 +399,7 @@ public class AttackScopeAI : NonHoldingBallAI
 
                 }
 
-                if (currentBaller.team.attackForward.z * pos.z > Mathf.Abs(ballz + currentBaller.team.attackForward.z * 5))
+                if (currentBaller.team.attackForward.z * pos.z > currentBaller.team.attackForward.z * (ballz + currentBaller.team.attackForward.z * 5))
                 {
 
                     pos.z = ballz + currentBaller.team.attackForward.z * 5;
@@ -423,7 +425,7 @@ public class AttackScopeAI : NonHoldingBallAI
                     pos.z = 0;
                 }
 
-                if (currentBaller.team.attackForward.z * pos.z > Mathf.Abs(ballz + currentBaller.team.attackForward.z * 5))
+                if (currentBaller.team.attackForward.z * pos.z > currentBaller.team.attackForward.z * (ballz + currentBaller.team.attackForward.z * 5))
                 {
 
                     pos.z = ballz + currentBaller.team.attackForward.z * 5;
