@@ -36,7 +36,7 @@ public class AutoHPPossingBallerOrBestDefenseBallerAICondition : PossingBallAICo
 
             // A goalkeeper whose HP ratio rounds to one decimal below 0.8 sets the flag at once,
             // whatever the other players' state.
-            if (baller == currentBaller.team.GKBaller && Math.Round(baller.hpValue / baller.hpMaxValue * 1d, 1) < 0.8f)
+            if (baller == currentBaller.team.GKBaller && Math.Round(baller.hpValue / baller.hpMaxValue * 1d, 1) < 0.8d)
             {
                 couts = 0;
                 b = true;
@@ -45,14 +45,14 @@ public class AutoHPPossingBallerOrBestDefenseBallerAICondition : PossingBallAICo
 
             // Rounding to one decimal means a ratio of 0.76 rounds to 0.8 and does not count,
             // while 0.74 rounds to 0.7 and does.
-            if (Math.Round(baller.hpValue / baller.hpMaxValue * 1d, 1) < 0.8f)
+            if (Math.Round(baller.hpValue / baller.hpMaxValue * 1d, 1) < 0.8d)
             {
                 couts++;
             }
 
             // A striker below the threshold, or a second tired outfield player found so far, is
             // enough; the loop stops at the first match.
-            if ((baller.positionType == CardPostionMini.ST && Math.Round(baller.hpValue / baller.hpMaxValue * 1d, 1) < 0.8f) || couts >= 2)
+            if ((baller.positionType == CardPostionMini.ST && Math.Round(baller.hpValue / baller.hpMaxValue * 1d, 1) < 0.8d) || couts >= 2)
             {
                 couts = 0;
                 b = true;
@@ -89,7 +89,7 @@ public class AutoGKHPPossingBallerOrBestDefenseBallerAICondition : PossingBallAI
 
             Baller baller = ballers[i];
 
-            if (baller.positionType == CardPostionMini.GK && Math.Round(baller.hpValue / baller.hpMaxValue * 1d, 1) < 0.8f)
+            if (baller.positionType == CardPostionMini.GK && Math.Round(baller.hpValue / baller.hpMaxValue * 1d, 1) < 0.8d)
             {
                 b = true;
                 break;
