@@ -18,8 +18,8 @@ public class AutoDirectPossingBallAICondition : HoldingBallAICondition
 			Baller b = ballers[index];
 			if (b != currentBaller.team.GKBaller && b != currentBaller)
 			{
-				// Needs z true, yet line 126 needs z false, so flag and !z never hold together.
-				if (z && Mathf.Abs(b.transform.position.z) > 20.5f)
+				// Needs z false, as the return below does.
+				if (!z && Mathf.Abs(b.transform.position.z) > 20.5f)
 				{
 					flag = true;
 					break;
