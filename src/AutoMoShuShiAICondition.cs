@@ -6,6 +6,7 @@ public class AutoMoShuShiAICondition : TapAICondition
 	{
 		// Only the best defender, after the opposing team last held the ball.
 		return currentBaller == currentBaller.team.myTeamBestDefender &&
+		       CoreGameManager.current.lastHoldingBaller != null &&
 		       CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam;
 	}
 }
