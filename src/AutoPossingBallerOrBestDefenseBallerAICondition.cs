@@ -6,6 +6,7 @@ public class AutoPossingBallerOrBestDefenseBallerAICondition : PossingBallAICond
 	{
 		// Same rule as PossingBallerOrBestDefenseBallerAICondition.
 		return base.ready(currentBaller, ai, arg) || currentBaller == currentBaller.team.myTeamBestDefender &&
+		       CoreGameManager.current.lastHoldingBaller != null &&
 		       CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam;
 	}
 }
