@@ -6,6 +6,7 @@ public class AutoQuanChangBiQiang : TapAICondition
 	{
 		// Defending team, opponents last held the ball, and someone still holds it.
 		return currentBaller.team == CoreGameManager.current.currentDefensingTeam &&
+		       CoreGameManager.current.lastHoldingBaller != null &&
 		       CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam &&
 		       CoreGameManager.current.possessingBaller != null;
 	}
