@@ -7,6 +7,7 @@ public class BackCameraController : CameraBaseController {
 	private float defaultZDistance;
 	private float startZPos;
 	private float defaultFOV;
+	private bool poseReady = false;
 	// Use this for initialization
 	IEnumerator Start () {
 		// Waits until the football exists before reading the starting pose.
@@ -18,6 +19,7 @@ public class BackCameraController : CameraBaseController {
 		defaultZDistance = 80;		
 		startZPos = transform.position.z;
 		defaultFOV = GetComponent<Camera>().fieldOfView;
+		poseReady = true;
 	}
 
 	public override void correctCamera()
@@ -46,6 +48,10 @@ public class BackCameraController : CameraBaseController {
 
     void LateUpdate()
     {
+        if (!poseReady)
+        {
+            return;
+        }
         Transform target = getLookTarget();
 
         Vector3 lookVec = target.position - transform.position;
