@@ -245,9 +245,9 @@ public class BagItemConfirm :CCMaskBehaviour
             return;
         }
 
-        // The step of 2 applies only to CardSoulStone. FetterLevelUpDebris below rate 1 still
-        // moves by 1, even though loadData made its max even.
-        if (conversionRate_ < 1 && item_.type == ClassType.CardSoulStone)
+        // The step of 2 applies to CardSoulStone and FetterLevelUpDebris below rate 1, matching
+        // the even max set in loadData.
+        if (conversionRate_ < 1 && (item_.type == ClassType.CardSoulStone || item_.type == ClassType.FetterLevelUpDebris))
         {
             sellNumber_ = sellNumber_ + 2;
         }
@@ -268,13 +268,13 @@ public class BagItemConfirm :CCMaskBehaviour
             return;
         }
 
-        // For paired soul stones, 2 is the floor, so the quantity never drops to a single piece.
-        if (conversionRate_ < 1 && item_.type == ClassType.CardSoulStone && sellNumber_ == 2)
+        // For paired pieces, 2 is the floor, so the quantity never drops to a single piece.
+        if (conversionRate_ < 1 && (item_.type == ClassType.CardSoulStone || item_.type == ClassType.FetterLevelUpDebris) && sellNumber_ == 2)
         {
             return;
         }
 
-        if(conversionRate_ < 1 && item_.type == ClassType.CardSoulStone)
+        if(conversionRate_ < 1 && (item_.type == ClassType.CardSoulStone || item_.type == ClassType.FetterLevelUpDebris))
         {
             sellNumber_ = sellNumber_ - 2;
         }
