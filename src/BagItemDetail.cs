@@ -152,9 +152,11 @@ public class BagItemDetail : CCMaskBehaviour {
                 userHaveNumberText_.text = "拥有 " + tmpItem.number + " 件";
         }
 
-        // With no match the item is gone from the club, so there is nothing left to refresh.
-        if (tmpItem == null)
+        // With no match the item is gone from the club, so the panel closes.
+        if (tmpItem == null) {
+            UIExtend.CCClose(transform, true);
             return;
+        }
 
         int consumeNum = 0;
         switch (tmpItem.type) {
