@@ -191,6 +191,7 @@ public class BallOnKeeperAI : SingleAI
 		if (isArr)
 		{
 			currentBaller.exitWaittingStand(currentBaller);
+			isArr = false;
 		}
 	}
 }
