@@ -144,7 +144,18 @@ public partial class Baller : Character
 
 						if (childTrans != null && childTrans.CompareTag(Buff_Skill_Tag))
 						{
-							childTrans.gameObject.SetActive(false);
+							CCFXAutoTime childCCFXAutoTime2 = childTrans.GetComponent<CCFXAutoTime>();
+							if (childCCFXAutoTime2 != null && childCCFXAutoTime2.fxId.Equals(fxName))
+							{
+								if (childCCFXAutoTime2.exeTime - childCCFXAutoTime2.currentElapsedTime < autoTime)
+								{
+									childCCFXAutoTime2.exeTime = autoTime + childCCFXAutoTime2.currentElapsedTime;
+								}
+							}
+							else
+							{
+								childTrans.gameObject.SetActive(false);
+							}
 							
 						}
 					}
@@ -449,7 +460,7 @@ public partial class Baller : Character
 		float buffValue = currentBuffWrapperValue - lastValue;
 		if (buffWrapper.buff.cardPropertyId >= 101 && buffWrapper.buff.cardPropertyId <= 112)
 		{
-			buffValue = baseData.getValue<float>(buffWrapper.buff.cardPropertyName) * (currentBuffWrapperValue - lastValue);
+			buffValue = currentBuffWrapperValue - lastValue;
 		}
 		
 		float value = data.getValue<float>(buffWrapper.buff.cardPropertyName);
