@@ -519,7 +519,7 @@ public partial class Baller : Character
 		if (limit > 0)
 		{
 			// For this first hit, limit and iceLine are percentages of keeper energy. The extra
-			// hit below uses them as plain fractions, without the /100.
+			// hit below uses them the same way.
 			this.shootDecHpValue = Mathf.Min(shootDecHpValue, limit * gk.data.energy / 100);
 		}
 		this.tryInvokingPassiveSkill("RestraintConsumptionBloodAICondition");
@@ -548,12 +548,12 @@ public partial class Baller : Character
 		limit = gk.data.singleShootScoreLimit;
 		if (limit > 0)
 		{
-			shootExtraDecHpValue = Mathf.Min(shootExtraDecHpValue, limit * gk.data.energy);
+			shootExtraDecHpValue = Mathf.Min(shootExtraDecHpValue, limit * gk.data.energy / 100);
 		}
 		iceLine = gk.data.iceLine;
 		if (iceLine > 0)
 		{
-			if (shootExtraDecHpValue < iceLine * gk.data.energy)
+			if (shootExtraDecHpValue < iceLine * gk.data.energy / 100)
 			{
 				shootExtraDecHpValue = 0;
 			}
