@@ -680,7 +680,7 @@ public partial class Baller : Character
             }
             Vector3 vector = currentBaller.transform.InverseTransformPoint(baller.transform.position);
             float num3 = Vector3.Distance(currentBaller.transform.position, baller.transform.position);
-            if (Mathf.Abs(Mathf.Atan2(vector.x, vector.z)) <= num && num3 <= num2)
+            if (Mathf.Abs(Mathf.Atan2(vector.x, vector.z)) * Mathf.Rad2Deg <= num && num3 <= num2)
             {
                 spotOtherTeamBallers.Add(baller);
             }
@@ -723,7 +723,7 @@ public partial class Baller : Character
     public bool checkRestrictedAreaSpot()
     {
         bool result = false;
-        if (CoreGameManager.current.receivingBaller != null)
+        if (CoreGameManager.current.receivingBaller != null && lastDefenseBaller != null)
         {
             // Here the radius is half the pass length, measured around the receiver rather than
             // the passer, and has the same minimum of 2. Example: 10 units with spotScope 0 gives
