@@ -367,7 +367,7 @@ public partial class Baller : Character
     public float relativeDirection(Vector3 pos)
     {
         Vector3 aa = transform.InverseTransformPoint(pos);
-        float dd = Vector3.Angle(transform.position, pos);
+        float dd = Vector3.Angle(transform.forward, pos - transform.position) * Mathf.Deg2Rad;
         if (aa.x > 0)
         {
             return -Mathf.Cos(dd);
@@ -381,7 +381,7 @@ public partial class Baller : Character
     //相对的角度
     public float relativeAngle(Vector3 pos)
     {
-        return Vector3.Angle(transform.position, pos);
+        return Vector3.Angle(transform.forward, pos - transform.position);
     }
     /// <summary>
     /// 角度
@@ -428,7 +428,7 @@ public partial class Baller : Character
         {
             // This returns null when the first skill has no behavior running, or when no
             // BallerController is attached.
-            if (data.skills[0].currentExeBehavior != null)
+            if (data.skills[0] != null && data.skills[0].currentExeBehavior != null)
             {
                 return controller.findAI(data.skills[0].currentExeBehavior.behavior.className);
             }
@@ -526,7 +526,7 @@ public partial class Baller : Character
                         {
                             // An active-skill buff also needs its level above beginLevel. Passive
                             // skills have no such check.
-                            if (buffWrapper.level > buffWrapper.buff.beginLevel)
+                            if (buffWrapper.buff != null && buffWrapper.level > buffWrapper.buff.beginLevel)
                             {
                                 int buffid = buffWrapper.buff.fxId;
                                 //这句循环作用：加载之前删除已有的此技能产生特效
