@@ -33,6 +33,10 @@ public partial class Baller : Character
 	{
 		bool result = false;
 		bool flag = false;
+		if ((Object)defenderBaller == (Object)null)
+		{
+			return result;
+		}
 		// The skill roll uses a different odds source per side: MatchSkillHomeOdds for teamA,
 		// data.skillGuestOdds for teamB. A baller on neither team never passes this gate.
 		if ((Object)defenderBaller.team == (Object)CoreGameManager.current.teamA && defenderBaller.randomSkillRate < defenderBaller.MatchSkillHomeOdds)
@@ -43,8 +47,8 @@ public partial class Baller : Character
 		{
 			flag = true;
 		}
-		// defenderBaller.team is dereferenced above before this null check, so a null defender
-		// fails earlier and never reaches it.
+		// A null defender returns false at the top of this method, so it never reaches this
+		// null check.
 		if (flag && (Object)defenderBaller != (Object)null && defenderBaller.data.skills[0].skillType == 3 && defenderBaller.data.activeSkillPoints <= defenderBaller.team.data.points && defenderBaller.data.skills[0].triggerAICondition != null && defenderBaller.data.skills[0].triggerAICondition.ready(defenderBaller, defenderBaller.findSkillAI(), null))
 		{
 			result = true;
