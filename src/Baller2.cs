@@ -273,6 +273,15 @@ public partial class Baller
             }
 
 
+            // A shot on the defender's body aims at the blocking defender chosen by the caller.
+            if (saveType == SaveType.ShooOnDefenderBody)
+            {
+                Vector3 bodyPoint = getShootPointOnBackBody(backBlockBaller_, false);
+                x = bodyPoint.x;
+                y = bodyPoint.y;
+                z = bodyPoint.z;
+            }
+
             int index = UnityEngine.Random.Range(0, unSaveAnimatorParamsNormal.Length);
 
             shootingPoint = new Vector3(x, y, z);
@@ -402,7 +411,7 @@ public partial class Baller
 
 
             //真实的判定点大于52  转换为另一套动画
-            if (z >= 52)
+            if (z * attackForward >= 52)
             {
                 index1 = UnityEngine.Random.Range(0, 3);
                 gkShootPoint = savePointVectorsNormalLeft[index1];
@@ -690,8 +699,8 @@ public partial class Baller
         Football football = CoreGameManager.current.football;
         Vector3 shootAreaMin = Vector3.zero;
         Vector3 shootAreaMax = Vector3.zero;
-        // Attacking -z swaps min and max x, so the x range is empty and the test is false for any
-        // point. The height limit is half the goal height.
+        // Both attack directions use the same world x range across the goal. The height limit is
+        // half the goal height.
         if (team.attackForward.z > 0)
         {
             shootAreaMin = new Vector3(-GM.current.field.GoalmouthLength * 0.5f + football.realRadius * 2, 0, 0);
@@ -699,8 +708,8 @@ public partial class Baller
         }
         else
         {
-            shootAreaMin = new Vector3(GM.current.field.GoalmouthLength * 0.5f - football.realRadius * 2, 0, 0);
-            shootAreaMax = new Vector3(-GM.current.field.GoalmouthLength * 0.5f + football.realRadius * 2, GM.current.field.GoalmouthHeight * 0.5f - football.realRadius * 2, 0);
+            shootAreaMin = new Vector3(-GM.current.field.GoalmouthLength * 0.5f + football.realRadius * 2, 0, 0);
+            shootAreaMax = new Vector3(GM.current.field.GoalmouthLength * 0.5f - football.realRadius * 2, GM.current.field.GoalmouthHeight * 0.5f - football.realRadius * 2, 0);
         }
         if ((point.x > shootAreaMin.x && point.x < shootAreaMax.x) && (point.y > shootAreaMin.y && point.y < shootAreaMax.y))
         {
