@@ -635,9 +635,10 @@ public class BallerExpCardBoard : MonoBehaviour
         cardLevelUpgradeWrapper.itemId = item_.id;
        
       
-        // Sends the whole batch of used items in one request. countNumber_ is reset only after the
-        // sync succeeds.
-        cardLevelUpgradeWrapper.itemNum = countNumber_;
+        // Sends the whole batch of used items in one request. countNumber_ is reduced by the amount
+        // sent only after the sync succeeds.
+        int sentNumber = countNumber_;
+        cardLevelUpgradeWrapper.itemNum = sentNumber;
         cardLevelUpgradeWrapper.cardAbility = oldAbility;
 
         yield return StartCoroutine(cardLevelUpgradeWrapper.sync());
@@ -648,8 +649,8 @@ public class BallerExpCardBoard : MonoBehaviour
         }
 
         cardLevelUpgradeWrapper.syncToMemory();
-        //数量清零
-        countNumber_ = 0;
+        //扣除已提交数量
+        countNumber_ -= sentNumber;
         // The info board is refreshed only when the level changed.
         if(oldLevel != card_.level)
         {
@@ -659,6 +660,10 @@ public class BallerExpCardBoard : MonoBehaviour
     
         }
         b_submitFlag_ = false;
+        if (countNumber_ != 0 && item_ != null)
+        {
+            StartCoroutine(submitValue());
+        }
 
         // The new card ability and both lineup totals are sent after the upgrade. Each call stops
         // quietly on a server error.
@@ -970,11 +975,11 @@ public class BallerExpCardBoard : MonoBehaviour
             // Item count needed to fill the current level's bar, rounded up. Example: levelUpExp
             // 1000, oldExp 250, addExp 300 gives ceil(750/300) = 3. It is then capped at the stack
             // size and subtracted from the stack before the server call.
-            countNumber_ = (int)Math.Ceiling((currentCardLevel.levelUpExp - (oldExp) * 1.0f) / addExp);
+            int useNumber = (int)Math.Ceiling((currentCardLevel.levelUpExp - (oldExp) * 1.0f) / addExp);
 
             // Zero means the bar is already full. At the club's card level cap nothing is used;
             // below it one item is still spent so the card can cross into the next level.
-            if (countNumber_ == 0)
+            if (useNumber == 0)
             {
                 //满级处理
                 if (oldLevel == maxClubLevel)
@@ -983,17 +988,18 @@ public class BallerExpCardBoard : MonoBehaviour
                 }
                 else
                 {
-                    countNumber_ = 1;
+                    useNumber = 1;
                 }
             }
 
-            if (countNumber_ >= item_.number)
+            if (useNumber >= item_.number)
             {
-                countNumber_ = (int)item_.number;
+                useNumber = (int)item_.number;
             }
             // The stack shrinks before the server confirms, and countNumber_ carries the amount
             // into submitValue.
-            item_.number -= countNumber_;
+            item_.number -= useNumber;
+            countNumber_ += useNumber;
 
             onClickUp();
             reload(card_);
