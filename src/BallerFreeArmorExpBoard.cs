@@ -104,7 +104,7 @@ public class BallerFreeArmorExpBoard : MonoBehaviour
       {
         FreeArmor selectFreeArmor = (FreeArmor)selectItem_;
 
-        if (selectFreeArmor.extra.level < maxLevel_)
+        if (selectFreeArmor.extra.level <= maxLevel_)
         {
           var lev = freeArmorLevels_.FirstOrDefault(a => a.id == selectFreeArmor.extra.level);
           if (lev != null)
@@ -156,13 +156,13 @@ public class BallerFreeArmorExpBoard : MonoBehaviour
 
     }
 
-    // pressTime is not reset here. Once 0.2 seconds have passed, onUseClick runs on every frame
-    // until OnKeyClickUp clears isOneKey.
+    // Once 0.2 seconds have passed, onUseClick runs once and isOneKey is cleared.
     if (isOneKey == true)
     {
       pressTime += Time.deltaTime;
       if (pressTime > pressTimeLimit)
       {
+        isOneKey = false;
         onUseClick();
       }
     }
@@ -610,6 +610,10 @@ public class BallerFreeArmorExpBoard : MonoBehaviour
 
   private void onUseClick()
   {
+    if (b_submitFlag_)
+    {
+      return;
+    }
 
     if (selectItem_ != null && selectItem_.number > 0)
     {
