@@ -26,8 +26,8 @@ public class BallerFreeArmorsBoard : BalerInfoBoardBase {
             // Each toggle's GameObject name must be an integer armor type, otherwise int.Parse
             // throws; a type of 0 or below means "all types".
             int type = int.Parse( toggle.name );
-            // Re-selecting the type already shown does nothing, so loadData clicking toggle 0
-            // again after the first load will not rebuild the list.
+            // Re-selecting the type already shown does nothing; loadData resets lastType first,
+            // so it always rebuilds the list.
             if ( type == lastType ) {
                 return;
             }
@@ -67,6 +67,7 @@ public class BallerFreeArmorsBoard : BalerInfoBoardBase {
         // Assumes the first toggle is the "all" entry; if its name is a positive number the
         // initial view is filtered.
         Toggle toggle = freeArmorTypeToggles_[0];
+        lastType = -1;
         OnToggleClick( toggle, true );
     }
 
@@ -75,12 +76,15 @@ public class BallerFreeArmorsBoard : BalerInfoBoardBase {
     }
 
     private void reload( Card card, List<FreeArmor> freeArmors, List<Item> items ) {
-        StartCoroutine( IEReload( card, freeArmors, items ) );
+        if ( reloadCoroutine_ != null ) {
+            StopCoroutine( reloadCoroutine_ );
+        }
+        reloadCoroutine_ = StartCoroutine( IEReload( card, freeArmors, items ) );
     }
 
     /// <summary>
     /// Rebuilds one tile per frame, armors first and then debris and materials; a second reload
-    /// started mid-way clears the content but the earlier coroutine keeps adding tiles.
+    /// started mid-way stops the earlier coroutine before clearing the content.
     /// </summary>
     private IEnumerator IEReload( Card card, List<FreeArmor> freeArmors, List<Item> items ) {
         this.itemContent_.CCRemoveAllChildren();
@@ -156,4 +160,5 @@ public class BallerFreeArmorsBoard : BalerInfoBoardBase {
     private int lastType = -1;
     private BallerInfoBoard ballerInfoBoard_;
     private Card card_;
+    private Coroutine reloadCoroutine_;
 }
