@@ -37,6 +37,8 @@ public class BallerInfoDisplayBoard : BalerInfoBoardBase
 
 	GameObject real3DGodModelObj_;
 
+	string real3DGodModelName_;
+
 	private Card card_;
 
     void Start()
@@ -106,11 +108,17 @@ public class BallerInfoDisplayBoard : BalerInfoBoardBase
 		else
 		{
 				// Only one special model is cached, so a later card with a different godModel
-				// reuses the first one loaded.
+				// replaces the one loaded before.
+				if(real3DGodModelObj_ != null && real3DGodModelName_ != card.godModel)
+				{
+						GameObject.Destroy(real3DGodModelObj_);
+						real3DGodModelObj_ = null;
+				}
 				if(real3DGodModelObj_ == null)
 			  	{
 						GameObject a =  ZalsaRexManager.loadAsset<GameObject>("Prefabs/Ballers/"+card.godModel+"Info3D");
 						real3DGodModelObj_ = GameObject.Instantiate(a);
+						real3DGodModelName_ = card.godModel;
 						real3DGodModelObj_.transform.SetParent(baller3D_.transform,false);
 			  	}
 
