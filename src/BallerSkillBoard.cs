@@ -26,8 +26,7 @@ public class BallerSkillBoard : BalerInfoBoardBase
     private bool isEXE;
 
     /// <summary>
-    /// Waits until the player club exists; nothing else runs here, and autoUpgradeSkillNumber is
-    /// not started anywhere in this class.
+    /// Waits until the player club exists, then starts autoUpgradeSkillNumber.
     /// </summary>
     private IEnumerator Start()
     {
@@ -35,6 +34,7 @@ public class BallerSkillBoard : BalerInfoBoardBase
         {
             yield return new WaitForEndOfFrame();
         }
+        StartCoroutine(autoUpgradeSkillNumber());
     }
 
     public override void loadData(Card card)
