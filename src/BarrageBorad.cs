@@ -247,7 +247,7 @@ public class BarrageBorad : MonoBehaviour
                     // advances it and wraps it.
                     ind = index;
                 }
-                if (GM.current.playerClub.newInfo)
+                if (GM.current.playerClub.newInfo && type_ == BarrageType.Normal)
                 {
                     content = GM.current.playerClub.barrage[ind];
                 }
