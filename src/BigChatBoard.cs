@@ -65,6 +65,8 @@ public class BigChatBoard : SmallChatBoard {
 	}
 
 	private void OnDisable(){
+		busy = false;
+		b_friendList = false;
 		if(chatPanelSwitch_ != null){
 			chatPanelSwitch_.hideBackward = false;
 		}
@@ -716,6 +718,9 @@ public class BigChatBoard : SmallChatBoard {
 
 	protected override IEnumerator rstartReloadChat() 
 	{
+		while (busy) {
+			yield return null;
+		}
 		busy = true;
 		CCChatManager<ChatData> tempData;
 		// With no tab chosen yet, the league queue is loaded by default.
@@ -905,7 +910,7 @@ public class BigChatBoard : SmallChatBoard {
 					}
 					curItemCnt = GM.current.im.unionSlideCount;
 
-				} else if (tempData.channelId.Equals(ChatChannel.Private.ToString())){
+				} else if (str == ChatChannel.Private.ToString ()){
 					if (GM.current.playerClub.getClubId (tempData.expand) == GM.current.playerClub.id.ToString()) {
 						CMM.current.ui.show<FriendChatSentenceSelf> (friendChatContent_, isResetYPos, reverse).loadData (tempData);
 					} else {
