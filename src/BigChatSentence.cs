@@ -94,6 +94,7 @@ public class BigChatSentence : ChatSentence
     }
 
     private float elapsedTime_;
+    private float textStartWidth_ = -1f;
 
     /// <summary>
     /// Fills every part of the row from one message, and load expects data.expand to carry the
@@ -120,7 +121,7 @@ public class BigChatSentence : ChatSentence
         Quality_.SetActive(tmpRank>0);
 
         #region VIP徽章
-        int vipLevel = System.Convert.ToInt32(GM.current.playerClub.getClubVIPLevel(data.expand));
+        int vipLevel = string.Empty == GM.current.playerClub.getClubVIPLevel(data.expand) ? 0 : System.Convert.ToInt32(GM.current.playerClub.getClubVIPLevel(data.expand));
         VIPText_.sprite = (Sprite)CMM.current.ui.createSprite<VIPLevel>(vipLevel);
 
 
@@ -159,7 +160,9 @@ public class BigChatSentence : ChatSentence
 
         int nameId = Convert.ToInt32(GM.current.playerClub.getClubId(data.expand));
         GameObject clubBorder = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/" + GM.current.playerClub.GetBorderId(borderIdx_, nameId, -99));
-        // Each call to load creates a fresh border instance under clubBorderTrans_.
+        // Each call to load replaces the border instance under clubBorderTrans_ with a fresh one.
+        if (clubBorder_ != null && clubBorder_.transform.parent == clubBorderTrans_)
+            GameObject.Destroy(clubBorder_);
         clubBorder_ = GameObject.Instantiate(clubBorder) as GameObject;
         clubBorder_.transform.SetParent(clubBorderTrans_.transform, false);
 
@@ -179,13 +182,15 @@ public class BigChatSentence : ChatSentence
         // 23 is the 20 of padding beside the text plus 3 for the wrap spot at the lower right.
         dotCount_ += 23;//文字两侧留白20，右侧下方消息wrap位置3
 
-        float startWidth = text_.rectTransform.sizeDelta.x;//text width
+        if (textStartWidth_ < 0)
+            textStartWidth_ = text_.rectTransform.sizeDelta.x;
+        float startWidth = textStartWidth_;//text width
 
         var scale = 1.0f / text_.pixelsPerUnit;
         width *= scale;
         // The line count is the preferred width divided by the box width, clamped to 1 through 3;
         // a width of 500 in a 300 box gives 2 lines.
-        int hight = Mathf.CeilToInt((float)width / text_.rectTransform.sizeDelta.x);
+        int hight = Mathf.CeilToInt((float)width / startWidth);
 
         if (hight <= 0)
             hight = 1;
