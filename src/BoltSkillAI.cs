@@ -405,6 +405,7 @@ public class BoltSkillAI : LongBallSkillAI
             }
         }
         football_.setColliderEnabled(false);
+        usingMeshRender(currentBaller, football_, false);
         CoreGameManager.current.showOrHideMessiFx(currentBaller.transform, false);
         CoreGameManager.current.showOrHideBallerFx(currentBaller.transform, false, "Baller_Messi");
         stepTime = 0f;
@@ -429,6 +430,7 @@ public class BoltSkillAI : LongBallSkillAI
             }
             if (canShoot(currentBaller))
             {
+                usingMeshRender(currentBaller, football_, true);
                 stopThisAiNow(currentBaller, football_);
                 yield break;
             }
