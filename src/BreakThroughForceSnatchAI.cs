@@ -33,7 +33,7 @@ public class BreakThroughForceSnatchAI : BreakThroughForwardAI
 
             // pos is in the holder's local space, so z < 0 means the challenger is behind the
             // holder. Either condition also requires a distance of 2 or less.
-            if (Mathf.Abs(Mathf.Atan2(pos.x, pos.z)) > targetAngle && distance <= minDistance|| pos.z < 0 && distance <= minDistance)
+            if (Mathf.Abs(Mathf.Atan2(pos.x, pos.z) * Mathf.Rad2Deg) > targetAngle && distance <= minDistance|| pos.z < 0 && distance <= minDistance)
             {
                 return true;
             }
