@@ -81,10 +81,10 @@ public class BreakThroughSideTackleAI :BreakThroughForwardAI {
 			yield break;
 		}
 		Baller defender = lastDefinder_;
-		// Reached when the defender is within 3.5 units of the tackler; this branch only plays a
-		// tackle animation aimed at the ball and never resolves a steal or foul.
-		if (defender != null && (!(defender != null) ||
-			!(defender.disBetweenTwoPoints (defender.transform.position, currentBaller.transform.position) > 3.5f))) {
+		// Reached when there is no defender or he is more than 3.5 units from the tackler; this
+		// branch only plays a tackle animation aimed at the ball and never resolves a steal or foul.
+		if (defender == null ||
+			defender.disBetweenTwoPoints (defender.transform.position, currentBaller.transform.position) > 3.5f) {
 			Vector3 tmpTargetPoint;
 			tmpTargetPoint = ball.transform.position;
 			currentBaller.TurnToAtOnce (tmpTargetPoint);
