@@ -205,9 +205,10 @@ public class BreakThroughStealAI : BreakThroughSideTackleAI
         if (lastDefinder.data.forcefoulPer > 0 && !currentBaller.team.isHasYellowCard(currentBaller)
             && UnityEngine.Random.Range(0, 100) < lastDefinder.data.forcefoulPer)
         {
-            // Execution continues after the foul, so the rest of the tackle still runs.
+            // Execution ends after the foul, so the rest of the tackle does not run.
             CoreGameManager.current.foul(currentBaller, lastDefinder, false, true);
             this.stopThisAi(currentBaller);
+            yield break;
         }
 
         bool isSuccStealking = false;
