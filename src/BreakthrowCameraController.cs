@@ -21,6 +21,7 @@ public class BreakthrowCameraController : CameraBaseController {
     
     
     private Vector3 velocity = Vector3.zero;
+    private Vector3 rotVelocity = Vector3.zero;
 
     /// <summary>
     /// Snaps, with no damping, behind the last ball holder at height 2 and levels the view on that
@@ -66,8 +67,7 @@ public class BreakthrowCameraController : CameraBaseController {
         }
         //위치 갱신부
         var targetCameraPos = target.TransformPoint(localChoosePos);
-        // The SmoothDamp for rotation below shares this velocity, so each call changes the other's
-        // damping state.
+        // The SmoothDamp for rotation below keeps its own velocity, separate from this one.
         var targetPos = Vector3.SmoothDamp(transform.position, targetCameraPos, ref velocity, dampTime);
         // Height is forced to localPosRight.y, so a y value passed to setLocalVector still moves
         // the camera vertically.
@@ -75,7 +75,7 @@ public class BreakthrowCameraController : CameraBaseController {
         transform.position = targetPos;
         var lookAtPos = new Vector3(10, 90, 0);
         // Euler angles wrap at 360, so a damped value near the wrap can swing the long way round.
-        var lookAtRot = Vector3.SmoothDamp(transform.rotation.eulerAngles, lookAtPos, ref velocity, 0.5f, lookAtDamp);
+        var lookAtRot = Vector3.SmoothDamp(transform.rotation.eulerAngles, lookAtPos, ref rotVelocity, 0.5f, lookAtDamp);
         transform.rotation = Quaternion.Euler(lookAtRot);
     }
 
