@@ -97,6 +97,10 @@ public class BtnActivity : CCButtonClickBehaviour
                         activityShowWrapper.activityShowTabs[i].memo = activityShowWrapper.activityShowTabs[i].memo.Replace(findStr, "");//如果没符合条件，设置为空字符
                     }
                 }
+                if (findStr != string.Empty && resValue != -1)
+                {
+                    activityShowWrapper.activityShowTabs[i].memo = activityShowWrapper.activityShowTabs[i].memo.Replace(findStr, "");
+                }
             }
             asyncActivityShowTabs2[i] = activityShowWrapper.activityShowTabs[i];
         }
