@@ -133,7 +133,7 @@ public class CBAttackScopeAI : NonHoldingBallAI
         }
          // Keep the defender goal-side of the ball, at most 5 units ahead of it along the attack
          // direction.
-         if (currentBaller.team.attackForward.z * y > Mathf.Abs(front + currentBaller.team.attackForward.z * 5))//球正在后卫所负责的区域，只能去球前
+         if (currentBaller.team.attackForward.z * y > currentBaller.team.attackForward.z * (front + currentBaller.team.attackForward.z * 5))//球正在后卫所负责的区域，只能去球前
         {
             y = front + currentBaller.team.attackForward.z * 5;
         }
