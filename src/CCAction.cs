@@ -195,8 +195,8 @@ public class CCRepeat : CCActionInterval
 
     protected internal override void startWithTarget(Transform trans)
     {
-        // Starts at 1 because the first run begins here. times of 1 or less end on the first
-        // update.
+        // Starts at 1 because the first run begins here. times of 1 or less end once the first
+        // run is done.
         indexer_ = 1;
         base.startWithTarget(trans);
         innerAction_.startWithTarget(trans);
@@ -212,7 +212,7 @@ public class CCRepeat : CCActionInterval
 
     protected internal override void update(float deltaTime)
     {
-        if (indexer_ >= times_)
+        if (indexer_ >= times_ && innerAction_.readyForDeleting)
         {
             onEnd();
             return;
@@ -306,7 +306,10 @@ public class CCSpawn : CCActionInterval
     {
         for (int i = 0; i < actions_.Length; i++)
         {
-            actions_[i].step(delta);
+            if (!actions_[i].readyForDeleting)
+            {
+                actions_[i].step(delta);
+            }
         }
     }
 }
