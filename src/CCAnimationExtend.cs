@@ -28,7 +28,9 @@ public static class CCAnimationExtend {
 				int tempValue = oldValue;
 				if (stepValue == 0)
 						stepValue = (newValue - oldValue);
-				// If the old and new values are equal, the step is 0 and this loop never ends.
+				if (stepValue == 0)
+						stepValue = 1;
+				// If the old and new values are equal, the value is shown once and the loop ends.
 				while ((newValue >= oldValue) && tempValue <= newValue || (newValue < oldValue) && tempValue >= newValue) {
 						text.text = tempValue.ToString ();
 						float timer = 0;
