@@ -113,6 +113,8 @@ public abstract class CCEnity : CCObj
                             // int before being stored in the array.
                             if (v.GetType() == typeof(System.Int64))
                                 v = int.Parse(v.ToString());
+                            else if (v.GetType() == typeof(System.Double) && eleType == typeof(float))
+                                v = (float)(double)v;
                         }
                         setM.Invoke(m_item, new[] { v, (object)i });
                     }
