@@ -405,8 +405,9 @@ public class CCKinetic : MonoBehaviour
         var v0 = startVelocity_;
         var fric = -(isSlowAcceleration_ ? v0 : outsetStartVelocity_) * rigidbody_.drag;
         var gravity = Physics.gravity;
-        // Treats the rise as starting from rest, which is an approximation of the launch.
-        var t1 = Mathf.Sqrt((axisY - startPosition_.y) * -2 / (gravity + fric).y);
+        // Earlier root of v0.y·t + 0.5·a·t² = axisY - start height, where a = (gravity + fric).y.
+        var acc = (gravity + fric).y;
+        var t1 = (-v0.y + Mathf.Sqrt(Mathf.Max(0f, v0.y * v0.y + 2 * acc * (axisY - startPosition_.y)))) / acc;
         var _p = getPositionByTime(t1);
         return new TimePoint(t1,_p);
     }
@@ -449,6 +450,7 @@ public class CCKinetic : MonoBehaviour
         velocity_ = value;
 
         startVelocity_ = velocity_;
+        isMoreZero = velocity_.z > 0;
 
         var temp = still;
         still = false;
