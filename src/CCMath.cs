@@ -13,16 +13,14 @@ public sealed class CCMath
     public static Vector3 createRandomPositon(Vector3 center, float minRadius, float maxRadius)
     {
 
-        // The sign of both axes comes from the same Random.seed parity, so X and Z always share a
-        // sign and the point lands only in the (+,+) or (-,-) quadrant. Each offset lies in
-        // [minRadius, maxRadius] per axis, so the distance from center can reach maxRadius times
-        // sqrt(2).
+        // The direction is drawn over the full circle, and the distance from center lies in
+        // [minRadius, maxRadius].
+        float radius = UnityEngine.Random.Range(minRadius, maxRadius);
+        float angle = UnityEngine.Random.Range(0f, 2f * Mathf.PI);
         Vector3 pos = new Vector3(
-       (UnityEngine.Random.Range(minRadius, maxRadius)) *
-       (UnityEngine.Random.seed % 2 > 0 ? 1 : -1),
+       radius * Mathf.Cos(angle),
         0,
-        (UnityEngine.Random.Range(minRadius, maxRadius)) *
-        (UnityEngine.Random.seed % 2 > 0 ? 1 : -1));
+        radius * Mathf.Sin(angle));
 
         return center + pos;
     }
