@@ -262,12 +262,12 @@ public class CCObj
                 {
                     string[] signs = val.ToString().Split(',');
                     // A Color built from three parts gets alpha 1, unlike getRealValue.
-                    pi.SetValue(this, new UnityEngine.Color(float.Parse(signs[0]), float.Parse(signs[1]),  float.Parse(signs[2])), null);
+                    pi.SetValue(this, val is UnityEngine.Color ? val : (object)new UnityEngine.Color(float.Parse(signs[0]), float.Parse(signs[1]),  float.Parse(signs[2])), null);
                 }
                 else if (typeof(UnityEngine.Vector3) == t)
                 {
                     string[] signs = val.ToString().Split(',');
-                    pi.SetValue(this, new UnityEngine.Vector3(float.Parse(signs[0]), float.Parse(signs[1]),  float.Parse(signs[2])), null);
+                    pi.SetValue(this, val is UnityEngine.Vector3 ? val : (object)new UnityEngine.Vector3(float.Parse(signs[0]), float.Parse(signs[1]),  float.Parse(signs[2])), null);
                 }
                 else if (typeof(DateTime) == t)
                 {
@@ -320,12 +320,12 @@ public class CCObj
             else if (typeof(UnityEngine.Color) == t)
             {
                 string[] signs = val.ToString().Split(',');
-                fi.SetValue(this, new UnityEngine.Color(float.Parse(signs[0]), float.Parse(signs[1]), float.Parse(signs[2])));
+                fi.SetValue(this, val is UnityEngine.Color ? val : (object)new UnityEngine.Color(float.Parse(signs[0]), float.Parse(signs[1]), float.Parse(signs[2])));
             }
             else if (typeof(UnityEngine.Vector3) == t)
             {
                 string[] signs = val.ToString().Split(',');
-                fi.SetValue(this, new UnityEngine.Vector3(float.Parse(signs[0]), float.Parse(signs[1]), float.Parse(signs[2])));
+                fi.SetValue(this, val is UnityEngine.Vector3 ? val : (object)new UnityEngine.Vector3(float.Parse(signs[0]), float.Parse(signs[1]), float.Parse(signs[2])));
             }
             else if (typeof(DateTime) == t)
             {
