@@ -222,9 +222,9 @@ public sealed class CCPhysicTrajectorySimulation
         float time = simulation.timeToTargetY;
         simulation.durationToTarget = simulation.timeToHighestPoint + simulation.timeToTargetY;
         simulation.totalDuration = simulation.timeToHighestPoint + time;
-        // Landing x/z are offsets from the origin, not from initPos, unlike highPoint below.
-        targetPoint.x = initVel.x * simulation.durationToTarget;
-        targetPoint.z = initVel.z * simulation.durationToTarget;
+        // Landing x/z are measured from initPos, like highPoint below.
+        targetPoint.x = initPos.x + initVel.x * simulation.durationToTarget;
+        targetPoint.z = initPos.z + initVel.z * simulation.durationToTarget;
         var maxPoint = Vector3.zero;
         maxPoint.y = maxY;
         maxPoint.x = initPos.x + initVel.x * simulation.timeToHighestPoint;
