@@ -79,7 +79,7 @@ public class CCTableReader : CCDataReader
                 {
                     // A cell that is not a number makes float.Parse throw. In that case nothing is
                     // cached for this source.
-                    float f = float.Parse(values[i]);
+                    float f = float.Parse(values[i], System.Globalization.CultureInfo.InvariantCulture);
                     vec.Add(f);
                 }
                 result.Add(vec);
