@@ -98,11 +98,10 @@ public abstract class CMEnity : CMObj
                         else
                         {
                             // Nested entity columns hold the id of a row in that entity's table.
-                            // The row found is shared from the cache and then refilled from this
-                            // same row.
+                            // The row found is shared from the cache and is not refilled.
                             CMEnity[] loadDataSource = dataReader.LoadFromSourceOrCache(realType);
                             // value is never null here, so the first branch never runs. An
-                            // unmatched id gives null, and the unarchive call below then throws.
+                            // unmatched id gives null, which is then assigned to the member.
                             CMEnity obj = value == null ? loadDataSource[0] : loadDataSource.FirstOrDefault(a => a.id == int.Parse(value));
                             if (member.MemberType == MemberTypes.Field)
                             {
@@ -112,8 +111,6 @@ public abstract class CMEnity : CMObj
                             {
                                 prop.SetValue(this, obj, null);
                             }
-
-                            obj.unarchive(data, dataReader);
                         }
                     }
                     else if (realType.IsArray)
@@ -147,6 +144,10 @@ public abstract class CMEnity : CMObj
                                 if (item.GetType() == typeof(System.Int64))
                                 {
                                     item = int.Parse(item.ToString());
+                                }
+                                else if (item.GetType() == typeof(System.Double) && underlyingType == typeof(float))
+                                {
+                                    item = Convert.ToSingle(item);
                                 }
 
                                 setValueMethod.Invoke(arr, new object[] { item, i });
