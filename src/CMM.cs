@@ -2222,7 +2222,7 @@ public class CMM : CMMBaseManager
         }
         audioSource.clip = current.ui.createAudio(soundEffectName.ToString());
         audioSource.pitch = 1;
-        audioSource.volume = 1;
+        audioSource.volume = soundEffect.volume;
         if (audioSource.enabled)
         {
             audioSource.Play();
