@@ -88,6 +88,7 @@ public abstract class CMMBaseManager : MonoBehaviour {
             upgradeAssetBundle_.Remove(assetBundle);
         }
         upgradeAssetBundle_.Add(assetBundle);
+        assetCache_.Clear();
     }
     private static Dictionary<string, ABLiist> abList_ = new Dictionary<string, ABLiist>();
     /// <summary>
@@ -133,8 +134,8 @@ public abstract class CMMBaseManager : MonoBehaviour {
         string origpath = path;
 
         object asset = null;
-        // The cached index is tied to list positions, so it goes stale if addUpgradeAssetBundle
-        // moves an existing bundle to the end; ReleaseAllCache clears it.
+        // The cached index is tied to list positions, so addUpgradeAssetBundle clears the cache
+        // whenever the list changes; ReleaseAllCache also clears it.
         if (assetCache_.ContainsKey(origpath))
         {
             int index = assetCache_[origpath];
