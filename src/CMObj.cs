@@ -92,7 +92,7 @@ public class CMObj
 			return new Vector3 (float.Parse (ss [0]), float.Parse (ss [1]), float.Parse (ss [2]));
 		} else if (fitype == typeof(Color)) {
 			string[] ss = val.Split (',');
-			return new Color (float.Parse (ss [0]), float.Parse (ss [1]), float.Parse (ss [2]), float.Parse (ss [2]));
+			return new Color (float.Parse (ss [0]), float.Parse (ss [1]), float.Parse (ss [2]), ss.Length > 3 ? float.Parse (ss [3]) : 1f);
 		}
 		return null;
 	}
@@ -184,15 +184,15 @@ public class CMObj
 				} else if (typeof(int) == propType) {
 					pi.SetValue (this, int.Parse (val.ToString ()), null);
 				} else if (typeof(bool) == propType) {
-					pi.SetValue (this, int.Parse (val.ToString ()) > 0, null);
+					pi.SetValue (this, val is bool ? (bool)val : int.Parse (val.ToString ()) > 0, null);
 				} else if (propType.IsEnum) {
 					pi.SetValue (this, Enum.Parse (propType, val.ToString ()), null);
 				}  else if (typeof(Color) == propType) {	
 					string[] ss = val.ToString ().Split (',');
-					pi.SetValue (this, new Color (float.Parse (ss [0]), float.Parse (ss [1]), float.Parse (ss [2])), null);
+					pi.SetValue (this, val is Color ? (Color)val : new Color (float.Parse (ss [0]), float.Parse (ss [1]), float.Parse (ss [2])), null);
 				} else if (typeof(Vector3) == propType) {
 					string[] ss = val.ToString ().Split (',');
-					pi.SetValue (this, new Vector3 (float.Parse (ss [0]), float.Parse (ss [1]), float.Parse (ss [2])), null);
+					pi.SetValue (this, val is Vector3 ? (Vector3)val : new Vector3 (float.Parse (ss [0]), float.Parse (ss [1]), float.Parse (ss [2])), null);
 				} else if (typeof(DateTime) == propType) {
 					string ss=val.ToString();
 					DateTime t=default_time;
@@ -219,15 +219,15 @@ public class CMObj
 			} else if (typeof(int) == propType) {
 				fi.SetValue (this, int.Parse (val.ToString ()));
 			} else if (typeof(bool) == propType) {
-				fi.SetValue (this, int.Parse (val.ToString ()) > 0);
+				fi.SetValue (this, val is bool ? (bool)val : int.Parse (val.ToString ()) > 0);
 			} else if (propType.IsEnum) {
 				fi.SetValue (this, Enum.Parse (propType, val.ToString ()));
 			}  else if (typeof(Color) == propType) {	
 				string[] ss = val.ToString ().Split (',');
-				fi.SetValue (this, new Color (float.Parse (ss [0]), float.Parse (ss [1]), float.Parse (ss [2])));
+				fi.SetValue (this, val is Color ? (Color)val : new Color (float.Parse (ss [0]), float.Parse (ss [1]), float.Parse (ss [2])));
 			} else if (typeof(Vector3) == propType) {
 				string[] ss = val.ToString ().Split (',');
-				fi.SetValue (this, new Vector3 (float.Parse (ss [0]), float.Parse (ss [1]), float.Parse (ss [2])));
+				fi.SetValue (this, val is Vector3 ? (Vector3)val : new Vector3 (float.Parse (ss [0]), float.Parse (ss [1]), float.Parse (ss [2])));
 			} else if (typeof(DateTime) == propType) {
 				string ss=val.ToString();
 				DateTime t=default_time;
