@@ -76,7 +76,7 @@ public class CMTableReader:CMDataReader
 				List<float> list=new List<float>();
 				string[]key2Values=line.Split (new char[]{'\t'});
 				for(int k=start;k<key2Values.Length;k++){
-					float val=float.Parse(key2Values[k]);
+					float val=float.Parse(key2Values[k],System.Globalization.CultureInfo.InvariantCulture);
 					list.Add(val);
 				}
 				ret.Add(list);
