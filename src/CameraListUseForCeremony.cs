@@ -163,6 +163,29 @@ public class CameraListUseForCeremony : MonoBehaviour {
             gameObject.SetActive(false);
             yield break;
         }
+        // With no intro, the interface is restored at once, as in Start.
+        cam0.gameObject.SetActive(false);
+        for (int i = 0, max = UIInfos_.Length; i < max; i++) {
+            if (UIInfos_[i] == null) {
+                continue;
+            }
+            if (CoreGameManager.current.playMode == PlayMode.AutoPlay && UIInfos_[i].name == "JoystickButtons") {
+                continue;
+            }
+            if (UIInfos_[i].name == "ConditionSkipButton") {
+                continue;
+            }
+            UIInfos_[i].SetActive(true);
+        }
+
+        if (CoreGameManager.currentMatchType == MatchType.GoldenAwards) {
+            goldenAwardCount_.transform.localScale = new Vector3(1f, 1f, 1f);
+        }
+
+        if (CoreGameManager.currentMatchType == MatchType.GuildWorldBoss) {
+            worldBossExp_.transform.localScale = new Vector3(1f, 1f, 1f);
+        }
+        skipButton_.SetActive(false);
         DestroyImmediate(vsInfo_);
         DestroyImmediate(vsBallerList_);
     }
