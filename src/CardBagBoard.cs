@@ -69,8 +69,11 @@ public class CardBagBoard : CCTabs
     {
         // Lineup ability totals are captured when the board opens, before base.Awake runs, so
         // later changes can be compared against them.
-        oldGuestTatolAbility = GM.current.playerClub.getLineupCardsAbillity(1);
-        oldHomeTatolAbility = GM.current.playerClub.getLineupCardsAbillity(0);
+        if (GM.current.playerClub != null)
+        {
+            oldGuestTatolAbility = GM.current.playerClub.getLineupCardsAbillity(1);
+            oldHomeTatolAbility = GM.current.playerClub.getLineupCardsAbillity(0);
+        }
         base.Awake();
 
 
@@ -142,6 +145,7 @@ public class CardBagBoard : CCTabs
 
     void refresh()
     {
+        if (GM.current.playerClub == null) return;
         // A pending full refresh keeps the current warp scroll position and rebuilds. The
         // selection scroll below is skipped for this call.
         if (GM.current.playerClub.needRefreshCard)
@@ -246,6 +250,7 @@ public class CardBagBoard : CCTabs
     /// </summary>
     IEnumerator delaySetValue(int selectIndex, int Length, float hight, Scrollbar scrollBar,float spaceTall)
     {
+        if (selectIndex < 0) yield break;
         float id = 90;
         float scrollRectHight = hight;
         float contentHight = Length * id + spaceTall * (Length - 1);
@@ -523,14 +528,14 @@ public class CardBagBoard : CCTabs
         {
             if (cardBagItem != null)
             {
-                Vector3 v = cardsContentTrans_.TransformPoint(firstCardBagItem.transform.localPosition);
+                Vector3 v = firstCardBagItem.transform.parent.TransformPoint(firstCardBagItem.transform.localPosition);
                 RectTransform rectTransform = cardBagItem.GetComponent<RectTransform>();
                 guideStep5_42.loadData(bagCardUIWrapper, v, rectTransform.sizeDelta);
                 return;
             }
             else
             {
-                Vector3 v = cardsContentTrans_.TransformPoint(firstCardBagItem.transform.localPosition);
+                Vector3 v = firstCardBagItem.transform.parent.TransformPoint(firstCardBagItem.transform.localPosition);
                 RectTransform rectTransform = firstCardBagItem.GetComponent<RectTransform>();
                 guideStep5_42.loadData(bagCardUIWrapper, v, rectTransform.sizeDelta);
                 return;
@@ -539,7 +544,7 @@ public class CardBagBoard : CCTabs
 
         if (guideSpeakBallerLevelUp3_ != null)
         {
-            Vector3 v = cardsContentTrans_.TransformPoint(firstCardBagItem.transform.localPosition);
+            Vector3 v = firstCardBagItem.transform.parent.TransformPoint(firstCardBagItem.transform.localPosition);
             RectTransform rectTransform = firstCardBagItem.GetComponent<RectTransform>();
             guideSpeakBallerLevelUp3_.loadData(bagCardUIWrapper, v, rectTransform.sizeDelta);
         }
