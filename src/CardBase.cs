@@ -1718,13 +1718,12 @@ public class CardBase:BaseTipData
 		for (int i = 2; i <= 4; i++)
 		{
 			int cardSkillId = this.getValue<int>("skillId"+i);
-			// Unlike getAttributeSum, a skill id of 0 is also looked up here.
-			if (cardSkillId >= 0){
+			// As in getAttributeSum, a skill id of 0 is skipped.
+			if (cardSkillId > 0){
 				CardSkill cardSkill = CCEntityFactory.create<CardSkill> (cardSkillId);
 				cardSkill.level = this.getValue<int> ("skillLevel" + i);
-				// The first operand alone makes this true whenever buffs is non-empty, so the null
-				// and level checks after it never decide the result.
-				if (cardSkill.buffs.Length >= 1 || (cardSkill.buffs.Length >= 1 && cardSkill.buffs[0] != null && cardSkill.buffs[0].buff != null && cardSkill.level > 0))
+				// The first buff must exist and the skill must be learned before its bonus counts.
+				if (cardSkill.buffs.Length >= 1 && cardSkill.buffs[0] != null && cardSkill.buffs[0].buff != null && cardSkill.level > 0)
 				{
 					Buff buff = cardSkill.buffs[0].buff;
 					//技能效果为属性相关值增减
