@@ -93,9 +93,9 @@ public class CardFetter : CCTableEnity
 			{
 				string[] ary= cardId1.Split(',');
 				int len = ary.Length;
-				if(ary[len-1] != "")
+				if(ary[len-1] == "")
 				{
-					len = ary.Length;
+					len = ary.Length - 1;
 				}
 				cardGroupId1_ = new int[len];
 				for(int i=0;i< len;++i)
@@ -116,9 +116,9 @@ public class CardFetter : CCTableEnity
 			{
 				string[] ary= cardId2.Split(',');
 				int len = ary.Length;
-				if(ary[len-1] != "")
+				if(ary[len-1] == "")
 				{
-					len = ary.Length;
+					len = ary.Length - 1;
 				}
 				cardGroupId2_ = new int[len];
 				for(int i=0;i< len;++i)
@@ -140,9 +140,9 @@ public class CardFetter : CCTableEnity
 
 				string[] ary= cardId3.Split(',');
 				int len = ary.Length;
-				if(ary[len-1] != "")
+				if(ary[len-1] == "")
 				{
-					len = ary.Length;
+					len = ary.Length - 1;
 				}
 				cardGroupId3_ = new int[len];
 				for(int i=0;i< len;++i)
