@@ -186,6 +186,10 @@ public class CardFetterLevelUpBoard : MonoBehaviour {
 	}
 
 	void oneKeyButton_click () {
+		if (item_ == null) {
+			CMM.current.ui.showSingletonMessage (l.localize ("默契卡可在神秘、豪门商店处获取!"), 1.5f);
+			return;
+		}
 		// Id 99999 needs two cards per step, so a stock of exactly one is refused before any
 		// request.
 		if(item_.id == 99999&&item_.number>0&&item_.number<2){
@@ -217,6 +221,10 @@ public class CardFetterLevelUpBoard : MonoBehaviour {
 	}
 
 	void levelUpButton_click () {
+		if (item_ == null) {
+			CMM.current.ui.showSingletonMessage (l.localize ("默契卡可在神秘、豪门商店处获取!"), 1.5f);
+			return;
+		}
 		if (item_.id == 99999 && item_.number > 0&&item_.number<2) {
 			CMM.current.ui.showSingletonMessage (l.localize ("消耗两张万能默契卡才可提升1%!"), 1.5f);
 			return;
