@@ -84,8 +84,8 @@ public class CardInheritClassicCardBoard : MonoBehaviour
         page3_.gameObject.SetActive(false);
         
         page2NormalButton_.gameObject.SetActive(false);
-        // The normal button on page 2 starts hidden. Only the page 1 normal path hides the perfect
-        // button, and neither path shows the normal one.
+        // The normal button on page 2 starts hidden. Each page 1 path shows its own page 2 button
+        // and hides the other.
         page2PerfectButton_.gameObject.SetActive(true);
 
         Effect_.SetActive(false);
@@ -172,6 +172,7 @@ public class CardInheritClassicCardBoard : MonoBehaviour
         page2_.gameObject.SetActive(true);
         page3_.gameObject.SetActive(false);
         
+        page2NormalButton_.gameObject.SetActive(true);
         page2PerfectButton_.gameObject.SetActive(false);
 
         page2NormalInfoText_.gameObject.SetActive(true);
@@ -203,6 +204,7 @@ public class CardInheritClassicCardBoard : MonoBehaviour
         page2_.gameObject.SetActive(true);
         page3_.gameObject.SetActive(false);
         
+        page2NormalButton_.gameObject.SetActive(false);
         page2PerfectButton_.gameObject.SetActive(true);
 
         page2NormalInfoText_.gameObject.SetActive(false);
