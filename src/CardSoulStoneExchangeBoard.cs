@@ -361,7 +361,7 @@ public class CardSoulStoneExchangeBoard : CCMaskBehaviour
 		}
 		cardStarShootUpWrapper_.syncToMemory ();
 		card_.abilityValue = card_.newAbilityValue;
-		StartCoroutine(runStarUpTextAnimations());
+		boardParent_.StartCoroutine(runStarUpTextAnimations());
 
 		StarUpgradeBoard board = CMM.current.ui.showScale<StarUpgradeBoard>(boardParent_.transform);
 		board.loadData(card_);
