@@ -199,7 +199,7 @@ public class CelebrateMasks : MonoBehaviour
         var a = transform.parent.GetAnyComponent<RadarPanel>();
         // Moves the radar's parent 20000 units down to get it off screen; blackOut adds the same
         // 20000 back, so the two calls must stay paired.
-        a.transform.parent.position = new Vector3(a.transform.position.x, a.transform.position.y - 20000, a.transform.position.z);
+        a.transform.parent.position = new Vector3(a.transform.parent.position.x, a.transform.parent.position.y - 20000, a.transform.parent.position.z);
         transform.parent.GetAnyComponent<DisplayBallerHeadText>().gameObject.SetActive(false);
         var gamePointPanel = transform.parent.GetAnyComponent<GamePoint>();
         gamePointPanel.setResetPos();
@@ -258,7 +258,7 @@ public class CelebrateMasks : MonoBehaviour
         bottomRectTrans_.runAction(new CCMoveByAP(new Vector3(0, -topRectTrans_.sizeDelta.y, 0), 0.5f));
 
         var a = transform.parent.GetAnyComponent<RadarPanel>();
-        a.transform.parent.position = new Vector3(a.transform.position.x, a.transform.position.y + 20000, a.transform.position.z);
+        a.transform.parent.position = new Vector3(a.transform.parent.position.x, a.transform.parent.position.y + 20000, a.transform.parent.position.z);
         if (CoreGameManager.current.playMode == PlayMode.HandPlay || CoreGameManager.current.playMode == PlayMode.HalfAutoPlay)
         {
             transform.parent.GetAnyComponent<JoystickButtons>().gameObject.SetActive(true);
