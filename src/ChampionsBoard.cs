@@ -74,6 +74,11 @@ public class ChampionsBoard : MonoBehaviour
         {
             yield return StartCoroutine(loadDataPerson(contentMonth_, 12));
         }
+        else if (GM.current.playerClub.randomChampion == CupMatchChampionsType.Month &&
+            GM.current.playerClub.randomChampionMatch == ChampionType.SocietyLeagueMatch)
+        {
+            yield return StartCoroutine(loadDataSociety(contentMonth_, 12));
+        }
         yield return null;
     }
     /// <summary>
