@@ -103,6 +103,7 @@ public class ChangeFormation : MonoBehaviour
             yield break;
         }
         setLineupFormation.syncToMemory();
+        lineup_.formationId = id;
 
         // Waits half a second before recalculating, which also keeps taps locked for that time.
         yield return new WaitForSeconds(0.5f);
