@@ -103,7 +103,7 @@ public class ChatData : CCEnity
             return -1;
         }
         System.DateTime dtFrom = System.Convert.ToDateTime("1900-1-1 00:00:00");
-        long transTime = long.Parse(System.Convert.ToDateTime(ctime).Subtract(dtFrom).TotalSeconds.ToString());
+        long transTime = (long)System.Convert.ToDateTime(ctime).Subtract(dtFrom).TotalSeconds;
         return transTime;
     }
     /// <summary>
