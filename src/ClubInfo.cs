@@ -35,10 +35,10 @@ public class ClubInfo : MonoBehaviour {
     }
 
     void Update() {
-        // id is read only once, in Start. If it was below 25, the club border id is set to 25 on
-        // every frame.
+        // id is read only once, in Start. If it was below 25, the club border id is set to 25 once.
         if (id < 25) {
             GM.current.playerClub.borderId = 25;
+            id = 25;
         }
 
         // The badge and frame refresh only once the world rank data has arrived. Until then the
@@ -133,6 +133,7 @@ public class ClubInfo : MonoBehaviour {
         }
 
         // A new frame is always created here, without comparing border ids.
+        Destroy(clubBorder_);
         var borderTmp_ = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/" + GM.current.playerClub.borderId);
         clubBorder_ = Instantiate(borderTmp_);
         clubBorder_.transform.SetParent(clubBorderTrans_.transform, false);
