@@ -62,6 +62,7 @@ public class ClubInfoBoard : CCMaskBehaviour {
     protected Button identityBindingButton_;
 
     BindingType type;
+    GameObject createdBorder_;
     //ClubInfoBoard
     IEnumerator Start() {
         while (GM.current.playerClub == null) {
@@ -93,14 +94,13 @@ public class ClubInfoBoard : CCMaskBehaviour {
         redeemCodeNoAlliance_.gameObject.SetActive(false);
 
         // The redeem buttons were hidden just above, so they stay hidden unless this sync succeeds
-        // and reports a nonzero state. On a server error Start ends here, so no data-change
-        // listener is added and the level, experience and account texts are never filled.
+        // and reports a nonzero state. On a server error they stay hidden and Start goes on.
         var w0 = new RedeemCodeOpenStateWrapper();
         Coroutine c0 = StartCoroutine(w0.sync());
         yield return c0;
         if(w0.hasServerError)
         {
-            yield break;
+            redeemCode_.gameObject.SetActive(false);
         }
         else
         {
@@ -191,8 +191,12 @@ public class ClubInfoBoard : CCMaskBehaviour {
             // The prefab path comes from the club's current borderId, not from the border
             // parameter. The parameter is never used here.
             var prefab = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/" + GM.current.playerClub.borderId);
-            // Any border created by an earlier reload is not destroyed before the new one is made.
+            // Any border created by an earlier reload is destroyed before the new one is made.
+            if (createdBorder_ != null) {
+                Destroy(createdBorder_);
+            }
             clubBorder_ = Instantiate(prefab);
+            createdBorder_ = clubBorder_;
             clubBorder_.transform.SetParent(clubBorderTrans_.transform, false);
 
             var borderAvter = clubBorder_.GetComponent<BorderAvter>();
