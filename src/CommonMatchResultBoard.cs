@@ -162,6 +162,7 @@ public class CommonMatchResultBoard : MonoBehaviour {
         Vector2 itemPosition = default(Vector2);
         Vector2 itemSplit = default(Vector2);
         int itemColumn = 0;
+        int cardSlotCount = 0;
 
         GameObject resultCardItem = null;
         var playerClubData = GM.current.playerClub;
@@ -173,6 +174,7 @@ public class CommonMatchResultBoard : MonoBehaviour {
 
             resultCardItem = CMM.current.ui.createPrefab<GameResultCardItem>();
 
+            cardSlotCount = wrapper.cards.Length;
             for (var index = 0; index < wrapper.cards.Length; ++index) {
 
                 var wrapperItem = wrapper.cards[index];
@@ -205,8 +207,8 @@ public class CommonMatchResultBoard : MonoBehaviour {
                     wrapperItem.level, nowCard.level));
 
                 RectTransform itemRectTransform = item.transform as RectTransform;
-                // These positions use the same origin as the settlement cards above, so both
-                // groups start at slot 0 of the same content.
+                // The newly fielded cards below continue from the slot after the last settlement
+                // card in the same content.
                 itemRectTransform.anchoredPosition = itemPosition + new Vector2((index % itemColumn) * itemSplit.x, (index / itemColumn) * itemSplit.y);
                 itemRectTransform.CCSetAllAlpha(0f);
                 itemRectTransform.runAction(new CCFadeAllTo(1f, 0.1f));
@@ -249,7 +251,8 @@ public class CommonMatchResultBoard : MonoBehaviour {
                     nowCard.level, nowCard.level));
 
                 RectTransform itemRectTransform = item.transform as RectTransform;
-                itemRectTransform.anchoredPosition = itemPosition + new Vector2((index % itemColumn) * itemSplit.x, (index / itemColumn) * itemSplit.y);
+                var slot = cardSlotCount + index;
+                itemRectTransform.anchoredPosition = itemPosition + new Vector2((slot % itemColumn) * itemSplit.x, (slot / itemColumn) * itemSplit.y);
                 itemRectTransform.CCSetAllAlpha(0f);
                 itemRectTransform.runAction(new CCFadeAllTo(1f, 0.1f));
 
