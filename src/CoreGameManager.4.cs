@@ -599,10 +599,10 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
 			// height does not affect the attach test below.
 			float distance = Vector3.Distance(new Vector3(currentBaller.adjustTransformX(shotPoint.position.x), 0f, 
 				shotPoint.position.z), new Vector3(currentBaller.adjustTransformX(destPoint.x), 0f, destPoint.z));
-			// The ball is only attached when the baller is dribbling and the ball is between 0.4
-			// and 3 units away. Otherwise it keeps flying toward the grip point.
+			// The ball is only attached when the baller is dribbling and the ball is less than
+			// 3 units away. Otherwise it keeps flying toward the grip point.
 			if (currentBaller.IsPlayingAnimationState("Channel_Dribble_Base_Ball")
-				&& distance > 0.4f && distance < 3f) {
+				&& distance < 3f) {
                 // The ball is zeroed locally and then re-parented. After one frame the BallSetOn
                 // track is cleared, so the animation only gets a single frame to start.
                 shotPoint.localPosition = new Vector3(0f, shotPoint.localPosition.y, 0f);
