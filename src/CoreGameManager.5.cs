@@ -516,7 +516,7 @@ public partial class CoreGameManager : MonoBehaviour
             }
             else
             {
-                lastHoldingBaller = lastHoldingBaller.theOtherTeam.GKBaller;
+                lastHoldingBaller = preHoldingBaller.theOtherTeam.GKBaller;
                 football.setColliderEnabled(true);
                 matchState = MatchState.GoalKick;
             }
