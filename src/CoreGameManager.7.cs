@@ -291,9 +291,9 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 					}
 					else if (num3 == 6)
 					{
-						if (currentBaller.theOtherTeam.myTeamBestDefender != null)
+						if (currentBaller.team.myTeamBestDefender != null)
 						{
-							list.Add(currentBaller.theOtherTeam.myTeamBestDefender);
+							list.Add(currentBaller.team.myTeamBestDefender);
 						}
 					}
 					else if (num3 == 7)
@@ -368,9 +368,12 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 						else
 						{
 							// If neither the possessor nor the last holder belongs to the other
-							// team, it falls back to the receiver, which may be null or a
+							// team, it falls back to the receiver, if any, which may be a
 							// teammate.
-							list.Add(nextBaller);
+							if (nextBaller != null)
+							{
+								list.Add(nextBaller);
+							}
 						}
 					}
 					else if (num3 == 2)
@@ -538,9 +541,9 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 			if (i < transform.childCount)
 			{
 				Transform child = transform.GetChild(i);
-				if (child != null)
+				if (child != null && child.CompareTag(tag))
 				{
-					child.CompareTag(tag);
+					child.gameObject.SetActive(false);
 				}
 			}
 		}
