@@ -13,18 +13,27 @@ public class CountDownAllBorad : CCMaskBehaviour
     [SerializeField]
     protected Transform content;
 
+    private bool loading;
+
 	void Start () {
         StartCoroutine(loadCup());
 	}
+
+    void OnDisable() {
+        // Disabling stops a running load, so it must not keep blocking later reloads.
+        loading = false;
+    }
 
 	/// <summary>
 	/// Fetches the match list, then rebuilds all cells. If the server reports an error, the old
 	/// cells stay on screen untouched.
 	/// </summary>
 	IEnumerator loadCup() {
+        loading = true;
         GetAllMatchItems sync = new GetAllMatchItems();
         yield return StartCoroutine(sync.sync());
         if (sync.hasServerError) {
+            loading = false;
             yield break;
         }
         sync.syncToMemory();
@@ -37,6 +46,7 @@ public class CountDownAllBorad : CCMaskBehaviour
             // Adds one cell per frame instead of building the whole list in a single frame.
             yield return new WaitForEndOfFrame();
         }
+        loading = false;
     }
 
     /// <summary>
@@ -44,6 +54,9 @@ public class CountDownAllBorad : CCMaskBehaviour
     /// one server round trip.
     /// </summary>
     public void OnUpdate() {
+        if (loading) {
+            return;
+        }
         Start();
     }
 }
