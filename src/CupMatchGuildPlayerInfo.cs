@@ -29,6 +29,7 @@ public class CupMatchGuildPlayerInfo : MonoBehaviour
     private void SocietyClick()
     {
         CMM.current.playSoundEffect("Audio/hitButton");
+        if (wrapper_ == null || (isMe_ == true && society_ == null)) return;
         var board = CMM.current.ui.show<CupMatchGuildInfoBoard>();
         MatchSociety data = null;
         // For the own guild the board data is assembled from the local society plus the wrapper's
