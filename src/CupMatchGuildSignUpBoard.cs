@@ -103,6 +103,7 @@ public class CupMatchGuildSignUpBoard : CCMaskBehaviour
         }
         conditionsTxt.text = string.Format("{0}", requiresText);
 
+        UIExtend.CCRemoveAllChildren(outputs_);
         itemGroup = request.signInfo.itemRequires;
         for (int i = 0, length = itemGroup.groupItems.Length; i < length; i++)
         {
