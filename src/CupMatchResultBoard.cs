@@ -392,7 +392,7 @@ public class CupMatchResultBoard : MonoBehaviour
                 {
                     GameResultCardItem item = CMM.current.ui.show<GameResultCardItem>(cardExpsRealContent_, go);
                     item.loadData(c, goalCount);
-                    StartCoroutine(startProgressAnimation<CardLevel>(item, item.expsLoadingBar, item.LV, card.exp, c.exp, card.level, c.level));
+                    StartCoroutine(startProgressAnimation<CardLevel>(item, item.expsLoadingBar, item.LV, c.exp, card.exp, c.level, card.level));
                     RectTransform t = item.transform as RectTransform;
                     // Items are laid out two per row. Index i goes to column i % 2 and row i / 2,
                     // so i = 3 lands at (226.4 + 448, -22 - 28).
