@@ -16,7 +16,7 @@ public sealed class DFCAIPresentManager : MonoBehaviour
     /// </summary>
     private string[] skillNames = new string[] { DFCI.DFClocalize("A"), DFCI.DFClocalize("B"), DFCI.DFClocalize("C"), DFCI.DFClocalize("D") };
     /// <summary>
-    /// Rows are indexed by the AI's colorButton and columns by the slot in abList_, so colorButton
+    /// Rows are indexed by the AI's colorButton and columns by a slot no live prompt holds, so colorButton
     /// must stay below max_count_of_skill.
     /// </summary>
     private PRIVORAPerformSkill[,] passButtonArrs_ = new PRIVORAPerformSkill[DFCAIPresentManager.max_count_of_skill, DFCAIPresentManager.max_count_of_skill];
@@ -102,6 +102,17 @@ public sealed class DFCAIPresentManager : MonoBehaviour
         }
     }
 
+    private PRIVORAPerformSkill freeButton(int color)
+    {
+        for (int j = 0; j < DFCAIPresentManager.max_count_of_skill; j++)
+        {
+            var candidate = passButtonArrs_[color, j];
+            if (!abList_.Exists(item => item.button == candidate))
+                return candidate;
+        }
+        return null;
+    }
+
     public IEnumerator changeGamePoints(PRIVORABaller currentBaller, Vector3 fromWolrdPos, int points)
     {
         //Change game points
@@ -123,16 +134,16 @@ public sealed class DFCAIPresentManager : MonoBehaviour
     /// <param name="enoughPoint">积分是否足够</param>
     public IEnumerator add(PRIVORASingleAI ai, PRIVORABaller baller, bool enoughPoint)
     {
+        while (!baller.isInCameraRange())
+        {
+            yield return new WaitForFixedUpdate();//没有点到摄像头就等着
+        }
         // At most four skill prompts show at once; a fifth AI is ended at once without a button.
         if (abList_.Count >= DFCAIPresentManager.max_count_of_skill)
         {
             ai.executeState = DFCAIExecuteState.AllOver; //不添加触发AI
             Debug.LogWarning("DFCAIPresentManager::add, you can not add new Initiative ai!");
             yield break;
-        }
-        while (!baller.isInCameraRange())
-        {
-            yield return new WaitForFixedUpdate();//没有点到摄像头就等着
         }
         //必须先要删除冲突的技能, 不然后面计算位置时会有问题。
         for (int index = 0, count = abList_.Count; index < count; index++)
@@ -158,9 +169,9 @@ public sealed class DFCAIPresentManager : MonoBehaviour
 
         // add new ai
         var newItem = new AIAndBaller(ai, baller);
-        // The slot column is the current list count, so two live prompts never share one button
-        // object.
-        newItem.button = passButtonArrs_[ai.colorButton, abList_.Count];
+        // The slot column is the first one of this colour no live prompt holds, so two live prompts
+        // never share one button object.
+        newItem.button = freeButton(ai.colorButton);
         newItem.button.transform.SetAsLastSibling(); //前台
         abList_.Add(newItem);
 
