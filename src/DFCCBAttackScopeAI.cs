@@ -102,7 +102,7 @@ public class DFCCBAttackScopeAI : PRIVORANonHoldingBallAI
                 || currentBaller.formationPosInfo.cardPosition == PRIVORACardPostion.CB
                 || currentBaller.formationPosInfo.cardPosition == PRIVORACardPostion.RB
                 )
-                && currentBaller.team.attackForward.z * defZ > currentBaller.team.attackForward.z * 15
+                && currentBaller.team.attackForward.z * defZ > 15
                 )
             {
                 defZ = currentBaller.team.attackForward.z * 15;
