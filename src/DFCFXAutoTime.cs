@@ -28,7 +28,7 @@ public class DFCFXAutoTime : DFCFX
     {
         while (currentElapsedTime <= exeTime)
         {
-            if (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Timeout)
+            if (PRIVORACoreGameManager.current != null && PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Timeout)
                 break;
 
             yield return waitForEndOfFrame;
