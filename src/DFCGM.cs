@@ -2816,7 +2816,7 @@ public class DFCGM : PRIVORAGameManager
     /// <summary>
     /// Fills a reward slot. The border and debris overlay are hidden first and each branch turns on
     /// what it needs, so a reused slot never keeps a previous item's overlay. rewardGroupCountText_
-    /// is written unconditionally at the end.
+    /// is written at the end when it is given.
     /// </summary>
     public void loadItemGroupData(PRIVORAItemGroupItem itemGroupItem
         , Image bgBorder_
@@ -2949,7 +2949,7 @@ public class DFCGM : PRIVORAGameManager
         }
         else if (groupItemType == PRIVORAClassType.Badge)
         {
-            rewardGroupCountText_.gameObject.SetActive(false);
+            if (rewardGroupCountText_ != null) rewardGroupCountText_.gameObject.SetActive(false);
             if (debirsAvatar_ != null)
             {
                 debirsAvatar_.gameObject.SetActive(false);
@@ -2962,7 +2962,7 @@ public class DFCGM : PRIVORAGameManager
         }
         else if (groupItemType == PRIVORAClassType.Jersey)
         {
-            rewardGroupCountText_.gameObject.SetActive(false);
+            if (rewardGroupCountText_ != null) rewardGroupCountText_.gameObject.SetActive(false);
             if (debirsAvatar_ != null)
             {
                 debirsAvatar_.gameObject.SetActive(false);
@@ -3084,9 +3084,9 @@ public class DFCGM : PRIVORAGameManager
                 name_.text = item.name;
             }
         }
-        rewardGroupCountText_.text = itemGroupItem.number.ToString();
+        if (rewardGroupCountText_ != null) rewardGroupCountText_.text = itemGroupItem.number.ToString();
         // A count of zero hides the label instead of showing "0".
-        if (itemGroupItem.number == 0)
+        if (itemGroupItem.number == 0 && rewardGroupCountText_ != null)
         {
             rewardGroupCountText_.gameObject.SetActive(false);
         }
