@@ -107,8 +107,10 @@ public class DFCQQGameRewardBoard : PRIVORAMaskBehaviour
     }
 
     IEnumerator showIEnumerator;
+    int showVersion_;
     public void Show(DFCQQGameSelectType smallType) {
         this.smallType_ = smallType;
+        ++showVersion_;
 
         noviceButton_.IsSelect(smallType);
         upgradeButton_.IsSelect(smallType);
@@ -165,6 +167,7 @@ public class DFCQQGameRewardBoard : PRIVORAMaskBehaviour
     /// memory or the list, so the previous items stay shown.
     /// </summary>
     IEnumerator PaymentForFirstQQ() {
+        int version = showVersion_;
         var wrapper = new PRIVORAPaymentForFirstQQWrapper();
         yield return StartCoroutine(wrapper.sync());
         if (wrapper.hasServerError) {
@@ -172,60 +175,71 @@ public class DFCQQGameRewardBoard : PRIVORAMaskBehaviour
         }
         // Copies the server reply into memory before the list is built from wrapper.steps.
         wrapper.syncToMemory();
-        LoadItem(wrapper.steps);
+        if (version == showVersion_)
+            LoadItem(wrapper.steps);
     }
 
     IEnumerator LevelPaymentActivityQQ() {
+        int version = showVersion_;
         var wrapper = new PRIVORALevelPaymentActivityQQWrapper();
         yield return StartCoroutine(wrapper.sync());
         if (wrapper.hasServerError) {
             yield break;
         }
         wrapper.syncToMemory();
-        LoadItem(wrapper.steps);
+        if (version == showVersion_)
+            LoadItem(wrapper.steps);
     }
 
     IEnumerator PaymentForEveryDayQQ() {
+        int version = showVersion_;
         var wrapper = new PRIVORAPaymentForEveryDayQQWrapper();
         yield return StartCoroutine(wrapper.sync());
         if (wrapper.hasServerError) {
             yield break;
         }
         wrapper.syncToMemory();
-        LoadItem(wrapper.steps);
+        if (version == showVersion_)
+            LoadItem(wrapper.steps);
     }
 
     IEnumerator PaymentForFirstQQBlueVip()
     {
+        int version = showVersion_;
         var wrapper = new PRIVORAPaymentForFirstQQBlueVipWrapper();
         yield return StartCoroutine(wrapper.sync());
         if (wrapper.hasServerError) {
             yield break;
         }
         wrapper.syncToMemory();
-        LoadItem(wrapper.steps);
+        if (version == showVersion_)
+            LoadItem(wrapper.steps);
     }
 
     IEnumerator LevelPaymentActivityQQBlueVip()
     {
+        int version = showVersion_;
         var wrapper = new PRIVORALevelPaymentActivityQQBlueVipWrapper();
         yield return StartCoroutine(wrapper.sync());
         if (wrapper.hasServerError) {
             yield break;
         }
         wrapper.syncToMemory();
-        LoadItem(wrapper.steps);
+        if (version == showVersion_)
+            LoadItem(wrapper.steps);
     }
 
     IEnumerator PaymentForEveryDayQQBlueVip()
     {
+        int version = showVersion_;
         var wrapper = new PRIVORAPaymentForEveryDayQQBlueVipWrapper();
         yield return StartCoroutine(wrapper.sync());
         if (wrapper.hasServerError) {
             yield break;
         }
         wrapper.syncToMemory();
-        LoadItem(wrapper.steps);
+        if (version == showVersion_)
+            LoadItem(wrapper.steps);
     }
 
 
