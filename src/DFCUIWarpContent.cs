@@ -94,14 +94,14 @@ public class DFCUIWarpContent : MonoBehaviour
         switch (arrangement)
         {
             case Arrangement.Horizontal:
-                // Positions at or past either end, including overscroll, trigger no reload.
-                if (vt2.x <= 0 || vt2.x >= 1)
+                // Positions past either end (overscroll) trigger no reload.
+                if (vt2.x < 0 || vt2.x > 1)
                 {
                     return;
                 }
                 break;
             case Arrangement.Vertical:
-                if (vt2.y >= 1 || vt2.y <= 0)
+                if (vt2.y > 1 || vt2.y < 0)
                 {
                     return;
                 }
@@ -183,7 +183,7 @@ public class DFCUIWarpContent : MonoBehaviour
         {
             return;
         }
-        bool bLastPerLineIndex = false;
+        bool bLastPerLineIndex = listItem.Count == 0;
         // Checks whether the last data item is built, meaning the window reaches the end of the
         // list.
         for (int i = listItem.Count - 1; i >= 0; i--)
