@@ -24,9 +24,9 @@ using IFix;
             PRIVORAFootball football = PRIVORACoreGameManager.current.football;
             lastDefinder_ = getLastDefinder(currentBaller);
 
-            // Aborts against the opposing keeper, against itself, or against a teammate; a null
-            // target only passes if the keeper is also null.
-            if (lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || (lastDefinder_ && lastDefinder_.team == currentBaller.team)) yield break;
+            // Aborts when there is no target, against the opposing keeper, against itself, or
+            // against a teammate.
+            if (!lastDefinder_ || lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || (lastDefinder_ && lastDefinder_.team == currentBaller.team)) yield break;
             PRIVORABaller target = lastDefinder_;
 
             // Chase budget in seconds; it also gives up once the target is within 1.5 units.
