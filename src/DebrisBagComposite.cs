@@ -61,8 +61,8 @@ public class DebrisBagComposite : CCMaskBehaviour
     protected Item item_;                                   //道具
 
     /// <summary>
-    /// The chosen quantity starts at 1 and is not reset by loadData, so a reused panel keeps the
-    /// quantity from the previous item.
+    /// The chosen quantity starts at 1 and is reset to 1 by loadData, so a reused panel does not
+    /// keep the quantity from the previous item.
     /// </summary>
     private int compositeNumber_ = 1;       //合成数量
     private int maxNumber_;                 //可合成数量
@@ -80,6 +80,7 @@ public class DebrisBagComposite : CCMaskBehaviour
     public void loadData(Item item)
     {
         item_ = item;
+        compositeNumber_ = 1;
         // loadData fills both the fragment side and the result side, then derives maxNumber_ from
         // the owned count divided by the cost per item.
         titleText_.text = "合成" + item.name;
