@@ -44,12 +44,12 @@ public class DiamondSweepTipBorad : CCMaskBehaviour
         // sweeps with 3 tickets gives 3500 gold.
         if (GM.current.playerClub.mopupItemCount() < 10)
         {
-            needConsumeDiamondsNumber_ = (sweepTimes - GM.current.playerClub.mopupItemCount());
+            needConsumeDiamondsNumber_ = Mathf.Max(0, sweepTimes - GM.current.playerClub.mopupItemCount());
             titleText_.text = string.Format(l.localize("扫荡券不足，进行扫荡需花费{0}金币.是否继续？"), needConsumeDiamondsNumber_ * 500);
         }
         else
         {
-            needConsumeDiamondsNumber_ = sweepTimes;
+            needConsumeDiamondsNumber_ = Mathf.Max(0, sweepTimes - GM.current.playerClub.mopupItemCount());
             titleText_.text = string.Format(l.localize("扫荡券不足，进行扫荡需花费{0}金币.是否继续？"), needConsumeDiamondsNumber_ * 500);
         }
         
@@ -106,7 +106,7 @@ public class DiamondSweepTipBorad : CCMaskBehaviour
         }
         else
         {
-            needConsumeDiamondsNumber_ = sweepTimes;
+            needConsumeDiamondsNumber_ = 0;
             titleText_.text = string.Format(l.localize("扫荡券不足，进行扫荡需花费{0}钻石.是否继续？"), needConsumeDiamondsNumber_);
         }
         
@@ -158,7 +158,7 @@ public class DiamondSweepTipBorad : CCMaskBehaviour
             return;
         }
 
-        if (GM.current.playerClub.vipLevel >= 1 || careerSmall_.getStars() == 3)
+        if (GM.current.playerClub.vipLevel >= 1 || (careerSmall_ != null && careerSmall_.getStars() == 3))
         {
             StartCoroutine(mopupGame());
         }
