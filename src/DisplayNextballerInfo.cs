@@ -122,11 +122,11 @@ public class DisplayNextballerInfo : MonoBehaviour
                     Vector3 vectorLeftDown = Vector3.zero - lastPos;
                     Vector3 vectorRightDown = new Vector3(Screen.width, 0, 0) - lastPos;
 
-                    // Signed angle from +x, negative when the target is to the left. It is
+                    // Signed angle from +x, negative when the target is below. It is
                     // compared with the angles toward the screen corners to choose which edge the
                     // line leaves through.
                     float targetAngle = Vector3.Angle(standVector, targetDirection);
-                    if (targetDirection.x < 0)
+                    if (targetDirection.y < 0)
                         targetAngle = -targetAngle;
 
                     float angle_LeftUP = Vector3.Angle(vectorLeftUp, standVector);
