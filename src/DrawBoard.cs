@@ -240,13 +240,13 @@ public class DrawBoard : CCMaskBehaviour
             CMM.current.ui.show<GuideCommunitySpeak>().loadData(2301);
         }
  
-        // dfuCard_ is not reset per entry, so a server id missing from the local table reuses the
-        // previous match, and is null if the first entry has no match.
+        // dfuCard_ is reset per entry, and a server id missing from the local table is skipped.
         DrawCard dfuCard_ = null;
         var array = getDrawCardInfoWrapper.drawCardList;
         for (int i = 0, cnt = array.Length; i < cnt; i++)
         {
             var ele = array[i];
+            dfuCard_ = null;
             for (int j = 0, cnt1 = drawCards_.Length; j < cnt1; j++)
             {
                 if (ele.id == drawCards_[j].id)
@@ -254,6 +254,10 @@ public class DrawBoard : CCMaskBehaviour
                     dfuCard_ = drawCards_[j];
                     break;
                 }
+            }
+            if (dfuCard_ == null)
+            {
+                continue;
             }
             // The normal tab also collects Guide, SevenDaysEveryDay and TimeLimited draws; every
             // other tab shows only its exact type.
@@ -421,8 +425,17 @@ public class DrawBoard : CCMaskBehaviour
         controlSelectShow(3);
         gridObject_.gameObject.SetActive(true);
         selectDrawCardType = DrawCardType.CardGroup;
+        if (reloadListIEnumerator_ != null)
+        {
+            StopCoroutine(reloadListIEnumerator_);
+        }
 
-        // Opens on the first team; throws if teamInfoArray is null or empty.
+        // Opens on the first team; shows an empty list if teamInfoArray is null or empty.
+        if (GM.current.playerClub.teamInfoArray == null || GM.current.playerClub.teamInfoArray.Length == 0)
+        {
+            gridObject_.CCRemoveAllChildren();
+            return;
+        }
         var teamCardInfoArray = GM.current.playerClub.teamInfoArray.ToArray();
         // Forces the team button row to be rebuilt for this tab.
         first = true;
