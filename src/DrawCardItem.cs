@@ -38,6 +38,7 @@ public class DrawCardItem : MonoBehaviour {
 		this.debirsAvatar_.gameObject.SetActive(false);
 		purpleFx_.gameObject.SetActive(false);
 		yellowFx_.gameObject.SetActive(false);
+		Fx_.gameObject.SetActive(false);
 		this.name_.text=card.name;
 		this.position_.text=GM.current.playerClub.getCardPosChName(card.footballerPosition1);
 		this.country_.sprite=CMM.current.ui.createSprite<CardCountry>(card.countryId);
@@ -51,8 +52,7 @@ public class DrawCardItem : MonoBehaviour {
 		} else {
 			if (FIFAAbilityID==5&&(classType==ClassType.Card||classType==ClassType.CardToCardSoulStone)) {
 				this.yellowFx_.gameObject.SetActive(true);
-				// Fx_ is only ever switched on here, so a card reused after ability 5 or 6 keeps
-				// it visible.
+				// Fx_ is hidden at the top, so a reused card shows it only for ability 5 or 6.
 				Fx_.gameObject.SetActive(true);
 			} else if (FIFAAbilityID==6&&(classType==ClassType.Card||classType==ClassType.CardToCardSoulStone)) {
 				Fx_.gameObject.SetActive(true);
