@@ -113,9 +113,10 @@ public class DrawOnePanel : CCMaskBehaviour {
 		request.drawCardId=drawCard_.id;
 		yield return StartCoroutine(request.sync());
 		if (request.hasServerError) {
-			// The guard is reset on error so that a retry stays possible, but the buttons remain
-			// hidden.
+			// The guard is reset on error and the buttons are shown again, so that a retry stays
+			// possible.
 			isClicked=false;
+			showButton();
 			yield break;
 		}
 		// Memory is updated before the result is shown, so balances and collections already match
