@@ -592,7 +592,7 @@ public class DrawTenPanel : CCMaskBehaviour
             drawTenPanel_.loadData(wrapper.itemGroup, drawCard_);
         }
 
-        if (GetCardsLenght(wrapper.itemGroup) && wrapper.itemGroup.firstGroupItem.type != ClassType.FetterLevelUpDebris)
+        if (wrapper.itemGroup != null && GetCardsLenght(wrapper.itemGroup) && wrapper.itemGroup.firstGroupItem.type != ClassType.FetterLevelUpDebris)
         {
             DrawCardBoard currentDrawCardBoard = CMM.current.ui.showScale<DrawCardBoard>();
             currentDrawCardBoard.loadData(drawCard_);
@@ -681,7 +681,7 @@ public class DrawTenPanel : CCMaskBehaviour
             drawTenPanel_.loadData(wrapper.itemGroup, drawCard_);
         }
 
-        if (GetCardsLenght(wrapper.itemGroup) && wrapper.itemGroup.firstGroupItem.type != ClassType.FetterLevelUpDebris)
+        if (wrapper.itemGroup != null && GetCardsLenght(wrapper.itemGroup) && wrapper.itemGroup.firstGroupItem.type != ClassType.FetterLevelUpDebris)
         {
             DrawCardBoard currentDrawCardBoard = CMM.current.ui.showScale<DrawCardBoard>();
             currentDrawCardBoard.loadData(drawCard_);
