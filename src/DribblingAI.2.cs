@@ -299,6 +299,7 @@ public class DribblingAI : HoldingBallAI {
 
                     } else if ((maxX - currentZ) <= 8 && !this.isExe8m) {
                         //离禁区8米处1/2概率产生切入
+                        this.isExe8m = true;
                         if (CCMath.Randaom1_101() > 50) {
                             this.isCutIn = true;
                         }
