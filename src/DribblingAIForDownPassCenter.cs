@@ -140,7 +140,7 @@ public class DribblingAIForDownPassCenter : HoldingBallAI
 
         // At most three block tackles against the same chain of defenders. The count is reset in
         // execute when the defender changes.
-        if (currentBaller.blockTackleNum > 2)
+        if (currentBaller.blockTackleNum > 2 && lastDefenseBaller == currentBaller.lastLastDefenseBaller)
             return false;
 
         if (  lastDefenseBaller != null)
@@ -495,7 +495,7 @@ public class DribblingAIForDownPassCenter : HoldingBallAI
         dribblingTime_ = 0;
         currentBaller.dribllingTime = dribblingTime_;
         currentBaller.setBodyColliderEnabled(true);
-        currentBaller.isNormalDribbling = true;
+        currentBaller.isNormalDribbling = false;
         currentBaller.useRootMotionBySkill = false;
         countTotal = 0;
         // Records the exit time, which other code can use to space out re-entry.
