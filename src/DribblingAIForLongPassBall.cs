@@ -265,9 +265,9 @@ public class DribblingAIForLongPassBall : HoldingBallAI
             {
                 float _positionX = currentBaller.transform.position.x;
                 float _positionZ = currentBaller.transform.position.z;
-                // The first test matches any z up to 0.5, so it holds across that whole half and
-                // not only near 0. sqr_stop_distance is reused here as z = 20.
-                if ((_positionZ - 0.0f <= 0.5f) || 
+                // Each test matches z within 0.5 of a mark at 0, 10, 20 or 30.
+                // sqr_stop_distance is reused here as z = 20.
+                if ((Mathf.Abs(_positionZ - 0.0f) <= 0.5f) || 
 					(Mathf.Abs(_positionZ - 10.0f) <= 0.5f) || 
 					(Mathf.Abs(_positionZ - sqr_stop_distance) <= 0.5f) || 
 					(Mathf.Abs(_positionZ - 30.0f) <= 0.5f))
