@@ -80,12 +80,12 @@ public class DribblingTarget
         else if (currentBaller.team == CoreGameManager.current.teamB)
         {
             offset_direction = -1;
-            if (ballerZ > Y1)
+            if (ballerZ > offset_direction * Y1)
             {
                 forceMove_y = offset_direction * Y1;
                 velocityFactor = 0.7f;
             }
-            else if (ballerZ <= Y1 && ballerZ > -42.5f)
+            else if (ballerZ <= offset_direction * Y1 && ballerZ > -42.5f)
             {
                 forceMove_y = -52.5f;
                 velocityFactor = 0.8f;    
