@@ -88,6 +88,13 @@ public class EliteCarrerLeagueAvatars : MonoBehaviour, IPointerDownHandler, IPoi
                 StartCoroutine(setBackgroundImage(careerbig.id));
             }
 
+            // Rebuilds the avatars once Start has built them before.
+            if (league2Ds_ != null)
+            {
+                currentLeagueItem_ = null;
+                StartCoroutine(Start());
+            }
+
             GM.current.playerClub.flagOfEnterGame = false;
         }
     }
