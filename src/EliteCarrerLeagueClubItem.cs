@@ -126,12 +126,14 @@ public class EliteCarrerLeagueClubItem : CCButtonClickBehaviour
 		else
 		{
 			int length = data.itemGroup.groupItems.Length;
-			for (int i = 0; i < length ; i++)
+			int slot = 0;
+			for (int i = 0; i < length && slot < leagueFirstDropItem_.Length; i++)
 			{
 				if (data.itemGroup.groupItems[i].type == ClassType.Card || data.itemGroup.groupItems[i].type == ClassType.CardSoulStone)
 				{
-					leagueFirstDropItem_[i].gameObject.SetActive(true);
-					leagueFirstDropItem_[i].loadData(data.itemGroup.groupItems[i]);
+					leagueFirstDropItem_[slot].gameObject.SetActive(true);
+					leagueFirstDropItem_[slot].loadData(data.itemGroup.groupItems[i]);
+					slot++;
 				}
 			}
 		}
