@@ -100,9 +100,9 @@ public class EliteCarrerLeagueClubList : MonoBehaviour
 		float tmpItemHeight = 98;
 		float tmpSpace = 0;
 		CareerSmall[] tmpItems = CCEntityFactory.createBySource<CareerSmall>();
-		var currentOpenCareerBigId = GM.current.playerClub.getCurrentOpenCareerBigId();
-		CareerSmall[] tmpItems1 = tmpItems;
-		tmpItems1 = tmpItems1.Where(a => a.careerBigId == currentOpenCareerBigId).
+		var currentOpenCareerBigId = GM.current.playerClub.getCurrentOpenEliteCareerBigId();
+		EliteCareerSmall[] tmpItems1 = CCEntityFactory.createBySource<EliteCareerSmall>();
+		tmpItems1 = tmpItems1.Where(a => a.eliteCareerBigId == currentOpenCareerBigId).
 			OrderByDescending(a => a.id).ToArray();
 		tmpItems = tmpItems.Where(a => a.careerBigId == careerSmall.careerBigId &&
 			a.id <= tmpItems1[0].id).OrderBy(a => a.id).ToArray();
