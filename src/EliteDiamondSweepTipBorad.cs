@@ -26,8 +26,8 @@ public class EliteDiamondSweepTipBorad : CCMaskBehaviour {
 			needConsumeDiamondsNumber_ = sweepTimes - GM.current.playerClub.mopupItemCount();
 			titleText_.text = string.Format(l.localize("扫荡券不足，进行扫荡需花费{0}金币.是否继续？"), needConsumeDiamondsNumber_ * 500);
 		} else {
-			needConsumeDiamondsNumber_ = sweepTimes;
-			titleText_.text = string.Format(l.localize("扫荡券不足，进行扫荡需花费{0}金币.是否继续？"), sweepTimes * 500);
+			needConsumeDiamondsNumber_ = 0;
+			titleText_.text = string.Format(l.localize("进行扫荡需消耗{0}张扫荡券.是否继续？"), sweepTimes);
 		}
 
 		// tmpCount_ is the number of sweeps that gold must pay for: 0 when tickets cover every
