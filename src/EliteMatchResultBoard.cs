@@ -561,9 +561,9 @@ public class EliteMatchResultBoard : MonoBehaviour
                     StartCoroutine(startProgressAnimation<CardLevel>(cardItem, cardItem.expsLoadingBar, cardItem.LV, myCards.exp, myCards.exp, myCards.level, myCards.level));
 
                     var rect = cardItem.transform as RectTransform;
-                    // Positions restart from index 0, the same start as the output.cards grid
-                    // above.
-                    rect.anchoredPosition = showPosition + new Vector2((i % distanceCount) * distance.x, (i / distanceCount) * distance.y);
+                    // Positions continue after the slots used by the output.cards grid above.
+                    var index = i + (output.cards != null ? output.cards.Length : 0);
+                    rect.anchoredPosition = showPosition + new Vector2((index % distanceCount) * distance.x, (index / distanceCount) * distance.y);
                     rect.CCSetAllAlpha(0);
                     rect.runAction(new CCFadeAllTo(1, 0.1f));
                     yield return new WaitForSeconds(0.05f);
