@@ -257,7 +257,7 @@ public class EliteStarAwardBoard : MonoBehaviour
 		// The summary board opens only after every effect has finished. This board is destroyed
 		// immediately afterwards, which also stops this coroutine.
 		CommonConfirmBoard board = CMM.current.ui.show<CommonConfirmBoard>();
-		StartCoroutine(board.loadData(itemGroup_));
+		board.StartCoroutine(board.loadData(itemGroup_));
 		DestroyImmediate(transform.gameObject);
     }
 }
