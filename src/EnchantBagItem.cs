@@ -81,14 +81,14 @@ public class EnchantBagItem : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
     private void onButtonClick()
     {
-        if (isClicked)
+        if (isClicked && tmpCount == currentNumber)
         {
             return;
         }
         else if (currentTmpCount == 0)
         {
             // isClicked stays true only once the whole stack is selected, which blocks further
-            // taps until the board reloads this item.
+            // taps until a unit is removed or the board reloads this item.
             isClicked = true;
             tipButtonClick();
             if (tmpCount == currentNumber)
@@ -129,8 +129,8 @@ public class EnchantBagItem : MonoBehaviour, IPointerDownHandler, IPointerUpHand
             soulStoneAvatar_.gameObject.SetActive(false);
         }
 
-        // Enchantment points one unit adds; item types not listed keep the value from any earlier
-        // load.
+        // Enchantment points one unit adds; item types not listed add none.
+        countEnchantNumber = 0;
         if(item.type == ClassType.Armor)
         {
             countEnchantNumber = ((Armor)item).enchantmentNumber;
