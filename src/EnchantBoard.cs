@@ -290,7 +290,7 @@ public class EnchantBoard : CCMaskBehaviour
         // Rolls surplus experience into preview levels. Each pass takes the next level's threshold
         // from the Enchantment table; if no row matches, the old threshold is kept. A threshold of
         // zero would never let this loop end.
-        while (countEnchatNumber_ >= enchantLevelUpExp)
+        while (enchantmentLevel_ < maxEnchantment_.level && countEnchatNumber_ >= enchantLevelUpExp)
         {
             enchantmentLevel_++;
             countEnchatNumber_ -= enchantLevelUpExp;
@@ -370,10 +370,11 @@ public class EnchantBoard : CCMaskBehaviour
     {
         // Rows are reused by position. There must be at least as many EnchantBagItem rows as
         // items, or uis[i] throws. Surplus rows are hidden, never destroyed.
-        var uis = itemsList_.GetComponentsInChildren<EnchantBagItem>();
+        var uis = itemsList_.GetComponentsInChildren<EnchantBagItem>(true);
         for (int i = 0, max = items.Length; i < max; i++)
         {
             var item = items[i];
+            uis[i].gameObject.SetActive(true);
             uis[i].loadData(item);
             uis[i].resetCountNumber();
         }
