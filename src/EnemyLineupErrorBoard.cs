@@ -54,7 +54,7 @@ public class EnemyLineupErrorBoard : CCMaskBehaviour
                 startPKMatchResultPane ();
                 break;
             case MatchType.GuildWorldBoss:
-                startPKMatchResultPane ();
+                startGuildWorldBossResultPane ();
                 break;
         default:
         break;
