@@ -106,12 +106,14 @@ public class ExchangeGoodsNumConfirm : CCMaskBehaviour {
             if (item1 != null) {
                 item1.loadData(exchangeInfo.itemGroup.groupItems[i]);
                 item1.ChangeTetColor( Color.white);
-                // Diamonds are checked against the club balance and greyed out when short. Their
-                // slot in userItemNumber is never filled, so it stays 0.
+                // Diamonds are checked against the club balance and greyed out when short. Otherwise
+                // their slot in userItemNumber is filled from the club balance.
                 if(exchangeInfo.itemGroup.groupItems[i].type == ClassType.Diamond){
                     item1.ChangeTxt(GM.current.playerClub.diamond);
                     if(GM.current.playerClub.diamond < exchangeInfo.itemGroup.groupItems[i].number){
                         item1.ChangeTetColor(new Color(0.67f,0.67f,0.67f));
+                } else {
+                        userItemNumber[i] = GM.current.playerClub.diamond / exchangeInfo.itemGroup.groupItems[i].number;
                 }
                 }else{
                     Item item2 = CCEntityFactory.create(exchangeInfo.itemGroup.groupItems[i].type, exchangeInfo.itemGroup.groupItems[i].id) as Item;
@@ -129,11 +131,12 @@ public class ExchangeGoodsNumConfirm : CCMaskBehaviour {
             }
         }
         }
-        // Each pass overwrites maxNumber_, so the value kept is the smaller of the first and the
-        // last entry. For slots {3, 5, 2} that gives min(3, 2) = 2. With no required items the
-        // loop does not run and maxNumber_ keeps its earlier value.
+        // The value kept is the smallest entry. For slots {3, 5, 2} that gives 2. With no required
+        // items the loop does not run and maxNumber_ keeps its earlier value.
         for (int i = 0; i < length; i++) {
-            maxNumber_ = userItemNumber[i]>userItemNumber[0]?userItemNumber[0]:userItemNumber[i];
+            if (i == 0 || userItemNumber[i] < maxNumber_) {
+                maxNumber_ = userItemNumber[i];
+            }
         }
         sellNumber_ = 1;
         // Caps the limit at the exchanges still left. For example, a total of 5 with 3 already
