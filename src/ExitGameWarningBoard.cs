@@ -421,8 +421,9 @@ public class ExitGameWarningBoard : CCMaskBehaviour
                 yield return StartCoroutine(guideNotForceWrapper.sync());
                 if (guideNotForceWrapper.hasServerError)
                 {
-                    // If marking the guides fails, the coroutine stops here. No scene is loaded
-                    // and isExe is never cleared, so the board stays blocked.
+                    // If marking the guides fails, the coroutine stops here. No scene is loaded,
+                    // and isExe is cleared so a later tap can try again.
+                    isExe = false;
                     yield break;
                 }
                 guideNotForceWrapper.syncToMemory();
