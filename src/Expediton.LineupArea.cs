@@ -54,6 +54,10 @@ public class LineupArea : MonoBehaviour {
 
 	void Update()
 	{
+		if(lineup_ != null)
+		{
+			tryDisplayChatBubble();
+		}
 	}
 
 	public void reloadWhenFormationChange(bool aimation = true)
