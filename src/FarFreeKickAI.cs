@@ -346,6 +346,7 @@ public class FarFreeKickAI : SingleMatchNoramlAI
 
     protected override void stopThisAi(Baller currentBaller)
     {
+        currentBaller.setBodyColliderEnabled(true);
         currentBaller.team.freezeOrUnfreezeBallers(currentBaller.team.ballers, false);
         currentBaller.theOtherTeam.freezeOrUnfreezeBallers(currentBaller.theOtherTeam.ballers, false);
         this.resetShootButton();
