@@ -8,6 +8,7 @@ public class FollowCameraController : CameraBaseController
     [SerializeField] Vector3 localPosRight = new Vector3(3f, 2f, 3f);
 
     Vector3 velocity;
+    Vector3 eulerVelocity;
     const float lookAtDamp = 5f;
     const float followDamp = 1f;
 
@@ -127,9 +128,8 @@ public class FollowCameraController : CameraBaseController
 
         Vector3 euler = new Vector3(10f, 90f, 0f);  //转换用Vector3 作为欧拉角
 
-        // The same velocity is shared with the position damp above, so this rotation damp and the
-        // follow damp affect each other.
-        Vector3 newEuler = Vector3.SmoothDamp(transform.rotation.eulerAngles, euler, ref velocity, 1f, 2f);
+        // The rotation damp keeps its own velocity, apart from the position damp above.
+        Vector3 newEuler = Vector3.SmoothDamp(transform.rotation.eulerAngles, euler, ref eulerVelocity, 1f, 2f);
 
         transform.rotation = Quaternion.Euler(newEuler);
     }
