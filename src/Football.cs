@@ -756,7 +756,7 @@ public class Football : MonoBehaviour
             return false;
         }
 
-        float div = (p1.z - 52.5f) / (p1.z - p0.z);
+        float div = (52.5f - p0.z) / (p1.z - p0.z);
         float tx = p0.x + (p1.x - p0.x) * div;
         float ty = p0.y + (p1.y - p0.y) * div;
 
@@ -788,7 +788,7 @@ public class Football : MonoBehaviour
             return false;
         }
 
-        float div = (p1.z + 52.5f) / (p1.z - p0.z);
+        float div = (p0.z + 52.5f) / (p0.z - p1.z);
         float tx = p0.x + (p1.x - p0.x) * div;
         float ty = p0.y + (p1.y - p0.y) * div;
 
