@@ -47,25 +47,29 @@ public class FreeArmorItem : MonoBehaviour
     }
 
     /// <summary>
-    /// A FreeArmor fills freeArmor_ and anything else fills item_; neither is cleared, so reusing a
-    /// tile for a different kind keeps the old reference and the click can act on it.
+    /// A FreeArmor fills freeArmor_ and anything else fills item_; the other reference is cleared,
+    /// so the click acts only on the item currently shown.
     /// </summary>
     public void loadData(Card card, Item item, bool canClick = true)
     {
         if (item.type == ClassType.FreeArmor)
         {
             freeArmor_ = item as FreeArmor;
+            item_ = null;
         }
         else
         {
             item_ = item;
+            freeArmor_ = null;
         }
         card_ = card;
         canClick_ = canClick;
         qualityAvatar_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item.qualityId);
         itemAvatar_.sprite = CMM.current.ui.createSprite(item.type, item.resId);
+        itemAvatar_.gameObject.SetActive(true);
         if (nameText_ != null)
         {
+            nameText_.gameObject.SetActive(true);
             nameText_.text = item.name;
         }
         if (debirs_ != null)
@@ -80,6 +84,7 @@ public class FreeArmorItem : MonoBehaviour
 
         if (numText_ != null)
         {
+            numText_.gameObject.SetActive(true);
             numText_.text = item.number.ToString();
         }
 
@@ -94,11 +99,13 @@ public class FreeArmorItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Empty slot: quality frame 1 with icon and texts hidden; they are not re-shown by loadData.
+    /// Empty slot: quality frame 1 with icon and texts hidden; loadData shows them again.
     /// </summary>
     public void ShowNone(bool canClick = true)
     {
         canClick_ = canClick;
+        item_ = null;
+        freeArmor_ = null;
         qualityAvatar_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, 1);
         itemAvatar_.gameObject.SetActive(false);
 
