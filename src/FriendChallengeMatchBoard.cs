@@ -204,12 +204,17 @@ public class FriendChallengeMatchBoard : CCMaskBehaviour
 		// canCancel 1 is the only success value; any other reply starts the match anyway.
 		if (friendCancelChallengeWrapper.canCancel == 1)
 		{
+			timeStart = false;
 			CMM.current.ui.showSingletonMessage(l.localize("取消成功"), 1.5f);
 		}
 		else
 		{
 			CMM.current.ui.showSingletonMessage(l.localize("取消失败"), 1.5f);
-			StartCoroutine(startGame());
+			if (timeStart)
+			{
+				timeStart = false;
+				StartCoroutine(startGame());
+			}
 		}
 	}
 
