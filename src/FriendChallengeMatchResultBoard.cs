@@ -358,8 +358,9 @@ public class FriendChallengeMatchResultBoard : MonoBehaviour
 
         if (GM.current.playerClub.nowCardIds.Count > 0)
         {
-            // This list uses the same start position and indices from zero as the list above, so
-            // its items sit in the same slots as the first cards.
+            // This list uses the same start position as the list above and continues its slot
+            // indices after the lineup cards.
+            int startIndex2 = wrapperItems != null ? wrapperItems.Length : 0;
             Vector2 position2 = new Vector2(226.4f, -22);
             Vector2 offset2 = new Vector2(448, -28);
             int columnCount2 = 2;
@@ -384,7 +385,7 @@ public class FriendChallengeMatchResultBoard : MonoBehaviour
                     cardItem.exp, cardItem.exp, cardItem.level, cardItem.level));
 
                 var view = valueCard.transform as RectTransform;
-                view.anchoredPosition = position2 + new Vector2((i % columnCount2) * offset2.x, (i / columnCount2) * offset2.y);
+                view.anchoredPosition = position2 + new Vector2(((startIndex2 + i) % columnCount2) * offset2.x, ((startIndex2 + i) / columnCount2) * offset2.y);
                 view.CCSetAllAlpha(0f);
                 view.runAction(new CCFadeAllTo(1f, 0.1f));
 
