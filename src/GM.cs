@@ -1208,7 +1208,7 @@ public class GM : ZalsaRexManager
         {
             // In these saved quality flags, 1 turns a feature off and any other value leaves it
             // on.
-            this.showSkill = (qualitySet.isLight != 1 ? true : false);
+            this.showSkill = (qualitySet.isSkill != 1 ? true : false);
             this.showLight = (qualitySet.isLight != 1 ? true : false);
             this.showAppearence = (qualitySet.isAppearance != 1 ? true : false);
             this.showUIAnimator = (qualitySet.isUIAnimator != 1 ? true : false);
