@@ -31,13 +31,16 @@ public class GMEController : MonoBehaviour
         PRIVORADoubleRowTeamInfo teamInfo = DFCGM.current.PRIVORAPlayerClub.doubleRowTeamInfo;
         if (teamInfo.teamClubs != null)
         {
-            // FirstOrDefault gives null when this club is not in the list, and the next line then
-            // throws; the list itself is only checked for null.
+            // FirstOrDefault gives null when this club is not in the list; the stored state is then
+            // left as it is.
             PRIVORADoubleRowTeamClubInfo teamClubInfo = teamInfo.teamClubs.FirstOrDefault(a => a.clubId == DFCGM.current.PRIVORAPlayerClub.id);
-            GMEManager.current.SetOpenMic(teamClubInfo.isOpenMic == 1);
-            GMEManager.current.EnableMic(teamClubInfo.isOpenMic == 1);
-            GMEManager.current.SetOpenSpeaker(teamClubInfo.isOpenSpeaker == 1);
-            GMEManager.current.EnableSpeaker(teamClubInfo.isOpenSpeaker == 1);
+            if (teamClubInfo != null)
+            {
+                GMEManager.current.SetOpenMic(teamClubInfo.isOpenMic == 1);
+                GMEManager.current.EnableMic(teamClubInfo.isOpenMic == 1);
+                GMEManager.current.SetOpenSpeaker(teamClubInfo.isOpenSpeaker == 1);
+                GMEManager.current.EnableSpeaker(teamClubInfo.isOpenSpeaker == 1);
+            }
         }
         // Set after the state is applied, so IEChangeOpen picks the team request until
         // LoadMatchData runs.
@@ -54,10 +57,13 @@ public class GMEController : MonoBehaviour
         if (roomVoiceStates != null)
         {
             PRIVORADoubleRowRoomVoiceState roomVoiceInfo = roomVoiceStates.FirstOrDefault(a => a.clubId == DFCGM.current.PRIVORAPlayerClub.id);
-            GMEManager.current.SetOpenMic(roomVoiceInfo.isOpenMic == 1);
-            GMEManager.current.EnableMic(roomVoiceInfo.isOpenMic == 1);
-            GMEManager.current.SetOpenSpeaker(roomVoiceInfo.isOpenSpeaker == 1);
-            GMEManager.current.EnableSpeaker(roomVoiceInfo.isOpenSpeaker == 1);
+            if (roomVoiceInfo != null)
+            {
+                GMEManager.current.SetOpenMic(roomVoiceInfo.isOpenMic == 1);
+                GMEManager.current.EnableMic(roomVoiceInfo.isOpenMic == 1);
+                GMEManager.current.SetOpenSpeaker(roomVoiceInfo.isOpenSpeaker == 1);
+                GMEManager.current.EnableSpeaker(roomVoiceInfo.isOpenSpeaker == 1);
+            }
         }
         isMatch = true;
         LoadData();
