@@ -434,7 +434,8 @@ a => a.abilityValue
                         item.expsLoadingBar, item.LV, (float)card.exp, card.exp, card.level, card.level));
 
                     var tr = item.transform as RectTransform;
-                    tr.anchoredPosition = FirstPos + new Vector2((i % MaxCountPerCol) * Offset.x, (i / MaxCountPerCol) * Offset.y);
+                    int row = i + (data.cards != null ? data.cards.Length : 0);
+                    tr.anchoredPosition = FirstPos + new Vector2((row % MaxCountPerCol) * Offset.x, (row / MaxCountPerCol) * Offset.y);
                     tr.CCSetAllAlpha(0);
                     tr.runAction(new CCFadeAllTo(1, 0.1f));
 
