@@ -309,12 +309,11 @@ public class GoalKeeperAttackAI : DefenseScopeAI
 
             while (time > 0)
             {
-                // On interruption the animation is reset, but the loop keeps running until hitTime
-                // ends, and the catch still completes.
+                // On interruption the animation is reset and the catch is abandoned.
                 if (keeper.stopAI || CoreGameManager.current.notNormalGame())
                 {
                     stopThisAi(keeper);
-
+                    yield break;
                 }
 
                 yield return new WaitForEndOfFrame();
