@@ -86,9 +86,9 @@ public class GoalKeeperSaveBallWithoutHoldingBallerAI : GoalKeeperScopeAI
                 yield break;
             }
 
-            // Stricter than think, which accepts |z| > 36: a ball between 36 and 38 starts the AI
-            // but stops the run.
-            if (Mathf.Abs(football.transform.position.z) < 38 || Mathf.Abs(football.transform.position.x) > 20)
+            // Same z bound as think, which accepts |z| > 36: the run stops once the ball leaves
+            // that area.
+            if (Mathf.Abs(football.transform.position.z) <= 36 || Mathf.Abs(football.transform.position.x) > 20)
             { 
                 stopThisAi(goalKeeper);
                 yield break;
