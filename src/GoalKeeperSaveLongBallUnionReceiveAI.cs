@@ -129,6 +129,7 @@ public class GoalKeeperSaveLongBallUnionReceiveAI : GoalKeeperShootBallUnionRece
 				// only runs once it is deep in his own end.
 				while (Mathf.Abs(football.transform.position.z) < 38f || num3 == num4)
 				{
+					num4 = (int)(football.transform.position.z / Mathf.Abs(football.transform.position.z));
 					if (CoreGameManager.current.possessingBaller != null)
 					{
 						stopThisAi(goalkeeper);
