@@ -115,12 +115,19 @@ public class GoalKeeperThrowBallAI : SingleMatchNoramlAI
         else
         {
             // Fallback: the midfielder or defender within 50 units with the highest holdGrade;
-            // Last throws if none qualifies.
+            // if none qualifies, the nearest teammate.
             receiver = currentBaller.team.ballers
                 .Where(b => (b.positionType == CardPostionMini.M || b.positionType == CardPostionMini.B)
                     && b.disBetweenTwoPoints(currentBaller.transform.position, b.transform.position) < 50f)
                 .OrderBy(b => b.gradeData.holdGrade)
-                .Last();
+                .LastOrDefault();
+            if (receiver == null)
+            {
+                receiver = currentBaller.team.ballers
+                    .Where(b => b != currentBaller)
+                    .OrderBy(b => b.disBetweenTwoPoints(currentBaller.transform.position, b.transform.position))
+                    .First();
+            }
         }
 
         // Against a front-court press, one of the two teammates farthest from their own goal is
@@ -278,6 +285,8 @@ public class GoalKeeperThrowBallAI : SingleMatchNoramlAI
         currentBaller.lookTarget = CoreGameManager.current.football.transform;
         currentBaller.isHeadIKEnabled = true;
         goalKeeper.hideFootballAvatar();
+        goalKeeper.setBodyColliderEnabled(true);
+        goalKeeper.animator.SetInteger("GoalKeeperThrowAmount", -1);
         goalKeeper.useRootMotionBySkill = false;
         goalKeeper.resetTempVelocity(0f, 0f);
     }
