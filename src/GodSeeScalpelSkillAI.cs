@@ -105,6 +105,7 @@ public class GodSeeScalpelSkillAI: PassAI {
 				CoreGameManager.current.football.transform.position) > sqrDitanceOfExecutingAnimation) {
 				if (!(currentBaller.isHolder () && (CoreGameManager.current.matchState == MatchState.Normal || CoreGameManager.current.matchState == MatchState.KickStart || CoreGameManager.current.matchState == MatchState.TrainGame2PersonPass || CoreGameManager.current.matchState == MatchState.TrainGame3PersonPass) && !currentBaller.stopAI)) {
 					nextBaller_ = null;
+					this.stopThisAi(currentBaller);
 					yield break;
 				}
 
