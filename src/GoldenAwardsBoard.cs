@@ -550,7 +550,10 @@ public class GoldenAwardsBoard : CCMaskBehaviour
         var wrapper = new StartGoldenMatchWrapper();
         yield return StartCoroutine(wrapper.sync());
         if (wrapper.hasServerError)
+        {
+            isRoll = true;
             yield break;
+        }
         wrapper.syncToMemory();
         startGoldenMatchWrapper_ = wrapper;
         remainCounter_.text = wrapper.goldenMatchTimes.ToString();
@@ -583,6 +586,14 @@ public class GoldenAwardsBoard : CCMaskBehaviour
         }
 
 		//停止滚动 显示开奖效果
+        sameCountryCount1 = 1;
+        sameCountryCount2 = 1;
+        sameCountryCount3 = 1;
+        FXCount = 0;
+        isOpen = false;
+        slotItemFx1_.gameObject.SetActive(false);
+        slotItemFx2_.gameObject.SetActive(false);
+        slotItemFx3_.gameObject.SetActive(false);
         if (one == two && three == two)
         {
             CMM.current.playSoundEffect("Audio/goldenAwardsThreeSame");
