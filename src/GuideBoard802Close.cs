@@ -35,9 +35,9 @@ public class GuideBoard802Close : CCBoardCloseController
         {
             int guestTatolAbility = GM.current.playerClub.getLineupCardsAbillity(1);
             int homeTatolAbility = GM.current.playerClub.getLineupCardsAbillity(0);
-            // The sync runs only when both totals changed; if only one side changed, the board
+            // The sync runs when either total changed; if neither changed, the board
             // closes without sending anything.
-            if (guestTatolAbility != lineupBoard.oldGuestTatolAbility && homeTatolAbility != lineupBoard.oldHomeTatolAbility)
+            if (guestTatolAbility != lineupBoard.oldGuestTatolAbility || homeTatolAbility != lineupBoard.oldHomeTatolAbility)
             {
                 StartCoroutine(updateLineupAbility(guestTatolAbility, homeTatolAbility));
             }
