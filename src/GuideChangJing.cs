@@ -74,6 +74,7 @@ public class GuideChangJing : CCMaskBehaviour
             if (null != context_)
             {
                 context_.text = guideState.context;
+                voice = "";
                 if (guideState.voice != null)
                 {
                     voice = "Audio/BabyAudio/" + guideState.voice;
