@@ -117,7 +117,8 @@ public class GuideCommunitySpeak : CCMaskBehaviour {
     protected virtual void click () {
         if (currentIndex <= guideIds_.Length - 1) {
             refreshId ();
-        } else {
+        } else if (currentIndex == guideIds_.Length) {
+            currentIndex++;
             StartCoroutine (OnHandPosClick ());
         }
     }
