@@ -22,6 +22,10 @@ public class GuideStep1_1 : GuideStep
         adress.GetComponent<CanvasRenderer>().SetAlpha(0);
         guideId = 88;
         base.Awake();
+        if (skipButton_ != null)
+        {
+            skipButton_.onClick.AddListener(skipClick);
+        }
     }
 
     protected void skipClick()
