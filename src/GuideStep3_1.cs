@@ -24,6 +24,13 @@ public class GuideStep3_1 : GuideStep {
 	// Use this for initialization
 	IEnumerator Start()
 	{
+		if (this.skipButton_ != null) {
+			this.skipButton_.onClick.AddListener (skipClick);
+		}
+		if (this.skip2Button_ != null) {
+			this.skip2Button_.onClick.AddListener (skipClick2);
+		}
+
 		yield return new WaitForSeconds (0.583f);
 
 		if (this.redPoint != null) {
