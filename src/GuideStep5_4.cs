@@ -34,9 +34,12 @@ public class GuideStep5_4 : GuideStepEvents
 
             Vector3 oldPos = finger_.transform.position;
 
-            // The target is turned into the finger's local space, so CCMoveTo is given local
+            // The target is turned into the space of the finger's parent, so CCMoveTo is given local
             // coordinates.
-            Vector3 targetPosConvert = finger_.transform.InverseTransformPoint(targetPosImg.transform.position);
+            Transform fingerParent = finger_.transform.parent;
+            Vector3 targetPosConvert = fingerParent != null
+                ? fingerParent.InverseTransformPoint(targetPosImg.transform.position)
+                : targetPosImg.transform.position;
 
             // The finger moves to the target over 2s, jumps back to where it started, and repeats
             // for as long as the step is open.
