@@ -46,7 +46,7 @@ public class GuildInfoItem : CCMaskBehaviour
     {
         // The shared refresh flag is cleared by whichever entry is enabled first, so only that one
         // entry reloads; passing its own society_ redraws it from the cached guild.
-        if (GM.current.playerClub.socieryNeedRefresh) {
+        if (GM.current.playerClub.socieryNeedRefresh && society_ != null) {
             GM.current.playerClub.socieryNeedRefresh = false;
             loadData (society_);
         }
@@ -74,8 +74,9 @@ public class GuildInfoItem : CCMaskBehaviour
         MemberNumText_.text = string.Format("{0}/{1}", society_.curPlayersCount, society_.maxPlayersCount);
         LeaguePointsText_.text = society_.leaguePoints.ToString();
         LianMengAvatar_.sprite = CMM.current.ui.createSprite<SocietyIcons>(society_.supportClubId);
-        // Any pending application to this guild marks the entry as applied; flagOfClick is only
-        // ever set false, so a reused entry keeps that state.
+        // Any pending application to this guild marks the entry as applied; flagOfClick is reset
+        // first, so a reused entry does not keep the previous guild's state.
+        flagOfClick = true;
         for (int i = 0, iMax = GM.current.playerClub.applySocietyInfos.Length; i < iMax; ++i) {
            if (GM.current.playerClub.applySocietyInfos[i].societyId == society_.id)
               flagOfClick = false;       
