@@ -73,7 +73,7 @@ public class GuildLeagueResultLeft : MonoBehaviour {
 				item.loadData (card, goalCounts);
 				// wrapperItem holds the values before the match and card the values after, so the
 				// bar runs from the old exp and level to the new ones.
-				StartCoroutine (startProgressAnimation<CardLevel>(item, item.expsLoadingBar, item.LV, wrapperItem.exp, card.exp,  wrapperItem.level, card.level));
+				StartCoroutine (startProgressAnimation<CardLevel>(item, item.expsLoadingBar, item.LV, card.exp, wrapperItem.exp,  card.level, wrapperItem.level));
 
 				var pos = item.transform as RectTransform;
 				// Two columns: i=0 at (226.4, -22), i=1 at (674.4, -22), i=2 at (226.4, -50);
@@ -91,8 +91,8 @@ public class GuildLeagueResultLeft : MonoBehaviour {
 		if(playerClub.nowCardIds.Count > 0)
 		{
 			
-			// Slots count from 0 again, so reserve items land on the same positions as the first
-			// lineup items.
+			// Slots continue after the lineup slots, so reserve items follow the lineup items on
+			// the grid.
 			var statisticPostionSourcePostion = new Vector2(226.4f, -22f);
 			var statisticPostionOriginPostion = new Vector2(448, -28);
 			int countPostion = 2;
@@ -124,7 +124,8 @@ public class GuildLeagueResultLeft : MonoBehaviour {
 				StartCoroutine (startProgressAnimation<CardLevel>(item, item.expsLoadingBar, item.LV, card.exp, card.exp,  card.level, card.level));
 
 				var pos = item.transform as RectTransform;
-				pos.anchoredPosition = statisticPostionSourcePostion + new Vector2((i%countPostion * statisticPostionOriginPostion.x),i/countPostion * statisticPostionOriginPostion.y);
+				int slot = i + (defualtCards != null ? defualtCards.Length : 0);
+				pos.anchoredPosition = statisticPostionSourcePostion + new Vector2((slot%countPostion * statisticPostionOriginPostion.x),slot/countPostion * statisticPostionOriginPostion.y);
 				pos.CCSetAllAlpha(0);
 				pos.runAction(new CCFadeAllTo(1,0.1f));
 
