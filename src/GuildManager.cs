@@ -42,13 +42,12 @@ public class GuildManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Both coroutines start at once; the roster is rebuilt from the cached clubs, not from the
-    /// GetClubSociety result fetched here.
+    /// The roster is rebuilt once the GetClubSociety fetch finishes, from the clubs it stored in
+    /// memory.
     /// </summary>
     public void refresh()
     {
         StartCoroutine(refreshNew());
-        StartCoroutine(reload(GM.current.playerClub.society.clubs));
         // Clears any member selection held by the parent board, so a stale choice is not acted on
         // after the roster reloads.
         transform.CCFindInParents<GuildInfoBoard>().selGuilMember = null;
@@ -62,10 +61,12 @@ public class GuildManager : MonoBehaviour
 
         if (wrapper.hasServerError)
         {
+            yield return StartCoroutine(reload(GM.current.playerClub.society.clubs));
             yield break;
         }
 
         wrapper.syncToMemory();
+        yield return StartCoroutine(reload(GM.current.playerClub.society.clubs));
     }
 
     public void refreshState()
