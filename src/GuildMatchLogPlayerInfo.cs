@@ -43,6 +43,7 @@ public class GuildMatchLogPlayerInfo : MonoBehaviour {
         }
 
         string resource = string.Empty;
+        var oppositeAreaId = GM.current.playerClub.oppositeSociety != null ? GM.current.playerClub.oppositeSociety.areaId : -99;
 
         // goals is always our goal difference. Our side reads it directly and the opponent side
         // reverses it, so 2 shows a win here and a loss on the other panel.
@@ -55,7 +56,7 @@ public class GuildMatchLogPlayerInfo : MonoBehaviour {
         } else {
             resultText_.color = new Color(0.0f, 0.0f, 0.0f, 0.8f);
             resultText_.text = (goals > 0)? "负" : goals < 0 ? "胜" : "平";
-            resource = "Prefabs/Border/"+ GM.current.playerClub.GetBorderId(guildMatchLogClub.BorderId, guildMatchLogClub.Id, GM.current.playerClub.oppositeSociety.areaId);
+            resource = "Prefabs/Border/"+ GM.current.playerClub.GetBorderId(guildMatchLogClub.BorderId, guildMatchLogClub.Id, oppositeAreaId);
         }
 
         GameObject objClubBorder = ZalsaRexManager.loadAsset<GameObject>(resource);
@@ -67,7 +68,7 @@ public class GuildMatchLogPlayerInfo : MonoBehaviour {
         if (isMe) {
             border.loadWorldRank(guildMatchLogClub.Id, -99);
         } else {
-            border.loadWorldRank(guildMatchLogClub.Id,  GM.current.playerClub.oppositeSociety.areaId);
+            border.loadWorldRank(guildMatchLogClub.Id,  oppositeAreaId);
         }
 
         MatchStateText_.text = isHome ? "主" : "客";
