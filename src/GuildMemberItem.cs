@@ -46,8 +46,7 @@ public class GuildMemberItem : MonoBehaviour {
 
     
     /// <summary>
-    /// The texts fall back to the stored member when societyClub is null, but the border lines
-    /// below read the argument itself.
+    /// The texts and the border fall back to the stored member when societyClub is null.
     /// </summary>
     public virtual void loadData(SocietyClub societyClub, int maxWeekDiamond = 0) {
         if (null != societyClub)
@@ -67,13 +66,13 @@ public class GuildMemberItem : MonoBehaviour {
         if (tempJobType > 0 && tempJobType <= 4) {
             JobText_.text = jobs[tempJobType-1];
         }
-        GameObject objClubBorder = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/"+GM.current.playerClub.GetBorderId(societyClub.borderId, societyClub.id, -99));
+        GameObject objClubBorder = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/"+GM.current.playerClub.GetBorderId(societyClub_.borderId, societyClub_.id, -99));
         clubBorder_ = Instantiate(objClubBorder);
         clubBorder_.transform.SetParent(clubBorderTrans_.transform, false);
 
         borderAvter =  clubBorder_.GetComponent<BorderAvter>();
-        borderAvter.load((ushort)societyClub.badgeId,MatchType.None,false,true,true);
-        borderAvter.loadWorldRank(societyClub.id, -99);
+        borderAvter.load((ushort)societyClub_.badgeId,MatchType.None,false,true,true);
+        borderAvter.loadWorldRank(societyClub_.id, -99);
 
         // The star marks the player's own club.
         Star_.gameObject.SetActive(societyClub_.id == GM.current.playerClub.id);
