@@ -163,9 +163,10 @@ public class GuildNewRecommendBoard: CCMaskBehaviour {
         refreshCount_.text = string.Format("刷新（{0}）", GM.current.playerClub.maxRefreshCount - GM.current.playerClub.refreshCount);
 
         InitTimer();
-        // Refreshed clubs are only rendered; recommendClubs_ keeps the list from LoadData, and
-        // invite-all and RefreshRecommendClubs keep working on that array.
-        StartCoroutine(Reload(wrapper.recommendClubs));
+        // Refreshed clubs replace recommendClubs_, so invite-all and RefreshRecommendClubs work
+        // on the list that is shown.
+        recommendClubs_ = wrapper.recommendClubs;
+        StartCoroutine(Reload(recommendClubs_));
 
         isExe = false;
     }
