@@ -40,6 +40,7 @@ public class GuildRankingsBoard : CCMaskBehaviour {
     private SocietyRankData[] rankDataAllServer_;
     private IEnumerator reloadGuildRankIEnumerator_;
     private int lastWeekMatchLevel_;
+    private int rankRequestSerial_;
 
     private void Awake()
     {
@@ -81,12 +82,17 @@ public class GuildRankingsBoard : CCMaskBehaviour {
     /// </summary>
     IEnumerator GuildRankingsRoutine()
     {
+        int serial = rankRequestSerial_;
         var getRank = new GetSocietyRankWrapper();
         getRank.societyId = GM.current.playerClub.societyId;
         yield return StartCoroutine(getRank.sync());
         if (!getRank.hasServerError)
         {
             getRank.syncToMemory();
+            if (serial != rankRequestSerial_)
+            {
+                yield break;
+            }
             rankDataMyServer_ = getRank.list;
             myRankMyServer_ = getRank.selfInfo;
             topRankMyServer_ = getRank.champion;
@@ -115,12 +121,17 @@ public class GuildRankingsBoard : CCMaskBehaviour {
 
     IEnumerator AllServerGuildRankingsRoutine()
     {
+        int serial = rankRequestSerial_;
         var getRank = new GetSocietyWorldRankWrapper();
         getRank.societyId = GM.current.playerClub.societyId;
         yield return StartCoroutine(getRank.sync());
         if (!getRank.hasServerError)
         {
             getRank.syncToMemory();
+            if (serial != rankRequestSerial_)
+            {
+                yield break;
+            }
             rankDataAllServer_ = getRank.list;
             myRankAllServer_ = getRank.selfInfo;
             topRankAllServer_ = getRank.champion;
@@ -151,6 +162,7 @@ public class GuildRankingsBoard : CCMaskBehaviour {
             IFix.WrappersManagerImpl.GetPatch(33961).__Gen_Wrap_51(this, current); return;
         }
 
+        rankRequestSerial_++;
         myServerGuildSelect_.SetActive(current);
         allServerGuildSelect_.SetActive(!current);
         myServerTitleTop_.SetActive(current);
