@@ -47,6 +47,7 @@ public class GuildRentBoard : MonoBehaviour
     
     private void Awake()
     {
+        sendBtn_.onClick.AddListener(sendClick);
         rentBtn_.onClick.AddListener(rentClick);
         ruleBtn_.onClick.AddListener(ruleClick);
         guildInfoBoard_ = GetComponentInParent<GuildInfoBoard>();
