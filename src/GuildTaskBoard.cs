@@ -46,6 +46,7 @@ public class GuildTaskBoard : MonoBehaviour, IBackBoard
     public int TaskLimit;
 
     bool toBattleFlag_ = false;
+    Coroutine reloadRoutine_;
     void Start()
     {
         BtnSocietyCount_.onClick.AddListener(SocietyCountClick);
@@ -110,7 +111,11 @@ public class GuildTaskBoard : MonoBehaviour, IBackBoard
         // TaskLimit must be set before reload runs, because reload uses it for the remaining-count
         // line.
         TaskLimit = wrapper.maxTaskCount;
-        StartCoroutine(reload(GM.current.playerClub.SortSocietyTask()));
+        if (reloadRoutine_ != null)
+        {
+            StopCoroutine(reloadRoutine_);
+        }
+        reloadRoutine_ = StartCoroutine(reload(GM.current.playerClub.SortSocietyTask()));
         yield return new WaitForEndOfFrame();
     }
 
@@ -190,9 +195,13 @@ public class GuildTaskBoard : MonoBehaviour, IBackBoard
 
     void onDataChanged()
     {
-        // Each data change starts a new reload without stopping any running one, so reloads can
+        // Each data change stops any running reload before starting a new one, so reloads do not
         // overlap.
-        StartCoroutine(reload(GM.current.playerClub.SortSocietyTask()));
+        if (reloadRoutine_ != null)
+        {
+            StopCoroutine(reloadRoutine_);
+        }
+        reloadRoutine_ = StartCoroutine(reload(GM.current.playerClub.SortSocietyTask()));
     }
     void OnEnable()
     {
