@@ -89,6 +89,10 @@ public class HonorRoomBoard : CCMaskBehaviour
 				break;
 			}
 		}
+		if (honorRooms != null)
+		{
+			countNumber = honorRooms.Sum(a => a.number);
+		}
 
 		// Quality ids are assumed to run 1 to 4; each pass adds one row for that tier.
 		for (int i = 0; i < 4; i++)
@@ -103,7 +107,7 @@ public class HonorRoomBoard : CCMaskBehaviour
 			item.onLoad(temp, tmpHonorCups, clubId == GM.current.playerClub.id, anotherScrollRect);
 		}
 		getAllButton_.gameObject.SetActive(clubId == GM.current.playerClub.id && haveNewCup_);
-		// countNumber is never incremented here, so this always shows 0.
+		// countNumber holds how many trophies the club has won, the four rows' counts together.
 		countText_.text = countNumber.ToString();
 	}
 
