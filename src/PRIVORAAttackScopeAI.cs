@@ -268,6 +268,7 @@ public class PRIVORAAttackScopeAI : PRIVORANonHoldingBallAI
             {
                 xTarget = PRIVORACoreGameManager.current.football.transform.position.x - 4;
             }
+            _target.x = xTarget;
         }
 
         float footballForward = PRIVORACoreGameManager.current.football.transform.position.z;
