@@ -297,7 +297,7 @@ public class PRIVORAAttackScopeAI : PRIVORANonHoldingBallAI
                     }
                 }
 
-                if (currentBaller.team.attackForward.z * _target.z > Mathf.Abs(footballForward + currentBaller.team.attackForward.z * 5))
+                if (currentBaller.team.attackForward.z * _target.z > currentBaller.team.attackForward.z * (footballForward + currentBaller.team.attackForward.z * 5))
                 {
                     _target.z = footballForward + currentBaller.team.attackForward.z * 5;
                 }
@@ -329,7 +329,7 @@ public class PRIVORAAttackScopeAI : PRIVORANonHoldingBallAI
                     }
                 }
 
-                if (currentBaller.team.attackForward.z * _target.z > Mathf.Abs(footballForward + currentBaller.team.attackForward.z * 5))
+                if (currentBaller.team.attackForward.z * _target.z > currentBaller.team.attackForward.z * (footballForward + currentBaller.team.attackForward.z * 5))
                 {
                     _target.z = footballForward + currentBaller.team.attackForward.z * 5;
                 }
@@ -357,7 +357,7 @@ public class PRIVORAAttackScopeAI : PRIVORANonHoldingBallAI
                     }
                 }
 
-                if (currentBaller.team.attackForward.z * _target.z > Mathf.Abs(footballForward + currentBaller.team.attackForward.z * 5))
+                if (currentBaller.team.attackForward.z * _target.z > currentBaller.team.attackForward.z * (footballForward + currentBaller.team.attackForward.z * 5))
                 {
                     _target.z = footballForward + currentBaller.team.attackForward.z * 5;
                 }
