@@ -101,8 +101,8 @@ public class CBAttackScopeAI : NonHoldingBallAI
             if (currentBaller.formationPosInfo.cardPosition == CardPostion.LB || currentBaller.formationPosInfo.cardPosition == CardPostion.CB || currentBaller.formationPosInfo.cardPosition == CardPostion.RB)
             {
 
-                // Pressing line: back line never drops deeper than z 15 on the attacking side.
-                if (currentBaller.team.attackForward.z * y > currentBaller.team.attackForward.z * 15)
+                // Pressing line: back line goes no further than z 15 on the attacking side.
+                if (currentBaller.team.attackForward.z * y > 15)
                 {
                     y = currentBaller.team.attackForward.z * 15;
 
