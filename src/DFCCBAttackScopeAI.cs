@@ -138,7 +138,7 @@ public class DFCCBAttackScopeAI : PRIVORANonHoldingBallAI
 
 
         //不要跑在球前
-        if (currentBaller.team.attackForward.z * defZ > Mathf.Abs(defY + currentBaller.team.attackForward.z * 5))
+        if (currentBaller.team.attackForward.z * defZ > currentBaller.team.attackForward.z * (defY + currentBaller.team.attackForward.z * 5))
         {
             defZ = defY + currentBaller.team.attackForward.z * 5;
         }
