@@ -9,19 +9,19 @@ public class PRIVORAAutoHPPossingBallerOrBestDefenseBallerAICondition : PRIVORAP
 		{
 			// A keeper ratio that rounds below 0.8 triggers at once. For example 0.74 rounds to
 			// 0.7, while 0.75 rounds to 0.8 and does not.
-			if (baller == currentBaller.team.GKBaller && System.Math.Round(baller.hpValue / baller.hpMaxValue * 1.0, 1) < 0.800000011920929)
+			if (baller == currentBaller.team.GKBaller && System.Math.Round(baller.hpValue / baller.hpMaxValue * 1.0, 1) < 0.8)
 			{
 				lowHpCount = 0;
 				isLowHp = true;
 				break;
 			}
 			// Players with low hp are counted in array order, so a second one found ends the scan.
-			if (System.Math.Round(baller.hpValue / baller.hpMaxValue * 1.0, 1) < 0.800000011920929)
+			if (System.Math.Round(baller.hpValue / baller.hpMaxValue * 1.0, 1) < 0.8)
 			{
 				lowHpCount++;
 			}
 			// A low-hp striker, or two low players of any position, is enough.
-			if ((baller.positionType == PRIVORACardPostionMini.ST && System.Math.Round(baller.hpValue / baller.hpMaxValue * 1.0, 1) < 0.800000011920929) || lowHpCount >= 2)
+			if ((baller.positionType == PRIVORACardPostionMini.ST && System.Math.Round(baller.hpValue / baller.hpMaxValue * 1.0, 1) < 0.8) || lowHpCount >= 2)
 			{
 				lowHpCount = 0;
 				isLowHp = true;
