@@ -8,7 +8,7 @@ public class PRIVORAAutoGKHPPossingBallerOrBestDefenseBallerAICondition : PRIVOR
 		{
 			// Only the GK position counts here, and 0.8 applies to the ratio rounded to one
 			// decimal place.
-			if (baller.positionType == PRIVORACardPostionMini.GK && System.Math.Round(baller.hpValue / baller.hpMaxValue * 1.0, 1) < 0.800000011920929)
+			if (baller.positionType == PRIVORACardPostionMini.GK && System.Math.Round(baller.hpValue / baller.hpMaxValue * 1.0, 1) < 0.8)
 			{
 				isKeeperLowHp = true;
 				break;
