@@ -383,7 +383,7 @@ public class PRIVORAAutoDirectPossingBallAICondition : PRIVORAHoldingBallAICondi
 				continue;
 			}
 
-			if (isDefFeldBaller && Mathf.Abs(t.transform.position.z) > 20.5f)
+			if (!isDefFeldBaller && Mathf.Abs(t.transform.position.z) > 20.5f)
 			{
 				isFound = true;
 				break;
