@@ -4,7 +4,7 @@ public class PRIVORAPossingBallerOrBestDefenseBallerAICondition : PRIVORAPossing
 	{
 		// Fails only when the base check fails and the player is not the best defender while
 		// opponents last held the ball.
-		if (!base.ready(currentBaller, ai, arg) && (currentBaller != currentBaller.team.myTeamBestDefender || PRIVORACoreGameManager.current.lastHoldingBaller.team != currentBaller.theOtherTeam))
+		if (!base.ready(currentBaller, ai, arg) && (currentBaller != currentBaller.team.myTeamBestDefender || PRIVORACoreGameManager.current.lastHoldingBaller == null || PRIVORACoreGameManager.current.lastHoldingBaller.team != currentBaller.theOtherTeam))
 		{
 			return false;
 		}
