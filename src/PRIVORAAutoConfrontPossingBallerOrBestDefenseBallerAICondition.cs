@@ -15,6 +15,6 @@ public class PRIVORAAutoConfrontPossingBallerOrBestDefenseBallerAICondition : PR
 		}
 		// The best-defender branch ignores the distance and needs only the opponents to have last
 		// held the ball.
-		return (base.ready(currentBaller, ai, arg) && hasNearOpponent) || (currentBaller == currentBaller.team.myTeamBestDefender && PRIVORACoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam);
+		return (base.ready(currentBaller, ai, arg) && hasNearOpponent) || (currentBaller == currentBaller.team.myTeamBestDefender && PRIVORACoreGameManager.current.lastHoldingBaller != null && PRIVORACoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam);
 	}
 }
