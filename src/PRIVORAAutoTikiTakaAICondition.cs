@@ -4,7 +4,7 @@ public class PRIVORAAutoTikiTakaAICondition : PRIVORAPossingBallAICondition
 	{
 		// Passes while the team keeps the ball, for the current holder, or for the best defender
 		// when the opponents hold it.
-		if ((currentBaller.team == PRIVORACoreGameManager.current.currentAttackingTeam && PRIVORACoreGameManager.current.lastHoldingBaller.team == currentBaller.team) || PRIVORACoreGameManager.current.possessingBaller == currentBaller || (currentBaller == currentBaller.team.myTeamBestDefender && PRIVORACoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam))
+		if ((currentBaller.team == PRIVORACoreGameManager.current.currentAttackingTeam && PRIVORACoreGameManager.current.lastHoldingBaller.team == currentBaller.team) || PRIVORACoreGameManager.current.possessingBaller == currentBaller || (currentBaller == currentBaller.team.myTeamBestDefender && PRIVORACoreGameManager.current.lastHoldingBaller != null && PRIVORACoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam))
 		{
 			return true;
 		}
