@@ -73,7 +73,7 @@ public class AutoTikiTakaAICondition : PossingBallAICondition
     {
         // Passes for the whole attacking team while it keeps the ball, and for the best defender
         // once the opponents had it last.
-        return (currentBaller.team == CoreGameManager.current.currentAttackingTeam && CoreGameManager.current.lastHoldingBaller.team == currentBaller.team) || CoreGameManager.current.possessingBaller == currentBaller || (currentBaller == currentBaller.team.myTeamBestDefender && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam);
+        return (currentBaller.team == CoreGameManager.current.currentAttackingTeam && CoreGameManager.current.lastHoldingBaller.team == currentBaller.team) || CoreGameManager.current.possessingBaller == currentBaller || (currentBaller == currentBaller.team.myTeamBestDefender && CoreGameManager.current.lastHoldingBaller != null && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam);
     }
 }
 
@@ -133,7 +133,7 @@ public class AutoConfrontPossingBallerOrBestDefenseBallerAICondition : PossingBa
 
         // The best defender passes whenever the opponents last held the ball, even with no
         // opponent within 4 units.
-        return base.ready(currentBaller, ai, arg) && flag || (currentBaller == currentBaller.team.myTeamBestDefender && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam);
+        return base.ready(currentBaller, ai, arg) && flag || (currentBaller == currentBaller.team.myTeamBestDefender && CoreGameManager.current.lastHoldingBaller != null && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam);
     }
 }
 
