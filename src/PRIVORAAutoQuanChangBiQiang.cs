@@ -4,7 +4,7 @@ public class PRIVORAAutoQuanChangBiQiang : PRIVORATapAICondition
 	{
 		// Passes for any player of the defending team once opponents last held the ball and
 		// someone now has it.
-		if (currentBaller.team == PRIVORACoreGameManager.current.currentDefensingTeam && PRIVORACoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam && PRIVORACoreGameManager.current.possessingBaller != null)
+		if (currentBaller.team == PRIVORACoreGameManager.current.currentDefensingTeam && PRIVORACoreGameManager.current.lastHoldingBaller != null && PRIVORACoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam && PRIVORACoreGameManager.current.possessingBaller != null)
 		{
 			return true;
 		}
