@@ -14,7 +14,7 @@ public class AutoLanHeiXinYang : TapAICondition
     {
         // The defending side passes while the opponents hold the ball, so the skill can fire on
         // defense as well as with possession.
-        return CoreGameManager.current.possessingBaller == currentBaller || (currentBaller.team == CoreGameManager.current.currentDefensingTeam && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam && CoreGameManager.current.possessingBaller != null);
+        return CoreGameManager.current.possessingBaller == currentBaller || (currentBaller.team == CoreGameManager.current.currentDefensingTeam && CoreGameManager.current.lastHoldingBaller != null && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam && CoreGameManager.current.possessingBaller != null);
     }
 
 
