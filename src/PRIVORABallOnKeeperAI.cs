@@ -203,6 +203,7 @@ public class PRIVORABallOnKeeperAI : PRIVORASingleAI
         if (isArr)
         {
             currentBaller.exitWaittingStand(currentBaller);
+            isArr = false;
         }
     }
 }
