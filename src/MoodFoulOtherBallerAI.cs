@@ -47,6 +47,7 @@ public class MoodFoulOtherBallerAI : MoodFoulAI {
         // nothing.
         if (this.isArr) {
             currentBaller.exitWaittingStand(currentBaller);
+            this.isArr = false;
         }
     }
 
