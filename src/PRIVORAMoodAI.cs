@@ -183,6 +183,7 @@ public class PRIVORAMoodFoulOtherBallerAI : PRIVORAMoodFoulAI {
         if (isArr)
         {
             currentBaller.exitWaittingStand(currentBaller);
+            isArr = false;
         }
     }
 }
