@@ -432,13 +432,13 @@ public class PRIVORABoltSkillAI : PRIVORALongBallSkillAI {
         }
 
         mFootball.setColliderEnabled(false);
+        usingMeshRender(currentBaller, mFootball, false);
         PRIVORACoreGameManager.current.showOrHideMessiFx(currentBaller.transform, false);
         PRIVORACoreGameManager.current.showOrHideBallerFx(currentBaller.transform, false, "Baller_Messi");
 
         startPosition = mFootball.transform.position;
         t = 0f;
-        // Here the ball is moved even on paused frames, unlike in the first dash. The player and
-        // ball meshes are not hidden in this dash.
+        // Here the ball is moved even on paused frames, unlike in the first dash.
         while (t < hideTime) {
             yield return mms;
             t += CMM.current.deltaTime;
@@ -456,6 +456,7 @@ public class PRIVORABoltSkillAI : PRIVORALongBallSkillAI {
             }
 
             if (canShoot(currentBaller)) {
+                usingMeshRender(currentBaller, mFootball, true);
                 stopThisAiNow(currentBaller, mFootball);
                 yield break;
             }
