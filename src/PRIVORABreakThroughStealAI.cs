@@ -219,8 +219,8 @@ public class PRIVORABreakThroughStealAI : PRIVORABreakThroughSideTackleAI
             }
         }
 
-        // A forced foul only fires if the stealer has no yellow card; the coroutine still
-        // continues after stopThisAi here.
+        // A forced foul only fires if the stealer has no yellow card; the coroutine ends after
+        // stopThisAi here.
         if (lastDefinder_.data.forcefoulPer > 0)
         {
             if (!currentBaller.team.isHasYellowCard(currentBaller)
@@ -228,6 +228,7 @@ public class PRIVORABreakThroughStealAI : PRIVORABreakThroughSideTackleAI
             {
                 PRIVORACoreGameManager.current.foul(currentBaller, lastDefinder_, false, true);
                 stopThisAi(currentBaller);
+                yield break;
             }
         }
         bool missed = false;
