@@ -176,6 +176,7 @@ public class PRIVORABreakThroughSideTackleAI : PRIVORABreakThroughForwardAI
             {
                 PRIVORACoreGameManager.current.foul(currentBaller, lastHoldingBaller, false, true);
                 stopThisAi(currentBaller);
+                yield break;
             }
         }
         // Range(1, 100) on ints excludes 100, so randNum is 1 to 99.
