@@ -42,9 +42,9 @@ public class TackleSkillAI : BreakThroughSideTackleAI
     {
         var ball = CoreGameManager.current.football;
         lastDefinder_ = getLastDefinder(currentBaller);
-        // The skill aborts before any effect when the target is the opposing goalkeeper, the
-        // caster itself, or a teammate.
-        if (lastDefinder_ == currentBaller.theOtherTeam.GKBaller ||
+        // The skill aborts before any effect when there is no target, or it is the opposing
+        // goalkeeper, the caster itself, or a teammate.
+        if (!lastDefinder_ || lastDefinder_ == currentBaller.theOtherTeam.GKBaller ||
             lastDefinder_ == currentBaller ||
             (lastDefinder_ && lastDefinder_.team == currentBaller.team))
             yield break;
