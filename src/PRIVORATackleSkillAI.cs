@@ -26,9 +26,9 @@ public class PRIVORATackleSkillAI : PRIVORABreakThroughSideTackleAI {
     protected override IEnumerator execute(PRIVORABaller currentBaller) {
         var football = PRIVORACoreGameManager.current.football;
         lastDefinder_ = getLastDefinder(currentBaller);
-        // Aborts before chasing if the target is the opposing keeper, this player, or a teammate;
-        // no AI state has been changed yet, so stopThisAi is not needed here.
-        if (lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || (lastDefinder_ && lastDefinder_.team == currentBaller.team)) {
+        // Aborts before chasing if there is no target, or it is the opposing keeper, this player,
+        // or a teammate; no AI state has been changed yet, so stopThisAi is not needed here.
+        if (!lastDefinder_ || lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || (lastDefinder_ && lastDefinder_.team == currentBaller.team)) {
             yield break;
         }
         var lastDefinder = lastDefinder_;
