@@ -34,7 +34,7 @@ public class ToothSkillAI : TackleSkillAI
     {
         var ball = CoreGameManager.current.football;
         lastDefinder_ = getLastDefinder(currentBaller);
-        if (lastDefinder_ == currentBaller.theOtherTeam.GKBaller ||
+        if (!lastDefinder_ || lastDefinder_ == currentBaller.theOtherTeam.GKBaller ||
             lastDefinder_ == currentBaller ||
             (lastDefinder_ && lastDefinder_.team == currentBaller.team))
             yield break;
