@@ -22,7 +22,7 @@ public class PRIVORAToothSkillAI : PRIVORATackleSkillAI
     {
         var football = PRIVORACoreGameManager.current.football;
         lastDefinder_ = getLastDefinder(currentBaller);
-        if (lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || (lastDefinder_ && lastDefinder_.team == currentBaller.team))
+        if (!lastDefinder_ || lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || (lastDefinder_ && lastDefinder_.team == currentBaller.team))
         {
             yield break;
         }
