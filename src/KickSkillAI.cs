@@ -26,9 +26,9 @@ public class KickSkillAI : TackleSkillAI
 	protected override IEnumerator execute(Baller currentBaller)
 	{
 		lastDefinder_ = getLastDefinder(currentBaller);
-		// Gives up when the target is the rival goalkeeper, this baller itself, or a teammate; a
-		// null target passes this check.
-		if (lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || (bool)lastDefinder_ && lastDefinder_.team == currentBaller.team)
+		// Gives up when there is no target, or it is the rival goalkeeper, this baller itself, or a
+		// teammate.
+		if (!lastDefinder_ || lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || (bool)lastDefinder_ && lastDefinder_.team == currentBaller.team)
 		{
 			yield break;
 		}
