@@ -22,8 +22,9 @@ public class PRIVORAKickSkillAI : PRIVORATackleSkillAI
         PRIVORAFootball football = PRIVORACoreGameManager.current.football;
 
         lastDefinder_ = getLastDefinder(currentBaller);
-        // No kick against the opposing goalkeeper, against itself, or against a teammate.
-        if (lastDefinder_ == currentBaller.theOtherTeam.GKBaller ||
+        // No kick without a target, against the opposing goalkeeper, against itself, or against a
+        // teammate.
+        if (lastDefinder_ == null || lastDefinder_ == currentBaller.theOtherTeam.GKBaller ||
 			lastDefinder_ == currentBaller ||
             (lastDefinder_ != null && lastDefinder_.team == currentBaller.team))
         {
