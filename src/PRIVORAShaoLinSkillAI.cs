@@ -27,7 +27,7 @@ public class PRIVORAShaoLinSkillAI : PRIVORATackleSkillAI
         lastDefinder_ = getLastDefinder(currentBaller);
         // Gives up when there is no valid target on the other team: the keeper, the user itself,
         // or a teammate.
-        if (lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || 
+        if (!lastDefinder_ || lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || 
             (lastDefinder_ && lastDefinder_.team == currentBaller.team))
         {
             yield break;
