@@ -111,8 +111,8 @@ public class CorePersonDefenseAI : BreakThroughForwardAI
                 else lastDefinder_ = lastRecive;
             }
         }
-        // The AI never marks the opposing keeper, himself or a teammate.
-        if (lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || (lastDefinder_ && lastDefinder_.team == currentBaller.team))
+        // The AI never marks without an opponent, nor the opposing keeper, himself or a teammate.
+        if (!lastDefinder_ || lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || (lastDefinder_ && lastDefinder_.team == currentBaller.team))
         {
             stopThisAi(currentBaller);
             yield break;
