@@ -108,8 +108,8 @@ public class PRIVORACorePersonDefenseAI : PRIVORABreakThroughForwardAI {
                 }
             }
         }
-        // Never mark the opposing keeper, oneself or a teammate.
-        if (this.lastDefinder_ == currentBaller.theOtherTeam.GKBaller || this.lastDefinder_ == currentBaller || (this.lastDefinder_ && this.lastDefinder_.team == currentBaller.team)) {
+        // Never mark without an opponent, nor the opposing keeper, oneself or a teammate.
+        if (!this.lastDefinder_ || this.lastDefinder_ == currentBaller.theOtherTeam.GKBaller || this.lastDefinder_ == currentBaller || (this.lastDefinder_ && this.lastDefinder_.team == currentBaller.team)) {
             this.stopThisAi(currentBaller);
             yield break;
         }
