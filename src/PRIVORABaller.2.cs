@@ -235,12 +235,6 @@ public partial class PRIVORABaller : PRIVORACharacter
 		float curValue = getBuffValue(buffWrapper.buff.cardPropertyName);
 
 		float change = curValue - preValue;
-		if (buffWrapper.buff.cardPropertyId >= 101 && buffWrapper.buff.cardPropertyId <= 112)
-		{
-			// For percentage ids the direct property delta is multiplied by its base value here,
-			// unlike addBuff, which applies the raw delta.
-			change = baseData.getValue<float>(buffWrapper.buff.cardPropertyName) * (curValue - preValue);
-		}
 
 		float v = data.getValue<float>(buffWrapper.buff.cardPropertyName);
 		data.setValue(buffWrapper.buff.cardPropertyName, (v + change) * energyCoefficient);
