@@ -151,8 +151,8 @@ public partial class PRIVORABaller : PRIVORACharacter
                         component.currentElapsedTime = 0f;
                     }
                 }
-                // On the second point of a paired spot, tagged buff children are only hidden,
-                // whatever their fxId. They are not refreshed and do not set the found flag.
+                // On the second point of a paired spot, a tagged child with the same fxId gets
+                // its timer reset too; other tagged buff children are hidden.
                 if (transform2 != null)
                 {
                     int childCount2 = transform2.childCount;
@@ -165,7 +165,16 @@ public partial class PRIVORABaller : PRIVORACharacter
                         Transform child2 = transform2.GetChild(j);
                         if (child2 != null && child2.CompareTag(Buff_Skill_Tag))
                         {
-                            child2.gameObject.SetActive(value: false);
+                            DFCFXAutoTime component2 = child2.GetComponent<DFCFXAutoTime>();
+                            if (component2 != null && component2.fxId.ToString().Equals(resId))
+                            {
+                                component2.exeTime = num;
+                                component2.currentElapsedTime = 0f;
+                            }
+                            else
+                            {
+                                child2.gameObject.SetActive(value: false);
+                            }
                         }
                     }
                 }
