@@ -524,17 +524,15 @@ public partial class PRIVORABaller : PRIVORACharacter
         reducePer = gkBaller.data.singleShootScoreLimit;
         if (reducePer > 0)
         {
-            // Unlike the cap above, this one multiplies the limit by energy without dividing by
-            // 100, so the same limit value acts as a far looser cap on the extra damage.
-            shootExtraDecHpValue = Mathf.Min(shootExtraDecHpValue, reducePer * gkBaller.data.energy);
+            // The same cap as above: singleShootScoreLimit percent of the keeper's energy.
+            shootExtraDecHpValue = Mathf.Min(shootExtraDecHpValue, reducePer * gkBaller.data.energy / 100);
         }
         suckingPerMax = gkBaller.data.iceLine;
         if (suckingPerMax > 0)
         {
 
-            // Same scale difference as the cap above: the threshold here is iceLine times energy,
-            // not a percentage of it.
-            if (shootExtraDecHpValue < suckingPerMax * gkBaller.data.energy)
+            // The same threshold as above: iceLine percent of the keeper's energy.
+            if (shootExtraDecHpValue < suckingPerMax * gkBaller.data.energy / 100)
             {
                 shootExtraDecHpValue = 0;
             }
