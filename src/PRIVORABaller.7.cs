@@ -550,9 +550,7 @@ public partial class PRIVORABaller : PRIVORACharacter
             }
             Vector3 targetDistance = currentBaller.transform.InverseTransformPoint(baller.transform.position);
             float dis = Vector3.Distance(currentBaller.transform.position, baller.transform.position);
-            // Atan2 returns radians, from -π to π, so a limit of 90 is always met and only the 2
-            // unit distance actually filters.
-            if (Mathf.Abs(Mathf.Atan2(targetDistance.x, targetDistance.z)) <= fanWei && dis <= juli)
+            if (Mathf.Abs(Mathf.Atan2(targetDistance.x, targetDistance.z)) * Mathf.Rad2Deg <= fanWei && dis <= juli)
             {
                 spotOtherTeamBallers.Add(baller);
             }
