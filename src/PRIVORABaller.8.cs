@@ -56,9 +56,7 @@ public partial class PRIVORABaller : PRIVORACharacter
     public float relativeDirection(Vector3 pos)
     {
         Vector3 diffPosition = transform.InverseTransformPoint(pos);
-        // This is the angle between the two positions as vectors from the world origin, not the
-        // direction from this baller. Mathf.Cos takes radians, but the angle is in degrees.
-        float angle = Vector3.Angle(transform.position, pos);
+        float angle = Vector3.Angle(transform.forward, pos - transform.position) * Mathf.Deg2Rad;
         if (diffPosition.x > 0)
         {
             return -Mathf.Cos(angle);
@@ -70,7 +68,7 @@ public partial class PRIVORABaller : PRIVORACharacter
     }
     public float relativeAngle(Vector3 pos)
     {
-        return Vector3.Angle(transform.position, pos);
+        return Vector3.Angle(transform.forward, pos - transform.position);
     }
     public float angleToMe(Vector3 pos)
     {
