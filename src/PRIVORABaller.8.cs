@@ -133,7 +133,7 @@ public partial class PRIVORABaller : PRIVORACharacter
          PRIVORABallerController bc = this.gameObject.GetComponent<PRIVORABallerController>();
          DFCAI<PRIVORABaller> skillAI_ = null;
          // Only slot 0, the active skill, is searched; a null or empty skills array throws here.
-         if (bc != null && data.skills[0].currentExeBehavior != null)
+         if (bc != null && data.skills[0] != null && data.skills[0].currentExeBehavior != null)
          {
              skillAI_ = bc.findAI(data.skills[0].currentExeBehavior.behavior.className);
          }
