@@ -232,7 +232,7 @@ public partial class PRIVORABaller : PRIVORACharacter
                           wrapper_.buff.duration = wrapper_.realValue;
                        // A buff fires only if the roll passes and the wrapper's level is strictly
                        // above the buff's beginLevel; equal levels never fire.
-                       if (UnityEngine.Random.Range(0, 100f) < pr_ && wrapper_.level > wrapper_.buff.beginLevel)
+                       if (UnityEngine.Random.Range(0, 100f) < pr_ && wrapper_.buff != null && wrapper_.level > wrapper_.buff.beginLevel)
                        {
                             if(i == 0) {
                                 PRIVORACoreGameManager.current.addBuffs(this, null, wrapper_, skill_, true, false, true);
@@ -278,7 +278,7 @@ public partial class PRIVORABaller : PRIVORACharacter
                     }
                     if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == 82)
                         wrapper_.buff.duration = wrapper_.realValue;
-                    if (UnityEngine.Random.Range(0, 100f) < pr_ && wrapper_.level > wrapper_.buff.beginLevel)
+                    if (UnityEngine.Random.Range(0, 100f) < pr_ && wrapper_.buff != null && wrapper_.level > wrapper_.buff.beginLevel)
                     {
                         if (i == 0)
                         {
@@ -323,7 +323,7 @@ public partial class PRIVORABaller : PRIVORACharacter
                     }
                     if (wrapper_.buff != null && wrapper_.buff.cardPropertyId == 82)
                         wrapper_.buff.duration = wrapper_.realValue;
-                    if (UnityEngine.Random.Range(0, 100f) < pr_ && wrapper_.level > wrapper_.buff.beginLevel)
+                    if (UnityEngine.Random.Range(0, 100f) < pr_ && wrapper_.buff != null && wrapper_.level > wrapper_.buff.beginLevel)
                     {
                         if (i == 0)
                         {
@@ -401,7 +401,7 @@ public partial class PRIVORABaller : PRIVORACharacter
                     // Random.Range(0, 100f) returns 0 to 100, so pr_ is a percentage: pr_ 30
                     // passes about 30 times in 100, pr_ 100 or more almost always passes, and pr_
                     // 0 or less was already filtered out.
-                    if (UnityEngine.Random.Range(0, 100f) < pr_ && wrapper_.level > wrapper_.buff.beginLevel)
+                    if (UnityEngine.Random.Range(0, 100f) < pr_ && wrapper_.buff != null && wrapper_.level > wrapper_.buff.beginLevel)
                     {
                         //清除自己上一次的皮肤UI
                         int buffId = wrapper_.buff.fxId;
