@@ -53,6 +53,10 @@ public partial class PRIVORABaller : PRIVORACharacter
     {
             bool val = false;
             bool odds = false;
+            if (defenderBaller == null)
+            {
+                return val;
+            }
             // The random skill roll is compared with home odds for teamA and guest odds for teamB.
             // A baller on neither team never passes.
             if (defenderBaller.team == PRIVORACoreGameManager.current.teamA && defenderBaller.randomSkillRate < defenderBaller.MatchSkillHomeOdds)
