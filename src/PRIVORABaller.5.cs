@@ -254,6 +254,15 @@ public partial class PRIVORABaller : PRIVORACharacter
             }
             #endregion
 
+            // A shot on the defender's body aims at the blocking defender chosen by the caller.
+            if (saveType == PRIVORASaveType.ShooOnDefenderBody)
+            {
+                Vector3 bodyShootPoint = getShootPointOnBackBody(backBlockBaller_, false);
+                shootX = bodyShootPoint.x;
+                shootY = bodyShootPoint.y;
+                shootZ = bodyShootPoint.z;
+            }
+
             //射门点
             shootPoint = new UnityEngine.Vector3(shootX, shootY, shootZ);
 
