@@ -392,9 +392,9 @@ public partial class PRIVORABaller : PRIVORACharacter
             shootX = dirInputBody.x;
             shootY = dirInputBody.y;
             shootZ = dirInputBody.z;
-            // The test compares world z with 52 without sign. It is only reached when the
-            // converted point lies at 52 or more, near the positive-z goal line.
-            if (shootZ >= 52f)
+            // A converted point 52 or more toward the attacked goal line switches to the left-side
+            // points.
+            if (shootZ * parameterA >= 52f)
             {//扑住并托住后，接受方向在门线上
                 // Switches to one of the first 3 left-side points and converts it again after
                 // re-facing the shooter.
