@@ -685,8 +685,8 @@ public partial class PRIVORABaller : PRIVORACharacter
         }
         else
         {
-            min = new Vector3(DFCGM.current.field.GoalmouthLength * 0.5f - ball.realRadius * 2f, 0f, 0f);
-            max = new Vector3(-DFCGM.current.field.GoalmouthLength * 0.5f + ball.realRadius * 2f, DFCGM.current.field.GoalmouthHeight * 0.5f - ball.realRadius * 2f);
+            min = new Vector3(-DFCGM.current.field.GoalmouthLength * 0.5f + ball.realRadius * 2f, 0f, 0f);
+            max = new Vector3(DFCGM.current.field.GoalmouthLength * 0.5f - ball.realRadius * 2f, DFCGM.current.field.GoalmouthHeight * 0.5f - ball.realRadius * 2f);
         }
 
         // The bounds use only x and y. z is ignored, so the point is tested as seen on the goal
