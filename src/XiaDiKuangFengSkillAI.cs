@@ -121,7 +121,8 @@ public class XiaDiKuangFengSkillAI : DribblingAI{
 						//进入射门线4米 
 						this.isCutIn = true;
 					} else if (goalRadius - zzz <= 8f && !this.isExe8m) {
-						// isExe8m stays false, so the roll repeats each frame in the band.
+						// isExe8m is set at once, so the roll is made only once in the band.
+						this.isExe8m = true;
 						if (CCMath.Randaom1_101 () > 50) {
 							//利用第8米误差，50%几率直接突破
 							this.isCutIn = true;
