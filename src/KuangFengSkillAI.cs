@@ -131,14 +131,15 @@ public class KuangFengSkillAI : DribblingAI
 				float num10 = currentBaller.transform.position.z;
 				float num11 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, new Vector3(0f, 0f, num2 * 52.5f));
 				num10 = Mathf.Abs(num10);
-				// Within 4 units of the goal line always cut in; within 8 a coin flip decides each
-				// frame, as isExe8m is never set here.
+				// Within 4 units of the goal line always cut in; within 8 a coin flip decides once,
+				// as isExe8m is then set.
 				if (Width - num10 <= 4f)
 				{
 					isCutIn = true;
 				}
 				else if (Width - num10 <= 8f && !isExe8m)
 				{
+					isExe8m = true;
 					if (CCMath.Randaom1_101() > 50)
 					{
 						isCutIn = true;
