@@ -126,13 +126,14 @@ public class DaShengGuiLaiSkillAI : DribblingAI
 				float num4 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, new Vector3(0f, 0f, num2 * 52.5f));
 				z2 = Mathf.Abs(z2);
 				// Cuts in for sure within 4 units of the goal line, and with even odds within 8
-				// units; isExe8m is never set, so that roll repeats every frame.
+				// units; isExe8m is then set, so that roll is made once.
 				if (num - z2 <= 4f)
 				{
 					this.isCutIn = true;
 				}
 				else if (num - z2 <= 8f && !this.isExe8m)
 				{
+					this.isExe8m = true;
 					if (CCMath.Randaom1_101() > 50)
 					{
 						this.isCutIn = true;
