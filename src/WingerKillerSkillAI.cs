@@ -111,8 +111,8 @@ public class WingerKillerSkillAI : DribblingAI{
 						//进入射门线4米 
 						this.isCutIn = true;
 					} else if (goalRadius - zzz <= 8f && !this.isExe8m) {
-						// isExe8m is never set here, so the 50% roll repeats every frame inside
-						// that band and the cut-in becomes almost certain within a few frames.
+						// isExe8m is set at once, so the 50% roll is made only once in that band.
+						this.isExe8m = true;
 						if (CCMath.Randaom1_101 () > 50) {
 							//利用第8米误差，50%几率直接突破
 							this.isCutIn = true;
