@@ -122,6 +122,7 @@ public class PRIVORADaShengGuiLaiSkillAI : PRIVORADribblingAI {
                 if (halfFieldLength - myPosZ <= 4f) {
                     isCutIn = true;
                 } else if (halfFieldLength - myPosZ <= 8f && !isExe8m) {
+                    isExe8m = true;
                     if (PRIVORAMath.Randaom1_101() > 50) {
                         isCutIn = true;
                     }
