@@ -801,6 +801,7 @@ public class PRIVORADribblingAI : PRIVORAHoldingBallAI
                     }
                     else if (pointX - mp <= 8 && !isExe8m)
                     {
+                        isExe8m = true;
                         var random1 = PRIVORAMath.Randaom1_101();
                         if (random1 > 50)
                         {
