@@ -177,13 +177,14 @@ public class PRIVORAKuangFengSkillAI : PRIVORADribblingAI
                     z = Mathf.Abs(z);
                     float disTotalToLine = halfLength - z;
                     // Within 4 m of the byline the cut is forced. Within 8 m it is a coin flip
-                    // each frame, because isExe8m is never set here.
+                    // made once, because isExe8m is then set.
                     if (disTotalToLine <= 4)
                     {
                         isCutIn = true;
                     }
                     else if (disTotalToLine <= 8 && !isExe8m)
                     {
+                        isExe8m = true;
                         if (PRIVORAMath.Randaom1_101() > 50)
                         {
                             isCutIn = true;
