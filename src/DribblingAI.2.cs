@@ -455,7 +455,7 @@ public class DribblingAI : HoldingBallAI {
             return false;
 
         //判断当前逼抢是为了限制运动员过分剃刀无法控球导致连续逼抢操作无效问题
-        if (currentBaller.blockTackleNum > 1)
+        if (currentBaller.blockTackleNum > 1 && defender == currentBaller.lastLastDefenseBaller)
             return false;
 
         if (defender != null) {
