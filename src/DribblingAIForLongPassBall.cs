@@ -90,7 +90,7 @@ public class DribblingAIForLongPassBall : HoldingBallAI
             lastDefenseBaller.transform.position.z * currentBaller.team.attackForward.z)
             return false;
         // After more than two shields in a row against the same defender, no more shielding.
-        if (currentBaller.blockTackleNum > 2)
+        if (currentBaller.blockTackleNum > 2 && lastDefenseBaller == currentBaller.lastLastDefenseBaller)
             return false;
         if (lastDefenseBaller != null)
         {
