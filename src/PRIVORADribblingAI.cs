@@ -254,7 +254,7 @@ public class PRIVORADribblingAI : PRIVORAHoldingBallAI
 
         // Only the first two attempts (counts 0 and 1) can qualify. The count is reset in execute
         // when the defender changes.
-        if (currentBaller.blockTackleNum > 1)
+        if (currentBaller.blockTackleNum > 1 && lastAttackBaller == currentBaller.lastLastDefenseBaller)
         {
             return false;
         }
