@@ -149,7 +149,7 @@ public class PRIVORADribblingAIForDownPassCenter : PRIVORAHoldingBallAI
             return false;
         }
 
-        if (currentBaller.blockTackleNum > 2)
+        if (currentBaller.blockTackleNum > 2 && defender == currentBaller.lastLastDefenseBaller)
         {
             return false;
         }
