@@ -92,7 +92,7 @@ public class PRIVORADribblingAIForLongPassBall : PRIVORAHoldingBallAI
         if (currentBaller.disBetweenTwoPoints(currentBaller.transform.position, new Vector3(0, 0, posY * DFCGM.current.field.Length * 0.5f)) < wallLimit) return false;
         // Only a defender still ahead of the carrier in the attack direction can trigger a tackle.
         if (currentBaller.transform.position.z * currentBaller.team.attackForward.z > lastBall.transform.position.z * currentBaller.team.attackForward.z) return false;
-        if (currentBaller.blockTackleNum > 2) return false;
+        if (currentBaller.blockTackleNum > 2 && lastBall == currentBaller.lastLastDefenseBaller) return false;
         if (lastBall != null)
         {
             float getDis = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, lastBall.transform.position);
