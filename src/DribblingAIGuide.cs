@@ -155,9 +155,8 @@ public class DribblingAIGuide : HoldingBallAI
                 float posX = currentBaller.transform.position.x;
                 float posZ = currentBaller.transform.position.z;
                 // Commentary fires only while team A's carrier is within 0.5 of z = 0, 10, 20 or
-                // 30. The first test has no Abs, so any z up to 0.5, including all negative z,
-                // also qualifies.
-                if (posZ - 0f <= 0.5f || Mathf.Abs(posZ - 10f) <= 0.5f
+                // 30.
+                if (Mathf.Abs(posZ - 0f) <= 0.5f || Mathf.Abs(posZ - 10f) <= 0.5f
                    || Mathf.Abs(posZ - 20f) <= 0.5f
                    || Mathf.Abs(posZ - 30f) <= 0.5f)
                 {
