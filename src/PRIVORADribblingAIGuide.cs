@@ -171,7 +171,7 @@ public class PRIVORADribblingAIGuide : PRIVORAHoldingBallAI {
             }
 
             //角球进入禁区
-            if(PRIVORACoreGameManager.current.teamA == currentBaller.team && ( currentBaller.transform.position.z - 0.0f <= 0.5f || Mathf.Abs( currentBaller.transform.position.z - 10.0f ) <= 0.5f || Mathf.Abs( currentBaller.transform.position.z - 20.0f ) <= 0.5f || Mathf.Abs( currentBaller.transform.position.z - 30.0f ) <= 0.5f )) {
+            if(PRIVORACoreGameManager.current.teamA == currentBaller.team && ( Mathf.Abs( currentBaller.transform.position.z - 0.0f ) <= 0.5f || Mathf.Abs( currentBaller.transform.position.z - 10.0f ) <= 0.5f || Mathf.Abs( currentBaller.transform.position.z - 20.0f ) <= 0.5f || Mathf.Abs( currentBaller.transform.position.z - 30.0f ) <= 0.5f )) {
                 int n = UnityEngine.Random.Range( 0, 100 );
                 if(currentBaller.transform.position.x < -14) {
                     CMM.current.playCommentary( "_17take_ball_left" , 2 );
