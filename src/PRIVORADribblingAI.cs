@@ -760,7 +760,7 @@ public class PRIVORADribblingAI : PRIVORAHoldingBallAI
                 var positionX = currentBaller.transform.position.x;
                 var positionZ = currentBaller.transform.position.z;
 
-                if (positionZ - 0 <= 0.5 || Mathf.Abs(positionZ - 10) <= 0.5 || Mathf.Abs(positionZ - 20) <= 0.5 ||
+                if (Mathf.Abs(positionZ - 0) <= 0.5 || Mathf.Abs(positionZ - 10) <= 0.5 || Mathf.Abs(positionZ - 20) <= 0.5 ||
                     Mathf.Abs(positionZ - 30) <= 0.5)
                 {
                     int randomRoll = UnityEngine.Random.Range(0, 100);
