@@ -527,6 +527,7 @@ public class PRIVORAFarFreeKickAI : PRIVORASingleMatchNoramlAI {
 
 	protected override void stopThisAi (PRIVORABaller currentBaller)
 	{
+		currentBaller.setBodyColliderEnabled (true);
 		currentBaller.team.freezeOrUnfreezeBallers (currentBaller.team.ballers, false);
 		currentBaller.theOtherTeam.freezeOrUnfreezeBallers (currentBaller.theOtherTeam.ballers, false);
         this.resetShootButton();  
