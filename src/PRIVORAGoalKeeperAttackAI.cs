@@ -218,10 +218,10 @@ public class PRIVORAGoalKeeperAttackAI : PRIVORADefenseScopeAI {
             goalKeeper.animator.Update(0);
             float hitTimer = param.hitTime;
             while (hitTimer > 0) {
-                // Stopping here resets the animator and velocity, but the loop keeps running until
-                // hitTimer runs out.
+                // On interruption the animation is reset and the catch is abandoned.
                 if (goalKeeper.stopAI || PRIVORACoreGameManager.current.notNormalGame()) {
                     stopThisAi(goalKeeper);
+                    yield break;
                 }
                 yield return new WaitForEndOfFrame();
                 hitTimer -= CMM.current.deltaTime;
