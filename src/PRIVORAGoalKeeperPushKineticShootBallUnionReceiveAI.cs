@@ -176,9 +176,9 @@ public class PRIVORAGoalKeeperSaveBallWithoutHoldingBallerAI : PRIVORAGoalKeeper
 				stopThisAi(keeper);
 				yield break;
 			}
-			// This exit bound on z is 38 while the entry check uses 36, so a ball between 36 and
-			// 38 passes think but ends the chase on its first frame.
-			if (Mathf.Abs(football.transform.position.z) < 38f || Mathf.Abs(football.transform.position.x) > 20f)
+			// Same z bound as think, which accepts |z| > 36: the chase stops once the ball leaves
+			// that area.
+			if (Mathf.Abs(football.transform.position.z) <= 36f || Mathf.Abs(football.transform.position.x) > 20f)
 			{
 				stopThisAi(keeper);
 				yield break;
