@@ -364,6 +364,8 @@ public class PRIVORAGoalKeeperThrowBallAI : PRIVORASingleMatchNoramlAI
         currentBaller.lookTarget = PRIVORACoreGameManager.current.football.transform;
         currentBaller.isHeadIKEnabled = true;
         gk_.hideFootballAvatar();
+        gk_.setBodyColliderEnabled(true);
+        gk_.animator.SetInteger("GoalKeeperThrowAmount", -1);
         gk_.useRootMotionBySkill = false;
         gk_.resetTempVelocity();
     }
