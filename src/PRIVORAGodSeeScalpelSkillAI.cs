@@ -69,10 +69,11 @@ public class PRIVORAGodSeeScalpelSkillAI : PRIVORAPassAI
             while (currentBaller.disBetweenTwoPoints(currentBaller.transform.position, football.transform.position) > sqrDitanceOfExecutingAnimation)
             {
                 // Gives up if the carrier no longer holds the ball or play left the listed states;
-                // nextBaller_ is cleared, but the body collider stays disabled on this path.
+                // stopThisAi clears nextBaller_ and turns the body collider back on.
                 if (!(currentBaller.isHolder() && (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Normal || PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.KickStart || PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.TrainGame2PersonPass || PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.TrainGame3PersonPass) && !currentBaller.stopAI))
                 {
                     nextBaller_ = null;
+                    stopThisAi(currentBaller);
                     yield break;
                 }
                 currentBaller.ForwardTo(football.transform.position, currentBaller.getMaxVelocity(), football.transform.position);
