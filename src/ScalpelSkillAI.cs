@@ -90,6 +90,7 @@ public class ScalpelSkillAI : PassAI
                 )|| currentBaller.stopAI)
             {
                 nextBaller_ = null;
+                stopThisAi(currentBaller);
                 yield break;
             }
         }
