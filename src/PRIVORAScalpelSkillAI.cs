@@ -85,6 +85,7 @@ public class PRIVORAScalpelSkillAI : PRIVORAPassAI
                     || currentBaller.stopAI)
                 {
                     this.nextBaller_ = null;
+                    this.stopThisAi(currentBaller);
                     yield break;
                 }
                 currentBaller.ForwardTo(football.transform.position, currentBaller.getMaxVelocity(), football.transform.position);
