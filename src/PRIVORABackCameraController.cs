@@ -13,6 +13,7 @@ public class PRIVORABackCameraController : PRIVORACameraBaseController {
 	private float defaultFOV;
 
 	private float damping = 6;
+	private bool poseReady = false;
 
 	/// <summary>
 	/// Waits until the football exists before recording its start state. Until then, the start
@@ -25,6 +26,7 @@ public class PRIVORABackCameraController : PRIVORACameraBaseController {
 		defaultZDistance = 80f;
 		startZPos = transform.position.z;
 		defaultFOV = GetComponent<Camera>().fieldOfView;
+		poseReady = true;
 	}
 
 	public override void correctCamera(){
@@ -50,6 +52,9 @@ public class PRIVORABackCameraController : PRIVORACameraBaseController {
 
 
 	void LateUpdate () {
+		if (!poseReady) {
+			return;
+		}
 		Transform look = getLookTarget ();
 		Vector3 aimDir = look.position - transform.position;
 		if (aimDir.magnitude < 0.001f) {
