@@ -11,6 +11,7 @@ public class PRIVORABreakthrowCameraController : PRIVORACameraBaseController {
     public Vector3 initLocalPos = new Vector3(-5f, 2f, 6f);
 
     Vector3 velocity;
+    Vector3 rotVelocity;
 
     public override Transform getLookTarget(){
 		return PRIVORACoreGameManager.current.football.transform;
@@ -62,9 +63,8 @@ public class PRIVORABreakthrowCameraController : PRIVORACameraBaseController {
 		transform.position = followPos;
 
 		Vector3 expecteAngle = new Vector3 (10, 90, 0);
-		// The same velocity field used by the position SmoothDamp above is reused here for the
-		// euler angles.
-		Vector3 newEuler = Vector3.SmoothDamp(transform.rotation.eulerAngles, expecteAngle, ref velocity, 0.5f,5);
+		// The euler angles keep their own velocity, apart from the position SmoothDamp above.
+		Vector3 newEuler = Vector3.SmoothDamp(transform.rotation.eulerAngles, expecteAngle, ref rotVelocity, 0.5f,5);
 		transform.rotation = Quaternion.Euler (newEuler);
 	}
 
