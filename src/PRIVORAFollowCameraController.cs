@@ -13,6 +13,8 @@ public class PRIVORAFollowCameraController : PRIVORACameraBaseController
 
 	private Vector3 velocity;
 
+	private Vector3 eulerVelocity;
+
 	private const float followDamp = 1f;
 
 	/// <summary>
@@ -108,7 +110,7 @@ public class PRIVORAFollowCameraController : PRIVORACameraBaseController
 		vector2.y = localPosRight.y;
 		base.transform.position = vector2;
 		UnityEngine.Vector3 target = new UnityEngine.Vector3(10f, 90f, 0f);
-		UnityEngine.Vector3 vector3 = UnityEngine.Vector3.SmoothDamp(base.transform.rotation.eulerAngles, target, ref velocity, 1f, 2f);
+		UnityEngine.Vector3 vector3 = UnityEngine.Vector3.SmoothDamp(base.transform.rotation.eulerAngles, target, ref eulerVelocity, 1f, 2f);
 		base.transform.rotation = UnityEngine.Quaternion.Euler(vector3);
 	}
 }
