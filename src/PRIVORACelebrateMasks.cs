@@ -240,7 +240,7 @@ public class PRIVORACelebrateMasks : MonoBehaviour {
         PRIVORARadarPanel radar = transform.parent.PRIVORAGetAnyComponent<PRIVORARadarPanel>();
         // Moves the radar's parent 20000 down to hide it, and blackOut moves it 20000 up. The two
         // calls must stay paired or the radar drifts out of place.
-        radar.transform.parent.position = new Vector3(radar.transform.position.x, radar.transform.position.y - 20000f, radar.transform.position.z);
+        radar.transform.parent.position = new Vector3(radar.transform.parent.position.x, radar.transform.parent.position.y - 20000f, radar.transform.parent.position.z);
         transform.parent.PRIVORAGetAnyComponent<PRIVORADisplayBallerHeadText>().gameObject.SetActive(false);
         PRIVORAGamePoint gamePoint = transform.parent.PRIVORAGetAnyComponent<PRIVORAGamePoint>();
         gamePoint.setResetPos();
@@ -310,7 +310,7 @@ public class PRIVORACelebrateMasks : MonoBehaviour {
         );
 
         PRIVORARadarPanel radar = transform.parent.PRIVORAGetAnyComponent<PRIVORARadarPanel>();
-        radar.transform.parent.position = new Vector3(radar.transform.position.x, radar.transform.position.y + 20000f, radar.transform.position.z);
+        radar.transform.parent.position = new Vector3(radar.transform.parent.position.x, radar.transform.parent.position.y + 20000f, radar.transform.parent.position.z);
         if (PRIVORACoreGameManager.current.playMode == PRIVORAPlayMode.HandPlay || PRIVORACoreGameManager.current.playMode == PRIVORAPlayMode.HalfAutoPlay)
         {
             transform.parent.PRIVORAGetAnyComponent<PRIVORAJoystickButtons>().gameObject.SetActive(true);
