@@ -476,8 +476,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         }
         else
         {
-            // Goes from lastHoldingBaller, not preHoldingBaller, as the other branches do.
-            lastHoldingBaller = lastHoldingBaller.theOtherTeam.GKBaller;
+            lastHoldingBaller = preHoldingBaller.theOtherTeam.GKBaller;
             football.setColliderEnabled(true);
             matchState = PRIVORAMatchState.GoalKick;
         }
