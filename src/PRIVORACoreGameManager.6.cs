@@ -91,9 +91,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
                                                          where a.positionType != PRIVORACardPostionMini.GK && a.data.skillId1 != 1156
                                                          select a);
                     }
-                    else if (third == 6 && currentBaller.theOtherTeam.myTeamBestDefender != null)
+                    else if (third == 6 && currentBaller.team.myTeamBestDefender != null)
                     {
-                        this.getBuffBallersList.Add(currentBaller.theOtherTeam.myTeamBestDefender);
+                        this.getBuffBallersList.Add(currentBaller.team.myTeamBestDefender);
                     }
                     else if (third == 7)
                     {
@@ -169,7 +169,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
                         {
                             this.getBuffBallersList.Add(lastHoldingBaller);
                         }
-                        else
+                        else if (nextBaller != null)
                         {
                             this.getBuffBallersList.Add(nextBaller);
                         }
@@ -333,9 +333,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
             if (i < transform.childCount)
             {
                 var child = transform.GetChild(i);
-                if (child != null)
+                if (child != null && child.CompareTag(tag))
                 {
-                    child.CompareTag(tag);
+                    child.gameObject.SetActive(false);
                 }
             }
         }
