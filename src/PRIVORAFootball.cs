@@ -756,7 +756,7 @@ public class PRIVORAFootball : MonoBehaviour
         if (p0.z > 53.0f) return false; //最后一刻暂停时间
         //计算z=52.5时的x坐标与y坐标
 
-        var per = (p1.z - 52.5f) / (p1.z - p0.z);
+        var per = (52.5f - p0.z) / (p1.z - p0.z);
         float x = p0.x + (p1.x - p0.x) * per;
 
         float y = p0.y + (p1.y - p0.y) * per;
@@ -779,7 +779,7 @@ public class PRIVORAFootball : MonoBehaviour
         if (p0.z <= p1.z) return false;
         if (p0.z < -53.0f) return false; //最后一刻暂停时间
         //计算z=-52.5时的x坐标与y坐标
-        var per = (p1.z + 52.5f) / (p1.z - p0.z);
+        var per = (p0.z + 52.5f) / (p0.z - p1.z);
         float x = p0.x + (p1.x - p0.x) * per;
 
         float y = p0.y + (p1.y - p0.y) * per;
