@@ -9,9 +9,11 @@ public sealed class PRIVORAMath{
 
 	public static Vector3 createRandomPositon(Vector3 center,float minRadius,float maxRadius)
 	{
-		// The offset lies on the XZ plane, so the result keeps center.y. Each axis magnitude falls
-		// between minRadius and maxRadius before its sign is applied.
-		Vector3 destOffSet = new Vector3(UnityEngine.Random.Range(minRadius, maxRadius) * (UnityEngine.Random.seed % 2 > 0 ? 1 : -1), 0,UnityEngine.Random.Range(minRadius, maxRadius) * (UnityEngine.Random.seed % 2 > 0 ? 1 : -1));
+		// The offset lies on the XZ plane, so the result keeps center.y. The direction is drawn over
+		// the full circle, and the distance from center lies between minRadius and maxRadius.
+		float radius = UnityEngine.Random.Range(minRadius, maxRadius);
+		float angle = UnityEngine.Random.Range(0f, 2f * Mathf.PI);
+		Vector3 destOffSet = new Vector3(radius * Mathf.Cos(angle), 0, radius * Mathf.Sin(angle));
 		
 		return center + destOffSet;
 	}
