@@ -168,9 +168,9 @@ public sealed class PRIVORAPhysicTrajectorySimulation
 		simulation.totalDuration = simulation.timeToHighestPoint + tmpTimeToHighPointY; 
 
 		
-		// Landing x and z leave out initPos, unlike the apex point below.
-		targetPos.x = initVel.x * simulation.durationToTarget;
-		targetPos.z = initVel.z * simulation.durationToTarget;
+		// Landing x and z are measured from initPos, like the apex point below.
+		targetPos.x = initPos.x + initVel.x * simulation.durationToTarget;
+		targetPos.z = initPos.z + initVel.z * simulation.durationToTarget;
 
 
 		Vector3 highPoint = new Vector3();
