@@ -125,7 +125,7 @@ public class PRIVORADisplayNextballerInfo : MonoBehaviour
 					// The signed angle from +x runs from -180 to 180 and decides which border the
 					// line crosses, using the angles toward the screen corners as limits.
 					float standardCrossAngle = Vector3.Angle(standardCrossVector, fromManToBallerVector);
-					if (fromManToBallerVector.x < 0)
+					if (fromManToBallerVector.y < 0)
 						standardCrossAngle = -standardCrossAngle;
 
 					var upAngle = Vector3.Angle(upVector, standardCrossVector);
