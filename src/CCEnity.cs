@@ -65,8 +65,7 @@ public abstract class CCEnity : CCObj
                 var memberType = member.MemberType == System.Reflection.MemberTypes.Field ? field.FieldType : pro.PropertyType;
 
                 // Entity-typed member: getRealValue is tried first; otherwise the cell is read as
-                // an id into that type's loaded rows, and the found row is then filled from this
-                // same data row.
+                // an id into that type's loaded rows, and the found row is shared as it is.
                 if (memberType.IsClass && memberType.IsSubclassOf(typeof(CCEnity)))
                 {
                     var realValue = getRealValue(memberType, dataVal);
@@ -87,7 +86,6 @@ public abstract class CCEnity : CCObj
                         } else {
                             pro.SetValue(this, item, null);
                         }
-                        item.unarchive(data, dataReader);
                     }
                 }
                 else if (memberType.IsArray)
