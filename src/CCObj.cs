@@ -251,7 +251,7 @@ public class CCObj
                 }
                 else if (typeof(bool) == t)
                 {
-                    pi.SetValue(this, int.Parse(val.ToString()) > 0, null);
+                    pi.SetValue(this, val is bool ? (bool)val : int.Parse(val.ToString()) > 0, null);
                 }
                 else if (t.IsEnum)
                 {
@@ -311,7 +311,7 @@ public class CCObj
             }
             else if (typeof(bool) == t)
             {
-                fi.SetValue(this, int.Parse(val.ToString()) > 0);
+                fi.SetValue(this, val is bool ? (bool)val : int.Parse(val.ToString()) > 0);
             }
             else if (t.IsEnum)
             {
@@ -350,7 +350,7 @@ public class CCObj
     }   
     /// <summary>
     /// Copies public fields, then public properties, by name through setValue. Reference-typed
-    /// values are assigned directly, and bool members end up in the int.Parse branch.
+    /// values are assigned directly.
     /// </summary>
     public virtual T clone<T>() where T : CCObj, new()
     {
