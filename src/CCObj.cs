@@ -128,8 +128,8 @@ public class CCObj
         if (fitype == typeof(UnityEngine.Color))
         {
             string[] signs = val.Split(',');
-            // The alpha channel is taken from the third part too, so "1,0.5,0.2" gives alpha 0.2.
-            return new UnityEngine.Color(float.Parse(signs[0]), float.Parse(signs[1]),  float.Parse(signs[2]),  float.Parse(signs[2]));
+            // A fourth part is the alpha; with three parts the alpha is 1.
+            return new UnityEngine.Color(float.Parse(signs[0]), float.Parse(signs[1]),  float.Parse(signs[2]),  signs.Length > 3 ? float.Parse(signs[3]) : 1f);
         }
         return null;
     }
@@ -261,7 +261,7 @@ public class CCObj
                 else if (typeof(UnityEngine.Color) == t)
                 {
                     string[] signs = val.ToString().Split(',');
-                    // A Color built from three parts gets alpha 1, unlike getRealValue.
+                    // A Color built from three parts gets alpha 1, as in getRealValue.
                     pi.SetValue(this, val is UnityEngine.Color ? val : (object)new UnityEngine.Color(float.Parse(signs[0]), float.Parse(signs[1]),  float.Parse(signs[2])), null);
                 }
                 else if (typeof(UnityEngine.Vector3) == t)
