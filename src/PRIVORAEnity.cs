@@ -112,9 +112,6 @@ public abstract class PRIVORAEnity : PRIVORAObj
 						{
 							pi.SetValue(this, tehMatchObj, null);
 						}
-                        // The same row map is passed down, so a nested entity reads its values
-                        // from the keys of its parent's row.
-                        tehMatchObj.unarchive(data, dataReader);
                     }
 				}
 				else if (valueType.IsArray)
