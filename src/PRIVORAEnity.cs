@@ -137,6 +137,10 @@ public abstract class PRIVORAEnity : PRIVORAObj
 							{
 								value = int.Parse(value.ToString());
 							}
+							else if(value.GetType() == typeof(double) && elementType == typeof(float))
+							{
+								value = Convert.ToSingle(value);
+							}
                             setValue.Invoke(valueObj, new object[] {value, i});
 						}
 					}
