@@ -151,8 +151,8 @@ public class PRIVORAObj //2015年12月14日18:29:15 This class not inheritance m
         else if (fitype == typeof(Color))
         {
             string[] strs = val.Split(',');
-            // The alpha takes the third component, so "1,0,0" gives a red with alpha 0.
-            return new Color(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2]), float.Parse(strs[2]));
+            // A fourth component is the alpha; with three components the alpha is 1.
+            return new Color(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2]), strs.Length > 3 ? float.Parse(strs[3]) : 1f);
         }
         return null;
     }
