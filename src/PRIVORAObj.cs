@@ -302,7 +302,7 @@ public class PRIVORAObj //2015年12月14日18:29:15 This class not inheritance m
                 }
                 else if (typeof(bool) == oType)
                 {
-                    pi.SetValue(this, int.Parse(val.ToString()) > 0 ? true : false, null);
+                    pi.SetValue(this, val is bool ? (bool)val : int.Parse(val.ToString()) > 0 ? true : false, null);
                 }
                 else if (oType.IsEnum)
                 {
@@ -364,7 +364,7 @@ public class PRIVORAObj //2015年12月14日18:29:15 This class not inheritance m
             }
             else if (typeof(bool) == oType)
             {
-                fi.SetValue(this, int.Parse(val.ToString()) > 0 ? true : false);
+                fi.SetValue(this, val is bool ? (bool)val : int.Parse(val.ToString()) > 0 ? true : false);
             }
             else if (oType.IsEnum)
             {
