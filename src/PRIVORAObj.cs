@@ -311,12 +311,12 @@ public class PRIVORAObj //2015年12月14日18:29:15 This class not inheritance m
                 else if (typeof(Color) == oType)
                 {
                     string[] strs = val.ToString().Split(',');
-                    pi.SetValue(this, new Color(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2])), null);
+                    pi.SetValue(this, val is Color ? (Color)val : new Color(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2])), null);
                 }
                 else if (typeof(Vector3) == oType)
                 {
                     string[] strs = val.ToString().Split(',');
-                    pi.SetValue(this, new Vector3(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2])), null);
+                    pi.SetValue(this, val is Vector3 ? (Vector3)val : new Vector3(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2])), null);
                 }
                 else if (typeof(DateTime) == oType)
                 {
@@ -373,12 +373,12 @@ public class PRIVORAObj //2015年12月14日18:29:15 This class not inheritance m
             else if (typeof(Color) == oType)
             {
                 string[] strs = val.ToString().Split(',');
-                fi.SetValue(this, new Color(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2])));
+                fi.SetValue(this, val is Color ? (Color)val : new Color(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2])));
             }
             else if (typeof(Vector3) == oType)
             {
                 string[] strs = val.ToString().Split(',');
-                fi.SetValue(this, new Vector3(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2])));
+                fi.SetValue(this, val is Vector3 ? (Vector3)val : new Vector3(float.Parse(strs[0]), float.Parse(strs[1]), float.Parse(strs[2])));
             }
             else if (typeof(DateTime) == oType)
             {
