@@ -365,7 +365,11 @@ public abstract class CCAsyncNetEntity : CCTableEnity
                     else if (realType.IsArray)
                     {
                         Type underlyingType = realType.GetElementType();
-                        // A null array member reaches get_Length with a null target.
+                        // A null array member is left out.
+                        if (null == value)
+                        {
+                            continue;
+                        }
                         int valueLen = (int)realType.InvokeMember(
                             "get_Length",
                             BindingFlags.InvokeMethod,
