@@ -354,8 +354,11 @@ public abstract class PRIVORAAsyncNetEntity : PRIVORATableEnity
             else if (valueType.IsArray)
             {
                 Type elementType = valueType.GetElementType();
-                // valueObj is not null-checked here; a null array reaches InvokeMember as the
-                // target.
+                // A null array member is left out of the JSON, like a null nested entity.
+                if (valueObj == null)
+                {
+                    continue;
+                }
                 int arrLength = (int)valueType.InvokeMember("get_Length", BindingFlags.Default | BindingFlags.InvokeMethod, null, valueObj, null);
                 JsonArray ja = new JsonArray();
                 for (int i = 0; i < arrLength; i++)
