@@ -69,7 +69,7 @@ public class PRIVORATableReader : PRIVORADataReader
                 {
                     // float.Parse throws on an empty or non-numeric cell, and then nothing is
                     // cached for this source.
-                    float cell = float.Parse(cells[i]);
+                    float cell = float.Parse(cells[i], System.Globalization.CultureInfo.InvariantCulture);
                     row.Add(cell);
                 }
                 rows.Add(row);
