@@ -94,14 +94,14 @@ public class UIWarpContent : MonoBehaviour
         switch (arrangement)
         {
             case Arrangement.Horizontal:
-                // Positions at or past either end, including overscroll, trigger no reload.
-                if (vt2.x <= 0 || vt2.x >= 1)
+                // Positions past either end (overscroll) trigger no reload.
+                if (vt2.x < 0 || vt2.x > 1)
                 {
                     return;
                 }
                 break;
             case Arrangement.Vertical:
-                if (vt2.y >= 1 || vt2.y <= 0)
+                if (vt2.y > 1 || vt2.y < 0)
                 {
                     return;
                 }
