@@ -1778,7 +1778,7 @@ public class CardBase:BaseTipData
 		for (int i = 2; i <= 4; i++)
 		{
 			int cardSkillId = this.getValue<int>("skillId"+i);
-			if (cardSkillId >= 0){
+			if (cardSkillId > 0){
 				CardSkill cardSkill = CCEntityFactory.create<CardSkill> (cardSkillId);
 				cardSkill.level = this.getValue<int> ("skillLevel" + i);
 				if (cardSkill.buffs[0] != null && cardSkill.buffs[0].buff != null && cardSkill.level > 0)
