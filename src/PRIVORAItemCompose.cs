@@ -65,6 +65,12 @@ public class PRIVORAItemCompose : MonoBehaviour
         comButton_.onClick.AddListener(click);
     }
 
+    // Coroutines stop when the panel is deactivated, so the running flag is cleared here.
+    void OnDisable()
+    {
+        isExe = false;
+    }
+
     public void loadData(PRIVORAItemComTree ct)
     {
         ct_ = ct;
