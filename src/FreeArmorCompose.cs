@@ -13,6 +13,11 @@ public class FreeArmorCompose : MonoBehaviour {
     private void Start() {
         comButton_.onClick.AddListener( comClick );
     }
+
+    // Coroutines stop when the panel is deactivated, so the running flag is cleared here.
+    private void OnDisable() {
+        isExe = false;
+    }
     #endregion
 
     public void SetParent(BallerInfoBoard ballerInfoBoard) {
