@@ -23,12 +23,13 @@ public class PRIVORAAssistantJerseyFashionReplacement : PRIVORAAssistantJerseyRe
     private float elapsedTime_ = 0;
     private bool isExe = false;
     /// <summary>
-    /// Sets tmpIdUseForBadge_ to the index of the equipped outfit. If no id matches, the earlier
-    /// index is kept.
+    /// Sets tmpIdUseForBadge_ to the index of the equipped outfit. If no id matches, the first
+    /// outfit is shown.
     /// </summary>
     public override void loadInfo()
     {
         assistantJerseys = PRIVORAEntityFactory.createBySource<PRIVORAAssistantJerseyFashion>();
+        tmpIdUseForBadge_ = 0;
         if (DFCGM.current.PRIVORAPlayerClub.secretaryFashionCloths != null)
         {
             for (int i = 0, iMax = DFCGM.current.PRIVORAPlayerClub.secretaryFashionCloths.Length; i < iMax; i++)
@@ -83,6 +84,7 @@ public class PRIVORAAssistantJerseyFashionReplacement : PRIVORAAssistantJerseyRe
                 // forever == 1 marks a permanent outfit, which gets no countdown.
                 if (secretaryFashionCloth.forever==1)
                 {
+                    timeStart = false;
                     timeText_.text = DFCI.DFClocalize("永久");
                 }
                 else
@@ -257,7 +259,7 @@ public class PRIVORAAssistantJerseyFashionReplacement : PRIVORAAssistantJerseyRe
             PRIVORAAssistantJerseyFashion newjersey =
                 assistantJerseys.FirstOrDefault(a =>
                     a.id == DFCGM.current.PRIVORAPlayerClub.secretaryFashionCloths[tmpIdUseForBadge_].id);
-            DFCGM.current.PRIVORAPlayerClub.secretaryFashionClothId = newjersey.id;
+            DFCGM.current.PRIVORAPlayerClub.secretaryFashionClothId = DFCGM.current.PRIVORAPlayerClub.secretaryFashionCloths[tmpIdUseForBadge_].id;
             DFCGM.current.PRIVORAPlayerClub.syncLineup();
             show();
             StartCoroutine(menoAnimator());
@@ -300,7 +302,7 @@ public class PRIVORAAssistantJerseyFashionReplacement : PRIVORAAssistantJerseyRe
             PRIVORAAssistantJerseyFashion newjersey =
                 assistantJerseys.FirstOrDefault(a =>
                     a.id == DFCGM.current.PRIVORAPlayerClub.secretaryFashionCloths[tmpIdUseForBadge_].id);
-            DFCGM.current.PRIVORAPlayerClub.secretaryFashionClothId = newjersey.id;
+            DFCGM.current.PRIVORAPlayerClub.secretaryFashionClothId = DFCGM.current.PRIVORAPlayerClub.secretaryFashionCloths[tmpIdUseForBadge_].id;
             DFCGM.current.PRIVORAPlayerClub.syncLineup();
             show();
             StartCoroutine(menoAnimator());
