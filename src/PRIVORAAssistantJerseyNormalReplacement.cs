@@ -88,9 +88,8 @@ public class PRIVORAAssistantJerseyNormalReplacement : PRIVORAAssistantJerseyRep
             StartCoroutine(requestClothId(DFCGM.current.PRIVORAPlayerClub.secretaryCloths[tmpIdUseForBadge_]));
 
             var _currCloth = assistantJerseys.FirstOrDefault(a => a.id == DFCGM.current.PRIVORAPlayerClub.secretaryCloths[tmpIdUseForBadge_]);
-            // Assumes every owned id has a fashion entry. A missing entry leaves _currCloth null,
-            // and this line would throw.
-            DFCGM.current.PRIVORAPlayerClub.secretaryClothId = _currCloth.id;
+            // Uses the listed id even when it has no entry in the source data.
+            DFCGM.current.PRIVORAPlayerClub.secretaryClothId = DFCGM.current.PRIVORAPlayerClub.secretaryCloths[tmpIdUseForBadge_];
             show();
             StartCoroutine(menoAnimator());
         }
@@ -126,7 +125,7 @@ public class PRIVORAAssistantJerseyNormalReplacement : PRIVORAAssistantJerseyRep
             StartCoroutine(requestClothId(DFCGM.current.PRIVORAPlayerClub.secretaryCloths[tmpIdUseForBadge_]));
 
             var _currCloth = assistantJerseys.FirstOrDefault(a => a.id == DFCGM.current.PRIVORAPlayerClub.secretaryCloths[tmpIdUseForBadge_]);
-            DFCGM.current.PRIVORAPlayerClub.secretaryClothId = _currCloth.id;
+            DFCGM.current.PRIVORAPlayerClub.secretaryClothId = DFCGM.current.PRIVORAPlayerClub.secretaryCloths[tmpIdUseForBadge_];
             show();
             StartCoroutine(menoAnimator());
         }
