@@ -298,10 +298,10 @@ public class PRIVORAItemBagItemConfirm : PRIVORAMaskBehaviour
             return;
         }
 
-        // Soul stones with a rate below 1 move in steps of 2. Starting from 2 and an even max, the
-        // count stays even. The max check comes before the step, so the count cannot pass
-        // maxNumber_.
-        if (conversionRate_ < 1.0f && item_.type == PRIVORAClassType.PRIVORACardSoulStone)
+        // Soul stones and fetter pieces with a rate below 1 move in steps of 2. Starting from 2 and
+        // an even max, the count stays even. The max check comes before the step, so the count
+        // cannot pass maxNumber_.
+        if (conversionRate_ < 1.0f && (item_.type == PRIVORAClassType.PRIVORACardSoulStone || item_.type == PRIVORAClassType.PRIVORAFetterLevelUpDebris))
         {
             sellNumber_ += 2;
         }
@@ -322,8 +322,8 @@ public class PRIVORAItemBagItemConfirm : PRIVORAMaskBehaviour
             return;
         }
 
-        // This keeps a paired soul-stone count from dropping below 2, since 2 - 2 would give 0.
-        if (conversionRate_ < 1.0f && item_.type == PRIVORAClassType.PRIVORACardSoulStone)
+        // This keeps a paired count from dropping below 2, since 2 - 2 would give 0.
+        if (conversionRate_ < 1.0f && (item_.type == PRIVORAClassType.PRIVORACardSoulStone || item_.type == PRIVORAClassType.PRIVORAFetterLevelUpDebris))
         {
             if (sellNumber_ == 2)
             {
@@ -331,7 +331,7 @@ public class PRIVORAItemBagItemConfirm : PRIVORAMaskBehaviour
             }
         }
 
-        if (conversionRate_ < 1.0f && item_.type == PRIVORAClassType.PRIVORACardSoulStone)
+        if (conversionRate_ < 1.0f && (item_.type == PRIVORAClassType.PRIVORACardSoulStone || item_.type == PRIVORAClassType.PRIVORAFetterLevelUpDebris))
         {
             sellNumber_ -= 2;
         }
