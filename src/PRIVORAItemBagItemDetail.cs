@@ -396,6 +396,12 @@ public class PRIVORAItemBagItemDetail : PRIVORAMaskBehaviour
                 userHaveNumberText_.text = DFCI.DFClocalize("拥有 ") + allData.number.ToString() + " 件";
             }
         }
+        // With no match the item is gone from the club, so the panel closes.
+        if (allData == null)
+        {
+            UIDFCExtend.PRIVORAClose(this.transform, true);
+            return;
+        }
         int a1 = 0;
         switch (allData.type)
         {
