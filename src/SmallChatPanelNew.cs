@@ -66,6 +66,7 @@ public class SmallChatPanelNew : SmallChatBoard {
     }
 
     private void OnDisable(){
+		busy = false;
 		GM.current.im.isGetHistorying = false;
     }
 
