@@ -404,9 +404,8 @@ public class CupMatchResultBoard : MonoBehaviour
             }
         }
 
-        // Cards listed in nowCardIds get extra rows that begin again at index 0 with the same
-        // start position, so they are placed on top of the first rows. Old and new exp/level are
-        // passed as the same values, so their bars do not move.
+        // Cards listed in nowCardIds get extra rows that continue after the lineup cards' slots.
+        // Old and new exp/level are passed as the same values, so their bars do not move.
         if (GM.current.playerClub.nowCardIds.Count > 0)
         {
             Vector2 startPosition = new Vector2(226.4f, -22);
@@ -433,7 +432,8 @@ public class CupMatchResultBoard : MonoBehaviour
                     // growth.
                     StartCoroutine(startProgressAnimation<CardLevel>(item, item.expsLoadingBar, item.LV, c.exp, c.exp, c.level, c.level));
                     RectTransform t = item.transform as RectTransform;
-                    t.anchoredPosition = startPosition + new Vector2((i % NUMBER) * intervalValue.x, (i / NUMBER) * intervalValue.y);
+                    int slot = i + (cards != null ? cards.Length : 0);
+                    t.anchoredPosition = startPosition + new Vector2((slot % NUMBER) * intervalValue.x, (slot / NUMBER) * intervalValue.y);
                     t.CCSetAllAlpha(0);
                     t.runAction(new CCFadeAllTo(1, 0.1f));
                     yield return new WaitForSeconds(0.05f);
