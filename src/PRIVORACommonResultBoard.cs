@@ -477,8 +477,10 @@ public class PRIVORACommonResultBoard : MonoBehaviour, DFCIResultPanel
                     cardItem.loadData(itemData, goal);
 
                     var cardItemTransform = cardItem.transform as RectTransform;
+                    // Continues after the lineup cards' slots in the same content.
+                    int slot = i + (lineupData != null ? lineupData.Length : 0);
                     cardItemTransform.anchoredPosition = analysisExpPosition +
-                        new Vector2(i % analysisColumnNumber * analysisPositionOffset.x, i / analysisColumnNumber * analysisPositionOffset.y);
+                        new Vector2(slot % analysisColumnNumber * analysisPositionOffset.x, slot / analysisColumnNumber * analysisPositionOffset.y);
                     cardItemTransform.PRIVORASetAllAlpha(0);
                     cardItemTransform.runAction(new CCFadeAllTo(1, .1f));
 
