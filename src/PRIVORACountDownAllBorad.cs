@@ -7,6 +7,7 @@ public class PRIVORACountDownAllBorad : PRIVORAMaskBehaviour
 {
     [SerializeField] protected Transform content;
     public GameObject nobj_, objReview_;
+    private bool loading;
     private void Awake()
     {
         if (CMM.current.getDebugState())
@@ -27,15 +28,22 @@ public class PRIVORACountDownAllBorad : PRIVORAMaskBehaviour
         StartCoroutine(LoadData());
     }
 
+    private void OnDisable()
+    {
+        // Disabling stops a running load, so it must not keep blocking later reloads.
+        loading = false;
+    }
 
     IEnumerator LoadData()
     {
+        loading = true;
         PRIVORAGetAllMatchItemsWrapper items = new PRIVORAGetAllMatchItemsWrapper();
 
         yield return StartCoroutine(items.sync());
 
         if (items.hasServerError)
         {
+            loading = false;
             yield break;
         }
         items.syncToMemory();
@@ -51,6 +59,7 @@ public class PRIVORACountDownAllBorad : PRIVORAMaskBehaviour
             // One cell per frame to spread the instantiation cost.
             yield return new WaitForEndOfFrame();
         }
+        loading = false;
     }
 
     /// <summary>
@@ -58,6 +67,10 @@ public class PRIVORACountDownAllBorad : PRIVORAMaskBehaviour
     /// </summary>
     public void OnUpdate()
     {
+        if (loading)
+        {
+            return;
+        }
         Start();
     }
 
