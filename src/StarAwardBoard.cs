@@ -197,7 +197,7 @@ public class StarAwardBoard : MonoBehaviour {
 		// The summary opens before this board is destroyed, so it is shown on top with the item
 		// group still held.
 		CommonConfirmBoard board = CMM.current.ui.show<CommonConfirmBoard>();
-		StartCoroutine( board.loadData (itemGroup_));
+		board.StartCoroutine( board.loadData (itemGroup_));
 		DestroyImmediate (transform.gameObject);
 	}
 }
