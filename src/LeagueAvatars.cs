@@ -74,6 +74,14 @@ public class LeagueAvatars : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
         if (GM.current.playerClub.flagOfEnterGame)
         {
             transform.CCRemoveAllChildren();
+
+            // Rebuilds the avatars once Start has built them before.
+            if (league2Ds_ != null)
+            {
+                currentLeagueItem_ = null;
+                StartCoroutine(Start());
+            }
+
             GM.current.playerClub.flagOfEnterGame = false;
         }
     }
