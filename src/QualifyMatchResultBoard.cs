@@ -572,7 +572,9 @@ public class QualifyMatchResultBoard : MonoBehaviour
                 StartCoroutine(startProgressAnimation<CardLevel>(cardItem, cardItem.expsLoadingBar, cardItem.LV, card.exp, card.exp, card.level, card.level));
 
                 RectTransform iteamRect = cardItem.transform as RectTransform;
-                iteamRect.anchoredPosition = cardItemOriPos + new Vector2((i % colNum) * moveRange.x, (i / colNum) * moveRange.y);
+                // Slots continue after the lineup cards' slots above.
+                int slot = i + (playerClubCards != null ? playerClubCards.Length : 0);
+                iteamRect.anchoredPosition = cardItemOriPos + new Vector2((slot % colNum) * moveRange.x, (slot / colNum) * moveRange.y);
                 iteamRect.CCSetAllAlpha(0);
                 iteamRect.runAction(new CCFadeAllTo(1, 0.1f));
 
