@@ -430,7 +430,9 @@ public class TopspeedMatchResultBoard : MonoBehaviour {
 				// without any gain.
 				StartCoroutine(startProgressAnimation<CardLevel>(gameResultCardItem, gameResultCardItem.expsLoadingBar, gameResultCardItem.LV, clubCard.exp, clubCard.exp, clubCard.level, clubCard.level));
 				RectTransform rect = gameResultCardItem.transform as RectTransform;
-				rect.anchoredPosition = pos + new Vector2((i % columns) * offset.x, (i / columns) * offset.y);
+				// Slots continue after the settlement cards' slots above.
+				int slot = i + (wrapper.cards != null ? wrapper.cards.Length : 0);
+				rect.anchoredPosition = pos + new Vector2((slot % columns) * offset.x, (slot / columns) * offset.y);
 				rect.CCSetAllAlpha(0);
 				rect.runAction(new CCFadeAllTo(1, 0.1f));				
 				yield return new WaitForSeconds(0.05f);
