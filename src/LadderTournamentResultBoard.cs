@@ -533,8 +533,10 @@ public class LadderTournamentResultBoard : MonoBehaviour
                     StartCoroutine(startProgressAnimation<CardLevel>(item, item.expsLoadingBar, item.LV, existCard.exp, existCard.exp, existCard.level, existCard.level));
 
                     var itemTransform = item.transform as RectTransform;
+                    // Slots continue after the lineup cards' slots above.
+                    int slot = i + (oldCards != null ? oldCards.Length : 0);
                     itemTransform.anchoredPosition = vector2
-                        + new Vector2(i % maxCount * spaceVector2.x, i / maxCount * spaceVector2.y);
+                        + new Vector2(slot % maxCount * spaceVector2.x, slot / maxCount * spaceVector2.y);
                     UIExtend.CCSetAllAlpha(itemTransform, 0.0f);
                     itemTransform.runAction(new CCFadeAllTo(1f, 0.1f));
                     yield return new WaitForSeconds(0.05f);
