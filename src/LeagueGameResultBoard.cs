@@ -628,8 +628,8 @@ public class LeagueGameResultBoard : MonoBehaviour
         //卡片经验条---被替换下场的球员
         if (GM.current.playerClub.nowCardIds.Count > 0)
         {
-            // This grid starts again at slot 0 at the same origin, so the substituted cards are
-            // placed over the first lineup rows in the same content.
+            // This grid continues after the lineup slots at the same origin, so the substituted
+            // cards follow the lineup rows in the same content.
             Vector2 firstItemPosition = new Vector2(226.4f, -22f);
             Vector2 itemSpacing = new Vector2(448f, -28f);
             int maxCountX = 2;
@@ -656,7 +656,8 @@ public class LeagueGameResultBoard : MonoBehaviour
                 this.StartCoroutine(this.startProgressAnimation<CardLevel>(cardResItem, cardResItem.expsLoadingBar, cardResItem.LV, selfCard.exp, selfCard.exp, selfCard.level, selfCard.level));
 
                 RectTransform itemRectT = cardResItem.transform as RectTransform;
-                itemRectT.anchoredPosition = firstItemPosition + new Vector2(i % maxCountX * itemSpacing.x, i / maxCountX * itemSpacing.y);
+                int slot = i + (lineupCards != null ? lineupCards.Length : 0);
+                itemRectT.anchoredPosition = firstItemPosition + new Vector2(slot % maxCountX * itemSpacing.x, slot / maxCountX * itemSpacing.y);
                 itemRectT.CCSetAllAlpha(0);
                 itemRectT.runAction(new CCFadeAllTo(1f, 0.1f));
                 yield return new WaitForSeconds(0.05f);
