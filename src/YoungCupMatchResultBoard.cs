@@ -346,9 +346,10 @@ public class YoungCupMatchResultBoard : MonoBehaviour
                 // bar shows the current state without a gain.
                 StartCoroutine(startProgressAnimation<CardLevel>(gameResultCardItem, gameResultCardItem.expsLoadingBar, gameResultCardItem.LV, (float)card.exp, (float)card.exp, card.level, card.level));
                 RectTransform rectTransform = gameResultCardItem.transform as RectTransform;
-                // The index restarts at 0 here, so these rows use the same grid positions as the
-                // lineup rows above.
-                rectTransform.anchoredPosition = lineOffsetBegin + new Vector2(i % columns * lineOffsetEnd.x, i / columns * lineOffsetEnd.y);
+                // The index continues after the lineup slots, so these rows follow the lineup rows
+                // above.
+                int slot = i + (teamALineupCards != null ? teamALineupCards.Length : 0);
+                rectTransform.anchoredPosition = lineOffsetBegin + new Vector2(slot % columns * lineOffsetEnd.x, slot / columns * lineOffsetEnd.y);
                 UIExtend.CCSetAllAlpha(rectTransform, 0f);
                 TransformExtend.runAction(rectTransform, new CCFadeAllTo(1f, 0.1f));
                 yield return new WaitForSeconds(0.05f);
