@@ -415,8 +415,8 @@ public class PataMatchResultBoard : MonoBehaviour
             }
         }
 
-        // The substituted players restart the index at 0, so their positions are computed from the
-        // same origin as the lineup cards above.
+        // The substituted players continue the index after the lineup cards, from the same origin
+        // as the lineup cards above.
         var nowCardIds = GM.current.playerClub.nowCardIds;//被替换下来的球员
         if (nowCardIds.Count > 0)
         {
@@ -442,7 +442,8 @@ public class PataMatchResultBoard : MonoBehaviour
                     // level with no gain.
                     StartCoroutine(startProgressAnimation<CardLevel>(cardItem, cardItem.expsLoadingBar, cardItem.LV, card.exp, card.exp, card.level, card.level));
                     RectTransform cardItemRect = cardItem.transform as RectTransform;
-                    cardItemRect.anchoredPosition = cardLocation + new Vector2((i % CardNumbersPerRow) * cardOffset.x, (i / CardNumbersPerRow) * cardOffset.y);
+                    int slot = i + (cards != null ? cards.Length : 0);
+                    cardItemRect.anchoredPosition = cardLocation + new Vector2((slot % CardNumbersPerRow) * cardOffset.x, (slot / CardNumbersPerRow) * cardOffset.y);
 
                     cardItemRect.CCSetAllAlpha(0);
                     cardItemRect.runAction(new CCFadeAllTo(1f, 0.1f));
