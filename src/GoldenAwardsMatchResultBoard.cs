@@ -316,7 +316,8 @@ public partial class GoldenAwardsMatchResultBoard : MonoBehaviour {
 	}
 	/// <summary>
 	/// Builds the experience cards first from settlement cards and then from nowCardIds, then the
-	/// reward items. Both card lists share the same slot formula, so each restarts at slot 0.
+	/// reward items. Both card lists share the same slot formula; the second continues after the
+	/// settlement cards' slots.
 	/// </summary>
 	IEnumerator loadOutputData () {
 		isLoadOutputData_ = true;
@@ -403,7 +404,8 @@ public partial class GoldenAwardsMatchResultBoard : MonoBehaviour {
 						sourceWrapperItem.level));
 
 					var rect = card.transform as RectTransform;
-					rect.anchoredPosition = fd + new Vector2(i % maxRowCardNumber * ld.x, i / maxRowCardNumber * ld.y);
+					int slot = i + (settlement.cards != null ? settlement.cards.Length : 0);
+					rect.anchoredPosition = fd + new Vector2(slot % maxRowCardNumber * ld.x, slot / maxRowCardNumber * ld.y);
 
 					rect.CCSetAllAlpha(0);
 					rect.runAction(new CCFadeAllTo(1, 0.1f));
