@@ -407,9 +407,10 @@ public class PVPMatchResultBoard : MonoBehaviour
 				StartCoroutine(startProgressAnimation<CardLevel>(resultCardItem, resultCardItem.expsLoadingBar, resultCardItem.LV,
 						   entity.exp, entity.exp, entity.level, entity.level));
 				var card = resultCardItem.transform as RectTransform;
-				// Substitutes restart at i = 0 with the same start position, so they share grid
-				// slots with the starting cards.
-				card.anchoredPosition = startPos + new Vector2((i % length) * stepPos.x, (i / length) * stepPos.y);
+				// Substitutes continue after the starting cards' slots from the same start
+				// position.
+				int slot = i + (ourCards != null ? ourCards.Length : 0);
+				card.anchoredPosition = startPos + new Vector2((slot % length) * stepPos.x, (slot / length) * stepPos.y);
 				card.CCSetAllAlpha(0);
 				card.runAction(new CCFadeAllTo(1, 0.1f));
 				yield return new WaitForSeconds(0.05f);
