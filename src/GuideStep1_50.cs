@@ -26,6 +26,9 @@ public class GuideStep1_50 : GuideStep
 		// Alphas are zeroed before base.Awake so the texts start hidden ahead of their fades.
 		this.guideId = 1;
 		base.Awake ();
+		if (this.skipButton_ != null) {
+			this.skipButton_.onClick.AddListener (skipClick);
+		}
 	}
 
 
