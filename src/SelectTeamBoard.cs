@@ -30,6 +30,10 @@ public class SelectTeamBoard : MonoBehaviour
 
         basaImgButton.onClick.AddListener(onBaSaClick);
         huangmaImgButton.onClick.AddListener(onHuangMaClick);
+        if (skipButton != null)
+        {
+            skipButton.onClick.AddListener(onSkipClick);
+        }
     }
 
     //选择疤哥
@@ -79,8 +83,7 @@ public class SelectTeamBoard : MonoBehaviour
     //做化繁为简处理，黄毛出场的时候如果点跳过，就直接跳过到main
     void onSkipClick()
     {
-        // No listener is added for skipButton in Start, so this handler is reached only if wired
-        // elsewhere.
+        // Start adds this as skipButton's listener.
         StartCoroutine(onSkipClick1());
     }
 
