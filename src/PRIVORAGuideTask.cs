@@ -24,9 +24,9 @@ public class PRIVORAGuideFetter10410 : MonoBehaviour
         {
             finger_.SetActive(true);
             Vector3 oldPos = finger_.transform.position;
-            // The target is converted into the finger's local space. The exact position CCMoveTo
-            // expects depends on its implementation.
-            Vector3 pos = finger_.transform.InverseTransformPoint(targetPosImg.transform.position);
+            // The target is converted into the space of the finger's parent, as CCMoveTo moves the
+            // finger's local position.
+            Vector3 pos = finger_.transform.parent.InverseTransformPoint(targetPosImg.transform.position);
             // Each loop moves the finger toward the target for 2 seconds, then snaps it back to
             // its start so the gesture repeats.
             finger_.transform.runAction(new CCRepeatForever(new CCSequence(
@@ -437,7 +437,7 @@ public class PRIVORAGuideQualify_401 : MonoBehaviour
         {
             finger_.SetActive(true);
             Vector3 oldPos = finger_.transform.position;
-            Vector3 pos = finger_.transform.InverseTransformPoint(targetPosImg.transform.position);
+            Vector3 pos = finger_.transform.parent.InverseTransformPoint(targetPosImg.transform.position);
             finger_.transform.runAction(new CCRepeatForever(new CCSequence(
                 new CCMoveTo(pos, 2f),
                 new CCCallFunc(() =>
@@ -482,7 +482,7 @@ public class PRIVORAGuideQualify_800 : MonoBehaviour
         {
             finger_.SetActive(true);
             Vector3 oldPos = finger_.transform.position;
-            Vector3 pos = finger_.transform.InverseTransformPoint(targetPosImg.transform.position);
+            Vector3 pos = finger_.transform.parent.InverseTransformPoint(targetPosImg.transform.position);
             finger_.transform.runAction(new CCRepeatForever(new CCSequence(
                 new CCMoveTo(pos, 2f),
                 new CCCallFunc(() =>
@@ -507,7 +507,7 @@ public class PRIVORAGuideQualify_804 : MonoBehaviour
         {
             finger_.SetActive(true);
             Vector3 oldPos = finger_.transform.position;
-            Vector3 pos = finger_.transform.InverseTransformPoint(targetPosImg.transform.position);
+            Vector3 pos = finger_.transform.parent.InverseTransformPoint(targetPosImg.transform.position);
             finger_.transform.runAction(new CCRepeatForever(new CCSequence(
                 new CCMoveTo(pos, 2f),
                 new CCCallFunc(() =>
@@ -551,7 +551,7 @@ public class PRIVORAGuideQualify_902 : MonoBehaviour
         {
             finger_.SetActive(true);
             Vector3 oldPos = finger_.transform.position;
-            Vector3 pos = finger_.transform.InverseTransformPoint(targetPosImg.transform.position);
+            Vector3 pos = finger_.transform.parent.InverseTransformPoint(targetPosImg.transform.position);
             finger_.transform.runAction(new CCRepeatForever(new CCSequence(
                 new CCMoveTo(pos, 2f),
                 new CCCallFunc(() =>
