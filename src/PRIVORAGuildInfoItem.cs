@@ -44,7 +44,7 @@ public class PRIVORAGuildInfoItem : PRIVORAMaskBehaviour
     {
         // The shared flag is cleared before reloading, so after a refresh request only the first
         // item enabled reloads; items enabled later keep their data.
-        if (DFCGM.current.PRIVORAPlayerClub.socieryNeedRefresh)
+        if (DFCGM.current.PRIVORAPlayerClub.socieryNeedRefresh && PRIVORASociety_ != null)
         {
             DFCGM.current.PRIVORAPlayerClub.socieryNeedRefresh = false;
             loadData(PRIVORASociety_);
@@ -84,8 +84,9 @@ public class PRIVORAGuildInfoItem : PRIVORAMaskBehaviour
         LeaguePointsText_.text = PRIVORASociety_.leagueClubsPoints.ToString();
 
         LianMengAvatar_.sprite = CMM.current.ui.createSprite<PRIVORASocietyIcons>(PRIVORASociety_.supportClubId);
-        // This can only set flagOfClick to false, never back to true, so one pending application
-        // for this guild blocks re-applying.
+        // flagOfClick is reset first, so a reused row does not keep the previous guild's state; a
+        // pending application for this guild then blocks re-applying.
+        flagOfClick = true;
         for (int i = 0, c = DFCGM.current.PRIVORAPlayerClub.applySocietyInfos.Length; i < c; i++)
         {
             if (DFCGM.current.PRIVORAPlayerClub.applySocietyInfos[i].societyId == PRIVORASociety_.id)
