@@ -76,6 +76,7 @@ public class GuildMatchFightDetailBoard : MonoBehaviour
         // Must be stored before show runs at the end of this method, because show parses this
         // string.
         leagueResultLogStr_ = leagueResultLogStr;
+        var oppositeAreaId = GM.current.playerClub.oppositeSociety != null ? GM.current.playerClub.oppositeSociety.areaId : -99;
         var clubBorder = ZalsaRexManager.loadAsset<GameObject>
           ("Prefabs/Border/" + GM.current.playerClub.GetBorderId
           (guildMatchLog.myClub.BorderId, guildMatchLog.myClub.Id));
@@ -92,13 +93,13 @@ public class GuildMatchFightDetailBoard : MonoBehaviour
 
         var clubBorderVs = ZalsaRexManager.loadAsset<GameObject>
           ("Prefabs/Border/" + GM.current.playerClub.GetBorderId
-          (guildMatchLog.oppositeClub.BorderId, guildMatchLog.oppositeClub.Id, GM.current.playerClub.oppositeSociety.areaId));
+          (guildMatchLog.oppositeClub.BorderId, guildMatchLog.oppositeClub.Id, oppositeAreaId));
 
         this.clubBorderB_ = UnityEngine.Object.Instantiate(clubBorderVs);
         this.clubBorderB_.transform.SetParent(this.clubBorderTransB_.transform, false);
         BorderAvter bv = this.clubBorderB_.GetComponent<BorderAvter>();
         bv.load(guildMatchLog.oppositeClub.BadgeId, MatchType.None, true, false, true);
-        bv.loadWorldRank(guildMatchLog.oppositeClub.Id, GM.current.playerClub.oppositeSociety.areaId);
+        bv.loadWorldRank(guildMatchLog.oppositeClub.Id, oppositeAreaId);
         this.clubNameVS_.text = guildMatchLog.oppositeClub.Name;
         clubNameB_.text = guildMatchLog.oppositeClub.Name;
         teamNameVS_.text = guildMatchLog.oppositeClub.Name;
