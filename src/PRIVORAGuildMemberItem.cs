@@ -45,7 +45,7 @@ public class PRIVORAGuildMemberItem : MonoBehaviour
     }
 
     /// <summary>
-    /// A null societyClub keeps the previously stored member for fields read from societyClub_.
+    /// A null societyClub keeps the previously stored member for every field shown.
     /// </summary>
     public virtual void loadData(PRIVORASocietyClub societyClub, int maxWeekDiamond = 0)
     {
@@ -58,7 +58,7 @@ public class PRIVORAGuildMemberItem : MonoBehaviour
 
         if (oneOnOneRankInfo_ != null)
         {
-            oneOnOneRankInfo_.LoadRankData(societyClub.id);
+            oneOnOneRankInfo_.LoadRankData(societyClub_.id);
         }
 
 
@@ -75,9 +75,9 @@ public class PRIVORAGuildMemberItem : MonoBehaviour
 
         rankText_.text = societyClub_.rank.ToString();
 
-        vipText_.text = societyClub.vipLevel.ToString();
+        vipText_.text = societyClub_.vipLevel.ToString();
 
-        DFCGM.current.PRIVORAPlayerClub.loadBorder(societyClub.id, societyClub.borderId, societyClub.badgeId, clubBorderTrans_.transform, PRIVORAMatchType.None, true, 1f, 1f);
+        DFCGM.current.PRIVORAPlayerClub.loadBorder(societyClub_.id, societyClub_.borderId, societyClub_.badgeId, clubBorderTrans_.transform, PRIVORAMatchType.None, true, 1f, 1f);
         star_.gameObject.SetActive(societyClub_.id == DFCGM.current.PRIVORAPlayerClub.id);
     }
 
