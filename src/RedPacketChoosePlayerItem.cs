@@ -31,8 +31,8 @@ public class RedPacketChoosePlayerItem : GuildMemberItem
     }
 
     /// <summary>
-    /// A null societyClub keeps the member already loaded, but the border lookup and badge load
-    /// below still read the argument, so a first call with null cannot work.
+    /// A null societyClub keeps the member already loaded, for the texts and the border alike; a
+    /// first call with null has no member to show.
     /// </summary>
     public override void loadData(SocietyClub societyClub, int maxWeekDiamond = 0)
     {
@@ -52,11 +52,11 @@ public class RedPacketChoosePlayerItem : GuildMemberItem
         }
 
         contributeText_.text = $"{this.societyClub_.allSocietySumPercent}%";
-        var prefab = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/"+ GM.current.playerClub.GetBorderId(societyClub.borderId, this.societyClub_.id, -99));
+        var prefab = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/"+ GM.current.playerClub.GetBorderId(this.societyClub_.borderId, this.societyClub_.id, -99));
         clubBorder_ = UnityEngine.GameObject.Instantiate(prefab);
         clubBorder_.transform.SetParent(clubBorderTrans_.transform, false);
         borderAvter_ = clubBorder_.GetComponent<BorderAvter>();
-        borderAvter_.load(societyClub.badgeId, MatchType.None, false, true, true);
+        borderAvter_.load(this.societyClub_.badgeId, MatchType.None, false, true, true);
         borderAvter_.loadWorldRank(this.societyClub_.id, -99);
         Star_.gameObject.SetActive(this.societyClub_.id == GM.current.playerClub.id);
 
