@@ -77,7 +77,12 @@ public class PRIVORAGuideCommonMatchSpeak : CCMaskBehaviour {
 			return;
 		}
 
-		StartCoroutine (OnHandPosClick ());
+		// Only the first tap after the last line finishes the guide; later taps while it waits
+		// on the server do nothing.
+		if (currentIndex == guideIds_.Length) {
+			currentIndex++;
+			StartCoroutine (OnHandPosClick ());
+		}
 	}
 
 	protected virtual void refreshId() {
