@@ -89,7 +89,11 @@ public class PRIVORAHonorRoomBoard : PRIVORAMaskBehaviour
         }
         // Claim-all only appears on the player's own room and only when something is unclaimed.
         getAllButton_.gameObject.SetActive(clubId == DFCGM.current.PRIVORAPlayerClub.id && haveNewCup_);
-        // count is never incremented here, so this always shows 0.
+        // count is how many trophies the club has won, the four rows' counts together.
+        if (honorRooms != null)
+        {
+            count = honorRooms.Sum(a => a.honorNumber);
+        }
         countText_.text = count.ToString();
     }
     void backButton_Click()
@@ -148,6 +152,10 @@ public class PRIVORAHonorRoomBoard : PRIVORAMaskBehaviour
             yield return new WaitForEndOfFrame();
         }
         getAllButton_.gameObject.SetActive(clubId == DFCGM.current.PRIVORAPlayerClub.id && haveNewCup_);
+        if (honorRooms != null)
+        {
+            count = honorRooms.Sum(a => a.honorNumber);
+        }
         countText_.text = count.ToString();
     }
     IEnumerator getAll()
