@@ -327,6 +327,9 @@ namespace Start
             // The floating messages fade their canvas group.
             EngineHost.RegisterPrefab("FloatMessage", typeof(CanvasGroup));
             EngineHost.RegisterPrefab("FloatTipMessage", typeof(CanvasGroup));
+            // A lineup's chat bubble over a misplaced card finds its text under it (ChatBubble.cs:8).
+            EngineHost.RegisterPrefab("Prefabs/UI/DynamicReading/ChatBubble", typeof(ChatBubble));
+            EngineHost.AddToPrefab("Prefabs/UI/DynamicReading/ChatBubble", "text", typeof(Text));
             // A club's border, loaded by its id, carries the component that shows the badge.
             EngineHost.RegisterPrefab("Prefabs/Border/", typeof(BorderAvter));
             // The world rank shown on a border sits in the same folder under its own name.
