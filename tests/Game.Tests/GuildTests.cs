@@ -313,4 +313,21 @@ public class GuildTests
             Assert.Equal(new[] { 10001 }, GM.current.playerClub.rentCards.Select(x => x.id));
         }
     }
+
+    // A KOF member with requests left taps the card rent's send button: the request board opens.
+    [Fact]
+    public void AKofMemberOpensTheCardRequestFromTheRentTab()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["level"] = 15L))
+        {
+            long guild = MakesAGuild(p, OtherClub(p, Stack.Kof, "第二队"), Stack.Kof, "二队公会");
+            Assert.Equal(200, Send(p, (long)p.Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"], Stack.Kof, "game.societyHandler.joinSociety", "societyId", guild));
+            p.Click("BtnSocietyBoard");
+            p.Shown<GuildInfoBoard>();
+            p.Click("GuildInfoBoard(Clone)/RentButton");
+            Shows(p, "guildRentBoard_/askCount_", "2/2");
+            p.Click("guildRentBoard_/sendBtn_");
+            p.Shown<GuildAskCard>();
+        }
+    }
 }
