@@ -210,6 +210,25 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // KOF card inheritance: card 1's inheritance board, its normal inheritance chosen on the first page, shows the
+    // second page with the normal confirm button (not the perfect one), whose tap asks for the confirmation.
+    [Fact]
+    public void AKofCardsNormalInheritanceShowsItsConfirmButtonOnTheSecondPage()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            OpenCardOne(p);
+            p.Click("BallerInfoBoard(Clone)/inheritClassicCardButton_");
+            CardInheritClassicCardBoard board = p.Shown<CardInheritClassicCardBoard>();
+            p.Wait(() => board.targetCard_ != null);
+            p.Click("CardInheritClassicCardBoard(Clone)/page1NormalButton_");
+            p.Wait(() => MenuPlayer.Find("CardInheritClassicCardBoard(Clone)/page2_") != null);
+            Assert.Null(MenuPlayer.Find("CardInheritClassicCardBoard(Clone)/page2PerfectButton_"));
+            p.Click("CardInheritClassicCardBoard(Clone)/page2NormalButton_");
+            p.Shown<ConfirmBoard>();
+        }
+    }
+
     // KOF tactics and set pieces: the tactics board shows the stand-in's attack and defence; the set-piece board shows the
     // stand-in's penalty taker, another starter picked for it goes to the stand-in, which keeps him, and the board shows him.
     [Fact]
