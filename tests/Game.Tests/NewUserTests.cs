@@ -243,6 +243,30 @@ public sealed class NewUserTests : IDisposable
         Assert.Subset(done, new long[] { 200, 201, 202, 203, 204, 205, 206, 207, 300, 304, 400, 401, 504, 505 }.ToHashSet());
     }
 
+    // Registered and logged in, the new user enters the KOF mode and picks a side on the guide's team board; on the
+    // intro panel that opens the guide match the player taps skip: the opening guides are marked done at the game
+    // server and the main menu's scene loads.
+    [Fact]
+    public void ANewKofUserSkipsTheGuideMatchsIntroToTheMainMenu()
+    {
+        Boot(CMServerType.KOF);
+        RegisterAndEnter("newuser04");
+        Wait(() =>
+        {
+            GameObject tap = Find("handPosButton_") ?? Find("SelectTeamBoard(Clone)/basaButton");
+            if (tap != null && Time.frameCount % 30 == 0) Input.SimulateClick(tap);
+            return Find("GuideStep1_1(Clone)") != null;
+        }, 15000);
+        Click("GuideStep1_1(Clone)/skipButton_");
+        Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.Community);
+
+        JsonObject account = server_.Store.Account("name", "newuser04");
+        var done = ((JsonArray)server_.Store.Club((long)account["id"], Stack.Kof)["guideStates"]).Cast<JsonObject>()
+            .Where(g => (long)g["state"] == 1).Select(g => (long)g["id"]).ToHashSet();
+        Assert.Subset(done, new long[] { 1, 21, 22, 71, 72, 73, 88, 102, 123 }.ToHashSet());
+        Assert.All(new[] { 1, 88, 123 }, g => Assert.True(GM.current.playerClub.needGuide(g), "guide " + g));
+    }
+
     // Registered and logged in, the new user enters the KOF mode: the game server makes the club, and its guide
     // plays the guide match against the guide's NPC side (the player taps the guide's hand through its words and
     // picks a side on its team board; the match plays itself) to the guide's end board, which returns to the main
