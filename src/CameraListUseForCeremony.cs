@@ -165,13 +165,25 @@ public class CameraListUseForCeremony : MonoBehaviour {
         }
         // With no intro, the interface is restored at once, as in Start.
         cam0.gameObject.SetActive(false);
+        showMatchInterface();
+        skipButton_.SetActive(false);
+        DestroyImmediate(vsInfo_);
+        DestroyImmediate(vsBallerList_);
+    }
+
+    /// <summary>
+    /// Shows the match interface again after the ceremony, for a club past the guide.
+    /// </summary>
+    void showMatchInterface() {
         for (int i = 0, max = UIInfos_.Length; i < max; i++) {
             if (UIInfos_[i] == null) {
                 continue;
             }
+            //训练导播 是通软关联 软关联有技能引导，导播中不能关闭技能按钮
             if (CoreGameManager.current.playMode == PlayMode.AutoPlay && UIInfos_[i].name == "JoystickButtons") {
                 continue;
             }
+            // ConditionSkipButton is never switched on here; it is left as it was.
             if (UIInfos_[i].name == "ConditionSkipButton") {
                 continue;
             }
@@ -185,9 +197,6 @@ public class CameraListUseForCeremony : MonoBehaviour {
         if (CoreGameManager.currentMatchType == MatchType.GuildWorldBoss) {
             worldBossExp_.transform.localScale = new Vector3(1f, 1f, 1f);
         }
-        skipButton_.SetActive(false);
-        DestroyImmediate(vsInfo_);
-        DestroyImmediate(vsBallerList_);
     }
 	
 	/// <summary>
@@ -374,29 +383,7 @@ public class CameraListUseForCeremony : MonoBehaviour {
                     } 
                 }
             } else {
-                for (int i = 0, max = UIInfos_.Length; i < max; i++) {
-                    if (UIInfos_[i] == null) {
-                        continue;
-                    }
-                    //训练导播 是通软关联 软关联有技能引导，导播中不能关闭技能按钮
-                    if (CoreGameManager.current.playMode == PlayMode.AutoPlay && UIInfos_[i].name == "JoystickButtons") {
-                        continue;
-                    }
-                    // ConditionSkipButton is never switched on here; it is left as it was.
-                    if (UIInfos_[i].name == "ConditionSkipButton") {
-                        continue;
-                    }
-                    UIInfos_[i].SetActive(true);
-                }
-
-                if (CoreGameManager.currentMatchType == MatchType.GoldenAwards) {
-                    goldenAwardCount_.transform.localScale = new Vector3(1f, 1f, 1f);
-                }
-
-                if (CoreGameManager.currentMatchType == MatchType.GuildWorldBoss) {
-                    worldBossExp_.transform.localScale = new Vector3(1f, 1f, 1f);
-                }
-
+                showMatchInterface();
             }
             
             skipButton_.SetActive(false);
