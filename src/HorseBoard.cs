@@ -31,11 +31,11 @@ public class HorseBoard : MonoBehaviour
                 if (mChat != null)
                 {
 					string serverCode = GM.current.playerClub.getUnionServer(mChat.channelId.ToString());
-					// An announcement from another server ends the whole coroutine, so no later
-					// announcements show until it is restarted.
+					// An announcement from another server is skipped and the loop moves on.
 					if(serverCode.Length > 0 && int.Parse(serverCode) != GM.current.playerClub.getAreaId())
 					{
-						yield break;
+						yield return new WaitForEndOfFrame();
+						continue;
 					}
                     play = true;
                     yield return new WaitForSeconds(0.055f);
