@@ -220,9 +220,9 @@ public class IdleDefenseAI : BreakThroughForwardAI
                 if (nearestBaller.formationPosInfo.cardPosition == CardPostion.LB ||
                     nearestBaller.formationPosInfo.cardPosition == CardPostion.CB ||
                     nearestBaller.formationPosInfo.cardPosition == CardPostion.RB) {
-                    // Compares an absolute ball z with a signed otherZ, so the result depends on
-                    // which half the back stands in.
-                    if (Mathf.Abs(football.transform.position.z) > otherZ) {
+                    // Compares the absolute ball z with the absolute otherZ, so both halves are
+                    // treated alike.
+                    if (Mathf.Abs(football.transform.position.z) > Mathf.Abs(otherZ)) {
                         //用足球的绝对position
                         minZ = (Mathf.Abs(football.transform.position.z) + 2) * faceScale;
                         maxZ = minZ;
