@@ -93,6 +93,7 @@ public class ItemBagBaller : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
 	float lastInvokeTime;
 	float interval  = 0.1f;
 	private float  pressTime;
+	private bool isHoldStarted_ = false;
 
 	void Update(){
 		
@@ -100,10 +101,10 @@ public class ItemBagBaller : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
 			if(!isFull_){
 				pressTime += Time.deltaTime;
 
-				// Repeats only after the press has lasted over 0.5 s, then at most once per 0.1 s
-				// interval.
-				if(Time.time - lastInvokeTime > interval && pressTime > 0.5f)
+				// Starts the repeating use loop once, after the press has lasted over 0.5 s.
+				if(!isHoldStarted_ && Time.time - lastInvokeTime > interval && pressTime > 0.5f)
 				{
+					isHoldStarted_ = true;
 					onClickDown();
 					lastInvokeTime = Time.time;
 				}
@@ -121,6 +122,7 @@ public class ItemBagBaller : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
 		isPointDown = true;
 		lastInvokeTime = Time.time;
 		pressTime = 0f;
+		isHoldStarted_ = false;
 
 		addExp = CCEntityFactory.create<ConsumeItem>(item_.id).effectId1;
 		oldExp = card_.exp;
@@ -158,9 +160,9 @@ public class ItemBagBaller : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
 		}
 
 		
-		// A tap counts only when no hold batch is pending; it forces a single use and then submits
-		// a count of 1.
-		if (countNumber_ == 0) {
+		// A tap counts only when no hold batch is pending and the press started none (the click that
+		// follows a hold's release is ignored); it forces a single use and then submits a count of 1.
+		if (countNumber_ == 0 && !isHoldStarted_) {
 			isClicked = true;
 			isPointDown = true;
 			onClickDown ();
@@ -212,17 +214,17 @@ public class ItemBagBaller : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
 		cardLevelUpdateWrapper.cardId = card_.id;
 		cardLevelUpdateWrapper.itemId = item_.id;
 		cardLevelUpdateWrapper. itemNum = countNumber_;
+		countNumber_ = 0;
 		cardLevelUpdateWrapper.cardAbility = card_.newAbilityValue;
 
 		yield return StartCoroutine (cardLevelUpdateWrapper.sync ());
 
 		if (cardLevelUpdateWrapper.hasServerError) {
+			countNumber_ += cardLevelUpdateWrapper.itemNum;
 			yield break;
 		}
 
 		cardLevelUpdateWrapper.syncToMemory ();
-
-		countNumber_ = 0;
 
 	}
 
