@@ -45,13 +45,15 @@ public class ItemBagOutCome : CCMaskBehaviour
         fetterIconImage_.gameObject.SetActive(false);
         item_ = item;
         noOutCome_.gameObject.SetActive(false);
+        OutCome_.gameObject.SetActive(false);
         if (item_.outCome1 != null && item_.outCome1.careerSmall != null)
         {
             OutCome_.gameObject.SetActive(false);
             outCome1Button_.gameObject.SetActive(true);
-            // AddListener stacks, so every further loadData on the same instance adds another
-            // outCome1Click and one tap then runs it more than once. The same holds for slots 2
+            // AddListener stacks, so the handler is removed first and a further loadData on the
+            // same instance keeps a single outCome1Click. The same holds for slots 2
             // and 3.
+            outCome1Button_.onClick.RemoveListener(outCome1Click);
             outCome1Button_.onClick.AddListener(outCome1Click);
             OutCome1Image_.sprite = CMM.current.ui.createSprite<ClubAvatar>(item_.outCome1.careerSmall.badgeId);
             OutComeName1Text_.text = item_.outCome1.careerSmall.name;
@@ -76,6 +78,7 @@ public class ItemBagOutCome : CCMaskBehaviour
         if (item_.outCome2 != null && item_.outCome2.careerSmall != null)
         {
             outCome2Button_.gameObject.SetActive(true);
+            outCome2Button_.onClick.RemoveListener(outCome2Click);
             outCome2Button_.onClick.AddListener(outCome2Click);
             OutCome2Image_.sprite = CMM.current.ui.createSprite<ClubAvatar>(item_.outCome2.careerSmall.badgeId);
             OutComeName2Text_.text = item_.outCome2.careerSmall.name;
@@ -99,6 +102,7 @@ public class ItemBagOutCome : CCMaskBehaviour
         if (item_.outCome3 != null && item_.outCome3.careerSmall != null)
         {
             outCome3Button_.gameObject.SetActive(true);
+            outCome3Button_.onClick.RemoveListener(outCome3Click);
             outCome3Button_.onClick.AddListener(outCome3Click);
             OutCome3Image_.sprite = CMM.current.ui.createSprite<ClubAvatar>(item_.outCome3.careerSmall.badgeId);
             OutComeName3Text_.text = item_.outCome3.careerSmall.name;
