@@ -22,6 +22,7 @@ public class JoyChange : CCClickAndKeyshotBehaviour, IPointerDownHandler, IPoint
 			{
 				CoreGameManager.current.playerBegainChange = true;
 				this.countDown_ = true;
+				this.deltaTime_ = 0f;
 			}
 			else
 			{
