@@ -61,7 +61,7 @@ public partial class JoyStickChange : MonoBehaviour, IBeginDragHandler, IDragHan
             Vector3 dirt = new Vector3((dir.x / 100), dir.y / 100, 0);
             // Changes under 5 degrees from the stored direction are ignored, so small jitter keeps
             // the previous value.
-            if(Vector3.Angle(temp_, dirt) < 5)
+            if(temp_ != Vector3.zero && Vector3.Angle(temp_, dirt) < 5)
             {
                 return;
             }
