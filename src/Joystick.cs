@@ -50,7 +50,7 @@ public partial class JoyStick : MonoBehaviour, IBeginDragHandler, IDragHandler, 
 
             // Direction changes under 5 degrees keep the previous values, which filters jitter.
             // Length changes alone are ignored.
-            if (Vector3.Angle(oldJoystickVectorVaule, v3) < 5f) {
+            if (oldJoystickVectorVaule != Vector3.zero && Vector3.Angle(oldJoystickVectorVaule, v3) < 5f) {
                 return;
             }
 
@@ -108,8 +108,7 @@ public partial class JoyStick : MonoBehaviour, IBeginDragHandler, IDragHandler, 
         CoreGameManager.current.useForJoystickValueY = joystickV;
         CoreGameManager.current.isUseJoystickMove = true;
 
-        // The axes are zeroed after hand-off, so the next drag's angle filter compares against a
-        // zero vector.
+        // The axes are zeroed after hand-off, so the next drag takes its first direction unfiltered.
         joystickH = 0f;
         joystickV = 0f;
 
