@@ -673,10 +673,11 @@ public class JoystickButtons : MonoBehaviour
 				buttonSwitch_.logicEnable = false;
 				if ((bool)selectedBaller_)
 				{
-					// This differs from the check at 388: here both the corner and the non-corner
-					// case test lastHoldingBaller, and the shoot cooldown is not tested at all.
-					// The check at 596 then separately requires possessingBaller for pass.
-					if (selectedBaller_.transform.position.z * selectedBaller_.team.attackForward.z <= 0f || selectedBaller_.hardTime > 0f || !CoreGameManager.current.canPressShoot || (!CoreGameManager.current.isCornerKick && CoreGameManager.current.lastHoldingBaller != selectedBaller_) || (CoreGameManager.current.isCornerKick && CoreGameManager.current.lastHoldingBaller != selectedBaller_))
+					// Unlike the check at 388, the non-corner case tests lastHoldingBaller too, which
+					// a pass sets to its receiver, so the receiver can shoot a ball still in flight.
+					// The shoot cooldown is tested as there. The check at 596 then separately
+					// requires possessingBaller for pass.
+					if (selectedBaller_.transform.position.z * selectedBaller_.team.attackForward.z <= 0f || selectedBaller_.hardTime > 0f || !CoreGameManager.current.canPressShoot || !(Time.time - CoreGameManager.current.selectedBaller.lastTapShootTime > CoreGameManager.current.ShootCountDownTime) || (!CoreGameManager.current.isCornerKick && CoreGameManager.current.lastHoldingBaller != selectedBaller_) || (CoreGameManager.current.isCornerKick && CoreGameManager.current.lastHoldingBaller != selectedBaller_))
 					{
 						buttonShoot_.logicEnable = false;
 						shootButtonCanvasGroup_.alpha = 0.3f;
