@@ -234,8 +234,8 @@ public class LadderTournamentBoard : CCMaskBehaviour
         if (showStateTime > nowTime)
         {
             TimeSpan leftTimeSpan = showStateTime - nowTime;
-            // As with the challenge timer, Days are dropped from the remaining time.
-            statehh = leftTimeSpan.Hours;
+            // Whole days are folded into the hours of the remaining time.
+            statehh = (int)leftTimeSpan.TotalHours;
             statemm = leftTimeSpan.Minutes;
             statess = leftTimeSpan.Seconds;
             stateTimeStart = true;
