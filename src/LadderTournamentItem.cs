@@ -82,10 +82,11 @@ public class LadderTournamentItem : MonoBehaviour
             case HotspotRankType.PVPArenaRank:
             case HotspotRankType.TacticianRank:
                 {
-                    // The listener is added on every load. Loading the same row more than once
-                    // stacks handlers, so one click then starts several fetches.
+                    // The listener is replaced on every load, so loading the same row more than once
+                    // keeps a single handler.
                     if (itemBtn_ != null)
                     {
+                        itemBtn_.onClick.RemoveListener(itemClick);
                         itemBtn_.onClick.AddListener(itemClick);
                     }
                     // Tactician rewards need an entry, because they match by its rank.
@@ -136,6 +137,10 @@ public class LadderTournamentItem : MonoBehaviour
     /// </summary>
     private void itemClick()
     {
+        if (superArenaData_ == null)
+        {
+            return;
+        }
         CMM.current.playSoundEffect("Audio/hitButton");
         StartCoroutine(tacticianlineupClickValue(superArenaData_.clubId, superArenaData_.areaId));
     }
