@@ -29,8 +29,8 @@ public class LeagueHorseBoard : MonoBehaviour
                     string serverCode = GM.current.playerClub.getUnionServer(mChat.channelId.ToString());
                     if (serverCode.Length > 0 && int.Parse(serverCode) != GM.current.playerClub.getAreaId())
                     {
-                        // A message from another server or with no text stops the coroutine.
-                        yield break;
+                        // A message from another server is skipped; one with no text stops the coroutine.
+                        continue;
                     }
                     play = true;
                     yield return new WaitForSeconds(0.055f);
