@@ -1225,8 +1225,8 @@ public class LeagueMatchPage : MonoBehaviour
         this.matchPage_.animator_.enabled = true;
         this.matchPage_.animator_.Play("MatchPageToLeft");
         this.myTeamPage_.animator_.enabled = false;
-        // The team page is reset to the stored match-page position, not to myTeamPageTrans.
-        this.myTeamPage_.transform.position = this.matchPageTrans;
+        // The team page is reset to its stored position.
+        this.myTeamPage_.transform.position = this.myTeamPageTrans;
         this.waitTime = 1.2f;
         this.matchPage_.MaskClose();
         zhujiemian.current.play3DAnimator(3);
