@@ -471,8 +471,8 @@ public class LineupBoard : CCTabs {												//阵容面板
     }
     public IEnumerator backTapped()
     {
-	    // isClick_ is set to true here and never cleared in this class, so a second back tap, or a
-	    // tap while a save is still running, does nothing.
+	    // isClick_ is set to true here and cleared only when the sync fails, so a second back tap,
+	    // or a tap while a save is still running, does nothing.
 	    if (isClick_)
 	    {
 		    yield break;
@@ -505,6 +505,7 @@ public class LineupBoard : CCTabs {												//阵容面板
 	        // not reset.
 	        if (wp_.hasServerError)
 	        {
+		        isClick_ = false;
 		        yield break;
 	        }
 		  
@@ -1619,7 +1620,7 @@ public class LineupBoard : CCTabs {												//阵容面板
 	{
 		if (matchType_ == LineupMatchType.None)
 		{
-			StartCoroutine(IECopyLineupToSever(false));
+			StartCoroutine(IECopyLineupToSever(isGuest));
 		}
 		
 		else if (matchType_ == LineupMatchType.Tactics)
