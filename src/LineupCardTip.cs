@@ -173,8 +173,9 @@ public class LineupCardTip : MonoBehaviour
     public void loadData(Card card, LineupArea lineupArea, int changePositionAbilityValue, LineupMatchType matchtype = LineupMatchType.None, MatchType coreGameMatchType = MatchType.Carrer)
     {
         card_ = card;
-        // This resets the page choice to skill, but it does not switch the visible objects here.
+        // This resets the page choice to skill and switches the visible objects back to it.
         isSkill = true;
+        SkillOrAttribute();
         matchType_ = matchtype;
 
         if (matchType_ == LineupMatchType.Tactics || coreGameMatchType == MatchType.Tactician)
@@ -405,10 +406,12 @@ public class LineupCardTip : MonoBehaviour
     /// </summary>
     private void setFatterInfo()
     {
+        showEnemy = false;
         for (int i = 0, imax = card_.cardFetterAllInfo.Length; i < imax; i++)
         {
             if (card_.cardFetterAllInfo[i].fetterId != 0)
             {
+                fetterImages_[i].gameObject.SetActive(true);
                 fetterImages_[i].color = Color.white;
                 if (card_.cardFetterAllInfo[i].cardFetter != null)
                 {
@@ -449,6 +452,7 @@ public class LineupCardTip : MonoBehaviour
         {
             if (card_.cardFetterAllInfo[i].fetterId != 0)
             {
+                fetterImages_[i].gameObject.SetActive(true);
                 fetterImages_[i].color = Color.white;
                 if (card_.cardFetterAllInfo[i].cardFetter != null)
                 {
