@@ -148,7 +148,9 @@ public class LoginChooseServerBoard : CCMaskBehaviour
 
     private IEnumerator delaySetValue(int index) {
         // Scroll target for the area list; for example index 3 with 5 areas gives (3-1)/(5-1) =
-        // 0.5. With only one area the divisor is zero.
+        // 0.5. With fewer than two areas there is no scroll target.
+        if (serverListArea == null || serverListArea.Length < 2)
+            yield break;
         float zzz = (index - 1) * 1f / (serverListArea.Length - 1);
         float ooo = 0;
         // The bar slides down from 1 at five units per second until it passes the target, then
@@ -201,8 +203,8 @@ public class LoginChooseServerBoard : CCMaskBehaviour
         }
         else
         {
-            // Throws if the main list never loaded, because serverlist_ is then null.
-            KOFServerList[] serverLists = Enumerable.ToArray(serverlist_.Where(a => a.district == index));
+            // If the main list never loaded, serverlist_ is null and nothing is shown.
+            KOFServerList[] serverLists = serverlist_ == null ? null : Enumerable.ToArray(serverlist_.Where(a => a.district == index));
             StartCoroutine(this.reload(serverLists));
         }
     }
