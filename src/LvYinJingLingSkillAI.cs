@@ -35,6 +35,7 @@ public class LvYinJingLingSkillAI : DribblingAI
     {
         isDribblingInGoal = false;
         isPlayAnimation = false;
+        isHasOtherBaller = false;
         Football football = CoreGameManager.current.football;
         Vector3 goalmouthCenterPoint = currentBaller.theOtherTeam.goalmouthCenterPoint;
         currentBaller.TurnToAtOnce(goalmouthCenterPoint);
