@@ -104,7 +104,7 @@ public class MarseilleFlySkillAI : DribblingAI
 		}
         // Union branch: moves the player addFlashDistance along the goal direction, then plays the
         // pass animation.
-        if (isSkillUnion)
+        if (isSkillUnion && currentBaller == CoreGameManager.current.possessingBaller)
         {
             CoreGameManager.current.footBallAnimatorController.stopAnimator();
             Vector3 p = currentBaller.transform.position + goalDirection * addTime;
@@ -113,6 +113,11 @@ public class MarseilleFlySkillAI : DribblingAI
             currentBaller.transform.position = p;
             ResetFootballPos(currentBaller, targetPos, football);
             nextBaller = getNextBaller(currentBaller);
+            if (nextBaller == null)
+            {
+                stopThisAi(currentBaller);
+                yield break;
+            }
             ballNewPosition = GenerateBallNewPosition(currentBaller, football, nextBaller);
             param = getParam(currentBaller, ballNewPosition);
 
