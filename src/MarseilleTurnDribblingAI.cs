@@ -95,8 +95,11 @@ public class MarseilleTurnDribblingAI : DribblingAI
             yield return new WaitForEndOfFrame();
         }
         this.stopThisAi(currentBaller);
-        currentBaller.tryInvokingPassiveSkill("BreakThroughSuccAICondition");
-        CMM.current.playCommentary("_26past" + Random.Range(1, 4).ToString(), 2);
+        if (currentBaller == CoreGameManager.current.possessingBaller)
+        {
+            currentBaller.tryInvokingPassiveSkill("BreakThroughSuccAICondition");
+            CMM.current.playCommentary("_26past" + Random.Range(1, 4).ToString(), 2);
+        }
         yield break;
     }
 
