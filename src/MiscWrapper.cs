@@ -170,8 +170,8 @@ public class RedPointNotifyWrapper : SyncToMemoryObject
         // literal.
         CCGlobalVariable.notifyTopspeedMatch = this.notifyTopspeedMatch > 0 && GM.current.playerClub.level >= constData.topSpeedOpenLv;
         
-        // notifyPokedex must be non-null here; an empty array means no new handbook entry.
-        CCGlobalVariable.newHandBook = this.notifyPokedex.Length > 0;
+        // A null or empty notifyPokedex means no new handbook entry.
+        CCGlobalVariable.newHandBook = this.notifyPokedex != null && this.notifyPokedex.Length > 0;
 
 		// Tri-state rule used by most paid-event markers: above zero forces the marker on and
 		// below zero forces it off. Zero falls back to local state: whether the player has not yet
