@@ -91,9 +91,9 @@ public class NeuropathyBladeSkillAI : ShootWhileHoldingAI
         currentBaller.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
         SaveType saveType = currentBaller.getShootResult();
         Vector3 shootingPoint = currentBaller.getShootingPoint(saveType);
-        // Flipping by attackForward.z keeps left and right consistent for both attacking
+        // The local x is relative to the player, so it gives the same side for both attacking
         // directions.
-        bool isleft = currentBaller.transform.InverseTransformPoint(shootingPoint).x * currentBaller.team.attackForward.z < 0f;
+        bool isleft = currentBaller.transform.InverseTransformPoint(shootingPoint).x < 0f;
         float standDist = 12f;
         float distance = currentBaller.disBetweenTwoPoints(tempFootball.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
         bool useFootBalltimer = false;
