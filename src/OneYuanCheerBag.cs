@@ -145,7 +145,7 @@ public class OneYuanCheerBag : MonoBehaviour
         {
             TimeSpan restTime = daoqi - serverCurrentTime;
 
-            hh = restTime.Hours;
+            hh = restTime.Days * 24 + restTime.Hours;
             mm = restTime.Minutes;
             ss = restTime.Seconds;
 
