@@ -139,7 +139,7 @@ public class OneYuanGiftBag : MonoBehaviour
     }
     /// <summary>
     /// Seeds hh/mm/ss from the gap between the end time and the server time. With 1 day 2:03:04
-    /// left, ts.Hours is 2, so whole days are dropped from the display and from the countdown. When
+    /// left, hh is 26, so whole days are counted as hours in the display and the countdown. When
     /// the end time has passed, timeStart stays false and the texts stay empty.
     /// </summary>
     void DaoJiShi()
@@ -147,7 +147,7 @@ public class OneYuanGiftBag : MonoBehaviour
         if (daoqi > serverCurrentTime)//大于当前时间
         {
             TimeSpan ts = daoqi - serverCurrentTime;
-            hh = ts.Hours;
+            hh = (int)ts.TotalHours;
             mm = ts.Minutes;
             ss = ts.Seconds;
             timeStart = true;
