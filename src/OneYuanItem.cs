@@ -43,8 +43,7 @@ public class OneYuanItem : MonoBehaviour
 
         /// <summary>
         /// A badge opens the tip with its logo data and everything else by type and id.
-        /// clubTeamLogo_ is set only by the Badge branch, and a reused item keeps the last badge it
-        /// held.
+        /// clubTeamLogo_ is set only by the Badge branch and is cleared when other data is loaded.
         /// </summary>
         void click()
         {
@@ -77,6 +76,7 @@ public class OneYuanItem : MonoBehaviour
                 return;
             }
             this.itemGroupItem_ = itemGroupItem;
+            this.clubTeamLogo_ = null;
             numText_.text = itemGroupItem.number.ToString();
             // A count of exactly 1 shows no number; only larger counts are written out.
             if (itemGroupItem.number == 1)
