@@ -54,7 +54,7 @@ public class PRIVORAAngryCeoSkillAI : PRIVORAHeadingShootSkillAI
             // Large sentinel so the first distance sample never counts as the ball moving away.
             currentMagnitude = 999999;
             timer = 0f;
-            while (timer <= estimateFlyTime)
+            while (timer <= waitingTime)
             {
                 float dis = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
                 // Abort if the ball starts moving away, someone else took it, or this player was
