@@ -395,10 +395,12 @@ public class PRIVORAAntiHeadShootAI : PRIVORABreakThroughForwardAI
 					tempBallers1.Add (tempBaller);
 				}
 			}
-			// If nobody qualifies, the array is empty and RandaomA_B is called with range (0, 0).
+			// If nobody qualifies, the array is empty and the header itself stays the result.
 			PRIVORABaller[] array2 = tempBallers1.ToArray ();
-			int index = PRIVORAMath.RandaomA_B (0, array2.Length);
-			result = array2 [index];
+			if (array2.Length > 0) {
+				int index = PRIVORAMath.RandaomA_B (0, array2.Length);
+				result = array2 [index];
+			}
 		}
 
 		return result;
