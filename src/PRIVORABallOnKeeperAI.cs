@@ -180,9 +180,9 @@ public class PRIVORABallOnKeeperAI : PRIVORASingleAI
         {
             if (!isArr)
             {
-                // Arrival is measured against formationPosition, not the dynamic target, with a
+                // Arrival is measured against the dynamic target, with a
                 // 0.1 unit tolerance.
-                if (currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.formationPosition) < 0.1f)
+                if (currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.dynamicFormationPosition) < 0.1f)
                 {
                     isArr = true;
                     currentBaller.playWaittingStand();
