@@ -129,6 +129,8 @@ public partial class PRIVORABaller : PRIVORACharacter
     private Material oldSkinnedMeshMaterial_ = null;
     [SerializeField]
     private Material newSkinnedMeshMaterial_ = null;
+    private bool skinSwapPending_ = false;
+    private int skinSwapId_ = 0;
 
     /// <summary>
     /// Swaps the first body material for a named material, keeps the previous one, and puts it back
@@ -139,8 +141,11 @@ public partial class PRIVORABaller : PRIVORACharacter
         if (bodySkinnedMeshRenderer != null && bodySkinnedMeshRenderer.materials != null && bodySkinnedMeshRenderer.materials.Length > 0)
         {
             //sava
-            oldSkinnedMeshMaterial_ = bodySkinnedMeshRenderer.materials[0];
-            oldBodyTexture = oldSkinnedMeshMaterial_.mainTexture;
+            if (!skinSwapPending_)
+            {
+                oldSkinnedMeshMaterial_ = bodySkinnedMeshRenderer.materials[0];
+                oldBodyTexture = oldSkinnedMeshMaterial_.mainTexture;
+            }
             // The replacement material is created once and reused on later calls, so only the
             // first materialName passed ever takes effect.
             if (newSkinnedMeshMaterial_ == null)
@@ -156,6 +161,8 @@ public partial class PRIVORABaller : PRIVORACharacter
                 Material[] bodyMaterials = ((Component)bodySkinnedMeshRenderer).GetComponent<Renderer>().materials;
                 bodyMaterials[0] = newSkinnedMeshMaterial_;
                 ((Component)bodySkinnedMeshRenderer).GetComponent<Renderer>().materials = bodyMaterials;
+                skinSwapPending_ = true;
+                skinSwapId_++;
                 StartCoroutine(recoverySkinnedMeshMaterial(t));
                 return true;
             }
@@ -164,16 +171,22 @@ public partial class PRIVORABaller : PRIVORACharacter
     }
 
     /// <summary>
-    /// Restores whatever material was stored last; if another swap ran in between, the earlier
-    /// stored material has already been overwritten.
+    /// Restores the stored material; if another swap ran in between, only the latest swap's
+    /// timer restores it.
     /// </summary>
     IEnumerator recoverySkinnedMeshMaterial(float t)
     {
+        int swapId = skinSwapId_;
         yield return new WaitForSeconds(t);
+        if (swapId != skinSwapId_)
+        {
+            yield break;
+        }
 
         Material[] bodyMaterials = ((Component)bodySkinnedMeshRenderer).GetComponent<Renderer>().materials;
         bodyMaterials[0] = oldSkinnedMeshMaterial_;
         ((Component)bodySkinnedMeshRenderer).GetComponent<Renderer>().materials = bodyMaterials;
+        skinSwapPending_ = false;
     }
    
     private PRIVORABaller backBlockBaller1_ = null;
@@ -835,7 +848,10 @@ public partial class PRIVORABaller : PRIVORACharacter
                     //保存
                     oldSkinnedMeshMaterial_ = skinnedMeshRenderer.materials[0];
                     oldBodyTexture = oldSkinnedMeshMaterial_.mainTexture;
-                    skinnedMeshRenderer.GetComponent<Renderer>().materials[0].SetTexture("_node_1481", oldBodyTexture);
+                    if (idleFlashMaterial != null)
+                    {
+                        idleFlashMaterial.SetTexture("_node_1481", oldBodyTexture);
+                    }
                     Material[] bodyMaterials = skinnedMeshRenderer.GetComponent<Renderer>().materials;
 
                     bodyMaterials[0] = idleFlashMaterial;
