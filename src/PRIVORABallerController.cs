@@ -54,7 +54,14 @@ public class PRIVORABallerController : MonoBehaviour,IDFCFixedUpdateSource
         paused = PRIVORACoreGameManager.current.pauseAI;
         football = PRIVORACoreGameManager.current.football.transform;
         baller = GetComponent<PRIVORABaller>();
-        creatAIs();
+        if (aiArray != null)
+        {
+            refreshAI();
+        }
+        else
+        {
+            creatAIs();
+        }
         PRIVORACoreGameManager.current.AddFixedUpdateSource(this);
         this.enabled = true;
     }
@@ -813,8 +820,8 @@ public class PRIVORABallerController : MonoBehaviour,IDFCFixedUpdateSource
                                 && skilldata.triggerAICondition.ready(baller, baller.currentExeAI, null))
                             {
                                 // An extra odds roll against home or guest odds. A baller on
-                                // neither team never fires. A failed roll returns from the whole
-                                // tick.
+                                // neither team never fires. A failed roll skips only this skill
+                                // firing; the rest of the tick still runs.
                                 bool hasSkillRan = false;
                                 if (baller.team == PRIVORACoreGameManager.current.teamA)
                                 {
@@ -832,7 +839,7 @@ public class PRIVORABallerController : MonoBehaviour,IDFCFixedUpdateSource
                                 }
                                 if (!hasSkillRan)
                                 {
-                                    return;
+                                    goto afterOutfieldSkill;
                                 }
                                 if (skilldata.skillType == 2)
                                 {
@@ -899,6 +906,7 @@ public class PRIVORABallerController : MonoBehaviour,IDFCFixedUpdateSource
                         }
                     }
                 }
+                afterOutfieldSkill:
                 // Keeper skill 0 works as a passive and needs unlock level 1. It has no cost and
                 // no cooldown.
                 if (baller.positionType == PRIVORACardPostionMini.GK
