@@ -275,10 +275,12 @@ public class PRIVORABarrageBorad : MonoBehaviour
 			if (DFCGM.current.PRIVORAPlayerClub.newInfo && type_ == PRIVORABarrageType.Chat)
 			{
 				index = DFCGM.current.PRIVORAPlayerClub.barrage.Count - 1;
+				content = DFCGM.current.PRIVORAPlayerClub.barrage[index];
 			}
 			else if (DFCGM.current.PRIVORAPlayerClub.newCurrencyInfo && type_ == PRIVORABarrageType.Currency)
 			{
 				index = DFCGM.current.PRIVORAPlayerClub.currencyBarrage.Count - 1;
+				content = DFCGM.current.PRIVORAPlayerClub.currencyBarrage[index];
 			}
 			else
 			{
