@@ -95,7 +95,8 @@ public class PRIVORABorderAvter : MonoBehaviour
             button_ = gameObject.AddComponent<Button>();
         }
 
-        // Each call adds another listener, so repeated calls open the card several times per tap.
+        // The listener is registered once, so repeated calls open the card once per tap.
+        button_.onClick.RemoveListener(infoButton_click);
         button_.onClick.AddListener(infoButton_click);
     }
 
