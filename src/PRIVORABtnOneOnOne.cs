@@ -48,6 +48,8 @@ public class PRIVORABtnOneOnOne : PRIVORAButtonClickBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
+		countdownTxt.text = "";
+		countdownTxt.transform.parent.gameObject.SetActive(false);
 		StartCoroutine(LoadData());
 	}
 
