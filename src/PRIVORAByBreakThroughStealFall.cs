@@ -40,9 +40,9 @@ public class PRIVORAByBreakThroughStealFall : PRIVORAUnionReceiveAI
                 yield break;
             }
             yield return waitForEndOfFrame;
-            // Adds the fixed timestep once per rendered frame, so real duration depends on frame
-            // rate, unlike the other AIs here.
-            deltaTime += Time.fixedDeltaTime;
+            // Adds the frame's elapsed time once per rendered frame, so real duration does not
+            // depend on frame rate.
+            deltaTime += CMM.current.deltaTime;
         }
         stopThisAi(currentBaller);
         
