@@ -106,6 +106,22 @@ public class PRIVORACameraListUseForCeremony : MonoBehaviour {
 				yield return new WaitForSeconds(2f);
 				vsInfo_.SetActive(false);
 				vsBallerList_.SetActive(false);
+				cam[2].gameObject.SetActive(false);
+				PRIVORACoreGameManager.current.switchCameras.activeOrInactiveCamera(true);
+				PRIVORACoreGameManager.current.resetBallerPos();
+				for (int i = 0, len = UIInfos_.Length; i < len; ++i) {
+					if (UIInfos_ [i] == null) {
+						continue;
+					}
+					if (UIInfos_ [i].name == "PRIVORAJoystickButtons" || UIInfos_ [i].name == "PRIVORAScoreBoard" || UIInfos_ [i].name == "Other3D" || UIInfos_ [i].name == "PRIVORARadarPanel" || UIInfos_ [i].name == "PRIVORATeamStatisticData") {
+						UIInfos_ [i].SetActive (true);
+					}
+				}
+				skipButton_.SetActive (false);
+				PRIVORACoreGameManager.current.football.transform.position = new Vector3 (0, 0.11f, 0);
+				DestroyImmediate(vsInfo_);
+				DestroyImmediate(vsBallerList_);
+				gameObject.SetActive (false);
 			}
 		} else {
 			if(PRIVORACoreGameManager.current.switchCameras.isCanOpen ())
