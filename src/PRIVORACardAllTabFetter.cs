@@ -60,8 +60,11 @@ public class PRIVORACardAllTabFetter : MonoBehaviour
     /// <returns></returns>
     public int allCardsLength()
     {
-        // Reads allCards without loading it, so getCards must have run first or this throws on
-        // null.
+        // Loads allCards on first use, the same way getCards does.
+        if (allCards == null)
+        {
+            allCards = PRIVORAEntityFactory.createBySource<PRIVORACard>();
+        }
         selectedCards = allCards.Where(
             a => a.displayLevelLimit == 1 && privoRaCardFetter_.cardIdGroup.Contains(a.id)
         ).ToArray();
