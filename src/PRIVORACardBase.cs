@@ -148,6 +148,7 @@ public class PRIVORACardBase : PRIVORABaseTipData
     public bool formationIsSelf = true;
     [NonSerialized]
     private PRIVORAFormationProperty[] formationPropertyValues_;
+    private bool oldFormationEffective_;
     private List<PRIVORAFormationProperty> tempPRIVORAFormationProperty = new List<PRIVORAFormationProperty>();
     public int[] formationNeedAllCountryIds;
     public int[] formationNeedAllCardPosIds;
@@ -1233,7 +1234,11 @@ public class PRIVORACardBase : PRIVORABaseTipData
 
     public PRIVORAAssistantJerseyPropertyFashion selectAssistantJerseyProperty(int secretaryFashionClothId)
     {
-        // The argument is not used; this always returns the normal jersey property.
+        // A positive fashion cloth id selects the fashion jersey property; otherwise the normal one.
+        if (secretaryFashionClothId > 0)
+        {
+            return assistantJerseyPropertyFashion;
+        }
         return assistantJerseyProperty;
     }
 
@@ -1457,11 +1462,13 @@ public class PRIVORACardBase : PRIVORABaseTipData
         get
         {
             // The formation properties are rebuilt when the cache is empty, when the formation id
-            // has changed, or when the club flag asks for it. At the end of this getter the flag
+            // or its effectiveness has changed, or when the club flag asks for it. At the end of this getter the flag
             // is set back to false, so only the first card that reads it after a change sees it
             // set.
-            if (formationPropertyValues_ == null || formationPropertyValues_.Length == 0 || oldFormationId != newFormationId || DFCGM.current.PRIVORAPlayerClub.refreshFormationEffective)
+            bool formationEffective = team.formationBuff != null && team.formationBuff.isEffective;
+            if (formationPropertyValues_ == null || formationPropertyValues_.Length == 0 || oldFormationId != newFormationId || oldFormationEffective_ != formationEffective || DFCGM.current.PRIVORAPlayerClub.refreshFormationEffective)
             {
+                oldFormationEffective_ = formationEffective;
                 oldFormationId = newFormationId;
                 // -99 and -1 both mean "no formation" and are mapped to row 9999.
                 if (oldFormationId == -99 || oldFormationId == -1)
