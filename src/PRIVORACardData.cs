@@ -352,7 +352,7 @@ public sealed class PRIVORACardData : PRIVORACardValue
     }
     int activeSkillPoints_;
     /// <summary>
-    /// The getter returns the first skill's consume point, not the stored value.
+    /// The getter returns the first skill's consume point, or the stored value when that slot is empty.
     /// </summary>
     public int activeSkillPoints
     {
@@ -362,6 +362,10 @@ public sealed class PRIVORACardData : PRIVORACardValue
         }
         get
         {
+            if (skills == null || skills.Length == 0 || skills[0] == null)
+            {
+                return activeSkillPoints_;
+            }
             return skills[0].consumePoint;
         }
     }
