@@ -79,7 +79,7 @@ public class PRIVORAChatBigSentence : MonoBehaviour
 					{
 						chatSocietyMatchPart_.LoadSocietyMatch(data.chatSocietyMatchMsg);
 					}
-					// Match results do not set h, so the row height stays 0.
+					h = chatSocietyMatchPart_.GetComponent<RectTransform>().sizeDelta.y;
 					break;
 				}
             case PRIVORAChatType.DoubleRow:
