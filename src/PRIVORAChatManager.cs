@@ -573,9 +573,10 @@ public class PRIVORAChatDoubleRowMsg : PRIVORAAsyncNetEntity
         get
         {
             // Picks the first score band where integralDown <= score < integralUp; e.g. with band
-            // 100-200, score 150 matches and 200 does not. A score in no band makes FirstOrDefault
-            // return null and reading borderId throws.
-            return  PRIVORAEntityFactory.createBySource<PRIVORATeamMatchScore>().FirstOrDefault(a => a.integralDown <= doubleRowScore && a.integralUp > doubleRowScore).borderId;
+            // 100-200, score 150 matches and 200 does not. A score in no band yields the default
+            // border id 0.
+            PRIVORATeamMatchScore band = PRIVORAEntityFactory.createBySource<PRIVORATeamMatchScore>().FirstOrDefault(a => a.integralDown <= doubleRowScore && a.integralUp > doubleRowScore);
+            return band != null ? band.borderId : 0;
         }
     }
 }
