@@ -75,6 +75,11 @@ public class PRIVORAChatMatchBoard : MonoBehaviour
         // loadData re-selects the last tab, but SetObjActive returns early when that tab is
         // already current, so reopening does not reload the log by itself.
         loadData();
+        if (chatMatchType_ == ChatMatchType.AllChat)
+        {
+            allChatLoadData(isFirst);
+            isFirst = false;
+        }
     }
 
     public void closeClick()
