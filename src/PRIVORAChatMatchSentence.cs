@@ -45,9 +45,8 @@ public class PRIVORAChatMatchSentence : MonoBehaviour {
                 emojiImg.sprite = sprites[index];
                 index++;
                 times = 0;
-                // Wraps when index reaches the last slot, so with 5 frames it shows 0 to 3 and
-                // never the last one.
-                if (index == sprites.Length - 1) {
+                // Wraps when index passes the last slot, so with 5 frames it shows 0 to 4.
+                if (index == sprites.Length) {
                     index = 0;
                 }
             }
