@@ -52,7 +52,11 @@ public class PRIVORAChatSwitch : PRIVORAMaskBehaviour {
     {
         // Sets the Union channel before opening so the big panel shows guild chat with the red
         // packet.
+        CMM.current.playSoundEffect("Audio/hitButton");
+        smallChatPanel_.gameObject.SetActive(false);
+        smallChatPanel_.setPRIVORAChatChannel();
         DFCGM.current.chatManager.chatChannel = PRIVORAChatChannel.Union;
-        OnClickShowBigChat();
+        bigChatPanel_.gameObject.SetActive(true);
+        this.transform.SetAsLastSibling();
     }
 }
