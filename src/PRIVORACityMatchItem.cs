@@ -35,8 +35,11 @@ public class PRIVORACityMatchItem : MonoBehaviour
     {
         privoRaCityMatchInfo_ = privoRaCityMatchInfo;
         privoRaCityMatchData_ = privoRaCityMatchData;
-        name_.sprite = CMM.current.ui.createSprite<PRIVORACityIcons>(privoRaCityMatchData_.nameResId);
-        bg_.sprite = CMM.current.ui.createSprite<PRIVORACityIcons>(privoRaCityMatchData_.iconResId);
+        if (privoRaCityMatchData_ != null)
+        {
+            name_.sprite = CMM.current.ui.createSprite<PRIVORACityIcons>(privoRaCityMatchData_.nameResId);
+            bg_.sprite = CMM.current.ui.createSprite<PRIVORACityIcons>(privoRaCityMatchData_.iconResId);
+        }
 
         signUp_.loadData(privoRaCityMatchInfo.signItem.firstGroupItem);
         signUp_.Changecount();
@@ -55,7 +58,7 @@ public class PRIVORACityMatchItem : MonoBehaviour
         {
             // The lower bound is included and the upper bound is excluded, so a player exactly at
             // max is not marked here.
-            if (DFCGM.current.PRIVORAPlayerClub.diamond < privoRaCityMatchData_.max && DFCGM.current.PRIVORAPlayerClub.diamond >= privoRaCityMatchData_.min)
+            if (privoRaCityMatchData_ != null && DFCGM.current.PRIVORAPlayerClub.diamond < privoRaCityMatchData_.max && DFCGM.current.PRIVORAPlayerClub.diamond >= privoRaCityMatchData_.min)
             {
                 best_.SetActive(true);
             }
