@@ -76,11 +76,12 @@ public class PRIVORAClubInfo : MonoBehaviour, IDFCRedPoint
 
     void Update()
     {
-        // If the border id read at Start was below 25, the club's borderId is set to 25 on every
+        // If the border id read at Start was below 25, the club's borderId is set to 25 on the first
         // frame. That happens before the comparison below, so the border loads with id 25.
         if (id < 25)
         {
             DFCGM.current.PRIVORAPlayerClub.borderId = 25;
+            id = 25;
         }
 
         // A change to either the border or the badge reloads the whole border, which carries the
