@@ -44,6 +44,7 @@ public class PRIVORACoachSkillButtonsItem : MonoBehaviour
 	float maxSkillCDTime = 10f;
 	Vector3 initPos;
 	float detalTime = 10f;
+	float maxDetalTime = 10f;
 	float guideTime = 3f;
 
 	PRIVORATeam teamData_;
@@ -87,7 +88,7 @@ public class PRIVORACoachSkillButtonsItem : MonoBehaviour
 						{
 							// The first buff's duration becomes the time the tactic override
 							// lasts; it stays 10 seconds when the card has no buffs.
-							detalTime = card.buffs[0].buff.duration;
+							detalTime = maxDetalTime = card.buffs[0].buff.duration;
 						}
 						break;
 					}
@@ -390,6 +391,7 @@ public class PRIVORACoachSkillButtonsItem : MonoBehaviour
 			if(detalTime < 0)
 			{
 				isCheckTimeForTactics = false;
+				detalTime = maxDetalTime;
 				teamData_.data.lineup.isCoachTacticChanging = 0;
 				// A tactic the player chose during the override wins over the saved one.
 				if(teamData_.data.lineup.newSettingTacticsDefendId != PRIVORATacticsDefenseType.None) {
