@@ -145,9 +145,12 @@ public class PRIVORAColoredEggBoard : MonoBehaviour
         ///重置房间数据.
         DFCGM.current.PRIVORAPlayerClub.ResetRoomData();
 
-        // privoRaQualifyResultBorad_ defaults to null in loadData, so this board has to be loaded with
-        // a result board for going home to work.
-        UIDFCExtend.PRIVORAClose(privoRaQualifyResultBorad_.transform, true);
+        // privoRaQualifyResultBorad_ defaults to null in loadData, so it is closed only when one was
+        // given.
+        if (privoRaQualifyResultBorad_ != null)
+        {
+            UIDFCExtend.PRIVORAClose(privoRaQualifyResultBorad_.transform, true);
+        }
 
         if (openEgg)
         {
