@@ -55,6 +55,7 @@ public class PRIVORACommonConfirmAccessory : PRIVORAMaskBehaviour
         this.debirsAvatar_.gameObject.SetActive(false);
         this.bgBorder_.gameObject.SetActive(false);
         this.propCardImage_.gameObject.SetActive(false);
+        this.rewardGroupCountText_.gameObject.SetActive(true);
         // For these types the reward id is not an entity id, so the name comes from the
         // PRIVORAItemType row whose id equals the numeric value of the type.
         if (this.groupItemType == PRIVORAClassType.ClubExp || this.groupItemType == PRIVORAClassType.Money || this.groupItemType == PRIVORAClassType.Diamond || this.groupItemType == PRIVORAClassType.TacticsMoney ||
@@ -136,8 +137,8 @@ public class PRIVORACommonConfirmAccessory : PRIVORAMaskBehaviour
         }
         else if (this.groupItemType == PRIVORAClassType.Badge)
         {
-            // Badges and jerseys hide the count, because setTextNumber only ever hides the count
-            // and never shows it again.
+            // Badges and jerseys hide the count. setTextNumber only ever hides it, so it stays
+            // hidden for this entry.
             this.rewardGroupCountText_.gameObject.SetActive(false);
             this.debirsAvatar_.gameObject.SetActive(false);
             var logo = PRIVORAEntityFactory.create<PRIVORAClubTeamLogo>(itemGroupItem.id);
@@ -146,6 +147,7 @@ public class PRIVORACommonConfirmAccessory : PRIVORAMaskBehaviour
             this.rewardGroupImage_.sprite = CMM.current.ui.createSprite((PRIVORAClassType)logo.resType, logo.resId);
             this.bgBorder_.gameObject.SetActive(true);
             this.bgBorder_.sprite = CMM.current.ui.createSprite(PRIVORAClassType.NewItemColor, logo.qualityId);
+            this.name_.text = string.Empty;
         }
         else if (this.groupItemType == PRIVORAClassType.Jersey)
         {
@@ -277,8 +279,8 @@ public class PRIVORACommonConfirmAccessory : PRIVORAMaskBehaviour
     }
 
     /// <summary>
-    /// This only ever hides the count. A pooled instance that was hidden stays hidden even when
-    /// later given a nonzero count.
+    /// This only ever hides the count. loadData shows the count again before the branches run, so
+    /// a pooled instance given a nonzero count shows it.
     /// </summary>
     protected virtual void setTextNumber()
     {
