@@ -64,9 +64,12 @@ public class PRIVORACommonTip : PRIVORAMaskBehaviour
 		// Hidden first so that only the debris and core-game prop branches can turn the card
 		// overlay back on.
 		propCardImage_.gameObject.SetActive(false);
+		qualityAvatar_.gameObject.SetActive(true);
+		qualityFg_.transform.parent.gameObject.SetActive(false);
 		if (itemType == PRIVORAClassType.Card)
 		{
 			var gameCard = PRIVORAEntityFactory.create<PRIVORACard>(itemId);
+			subTitle.gameObject.SetActive(true);
 			itemAvatar_.sprite = CMM.current.ui.createSprite(itemType, gameCard.resId);
 			title.text = gameCard.name;
 			// A negative level is shown as "LV.1" instead of a negative number.
@@ -127,9 +130,8 @@ public class PRIVORACommonTip : PRIVORAMaskBehaviour
 			priceText.gameObject.SetActive(false);
 			debirsAvatar_.gameObject.SetActive(false);
 			priceIcon.gameObject.SetActive(false);
-			// The quality frame is hidden here, and only the HonorCup, Border, SecretaryCloth and
-			// coach branches turn it back on, so a later item of another kind may open with the
-			// frame still hidden.
+			// The quality frame is hidden here; the start of this method shows it again for the
+			// next item.
 			qualityAvatar_.gameObject.SetActive(false);
 		}
 		else if (itemType == PRIVORAClassType.HonorCup)
@@ -333,6 +335,7 @@ public class PRIVORACommonTip : PRIVORAMaskBehaviour
 	/// </summary>
 	public void loadData(PRIVORAClubTeamLogo tmpClubTeamLogo)
 	{
+		qualityFg_.transform.parent.gameObject.SetActive(false);
 		qualityAvatar_.gameObject.SetActive(true);
 		debirsAvatar_.gameObject.SetActive(false);
 		subTitle.gameObject.SetActive(false);
@@ -351,6 +354,7 @@ public class PRIVORACommonTip : PRIVORAMaskBehaviour
 	/// </summary>
 	public void loadData(PRIVORAClassType itemType)
 	{
+		qualityFg_.transform.parent.gameObject.SetActive(false);
 		if (itemType == PRIVORAClassType.Money || itemType == PRIVORAClassType.Diamond || itemType == PRIVORAClassType.TacticsMoney || itemType == PRIVORAClassType.QualifyScore || itemType == PRIVORAClassType.DoubleScore || itemType == PRIVORAClassType.ClubExp
 			|| itemType == PRIVORAClassType.Energy || itemType == PRIVORAClassType.PopularityNumbers || itemType == PRIVORAClassType.LeagueCount || itemType == PRIVORAClassType.SocietyCount || itemType == PRIVORAClassType.ExpeditionMoney || itemType == PRIVORAClassType.GoldenAwardsCount)
 		{
@@ -373,6 +377,7 @@ public class PRIVORACommonTip : PRIVORAMaskBehaviour
 	/// </summary>
 	public void loadDataTaskjifen()
 	{
+		qualityFg_.transform.parent.gameObject.SetActive(false);
 		var itemTypes = PRIVORAEntityFactory.createBySource<PRIVORAItemType>();
 		itemAvatar_.sprite = CMM.current.ui.createSprite(PRIVORAClassType.TaskJifen);
 		title.text = "新手经验";
@@ -391,6 +396,7 @@ public class PRIVORACommonTip : PRIVORAMaskBehaviour
 	/// </summary>
 	public void loadData(string str)
 	{
+		qualityFg_.transform.parent.gameObject.SetActive(false);
 		topTitle_.text = string.Format(str);
 		// Sprite 0 of the card set is used as the empty-slot picture.
 		itemAvatar_.sprite = CMM.current.ui.createSprite(PRIVORAClassType.Card, 0);
@@ -409,6 +415,7 @@ public class PRIVORACommonTip : PRIVORAMaskBehaviour
 	/// </summary>
 	public void loadData(string str, int captainSkill, PRIVORACard cardId, bool isWY)
 	{
+		qualityFg_.transform.parent.gameObject.SetActive(false);
 		topTitle_.text = string.Format(str);
 		if (captainSkill == 0)
 		{
@@ -459,6 +466,7 @@ public class PRIVORACommonTip : PRIVORAMaskBehaviour
 	/// </summary>
 	public void LoadData(PRIVORALotBuffInfo gameLotBuffInfo)
 	{
+		qualityFg_.transform.parent.gameObject.SetActive(false);
 		if(gameLotBuffInfo != null && gameLotBuffInfo.itemId > 0)
 		{
 			topTitle_.text = "运势加成";
@@ -492,8 +500,7 @@ public class PRIVORACommonTip : PRIVORAMaskBehaviour
 			var tmp = DFCGM.current.PRIVORAPlayerClub.getCoachHeadIcon(coach);
 			itemAvatar_.sprite = CMM.current.ui.createSprite("CoachSkillHeadIcon/", tmp);
 			qualityAvatar_.sprite = CMM.current.ui.createSprite("CoachSkillQuality/", (int)coach.quality);
-			// The parent of qualityFg_ is turned on here and never turned off by the other
-			// loaders.
+			// The parent of qualityFg_ is turned on here and turned off by the other loaders.
 			qualityFg_.transform.parent.gameObject.SetActive(true);
 			// The foreground frame uses the quality value plus 100 in the same folder.
 			qualityFg_.sprite = CMM.current.ui.createSprite("CoachSkillQuality/", (int)coach.quality + 100);
