@@ -434,6 +434,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         {
             lockEnterArenaMatchState = true;
             submitLeagueMatchCount += 20;
+            submitArenaMatchInfo();
         }
     }
 
