@@ -846,7 +846,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 					for (int j = 0, wrappersCount = wrappers.Length; j < wrappersCount; j++)
 					{
 						DFCBUFFWrapper wrapper = wrappers[j];
-						baller.addBuff(wrapper);
+						baller.addBuff(wrapper.clone());
 						baller.showBuffFlyingText(buffWrapper);
 						// The switch reads the original wrapper's property id, not the expanded
 						// wrapper's id, so it runs once for each expanded wrapper.
