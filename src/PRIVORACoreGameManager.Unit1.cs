@@ -41,9 +41,10 @@ public class PRIVORATeamStatisticData : MonoBehaviour {
 		if (conditionSkipButton_ != null) {
 			conditionSkipButton_.gameObject.SetActive(false);
 		}
-		// Parks the panel off-screen at hidePos until OnEnable decides it belongs to a
-		// career-style match.
-		notCareerHide();
+		// Parks the panel off-screen at hidePos unless the match is career-style.
+		if (!(PRIVORACoreGameManager.currentMatchType == PRIVORAMatchType.Guide || PRIVORACoreGameManager.currentMatchType == PRIVORAMatchType.Carrer || PRIVORACoreGameManager.currentMatchType == PRIVORAMatchType.EliteCarrer || PRIVORACoreGameManager.currentMatchType == PRIVORAMatchType.YoungCup)) {
+			notCareerHide();
+		}
 		if (PRIVORACoreGameManager.current.teamA != null) {
 			loadStarLimitInfo();
 		}
