@@ -10,6 +10,12 @@ public class PRIVORACorrectBallerRotation : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        trans_ = transform;
+    }
+
+    void Update()
+    {
+        correct();
     }
 
     private void correct()
