@@ -17,9 +17,11 @@ public class PRIVORACupMatchAllInfoBorad : PRIVORAMaskBehaviour {
     [SerializeField]
     protected Button  RuleBtn;
      IEnumerator loadTemp;
+    float contentBaseWidth;
 
     void Awake() {
         RuleBtn.onClick.AddListener(RuleClick);
+        contentBaseWidth = content.sizeDelta.x;
         tips.SetActive(false);
     }
 
@@ -47,6 +49,9 @@ public class PRIVORACupMatchAllInfoBorad : PRIVORAMaskBehaviour {
         // Children are cleared before the request, so on a server error the board stays empty and
         // the tips stay hidden.
         content.PRIVORARemoveAllChildren();
+        Vector2 baseSize = content.sizeDelta;
+        baseSize.x = contentBaseWidth;
+        content.sizeDelta = baseSize;
         getAllCupMatchInfoWrapper req = new getAllCupMatchInfoWrapper();
         yield return StartCoroutine(req.sync());
         if (req.hasServerError) {
