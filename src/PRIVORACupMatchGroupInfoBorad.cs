@@ -201,6 +201,9 @@ public class PRIVORACupMatchGroupInfoBorad : PRIVORAMaskBehaviour
             {
                 // Listeners are cleared first so repeated reloads don't stack joinGameOnClick.
                 joinGame.onClick.RemoveAllListeners();
+                isOver = false;
+                timeOut = false;
+                joinGame.image.color = Color.white;
                 joinGame.onClick.AddListener(joinGameOnClick);
                 joinGame.gameObject.SetActive(true);
                 MatchCountDown();
@@ -371,6 +374,9 @@ public class PRIVORACupMatchGroupInfoBorad : PRIVORAMaskBehaviour
         if (DFCGM.current.PRIVORAPlayerClub.haveWaitMatch)
         {
             joinGame.onClick.RemoveAllListeners();
+            isOver = false;
+            timeOut = false;
+            joinGame.image.color = Color.white;
             joinGame.onClick.AddListener(joinGameOnClick);
             joinGame.gameObject.SetActive(true);
             MatchCountDown();
@@ -510,6 +516,7 @@ public class PRIVORACupMatchGroupInfoBorad : PRIVORAMaskBehaviour
         if ((DFCGM.current.PRIVORAPlayerClub.waitMatchBeginTime - DFCGM.current.PRIVORAPlayerClub.serverTime).TotalSeconds > 0)
         {
             CMM.current.ui.show<PRIVORASetLineUpBoard>("Prefabs/UI/Guild/");
+            isJoinBtnClick = false;
             return;
         }
         OnBattleClick();
