@@ -47,6 +47,7 @@ public static class PRIVORACustom3DModel {
         // The original renderer is modified in place and returned, not copied.
         newSMR.sharedMesh = new Mesh();
         newSMR.sharedMesh.CombineMeshes(combineInstances.ToArray(), false, false);
+        newSMR.sharedMesh.bindposes = smr.sharedMesh.bindposes;
         newSMR.bones = bones.ToArray();
         newSMR.materials = materials.ToArray();
 
