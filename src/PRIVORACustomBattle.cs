@@ -207,9 +207,6 @@ using System.Collections.Generic;
             teamData.chiefCoach = DFCGM.current.PRIVORAPlayerClub.chiefCoach;
             teamData.assistantCoach = DFCGM.current.PRIVORAPlayerClub.assistantCoach;
             teamData.rentCoach = DFCGM.current.PRIVORAPlayerClub.rentCoach;
-            // This overwrites the fetter-adjusted matchAttrs set a few lines above. Team A ends up
-            // with the club's raw attributes.
-            teamData.matchAttrs = DFCGM.current.PRIVORAPlayerClub.matchAttrs;
             teamData.societyBuffs = DFCGM.current.PRIVORAPlayerClub.societyBuffs;
             DFCGM.current.PRIVORAPlayerClub.teamDataA = teamData;
             // Team B is built after teamDataA is stored, because both builders read
