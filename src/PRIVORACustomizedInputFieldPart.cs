@@ -31,12 +31,12 @@ public class PRIVORACustomizedInputFieldPart : MonoBehaviour
     /// <param name="input"></param>
     private void OnEndEdit(string input)
     {
-        // Empty or blank input changes nothing and just shows the stored value again. Non-numeric
-        // text makes int.Parse throw.
+        // Empty or blank input changes nothing and just shows the stored value again. Text that
+        // is not a valid int is treated the same way.
         string input_ = input.Trim();
-        if (input_ != string.Empty)
+        int inputNumber;
+        if (input_ != string.Empty && int.TryParse(input_, out inputNumber))
         {
-            int inputNumber = int.Parse(input_);
             if(inputNumber == boundaryValue_[1])
             {
                 return;
