@@ -98,6 +98,9 @@ public class PRIVORACyclingDribblingAI : PRIVORAMarseilleTurnDribblingAI
 		}
 		//至关重要的语句！
 		stopThisAi(currentBaller);
+		if (currentBaller != PRIVORACoreGameManager.current.possessingBaller) {
+			yield break;
+		}
 		// Only a full run reaches here, which counts as a successful breakthrough and plays one of
 		// commentary clips 1 to 3.
 		currentBaller.tryInvokingPassiveSkill("BreakThroughSuccAICondition");
