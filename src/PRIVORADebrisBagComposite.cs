@@ -136,8 +136,8 @@ public class PRIVORADebrisBagComposite : PRIVORAMaskBehaviour
         itemAvatar_.sprite = CMM.current.ui.createSprite (item.type, item.resId);
         debirsAvatar_.sprite = CMM.current.ui.createSprite (PRIVORAClassType.DebrisColor, item.qualityId);
         count_.text = item.number.ToString ();
-        // compositeNumber_ is not reset here, so reopening keeps the previous count, which may now
-        // be above the new maxNumber_.
+        // compositeNumber_ is reset here so the count matches the single-craft cost shown above.
+        compositeNumber_ = 1;
         compositeTotalCount_.text = compositeNumber_.ToString();
     }
 
