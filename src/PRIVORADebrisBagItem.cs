@@ -107,6 +107,11 @@ public class PRIVORADebrisBagItem : PRIVORAMaskBehaviour
             for(int i = 0; i < qualitys_.Length; i++) {
                 qualitys_[i].gameObject.SetActive(i < tempFreeArmor.extra.quality);
             }
+        } else {
+            count_.gameObject.SetActive(true);
+            for(int i = 0; i < qualitys_.Length; i++) {
+                qualitys_[i].gameObject.SetActive(false);
+            }
         }
     }
 
