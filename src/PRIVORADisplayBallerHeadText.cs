@@ -26,8 +26,8 @@ public class PRIVORADisplayBallerHeadText : MonoBehaviour {
         ballerList_ = new List<PRIVORABaller>();
         ballerList_.AddRange(PRIVORACoreGameManager.current.teamA.ballers);
         ballerList_.AddRange(PRIVORACoreGameManager.current.teamB.ballers);
-        // ballerList_ may hold null entries; those are skipped, so nameList_ can end up shorter
-        // than ballerList_ and indices would then no longer line up.
+        // ballerList_ may hold null entries; those are skipped here and removed after the loop,
+        // so nameList_ and ballerList_ line up by index.
         for (int i = 0, imax = ballerList_.Count; i < imax; i++) {
             var baller = ballerList_[i];
             if (baller) {
@@ -62,6 +62,7 @@ public class PRIVORADisplayBallerHeadText : MonoBehaviour {
                 nameList_.Add(dfcballerName);
             }
         }
+        ballerList_.RemoveAll(b => !b);
 
         // The labels are also registered with the core manager so other code can reach them.
         PRIVORACoreGameManager.current.nameList_.AddRange(nameList_);
@@ -78,8 +79,7 @@ public class PRIVORADisplayBallerHeadText : MonoBehaviour {
         if (PRIVORACoreGameManager.current.notNormalGame()) {
             for (int i = 0, imax = nameList_.Count; i < imax; i++) {
                 var headText = nameList_[i];
-                // Relies on nameList_[i] matching ballerList_[i], which holds only when no baller
-                // was null at Start.
+                // Relies on nameList_[i] matching ballerList_[i].
                 var baller = ballerList_[i];
                 if (baller == baller.team.rightCornerBaller || baller == baller.team.leftCornerBaller) {
                     if (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.CornerKick ||
