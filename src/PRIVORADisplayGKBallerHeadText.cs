@@ -130,8 +130,8 @@ public class PRIVORADisplayGKBallerHeadText : MonoBehaviour
                         continue;
                     }
 
-                    // Always applies team A side styling. Nothing swaps it for "runasclient" here.
-                    headText.setSlideValue(baller, baller.hpProgress, baller.team == PRIVORACoreGameManager.current.teamA);
+                    // Applies the same side styling as Start, using team B for "runasclient".
+                    headText.setSlideValue(baller, baller.hpProgress, baller.team == (DFCGM.current.PRIVORAPlayerClub.pvpState != "runasclient" ? PRIVORACoreGameManager.current.teamA : PRIVORACoreGameManager.current.teamB));
                     headText.baller = baller;
 
                     var pos = PRIVORACoreGameManager.current.convertToCanvasPosition(
