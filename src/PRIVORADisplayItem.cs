@@ -102,6 +102,7 @@ public class PRIVORADisplayItem : MonoBehaviour
         }
 
         itemGroupItem_ = itemGroupItem;
+        clubTeamLogo_ = null;
         // A count of 1 shows no number, so single items appear without a count; isShowNum false
         // also clears it.
         count_.text = itemGroupItem.number == 1 || !isShowNum
@@ -340,6 +341,7 @@ public class PRIVORADisplayItem : MonoBehaviour
         }
 
         itemGroupItem_ = itemGroupItem;
+        clubTeamLogo_ = null;
         PRIVORAItem cur_item = PRIVORAEntityFactory.create(itemGroupItem.type, itemGroupItem.id) as PRIVORAItem;
         itemAvatar_.sprite = CMM.current.ui.createSprite(cur_item.type, cur_item.resId);
         // Ticket tiles always show "1/number" and hide name, debris and quality frames.
