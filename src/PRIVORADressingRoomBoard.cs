@@ -312,6 +312,6 @@ public class PRIVORADressingRoomBoard : PRIVORAMaskBehaviour
     private void changeDressing()
     {
         if (DFCGM.current.PRIVORAPlayerClub.cloths.Length != 1)
-            DFCGM.current.changeModel(transform.gameObject, card.resId, DFCGM.current.PRIVORAPlayerClub, currentIndex_ + 1, card.footballerPosition1 == PRIVORACardPostion.GK, true);
+            DFCGM.current.changeModel(current3DObj_, card.resId, DFCGM.current.PRIVORAPlayerClub, currentIndex_ + 1, card.footballerPosition1 == PRIVORACardPostion.GK, true);
     }
 }
