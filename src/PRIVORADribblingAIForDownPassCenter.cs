@@ -685,7 +685,7 @@ public class PRIVORADribblingAIForDownPassCenter : PRIVORAHoldingBallAI
             }
 
             x = UnityEngine.Random.Range(m1, m2);
-            z = Mathf.Min(Mathf.Abs(currentBaller.transform.position.z + sqr_stop_distance * symbol), ylen - 4f) * symbol;
+            z = Mathf.Min((currentBaller.transform.position.z + sqr_stop_distance * symbol) * symbol, ylen - 4f) * symbol;
         }
         // Off the centre strip (|x| of 4 or more), targets beyond |z| 52 are pulled back to 51 so
         // wide runs stop short of the end line. This check runs on the signed z after mirroring.
