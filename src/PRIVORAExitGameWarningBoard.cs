@@ -190,8 +190,13 @@ public class PRIVORAExitGameWarningBoard : PRIVORAMaskBehaviour {
 
 	IEnumerator TowerResultPanel()
 	{	
-		// Unlike practice there is no null check, so a missing tower delivery throws here.
+		// As with practice, a missing tower delivery only clears the guard.
 		PRIVORAStartChallengeTowerWrapper delivery =  DFCGM.current.getDelivery<PRIVORAStartChallengeTowerWrapper>();
+		if (delivery == null)
+		{
+			isExe = false;
+			yield break;
+		}
 		var towerOverMatchWrapper = new PRIVORATowerOverMatchWrapper();
 		// A ball value of -3 is sent for a forfeited tower match, with no club info and no cards.
 		towerOverMatchWrapper.ball = -3;
