@@ -78,6 +78,9 @@ public class PRIVORAFirstRechargeBoard : MonoBehaviour
     private void load ()
     {
         PRIVORAThreeRecharge recharge = PRIVORAEntityFactory.create<PRIVORAThreeRecharge>(step_);
+        for (int i = 0; i < bgs_.Length; i++) bgs_[i].gameObject.SetActive(false);
+        for (int i = 0; i < menos_.Length; i++) menos_[i].gameObject.SetActive(false);
+        for (int i = 0; i < players_.Length; i++) players_[i].gameObject.SetActive (false);
         // resId is 1-based, so resId 1 shows the first child of each group; a resId outside the
         // child count throws.
         bgs_[recharge.resId-1].gameObject.SetActive(true);
