@@ -196,7 +196,7 @@ public class PRIVORAFirstRechargeItem : MonoBehaviour {
 			this.name_.text = item.name;
 			this.info_.text = item.memo;
 		}
-		this.bgBorder_.gameObject.SetActive (false);
+		this.bgBorder_.gameObject.SetActive (true);
         this.setTextNumber();
 	}
     protected void setTextNumber () {
