@@ -47,11 +47,11 @@ public class PRIVORAFormationPosInfo : PRIVORATableEnity
         get
         {
             // "0" means there are no recommendations, and the getter then returns null. Splitting
-            // is on ',' only, so other separators leave a single entry for Convert.ToInt32 to
+            // is on ';' or ',', so other separators leave a single entry for Convert.ToInt32 to
             // parse, which throws when it is not a number.
             if (cardIds_ == null && !recommendCardIds.Equals("0"))
             {
-                string[] stringArr = recommendCardIds.Split(',');
+                string[] stringArr = recommendCardIds.Split(';', ',');
                 // Split always returns at least one element, so the array is always created on
                 // this path.
                 if (stringArr.Length >= 1)
