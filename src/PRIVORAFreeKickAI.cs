@@ -177,10 +177,9 @@ public class PRIVORAFreeKickAI : PRIVORASingleMatchNoramlAI
         bool isExeSkill = false;
         float useTime = 0f;
         PRIVORACardSkill activeSkill = currentBaller.data.skills[0];
-        // Operator precedence groups this as (all the null checks && skillType == 6) || id ==
-        // 1192, so skill 1192 enters the block even when its behavior chain is null; the later
-        // className dereference on the non-close path relies on that chain being present.
-        if (activeSkill != null && activeSkill.currentExeBehavior != null && activeSkill.currentExeBehavior.behavior != null && activeSkill.skillType == 6 || activeSkill.id == 1192)
+        // The null checks guard both skillType 6 and skill 1192, since the later className
+        // dereferences rely on the behavior chain being present.
+        if (activeSkill != null && activeSkill.currentExeBehavior != null && activeSkill.currentExeBehavior.behavior != null && (activeSkill.skillType == 6 || activeSkill.id == 1192))
         {
             if (PRIVORACoreGameManager.current.playMode == PRIVORAPlayMode.PRIVORAAutoPlay || currentBaller.team == PRIVORACoreGameManager.current.teamB)
             {
