@@ -90,7 +90,7 @@ public class PRIVORAFriendBoard : PRIVORAMaskBehaviour,IDFCRedPoint {
 		CMM.current.playSoundEffect ("Audio/hitButton");
 
 		// This compares against the friend list last loaded by getFriendList, which Start begins.
-		if (getFriendsWrapper_.friends.Length >= maxFriendsNumber_) {
+		if (getFriendsWrapper_ != null && getFriendsWrapper_.friends.Length >= maxFriendsNumber_) {
 			CMM.current.ui.showSingletonMessage (DFCI.DFClocalize ("您的好友数量已经达到上限。"), 1.5f);
 			CMM.current.playSoundEffect ("Audio/waringEffect");
 			return;
@@ -142,6 +142,10 @@ public class PRIVORAFriendBoard : PRIVORAMaskBehaviour,IDFCRedPoint {
 		}
 		w.syncToMemory();
 		getFriendsWrapper_ = w;
+		if (!myFriendButtonSelected_.gameObject.activeSelf) {
+			b_isClicked = false;
+			yield break;
+		}
 
 
 		// Existing rows are removed only after a successful sync. A failed request therefore
