@@ -94,11 +94,11 @@ public class PRIVORAFriendItem : MonoBehaviour
             TimeSpan intevalTime = enterGameTime.Subtract(now).Duration();
             if (intevalTime.Days < 1)
             {
-                // Hours and Minutes are components, not totals: 1h50m gives Hours 1 and Minutes
-                // 50, so it shows the second label, while 1h03m shows the first.
+                // Hours is a component, not a total: any gap under two hours enters this branch,
+                // and only a gap of five minutes or less in total shows the first label.
                 if (intevalTime.Hours <= 1)
                 {
-                    if (intevalTime.Minutes <= 5)
+                    if (intevalTime.TotalMinutes <= 5)
                         timeSpan = DFCI.DFClocalize("在线");
                     else
                         timeSpan = DFCI.DFClocalize("刚刚");
