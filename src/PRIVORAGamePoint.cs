@@ -33,9 +33,8 @@ public class PRIVORAGamePoint : MonoBehaviour
 
     IEnumerator Start()
     {
-        // Waits until teamA exists and has a positive score, so a side that starts at zero points
-        // keeps the counter uninitialised and Update idle.
-        while (PRIVORACoreGameManager.current.teamA == null || PRIVORACoreGameManager.current.teamA.data.points <= 0)
+        // Waits until teamA exists; a side that starts at zero points is initialised as well.
+        while (PRIVORACoreGameManager.current.teamA == null)
         {
             yield return new WaitForEndOfFrame();
         }
