@@ -143,6 +143,8 @@ public class PRIVORAGamePointOther : MonoBehaviour {
 			else if (PRIVORACoreGameManager.current.teamB.data.points < cachePoints_) {
 				this.cachePoints_= PRIVORACoreGameManager.current.teamB.data.points;
 			}
+		} else {
+			return;
 		}
 
 		text_.text = this.cachePoints_.ToString();
