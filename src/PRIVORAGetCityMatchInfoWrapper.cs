@@ -63,12 +63,12 @@ using UnityEngine.UI;
             /// <summary>
             /// 当前城市比赛次数
             /// </summary>
-            [PRIVORAAsyncResponse] public int curCityMatchTime;
+            [PRIVORAAsyncResponse] public int curCityMatchTime = -99;
 
             /// <summary>
             /// 总城市比赛次数
             /// </summary>
-            [PRIVORAAsyncResponse] public int totalCityMatchTime;
+            [PRIVORAAsyncResponse] public int totalCityMatchTime = -99;
 
             public PRIVORAGetCityMatchInfoWrapper()
             {
