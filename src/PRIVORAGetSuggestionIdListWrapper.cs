@@ -14,7 +14,7 @@ public class PRIVORAGetSuggestionIdListWrapper : PRIVORASyncToMemoryObject
     public override void syncToMemory()
     {
         base.syncToMemory();
-        // A null array from the server would throw here.
-        DFCGM.current.PRIVORAPlayerClub.suggestIdList = suggestIdList.ToList();
+        // A null array from the server is treated as an empty list.
+        DFCGM.current.PRIVORAPlayerClub.suggestIdList = (suggestIdList ?? new PRIVORASuggestionId[0]).ToList();
     }
 }
