@@ -9,7 +9,7 @@ public class PRIVORAGetVisitingCardFalgWrapper : PRIVORASyncToMemoryObject{
 	public int visitedClubId;
 	/// <summary>院校请求-被访问想过的访问配置-1代表玩家自己的不请求</summary>
 	[PRIVORAAsyncResponse]
-	public int visitCardFlag;
+	public int visitCardFlag = -99;
     /// <summary>院校请求-被访问玩家赞助状态-1代表玩家自己的不请求</summary>
     [PRIVORAAsyncResponse]
     public int doubleFlag;
