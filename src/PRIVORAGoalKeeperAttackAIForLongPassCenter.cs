@@ -266,11 +266,12 @@ public class PRIVORAGoalKeeperAttackAIForLongPassCenter : PRIVORADefenseScopeAI
             keeper.setTempVelocity(Vector3.zero, 0, 0);
 
             // When someone holds the ball, that player is sent into the tackled-fall reaction and
-            // param is left unchanged. Otherwise the save animation is picked by ball height:
+            // param is set to the sideways ground catch. Otherwise the save animation is picked by ball height:
             // below 0.5, below 1.2, or higher.
             if (PRIVORACoreGameManager.current.possessingBaller != null)
             {
                 PRIVORACoreGameManager.current.possessingBaller.tryInvokingReceiveAI<PRIVORAByBreakThroughTacklingFall>(new PRIVORAUnionBallers(currentBaller));
+                param = PRIVORAAnimatorParam.SidewaysCatchGround;
             }
             else if (football.transform.position.y < 0.5f)
             {
