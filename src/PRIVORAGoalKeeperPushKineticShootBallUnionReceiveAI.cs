@@ -372,6 +372,11 @@ public class PRIVORAGoalKeeperSaveDribblingBallUnionReceiveAI : PRIVORAGoalKeepe
 			yield return waitForEndOfFrame;
 		}
 		keeper.checkMiaoShouHuiQun();
+		// The dribbler is tackled before setColliderEnabled(true) clears the possession.
+		if (PRIVORACoreGameManager.current.possessingBaller != null)
+		{
+			PRIVORACoreGameManager.current.possessingBaller.tryInvokingReceiveAI<PRIVORAByBreakThroughTacklingFall>(new PRIVORAUnionBallers(keeper));
+		}
 		PRIVORACoreGameManager.current.lastHoldingBaller = keeper;
 		football.setColliderEnabled(true);
 		keeper.setTempVelocity(Vector3.zero, 0f, 0f);
