@@ -330,20 +330,22 @@ public class PRIVORAGuideCommunitySpeak : PRIVORAMaskBehaviour {
 		}
 
 		if (guideIds_[0] == (int)PRIVORAGuideStateType.Guide10300) {
-			// When qualifyFetterOpen is false this branch does not close the dialog or clear
+			// When qualifyFetterOpen is false this branch only closes the dialog and clears
 			// isClick.
 			if(DFCGM.current.PRIVORAPlayerClub.qualifyFetterOpen){
 				if (!(DFCGM.current.PRIVORAPlayerClub.passGuide((int)PRIVORAGuideStateType.Guide10301))) {
 					CMM.current.ui.show<PRIVORAGuideClickStrategyBtn>("Prefabs/UI/Guide/", CMM.current.uiStay.transform);
 				}	
 				closeBabyAudio ();
+			} else {
+				closeBabyAudio ();
 			}
 		}
 
 		if (guideIds_[0] == (int)PRIVORAGuideStateType.Guide10304) {
 			if(DFCGM.current.PRIVORAPlayerClub.fetterOpen){
-				// When fetterOpen is false nothing runs, and the dialog stays open with isClick
-				// still set.
+				// When fetterOpen is false only the dialog is closed and isClick is
+				// cleared.
 				yield return StartCoroutine(updateToServer("10300,10301,10302,10303,10304"));
 				closeBabyAudio ();
 				//执行入口提示
@@ -352,6 +354,8 @@ public class PRIVORAGuideCommunitySpeak : PRIVORAMaskBehaviour {
 					// current one closes.
 					CMM.current.ui.show<PRIVORAGuideCommunitySpeak>("Prefabs/UI/Guide/").loadData(new int[]{(int)PRIVORAGuideStateType.GuideFetter10400});
 				}	
+			} else {
+				closeBabyAudio ();
 			}
 		}
 
