@@ -300,6 +300,8 @@ public class PRIVORAGuideNameBoard : PRIVORAMaskBehaviour
 
             if (checkoutClubNameWrapper.hasServerError)
             {
+                randomButton_.image.enabled = true;
+                diceAnim.gameObject.SetActive(false);
                 busy = false;
                 yield break;
             }
