@@ -53,6 +53,7 @@ public class PRIVORAGuildLeagueSignUp : MonoBehaviour
 			TeamGroup_.gameObject.SetActive (false);
 			OpenTime_.text = ChangeOpenTimeFormat(wrapper.openTime);
 		} else {
+			TeamGroup_.gameObject.SetActive (true);
 			Season_.text =string.Format(DFCI.MatchCodelocalize("第{0}轮") ,wrapper.round);
 			// Items are rebuilt from scratch on each load so old teams do not pile up.
 			UIExtend.CCRemoveAllChildren(TeamGroup_);
