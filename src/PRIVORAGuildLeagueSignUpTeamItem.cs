@@ -73,7 +73,7 @@ public class PRIVORAGuildLeagueSignUpTeamItem : MonoBehaviour
 			this.SignUpOutline_.enabled = false;
 			ImageSignUp_.sprite = ButtonBg_[0];
 			BtnSignUpText_.color = Color.black; 
-			BtnSignUpText_.text =string.Format("{0}队\n<color=write>报名</color>" ,DFCGM.current.PRIVORAPlayerClub.getCapitalizationNum( team_.teamId));
+			BtnSignUpText_.text =string.Format("{0}队\n<color=white>报名</color>" ,DFCGM.current.PRIVORAPlayerClub.getCapitalizationNum( team_.teamId));
 		}
 		else if(wrapper_.stage == PRIVORAGuildMatchStage.GLSignUp && team.curStage == 2)
 		{
