@@ -160,8 +160,7 @@ public class PRIVORAGuildRentBoard : MonoBehaviour
 			return;
 
 		// Seconds left until lendTime plus 24 hours, by server time. For example, lent 20 hours
-		// ago gives 4 hours, which is 14400 seconds. A negative result still reloads after the
-		// first tick.
+		// ago gives 4 hours, which is 14400 seconds. A negative result starts no reload.
 		TimeSpan timeSpan = societyLeaseInfo_.lendTime.AddHours(24) - DFCGM.current.PRIVORAPlayerClub.serverTime;
 		int countDowntime = (int)timeSpan.TotalSeconds;
 
@@ -175,6 +174,10 @@ public class PRIVORAGuildRentBoard : MonoBehaviour
 
 	public virtual IEnumerator CountDownTime(int countDowntime)
 	{
+		// A lease already past its time starts no reload: the reload would get the same lease back
+		// and start this again at once.
+		if (countDowntime < 0)
+			yield break;
 		// The loop runs countDowntime + 1 real-time seconds, so the reload lands just after the
 		// lease expires and is not delayed by timeScale.
 		while (countDowntime >= 0)
