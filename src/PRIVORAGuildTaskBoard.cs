@@ -99,7 +99,7 @@ public class PRIVORAGuildTaskBoard : MonoBehaviour
     {
         for (int i = 0, max = guildTaskItems.Count; i < max; i++)
         {
-            guildTaskItems[i].refreshItemsFxsState(selectGuildTask_.selectTask.taskId == guildTaskItems[i].stask_.taskId);
+            guildTaskItems[i].refreshItemsFxsState(guildTaskItems[i].stask_ != null && selectGuildTask_.selectTask.taskId == guildTaskItems[i].stask_.taskId);
         }
     }
 
