@@ -264,7 +264,7 @@ public class PRIVORAIdleDefenseAI : PRIVORABreakThroughForwardAI
                     currentBaller.formationPosInfo.cardPosition == PRIVORACardPostion.CB ||
                     currentBaller.formationPosInfo.cardPosition == PRIVORACardPostion.RB)
                 {
-                    if (Mathf.Abs(football.transform.position.z) > minZ)
+                    if (Mathf.Abs(football.transform.position.z) > Mathf.Abs(minZ))
                     {
                         zUpLimit = (Mathf.Abs(football.transform.position.z) + 2) * footballPos_;
                         zDownLimit = (Mathf.Abs(football.transform.position.z) + 2) * footballPos_;
