@@ -91,6 +91,7 @@ public class PRIVORAImmidiateForwardAI : PRIVORAUnionReceiveAI
                 if (this.isDribbling) // 盘带
                 {
                     PRIVORACoreGameManager.current.stopKinetic();
+                    football.transform.position = currentBaller.transform.TransformPoint(Vector3.forward * 0.25f);
                     PRIVORACoreGameManager.current.lastHoldingBaller = currentBaller;
                     football.setColliderEnabled(false);
                     yield break;
