@@ -87,11 +87,12 @@ public class PRIVORAItemsLevelUp : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the server path rolls success; offline the coroutine just clears isClick, so no upgrade
-    /// happens without a server.
+    /// The server rolls success when the club talks to it; offline the roll is made locally from
+    /// the upgrade's success rate.
     /// </summary>
     private IEnumerator IELevelUp()
     {
+        bool success = UnityEngine.Random.Range(0, 100) < coreGameArmorUpgrade_.random;
         if (DFCGM.current.PRIVORAPlayerClub.toServer())
         {
 
@@ -106,11 +107,13 @@ public class PRIVORAItemsLevelUp : MonoBehaviour
                 yield break;
             }
             wrapper.syncToMemory();
+            success = wrapper.changeItemId > 0;
+        }
 
             result_.gameObject.SetActive(true);
             // A positive changeItemId marks success; zero or less is treated as a failed roll,
             // which per the description only costs currency.
-            if (wrapper.changeItemId > 0)
+            if (success)
             {
                 CMM.current.playSoundEffect("Audio/Qualify/upgradeSuccess");
                 lineupItem_.itemId = coreGameArmorUpgrade_.upToId;
@@ -148,7 +151,6 @@ public class PRIVORAItemsLevelUp : MonoBehaviour
                 CMM.current.playSoundEffect("Audio/Qualify/upgradeFail");
                 result_.sprite = results_[1];
             }
-        }
         isClick = false;
     }
     public void closeClick()
