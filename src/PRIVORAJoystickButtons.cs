@@ -382,9 +382,9 @@ public class PRIVORAJoystickButtons : MonoBehaviour
                 }
                 if(playMode_ == PRIVORAPlayMode.HandPlay)
                 {
-                    // Reads hardTime from the manager's selectedBaller without a null check. The
+                    // Reads hardTime from the manager's selectedBaller after its own null check. The
                     // outer selectedBaller_ test only guards the shoot rule above, not this one.
-                    if((PRIVORACoreGameManager.current.selectedBaller.hardTime <= 0 && PRIVORACoreGameManager.current.canPressShoot && PRIVORACoreGameManager.current.canPressSkillShoot) &&
+                    if((PRIVORACoreGameManager.current.selectedBaller != null && PRIVORACoreGameManager.current.selectedBaller.hardTime <= 0 && PRIVORACoreGameManager.current.canPressShoot && PRIVORACoreGameManager.current.canPressSkillShoot) &&
                         ((!PRIVORACoreGameManager.current.isCornerKick && PRIVORACoreGameManager.current.possessingBaller == this.selectedBaller_) || (PRIVORACoreGameManager.current.isCornerKick && PRIVORACoreGameManager.current.lastHoldingBaller == this.selectedBaller_)))
                     {
                         //传球按钮
