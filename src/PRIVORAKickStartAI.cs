@@ -129,7 +129,8 @@ public class PRIVORAKickStartAI : PRIVORAPassAI
             ballersInHeadingArea_.Clear();
             foreach (var temp in currentBaller.team.ballers)
             {
-                if (temp.positionType != PRIVORACardPostionMini.GK &&
+                if (temp.gameObject.activeSelf && temp != currentBaller &&
+                    temp.positionType != PRIVORACardPostionMini.GK &&
                     currentBaller.inHeadingArea(currentBaller, temp))
                 {
                     ballersInHeadingArea_.Add(temp);
