@@ -242,9 +242,9 @@ public class PRIVORALineup : PRIVORADiskDataBase
     {
         get
         {
-            // Reloads when the cached id differs from tacticsAttackId. The entity created always
-            // has id 2, whatever tacticsAttackId holds.
-            if (tacticsAttack_ == null || tacticsAttack_.id != tacticsAttackId) tacticsAttack_ = PRIVORAEntityFactory.create<PRIVORATactics>(2);
+            // Reloads when the cached id differs from tacticsAttackId. The entity created has the
+            // id tacticsAttackId holds.
+            if (tacticsAttack_ == null || tacticsAttack_.id != tacticsAttackId) tacticsAttack_ = PRIVORAEntityFactory.create<PRIVORATactics>(tacticsAttackId);
             return tacticsAttack_;
         }
     }
@@ -261,9 +261,9 @@ public class PRIVORALineup : PRIVORADiskDataBase
     {
         get
         {
-            // Reloads when the cached id differs from tacticsDefendId. The entity created always
-            // has id 52, whatever tacticsDefendId holds.
-            if (tacticsDefend_ == null || tacticsDefend_.id != tacticsDefendId) tacticsDefend_ = PRIVORAEntityFactory.create<PRIVORATactics>(52);
+            // Reloads when the cached id differs from tacticsDefendId. The entity created has the
+            // id tacticsDefendId holds.
+            if (tacticsDefend_ == null || tacticsDefend_.id != tacticsDefendId) tacticsDefend_ = PRIVORAEntityFactory.create<PRIVORATactics>(tacticsDefendId);
             return tacticsDefend_;
         }
     }
