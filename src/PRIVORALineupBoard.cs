@@ -1056,7 +1056,7 @@ public class PRIVORALineupBoard : PRIVORATabs {
         } else {
             for (int i = 0; i < rankListInfos.Length; i++) {
                 //复用
-                if (rankRectTransform.childCount >= rankListInfos.Length) {
+                if (rankRectTransform.childCount > i) {
                     var item = rankRectTransform.GetChild(i).GetComponent<PRIVORALineupRankPlayerInfo>();
                     item.loadData(rankListInfos[i], false);
                     if (DFCGM.current.PRIVORAPlayerClub.isQualify()) {
@@ -1529,6 +1529,12 @@ public class PRIVORALineupBoard : PRIVORATabs {
     /// </summary>
     public void OnRelease() {
         OnDestroy();
+        backButton_.onClick.RemoveListener(OnBackTapped);
+        setButton_.onClick.RemoveListener(setMatchClick);
+        logButton_.onClick.RemoveListener(OnLogClick);
+        updaLineup_.onClick.RemoveListener(UpdateLineup);
+        DFCradarPanel.onClick.RemoveListener(OnBackTapped);
+        selectToggleBtn_.onClick.RemoveListener(selectToggleClick);
         if (privoRaLineupBuffBoard_.gameObject.activeSelf) {
             privoRaLineupBuffBoard_.OnRelease();
         }
