@@ -799,7 +799,7 @@ public class PRIVORALineupBoardTop : MonoBehaviour
                 if (CountDownTime < TotalCountDownTime)
                 {
                     // isManualgetQuilatyResult blocks a second request while one is in flight; it
-                    // is cleared only when the server says the result is not ready.
+                    // is cleared when the server says the result is not ready or the request fails.
                     if (!isManualgetQuilatyResult && !isOver && (isResult() || isDieOut()))
                     {
                         CountDownTime++;
@@ -874,6 +874,8 @@ public class PRIVORALineupBoardTop : MonoBehaviour
         yield return StartCoroutine(wrapper.sync());
         if (wrapper.hasServerError)
         {
+            isManualgetQuilatyResult = false;
+            count = true;
             yield break;
         }
 
