@@ -92,9 +92,9 @@ public class PRIVORALineupItemsBoard : MonoBehaviour
         {
             temoNames.Add(DFCI.TechnicalTermlocalize("道具") + "\n" + DFCGM.current.PRIVORAPlayerClub.propUseNumber() + "/" + DFCGM.current.PRIVORAPlayerClub.prorNumber);
         }   
-        // The default of -99 keeps the current category. A positive value selects that category
+        // The default of -99 keeps the current category. A value of 0 or more selects that category
         // before the rebuild.
-        if (value > 0)
+        if (value >= 0)
         {
             PropDropDownItem.value = value;
         }
