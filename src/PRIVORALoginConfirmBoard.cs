@@ -40,6 +40,7 @@ public class PRIVORALoginConfirmBoard : PRIVORAMaskBehaviour
     yield return StartCoroutine(wrapper.sync());
     if (wrapper.hasServerError)
     {
+      OnConfirmButton_.onClick.AddListener(Click);
       yield break;
     }
     DFCGM.current.initLoginPushEventListeners();
