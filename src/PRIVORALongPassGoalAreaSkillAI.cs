@@ -153,7 +153,7 @@ public class PRIVORALongPassGoalAreaSkillAI : PRIVORAPassAI
             float angle = Vector3.Angle(vector1, vector2);
             // For example, a receiver at z 20 straight in front of goal has angle 0, so len_1 =
             // 16.
-            len_1 = (outLine - Mathf.Abs(nextBaller.transform.position.z)) / Mathf.Cos(angle * Mathf.Deg2Rad);
+            len_1 = (outLine - nextBaller.transform.position.z * nextBaller.team.attackForward.z) / Mathf.Cos(angle * Mathf.Deg2Rad);
             Vector3 target = nextBaller.theOtherTeam.goalmouthCenterPoint - nextBaller.transform.position;
             c = nextBaller.transform.position + target.normalized * len_1;
         }
