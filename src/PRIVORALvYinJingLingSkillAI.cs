@@ -37,6 +37,7 @@ public class PRIVORALvYinJingLingSkillAI : PRIVORADribblingAI
     {
         isDribblingInGoal = false;
         isPlayAnimation = false;
+        isHasOtherBaller = false;
         PRIVORAFootball football = PRIVORACoreGameManager.current.football;
         Vector3 leftGoalPoint = currentBaller.theOtherTeam.goalmouthCenterPoint;
         currentBaller.TurnToAtOnce(leftGoalPoint);
