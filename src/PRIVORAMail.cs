@@ -92,11 +92,11 @@ public class PRIVORAMail : PRIVORAAsyncNetEntity
                 {
                     if (CMM.current.useSystemLanguage == SystemLanguage.English)
                     {
-                        // English fills only contentArgs[0], while Chinese below can fill two
-                        // arguments.
+                        // English passes every entry of contentArgs, while Chinese below can fill
+                        // two arguments.
                         if (localizeWord.english.Contains("{") && localizeWord.english.Contains("}") && contentArgs.Length > 0)
                         {
-                            return string.Format(localizeWord.english, contentArgs[0]);
+                            return string.Format(localizeWord.english, (object[])contentArgs);
                         }
                         return localizeWord.english;
                     }
