@@ -139,9 +139,14 @@ public class PRIVORAMarseilleFlySkillAI : PRIVORADribblingAI
             currentBaller.transform.position = currentBallerPos;
             // The ball is placed again after the jump, so it does not stay at the old spot.
             ResetFootballPos(currentBaller, targetPos, football);
-            // Can return null when no LW, RW or ST teammate exists, and GenerateBallNewPosition
-            // reads its transform.
+            // Can return null when no LW, RW or ST teammate exists; the skill then ends without a
+            // pass.
             PRIVORABaller nextBaller = getNextBaller(currentBaller);
+            if (nextBaller == null)
+            {
+                stopThisAi(currentBaller);
+                yield break;
+            }
             Vector3 newPositionForBall = GenerateBallNewPosition(currentBaller, football, nextBaller);
             param = getParam(currentBaller,newPositionForBall);
             var stateNameLeft = param.stateName + "L";
