@@ -109,6 +109,10 @@ public class PRIVORAMarseilleTurnDribblingAI : PRIVORADribblingAI
 
         //技能结束
         stopThisAi(currentBaller);
+        if (PRIVORACoreGameManager.current.possessingBaller != currentBaller)
+        {
+            yield break;
+        }
         // Only reached when the full spin finishes without a break, so passive skills tied to a
         // breakthrough fire only on success.
         currentBaller.tryInvokingPassiveSkill("BreakThroughSuccAICondition");
