@@ -89,6 +89,8 @@ public class PRIVORAMatchStartNoticeBoard : PRIVORAMaskBehaviour {
       yield break;
     }
 
+    wrapper.syncToMemory();
+
     // Outside the community scene, a flag is set and the scene is loaded so the board opens there;
     // the board is hidden by zero scale during the 0.7 second loading delay.
     if (CMM.current.CurrentSceneLevel != CMSceneLevel.PRIVORACommunity)
