@@ -82,6 +82,7 @@ public class PRIVORANoBgRewardItem : MonoBehaviour
         if (itemGroupItem == null)
             return;
         itemGroupItem_ = itemGroupItem;
+        clubTeamLogo_ = null;
         // A count of 1 is shown blank, like isShowNum false. For example, 5 shows "5" and 1 shows
         // nothing.
         numberText_.text = itemGroupItem.number == 1 || isShowNum == false ? numberText_.text = "" : itemGroupItem.number.ToString();
