@@ -56,9 +56,9 @@ public class PRIVORANoviceData : PRIVORAAsyncNetEntity
             {
                 var buyCardInfos = buyCardIds.Split(new char[] { ';' });
                 int num = buyCardInfos.Length;
-                if (buyCardInfos[num - 1] != "")
+                if (buyCardInfos[num - 1] == "")
                 {
-                    num = buyCardInfos.Length;
+                    num = buyCardInfos.Length - 1;
                 }
                 buyCards_ = new DFCbuyCardInfo[num];
                 for (int i = 0; i < num; i++)
@@ -104,9 +104,9 @@ public class PRIVORANoviceData : PRIVORAAsyncNetEntity
         {
             for (int i = 0; i < dFCNPCTeamovice.cardStartingIds.Length; i++)
             {
-                // Unlike the enemy side, this is not copied, so the shared card instance gets its
-                // lineup item reset.
-                var card = PRIVORAEntityFactory.create<PRIVORACard>(dFCNPCTeamovice.cardStartingIds[i]);
+                // Like the enemy side, this is copied, so the shared card instance keeps its
+                // lineup item.
+                var card = PRIVORAEntityFactory.create<PRIVORACard>(dFCNPCTeamovice.cardStartingIds[i]).ShallowCopy();
                 card.coreGameItems = DFCGM.current.PRIVORAPlayerClub.getNullLineupItem();
                 list.Add(card);
             }
@@ -116,13 +116,13 @@ public class PRIVORANoviceData : PRIVORAAsyncNetEntity
         // is passed.
         if (DFCGM.current.PRIVORAPlayerClub.passGuide(304) && !DFCGM.current.PRIVORAPlayerClub.passGuide(505))
         {
-            var card = PRIVORAEntityFactory.create<PRIVORACard>(456);
+            var card = PRIVORAEntityFactory.create<PRIVORACard>(456).ShallowCopy();
             card.coreGameItems = DFCGM.current.PRIVORAPlayerClub.getNullLineupItem();
             list.Add(card);
         }
         if (DFCGM.current.PRIVORAPlayerClub.passGuide(700))
         {
-            var card = PRIVORAEntityFactory.create<PRIVORACard>(344);
+            var card = PRIVORAEntityFactory.create<PRIVORACard>(344).ShallowCopy();
             card.coreGameItems = DFCGM.current.PRIVORAPlayerClub.getNullLineupItem();
             list.Add(card);
         }
