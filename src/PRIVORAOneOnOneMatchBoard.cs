@@ -379,6 +379,7 @@ public class PRIVORAOneOnOneMatchBoard : PRIVORAMaskBehaviour {
 
     public void RewardClick() {
         // wrapper_ is set only after the info request in IELoadData succeeds.
+        if (wrapper_ == null) { return; }
         CMM.current.ui.showPRIVORAScale<PRIVORAOneOnOneRewardTip>("Prefabs/UI/Hotspot/OneOnOne/").LoadData(wrapper_.winReward, wrapper_.loseReward);
     }
 
