@@ -54,6 +54,7 @@ public class PRIVORAOneOnOnePlayerInfoBorad : PRIVORAMaskBehaviour
 		DFCGM.current.PRIVORAPlayerClub.addPushEventListener ("reStoreGame", reStoreGameData);
 
 		ruleButton_.onClick.AddListener (RuleClick);
+		lineUpButton_.onClick.AddListener (LineupClick);
 		closeBtn_.onClick.AddListener (closeClick);
 	}
 
