@@ -51,6 +51,7 @@ public class PRIVORAOneYuanItem : MonoBehaviour
             return;
         }
         itemGroupItem_ = itemGroupItem;  
+        clubTeamLogo_ = null;
         numText_.text = itemGroupItem.number.ToString();
         // A count of 1 is shown as no number at all, so only stacks of 2 or more display a figure.
         if (itemGroupItem.number == 1)
@@ -143,8 +144,8 @@ public class PRIVORAOneYuanItem : MonoBehaviour
         }
         if (type== PRIVORAClassType.Badge)
         {
-            // clubTeamLogo_ is only ever assigned here and never cleared, so a tile reused for
-            // another type after a badge still opens the badge tip.
+            // clubTeamLogo_ is only ever assigned here; every non-null load clears it first, so a
+            // tile reused for another type opens that item's tip.
             var clubTeamLogo= PRIVORAEntityFactory.create<PRIVORAClubTeamLogo>(itemGroupItem.id);
             itemImage_.sprite = CMM.current.ui.createSprite((PRIVORAClassType)clubTeamLogo.resType,clubTeamLogo.resId);
             debirsAvatar_.gameObject.SetActive(false);
