@@ -136,11 +136,14 @@ public class PRIVORAPackageOpenNumConfirm : PRIVORAMaskBehaviour
     /// </summary>
     protected void openClick()
     {
-        // Only these two good types send a request; a CoachOffer click does nothing here, because
-        // OnUse is never started.
+        // These two good types send an open request; a CoachOffer click starts OnUse instead.
         if (goodType_ == PRIVORAItemGoodType.SignPackage || goodType_ == PRIVORAItemGoodType.CaiDan)//封装包
         {
             StartCoroutine(OnOpen());
+        }
+        else if (goodType_ == PRIVORAItemGoodType.CoachOffer)
+        {
+            StartCoroutine(OnUse());
         }
     }
     /// <summary>
