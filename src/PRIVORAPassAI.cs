@@ -621,9 +621,9 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		if (currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.SideAI || currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.SideGround || currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.SideHead)
 		{
 			tempBallers1.Clear();
-			// Loops over the filtered array start at 1, so its first entry is never a candidate.
+			// Loops over the filtered array start at 0, so every entry can be a candidate.
 			// The passer itself is excluded by the explicit check.
-			for (int i = 1; i < array.Length; i++)
+			for (int i = 0; i < array.Length; i++)
 			{
 				PRIVORABaller privoRaBaller3 = array[i];
 				// Side tactics take midfielders within 35 units who are no more than 10 units
@@ -639,7 +639,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 			}
 			if (tempBallers1.Count == 0)
 			{
-				for (int i = 1; i < array.Length; i++)
+				for (int i = 0; i < array.Length; i++)
 				{
 					PRIVORABaller privoRaBaller3 = array[i];
 					if (!((Object)privoRaBaller3 == (Object)privoRaBaller) && !(privoRaBaller.disBetweenTwoPoints(privoRaBaller.transform.position, privoRaBaller3.transform.position) > 35f) && !(privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z - privoRaBaller3.transform.position.z * privoRaBaller.team.attackForward.z > 10f))
@@ -663,7 +663,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		if (currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.LeftAI || currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.LeftGround || currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.LeftHead)
 		{
 			tempBallers1.Clear();
-			for (int i = 1; i < array.Length; i++)
+			for (int i = 0; i < array.Length; i++)
 			{
 				PRIVORABaller privoRaBaller4 = array[i];
 				if (!((Object)privoRaBaller4 == (Object)privoRaBaller) && !(privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z - privoRaBaller4.transform.position.z * privoRaBaller.team.attackForward.z > 10f) && privoRaBaller4.formationPosInfo.cardPosition == PRIVORACardPostion.LM)
@@ -673,7 +673,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 			}
 			if (tempBallers1.Count == 0)
 			{
-				for (int i = 1; i < array.Length; i++)
+				for (int i = 0; i < array.Length; i++)
 				{
 					PRIVORABaller privoRaBaller5 = array[i];
 					if (!((Object)privoRaBaller5 == (Object)privoRaBaller) && !(privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z - privoRaBaller5.transform.position.z * privoRaBaller.team.attackForward.z > 10f) && (privoRaBaller5.formationPosInfo.cardPosition == PRIVORACardPostion.LB || privoRaBaller5.formationPosInfo.cardPosition == PRIVORACardPostion.LM || privoRaBaller5.formationPosInfo.cardPosition == PRIVORACardPostion.LW))
@@ -693,7 +693,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		if (currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.RightAI || currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.RightGround || currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.RightHead)
 		{
 			tempBallers1.Clear();
-			for (int i = 1; i < array.Length; i++)
+			for (int i = 0; i < array.Length; i++)
 			{
 				PRIVORABaller privoRaBaller6 = array[i];
 				if (!((Object)privoRaBaller6 == (Object)privoRaBaller) && !(privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z - privoRaBaller6.transform.position.z * privoRaBaller.team.attackForward.z > 10f) && privoRaBaller6.formationPosInfo.cardPosition == PRIVORACardPostion.RM)
@@ -703,7 +703,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 			}
 			if (tempBallers1.Count == 0)
 			{
-				for (int i = 1; i < array.Length; i++)
+				for (int i = 0; i < array.Length; i++)
 				{
 					PRIVORABaller privoRaBaller7 = array[i];
 					if (!((Object)privoRaBaller7 == (Object)privoRaBaller) && !(privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z - privoRaBaller7.transform.position.z * privoRaBaller.team.attackForward.z > 10f) && (privoRaBaller7.formationPosInfo.cardPosition == PRIVORACardPostion.RB || privoRaBaller7.formationPosInfo.cardPosition == PRIVORACardPostion.RM || privoRaBaller7.formationPosInfo.cardPosition == PRIVORACardPostion.RW))
@@ -726,7 +726,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 			// Long-pass tactics apply only while the passer is short of 36 along the attack axis.
 			if (currentBaller.transform.position.z * currentBaller.team.attackForward.z < 36f)
 			{
-				for (int i = 1; i < array.Length; i++)
+				for (int i = 0; i < array.Length; i++)
 				{
 					PRIVORABaller privoRaBaller8 = array[i];
 					if ((Object)privoRaBaller8 == (Object)privoRaBaller)
@@ -784,7 +784,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 					}
 					else
 					{
-						for (int i = 1; i < array.Length; i++)
+						for (int i = 0; i < array.Length; i++)
 						{
 							PRIVORABaller privoRaBaller10 = array[i];
 							if (!((Object)privoRaBaller10 == (Object)privoRaBaller) && privoRaBaller10.positionType == PRIVORACardPostionMini.ST)
@@ -811,7 +811,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		if (num6 == num7)
 		{
 			tempBallers1.Clear();
-			for (int i = 1; i < array.Length; i++)
+			for (int i = 0; i < array.Length; i++)
 			{
 				PRIVORABaller privoRaBaller11 = array[i];
 				if ((Object)privoRaBaller11 != (Object)privoRaBaller && (privoRaBaller.theOtherTeam.isInGoalArea(privoRaBaller11.transform.position) || privoRaBaller.theOtherTeam.isPenaltyArea(privoRaBaller11.transform.position)))
@@ -840,7 +840,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		if (PRIVORACoreGameManager.current.football.transform.position.z * currentBaller.team.attackForward.z < 18f)
 		{
 			tempBallers1.Clear();
-			for (int i = 1; i < array.Length; i++)
+			for (int i = 0; i < array.Length; i++)
 			{
 				PRIVORABaller privoRaBaller12 = array[i];
 				if ((Object)privoRaBaller12 != (Object)privoRaBaller && !(privoRaBaller.disBetweenTwoPoints(privoRaBaller.transform.position, privoRaBaller12.transform.position) > 30f) && privoRaBaller12.transform.position.z * privoRaBaller.team.attackForward.z > privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z)
@@ -862,7 +862,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 			else
 			{
 				tempBallers1.Clear();
-				for (int i = 1; i < array.Length; i++)
+				for (int i = 0; i < array.Length; i++)
 				{
 					PRIVORABaller privoRaBaller13 = array[i];
 					if ((Object)privoRaBaller13 != (Object)privoRaBaller)
@@ -887,7 +887,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		if (UnityEngine.Random.Range(1, 100) <= 50)
 		{
 			tempBallers1.Clear();
-			for (int i = 1; i < array.Length; i++)
+			for (int i = 0; i < array.Length; i++)
 			{
 				PRIVORABaller privoRaBaller14 = array[i];
 				if (!((Object)privoRaBaller14 == (Object)privoRaBaller))
@@ -937,7 +937,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 			}
 		}
 		tempBallers1.Clear();
-		for (int i = 1; i < array.Length; i++)
+		for (int i = 0; i < array.Length; i++)
 		{
 			PRIVORABaller privoRaBaller16 = array[i];
 			if ((Object)privoRaBaller16 != (Object)privoRaBaller)
