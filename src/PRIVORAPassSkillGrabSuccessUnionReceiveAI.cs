@@ -42,7 +42,7 @@ public class PRIVORAPassSkillGrabSuccessUnionReceiveAI : PRIVORAUnionReceiveAI{
         }
 
         // 接球成功的时候挡球失败，直接让球丢失
-		if (UnityEngine.Random.Range(0, 1) == 0)
+		if (UnityEngine.Random.Range(0, 2) == 0)
 		{
 			// The holder is only told to react when there is one; with no holder only the kick
 			// below happens.
