@@ -109,8 +109,8 @@ public class PRIVORAPauseGameButton : MonoBehaviour {
     }
 
     /// <summary>
-    /// isLocked stays true after pausing and is cleared only when play finishes, so only the resume
-    /// path can clear it.
+    /// isLocked is held while pausing and cleared once the pause is applied, so a later toggle can
+    /// resume.
     /// </summary>
     private void pause()
     {
@@ -120,6 +120,7 @@ public class PRIVORAPauseGameButton : MonoBehaviour {
         playImg_.gameObject.SetActive(false);
         countTime_.gameObject.SetActive(false);
         PRIVORACoreGameManager.current.flagOfIsPause = true;
+        isLocked = false;
     }
 
     /// <summary>
