@@ -306,6 +306,10 @@ namespace Start
             EngineHost.RegisterPrefab("PRIVORAChatSentenceSmall", typeof(PRIVORAChatSentenceSmall));
             EngineHost.AddToPrefab("PRIVORAChatSentenceSmall", "messageText_", typeof(Text), typeof(ContentSizeFitter));
             EngineHost.AddToPrefab("PRIVORAChatBigTextPart", "message_", typeof(Text), typeof(ContentSizeFitter));
+            // A PRIVORA tip's coach quality foreground sits in a frame of its own, which each of the tip's loaders shows or
+            // hides (PRIVORACommonTip.cs: qualityFg_.transform.parent).
+            EngineHost.AddToPrefab("PRIVORACommonTip", "qualityFgFrame");
+            EngineHost.AddToPrefab("PRIVORACommonTip", "qualityFgFrame/qualityFg_");
             // A guild row marks the sender's rank in the guild with one of three sprites.
             Sprite[] guildRanks = Enumerable.Range(1, 3).Select(i => Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero)).ToArray();
             foreach (string row in new[] { "PRIVORAChatBigSentence", "PRIVORAChatBigSentenceSelf" })
