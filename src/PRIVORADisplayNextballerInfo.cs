@@ -120,6 +120,7 @@ public class PRIVORADisplayNextballerInfo : MonoBehaviour
 					var upVector = new Vector3(0, Screen.height, 0) - manPos;
 					var botVector = Vector3.zero - manPos;
 					var leftVector = new Vector3(Screen.width, 0, 0) - manPos;
+					var rightUpVector = new Vector3(Screen.width, Screen.height, 0) - manPos;
 					var fromManToBallerVector = ballerPos - manPos;
 
 					// The signed angle from +x runs from -180 to 180 and decides which border the
@@ -131,6 +132,7 @@ public class PRIVORADisplayNextballerInfo : MonoBehaviour
 					var upAngle = Vector3.Angle(upVector, standardCrossVector);
 					var botAngle = -(Vector3.Angle(botVector, standardCrossVector));
 					var leftAngle = -(Vector3.Angle(leftVector, standardCrossVector));
+					var rightUpAngle = Vector3.Angle(rightUpVector, standardCrossVector);
 
 					Vector3 newV = Vector3.zero;
 
@@ -146,7 +148,7 @@ public class PRIVORADisplayNextballerInfo : MonoBehaviour
 						newV.y = 20;
 						newV.x = (newV.y - manPos.y) / (ballerPos.y - manPos.y) * (ballerPos.x - manPos.x) + manPos.x;
 					}
-					else if (standardCrossAngle >= leftAngle && standardCrossAngle < upAngle)
+					else if (standardCrossAngle >= leftAngle && standardCrossAngle < rightUpAngle)
 					{
 						newV.x = Screen.width - 20;
 						newV.y = (newV.x - manPos.x) / (ballerPos.x - manPos.x) * (ballerPos.y - manPos.y) + manPos.y;
