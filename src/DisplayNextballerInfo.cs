@@ -121,6 +121,7 @@ public class DisplayNextballerInfo : MonoBehaviour
                     Vector3 vectorLeftUp = new Vector3(0, Screen.height, 0) - lastPos;
                     Vector3 vectorLeftDown = Vector3.zero - lastPos;
                     Vector3 vectorRightDown = new Vector3(Screen.width, 0, 0) - lastPos;
+                    Vector3 vectorRightUp = new Vector3(Screen.width, Screen.height, 0) - lastPos;
 
                     // Signed angle from +x, negative when the target is below. It is
                     // compared with the angles toward the screen corners to choose which edge the
@@ -132,6 +133,7 @@ public class DisplayNextballerInfo : MonoBehaviour
                     float angle_LeftUP = Vector3.Angle(vectorLeftUp, standVector);
                     float angle_LeftDown = -Vector3.Angle(vectorLeftDown, standVector);
                     float angle_RightDown = -Vector3.Angle(vectorRightDown, standVector);
+                    float angle_RightUp = Vector3.Angle(vectorRightUp, standVector);
 
                     Vector3 linePos = Vector3.zero;
                     if (targetAngle > angle_LeftUP || targetAngle < angle_LeftDown) //left
@@ -146,7 +148,7 @@ public class DisplayNextballerInfo : MonoBehaviour
                         linePos.y = 20;
                         linePos.x = (linePos.y - lastPos.y) / (finalBallerPos.y - lastPos.y) * (finalBallerPos.x - lastPos.x) + lastPos.x;
                     }
-                    else if (targetAngle >= angle_RightDown && targetAngle < angle_LeftUP) //right
+                    else if (targetAngle >= angle_RightDown && targetAngle < angle_RightUp) //right
                     {
                         linePos.x = Screen.width - 20;
                         linePos.y = (linePos.x - lastPos.x) / (finalBallerPos.x - lastPos.x) * (finalBallerPos.y - lastPos.y) + lastPos.y;
