@@ -58,8 +58,8 @@ public class CyclingDribblingAI : MarseilleTurnDribblingAI
 		}
 		CoreGameManager.current.footBallAnimatorController.playCaiDanChe(currentBaller);
 		float _time = 0f;
-		// The loop ends early when possession changes; in that case it falls through to the
-		// success path below, not an abort.
+		// The loop ends early when possession changes; in that case the success path below is
+		// skipped.
 		while (_time < 2.7f && currentBaller == CoreGameManager.current.possessingBaller)
 		{
 			_time += GM.current.deltaTime;
@@ -93,6 +93,10 @@ public class CyclingDribblingAI : MarseilleTurnDribblingAI
 		}
 		// Commentary picks 1 to 3, since Random.Range on ints excludes the upper bound.
 		stopThisAi(currentBaller);
+		if (currentBaller != CoreGameManager.current.possessingBaller)
+		{
+			yield break;
+		}
 		currentBaller.tryInvokingPassiveSkill("BreakThroughSuccAICondition");
 		CMM.current.playCommentary("_26past" + Random.Range(1, 4).ToString(), 2);
 	}
