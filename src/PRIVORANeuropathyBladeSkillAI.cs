@@ -92,9 +92,9 @@ public class PRIVORANeuropathyBladeSkillAI : PRIVORAShootWhileHoldingAI
         currentBaller.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
         PRIVORASaveType saveType = currentBaller.getShootResult();
         Vector3 aimPositon = currentBaller.getShootingPoint(saveType);
-        // The aim's local x is multiplied by attack direction z, so the side choice is the same
-        // for both attacking directions.
-        bool left = currentBaller.transform.InverseTransformPoint(aimPositon).x * currentBaller.team.attackForward.z < 0;
+        // The aim's local x is relative to the baller, so the side choice is the same for both
+        // attacking directions.
+        bool left = currentBaller.transform.InverseTransformPoint(aimPositon).x < 0;
         float maxDis = 12f;
         var dis = currentBaller.disBetweenTwoPoints(football.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
         var isBigShot = false;
