@@ -97,9 +97,9 @@ public class WorldBallSkillAI : ShootWhileHoldingAI {
 			// the kicking side.
 			SaveType saveType = currentBaller.getShootResult ();
 			Vector3 localPosition = currentBaller.getShootingPoint (saveType);
-			// Multiplying by attackForward.z flips the side test for the team attacking toward
-			// negative z.
-			bool isLeft = currentBaller.transform.InverseTransformPoint (localPosition).x * currentBaller.team.attackForward.z < 0f;
+			// The local x is relative to the player, so the side test is the same for both
+			// attacking directions.
+			bool isLeft = currentBaller.transform.InverseTransformPoint (localPosition).x < 0f;
 			float limitDis = 12f;
 			float theDis = currentBaller.disBetweenTwoPoints (ball.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
 			bool isEnter = false;
