@@ -91,9 +91,9 @@ public class PRIVORAWorldBallSkillAI : PRIVORAShootWhileHoldingAI
 		currentBaller.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 		PRIVORASaveType shootResult = currentBaller.getShootResult();
 		Vector3 shootingPoint = currentBaller.getShootingPoint(shootResult);
-		// flag tells which side of the baller the shooting point lies on, relative to the attack
-		// direction. It selects the animation, the ball offset and the foot transform together.
-		bool flag = currentBaller.transform.InverseTransformPoint(shootingPoint).x * currentBaller.team.attackForward.z < 0f;
+		// flag tells which side of the baller the shooting point lies on, in the baller's own
+		// frame. It selects the animation, the ball offset and the foot transform together.
+		bool flag = currentBaller.transform.InverseTransformPoint(shootingPoint).x < 0f;
 		float num2 = 12f;
 		float num3 = currentBaller.disBetweenTwoPoints(football.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
 		bool flag2 = false;
