@@ -89,7 +89,7 @@ public class OuterFlyingImmortalAI : ShootWhileHoldingAI
         var saveType = currentBaller.getShootResult();
         var shootPoint = currentBaller.getShootingPoint(saveType);
         var leftPos = currentBaller.transform.InverseTransformPoint(shootPoint);
-        var isBallLeft= leftPos.x * currentBaller.team.attackForward.z < 0;
+        var isBallLeft= leftPos.x < 0;
         const float otherCloseDisLimit = 12f;
         var shootBallDis = currentBaller.
             disBetweenTwoPoints(football.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
