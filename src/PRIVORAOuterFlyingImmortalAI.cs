@@ -95,7 +95,7 @@ public class PRIVORAOuterFlyingImmortalAI : PRIVORAShootWhileHoldingAI
         PRIVORASaveType saveType = currentBaller.getShootResult();
         Vector3 shootPoint = currentBaller.getShootingPoint(saveType);
         // 计算脚 右脚=false, 左脚=true
-        bool isLeftOrRight = currentBaller.transform.InverseTransformPoint(shootPoint).x * currentBaller.team.attackForward.z < 0;
+        bool isLeftOrRight = currentBaller.transform.InverseTransformPoint(shootPoint).x < 0;
         float dt = 12f;
         float dist = currentBaller.disBetweenTwoPoints(football_.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
         bool addBuff = false;
