@@ -168,9 +168,8 @@ public class BallOnKeeperAI : SingleAI
 		// Keeps the state alive until the kick or throw ends or the player's AI is stopped.
 		while ((CoreGameManager.current.matchState == MatchState.GoalKick || CoreGameManager.current.matchState == MatchState.GoalThrow) )
 		{
-			// Distance is to formationPosition, not the adjusted dynamic target, and isArr makes
-			// the stand play once.
-			if (!isArr && currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.formationPosition) < 0.1f)
+			// Distance is to the adjusted dynamic target, and isArr makes the stand play once.
+			if (!isArr && currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.dynamicFormationPosition) < 0.1f)
 			{
 				isArr = true;
 				currentBaller.playWaittingStand();
