@@ -9,7 +9,13 @@ public class CorrectBallerRotation : MonoBehaviour
 	
 	void Start () 
 	{
+		trans_ = transform;
     }
+
+	void Update ()
+	{
+		correct();
+	}
 
 	private void correct()
 	{
