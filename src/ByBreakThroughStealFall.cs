@@ -49,9 +49,7 @@ public class ByBreakThroughStealFall : UnionReceiveAI
                 yield break;
             }
             yield return new WaitForEndOfFrame();
-            // This loop counts fixedDeltaTime while the others count deltaTime, so its duration in
-            // frames differs.
-            time2 += GM.current.fixedDeltaTime;
+            time2 += GM.current.deltaTime;
 
         }
         this.stopThisAi(currentBaller);
