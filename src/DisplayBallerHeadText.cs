@@ -25,8 +25,8 @@ public class DisplayBallerHeadText : MonoBehaviour {
 		ballerList_ = new List<Baller> ();
 		ballerList_.AddRange (CoreGameManager.current.teamA.ballers);
 		ballerList_.AddRange (CoreGameManager.current.teamB.ballers);
-		// Indices here line up with nameList_ only while every baller is non-null, since null
-		// entries get no label.
+		// Null entries get no label and are removed after the loop, so indices here line up with
+		// nameList_.
 		for (int i = 0, max = ballerList_.Count; i < max; ++i) {
 
 			Baller baller = ballerList_ [i];
@@ -71,6 +71,7 @@ public class DisplayBallerHeadText : MonoBehaviour {
 				nameList_.Add( name );
 			}
 		}		
+		ballerList_.RemoveAll (b => !b);
 		CoreGameManager.current.nameList_.AddRange(nameList_);
 	}
 
