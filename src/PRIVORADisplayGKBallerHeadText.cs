@@ -27,8 +27,8 @@ public class PRIVORADisplayGKBallerHeadText : MonoBehaviour
         for (int i = 0, imax = ballerList_.Count; i < imax; i++)
         {
             var baller = ballerList_[i];
-            // A null keeper is skipped, which leaves nameList_ shorter and shifts the index
-            // pairing with ballerList_.
+            // A null keeper is skipped here and removed after the loop, so nameList_ and
+            // ballerList_ line up by index.
             if ((bool)baller)
             {
                 var trans = Instantiate(prefab);
@@ -67,6 +67,7 @@ public class PRIVORADisplayGKBallerHeadText : MonoBehaviour
                 nameList_.Add(dfcballerName);
             }
         }
+        ballerList_.RemoveAll(b => !b);
 
         PRIVORACoreGameManager.current.nameList_.AddRange(nameList_);
 
