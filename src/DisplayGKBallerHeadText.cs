@@ -75,6 +75,7 @@ public class DisplayGKBallerHeadText : MonoBehaviour
 
             }
         }
+        ballerList_.RemoveAll(b => !b);
         CoreGameManager.current.nameList_.AddRange(nameList_);
     }
 
