@@ -146,8 +146,8 @@ public class DisplayGKBallerHeadText : MonoBehaviour
                     }
                     continue;
                 }
-                // Unlike the name setup, the bar side here always treats team A as local.
-                name.setSlideValue(baller.hpProgress, baller.team == CoreGameManager.current.teamA);
+                // As in the name setup, team B is treated as local for "runasclient".
+                name.setSlideValue(baller.hpProgress, baller.team == (GM.current.playerClub.pvpState != "runasclient" ? CoreGameManager.current.teamA : CoreGameManager.current.teamB));
                 name.baller = baller;
                 Vector3 headPos = CoreGameManager.current.convertToCanvasPosition(baller.headTranform.position + Vector3.up * 0.55f);
 
