@@ -651,7 +651,7 @@ public class DribblingAI : HoldingBallAI {
             }
             x = UnityEngine.Random.Range(smallangleIn, smallangleOut);
             // Target 20 m further along, capped at 4 m short of the end line.
-            z = Mathf.Min(Mathf.Abs(currentBaller.transform.position.z + 20 * sign), maxX - 4) * sign;
+            z = Mathf.Min((currentBaller.transform.position.z + 20 * sign) * sign, maxX - 4) * sign;
             if (currentBaller.disBetweenTwoPoints(currentBaller.transform.position,
                 currentBaller.theOtherTeam.goalmouthCenterPoint) < 25) {
                 //插入射门点
