@@ -646,7 +646,7 @@ public class DribblingAIForDownPassCenter : HoldingBallAI
             destinationX = UnityEngine.Random.Range(aa, bb);//将X轴的取值范围分成三等分 10~ 30， 0~ 10， -10 ~ 0
             
             //前场人开始前进
-            forbidLine = Mathf.Min(Mathf.Abs(currentBaller.transform.position.z + sqr_stop_distance * goal_multiple), multiple - 4f) * goal_multiple;
+            forbidLine = Mathf.Min((currentBaller.transform.position.z + sqr_stop_distance * goal_multiple) * goal_multiple, multiple - 4f) * goal_multiple;
         }
         // Off the centre strip (|x| >= 4), the target z is clamped to 51 in magnitude so the
         // player stays short of the end line away from the goal mouth.
