@@ -467,7 +467,7 @@ public class DribblingAIForLongPassBall : HoldingBallAI
             x = UnityEngine.Random.Range(x21, x22);
             // Wide roles push 20 forward but stop 4 short of the end. Example: len 52.5, z 40,
             // sign 1 gives min(60, 48.5) = 48.5.
-            z = Mathf.Min(Mathf.Abs(currentBaller.transform.position.z + sqr_stop_distance * sign), (len - 4f)) * sign;
+            z = Mathf.Min((currentBaller.transform.position.z + sqr_stop_distance * sign) * sign, (len - 4f)) * sign;
         }
 
         // Off the central strip (|x| >= 4), target depth is capped at ±51.
