@@ -1001,7 +1001,7 @@ public class PRIVORADribblingAI : PRIVORAHoldingBallAI
             pointZ = UnityEngine.Random.Range(pointXScopeMin, pointXScopeMax);
             // The target lies 20 units further upfield, capped at 4 units short of the goal line.
             // On a 105-long pitch the cap is 48.5.
-            pointY = Mathf.Min(Mathf.Abs(currentBaller.transform.position.z + sqr_stop_distance * direction),
+            pointY = Mathf.Min((currentBaller.transform.position.z + sqr_stop_distance * direction) * direction,
                 pointX - 4) * direction;
 
             // Within 25 units of goal, a wide player with no outfield opponent ahead inside a 60°
