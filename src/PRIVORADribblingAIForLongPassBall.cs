@@ -513,7 +513,7 @@ public class PRIVORADribblingAIForLongPassBall : PRIVORAHoldingBallAI
             x = UnityEngine.Random.Range(m_minUseValueX, m_maxUseValueX);
             // Wide players aim 20 m further toward the opponent end, capped at 4 m short of the
             // end line. Example: z = 10, d = 1, length 105: min(30, 48.5) = 30.
-            minUseValueZ = Mathf.Min(Mathf.Abs(currentBaller.transform.position.z + sqr_stop_distance * d), _z - 4) * d;
+            minUseValueZ = Mathf.Min((currentBaller.transform.position.z + sqr_stop_distance * d) * d, _z - 4) * d;
         }
 
         // Away from the centre strip (|x| >= 4) the target depth is kept within ±51 so the player
