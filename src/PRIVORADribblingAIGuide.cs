@@ -442,7 +442,7 @@ public class PRIVORADribblingAIGuide : PRIVORAHoldingBallAI {
         currentBaller.consumeEnergy( holdingBallerHP, isForceSnatch );
         PRIVORABaller defender = currentBaller.lastDefenseBaller;
         if(defender) {
-            defender.consumeEnergy( holdingBallerHP , isForceSnatch );
+            defender.consumeEnergy( defenderBallerHP , isForceSnatch );
         }
 
     }
