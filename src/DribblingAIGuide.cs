@@ -440,7 +440,7 @@ public class DribblingAIGuide : HoldingBallAI
         currentBaller.consumeEnergy(consumEnergyValueHolding, isInEmergency);
         if (currentBaller.lastDefenseBaller)
         {
-            currentBaller.lastDefenseBaller.consumeEnergy(consumEnergyValueHolding, isInEmergency);
+            currentBaller.lastDefenseBaller.consumeEnergy(consumEnergyValueDefender, isInEmergency);
         }
     }
 
