@@ -24,6 +24,8 @@ public class PRIVORAJoyChange : PRIVORAClickAndKeyshotBehaviour, IPointerDownHan
 				PRIVORACoreGameManager.current.playerBegainChange    = true;
 
 				this.countDown_                                  = true;
+
+				this.deltaTime_                                  = 0;
 			} else {
 				PRIVORACoreGameManager.current.playerBegainChange    = false;
 			}
@@ -60,8 +62,7 @@ public class PRIVORAJoyChange : PRIVORAClickAndKeyshotBehaviour, IPointerDownHan
 
 				this.countDown_                                   = false;
 
-				// Resetting here is the only way the delay can start over; after a completed
-				// countdown deltaTime_ stays above the delay.
+				// The next defence starts with a fresh timer.
 				this.deltaTime_                                   = 0;
 			}
 		}
