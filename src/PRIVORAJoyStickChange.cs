@@ -48,7 +48,7 @@ public partial class PRIVORAJoyStickChange : MonoBehaviour ,IBeginDragHandler, I
 			Vector3 tempDir = new Vector3 (dir.x / 100f, dir.y / 100f, 0);
 			// Changes under 5 degrees keep the old direction, so small finger jitter does not flip
 			// the teammate choice.
-			if (Vector3.Angle (tempDirPre, tempDir) < 5) {
+			if (tempDirPre != Vector3.zero && Vector3.Angle (tempDirPre, tempDir) < 5) {
 				return;
 			}
 			joystickChangeH = dir.x / 100f;
