@@ -70,7 +70,7 @@ public class PRIVORAJoyStick : MonoBehaviour, IBeginDragHandler, IDragHandler, I
             Vector3 now = new Vector3(nor.x / 100, nor.y / 100, 0);
 
             //摇杆偏移角度小于5度时移动方向不变
-            if (Vector3.Angle(last, now) < 5f)
+            if (last != Vector3.zero && Vector3.Angle(last, now) < 5f)
             {
                 // A turn under 5 degrees keeps the previous heading, which damps jitter from small
                 // finger movement.
