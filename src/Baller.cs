@@ -114,6 +114,8 @@ public partial class Baller : Character
 
     [SerializeField] private Material oldSkinnedMeshMaterial_; //老的
     [SerializeField] private Material newSkinnedMeshMaterial_; //新的
+    private bool skinSwapPending_ = false;
+    private int skinSwapId_ = 0;
 
     //保底铲球
     public bool isForceSnatch;
@@ -767,10 +769,8 @@ public partial class Baller : Character
     {
         if (bodySkinnedMeshRenderer != null)
         {
-            if (bodySkinnedMeshRenderer.materials != null && bodySkinnedMeshRenderer.materials.Length > 0)
+            if (!skinSwapPending_ && bodySkinnedMeshRenderer.materials != null && bodySkinnedMeshRenderer.materials.Length > 0)
             {
-                // The current material is saved on every call, so a second swap before recovery
-                // saves the swapped material, and recovery then restores that material.
                 oldSkinnedMeshMaterial_ = bodySkinnedMeshRenderer.materials[0];
                 oldBodyTexture = oldSkinnedMeshMaterial_.mainTexture;
             }
@@ -793,8 +793,10 @@ public partial class Baller : Character
                 materials[0] = newSkinnedMeshMaterial_;
                 bodySkinnedMeshRenderer.GetComponent<Renderer>().materials = materials;
 
-                // Each successful swap starts its own recovery; overlapping swaps each restore
-                // after their own delay.
+                // Each successful swap starts its own recovery; only the latest swap's recovery
+                // restores.
+                skinSwapPending_ = true;
+                skinSwapId_++;
                 StartCoroutine(recoverySkinnedMeshMaterial(t));
 
                 return true;
@@ -806,7 +808,12 @@ public partial class Baller : Character
 
     private IEnumerator recoverySkinnedMeshMaterial(float t)
     {
+        int swapId = skinSwapId_;
         yield return new WaitForSeconds(t);
+        if (swapId != skinSwapId_)
+        {
+            yield break;
+        }
         if (bodySkinnedMeshRenderer != null)
         {
             if (bodySkinnedMeshRenderer.materials != null && bodySkinnedMeshRenderer.materials.Length > 0)
@@ -818,6 +825,7 @@ public partial class Baller : Character
                 bodySkinnedMeshRenderer.GetComponent<Renderer>().materials = materials;
             }
         }
+        skinSwapPending_ = false;
     }
 
     public void addBuffEffect(Baller giveBaller, Baller getBaller, BUFFWrapper buff, bool preInit = false)
