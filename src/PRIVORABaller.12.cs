@@ -8,7 +8,7 @@ using LitJson;
 public partial class PRIVORABaller : PRIVORACharacter
 {
     /// <summary>
-    /// Shows a buff's effect on getBaller: refreshes a matching effect already at the last-used
+    /// Shows a buff's effect on getBaller: refreshes a matching effect already at this buff's
     /// spot, or else attaches new copies of the loaded prefab (or swaps the skin material for
     /// streamerEffects). Ends at once if either baller or the buff is null.
     /// </summary>
@@ -48,73 +48,72 @@ public partial class PRIVORABaller : PRIVORACharacter
                 yield break;
             }
             bool flag = false;
-            // The search for a shown effect uses the spot where the previous buff was attached,
-            // not this buff's spot. If this buff's prefab lives under a different point, it is
-            // never found and a new copy is added.
-            if (lastFXPosition != DFCFXPositionType.NONO)
+            // The search for a shown effect uses the spot where this buff is attached on
+            // getBaller.
+            if (dFCFXPositionType != DFCFXPositionType.NONO)
             {
                 Transform transform = null;
                 Transform transform2 = null;
-                if (lastFXPosition == DFCFXPositionType.bodyTranform)
+                if (dFCFXPositionType == DFCFXPositionType.bodyTranform)
                 {
                     transform = getBaller.bodyTranform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.currentPosition)
+                else if (dFCFXPositionType == DFCFXPositionType.currentPosition)
                 {
                     transform = getBaller.transform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.headTranform)
+                else if (dFCFXPositionType == DFCFXPositionType.headTranform)
                 {
                     transform = getBaller.headTranform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.leftFootTransform)
+                else if (dFCFXPositionType == DFCFXPositionType.leftFootTransform)
                 {
                     transform = getBaller.leftFootTransform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.leftHandTransform)
+                else if (dFCFXPositionType == DFCFXPositionType.leftHandTransform)
                 {
                     transform = getBaller.leftHandTransform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.leftLowLegTranform)
+                else if (dFCFXPositionType == DFCFXPositionType.leftLowLegTranform)
                 {
                     transform = getBaller.leftLowLegTranform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.pelvis)
+                else if (dFCFXPositionType == DFCFXPositionType.pelvis)
                 {
                     transform = getBaller.pelvis;
                 }
-                else if (lastFXPosition == DFCFXPositionType.rightFootTransform)
+                else if (dFCFXPositionType == DFCFXPositionType.rightFootTransform)
                 {
                     transform = getBaller.rightFootTransform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.rightHandTransform)
+                else if (dFCFXPositionType == DFCFXPositionType.rightHandTransform)
                 {
                     transform = getBaller.rightHandTransform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.rightLowLegTranform)
+                else if (dFCFXPositionType == DFCFXPositionType.rightLowLegTranform)
                 {
                     transform = getBaller.rightLowLegTranform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.mouth)
+                else if (dFCFXPositionType == DFCFXPositionType.mouth)
                 {
                     transform = getBaller.ballMouthranform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.bothHandTransform)
+                else if (dFCFXPositionType == DFCFXPositionType.bothHandTransform)
                 {
                     transform = getBaller.leftHandTransform;
                     transform2 = getBaller.rightHandTransform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.bothFootTransform)
+                else if (dFCFXPositionType == DFCFXPositionType.bothFootTransform)
                 {
                     transform = getBaller.leftFootTransform;
                     transform2 = getBaller.rightFootTransform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.bothLowLegTransform)
+                else if (dFCFXPositionType == DFCFXPositionType.bothLowLegTransform)
                 {
                     transform = getBaller.leftLowLegTranform;
                     transform2 = getBaller.rightLowLegTranform;
                 }
-                else if (lastFXPosition == DFCFXPositionType.streamerEffects)
+                else if (dFCFXPositionType == DFCFXPositionType.streamerEffects)
                 {
                     transform = null;
                     transform2 = null;
@@ -152,7 +151,7 @@ public partial class PRIVORABaller : PRIVORACharacter
                     }
                 }
                 // On the second point of a paired spot, a tagged child with the same fxId gets
-                // its timer reset too; other tagged buff children are hidden.
+                // its timer reset too.
                 if (transform2 != null)
                 {
                     int childCount2 = transform2.childCount;
@@ -170,10 +169,6 @@ public partial class PRIVORABaller : PRIVORACharacter
                             {
                                 component2.exeTime = num;
                                 component2.currentElapsedTime = 0f;
-                            }
-                            else
-                            {
-                                child2.gameObject.SetActive(value: false);
                             }
                         }
                     }
@@ -256,7 +251,7 @@ public partial class PRIVORABaller : PRIVORACharacter
             {
                 parent = getBaller.transform;
             }
-            // This spot is remembered here, so the next call searches it for a matching effect.
+            // This spot is remembered here as the last effect spot.
             lastFXPosition = dFCFXPositionType;
             if (parent != null)
             {
