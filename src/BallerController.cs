@@ -73,7 +73,14 @@ public class BallerController : MonoBehaviour, ICCFixedUpdateSource
         paused = CoreGameManager.current.pauseAI;
         football = CoreGameManager.current.football.transform;
         baller = GetComponent<Baller>();
-        this.creatAIs();
+        if (aiArray != null)
+        {
+            this.refreshAI();
+        }
+        else
+        {
+            this.creatAIs();
+        }
         CoreGameManager.current.AddFixedUpdateSource(this);
         this.enabled = true;
     }
@@ -861,10 +868,9 @@ public class BallerController : MonoBehaviour, ICCFixedUpdateSource
                             }
                             if (!isNeedSetSkillEx)
                             {
-                                // This return leaves CCFixedUpdate entirely. A failed odds roll
-                                // therefore also skips the goalkeeper passive block and the
-                                // stamina recovery below for this tick, not just the active skill.
-                                return;
+                                // A failed odds roll skips only this skill firing; the goalkeeper
+                                // passive block and the stamina recovery below still run.
+                                goto afterActiveSkill;
                             }
 
                             // Shooting-type skills (skillType 2 and 4) are not started while the
@@ -940,6 +946,7 @@ public class BallerController : MonoBehaviour, ICCFixedUpdateSource
                         }
                     }
                 }
+                afterActiveSkill:
                 if (baller.positionType == CardPostionMini.GK && baller.data.skills.Length != 0)
                 {
                     CardSkill skillObj = baller.data.skills[0];
