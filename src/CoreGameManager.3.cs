@@ -463,6 +463,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         if(!lockEnterArenaMatchState && currentMatchType == MatchType.Arena && Mathf.RoundToInt(matchElapsedTime) > submitLeagueMatchCount && matchState != MatchState.PreStart && matchState != MatchState.KickStart) {
             lockEnterArenaMatchState = true;
             submitLeagueMatchCount += 20;
+            submitArenaMatchInfo();
         }
     }
     private void submitLeagueMatchInfo()
