@@ -165,7 +165,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 					for (int j = 0; j < array3.Length; j++)
 					{
 						BUFFWrapper buffwrapper2 = array3[j];
-						baller.addBuff(buffwrapper2);
+						baller.addBuff(buffwrapper2.clone());
 						baller.showBuffFlyingText(buffWrapper);
 						// The energy switch reads the original wrapper, whose id is 20 only when
 						// Buff is copied by value. This switch also runs once per expanded buff.
