@@ -47,9 +47,8 @@ public class GamePoint : MonoBehaviour
 
 	private IEnumerator Start()
 	{
-		// Waits until team A exists and has nonzero points, so a match that starts at zero keeps
-		// this widget idle until the first point.
-		while (CoreGameManager.current.teamA == null || CoreGameManager.current.teamA.data.points == 0)
+		// Waits until team A exists; a match that starts at zero points is initialised as well.
+		while (CoreGameManager.current.teamA == null)
 		{
 			yield return new WaitForEndOfFrame();
 		}
