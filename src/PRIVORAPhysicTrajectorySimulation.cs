@@ -129,15 +129,15 @@ public sealed class PRIVORAPhysicTrajectorySimulation
 	public float GetDurationTimeByHeight(float targetHeight)
 	{
 		float maxHeight = highPoint.y;
-		// Above the apex only the rise time from ground height is returned. Below it the time is
-		// rise plus fall to that height, which assumes a start at height zero.
+		// Above the apex only the rise time from the start height is returned. Below it the time is
+		// rise plus fall to that height.
 		if (targetHeight > maxHeight)
 		{
 			targetHeight = maxHeight;
-			return Mathf.Sqrt(-2 * targetHeight / Physics.gravity.y);
+			return timeToHighestPoint;
 		}
 
-		float tmp0 = Mathf.Sqrt(-2 * maxHeight / Physics.gravity.y);
+		float tmp0 = timeToHighestPoint;
 		float tmp1 = Mathf.Sqrt(-2 * (maxHeight - targetHeight) / Physics.gravity.y);
 		return tmp0 + tmp1;
 	}
@@ -293,8 +293,10 @@ public sealed class PRIVORAPhysicTrajectorySimulation
 				simulation.durationToTarget = distance / simulation.initVelocity.magnitude;
 			}
 			simulation.totalDuration = simulation.durationToTarget;
-			// The roll branch leaves initPosition, targetPosition and timeToHighestPoint from the
-			// previous flight.
+			// The roll branch starts from this call's positions with no rise time.
+			simulation.initPosition = initPos;
+			simulation.targetPosition = targetPos;
+			simulation.timeToHighestPoint = 0f;
 			simulation.finalGroundPoint = targetPos + velocity;
 			
 		}
