@@ -184,8 +184,8 @@ public sealed class CCPhysicTrajectorySimulation
     }
 
     /// <summary>
-    /// Measures from a launch at height 0 rather than initPosition.y; a target above the peak
-    /// returns the rise time to the peak.
+    /// Measures from the launch at initPosition.y; a target above the peak returns the rise time
+    /// to the peak.
     /// </summary>
     public float GetDurationTimeByHeight(float targetHeight)
     {
@@ -193,10 +193,10 @@ public sealed class CCPhysicTrajectorySimulation
         if (targetHeight > maxHeight)
         {
             targetHeight = maxHeight;
-            return Mathf.Sqrt(-2 * targetHeight / Physics.gravity.y);
+            return timeToHighestPoint;
         }
 
-        float upDurationTime = Mathf.Sqrt(-2 * maxHeight / Physics.gravity.y);
+        float upDurationTime = timeToHighestPoint;
         float downDurationTime = Mathf.Sqrt(-2 * (maxHeight - targetHeight) / Physics.gravity.y);
         return upDurationTime + downDurationTime;
     }
@@ -363,6 +363,9 @@ public sealed class CCPhysicTrajectorySimulation
                         simulation.durationToTarget = distanceMagnitude / simulation.initVelocity.magnitude;   //这里相当于速度*时间=距离了
                     }
                     simulation.totalDuration = simulation.durationToTarget;
+                    simulation.initPosition = initPos;
+                    simulation.targetPosition = targetPos;
+                    simulation.timeToHighestPoint = 0f;
 
                     // Offsets by the velocity vector itself, not velocity times time.
                     simulation.finalGroundPoint = targetPos + v0;
