@@ -32,6 +32,7 @@ public class PRIVORAGuildInfoItem : PRIVORAMaskBehaviour
 
     public Transform boardParent_;
     bool flagOfClick = true;
+    string shenqingLabel_;
     void Start()
     {
         ShenqingBUtton_.onClick.AddListener(OnShenQingClick);
@@ -84,9 +85,13 @@ public class PRIVORAGuildInfoItem : PRIVORAMaskBehaviour
         LeaguePointsText_.text = PRIVORASociety_.leagueClubsPoints.ToString();
 
         LianMengAvatar_.sprite = CMM.current.ui.createSprite<PRIVORASocietyIcons>(PRIVORASociety_.supportClubId);
-        // flagOfClick is reset first, so a reused row does not keep the previous guild's state; a
-        // pending application for this guild then blocks re-applying.
+        // flagOfClick and the apply label are reset first, so a reused row does not keep the
+        // previous guild's state; a pending application for this guild then blocks re-applying.
         flagOfClick = true;
+        Text shenqingText = ShenqingBUtton_.GetComponentInChildren<Text>(true);
+        if (shenqingLabel_ == null)
+            shenqingLabel_ = shenqingText.text;
+        shenqingText.text = shenqingLabel_;
         for (int i = 0, c = DFCGM.current.PRIVORAPlayerClub.applySocietyInfos.Length; i < c; i++)
         {
             if (DFCGM.current.PRIVORAPlayerClub.applySocietyInfos[i].societyId == PRIVORASociety_.id)
