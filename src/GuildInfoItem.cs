@@ -74,9 +74,13 @@ public class GuildInfoItem : CCMaskBehaviour
         MemberNumText_.text = string.Format("{0}/{1}", society_.curPlayersCount, society_.maxPlayersCount);
         LeaguePointsText_.text = society_.leaguePoints.ToString();
         LianMengAvatar_.sprite = CMM.current.ui.createSprite<SocietyIcons>(society_.supportClubId);
-        // Any pending application to this guild marks the entry as applied; flagOfClick is reset
-        // first, so a reused entry does not keep the previous guild's state.
+        // Any pending application to this guild marks the entry as applied; flagOfClick and the
+        // apply label are reset first, so a reused entry does not keep the previous guild's state.
         flagOfClick = true;
+        Text shenqingText = ShenqingBUtton_.GetComponentInChildren<Text>(true);
+        if (shenqingLabel_ == null)
+            shenqingLabel_ = shenqingText.text;
+        shenqingText.text = shenqingLabel_;
         for (int i = 0, iMax = GM.current.playerClub.applySocietyInfos.Length; i < iMax; ++i) {
            if (GM.current.playerClub.applySocietyInfos[i].societyId == society_.id)
               flagOfClick = false;       
@@ -107,6 +111,7 @@ public class GuildInfoItem : CCMaskBehaviour
     }
 
    private bool flagOfClick = true;
+   private string shenqingLabel_;
     /// <summary>
     /// A second tap after an application only warns; no request is sent again.
     /// </summary>
