@@ -126,8 +126,8 @@ public class FirstRechargeBoard : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs on every enable so the step and state are fetched again; images shown for an earlier
-    /// step are not hidden again before the new one is shown.
+    /// Runs on every enable so the step and state are fetched again; load() hides the images shown
+    /// for an earlier step before the new one is shown.
     /// </summary>
     void OnEnable()
     {
@@ -138,6 +138,9 @@ public class FirstRechargeBoard : MonoBehaviour
     {
         //bg_
         ThreeRecharge tr = CCEntityFactory.create<ThreeRecharge>(step_);
+        for (int i = 0; i < bgs_.Length; i++) bgs_[i].gameObject.SetActive(false);
+        for (int i = 0; i < menos_.Length; i++) menos_[i].gameObject.SetActive(false);
+        for (int i = 0; i < players_.Length; i++) players_[i].gameObject.SetActive(false);
         // resId 1 maps to index 0; a resId of 0 or above the child count throws IndexOutOfRange.
         bgs_[tr.resId-1].gameObject.SetActive(true);
         menos_[tr.resId - 1].gameObject.SetActive(true);
