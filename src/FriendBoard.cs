@@ -168,6 +168,11 @@ public class FriendBoard : CCMaskBehaviour
         // This is cached so that addFriendButton_click can check the friend limit without another
         // request.
         getFriendsWrapper_ = wrapper;
+        if(!myFriendButtonSelected_.gameObject.activeSelf)
+        {
+            b_isClicked = false;
+            yield break;
+        }
         UIExtend.CCRemoveAllChildren(content_);
         
 
