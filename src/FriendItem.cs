@@ -72,11 +72,11 @@ public class FriendItem : CCMaskBehaviour
             if (newts.Days < 1)
             {
                 // Hours is the hour component of a gap under a day, so 1 h 30 m still counts as
-                // "just now" and 2 h 5 m shows "2小时". Within the first two hours, a minutes part
-                // of 5 or less reads as online, so 1 h 3 m also shows online.
+                // "just now" and 2 h 5 m shows "2小时". Within the first two hours, only a gap of 5
+                // minutes or less in total reads as online, so 1 h 3 m shows "just now".
                 if (newts.Hours <= 1)
                 {
-                    if (newts.Minutes <= 5)
+                    if (newts.TotalMinutes <= 5)
                         str = "在线";
                     else
                         str = "刚刚";
