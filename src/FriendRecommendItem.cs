@@ -83,7 +83,7 @@ public class FriendRecommendItem : MonoBehaviour {
 			// "3小时", 5 days shows "5天" and 8 days shows "1周以上".
 			if (timeSpan.Days < 1 ) {
 				if (timeSpan.Hours <= 1 ) {
-					if (timeSpan.Minutes <= 5) {
+					if (timeSpan.TotalMinutes <= 5) {
 						dataString = "在线";
 					} else {
 						dataString = "刚刚";
