@@ -75,11 +75,11 @@ public class PRIVORAFriendRecommendItem : MonoBehaviour
             TimeSpan intevalTime = enterGameTime.Subtract(now).Duration();
             if (intevalTime.Days < 1)
             {
-                // Hours and Minutes are components: 0h30m and 1h30m both reach the second label,
-                // and 1h02m reaches the first.
+                // Hours is a component, not a total: 0h30m and 1h30m both reach the second label,
+                // and only a gap of five minutes or less in total reaches the first.
                 if (intevalTime.Hours <= 1)
                 {
-                    if (intevalTime.Minutes <= 5)
+                    if (intevalTime.TotalMinutes <= 5)
                         timeSpan = DFCI.DFClocalize("在线");
                     else
                         timeSpan = DFCI.DFClocalize("刚刚");
