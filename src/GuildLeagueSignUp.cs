@@ -39,6 +39,7 @@ public class GuildLeagueSignUp : MonoBehaviour {
 			Time_.color = Color.yellow;
 			return;
 		}
+		TeamGroup_.gameObject.SetActive(true);
 		Season_.text = string.Format("第{0}轮",wrapper.round);
 		TeamGroup_.CCRemoveAllChildren();
 		bool isChanged = false;
