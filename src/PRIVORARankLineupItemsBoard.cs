@@ -78,8 +78,8 @@ public class PRIVORARankLineupItemsBoard : MonoBehaviour
 
     protected bool isPlay_ = true;
     /// <summary>
-    /// value only moves the dropdown when above 0, so updateData(0) and the default -99 keep the
-    /// current selection.
+    /// value moves the dropdown when 0 or more, so only the default -99 keeps the current
+    /// selection.
     /// </summary>
     public void updateData(int value = -99, bool isPlay = false)
     {
@@ -95,7 +95,7 @@ public class PRIVORARankLineupItemsBoard : MonoBehaviour
         }
         // Choosing a kind also sets the item source, and it must come before the options rebuild
         // because UpdateDropDownItem reads the dropdown's value.
-        if (value > 0)
+        if (value >= 0)
         {
             PropDropDownItem.value = value;
         }
