@@ -88,6 +88,7 @@ public class NoBgRewardItem : MonoBehaviour
 				return;
 			}
 			this.itemGroupItem_ = itemGroupItem;
+			this.clubTeamLogo_ = null;
 			Text text = this.numberText_;
 			string text2;
 			// A count of 1 is hidden, e.g. number 1 shows nothing while number 5 shows "5";
@@ -150,8 +151,8 @@ public class NoBgRewardItem : MonoBehaviour
 			{
 				ClubTeamLogo clubTeamLogo = CCEntityFactory.create<ClubTeamLogo>(itemGroupItem.id);
 				this.itemImage_.sprite = CMM.current.ui.createSprite((ClassType)clubTeamLogo.resType, clubTeamLogo.resId);
-				// Kept so click shows the logo tooltip; it is never cleared, so a later non-badge
-				// load on the same object still shows this logo.
+				// Kept so click shows the logo tooltip; every load clears it first, so a later
+				// non-badge load on the same object shows its own item.
 				this.clubTeamLogo_ = clubTeamLogo;
 				return;
 			}
