@@ -43,6 +43,7 @@ public static class CCCustom3DModel
         SkinnedMeshRenderer origin = originRoot.GetComponent<SkinnedMeshRenderer>();
         origin.sharedMesh = new Mesh();
         origin.sharedMesh.CombineMeshes(ciList.ToArray(), false, false);
+        origin.sharedMesh.bindposes = changedMesh.sharedMesh.bindposes;
         origin.bones = boneList.ToArray();
         origin.materials = materialList.ToArray();
 
