@@ -40,10 +40,10 @@ public class Part_CustomizedInputField : MonoBehaviour
     void OnEndEdit(string input)
     {
         string inputValue = input.Trim();
-        if (inputValue != string.Empty)
+        // Non-numeric or overflowing input changes nothing and just shows the stored value again.
+        int value;
+        if (inputValue != string.Empty && int.TryParse(inputValue, out value))
         {
-            // int.Parse throws on non-numeric or overflowing input.
-            int value = int.Parse(inputValue);
             // Re-entering the current value skips validation and the refresh.
             if (value == boundaryValue_[1])
             {
