@@ -133,10 +133,13 @@
 
 		public int activeSkillPoints
 		{
-			// Reads the first skill slot, so skillId1 must be zero or more, or skills[0] is null
-			// and this throws.
+			// Reads the first skill slot, or the stored value when that slot is empty.
 			get
 			{
+				if (skills == null || skills.Length == 0 || skills[0] == null)
+				{
+					return activeSkillPoints_;
+				}
 				return skills[0].consumePoint;
 			}
 			
