@@ -1294,6 +1294,7 @@ public class CardBase:BaseTipData
 	/// 选择阵型
 	/// </summary>
 	private int oldFormationId = -99;
+	private bool oldFormationEffective_;
 
 	private int newFormationId_ = -99;
 
@@ -1317,10 +1318,12 @@ public class CardBase:BaseTipData
 	/// <returns>阵型属性</returns>
 	public FormationProperty[] formationProperty{
 		get{
-			// Rebuilt when the formation changes or the club asks for it. The property row falls
-			// back to 9999 when no formation buff exists or it is inactive, even if the formation
-			// itself is valid.
-			if(formationPropertyValues_ == null || formationPropertyValues_.Length == 0 || oldFormationId != newFormationId || GM.current.playerClub.refreshFormationEffective){
+			// Rebuilt when the formation or its effectiveness changes or the club asks for it. The
+			// property row falls back to 9999 when no formation buff exists or it is inactive, even
+			// if the formation itself is valid.
+			bool formationEffective = GM.current.playerClub.gameFormationBuff != null && GM.current.playerClub.gameFormationBuff.isEffective;
+			if(formationPropertyValues_ == null || formationPropertyValues_.Length == 0 || oldFormationId != newFormationId || oldFormationEffective_ != formationEffective || GM.current.playerClub.refreshFormationEffective){
+				oldFormationEffective_ = formationEffective;
 				oldFormationId = newFormationId;
 				// -1 and -99 both mean no formation.
 				if(oldFormationId == -99 || oldFormationId == -1){
