@@ -56,8 +56,8 @@ public class PRIVORALineupRankPlayerInfoChat : MonoBehaviour
 
     // Update is called once per frame
     void Update () {
-        // Frames advance every 0.1 s of unscaled time. The index wraps when it reaches Length - 1,
-        // so the last frame is never shown: with 5 frames, 0 to 3 loop.
+        // Frames advance every 0.1 s of unscaled time. The index wraps when it passes the last
+        // slot, so with 5 frames, 0 to 4 loop.
         if (isPlayer && sprites.Length > index)
         {
             times = times + Time.fixedUnscaledDeltaTime;
@@ -66,7 +66,7 @@ public class PRIVORALineupRankPlayerInfoChat : MonoBehaviour
                   emojiImg.sprite = sprites[index];
                   times = 0;
                   index++;
-                  if (index == sprites.Length - 1)
+                  if (index == sprites.Length)
                   {
                       index = 0;
                   }
