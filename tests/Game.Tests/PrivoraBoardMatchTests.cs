@@ -111,6 +111,24 @@ public class PrivoraBoardMatchTests
         }
     }
 
+    // Signed up for a one-on-one, the player taps the waiting board's lineup button before the room is ready: the
+    // lineup board opens for the one-on-one (without its battle button).
+    [Fact]
+    public void TheOneOnOneWaitingBoardsLineupButtonOpensTheOneOnOneLineupBoard()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnOneOnOne");
+            p.Shown<PRIVORAOneOnOneMatchBoard>();
+            p.Wait(() => p.Requests("game.matchHandler.getOneOnOneInfo") == 1);
+            p.Click("PRIVORAOneOnOneMatchBoard(Clone)/signUpBtn_");
+            p.Click("PRIVORAConfirmBoard(Clone)/button_");
+            p.Shown<PRIVORAOneOnOnePlayerInfoBorad>();
+            p.Click("PRIVORAOneOnOnePlayerInfoBorad(Clone)/lineUpButton_");
+            Assert.Equal(PRIVORALineUpType.OneOnOneNormal, p.Shown<PRIVORASetLineUpBoard>().getLineUpType());
+        }
+    }
+
     // The city match (item 34): the menu's button lists the cities the stand-in sends, a city's tile opens its sign-up
     // board, and the sign-up, paid in diamonds and confirmed, signs the club up for a city room with that city.
     [Fact]
