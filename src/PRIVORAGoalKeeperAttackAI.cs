@@ -80,10 +80,10 @@ public class PRIVORAGoalKeeperAttackAI : PRIVORADefenseScopeAI {
         Vector3 passerToPassPosition = recevingBaller.transform.position - passPosition;
         Vector3 GKToPassPosition = currentBaller.transform.position - passPosition;
         // Compares squared distance over squared speed, which keeps the same order as distance
-        // over speed without square roots. Both times come from each player's current Rigidbody
-        // speed, not a maximum.
+        // over speed without square roots. The passer's time comes from its current Rigidbody
+        // speed; the keeper's time uses the keeper's maximum speed.
         float passerTime = passerToPassPosition.sqrMagnitude / recevingBaller.GetComponent<Rigidbody>().velocity.sqrMagnitude;
-        float GKTime = GKToPassPosition.sqrMagnitude / currentBaller.GetComponent<Rigidbody>().velocity.sqrMagnitude;
+        float GKTime = GKToPassPosition.sqrMagnitude / (goalKeeper.getMaxVelocity() * goalKeeper.getMaxVelocity());
         if (goalKeeper.isFallPointInGoalArea(passPosition) && passerTime > GKTime) {
             return true;
         }
