@@ -116,10 +116,10 @@ public class GoalKeeperAttackAI : DefenseScopeAI
         Vector3 keeperFallPointDir = currentBaller.transform.position - fallPoint;
 
         // Squared distance over squared speed compares as the square of the time, so the ordering
-        // matches distance/speed without a square root. A stationary body gives zero speed, and
-        // the division yields infinity or NaN, which makes the comparison false.
+        // matches distance/speed without a square root. The keeper's time uses his maximum speed;
+        // a receiver standing still gives zero speed and an infinite time.
         float ballTime = ballFallPointDir.sqrMagnitude / receiver.GetComponent<Rigidbody>().velocity.sqrMagnitude;
-        float keeperTime = keeperFallPointDir.sqrMagnitude / currentBaller.GetComponent<Rigidbody>().velocity.sqrMagnitude;
+        float keeperTime = keeperFallPointDir.sqrMagnitude / (keeper.getMaxVelocity() * keeper.getMaxVelocity());
 
         // The keeper goes only if the landing point lies in his goal area and he reaches it before
         // the intended receiver.
