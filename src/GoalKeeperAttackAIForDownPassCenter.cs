@@ -112,10 +112,10 @@ public class GoalKeeperAttackAIForDownPassCenter : DefenseScopeAI
         Vector3 ballFallPointDir = receiver.transform.position - fallPoint;
         Vector3 keeperFallPointDir = currentBaller.transform.position - fallPoint;
 
-        // Compares squared times (distance²/speed²), same ordering as plain times; a zero speed
-        // makes the result infinity or NaN and the check false.
+        // Compares squared times (distance²/speed²), same ordering as plain times; the keeper's
+        // time uses his maximum speed.
         float ballTime = ballFallPointDir.sqrMagnitude / receiver.GetComponent<Rigidbody>().velocity.sqrMagnitude;
-        float keeperTime = keeperFallPointDir.sqrMagnitude / currentBaller.GetComponent<Rigidbody>().velocity.sqrMagnitude;
+        float keeperTime = keeperFallPointDir.sqrMagnitude / (keeper.getMaxVelocity() * keeper.getMaxVelocity());
 
         if (keeper.isFallPointInGoalArea(fallPoint) && ballTime > keeperTime)
         {
