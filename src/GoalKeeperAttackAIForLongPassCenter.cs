@@ -105,10 +105,10 @@ public class GoalKeeperAttackAIForLongPassCenter : DefenseScopeAI {
 		Vector3 vector = receivingBaller.transform.position - passPosition;
 		Vector3 vector2 = currentBaller.transform.position - passPosition;
 		// Squared distance over squared speed gives the square of the time to reach the pass
-		// target, which is enough for comparing the two times. A player standing still gives
-		// division by zero, which in float yields infinity.
+		// target, which is enough for comparing the two times. The keeper's time uses his maximum
+		// speed; a receiver standing still gives division by zero, which in float yields infinity.
 		float num = vector.sqrMagnitude / receivingBaller.GetComponent<Rigidbody>().velocity.sqrMagnitude;
-		float num2 = vector2.sqrMagnitude / currentBaller.GetComponent<Rigidbody>().velocity.sqrMagnitude;
+		float num2 = vector2.sqrMagnitude / (goalKeeper.getMaxVelocity() * goalKeeper.getMaxVelocity());
 		// True when the ball will land in the goal area and the keeper's time is shorter than the
 		// receiver's.
 		if (goalKeeper.isFallPointInGoalArea(passPosition) && num > num2)
