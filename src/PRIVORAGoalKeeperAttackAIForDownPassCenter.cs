@@ -93,9 +93,9 @@ public class PRIVORAGoalKeeperAttackAIForDownPassCenter:PRIVORADefenseScopeAI {
 		// Both times are squared distance over squared speed, so they compare as
 		// (distance/speed)^2; the ordering matches real times but the values are not seconds. A
 		// receiver standing still gives speed zero and an infinite time, which makes the keeper
-		// count as faster.
+		// count as faster. The keeper's time uses his maximum speed.
 		float time1 = (theOtherTeamBaller.transform.position - passPos).sqrMagnitude / theOtherTeamBaller.GetComponent<Rigidbody>().velocity.sqrMagnitude;
-		float time2 = (keeper.transform.position - passPos).sqrMagnitude/keeper.GetComponent<Rigidbody>().velocity.sqrMagnitude;
+		float time2 = (keeper.transform.position - passPos).sqrMagnitude/(keeper.getMaxVelocity()*keeper.getMaxVelocity());
 		if(keeper.isFallPointInGoalArea(passPos) && time1>time2)
 		{
 			return true;
