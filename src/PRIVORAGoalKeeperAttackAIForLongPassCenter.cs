@@ -107,10 +107,10 @@ public class PRIVORAGoalKeeperAttackAIForLongPassCenter : PRIVORADefenseScopeAI
         Vector3 diranceVector = receiver.transform.position - passPosition;
         Vector3 diranceVector2 = currentBaller.transform.position - passPosition;
         // Ratios of squared distance to squared speed, compared only against each other; the
-        // square keeps the same order as the real times. A zero speed gives infinity, or NaN when
-        // the player stands on the pass point.
+        // square keeps the same order as the real times. The keeper's time uses his maximum
+        // speed; a receiver's zero speed gives infinity, or NaN when he stands on the pass point.
         float time1 = (diranceVector).sqrMagnitude / receiver.GetComponent<Rigidbody>().velocity.sqrMagnitude;
-        float time2 = (diranceVector2).sqrMagnitude / currentBaller.GetComponent<Rigidbody>().velocity.sqrMagnitude;
+        float time2 = (diranceVector2).sqrMagnitude / (keeper.getMaxVelocity() * keeper.getMaxVelocity());
         // True when the ball lands in the goal area and the receiver would take longer than the
         // keeper to reach the landing spot.
         if (keeper.isFallPointInGoalArea(passPosition) && (time1 > time2))
