@@ -244,8 +244,10 @@ public class GoalKeeperAttackAIForLongPassCenter : DefenseScopeAI {
 		}
 		else
 		{
-			// With a holder present, the holder is made to react to the keeper's tackle instead.
+			// With a holder present, the holder is made to react to the keeper's tackle instead,
+			// and the keeper plays the sideways ground catch.
 			CoreGameManager.current.possessingBaller.tryInvokingReceiveAI<ByBreakThroughTacklingFall>(new UnionBallers(currentBaller));
+			param = AnimatorParam.SidewaysCatchGround;
 		}
 		string state = param.stateName + "L";
 		keeper.useRootMotionBySkill = true;
