@@ -80,7 +80,10 @@ public class GoalKeeperSaveDribblingBallUnionReceiveAI : GoalKeeperShootBallUnio
             yield return new WaitForEndOfFrame();
         }
 
-        // Claimed at once once within 2 units; no catch animation or hitTime wait here.
+        // Claimed at once once within 2 units; no catch animation or hitTime wait here. The
+        // dribbler is tackled before setColliderEnabled(true) clears the possession.
+        if (CoreGameManager.current.possessingBaller != null)
+            CoreGameManager.current.possessingBaller.tryInvokingReceiveAI<ByBreakThroughTacklingFall>(new UnionBallers(goalKeeper));
         CoreGameManager.current.lastHoldingBaller = goalKeeper;
         football.setColliderEnabled(true);
 
