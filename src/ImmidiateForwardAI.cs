@@ -69,6 +69,7 @@ public class ImmidiateForwardAI : UnionReceiveAI
                 if (this.isDribbling)
                 {
                     CoreGameManager.current.stopKinetic();
+                    football.transform.position = currentBaller.transform.TransformPoint(Vector3.forward * 0.25f);
                     CoreGameManager.current.lastHoldingBaller = currentBaller;
                     football.setColliderEnabled(false);
                     yield break;
