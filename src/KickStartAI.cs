@@ -101,7 +101,7 @@ public class KickStartAI : PassAI
             ballersInHeadingArea_.Clear();
             foreach (var baller in currentBaller.team.ballers) {
                 //排除守门员
-                if (baller.positionType != CardPostionMini.GK) {
+                if (baller.gameObject.activeSelf && baller != currentBaller && baller.positionType != CardPostionMini.GK) {
                     if (currentBaller.inHeadingArea(currentBaller, baller)) {
                         ballersInHeadingArea_.Add(baller);
                     }
