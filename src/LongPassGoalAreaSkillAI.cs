@@ -136,7 +136,7 @@ using UnityEngine.UI;
 				float value = Vector3.Angle(sourceVec3, v2);
 				// The z gap to 36, divided by cos of the tilt, gives the slanted distance.
 				// Example: a gap of 16 at 0 degrees is 16.
-				disLimit = (36f - Mathf.Abs(nextBaller.transform.position.z)) / Mathf.Cos(value*Mathf.Deg2Rad);
+				disLimit = (36f - nextBaller.transform.position.z * nextBaller.team.attackForward.z) / Mathf.Cos(value*Mathf.Deg2Rad);
 				Vector3 v3 = nextBaller.theOtherTeam.goalmouthCenterPoint - nextBaller.transform.position;
 				targetPos = nextBaller.transform.position + v3.normalized * disLimit;
 			}
