@@ -704,9 +704,8 @@ public class PassAI : HoldingBallAI
         teamBallersList.Clear();
         if (isUseExtCondtion)
         {
-            // Index 0 of the team's ballers is always skipped here, and the loops below start at 1
-            // again over the already filtered array, so the first gathered candidate is skipped a
-            // second time.
+            // Index 0 of the team's ballers is always skipped here; the loops below start at 0
+            // over the already filtered array, so every gathered candidate can be chosen.
             for (int i = 1; i < thisBaller.team.ballers.Length; i++)
             {
                 Baller temp = thisBaller.team.ballers[i];
@@ -733,7 +732,7 @@ public class PassAI : HoldingBallAI
         {
 
             List<Baller> tempBallerTeam2 = new List<Baller>();
-            for (int i = 1; i < ballers.Length; i++)
+            for (int i = 0; i < ballers.Length; i++)
             {
                 Baller temp = ballers[i];
                 if (temp == thisBaller)
@@ -756,7 +755,7 @@ public class PassAI : HoldingBallAI
             }
             if (tempBallerTeam2.Count == 0)
             {
-                for (int i = 1; i < ballers.Length; i++)
+                for (int i = 0; i < ballers.Length; i++)
                 {
                     Baller temp = ballers[i];
                     if (temp == thisBaller)
@@ -795,7 +794,7 @@ public class PassAI : HoldingBallAI
         if (currentBaller.team.data.lineup.newTacticsAttackId == TacticsAttackType.LeftAI || currentBaller.team.data.lineup.newTacticsAttackId == TacticsAttackType.LeftGround || currentBaller.team.data.lineup.newTacticsAttackId == TacticsAttackType.LeftHead)
         {
             List<Baller> tempBallerTeam2 = new List<Baller>();
-            for (int i = 1; i < ballers.Length; i++)
+            for (int i = 0; i < ballers.Length; i++)
             {
                 Baller temp = ballers[i];
                 if (temp == thisBaller)
@@ -814,7 +813,7 @@ public class PassAI : HoldingBallAI
             }
             if (tempBallerTeam2.Count == 0)
             {
-                for (int i = 1; i < ballers.Length; i++)
+                for (int i = 0; i < ballers.Length; i++)
                 {
                     Baller temp = ballers[i];
                     if (temp == thisBaller)
@@ -847,7 +846,7 @@ public class PassAI : HoldingBallAI
         if (currentBaller.team.data.lineup.newTacticsAttackId == TacticsAttackType.RightAI || currentBaller.team.data.lineup.newTacticsAttackId == TacticsAttackType.RightGround || currentBaller.team.data.lineup.newTacticsAttackId == TacticsAttackType.RightHead)
         {
             List<Baller> tempBallerTeam2 = new List<Baller>();
-            for (int i = 1; i < ballers.Length; i++)
+            for (int i = 0; i < ballers.Length; i++)
             {
                 Baller temp = ballers[i];
                 if (temp == thisBaller)
@@ -866,7 +865,7 @@ public class PassAI : HoldingBallAI
             }
             if (tempBallerTeam2.Count == 0)
             {
-                for (int i = 1; i < ballers.Length; i++)
+                for (int i = 0; i < ballers.Length; i++)
                 {
                     Baller temp = ballers[i];
                     if (temp == thisBaller)
@@ -903,7 +902,7 @@ public class PassAI : HoldingBallAI
                 // along the attack direction.
                 if (currentBaller.transform.position.z * currentBaller.team.attackForward.z < 36f)
                 {
-                    for (int i = 1; i < ballers.Length; i++)
+                    for (int i = 0; i < ballers.Length; i++)
                     {
                         Baller temp = ballers[i];
                         if (temp == thisBaller)
@@ -960,7 +959,7 @@ public class PassAI : HoldingBallAI
                         }
                         else
                         {
-                            for (int i = 1; i < ballers.Length; i++)
+                            for (int i = 0; i < ballers.Length; i++)
                             {
                                 Baller temp = ballers[i];
                                 if (temp == thisBaller)
@@ -998,7 +997,7 @@ public class PassAI : HoldingBallAI
         if (ballerT1 == footBallT1)
         {
             List<Baller> tempBallerTeam = new List<Baller>();
-            for (int i = 1; i < ballers.Length; i++)
+            for (int i = 0; i < ballers.Length; i++)
             {
                 Baller temp = ballers[i];
                 if (temp == thisBaller)
@@ -1037,7 +1036,7 @@ public class PassAI : HoldingBallAI
         if (CoreGameManager.current.football.transform.position.z * currentBaller.team.attackForward.z < 18f)
         {
             List<Baller> tempBallerTeam = new List<Baller>();
-            for (int i = 1; i < ballers.Length; i++)
+            for (int i = 0; i < ballers.Length; i++)
             {
                 Baller temp = ballers[i];
                 if (temp == thisBaller)
@@ -1070,7 +1069,7 @@ public class PassAI : HoldingBallAI
             else
             {
                 tempBallerTeam.Clear();
-                for (int i = 1; i < ballers.Length; i++)
+                for (int i = 0; i < ballers.Length; i++)
                 {
                     Baller temp = ballers[i];
                     if (temp == thisBaller)
@@ -1107,7 +1106,7 @@ public class PassAI : HoldingBallAI
             if (UnityEngine.Random.Range(1, 100) <= 50)
             {
                 List<Baller> tempBallerTeam = new List<Baller>();
-                for (int i = 1; i < ballers.Length; i++)
+                for (int i = 0; i < ballers.Length; i++)
                 {
                     Baller temp = ballers[i];
                     if (temp == thisBaller)
@@ -1163,7 +1162,7 @@ public class PassAI : HoldingBallAI
         }
         //3-------
         List<Baller> tempBallerTeam1 = new List<Baller>();
-        for (int i = 1; i < ballers.Length; i++)
+        for (int i = 0; i < ballers.Length; i++)
         {
             Baller temp = ballers[i];
             if (temp == thisBaller)
