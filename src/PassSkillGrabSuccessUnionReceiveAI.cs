@@ -46,7 +46,7 @@ public class PassSkillGrabSuccessUnionReceiveAI : UnionReceiveAI
         }
 
         #region Test
-        if (UnityEngine.Random.Range(0, 1) == 0)
+        if (UnityEngine.Random.Range(0, 2) == 0)
         {
             // The current holder gets a knocked-down reaction, with this baller as the source. If
             // there is no holder, nothing happens.
