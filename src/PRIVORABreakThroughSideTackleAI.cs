@@ -332,7 +332,7 @@ public class PRIVORABreakThroughSideTackleAI : PRIVORABreakThroughForwardAI
                 {
                     defender.tryInvokingReceiveAI<PRIVORAByBreakThroughBlockedFall>(new PRIVORAUnionBallers(currentBaller));
                 }
-                else if (UnityEngine.Random.Range(0, 1) == 0)
+                else if (UnityEngine.Random.Range(0, 2) == 0)
                 {
                     defender.tryInvokingReceiveAI<PRIVORAByBreakThroughBlockedFall>(new PRIVORAUnionBallers(currentBaller));
                 }
