@@ -477,9 +477,9 @@ public class JoystickButtons : MonoBehaviour
 				}
 				if (playMode_ == PlayMode.HandPlay)
 				{
-					// This reads CoreGameManager.current.selectedBaller directly, with no null
-					// check. That differs from the guarded selectedBaller_ check just above.
-					if (CoreGameManager.current.selectedBaller.hardTime <= 0f && CoreGameManager.current.canPressShoot && CoreGameManager.current.canPressSkillShoot && ((!CoreGameManager.current.isCornerKick && CoreGameManager.current.possessingBaller == selectedBaller_) || (CoreGameManager.current.isCornerKick && CoreGameManager.current.lastHoldingBaller == selectedBaller_)))
+					// This reads CoreGameManager.current.selectedBaller directly, after its own
+					// null check, like the guarded selectedBaller_ check just above.
+					if (CoreGameManager.current.selectedBaller != null && CoreGameManager.current.selectedBaller.hardTime <= 0f && CoreGameManager.current.canPressShoot && CoreGameManager.current.canPressSkillShoot && ((!CoreGameManager.current.isCornerKick && CoreGameManager.current.possessingBaller == selectedBaller_) || (CoreGameManager.current.isCornerKick && CoreGameManager.current.lastHoldingBaller == selectedBaller_)))
 					{
 						passButtonCanvasGroup_.alpha = 1f;
 						buttonPass_.openEnable();
