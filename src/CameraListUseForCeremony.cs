@@ -419,28 +419,7 @@ public class CameraListUseForCeremony : MonoBehaviour {
                 // With no intro, the interface is restored at once, with the same auto-play and
                 // skip-button exceptions.
                 if (!GM.current.showAppearence) {
-                    for (int i = 0, max = UIInfos_.Length; i < max; i++) {
-                        if (UIInfos_[i] == null) {
-                            continue;
-                        }
-                        //训练导播 是通软关联 软关联有技能引导，导播中不能关闭技能按钮
-                        if (CoreGameManager.current.playMode == PlayMode.AutoPlay && UIInfos_[i].name == "JoystickButtons") {
-                            continue;
-                        }
-                        if (UIInfos_[i].name == "ConditionSkipButton") {
-                            continue;
-                        }
-                        UIInfos_[i].SetActive(true);
-                       
-                    }
-
-                    if (CoreGameManager.currentMatchType == MatchType.GoldenAwards) {
-                        goldenAwardCount_.transform.localScale = new Vector3(1f, 1f, 1f);
-                    }
-
-                    if (CoreGameManager.currentMatchType == MatchType.GuildWorldBoss) {
-                        worldBossExp_.transform.localScale = new Vector3(1f, 1f, 1f);
-                    }
+                    showMatchInterface();
                     skipButton_.SetActive(false);
                     gameObject.SetActive(false);
                 }
