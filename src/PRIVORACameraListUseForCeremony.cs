@@ -109,14 +109,7 @@ public class PRIVORACameraListUseForCeremony : MonoBehaviour {
 				cam[2].gameObject.SetActive(false);
 				PRIVORACoreGameManager.current.switchCameras.activeOrInactiveCamera(true);
 				PRIVORACoreGameManager.current.resetBallerPos();
-				for (int i = 0, len = UIInfos_.Length; i < len; ++i) {
-					if (UIInfos_ [i] == null) {
-						continue;
-					}
-					if (UIInfos_ [i].name == "PRIVORAJoystickButtons" || UIInfos_ [i].name == "PRIVORAScoreBoard" || UIInfos_ [i].name == "Other3D" || UIInfos_ [i].name == "PRIVORARadarPanel" || UIInfos_ [i].name == "PRIVORATeamStatisticData") {
-						UIInfos_ [i].SetActive (true);
-					}
-				}
+				showNewClubInterface();
 				skipButton_.SetActive (false);
 				PRIVORACoreGameManager.current.football.transform.position = new Vector3 (0, 0.11f, 0);
 				DestroyImmediate(vsInfo_);
@@ -128,16 +121,7 @@ public class PRIVORACameraListUseForCeremony : MonoBehaviour {
 				PRIVORACoreGameManager.current.switchCameras.gameObject.SetActive (true);
 			PRIVORACoreGameManager.current.resetBallerPos ();
 			if (DFCGM.current.PRIVORAPlayerClub.isNewClub ()) {
-				for (int i = 0, len = UIInfos_.Length; i < len; ++i) {
-					if (UIInfos_ [i] == null) {
-						continue;
-					}
-					// New clubs only get the core play panels back. The rest of the UI stays
-					// hidden.
-					if (UIInfos_ [i].name == "PRIVORAJoystickButtons" || UIInfos_ [i].name == "PRIVORAScoreBoard" || UIInfos_ [i].name == "Other3D" || UIInfos_ [i].name == "PRIVORARadarPanel" || UIInfos_ [i].name == "PRIVORATeamStatisticData") {
-						UIInfos_ [i].SetActive (true);
-					}
-				}
+				showNewClubInterface();
 			} else {
 				for (int i = 0, len = UIInfos_.Length; i < len; ++i) {
 					if (UIInfos_ [i] == null) {
@@ -165,6 +149,20 @@ public class PRIVORACameraListUseForCeremony : MonoBehaviour {
 			DestroyImmediate(vsBallerList_);
 			yield return new WaitForEndOfFrame ();
 			gameObject.SetActive (false);
+		}
+	}
+
+	/// <summary>
+	/// New clubs only get the core play panels back. The rest of the UI stays hidden.
+	/// </summary>
+	void showNewClubInterface(){
+		for (int i = 0, len = UIInfos_.Length; i < len; ++i) {
+			if (UIInfos_ [i] == null) {
+				continue;
+			}
+			if (UIInfos_ [i].name == "PRIVORAJoystickButtons" || UIInfos_ [i].name == "PRIVORAScoreBoard" || UIInfos_ [i].name == "Other3D" || UIInfos_ [i].name == "PRIVORARadarPanel" || UIInfos_ [i].name == "PRIVORATeamStatisticData") {
+				UIInfos_ [i].SetActive (true);
+			}
 		}
 	}
 
