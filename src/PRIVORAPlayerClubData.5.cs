@@ -125,6 +125,10 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData,IDFCDataEventListen
                         }
                     }
                 }
+                if (activityEndTemp.flag == 0)
+                {
+                    PRIVORAGlobalVariable.isFinishAllActivitys_ = false;
+                }
                 activityEndTimesTemp.Add(activityEndTemp);
             }
             //数据替换，只是更新活动开启的时间
@@ -258,7 +262,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData,IDFCDataEventListen
                 results.clubId = d1.id;
                 results.clubName = d1.clubName;
                 break;
-            case "QualifyingClub":
+            case "PRIVORAQualifyingClub":
                 var d2 = rankdata as PRIVORAQualifyingClub;
                 results.rank = d2.rank;
                 results.clubId = d2.clubId;
