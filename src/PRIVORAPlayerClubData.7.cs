@@ -421,7 +421,8 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData,IDFCDataEventListen
                 }
             }
         }
-        privoRaLineupItemlist.AddRange(useCoreGamePror);
+        if (useCoreGamePror != null)
+            privoRaLineupItemlist.AddRange(useCoreGamePror);
         return privoRaLineupItemlist.ToArray();
     }
     /// <summary>
