@@ -551,11 +551,11 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 				PRIVORASecretaryFashionCloth fashionCloth = secretaryFashionCloths[i];
 				if (diskData.localSecretaryFashionCloths == "")
 				{
-					diskData.localSecretaryFashionCloths = fashionCloth.ToString();
+					diskData.localSecretaryFashionCloths = fashionCloth.id.ToString();
 				}
 				else
 				{
-					diskData.localSecretaryFashionCloths = diskData.localSecretaryFashionCloths + "," + fashionCloth.ToString();
+					diskData.localSecretaryFashionCloths = diskData.localSecretaryFashionCloths + "," + fashionCloth.id.ToString();
 				}
 			}
 		}
