@@ -62,8 +62,11 @@ public class PRIVORAPracticeAvatars : MonoBehaviour, IPointerDownHandler, IPoint
         {
             careerBig_ = privoRaPracticeData.Length;
         }
-        // If careerBig_ is 0 here, the index is -1 and this throws.
-        privoRaPracticeCell.loadData(privoRaPracticeData[careerBig_ - 1], index_, level_);
+        // If careerBig_ is 0 here, no stage is unlocked and the cell is left as it is.
+        if (careerBig_ > 0)
+        {
+            privoRaPracticeCell.loadData(privoRaPracticeData[careerBig_ - 1], index_, level_);
+        }
         
         // Clears markers left over from an earlier tier before building new ones.
         UIDFCExtend.PRIVORARemoveAllChildren(transform);
@@ -159,6 +162,10 @@ public class PRIVORAPracticeAvatars : MonoBehaviour, IPointerDownHandler, IPoint
     {
         // league2Ds_ is ordered by data index, so this expects ids to run 1..n; the return stops a
         // restart once the target is already current.
+        if (careerBig_ < 1)
+        {
+            return;
+        }
         PRIVORALeague2D selected = league2Ds_[careerBig_ - 1];
         if (currentLeagueItem_ == selected)
         {
