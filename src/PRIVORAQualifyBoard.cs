@@ -290,6 +290,7 @@ public class PRIVORAQualifyBoard : PRIVORAMaskBehaviour, IDFCLineUp {
         isClick = true;
         if (DFCGM.current.PRIVORAPlayerClub.isQualifyWait) {
             CMM.current.ui.showSingletonMessage(DFCI.DFClocalize("已经在排位中"), 1.5f);
+            isClick = false;
         } else if (DFCGM.current.PRIVORAPlayerClub.qualifyEnergyNotEnough) {
             CMM.current.ui.showPRIVORAScale<PRIVORAEnergyExchangeBoard>("Prefabs/UI/Currency/");
             isClick = false;
