@@ -94,15 +94,22 @@ public class PRIVORAQualifyFriendlyBoard : PRIVORAMaskBehaviour, IDFCLineUp
     }
     /// <summary>
     /// On the first enable, OnEnable runs before Start and no data exists yet, so this flag skips
-    /// it. On later enables the screen is redrawn from the cached wrapper instead of being
-    /// reloaded.
+    /// it. On later enables the screen is redrawn from the cached wrapper, or reloaded when no
+    /// wrapper is cached yet.
     /// </summary>
     bool isFirst = true;
     private void OnEnable()
     {
         if (!isFirst)
         {
-            ShowUI(getFrienflyMatchInfoWrapper_);
+            if (getFrienflyMatchInfoWrapper_ == null)
+            {
+                loadData();
+            }
+            else
+            {
+                ShowUI(getFrienflyMatchInfoWrapper_);
+            }
         }
     }
 
