@@ -51,14 +51,14 @@ protected PRIVORAOneOnOneRankInfo oneOnOneRankInfo_;//一对一对战结果界�
 
 
     /// <summary>
-    /// Only loadDada sets this field, and Start reads its rank, so loadDada must run before Unity
-    /// calls Start, in the same frame the screen is shown.
+    /// Only loadDada sets this field, and Start reads its rank when it is already set; it stays
+    /// null in Start if loadDada runs later, as with the tutorial result.
     /// </summary>
     private PRIVORAQualifyResulthWrapper privoRaQualifyResulthWrapper;
     private void Start()
     {
         nextBtn.onClick.AddListener(nextClick);
-        if (DFCGM.current.PRIVORAPlayerClub.matchType == PRIVORAGameMatchType.Qualify && privoRaQualifyResulthWrapper.rank == 1)
+        if (DFCGM.current.PRIVORAPlayerClub.matchType == PRIVORAGameMatchType.Qualify && privoRaQualifyResulthWrapper != null && privoRaQualifyResulthWrapper.rank == 1)
         {
             PRIVORAChatQualifyingMsg msg = new PRIVORAChatQualifyingMsg();
             msg.levelName = DFCGM.current.PRIVORAPlayerClub.lastQualifyName;
