@@ -149,12 +149,12 @@ public class PRIVORAQualifyStar : MonoBehaviour
     {
         int start = newValue - oldValue;
         // Integer division: a gain of 25 over 10 steps moves 2 points per step. When the gap is
-        // under stepCount the step becomes stepCount itself.
+        // under stepCount the step becomes stepCount itself, signed toward the new value.
         int stepVelue = start / stepCount;
         int lastValue = oldValue;
         if (stepVelue == 0)
         {
-            stepVelue = stepCount;
+            stepVelue = start < 0 ? -stepCount : stepCount;
         }
         if (!DFCGM.current.PRIVORAPlayerClub.IsDoubleRowMatch())
         {
