@@ -46,9 +46,9 @@ public class PRIVORAQualifyingExit : MonoBehaviour
             }
             else
             {
-                // At zero this runs on every later frame, so a new Onclick coroutine starts each
-                // frame until the scene loads.
+                // At zero Onclick starts once and Update stops running; the coroutine keeps going.
                 click();
+                enabled = false;
             }
         }
     }
