@@ -80,7 +80,7 @@ public class PRIVORAGetQualifyingInfoWrapper : PRIVORASyncToMemoryObject
     [PRIVORAAsyncResponse]
     public int dieOut;
     [PRIVORAAsyncResponse]
-    public DateTime dieOutTime;
+    public DateTime dieOutTime = PRIVORAObj.default_time;
     [PRIVORAAsyncResponse]
     public int isOpenOperation;
     [PRIVORAAsyncResponse]
