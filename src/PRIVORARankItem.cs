@@ -63,8 +63,8 @@ public class PRIVORARankItem : PRIVORAMaskBehaviour
         }
     }
     /// <summary>
-    /// Unlike loadData, this never turns the rank text back on, so a row that once held ranks 1 to
-    /// 3 keeps its number hidden for later ranks.
+    /// Like loadData, this turns the rank text back on, so a row that once held ranks 1 to
+    /// 3 shows its number again for later ranks.
     /// </summary>
     public virtual void load(PRIVORARankData rankData, bool isAllServer = false, bool isTop = false)
     {
@@ -74,6 +74,7 @@ public class PRIVORARankItem : PRIVORAMaskBehaviour
         }
 
         rankNumberText_.text   = rankData.rank.ToString();
+        rankNumberText_.gameObject.SetActive(true);
         clubNameText_.text     = rankData.clubName;
 
         if (rankData.rank == 1)
