@@ -51,9 +51,9 @@ public class PRIVORARankSociety : MonoBehaviour
     void OnEnable()
     {
         // The flag is cleared before reloading so only the first enabled row after a change
-        // consumes it; the reload reuses the last data and position, so loadSocietyData must have
-        // run at least once.
-        if( DFCGM.current.PRIVORAPlayerClub.socieryNeedRefresh == true )
+        // consumes it; the reload reuses the last data and position, so rows that loadSocietyData
+        // has not run on yet leave it alone.
+        if( DFCGM.current.PRIVORAPlayerClub.socieryNeedRefresh == true && this.rankData_ != null )
         {
             DFCGM.current.PRIVORAPlayerClub.socieryNeedRefresh = false;
             this.loadSocietyData( this.rankData_, this.pos_ );
