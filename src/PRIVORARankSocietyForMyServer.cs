@@ -28,10 +28,11 @@ public class PRIVORARankSocietyForMyServer : MonoBehaviour {
 	protected Button BtnJoin_;
 
     /// <summary>
-    /// Starts true and is cleared either by a successful apply or by load finding this guild among
-    /// the player's pending applications; once false, Apply only warns.
+    /// Set by load from the player's pending applications and cleared by a successful apply; once
+    /// false, Apply only warns.
     /// </summary>
     private bool flagOfClick = true; 
+    private string applyLabel_;
 
 	private PRIVORASocietyRankData rankData_;
 
@@ -126,6 +127,13 @@ public class PRIVORARankSocietyForMyServer : MonoBehaviour {
 		countText_.text = rankData.curPlayersCount.ToString () + "/" + rankData.maxPlayersCount.ToString ();
 		highestText_.text = rankData.societyHighest.ToString ();
 
+        // flagOfClick and the apply label are reset first, so a reused row does not keep the
+        // previous guild's state.
+        flagOfClick = true;
+        Text applyText = BtnApply_.GetComponentInChildren<Text>(true);
+        if (applyLabel_ == null)
+            applyLabel_ = applyText.text;
+        applyText.text = applyLabel_;
         if (DFCGM.current.PRIVORAPlayerClub.applySocietyInfos != null)
         {
             for (int i = 0, length = DFCGM.current.PRIVORAPlayerClub.applySocietyInfos.Length; i < length; i++)
