@@ -27,8 +27,8 @@ public class PRIVORARedPoint : PRIVORAAsyncNetEntity
 
     private PRIVORAItem creatItem(string item)
     {
-        // Empty text gives no item; a null string gets past this check and throws at Split.
-        if (item != string.Empty && item != "")
+        // Null or empty text gives no item.
+        if (!string.IsNullOrEmpty(item))
         {
             PRIVORAItem _tmpItem = new PRIVORAItem();
             string[] tt = item.Split(',');
