@@ -62,7 +62,7 @@ public class PRIVORARedeemCodeBoard : PRIVORAMaskBehaviour
 
         PRIVORACommonConfirmBoard board = CMM.current.ui.showPRIVORAScale<PRIVORACommonConfirmBoard>("Prefabs/Common/");
         // The reward board runs its coroutine itself, because this board is destroyed right after.
-        StartCoroutine(board.loadData(wrapper.itemGroupStr));
+        board.StartCoroutine(board.loadData(wrapper.itemGroupStr));
         DestroyImmediate(this.gameObject);
     }
 }
