@@ -37,8 +37,8 @@ public class PRIVORARemoveOtherTeamSkillPointAI : PRIVORASingleMatchNoramlAI
         currentBaller.consumeEnergy(energy, true);
 
         // Example: skillPoint 10 with a 50% speed bonus gives floor(15) = 15, and these points are
-        // added to the opposing team.
+        // removed from the opposing team.
         int finalPoint = Mathf.FloorToInt(currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
-        currentBaller.theOtherTeam.addTeamPoint(finalPoint);
+        currentBaller.theOtherTeam.addTeamPoint(-finalPoint);
     }
 }
