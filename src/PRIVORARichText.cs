@@ -90,16 +90,20 @@ public class PRIVORARichText : MonoBehaviour
 
             int index = spr.positionIndex;
 
-            // Unlike reset, this reads vertices without a bounds check.
-            Vector3 lt = vets[index * 4].position;
-            Vector3 rb = vets[index * 4 + 2].position;
-
-            Vector3 ccp = ((lt + rb) / 2f) * unitsPerPixel_;
-
             // Tags with no size keep -1 and so always use defSize.
             var size = spr.size > defSize ? spr.size : defSize;
             img.rectTransform.sizeDelta = new Vector2(size, size);
-            img.rectTransform.position = transform.TransformPoint(ccp);
+
+            // As in reset, sprites past the generated vertices keep their current position.
+            if ((index * 4 + 2) < vets.Count)
+            {
+                Vector3 lt = vets[index * 4].position;
+                Vector3 rb = vets[index * 4 + 2].position;
+
+                Vector3 ccp = ((lt + rb) / 2f) * unitsPerPixel_;
+
+                img.rectTransform.position = transform.TransformPoint(ccp);
+            }
         }
     }
 
