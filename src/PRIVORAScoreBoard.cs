@@ -204,7 +204,7 @@ public class PRIVORAScoreBoard : MonoBehaviour
             if (PRIVORACoreGameManager.current.showGameTime / 60.0f > 80f && !isExe)
             {
                 isExe = true;
-                timeElapsed_.transform.runAction(new CCRepeatForever(new CCSequence(new CCDelayTime(2.0f), new CCScaleTo(2.0f, 0.2f), new CCScaleTo(1.0f, 0.2f))));
+                timeElapsed_.transform.runAction(new CCRepeatForever(new CCSequence(new CCDelayTime(2.0f), new CCScaleTo(2.0f, 0.2f), new CCScaleTo(1.0f, 1.0f))));
             }
         }
     }
@@ -240,7 +240,7 @@ public class PRIVORAScoreBoard : MonoBehaviour
             startHTtime = (int)Time.realtimeSinceStartup;
             QuitTime = DateTime.Now;
         }
-        else
+        else if (QuitTime != default(DateTime))
         {
             gameHTtime = (int)Time.realtimeSinceStartup - startHTtime;
             Daojishi_HT(gameHTtime);
