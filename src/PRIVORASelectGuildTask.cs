@@ -104,8 +104,8 @@ public class PRIVORASelectGuildTask : MonoBehaviour
 		}
 		case PRIVORASocietyTaskType.Arena_Rank:
 			Num_.text = string.Format("当前名次：{0} 目标名次：{1}", DFCGM.current.PRIVORAPlayerClub.rank, stask.societyTaskRule.taskParameter1);
-			// Compares rank with >= against taskParameter1 as the completion test for this type.
-			isComplateTrue = DFCGM.current.PRIVORAPlayerClub.rank >= stask.societyTaskRule.taskParameter1;
+			// Compares rank with <= against taskParameter1 as the completion test for this type.
+			isComplateTrue = DFCGM.current.PRIVORAPlayerClub.rank <= stask.societyTaskRule.taskParameter1;
 			break;
 		// For these types isComplateTrue is not recomputed and keeps its last value.
 		case PRIVORASocietyTaskType.PVE_Add:
