@@ -23,6 +23,10 @@ public class PRIVORASetLineUpBoard : PRIVORAMaskBehaviour, IDFCLineUp
     {
         closeBtn.onClick.AddListener(CloseClick);
         btnBattle_.onClick.AddListener(OnBattleClick);
+    }
+
+    private void Start()
+    {
         LoadLineupData();
     }
 
