@@ -19,9 +19,10 @@ public class PRIVORASetVisitingCardFalgWrapper : PRIVORASyncToMemoryObject{
 	/// <summary> 内存同步 </summary>
 	public override void syncToMemory(){
 		base.syncToMemory();
-		// Both flags are copied to local data unconditionally, so a default of -99 in doubleFlag
-		// is stored as -99.
+		// The visiting-card flag is always copied to local data; doubleFlag is copied only
+		// when it is not the -99 default.
 		DFCGM.current.PRIVORAPlayerClub.visitCardFlag = visitingCardFalg;
-        DFCGM.current.PRIVORAPlayerClub.doubleFlag = doubleFlag;
+        if (doubleFlag != -99)
+            DFCGM.current.PRIVORAPlayerClub.doubleFlag = doubleFlag;
 	}
 }
