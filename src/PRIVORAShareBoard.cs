@@ -181,10 +181,14 @@ public class PRIVORAShareBoard : PRIVORAMaskBehaviour
     /// </summary>
     private void onDataChanged()
     {
+        if (clubId_ != DFCGM.current.PRIVORAPlayerClub.id)
+        {
+            return;
+        }
         //加载队徽和队标
         UIDFCExtend.PRIVORARemoveAllChildren(clubBorderTrans_.transform);
-        // This always redraws the player's own border and badge, even when the board shows another
-        // club.
+        // This redraws the player's own border and badge, only while the board shows the player's
+        // own club.
         DFCGM.current.PRIVORAPlayerClub.loadBorder(DFCGM.current.PRIVORAPlayerClub.id, DFCGM.current.PRIVORAPlayerClub.borderId, DFCGM.current.PRIVORAPlayerClub.badgeId, clubBorderTrans_.transform, PRIVORAMatchType.None, true);
     }
 
