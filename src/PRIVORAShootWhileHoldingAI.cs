@@ -233,9 +233,9 @@ public class PRIVORAShootWhileHoldingAI : PRIVORAHoldingBallAI
         }
         Vector3 shootPoint = currentBaller.getShootingPoint(res);
         Vector3 localShootPoint = currentBaller.transform.InverseTransformPoint(shootPoint);
-        // Side is judged in the baller's local space and flipped by attack direction, so the same
+        // Side is judged in the baller's local space, which already faces the goal, so the same
         // rule serves both teams.
-        bool left = localShootPoint.x * currentBaller.team.attackForward.z < 0f;
+        bool left = localShootPoint.x < 0f;
         Vector3 ballOffset = Vector3.zero;
         // Range(1, 101) yields 1 to 100, so each of the four animations gets a 25% share. Each
         // ball offset is mirrored in x to match the side.
