@@ -45,7 +45,7 @@ public class PRIVORASignBoard : MonoBehaviour
         PRIVORARuleMemo ruleMemo = PRIVORAEntityFactory.create<PRIVORARuleMemo>(2);
         contentText_.text = ruleMemo.memo;
 
-        StartCoroutine(reload(signClocks));
+        reloadRoutine = StartCoroutine(reload(signClocks));
 
         DFCGM.current.PRIVORAPlayerClub.addEventListener(onDataChanged);
     }
@@ -69,7 +69,11 @@ public class PRIVORASignBoard : MonoBehaviour
             return;
         }
 
-        StartCoroutine(reload(signClocks));
+        if (reloadRoutine != null)
+        {
+            StopCoroutine(reloadRoutine);
+        }
+        reloadRoutine = StartCoroutine(reload(signClocks));
     }
 
     protected void click()
@@ -123,4 +127,6 @@ public class PRIVORASignBoard : MonoBehaviour
     }
 
     private int currentMonth = 1;
+
+    private Coroutine reloadRoutine;
 }
