@@ -106,7 +106,7 @@ public class PRIVORASkillTip : PRIVORAMaskBehaviour {
 		// A priceType of 0 hides the whole price group by deactivating the price text's parent.
 		if ((int)tipData.priceType != 0)
 		{
-			var temp_sprite= CMM.current.ui.createSprite((PRIVORAClassType)tipData.id, 0);
+			var temp_sprite= CMM.current.ui.createSprite(tipData.priceType == PRIVORAPriceType.Diamond ? PRIVORAClassType.Diamond : PRIVORAClassType.Money);
 			priceIcon.sprite = temp_sprite;
 			priceText.transform.parent.gameObject.SetActive(true);
 			priceText.text = tipData.price;
