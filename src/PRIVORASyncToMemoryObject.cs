@@ -44,7 +44,7 @@ public class PRIVORASyncToMemoryObject : PRIVORAAsyncNetEntity
     private static string[] props_ = new string[]
     {
         "vipLevel","exp","level","money","energy","curMaxEnergy","diamond","borderId",
-        "societyCount","societySum"
+        "expedition","societyCount","societySum"
     };
 
     public virtual void syncToMemory()
