@@ -261,7 +261,7 @@ public class PRIVORASysMailItemConfirm : PRIVORAMaskBehaviour
         // The reward board is a separate object, so it survives this popup being destroyed on the
         // next line.
         PRIVORACommonConfirmBoard board = CMM.current.ui.showPRIVORAScale<PRIVORACommonConfirmBoard>("Prefabs/Common/");
-        StartCoroutine(board.loadData(wrapper.itemGroup));
+        board.StartCoroutine(board.loadData(wrapper.itemGroup));
 
         Close();
         clickConfirm = false;
