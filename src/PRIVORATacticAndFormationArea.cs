@@ -121,7 +121,8 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 		{
 			yield return new WaitForEndOfFrame();
 		}
-		reload();
+		flagOfRefresh = false;
+		yield return StartCoroutine(IEreload());
 		loadRedPoint();
 		showOneKeyFx();
 	}
