@@ -265,6 +265,9 @@ public class PRIVORATaskBoard : PRIVORATabs, IDFCRedPoint
 		// The daily list and the seven-day list share reloadTaskDailyIEnumerator_. Starting either
 		// one stops the other, so a half-built list cannot keep adding items after the player
 		// switches tabs.
+		if(reloadTaskMainIEnumerator_ != null){
+			StopCoroutine (reloadTaskMainIEnumerator_);
+		}
 		reloadTaskDailyIEnumerator_ = reloadTaskDialyAward(DFCGM.current.PRIVORAPlayerClub.getSortedTaskDailysAward());
 		StartCoroutine (reloadTaskDailyIEnumerator_);
 	}
@@ -356,6 +359,9 @@ public class PRIVORATaskBoard : PRIVORATabs, IDFCRedPoint
 		if(reloadTaskDailyIEnumerator_ != null){
 			StopCoroutine (reloadTaskDailyIEnumerator_);
 		}
+		if(reloadTaskMainIEnumerator_ != null){
+			StopCoroutine (reloadTaskMainIEnumerator_);
+		}
 		reloadTaskDailyIEnumerator_ = reloadTaskDaily(DFCGM.current.PRIVORAPlayerClub.getSortedTaskDailys());
 		StartCoroutine (reloadTaskDailyIEnumerator_);
 	}
@@ -373,7 +379,7 @@ public class PRIVORATaskBoard : PRIVORATabs, IDFCRedPoint
 		scrollPanelAward_.SetActive(false);
 		// ChangeRedPointState(TaskDailyRecive) is called only when no daily task is Completed.
 		// TaskDailyNew is passed every time the list is shown.
-		if (asyncTaskDailys.FirstOrDefault (a => a.state == PRIVORATaskDailyState.Completed) == null) {
+		if (asyncTaskDailys == null || asyncTaskDailys.FirstOrDefault (a => a.state == PRIVORATaskDailyState.Completed) == null) {
 			DFCGM.current.PRIVORAPlayerClub.ChangeRedPointState(PRIVORARedPointType.TaskDailyRecive);
 		}
 		DFCGM.current.PRIVORAPlayerClub.ChangeRedPointState(PRIVORARedPointType.TaskDailyNew);
@@ -498,6 +504,9 @@ public class PRIVORATaskBoard : PRIVORATabs, IDFCRedPoint
 
 	protected void reloadTaskMain()
 	{
+		if(reloadTaskDailyIEnumerator_ != null){
+			StopCoroutine (reloadTaskDailyIEnumerator_);
+		}
 		if(reloadTaskMainIEnumerator_ != null){
 			StopCoroutine (reloadTaskMainIEnumerator_);
 		}
