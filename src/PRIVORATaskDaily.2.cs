@@ -101,11 +101,15 @@ public class PRIVORATaskDailyItem : PRIVORAMaskBehaviour
 			progressText_.gameObject.SetActive(false);
 			goToButton_.gameObject.SetActive(false);
 			successButton_.gameObject.SetActive(true);
+			text_.gameObject.SetActive(false);
 			mask_.gameObject.SetActive(true);
 		}
 		else
 		{
+			progressText_.gameObject.SetActive(true);
+			goToButton_.gameObject.SetActive(true);
 			successButton_.gameObject.SetActive(false);
+			text_.gameObject.SetActive(false);
 			mask_.gameObject.SetActive(false);
 		}
 
@@ -187,6 +191,7 @@ public class PRIVORATaskDailyItem : PRIVORAMaskBehaviour
         // the second are not displayed.
         if (taskDaily.taskDailyTabs.itemGroup.groupItems.Length >= 2)//檢測再加載 显示资源
         {
+            rewardGroupText2_.transform.parent.gameObject.SetActive(true);
             rewardGroupText2_.gameObject.SetActive(true);
 
             if (rewardGroupImage2_ == null)
@@ -270,6 +275,7 @@ public class PRIVORATaskDailyItem : PRIVORAMaskBehaviour
             progressText_.gameObject.SetActive(false);
             goToButton_.gameObject.SetActive(false);
             unreachedText_.gameObject.SetActive(false);
+            successNotOKButton_.gameObject.SetActive(false);
         }
         else if (taskDaily.taskDailyTabs.reachType == PRIVORATaskDailyType.Energy)
         {
@@ -278,6 +284,11 @@ public class PRIVORATaskDailyItem : PRIVORAMaskBehaviour
             progressText_.gameObject.SetActive(false);
             goToButton_.gameObject.SetActive(false);
             unreachedText_.gameObject.SetActive(true);
+        }
+        else
+        {
+            successNotOKButton_.gameObject.SetActive(false);
+            unreachedText_.gameObject.SetActive(false);
         }
         //充值特惠礼包 展示
         if (taskDaily.taskDailyTabs.reachType == PRIVORATaskDailyType.limitWeekPackage)
@@ -323,6 +334,7 @@ public class PRIVORATaskDailyItem : PRIVORAMaskBehaviour
                     var jianTime = t1.Subtract(t2).Duration();
                     dayTime = jianTime.Days.ToString() + "天";//计算出相差几天
                     unreachedText_.text = DFCI.DFClocalize("剩余") + dayTime;
+                    unreachedText_.gameObject.SetActive(true);
                     // A completed task keeps the text its button already has. Only tasks that are
                     // not completed get relabelled as renew or recharge.
                     if (taskDaily.state != PRIVORATaskDailyState.Completed)
@@ -349,6 +361,7 @@ public class PRIVORATaskDailyItem : PRIVORAMaskBehaviour
         {
             rewardText_.text = DFCI.DFClocalize("奖励：");
             rewardText2_.gameObject.SetActive(false);
+            rewardGroupText4_.transform.parent.gameObject.SetActive(false);
 
         }
 		if (taskDaily.taskDailyTabs.isNew)
