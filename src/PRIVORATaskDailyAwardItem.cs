@@ -133,6 +133,7 @@ public class PRIVORATaskDailyAwardItem : PRIVORAMaskBehaviour
 		// The second reward slot appears only when the group has two or more items; any items
 		// beyond the second are not shown.
 		if (taskDaily.taskDailyTabs.itemGroup.groupItems.Length >= 2) {
+			rewardGroupText2_.transform.parent.gameObject.SetActive (true);
 			rewardGroupText2_.gameObject.SetActive (true);
 			if (rewardGroupImage2_ != null) {
 				rewardGroupImage2_.gameObject.SetActive (true);
