@@ -79,8 +79,8 @@ public class PRIVORATaskMainItem : PRIVORAMaskBehaviour{
 
 		}
 		
-		// A completed task swaps progress and go-to for the claim button; otherwise only the claim
-		// button is touched, and the go-to button keeps whatever state it already had.
+		// A completed task swaps progress and go-to for the claim button; otherwise progress and
+		// go-to are shown and the claim button is hidden.
 		if(taskMain.state == PRIVORATaskMainState.Completed)
 		{
 			progressText_.gameObject.SetActive(false);
@@ -89,6 +89,8 @@ public class PRIVORATaskMainItem : PRIVORAMaskBehaviour{
 		}
 		else
 		{
+			progressText_.gameObject.SetActive(true);
+			goToButton_.gameObject.SetActive(true);
 			successButton_.gameObject.SetActive(false);
 		}
 
