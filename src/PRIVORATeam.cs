@@ -418,10 +418,12 @@ public class PRIVORATeam : MonoBehaviour {
 					max2 = max1;
 
 					max1 = baller.attackDistance;
+				} else if (baller != null && baller.attackDistance < max2) {
+					max2 = baller.attackDistance;
 				}
 			}
 
-			// If every lower value appeared before the minimum in reverse order, max2 is never
+			// If fewer than two players are present, max2 is never
 			// set. The second pass then takes the lowest value among indices up to Length - 2,
 			// which can return the minimum itself.
 			if (max2.Equals (float.MaxValue)) {
@@ -1898,9 +1900,9 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 
 	private int[] getCardPositionIds(string cardPositionId)
 	{
-		int[] ids = null;
-		// An empty string returns null rather than an empty array. setAfterCoachTacticsValue reads
-		// .Length on its inputs, so callers rely on both tactic id strings being non-empty.
+		int[] ids = new int[0];
+		// An empty string returns an empty array, so setAfterCoachTacticsValue can read .Length on
+		// either input.
 		if (cardPositionId != "")
 		{
 			string[] parts = cardPositionId.Split(new char[]
