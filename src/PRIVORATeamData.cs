@@ -631,6 +631,10 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 		get
 		{
 			int num = 0;
+			if (getClubBattle)
+			{
+				return num;
+			}
 			if (rentCoach != null && rentCoach.id > 0 && chiefCoach != null && chiefCoach.id > 0)
 			{
 				if (chiefCoach.teamId == rentCoach.teamId)
