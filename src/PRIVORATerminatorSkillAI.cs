@@ -98,9 +98,8 @@ public class PRIVORATerminatorSkillAI : PRIVORALongBallSkillAI
         }
         var shootPoint = currentBaller.getShootingPoint(shootResult);
         var local = currentBaller.transform.InverseTransformPoint(shootPoint);
-        // Multiplying by the attack direction's z flips left and right for the team attacking the
-        // other way.
-        var isShootToLeft = local.x * currentBaller.team.attackForward.z < 0;
+        // local is already in this player's frame, so its x sign gives the side for either team.
+        var isShootToLeft = local.x < 0;
         var needDelayToShow = false;
         if (shootResult == PRIVORASaveType.HasPushed || shootResult == PRIVORASaveType.HasSaved
             || shootResult == PRIVORASaveType.GoalIn)
