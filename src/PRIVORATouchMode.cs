@@ -37,10 +37,9 @@ public class PRIVORATouchMode : PRIVORAButtonClickBehaviour
 
     protected override IEnumerator SyncClick()
     {
-        // The flag is flipped first, and enabling may refuse and leave it flipped on while the
-        // label still shows off.
-        PRIVORACoreGameManager.current.touchMode = !PRIVORACoreGameManager.current.touchMode;
-        if (PRIVORACoreGameManager.current.touchMode == true)
+        // The wanted state is worked out first; enabling may refuse, leaving flag and label off.
+        bool wantTouchMode = !PRIVORACoreGameManager.current.touchMode;
+        if (wantTouchMode == true)
         {
             this.enableTouchMode();
         }
