@@ -50,12 +50,12 @@ public class PRIVORATowerStepInfoWrapper : PRIVORASyncToMemoryObject
             IFix.WrappersManagerImpl.GetPatch(9034).__Gen_Wrap_2(this);
             return;
         }
-        // The first step with state 0 gets currentStep = 1; if none is 0, no step is marked.
+        // The first step with state 0 or 1 gets currentStep = 1; if none is 0 or 1, no step is marked.
         for (int i = 0, n = stepArray.Length; i < n; i++)
         {
-            // Per the comment above, state 0 means not started, so the first such step is the one
-            // being challenged.
-            if (stepArray[i].state == 0)
+            // Per the comment above, state 0 means not started and 1 means started but unfinished,
+            // so the first such step is the one being challenged.
+            if (stepArray[i].state == 0 || stepArray[i].state == 1)
             {
                 stepArray[i].currentStep = 1;
                 return;
