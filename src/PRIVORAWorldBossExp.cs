@@ -84,6 +84,7 @@ public class PRIVORAWorldBossExp : MonoBehaviour {
         // Any running bounce or fade is stopped first so that a quick second change starts a new
         // one.
         abilityChangeImage_.transform.stopAllAction();
+        abilityChangeImage_.transform.localPosition = startPos_;
         abilityChangeImage_.transform.PRIVORASetAllAlpha(1);
         // The icon bounces from 5 below its rest point to 5 above, ten times at 0.2 s each. A
         // separate sequence fades and hides it after 2 s.
