@@ -413,7 +413,7 @@ public class PRIVORAOptionalBoxChoseConfirm : PRIVORAMaskBehaviour
         wrapper.syncToMemory();
         PRIVORACommonConfirmBoard commonConfirmBoard = CMM.current.ui.showPRIVORAScale<PRIVORACommonConfirmBoard>("Prefabs/Common/");
         commonConfirmBoard.setIsPlay(false);
-        StartCoroutine(commonConfirmBoard.loadData(wrapper.itemGroup));
+        commonConfirmBoard.StartCoroutine(commonConfirmBoard.loadData(wrapper.itemGroup));
         // The confirm board is shown before this object is destroyed, so the reward display
         // outlives this screen; DestroyImmediate removes it in the same frame.
         UnityEngine.Object.DestroyImmediate(transform.gameObject);
