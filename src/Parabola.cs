@@ -59,8 +59,8 @@ public class Parabola : MonoBehaviour
                 if (isMissNumber_>0)
                 {
                     CMM.current.playSoundEffectBackup5("Audio/SnowBall/miss");
-                    // A miss keeps flying: a new target is chosen and a second coroutine is
-                    // started for it.
+                    // A miss keeps flying: a new target is chosen, a new coroutine is started
+                    // for it and this one ends.
                     isRunning = true;
                     if (isMissNumber_ == 3 || isMissNumber_ == 6)
                     {
@@ -71,13 +71,14 @@ public class Parabola : MonoBehaviour
                         targetPosition = misspos[UnityEngine.Random.Range(0, misspos.Length)].transform.position;
                     }
                     distanceToTarget = Vector3.Distance(this.transform.position, targetPosition);
-                    StartCoroutine(toShoot());
                     // Clearing isStart means the hit sound is not played when the miss flight
                     // lands.
                     isStart = false;
                     // Resetting the miss value makes the second leg end as a plain landing instead
                     // of missing again.
                     isMissNumber_ = 0;
+                    StartCoroutine(toShoot());
+                    yield break;
                 }
                 else
                 {
