@@ -48,7 +48,7 @@ public class PataChallengeCell : CCMaskBehaviour
 
         loadItem(num);
         StartCoroutine(delaySetValue());
-        getGift.SetActive(false);
+        getGift.SetActive(state_ == GiftState.complete);
     }
 
     public void loadData(int index, ItemGroup gift, GiftState giftState, ItemGroup box)
@@ -173,6 +173,7 @@ public class PataChallengeCell : CCMaskBehaviour
             yield break;
         api.syncToMemory();
 
+        state_ = GiftState.complete;
         getGift.SetActive(true);
         RechargeGiftItemConfirm confirmBoard = CMM.current.ui.show<RechargeGiftItemConfirm>();
         yield return StartCoroutine(confirmBoard.onLoadData(api.itemGroup));
