@@ -37,8 +37,8 @@ public class PataLayInfoCell : MonoBehaviour
         // Any locking value above 0 shows the lock label; 0 or below clears it.
         ClubLock.text = clud.locking > 0 ? "锁定" : "";
 
-        // Every loadData call adds a new border without removing the old one, so reusing a cell
-        // stacks borders under clubBorderTrans.
+        // Every loadData call removes the previous border under clubBorderTrans before adding a new one.
+        if (clubBorder != null && clubBorder.transform.parent == clubBorderTrans) Destroy(clubBorder);
         GameObject br = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/" + GM.current.playerClub.GetBorderId(clud.borderId, clud.id));
         clubBorder = Instantiate(br);
         clubBorder.transform.SetParent(clubBorderTrans.transform, false);
