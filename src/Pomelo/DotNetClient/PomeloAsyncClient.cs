@@ -140,6 +140,8 @@ namespace Pomelo.DotNetClient
                 catch (Exception ex)
                 {
                     socketexception = ex;
+                    socket_.Close();
+                    socket_ = null;
                 }
                 if (callBack_ != null)
                 {
