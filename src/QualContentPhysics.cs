@@ -49,7 +49,7 @@ public class QualContentPhysics : QualContentBase {
 		qualitySetData.pixelLightCount = 1;
 		qualitySetData.shadowsCascades = 0;
 		qualitySetData.shadowDistance = 1;
-		qualitySetData.blendWeights = 0;
+		qualitySetData.blendWeights = 1;
 		qualitySetData.vSyncCount = 0;
 		qualitySetData.lodBias = 0.3f;
 		qualitySetData.maximumLODLevel = 0;
