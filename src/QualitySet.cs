@@ -84,6 +84,7 @@ public class QualitySet : CCMaskBehaviour
         lastSelectedButton_ = uiShowButton_;
 
         lastContent_ = uiContent_;
+        setEnableOrDisable(lastContent_, true);
 
         lastQualData_ = uiData;
 
@@ -108,6 +109,7 @@ public class QualitySet : CCMaskBehaviour
         lastSelectedButton_ = physicsButton_;
         
         lastContent_ = physicsContent_;
+        setEnableOrDisable(lastContent_, true);
         lastQualData_ = physicsData;
 
         loadBusy = true;
@@ -255,7 +257,7 @@ public class QualitySet : CCMaskBehaviour
         effectClose_.onClick.AddListener(effectCloseClick);
         close_.onClick.AddListener(click);
 
-        // The physics page starts hidden. onUiShow only hides lastContent_, which is still null at
+        // The physics page starts hidden. onUiShow hides only lastContent_, which is still null at
         // this point.
         setEnableOrDisable(physicsContent_, false);
         onUiShow();
