@@ -15,7 +15,7 @@ public partial class RadarPanel : MonoBehaviour
     IEnumerator Start()
     {
 
-        // Waits until team A has players; the coroutine does nothing after that.
+        // Waits until team A has players, then builds the dots if OnEnable could not yet.
         while (true)
         {
             if (CoreGameManager.current.teamA.ballers.Length != 0)
@@ -24,6 +24,7 @@ public partial class RadarPanel : MonoBehaviour
         }
 
         yield return new WaitForSeconds(0.04f);
+        OnEnable();
 
     }
     List<Baller> ballerList_;
