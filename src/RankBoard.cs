@@ -515,7 +515,7 @@ public class RankBoard : CCMaskBehaviour
         {
             backButton_.gameObject.SetActive(false);
         }
-        
+        StartCoroutine(waitForScreenShot());
         
     }
 
