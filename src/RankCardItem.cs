@@ -244,9 +244,9 @@ public class RankCardItem : MonoBehaviour
 		// The captain badge is left untouched when the secretary view is off.
 		if (!notShowSecretary_)
 		{
-			// captainCardId here is whatever clubData_ held before reloadImages copies the home or
-			// guest captain into it.
-			showCaptain(clubData_.captainCardId == card_.id);
+			// Reads the chosen side's captain directly, since reloadImages copies it onto
+			// clubData_ only later.
+			showCaptain((isHome_ ? clubData_.lineup.captainCardId : clubData_.lineupGuest.captainCardId) == card_.id);
 		}
 	}
 
@@ -426,10 +426,8 @@ public class RankCardItem : MonoBehaviour
 			FormationPropertyEffectType effectType = card_.formationProperty[i].effectType;
 			switch (effectType)
 			{
-			// When NotLimited comes after a match in the same property list, it clears the
-			// formation badge that match had set.
+			// NotLimited leaves the badge as the other properties of the list set it.
 			case FormationPropertyEffectType.NotLimited:
-				formationBuffImage_.gameObject.SetActive(value: false);
 				break;
 			case FormationPropertyEffectType.Club:
 				if (int.Parse(card_.formationProperty[i].effectValue) != card_.cardClubId)
