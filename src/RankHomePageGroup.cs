@@ -45,8 +45,12 @@ public class RankHomePageGroup : MonoBehaviour
 				Title_[0].SetActive(true);
 				break;
 			case 1:
-			// Groups 1, 2 and 3 share the title at slot 3; groups 4 to 9 turn no title on.
+				Title_[1].SetActive(true);
+				break;
+			// Groups 1, 2 and 3 use the title at their own slot; groups 4 to 9 turn no title on.
 			case 2:
+				Title_[2].SetActive(true);
+				break;
 			case 3:
 			    Title_[3].SetActive(true);
 				break;
