@@ -30,9 +30,10 @@ public class RankItem : CCMaskBehaviour
 	public virtual void loadData ( RankData rankData)
 	{
 		rankData_ = rankData;
-		// Every call instantiates a new border under clubBorderTrans_ without removing the
-		// previous one.
+		// Every call replaces the previous border under clubBorderTrans_ with a new one.
 		GameObject go;
+		if (clubBorder_ != null && clubBorder_.transform.parent == clubBorderTrans_)
+			Destroy (clubBorder_);
 
 		if (rankData.rank == 1) {
 			// Crowns are cleared first so a reused row never keeps an earlier crown.
@@ -122,8 +123,7 @@ public class RankItem : CCMaskBehaviour
 		}
 		rankNumberText_.text = rankData.rank.ToString ();
 		clubNameText_.text = rankData.clubName;
-		// The number text stays visible for ranks outside 1 to 3 only if it was not hidden by an
-		// earlier call.
+		// The number text is shown for ranks outside 1 to 3 and hidden for the top three.
 		if (rankData.rank == 1) {
 			rankNumberText_.gameObject.SetActive (false);
 			crowns_ [0].gameObject.SetActive (true);
@@ -135,6 +135,9 @@ public class RankItem : CCMaskBehaviour
 		else if (rankData.rank == 3) {
 			rankNumberText_.gameObject.SetActive (false);
 			crowns_ [2].gameObject.SetActive (true);
+		}
+		else {
+			rankNumberText_.gameObject.SetActive (true);
 		}
 	}
 }
