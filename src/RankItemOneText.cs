@@ -21,13 +21,14 @@ public class RankItemOneText : RankItem
 	{
 		rankData_ = rankData;
 		base.loadData (rankData);
+		button_.onClick.RemoveAllListeners ();
 		// Strength and career types open the lineup; badge and cloth types open club info; topic
 		// and collect types keep the old label and add no listener.
 		switch ((RankType)rankData.rankType) {
 		case RankType.RankStrengthStart:
 			describeText_.text = "阵容实力：";
-			// Listeners are added on every loadData, so a reused row fires the action once per
-			// load.
+			// Listeners are cleared and added again on every loadData, so a reused row fires the
+			// action once.
 			button_.onClick.AddListener (showLineupClick);
 			break;
 		case RankType.RankStrengthAll:
