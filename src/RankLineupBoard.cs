@@ -262,11 +262,10 @@ public class RankLineupBoard : CCMaskBehaviour
         }
 
         //加成赋值
-        var captainCard = cards_.FirstOrDefault(a => a.id == clubData_.captainCardId);
-        // FirstOrDefault returns null when no card in cards_ has clubData_.captainCardId, and the
-        // dereference here then throws; the lookup uses the club-level captain id, not the home or
-        // guest lineup's captainCardId.
-        if (captainCard.captainSkill != 0)
+        var captainCard = cards_.FirstOrDefault(a => a.id == (isHome_ ? clubData_.lineup.captainCardId : clubData_.lineupGuest.captainCardId));
+        // FirstOrDefault returns null when no card in cards_ has the shown lineup's captainCardId;
+        // that case is treated as having no captain boost.
+        if (captainCard != null && captainCard.captainSkill != 0)
         {
             var captainSkill = CCEntityFactory.create<CaptainSkill>(captainCard.captainSkill);
             //1. 世界冠军俱乐部球衣
@@ -445,11 +444,11 @@ public class RankLineupBoard : CCMaskBehaviour
 
     void captainBuffButton_click()
     {
-        // Same lookup as the captain boost: it expects cards_ to hold the card with
-        // clubData_.captainCardId, and it reads cards_ as last filled, so it follows the
+        // Same lookup as the captain boost: it looks in cards_ for the shown lineup's
+        // captainCardId, and it reads cards_ as last filled, so it follows the
         // home/guest tab.
-        var captainCard = cards_.FirstOrDefault(a => a.id == clubData_.captainCardId);
-        if (captainCard.captainSkill != 0)
+        var captainCard = cards_.FirstOrDefault(a => a.id == (isHome_ ? clubData_.lineup.captainCardId : clubData_.lineupGuest.captainCardId));
+        if (captainCard != null && captainCard.captainSkill != 0)
         {
             CMM.current.ui.show<CommonTip>().loadData("队长技", captainCard.captainSkill, captainCard, false);
         }
