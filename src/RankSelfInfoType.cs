@@ -48,6 +48,7 @@ public class RankSelfInfoType : RankItem
         badEffect_.gameObject.SetActive(false);
         winGoalText_.transform.parent.gameObject.SetActive(false);
         cupNumberText_.gameObject.SetActive(false);
+        button_.onClick.RemoveListener(showLineupClick);
         base.loadData(rankSelfData);
         highestText_.text = rankSelfData.para1.ToString();
         switch ((RankType)rankSelfData.rankType)
@@ -55,8 +56,8 @@ public class RankSelfInfoType : RankItem
             case RankType.RankStrengthStart:        //阵容实力
                 describeText_.text = "阵容实力：";
                 showType1Value();
-                // Listeners are added on every load, so loading the same row twice makes one tap
-                // start the request twice.
+                // The listener is removed at the start of every load, so one tap starts the
+                // request once.
                 button_.onClick.AddListener(showLineupClick);
                 break;
             case RankType.RankStrengthAll:      //全员战斗力
