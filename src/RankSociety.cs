@@ -59,8 +59,8 @@ public class RankSociety : MonoBehaviour
     void OnEnable()
     {
         // The refresh flag is cleared before reloading so only one enabled row takes the refresh;
-        // rankData_ must already be loaded.
-        if (GM.current.playerClub.socieryNeedRefresh)
+        // rows whose rankData_ is not loaded yet leave the flag set.
+        if (GM.current.playerClub.socieryNeedRefresh && rankData_ != null)
         {
             GM.current.playerClub.socieryNeedRefresh = false;
             loadSocietyData(rankData_,isAllServer_,pos_);
