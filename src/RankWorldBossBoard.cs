@@ -51,6 +51,10 @@ public class RankWorldBossBoard : MonoBehaviour
 			yield break;
 		}
 		@object.syncToMemory();
+		if (!this.isGuild_)
+		{
+			yield break;
+		}
 		// A null or empty list shows the tip instead of initializing the scroll view with zero
 		// items.
 		if (@object.rankList != null && @object.rankList.Length > 0)
@@ -88,6 +92,10 @@ public class RankWorldBossBoard : MonoBehaviour
 			yield break;
 		}
 		@object.syncToMemory();
+		if (this.isGuild_)
+		{
+			yield break;
+		}
 		if (@object.rankList != null && @object.rankList.Length > 0)
 		{
 			this.load(null, @object.rankList);
