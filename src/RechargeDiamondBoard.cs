@@ -100,6 +100,15 @@ public class RechargeDiamondBoard : CCMaskBehaviour
 		loadData();
 
 		// 注册戴钻石数据变化
+		StartCoroutine(registerDataListener());
+	}
+
+	private IEnumerator registerDataListener()
+	{
+		while(GM.current.playerClub == null)
+		{
+			yield return new WaitForEndOfFrame();
+		}
 		GM.current.playerClub.addEventListener(onDataChanged);
 	}
 
@@ -371,7 +380,10 @@ public class RechargeDiamondBoard : CCMaskBehaviour
 	private void onBack()
 	{
 		CMM.current.playSoundEffect("Audio/hitButton");
-		vipLevel_--;
+		if(vipLevel_ > 1)
+		{
+			vipLevel_--;
+		}
 
 		// The arrows are hidden at level 1, so vipLevel_ should not drop below 1 here.
 		if(vipLevel_ > 0){
