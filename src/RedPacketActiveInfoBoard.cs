@@ -120,8 +120,10 @@ public class RedPacketActiveInfoBoard : CCMaskBehaviour {
 	/// 4 s shows as 26:03:04.
 	/// </summary>
 	private void DaoJiShi() {
+        TimeText_.gameObject.SetActive(true);
         if (state == 2) {
             TimeText_.text = str;
+            return;
         }
 
         // When the target time has passed, the text is hidden rather than showing a negative span.
