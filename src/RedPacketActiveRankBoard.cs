@@ -22,9 +22,9 @@ public class RedPacketActiveRankBoard : CCMaskBehaviour {
 		w.syncToMemory();
 		UIExtend.CCRemoveAllChildren(conter_);
 
-		// Unlike the info board, this assumes redPackOpenRecords is not null.
-		int max = w.redPackOpenRecords.Length;
-		if(w.redPackOpenRecords.Length > 50) {
+		// Like the info board, a null redPackOpenRecords means no entries.
+		int max = w.redPackOpenRecords == null ? 0 : w.redPackOpenRecords.Length;
+		if(max > 50) {
 			max = 50;
 		}
 
