@@ -98,7 +98,7 @@ public class RedPacketChoosePlayerItem : GuildMemberItem
     {
         // If isSelect is false the flag stays false and the change is handled as a normal
         // deselect, which removes the id from the board.
-        isSelectByAll = isSelect;
+        isSelectByAll = isSelect && !TogSelect_.isOn;
         TogSelect_.isOn = isSelect;
     }
 }
