@@ -55,7 +55,7 @@ public class RedeemCodeBoard : CCMaskBehaviour {
         var confirm = CMM.current.ui.show<CommonConfirmBoard>();
         // The confirm board is shown before this board is destroyed; its loading runs as a
         // coroutine on that board, not on this one, which is about to be destroyed.
-        StartCoroutine(confirm.loadData(redeemCodeWrapper.itemGroupStr));
+        confirm.StartCoroutine(confirm.loadData(redeemCodeWrapper.itemGroupStr));
 
         DestroyImmediate(gameObject);
     }
