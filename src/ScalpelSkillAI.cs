@@ -33,6 +33,7 @@ public class ScalpelSkillAI : PassAI
         var isFoundNextBaller = (nextBaller_ != null || findNextBaller(currentBaller));
         if (!isFoundNextBaller ||  CoreGameManager.current.possessingBaller != currentBaller)
         {
+            nextBaller_ = null;
             yield break;
         }
         // The body collider stays off for the whole skill and is turned back on only in
