@@ -179,7 +179,7 @@ public class ScoreBoard : MonoBehaviour {
                     new CCRepeatForever(
                         new CCSequence (
                             new CCDelayTime(2f),
-                            new CCScaleTo(2f, 0.2f), new CCScaleTo(1f, 0.2f)
+                            new CCScaleTo(2f, 0.2f), new CCScaleTo(1f, 1f)
                         )
                         )
                 );
@@ -206,9 +206,8 @@ public class ScoreBoard : MonoBehaviour {
             gameHTtime = (int)Time.realtimeSinceStartup - startHTtime;
             Daojishi_HT(gameHTtime);
             if (CoreGameManager.currentMatchType == MatchType.GuildBattle) {
-                // new TimeSpan(n) counts 100 ns ticks, so gameHTtime*10 adds only microseconds
-                // here.
-                var addserver = QuitTime + new TimeSpan(gameHTtime*10) - DateTime.Now;
+                // TimeSpan.FromSeconds adds the whole paused time in seconds here.
+                var addserver = QuitTime + TimeSpan.FromSeconds(gameHTtime) - DateTime.Now;
                 localfightEndTime -= addserver;
             }
 	    }
