@@ -31,8 +31,8 @@ public class SelectGuildTask : MonoBehaviour {
 
     public GuildTaskItem selectGuildTaskItem_;              // 选择的任务
     /// <summary>
-    /// Set in loadData only for Item and Arena_Rank tasks. Other task types keep the value left by
-    /// the previously loaded task, starting at true.
+    /// Set in loadData for Item and Arena_Rank tasks. Other task types reset it to false on each
+    /// load.
     /// </summary>
     private bool isComplateTrue = true;                     // 材料填写是否正确及是否足够
 
@@ -83,6 +83,7 @@ public class SelectGuildTask : MonoBehaviour {
         DescText_.text = selectItem.taskRule_.memo;
         ItemText_.gameObject.SetActive (true);
         GoToText_.text = "前往";
+        isComplateTrue = false;
 
         switch (selectItem.taskRule_.taskType) {
             case SocietyTaskType.Item:
@@ -107,9 +108,9 @@ public class SelectGuildTask : MonoBehaviour {
                 break;
             case SocietyTaskType.Arena_Rank:
                 ItemText_.text = string.Format ("当前名次：{0} 目标名次：{1}", GM.current.playerClub.rank, selectItem.taskRule_.taskParameter1);
-                // The rank is compared with >=, so completion means the current rank value is at
-                // least the target.
-                isComplateTrue = GM.current.playerClub.rank >= selectItem.taskRule_.taskParameter1;
+                // The rank is compared with <=, so completion means the current rank value is at
+                // most the target.
+                isComplateTrue = GM.current.playerClub.rank <= selectItem.taskRule_.taskParameter1;
                 break;
             case SocietyTaskType.PVE_Add:
             case SocietyTaskType.PVE_Goal:
