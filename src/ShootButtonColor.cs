@@ -84,9 +84,9 @@ public class ShootButtonColor : MonoBehaviour {
 			numText_.text = "3";
 		}
 
-		// The effect is hidden while the colour is NONE or the button's logic is disabled, and
+		// The effect is hidden while the colour is NONO or the button's logic is disabled, and
 		// shown otherwise.
-		if (CoreGameManager.current.shootButtonColor == ShootButtonColors.NONE 
+		if (CoreGameManager.current.shootButtonColor == ShootButtonColors.NONO 
 			|| (shootButton && !shootButton.logicEnable))
 		{
 			if (currentSelectedFx_ != null && currentSelectedFx_.activeSelf) {
