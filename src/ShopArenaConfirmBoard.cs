@@ -76,11 +76,11 @@ public class ShopArenaConfirmBoard : ShopConfirmBoard
         if (groupItemsLength_!=0)
         {
             var commonConfirmBoard = CMM.current.ui.show<CommonConfirmBoard>();
-            StartCoroutine(commonConfirmBoard.loadData(buyShopWrapper.itemGroup));
+            commonConfirmBoard.StartCoroutine(commonConfirmBoard.loadData(buyShopWrapper.itemGroup));
         }
         
 
-        // Destroyed last, after the coroutines above have been started from this object.
+        // Destroyed last, after the coroutines above have been started.
         DestroyImmediate(transform.gameObject);
     }
 }
