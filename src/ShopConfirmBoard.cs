@@ -208,7 +208,7 @@ public class ShopConfirmBoard : CCMaskBehaviour
                                 CardFetter cardFetter = card.cardFetterAllInfo[j].cardFetter;
                                 if (cardFetter.getCardFetterItem1(item.id) ||
                                     cardFetter.getCardFetterItem2(item.id) ||
-                                    cardFetter.getCardFetterItem1(item.id))
+                                    cardFetter.getCardFetterItem3(item.id))
                                 {
                                     this.greenPoint_.gameObject.SetActive(true);    //绿点激活
                                     isOkToRecord = true;
