@@ -89,7 +89,7 @@ public class ShopGoldenAwardsConfirmBoard : ShopConfirmBoard
         if(groupItemsLength_ != 0)
         {
             CommonConfirmBoard confirm = CMM.current.ui.show<CommonConfirmBoard>();
-            StartCoroutine(confirm.loadData(wrapper.itemGroup));
+            confirm.StartCoroutine(confirm.loadData(wrapper.itemGroup));
         }
 
         // On a server error the coroutine stops earlier and the board stays open.
