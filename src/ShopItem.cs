@@ -141,11 +141,13 @@ public class ShopItem : CCMaskBehaviour {
 	/// this passes 1.
 	/// </summary>
 	private float elapsedAskTime_;
+	private Color consumeNumberColor_;
     
     private void Awake() {
         // The listener is added once per instance, so loadData can be called again on a reused
         // tile without stacking click handlers.
         shopItemButton_.onClick.AddListener(click);
+        consumeNumberColor_ = consumeNumberText_.color;
     }
 
 	/// <summary>
@@ -299,10 +301,12 @@ public class ShopItem : CCMaskBehaviour {
 		}
 		consumeTypeImage_.sprite = CMM.current.ui.createSprite(itemsContext.consumeItemType);
 		consumeNumberText_.text = itemsContext.consumeItemNumber.ToString();
-		// The price turns red when the club cannot pay it. Nothing here sets it back to another
+		// The price turns red when the club cannot pay it, and otherwise keeps its original
 		// color.
 		if (!GM.current.playerClub.canPay(itemsContext.consumeItemType, itemsContext.consumeItemNumber)) {
 			consumeNumberText_.color = Color.red;
+		} else {
+			consumeNumberText_.color = consumeNumberColor_;
 		}
 		// A sold-out tile shows the sold-out mark in place of the owned mark.
 		if (itemsContext.isSoldOut) {
