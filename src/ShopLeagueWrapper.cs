@@ -32,7 +32,7 @@ public class ShopLeagueWrapper : SyncToMemoryObject
             GM.current.playerClub.refreshCurrencyShop = refreshCurrency;
         }
         // An empty list from the server leaves the previously cached shop list in place.
-        if (shopList.Length != 0)
+        if (shopList != null && shopList.Length != 0)
         {
             GM.current.playerClub.shopList = shopList;
         }
