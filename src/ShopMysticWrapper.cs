@@ -34,7 +34,7 @@ public class ShopMysticWrapper : SyncToMemoryObject
         {
             GM.current.playerClub.refreshCurrencyShop = refreshCurrency;
         }
-        if (shopList.Length != 0)
+        if (shopList != null && shopList.Length != 0)
         {
             GM.current.playerClub.shopList = shopList;
         }
