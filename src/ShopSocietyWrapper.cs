@@ -28,7 +28,7 @@ public class ShopSocietyWrapper : SyncToMemoryObject
             GM.current.playerClub.refreshCurrencyShop = refreshCurrency;
         }
         // An empty list keeps the cached shop list.
-        if (shopList.Length != 0)
+        if (shopList != null && shopList.Length != 0)
         {
             GM.current.playerClub.shopList = shopList;
         }
