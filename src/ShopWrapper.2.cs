@@ -62,7 +62,7 @@ public class ShopWrapper : SyncToMemoryObject
         {
             GM.current.playerClub.refreshCurrencyShop = refreshCurrency;
         }
-        if (shopList.Length != 0)
+        if (shopList != null && shopList.Length != 0)
         {
             GM.current.playerClub.shopList = shopList;
         }
