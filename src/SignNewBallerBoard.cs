@@ -295,6 +295,7 @@ public class SignNewBallerBoard : CCMaskBehaviour {
 		if (backButton_.gameObject.activeSelf) {
 			backButton_.gameObject.SetActive(false);
 		}
+		StartCoroutine(waitForScreenShot());
 	}
 	
 	private IEnumerator waitForScreenShot() {
