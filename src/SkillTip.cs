@@ -66,9 +66,9 @@ public class SkillTip : CCMaskBehaviour
             string target = "";
             for (int i = 0; i < mems.Length; i++)
             {
-                // Substring(0, 2) throws on a piece shorter than two characters, so every text
-                // after a "[" needs at least two characters.
-                target = mems[i].Substring(0, 2);
+                // A piece shorter than two characters cannot hold a placeholder, so its target
+                // stays empty.
+                target = mems[i].Length < 2 ? "" : mems[i].Substring(0, 2);
                 if (target.Equals("id"))
                 {
                     // The buff id is always read as exactly five characters after "id", so
@@ -123,8 +123,8 @@ public class SkillTip : CCMaskBehaviour
 
         if(tipData.priceType != 0)
         {
-            // The price icon is built from tipData.id cast to a ClassType, not from priceType.
-            Sprite sp = CMM.current.ui.createSprite((ClassType)tipData.id, 0);
+            // The price icon is the currency icon of priceType.
+            Sprite sp = CMM.current.ui.createSprite(tipData.priceType == PriceType.Diamond ? ClassType.Diamond : ClassType.Money);
             priceIcon.sprite = sp;
             priceText.transform.parent.gameObject.SetActive(true);
             priceText.text = tipData.price;
