@@ -49,6 +49,7 @@ public class SmallChatBoard : CCTabs
     {
         // Clears the history-request flag so it is not left set while the panel is hidden.
         GM.current.im.isGetHistorying = false;
+        busy = false;
     }
 
     void OnDestroy()
