@@ -125,15 +125,15 @@ public class SysMailItem : CCMaskBehaviour
 		if (mail.type == 0) {
 			titleText_.text = mail.title;
 		} else if (mail.type == 3) {
-			// For type 3 a null title is skipped before measuring. The content branch below has no
-			// such check.
+			// For type 3 a null title is skipped before measuring. The content branch below does
+			// the same for content.
 			if (mail.title != null && CalculateLengthOfText (mail.title) > MAX_WIDTH) {
 				titleText_.text = StripLength (mail.title) + "...";
 			} else {
 				titleText_.text = mail.title;
 			}
 		} else {
-			if (CalculateLengthOfText (mail.content) > MAX_WIDTH) {
+			if (mail.content != null && CalculateLengthOfText (mail.content) > MAX_WIDTH) {
 				titleText_.text = StripLength (mail.content) + "...";
 			} else {
 				titleText_.text = mail.content;
