@@ -330,8 +330,8 @@ public class TacticAndFormationArea : BaseLeftAnimationBehaviour
         var curCards = lineupBoard_.getCards();
 
         // Walks positions from last to first, so PositionCardIdList is built in reverse slot
-        // order; it is reversed again before being stored, so the index-based loops below must
-        // count down to keep list index i matched with formation.positions[i].
+        // order; it is reversed again before being stored, so until then list index i matches
+        // formation.positions[Length - 1 - i].
         for (int index = formation.positions.Length - 1; index >= 0; index--)
         {
             var cardPosition = formation.positions[index].cardPosition;
@@ -356,7 +356,7 @@ public class TacticAndFormationArea : BaseLeftAnimationBehaviour
         {
             if (PositionCardIdList[i] == -99)
             {
-                SetNearCard(PrepCards, PositionCardIdList.ToArray(), formation.positions[i].cardPosition, i);
+                SetNearCard(PrepCards, PositionCardIdList.ToArray(), formation.positions[formation.positions.Length - 1 - i].cardPosition, i);
             }
         }
         // The pool is rebuilt on every step, so a card chosen for one empty slot is left out of
