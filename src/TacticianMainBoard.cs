@@ -421,6 +421,7 @@ public class TacticianMainBoard : CCMaskBehaviour
 	{
 		isExe = false;
 		isExe1 = false;
+		isExe2 = false;
 		if (!isFirstIn)
 		{
 			StartCoroutine(RefreshData());			
