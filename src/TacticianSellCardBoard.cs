@@ -69,9 +69,9 @@ public class TacticianSellCardBoard : CCMaskBehaviour
 		else
 		{
 			CMM.current.playSoundEffect("Audio/hitButton");
-			// The amount is formatted before localizing, so the lookup key contains the number.
-			string textToConvert = string.Format("是否确定出售这些球员换取{0}战术币？", num);
-			ControllableConfirmBoard controllableConfirmBoard = CMM.current.ui.show<ControllableConfirmBoard>("Prefabs/UI/DynamicReading/", l.localize(textToConvert), "");
+			// The template is localized before the amount is formatted in, so the lookup key holds no number.
+			string textToConvert = string.Format(l.localize("是否确定出售这些球员换取{0}战术币？"), num);
+			ControllableConfirmBoard controllableConfirmBoard = CMM.current.ui.show<ControllableConfirmBoard>("Prefabs/UI/DynamicReading/", textToConvert, "");
 			controllableConfirmBoard.OnConfirm = delegate()
 			{
 				base.StartCoroutine(this.IESell(controllableConfirmBoard));
