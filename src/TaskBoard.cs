@@ -392,6 +392,8 @@ public class TaskBoard : CCTabs
             CMM.current.ui.show<GuideStep5_73>();
         if (reloadTaskDailyIEnumerator_ != null)
             StopCoroutine(reloadTaskDailyIEnumerator_);
+        if (reloadTaskMainIEnumerator_ != null)
+            StopCoroutine(reloadTaskMainIEnumerator_);
         reloadTaskDailyIEnumerator_ = reload(GM.current.playerClub.getSortedTaskDailys());
         StartCoroutine(reloadTaskDailyIEnumerator_);
     }
@@ -591,6 +593,8 @@ public class TaskBoard : CCTabs
     [IFix.Core.IDTag(1)]
     protected void reloadTaskMain()
     {
+        if (reloadTaskDailyIEnumerator_ != null)
+            StopCoroutine(reloadTaskDailyIEnumerator_);
         if (reloadTaskMainIEnumerator_ != null)
             StopCoroutine(reloadTaskMainIEnumerator_);
         reloadTaskMainIEnumerator_ = reloadTaskMain(GM.current.playerClub.getSortedTaskMain());
