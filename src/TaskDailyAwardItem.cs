@@ -99,6 +99,10 @@ public class TaskDailyAwardItem : CCMaskBehaviour
         else 
         {
             successButton_.gameObject.SetActive(false);
+            successButton_.GetComponent<Image>().color = Color.white;
+            progressText_.gameObject.SetActive(true);
+            goToButton_.gameObject.SetActive(true);
+            text_.gameObject.SetActive(false);
             mask_.gameObject.SetActive(false);
         }
         // Only the first reward group entry decides the first slot's icon and border. If
@@ -167,6 +171,7 @@ public class TaskDailyAwardItem : CCMaskBehaviour
                     }
                 }
             }
+            rewardGroupText2_.transform.parent.gameObject.SetActive(true);
             rewardGroupText2_.gameObject.SetActive(true);
             if (rewardGroupImage2_ != null)
             {
@@ -218,7 +223,7 @@ public class TaskDailyAwardItem : CCMaskBehaviour
                 unreachedText_.gameObject.SetActive(false);
 
             }
-            else
+            else if (taskDaily.state != TaskDailyState.Rewarded)
             {
                 successButton_.gameObject.SetActive(true);
                 successButton_.GetComponent<Image>().color = Color.black;
