@@ -99,6 +99,8 @@ public class TaskMainItem : CCMaskBehaviour
         else
         {
             successButton_.gameObject.SetActive(false);
+            progressText_.gameObject.SetActive(true);
+            goToButton_.gameObject.SetActive(true);
         }
 
         // taskNewImage_ may be left unassigned in the prefab, so it is only touched when present.
@@ -207,28 +209,28 @@ public class TaskMainItem : CCMaskBehaviour
             }
             else if (type2 == ClassType.CardSoulStone)
             {
-                Item item = CCEntityFactory.create(type,taskMain.taskMainTabs.itemGroup.groupItems[1].id) as Item;
+                Item item = CCEntityFactory.create(type2,taskMain.taskMainTabs.itemGroup.groupItems[1].id) as Item;
                 for (int i = 0, l = allCard.Length; i < l; i += 1) {
                     allCardIndex = allCard.FirstOrDefault(a => a.id == taskMain.taskMainTabs.itemGroup.groupItems[1].id).resId;
                 }
-                rewardGroupImage2_.sprite = CMM.current.ui.createSprite(type, allCardIndex);
+                rewardGroupImage2_.sprite = CMM.current.ui.createSprite(type2, allCardIndex);
                 bgBorder2_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item.qualityId);
                 itemObject_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item.qualityId);
                 debirsRewardGroupAvatar2_.gameObject.SetActive(false);
                 bgBorder2_.gameObject.SetActive(true);
             }
-            else if (type == ClassType.ConsumeItem)
+            else if (type2 == ClassType.ConsumeItem)
             {
-                Item item = CCEntityFactory.create(type, taskMain.taskMainTabs.itemGroup.groupItems[1].id) as Item;
-                rewardGroupImage2_.sprite = CMM.current.ui.createSprite(type, item.resId);
+                Item item = CCEntityFactory.create(type2, taskMain.taskMainTabs.itemGroup.groupItems[1].id) as Item;
+                rewardGroupImage2_.sprite = CMM.current.ui.createSprite(type2, item.resId);
                 bgBorder2_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item.qualityId);
                 itemObject_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item.resId);
                 bgBorder2_.gameObject.SetActive(true);
             }
             else if (type2 == ClassType.ArmorDebris || type2 == ClassType.DesignScrollDebris || type2 == ClassType.ConsumeItemDebris)
             {
-                Item item = CCEntityFactory.create(type, taskMain.taskMainTabs.itemGroup.groupItems[1].id) as Item;
-                rewardGroupImage2_.sprite = CMM.current.ui.createSprite(type, allCardIndex);
+                Item item = CCEntityFactory.create(type2, taskMain.taskMainTabs.itemGroup.groupItems[1].id) as Item;
+                rewardGroupImage2_.sprite = CMM.current.ui.createSprite(type2, item.resId);
                 bgBorder2_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item.qualityId);
                 itemObject_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item.qualityId);
                 debirsRewardGroupAvatar2_.sprite = CMM.current.ui.createSprite(ClassType.DebrisColor, item.qualityId);
@@ -237,9 +239,9 @@ public class TaskMainItem : CCMaskBehaviour
             }
             else
             {
-                Item item = CCEntityFactory.create(type, taskMain.taskMainTabs.itemGroup.groupItems[1].id) as Item;
+                Item item = CCEntityFactory.create(type2, taskMain.taskMainTabs.itemGroup.groupItems[1].id) as Item;
                 bgBorder2_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item.qualityId);
-                rewardGroupImage2_.sprite = CMM.current.ui.createSprite(type, taskMain.taskMainTabs.itemGroup.groupItems[1].id);
+                rewardGroupImage2_.sprite = CMM.current.ui.createSprite(type2, taskMain.taskMainTabs.itemGroup.groupItems[1].id);
                 bgBorder2_.gameObject.SetActive(true);
             }
             rewardGroupText2_.text = "X " + taskMain.taskMainTabs.itemGroup.groupItems[1].number;
