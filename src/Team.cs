@@ -568,6 +568,7 @@ public class Team : MonoBehaviour
 			float t1 = CoreGameManager.current.matchElapsedTimeByGame;
 			if (CoreGameManager.current.lastHoldingBaller.team == this)
 				teamStatisticData.ballTime += t1 - lastControlFootBallTime;
+			lastControlFootBallTime = t1;
 
             thisTeamControllTime_ = teamStatisticData.ballTime;
             theOtherTeamControllTime_ = this == CoreGameManager.current.teamA ? CoreGameManager.current.teamB.teamStatisticData.ballTime : CoreGameManager.current.teamA.teamStatisticData.ballTime;
@@ -1748,8 +1749,8 @@ public class Team : MonoBehaviour
         #region 战术/使用战术计算和添加对球员卡的影响，数值设定为实际数值+上继承值
         var _cardMatchProperty = CCEntityFactory.create<CardMatchProperty>(tactics.property1);
 
-        // Both id arrays must be non-null. A position listed twice gets the bonus twice.
-        for (int j = 0, len = cardPosition1Ids.Length; j < len; j++)
+        // A null id array adds nothing. A position listed twice gets the bonus twice.
+        for (int j = 0, len = cardPosition1Ids == null ? 0 : cardPosition1Ids.Length; j < len; j++)
         {
             if ((int)cardPosition == cardPosition1Ids[j])
             {
@@ -1759,7 +1760,7 @@ public class Team : MonoBehaviour
         }
         _cardMatchProperty = CCEntityFactory.create<CardMatchProperty>(tactics.property2);
 
-        for (int j = 0, len = cardPosition2Ids.Length; j < len; j++)
+        for (int j = 0, len = cardPosition2Ids == null ? 0 : cardPosition2Ids.Length; j < len; j++)
         {
             if ((int)cardPosition == cardPosition2Ids[j])
             {
@@ -2811,11 +2812,11 @@ public class Team : MonoBehaviour
             y4 = currentBaller.scopeOfActivities.Y1;
         }
 
-        if (pos.x > x1 && pos.y > y1 && pos.x < x2 && pos.y < y2)
+        if (pos.x > x1 && pos.z > y1 && pos.x < x2 && pos.z < y2)
         {
             return 1;
         }
-        else if (pos.x > x3 && pos.y > y3 && pos.x < x4 && pos.y < y4)
+        else if (pos.x > x3 && pos.z > y3 && pos.x < x4 && pos.z < y4)
         {
             return 2;
         }
