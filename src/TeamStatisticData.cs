@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -37,6 +38,7 @@ public class TeamStatisticData : MonoBehaviour
 	private bool flagOfRule9_;
 	private bool flagOfRule10_;
 	private bool flagOfRule11_;
+	private readonly HashSet<GameObject> countedStarFx_ = new HashSet<GameObject>();
 	[SerializeField] protected Button hideButton_;
 	[SerializeField] protected Button showButton_;
 	[SerializeField] protected Button conditionSkipButton_;
@@ -369,7 +371,7 @@ public class TeamStatisticData : MonoBehaviour
 
 	/// <summary>
 	/// Evaluates one goal and writes its label. When a goal becomes met, its effect is switched on
-	/// and youngStars is incremented only if the effect was inactive, so a goal met again does not
+	/// and youngStars is incremented only the first time that effect is lit, so a goal met again does not
 	/// count twice. When a goal becomes unmet, the effect is switched off but the tally is not
 	/// reduced.
 	/// </summary>
@@ -388,7 +390,8 @@ public class TeamStatisticData : MonoBehaviour
 			{
 				if (!starFx.gameObject.activeSelf)
 				{
-					GM.current.playerClub.youngStars++;
+					if (this.countedStarFx_.Add(starFx))
+						GM.current.playerClub.youngStars++;
 					starFx.gameObject.SetActive(true);
 				}
 			}
@@ -413,7 +416,8 @@ public class TeamStatisticData : MonoBehaviour
 				if (!starFx.gameObject.activeSelf)
 				{
 					starFx.gameObject.SetActive(true);
-					GM.current.playerClub.youngStars++;
+					if (this.countedStarFx_.Add(starFx))
+						GM.current.playerClub.youngStars++;
 				}
 			}
 			starText.text = matchMemo;
@@ -425,7 +429,8 @@ public class TeamStatisticData : MonoBehaviour
 				if (!starFx.gameObject.activeSelf)
 				{
 					starFx.gameObject.SetActive(true);
-					GM.current.playerClub.youngStars++;
+					if (this.countedStarFx_.Add(starFx))
+						GM.current.playerClub.youngStars++;
 				}
 			}
 			else
@@ -442,7 +447,8 @@ public class TeamStatisticData : MonoBehaviour
 				if (!starFx.gameObject.activeSelf)
 				{
 					starFx.gameObject.SetActive(true);
-					GM.current.playerClub.youngStars++;
+					if (this.countedStarFx_.Add(starFx))
+						GM.current.playerClub.youngStars++;
 				}
 			}
 			else
@@ -462,7 +468,8 @@ public class TeamStatisticData : MonoBehaviour
 				if (!starFx.gameObject.activeSelf)
 				{
 					starFx.gameObject.SetActive(true);
-					GM.current.playerClub.youngStars++;
+					if (this.countedStarFx_.Add(starFx))
+						GM.current.playerClub.youngStars++;
 				}
 			}
 			else
@@ -481,7 +488,8 @@ public class TeamStatisticData : MonoBehaviour
 				if (!starFx.gameObject.activeSelf)
 				{
 					starFx.gameObject.SetActive(true);
-					GM.current.playerClub.youngStars++;
+					if (this.countedStarFx_.Add(starFx))
+						GM.current.playerClub.youngStars++;
 				}
 			}
 			else
@@ -498,7 +506,8 @@ public class TeamStatisticData : MonoBehaviour
 				if (!starFx.gameObject.activeSelf)
 				{
 					starFx.gameObject.SetActive(true);
-					GM.current.playerClub.youngStars++;
+					if (this.countedStarFx_.Add(starFx))
+						GM.current.playerClub.youngStars++;
 				}
 			}
 			else
@@ -515,7 +524,8 @@ public class TeamStatisticData : MonoBehaviour
 				if (!starFx.gameObject.activeSelf)
 				{
 					starFx.gameObject.SetActive(true);
-					GM.current.playerClub.youngStars++;
+					if (this.countedStarFx_.Add(starFx))
+						GM.current.playerClub.youngStars++;
 				}
 			}
 			else
@@ -532,7 +542,8 @@ public class TeamStatisticData : MonoBehaviour
 				if (!starFx.gameObject.activeSelf)
 				{
 					starFx.gameObject.SetActive(true);
-					GM.current.playerClub.youngStars++;
+					if (this.countedStarFx_.Add(starFx))
+						GM.current.playerClub.youngStars++;
 				}
 			}
 			else
@@ -551,7 +562,8 @@ public class TeamStatisticData : MonoBehaviour
 				if (!starFx.gameObject.activeSelf)
 				{
 					starFx.gameObject.SetActive(true);
-					GM.current.playerClub.youngStars++;
+					if (this.countedStarFx_.Add(starFx))
+						GM.current.playerClub.youngStars++;
 				}
 			}
 			else
@@ -568,7 +580,8 @@ public class TeamStatisticData : MonoBehaviour
 				if (!starFx.gameObject.activeSelf)
 				{
 					starFx.gameObject.SetActive(true);
-					GM.current.playerClub.youngStars++;
+					if (this.countedStarFx_.Add(starFx))
+						GM.current.playerClub.youngStars++;
 				}
 			}
 			else
