@@ -258,7 +258,7 @@ public class CCBezier
 
         // The outer key is the four control points plus the sample step, so curves that differ
         // only in step size get separate tables.
-        string key1 = string.Format("{0}{1}{2}{3}{4}", p0, p1, p2, p3, sample);
+        string key1 = string.Format("{0}{1}{2}{3}{4}", p0.ToString("R"), p1.ToString("R"), p2.ToString("R"), p3.ToString("R"), sample);
         // The inner key rounds x to two decimals, so 0.734 and 0.729 both look up "0.73".
         string key2 = string.Format("{0}{1}{2}{3}{4:f2}", p0, p1, p2, p3, x);
 
