@@ -31,13 +31,13 @@ public class TopspeedMatchBoard : CCMaskBehaviour {
 		CMM.current.playBackgroudMusic("Audio/topSpeedMatchBGMusic");
 		infoButton_.onClick.AddListener(infoButton_click);
 
-		if(GM.current.playerClub.isJiSuSaiFirstEnter()){
-			CMM.current.ui.show<GuideCommunitySpeak>().loadData(new int[]{1003});
-		}
-
 		while(GM.current.playerClub == null)
         {
 			yield return new WaitForEndOfFrame();
+		}
+
+		if(GM.current.playerClub.isJiSuSaiFirstEnter()){
+			CMM.current.ui.show<GuideCommunitySpeak>().loadData(new int[]{1003});
 		}
 		DoubleObject_.SetActive(CCGlobalVariable.notifyDoubleTopspeed);
 	}
@@ -56,8 +56,9 @@ public class TopspeedMatchBoard : CCMaskBehaviour {
 			timeStart = true;
 			// Milliseconds to whole seconds, e.g. 125000 becomes 125, shown below as 2 : 5.
 			ss = GM.current.playerClub.closeTopSpeedTime / 1000;
+			mm = 0;
 			// A value of exactly 60 and values from 1 to 59 leave the texts untouched here, yet
-			// timeStart is set, so Update takes over and shows them with mm kept from before.
+			// timeStart is set, so Update takes over and shows them with no minutes.
 			if(ss > 60)
             {
 				mm = ss/60;
@@ -107,6 +108,7 @@ public class TopspeedMatchBoard : CCMaskBehaviour {
         {
 			timeStart = true;
 			ss = GM.current.playerClub.closeTopSpeedTime / 1000;
+			mm = 0;
 			if(ss > 60)
             {
 				mm = ss/60;
@@ -243,10 +245,12 @@ public class TopspeedMatchBoard : CCMaskBehaviour {
 							remainCountText_.text = "";
 						}
 					}
-					// Recomputes minutes only above sixty seconds, as in the branches of reload.
+					// Recomputes minutes above sixty seconds, as in the branches of reload; otherwise no minutes remain.
 					if(ss > 60){
 						mm = ss/60;
 						ss = ss%60;
+					}else{
+						mm = 0;
 					}
 				}
 			}
