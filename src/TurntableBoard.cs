@@ -501,7 +501,7 @@ public abstract class TurntableBoard : CCMaskBehaviour
 			// Results are 1-based pool item numbers; card boards translate them to the slot
 			// showing that item.
 			int ret = resultId_[i] - 1;
-			if (trintableType_ == TrintableType.Card)
+			if (trintableType_ == TrintableType.Card || trintableType_ == TrintableType.SuperDrawCard)
 			{
 				ret = indexOf(cardPosition_, resultId_[i]);
 			}
