@@ -349,7 +349,7 @@ public static class UIDFCExtend {
             var cc = collider as CapsuleCollider;
             // Only the centre comes from the world bounds. The size comes from the capsule's own
             // radius and height.
-            return new Bounds(collider.bounds.center, new Vector3(cc.radius * 2, cc.height * 2, cc.radius * 2));
+            return new Bounds(collider.bounds.center, new Vector3(cc.radius * 2, cc.height, cc.radius * 2));
         }
         else
         {
