@@ -84,6 +84,7 @@ public partial class UVAnimActive : MonoBehaviour
 					yield return new WaitForSeconds(this.DengDaiTime);
 				}
 			}
+			yield return null;
 		}
 	}
 
