@@ -41,8 +41,9 @@ public class WorldChatSentence : BigChatSentence
                 SocietyName_.text = msg.societyName;
                 SocietyTop_.text = string.Format("公会TOP{0}", msg.societyTop);
                 SocietyText_.text = msg.societyText;
-                // A listener is added on every load, so a reused row fires SendApplyMsgClick once
-                // per earlier load as well.
+                // The listener is removed before it is added, so a reused row fires SendApplyMsgClick
+                // once per click.
+                SocietyApplyBtn_.onClick.RemoveListener(SendApplyMsgClick);
                 SocietyApplyBtn_.onClick.AddListener(SendApplyMsgClick);
                 SocietyIcons clubicon = CCEntityFactory.create<SocietyIcons>(msg.supportClubId);
                 SocietySupportClubImage_.sprite = CMM.current.ui.createSprite<SocietyIcons>(clubicon.societyResId);
@@ -50,9 +51,9 @@ public class WorldChatSentence : BigChatSentence
                 layoutEle_.preferredHeight = layoutEle_.minHeight;
             }
         }
-        // SocietyRecruitPanel_ is used here outside the null check above.
-        textBg_.gameObject.SetActive(!SocietyRecruitPanel_.activeSelf);
-        text_.gameObject.SetActive(!SocietyRecruitPanel_.activeSelf);
+        // Without a recruitment panel the plain text is shown.
+        textBg_.gameObject.SetActive(!(SocietyRecruitPanel_ != null && SocietyRecruitPanel_.activeSelf));
+        text_.gameObject.SetActive(!(SocietyRecruitPanel_ != null && SocietyRecruitPanel_.activeSelf));
     }
 
     private void SendApplyMsgClick() {
