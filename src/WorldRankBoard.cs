@@ -54,6 +54,7 @@ public class WorldRankBoard : CCMaskBehaviour
     private Text rewardtip_;
 
     private IEnumerator reloadWorldRankIEnumerator_;//加载世界排行榜数据的协程
+    private Coroutine fetchCoroutine_;
 
     private RankWorldListInfo[] worldlist;
     private RankWorldListInfo selfinfo;
@@ -86,7 +87,9 @@ public class WorldRankBoard : CCMaskBehaviour
         // load coroutine fills the list.
         isServer = false;
         CMM.current.playSoundEffect("Audio/hitButton");
-        StartCoroutine(OnweekClick());
+        if (fetchCoroutine_ != null)
+            StopCoroutine(fetchCoroutine_);
+        fetchCoroutine_ = StartCoroutine(OnweekClick());
     }
 
     private IEnumerator OnweekClick()
@@ -127,7 +130,9 @@ public class WorldRankBoard : CCMaskBehaviour
         rewardtip_.text = "服务器";
         isServer = true;
         CMM.current.playSoundEffect("Audio/hitButton");
-        StartCoroutine(OnlastweekClick());
+        if (fetchCoroutine_ != null)
+            StopCoroutine(fetchCoroutine_);
+        fetchCoroutine_ = StartCoroutine(OnlastweekClick());
     }
 
     private IEnumerator OnlastweekClick()
@@ -141,11 +146,11 @@ public class WorldRankBoard : CCMaskBehaviour
         worldrankactivity.syncToMemory();
         this.worldlist = worldrankactivity.list;
 
-        // The previous-period response may have no self entry; selfinfo then keeps whatever the
-        // last tab stored.
-        if (worldrankactivity.selfInfo != null)
+        // The previous-period response may have no self entry; selfinfo is then null and no self
+        // row is shown.
+        this.selfinfo = worldrankactivity.selfInfo;
+        if (this.selfinfo != null)
         {
-            this.selfinfo = worldrankactivity.selfInfo;
             selfinfo.name = GM.current.playerClub.name;
             selfinfo.level = GM.current.playerClub.level;
             selfinfo.badgeId = GM.current.playerClub.badgeId;
