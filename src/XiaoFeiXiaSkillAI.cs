@@ -74,7 +74,7 @@ public class XiaoFeiXiaSkillAI : DribblingAI
         Material head = CMM.current.ui.createMaterial("xfx_head");
 
         newBodyMaterial1_ = body;
-        newBodyMaterial2_ = head;
+        newBodyMaterial2_ = new Material(body);
 
         newHeadMaterial_ = head;
 
