@@ -89,7 +89,7 @@ public class PRIVORACardAllItem : MonoBehaviour {
         nameText_.text = card.name;
 
         itemAvatar_.color = Color.white;
-        qualityAvatar_.color = Color.white;
+        qualityAvatar_.color = ability == ForceAbilityQuality ? Gray : Color.white;
     }
 
     [IFix.Core.IDTag(1)]
