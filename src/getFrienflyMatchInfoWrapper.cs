@@ -52,10 +52,14 @@ public class getFrienflyMatchInfoWrapper : PRIVORASyncToMemoryObject {
         // The base sync runs first so the fields below hold the response values before they are
         // copied into the club.
         base.syncToMemory();
-        DFCGM.current.PRIVORAPlayerClub.friendlySelectIndex = qualifyLineupId;
-        DFCGM.current.PRIVORAPlayerClub.serverCurrentTime = serverCurrentTime;
-        // Runs after serverCurrentTime is stored, so the time difference uses the new server time.
-        DFCGM.current.PRIVORAPlayerClub.SetTimeDifference();
+        if (qualifyLineupId != -99)
+            DFCGM.current.PRIVORAPlayerClub.friendlySelectIndex = qualifyLineupId;
+        if (serverCurrentTime != PRIVORAObj.default_time)
+        {
+            DFCGM.current.PRIVORAPlayerClub.serverCurrentTime = serverCurrentTime;
+            // Runs after serverCurrentTime is stored, so the time difference uses the new server time.
+            DFCGM.current.PRIVORAPlayerClub.SetTimeDifference();
+        }
     }
 
     /// <summary>
