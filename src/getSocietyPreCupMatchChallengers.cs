@@ -44,9 +44,11 @@ public class getSocietyPreCupMatchChallengers : SyncToMemoryObject
         {
             GM.current.playerClub.preCupMatchResult = preCupMatchResult;
         }
-        // Copied without a -99 check. A response lacking societyId overwrites the saved id with
-        // -99.
-        GM.current.playerClub.societyId = societyId;
+        // Copied only when present; a response lacking societyId keeps the saved id.
+        if (societyId != -99)
+        {
+            GM.current.playerClub.societyId = societyId;
+        }
     }
 
 }
