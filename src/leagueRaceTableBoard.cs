@@ -209,6 +209,9 @@ public class leagueRaceTableBoard : CCMaskBehaviour {
     GameObject curGameobject_;
 
     private void reload(int dayOfWeek) {
+        if (leagueRaceTable_ == null) {
+            return;
+        }
         // Clears any rows from a previous day before only the chosen weekday's matches are added.
         UIExtend.CCRemoveAllChildren(contert_);
         if (curGameobject_ != null) {
@@ -351,6 +354,7 @@ public class leagueRaceTableBoard : CCMaskBehaviour {
         if (ruleBtn_.gameObject.activeSelf == true) {
             ruleBtn_.gameObject.SetActive(false);
         }
+        StartCoroutine(waitForScreenShot());
     }
     /// <summary>
     /// Waits before restoring the controls and hiding the logo, then opens the share chooser.
