@@ -239,7 +239,7 @@ public static class UIExtend
             CapsuleCollider c = collider as CapsuleCollider;
             // For capsules the size is rebuilt from radius and height, keeping the center from the
             // collider bounds.
-            return new Bounds(collider.bounds.center, new Vector3(c.radius * 2, c.height * 2, c.radius * 2));
+            return new Bounds(collider.bounds.center, new Vector3(c.radius * 2, c.height, c.radius * 2));
         }
         return collider.bounds;
     }
