@@ -4139,6 +4139,10 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 						}
 					}
 				}
+				if(active.flag == 0)
+				{
+					CCGlobalVariable.isFinishAllActivitys_ = false;
+				}
 				activityEndTimess.Add(active);
 			}
 			AsyncActivityEndTime endTimesT = new AsyncActivityEndTime ();
