@@ -5824,10 +5824,10 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 					SecretaryFashionCloth temp = items2 [i];
 					if(userLocalDiskData.localSecretaryFashionCloths == "")
 					{
-						userLocalDiskData.localSecretaryFashionCloths = temp.ToString ();
+						userLocalDiskData.localSecretaryFashionCloths = temp.id.ToString ();
 					}else
 					{
-						userLocalDiskData.localSecretaryFashionCloths = userLocalDiskData.localSecretaryFashionCloths + "," + temp.ToString ();
+						userLocalDiskData.localSecretaryFashionCloths = userLocalDiskData.localSecretaryFashionCloths + "," + temp.id.ToString ();
 					}
 				}
 			}
