@@ -841,9 +841,7 @@ public class LeagueMatchPage : MonoBehaviour
                         bool hasExist = false;
                         for (int l = 0; l < localFashion.Length; l++)
                         {
-                            // Matches against the ToString of a SecretaryFashionCloth, so the
-                            // saved entries must use the same text that ToString gives.
-                            if (localFashion[l].Equals(item2.ToString()))
+                            if (localFashion[l].Equals(item2.id.ToString()))
                             {
                                 hasExist = true;
                                 break;
