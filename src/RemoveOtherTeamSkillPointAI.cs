@@ -37,9 +37,9 @@ public class RemoveOtherTeamSkillPointAI : SingleMatchNoramlAI
         var addEnergy = currentBaller.hpMaxValue * currentBaller.data.energyAddPer / 100;
         currentBaller.consumeEnergy(addEnergy, true);
         // Points are skillPoint boosted by addPointSpeedPer percent, then floored; for example 10
-        // * (1 + 25/100) = 12.5, which gives 12. These points go to the opposing team.
+        // * (1 + 25/100) = 12.5, which gives 12. These points are removed from the opposing team.
         var skillPoint = Mathf.FloorToInt(currentBaller.data.skillPoint * (1 + currentBaller.data.addPointSpeedPer / 100));
-        currentBaller.theOtherTeam.addTeamPoint(skillPoint);
+        currentBaller.theOtherTeam.addTeamPoint(-skillPoint);
     }
 
 }
