@@ -42,8 +42,8 @@ public class PRIVORAScalpelSkillAI : PRIVORAPassAI
             yield break;
         }
 
-        // The body collider stays off for the whole pass; every exit that calls stopThisAi turns
-        // it back on, but the early yield breaks in the approach loop do not.
+        // The body collider stays off for the whole pass; every exit after this point calls
+        // stopThisAi, which turns it back on.
         currentBaller.setBodyColliderEnabled(false);
 
         PRIVORAFootball football = PRIVORACoreGameManager.current.football;
