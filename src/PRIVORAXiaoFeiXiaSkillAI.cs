@@ -63,9 +63,7 @@ public class PRIVORAXiaoFeiXiaSkillAI : PRIVORADribblingAI
         Material material = CMM.current.ui.createMaterial("xfx_body");
         Material material2 = CMM.current.ui.createMaterial("xfx_head");
         newBodyMaterial1_ = material;
-        // The second body slot and the head share one material instance, so setting the head
-        // texture in changeMaterial overwrites the body texture just set on it.
-        newBodyMaterial2_ = material2;
+        newBodyMaterial2_ = new Material(material);
         newHeadMaterial_ = material2;
         changeMaterial(currentBaller, newBodyMaterial1_, newBodyMaterial2_, newHeadMaterial_);
         PRIVORAFootball iteratorVariable2 = PRIVORACoreGameManager.current.football;
