@@ -118,6 +118,7 @@ public class PRIVORAXiaDiKuangFengSkillAI : PRIVORADribblingAI
 						}
 						else if (num - num7 <= 8f && !this.isExe8m)
 						{
+							this.isExe8m = true;
 							if (PRIVORAMath.Randaom1_101() > 50)
 							{
 								this.isCutIn = true;
