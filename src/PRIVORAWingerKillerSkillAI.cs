@@ -82,13 +82,14 @@ public class PRIVORAWingerKillerSkillAI : PRIVORADribblingAI
 				float num7 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, new Vector3(0f, 0f, num2 * 52.5f));
 				num6 = Mathf.Abs(num6);
 				// Within 4 of the goal line the cut-in always happens. Between 4 and 8 it is a
-				// coin flip, rerolled every frame while isExe8m stays false.
+				// coin flip, made once as isExe8m is then set.
 				if (num - num6 <= 4f)
 				{
 					this.isCutIn = true;
 				}
 				else if (num - num6 <= 8f && !this.isExe8m)
 				{
+					this.isExe8m = true;
 					if (CCMath.Randaom1_101() > 50)
 					{
 						this.isCutIn = true;
