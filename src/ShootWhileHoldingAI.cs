@@ -259,7 +259,7 @@ public class ShootWhileHoldingAI : HoldingBallAI
 
         var target = currentBaller.getShootingPoint(savePostion);
         var local = currentBaller.transform.InverseTransformPoint(target);
-        var isMirror = local.x * currentBaller.team.attackForward.z < 0;
+        var isMirror = local.x < 0;
         Vector3 ballPos = Vector3.zero;
 
         var ratNum = UnityEngine.Random.Range(1, 101);
