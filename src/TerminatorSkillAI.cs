@@ -123,9 +123,8 @@ public class TerminatorSkillAI : LongBallSkillAI
 
         //是否使用左脚
         Vector3 relativePos = currentBaller.transform.InverseTransformPoint(shootingPoint);
-        // Multiplying by attackForward.z flips the foot choice for the team attacking the other
-        // way.
-        bool isLeft = relativePos.x * currentBaller.team.attackForward.z < 0;
+        // relativePos is in the player's own frame, so its x sign gives the side for either team.
+        bool isLeft = relativePos.x < 0;
 
         //是否使用瞬间启动
         var isFastShot = false;
