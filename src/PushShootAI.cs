@@ -160,9 +160,9 @@ public class PushShootAI : ShootWhileHoldingAI
         Vector3 targetPosition = currentBaller.getShootingPoint(forceShoot);
 
         Vector3 temp = currentBaller.transform.InverseTransformPoint(targetPosition);
-        // Push side follows the target's lateral side relative to the attack direction, and picks
-        // both the clip and the foot transform.
-        bool isLPush = temp.x * currentBaller.team.attackForward.z < 0;
+        // Push side follows the target's lateral side in the player's own frame, and picks both
+        // the clip and the foot transform.
+        bool isLPush = temp.x < 0;
 
         bool isS = false;
         if (forceShoot == SaveType.HasPushed ||
