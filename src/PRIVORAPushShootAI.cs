@@ -143,9 +143,8 @@ public class PRIVORAPushShootAI : PRIVORAShootWhileHoldingAI
         }
 		Vector3 shootPoint = currentBaller.getShootingPoint(resultType);
         var diff = currentBaller.transform.InverseTransformPoint(shootPoint);
-        // Chooses the leg from which side of the baller the shot point lies on, mirrored by attack
-        // direction.
-        bool isPlayInsteLeg = diff.x * currentBaller.team.attackForward.z < 0;
+        // Chooses the leg from which side of the baller the shot point lies on.
+        bool isPlayInsteLeg = diff.x < 0;
 		bool isForbitStealTime = false;
         if (resultType == PRIVORASaveType.HasPushed || resultType == PRIVORASaveType.HasSaved ||  resultType == PRIVORASaveType.GoalIn)
         {
