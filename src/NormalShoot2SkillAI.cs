@@ -81,7 +81,7 @@ public class NormalShoot2SkillAI : ShootWhileHoldingAI
         }
         CoreGameManager.current.stopKinetic();
         Vector3 relativePoint = currentBaller.transform.InverseTransformPoint(shootingPoint);
-        bool isLeft = relativePoint.x * currentBaller.team.attackForward.z < 0f;
+        bool isLeft = relativePoint.x < 0f;
         tempFootball.resetRigidbodyVelocity();
         tempFootball.setRigiboadyfalse();
 
