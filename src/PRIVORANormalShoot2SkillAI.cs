@@ -125,9 +125,8 @@ public class PRIVORANormalShoot2SkillAI : PRIVORAShootWhileHoldingAI
 		// Stops the current ball flight so the ball can be pinned to the foot below.
 		PRIVORACoreGameManager.current.stopKinetic();
 		Vector3 converPosition = currentBaller.transform.InverseTransformPoint(shootPosition);
-		// The target's local x, sign-corrected by attack direction, picks the foot. A target on
-		// the negative side with attackForward.z positive gives the left leg.
-		isLeftLeg = (converPosition.x * currentBaller.team.attackForward.z < 0f);
+		// The target's local x picks the foot: a target on the negative side gives the left leg.
+		isLeftLeg = (converPosition.x < 0f);
 		football.resetRigidbodyVelocity();
 		football.setRigiboadyfalse();
 		Vector3 posOffset = new Vector3(0.4f, 0.11f, 0.659f);
