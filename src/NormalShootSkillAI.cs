@@ -115,9 +115,8 @@ public class NormalShootSkillAI : ShootWhileHoldingAI
         beginAnimation(currentBaller);
         
         var leftPos = currentBaller.transform.InverseTransformPoint(shootPoint);
-        // Side is judged in the player's local space and flipped by attack direction, so both
-        // halves of the pitch pick the same foot.
-        var isBallLeft= leftPos.x * currentBaller.team.attackForward.z < 0 ? 1 : 0;
+        // Side is judged in the player's local space, so the rule serves both halves of the pitch.
+        var isBallLeft= leftPos.x < 0 ? 1 : 0;
         var fullPathTemp = isBallLeft == 1 ? rqy : rqz;
         currentBaller.animator.Play(fullPathTemp,0,0);
         // Update(0) applies the new state this frame, so the ball placement below matches the
