@@ -113,7 +113,7 @@ public class PRIVORANormalShootSkillAI : PRIVORAShootWhileHoldingAI
 		currentBaller.animator.SetFloat("OPLeg", dirData.dir);
 		this.beginAnimation(currentBaller);
 		Vector3 converPosition = currentBaller.transform.InverseTransformPoint(shootPosition);
-		bool isLeftLeg = converPosition.x * currentBaller.team.attackForward.z < 0f;
+		bool isLeftLeg = converPosition.x < 0f;
 		string name = isLeftLeg ? this.leftShootAnimName : this.rightShootAnimName;
 		currentBaller.animator.Play(name, 0, 0f);
 		currentBaller.animator.Update(0f);
