@@ -136,9 +136,8 @@ public class FlipShootSkillAI : ForceShootAI
 
         currentBaller.useRootMotionBySkill = true;
         Vector3 forwardLocalVec = currentBaller.transform.InverseTransformPoint(shootTarget);
-        // The foot follows which side the target lies on, in local x, with the sign flipped by the
-        // attack direction so both ends mirror.
-        bool isLeftFoot = (forwardLocalVec.x * currentBaller.team.attackForward.z < 0);
+        // The foot follows which side the target lies on, in local x, the same for both ends.
+        bool isLeftFoot = (forwardLocalVec.x < 0);
 
         string animName = isLeftFoot ? "ShootFlipL" : "ShootFlipR";
         currentBaller.animator.Play(animName,0,0f);
