@@ -135,9 +135,9 @@ public class PRIVORAFlipShootSkillAI : PRIVORAForceShootAI
 		this.genDirData(currentBaller, football);
 		currentBaller.useRootMotionBySkill = true;
 		Vector3 shootlocalDir = currentBaller.transform.InverseTransformPoint(targetPos);
-		// Multiplying by attackForward.z makes left and right mean the same thing for both ends of
-		// the pitch.
-		bool isToLeft = shootlocalDir.x * currentBaller.team.attackForward.z < 0f;
+		// The local x is relative to the player, so left and right mean the same thing for both
+		// ends of the pitch.
+		bool isToLeft = shootlocalDir.x < 0f;
 		string aniStateName = isToLeft ? "ShootFlipL" : "ShootFlipR";
 		currentBaller.animator.Play(aniStateName, 0, 0f);
 		// Update(0) applies the new state immediately, so the foot transforms are valid before the
