@@ -82,9 +82,8 @@ public class ShootOverBearingCEOAI : LongBallSkillAI
         float num2 = currentBaller.disBetweenTwoPoints(mBall.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
         SaveType shootResult = currentBaller.getShootResult();
         Vector3 shootingPoint = currentBaller.getShootingPoint(shootResult);
-        // Multiplying by the attack direction's z mirrors left and right for the team attacking
-        // the other way.
-        bool flag1 = currentBaller.transform.InverseTransformPoint(shootingPoint).x * currentBaller.team.attackForward.z < 0f;
+        // The local x is relative to the player, so its sign gives the side for either team.
+        bool flag1 = currentBaller.transform.InverseTransformPoint(shootingPoint).x < 0f;
         bool flag2 = false;
         // These results count as on target. They grant one second of steal protection and allow
         // the shoot camera.
