@@ -137,9 +137,9 @@ using System.Linq;
             PRIVORASaveType shootResult = currentBaller.getShootResult();
             Vector3 shootPoint = currentBaller.getShootingPoint(shootResult);
 
-            // The local x of the shoot point is multiplied by the attack direction's z, so the
-            // side stays consistent for both attacking directions; 1 selects L.
-            int xIndex = (currentBaller.transform.InverseTransformPoint(shootPoint).x * currentBaller.team.attackForward.z) < 0 ? 1 : 0;
+            // The local x of the shoot point is relative to the player, so the side stays
+            // consistent for both attacking directions; 1 selects L.
+            int xIndex = (currentBaller.transform.InverseTransformPoint(shootPoint).x) < 0 ? 1 : 0;
 
             bool skilledBall = false;
             if (shootResult == PRIVORASaveType.HasPushed ||
