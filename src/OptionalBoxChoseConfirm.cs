@@ -90,7 +90,7 @@ public class OptionalBoxChoseConfirm : CCMaskBehaviour
         // 同步到内存
         wrapper.syncToMemory();
         var board = CMM.current.ui.show<CommonConfirmBoard>();
-        StartCoroutine(board.loadData(wrapper.itemGroup));
+        board.StartCoroutine(board.loadData(wrapper.itemGroup));
         // The confirm board is already shown, so this screen is destroyed right away rather than
         // through the close animation.
         DestroyImmediate(this.transform.gameObject);
