@@ -488,7 +488,7 @@ public abstract class PRIVORATurntableBoard : PRIVORAMaskBehaviour
             // This local index_ hides the field of the same name, so the Update spin state is not
             // touched. resultId_ values are 1-based prize ids.
             int index_ = resultId_[i] - 1;
-            if (trintableType_ == PRIVORATrintableType.Card)
+            if (trintableType_ == PRIVORATrintableType.Card || trintableType_ == PRIVORATrintableType.SuperDrawCard)
             {
                 index_ = indexOf(cardPosition_, resultId_[i]);
             }
