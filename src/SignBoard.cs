@@ -40,7 +40,7 @@ public class SignBoard : MonoBehaviour {
 
 		RuleMemo rule = CCEntityFactory.create<RuleMemo>(2);
 		contentText_.text = rule.memo;
-		StartCoroutine(reload(signClocks));
+		reloadRoutine = StartCoroutine(reload(signClocks));
 		GM.current.playerClub.addEventListener (onDataChanged);
 	}
 
@@ -55,6 +55,8 @@ public class SignBoard : MonoBehaviour {
 	}
 
 	private int currentMonth = 1;
+
+	private Coroutine reloadRoutine;
 
 	static readonly string[] months = new string[] {"一月",
 		                                "二月",
@@ -77,7 +79,10 @@ public class SignBoard : MonoBehaviour {
 		if (!gameObject.activeSelf) {
 			return;
 		}
-		StartCoroutine (reload (signClocks));
+		if (reloadRoutine != null) {
+			StopCoroutine (reloadRoutine);
+		}
+		reloadRoutine = StartCoroutine (reload (signClocks));
 	}
 
 	protected void click() {
