@@ -88,9 +88,13 @@ public class TaskDailyItem : CCMaskBehaviour {
 			progressText_.gameObject.SetActive (false);
 			goToButton_.gameObject.SetActive (false);
 			successButton_.gameObject.SetActive (true);
+			text_.gameObject.SetActive (false);
 			mask_.gameObject.SetActive (true);
 		} else {
+			progressText_.gameObject.SetActive (true);
+			goToButton_.gameObject.SetActive (true);
 			successButton_.gameObject.SetActive (false);
+			text_.gameObject.SetActive (false);
 			mask_.gameObject.SetActive (false);
 		}
 			// Only the first reward entry drives slot one, so an empty groupItems array throws
@@ -152,6 +156,7 @@ public class TaskDailyItem : CCMaskBehaviour {
 			// The second slot is used only with two or more rewards; a third or later entry is
 			// never shown.
 			if (taskDaily.taskDailyTabs.itemGroup.groupItems.Length >= 2) {
+				rewardGroupText2_.transform.parent.gameObject.SetActive (true);
 				rewardGroupText2_.gameObject.SetActive (true);
 				ClassType type2 = taskDaily.taskDailyTabs.itemGroup.groupItems [1].type;
 				if (rewardGroupImage2_ == null)
@@ -187,8 +192,7 @@ public class TaskDailyItem : CCMaskBehaviour {
 				}
 				rewardGroupText2_.text = "X "+taskDaily.taskDailyTabs.itemGroup.groupItems [1].number.ToString ();
 			} else {
-				// The whole second slot, parent included, is hidden when there is one reward; more
-				// than one reward turns the label and image back on but not the parent.
+				// The whole second slot, parent included, is hidden when there is one reward.
 				rewardGroupText2_.transform.parent.gameObject.SetActive (false);
 				rewardGroupText2_.gameObject.SetActive (false);
 				rewardGroupImage2_.gameObject.SetActive (false);
@@ -223,6 +227,8 @@ public class TaskDailyItem : CCMaskBehaviour {
 			progressText_.gameObject.SetActive (false);
 			goToButton_.gameObject.SetActive (false);
 			unreachedText_.gameObject.SetActive (true);
+		} else {
+			unreachedText_.gameObject.SetActive (false);
 		}
 
 		// A club level task keeps showing its progress but has no go-to button; the darkened claim
@@ -285,6 +291,8 @@ public class TaskDailyItem : CCMaskBehaviour {
 				}
 			}
 			unreachedText_.gameObject.SetActive (true);
+		} else {
+			rewardGroupText4_.transform.parent.gameObject.SetActive (false);
 		}
 
 		// The new marker is optional in the prefab, so it is only toggled when assigned.
