@@ -101,13 +101,17 @@ public class PRIVORATaskDailyAwardItem : PRIVORAMaskBehaviour
 			successButton_.gameObject.SetActive (true);
 			mask_.gameObject.SetActive (true);
 		} else {
+			progressText_.gameObject.SetActive (true);
+			goToButton_.gameObject.SetActive (true);
 			successButton_.gameObject.SetActive (false);
+			text_.gameObject.SetActive (false);
 			mask_.gameObject.SetActive (false);
 		}
 
 
 		// A gotoType of 0 means the row has no destination, so the go-to button is hidden; an
 		// unfinished row shows the not-ready claim button and its progress instead.
+		successNotOKButton_.gameObject.SetActive (false);
 		if (taskDaily.taskDailyTabs.gotoType == 0 && taskDaily.state == PRIVORATaskDailyState.Completed) {
 			goToButton_.gameObject.SetActive (false);
 		} else if (taskDaily.taskDailyTabs.gotoType == 0 && taskDaily.state != PRIVORATaskDailyState.Rewarded) {
