@@ -25,10 +25,10 @@ public class RankSocietyForMyServer : MonoBehaviour
 	/// </summary>
 	SocietyRankData rankData_;
 	/// <summary>
-	/// Cleared once the club has applied to this alliance, here or in a previous session; stays
-	/// cleared for this row.
+	/// Set by load from the club's pending applications and cleared once the club applies here.
 	/// </summary>
 	bool flagOfClick = true;
+	string applyLabel_;
 	void Start()
 	{
 		BtnApply_.onClick.AddListener(OnApplyClick);
@@ -109,7 +109,13 @@ public class RankSocietyForMyServer : MonoBehaviour
 		highestText_.text = rankData.societyHighest.ToString();
 		winTime_.text = rankData.champion.ToString();
 		// Marks this row as already applied if the club's pending applications include this
-		// alliance; null means none.
+		// alliance; null means none. The flag and the apply label are reset first, so a reused row
+		// does not keep the previous alliance's state.
+		flagOfClick = true;
+		Text applyText = BtnApply_.GetComponentInChildren<Text> (true);
+		if (applyLabel_ == null)
+			applyLabel_ = applyText.text;
+		applyText.text = applyLabel_;
 		if(GM.current.playerClub.applySocietyInfos != null)
 		{ 
 			for(int i = 0,   count = GM.current.playerClub.applySocietyInfos.Length; i < count; i++)
