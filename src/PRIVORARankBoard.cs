@@ -248,7 +248,8 @@ public class PRIVORARankBoard : PRIVORAMaskBehaviour
     }
 
     /// <summary>
-    /// Shows the logo and hides the share button so the screen looks right for a capture.
+    /// Shows the logo and hides the share button so the screen looks right for a capture;
+    /// waitForScreenShot puts both back afterward.
     /// </summary>
     void shareButton_click()
     {
@@ -260,6 +261,7 @@ public class PRIVORARankBoard : PRIVORAMaskBehaviour
         {
             shareButton_.gameObject.SetActive(false);
         }
+        StartCoroutine(waitForScreenShot());
     }
 
     /// <summary>
