@@ -445,11 +445,8 @@ public class PRIVORARankCardItem : MonoBehaviour
 			switch (effectType) 
 			{
 			    
-				// An unlimited formation effect hides the badge, but a later property in the loop
-				// can still show it.
+				// An unlimited formation effect leaves the badge as the other properties set it.
 				case PRIVORAFormationPropertyEffectType.NotLimited:
-					
-					formationBuffImage_.gameObject.SetActive(false);
 					break;
 
 				case PRIVORAFormationPropertyEffectType.Club:
