@@ -32,6 +32,7 @@ public class PRIVORARankSelfInfoType : PRIVORARankItem
         badEffect_.gameObject.SetActive(false);
         winGoalText_.transform.parent.gameObject.SetActive(false);
         cupNumberText_.gameObject.SetActive(false);
+        button_.onClick.RemoveListener(showLineupClick);
 
         base.loadData(rankSelfData);
 
@@ -43,8 +44,8 @@ public class PRIVORARankSelfInfoType : PRIVORARankItem
             case PRIVORARankType.PRIVORARankStrengthStart:
                 describeText_.text = "阵容实力：";
                 showType1Value();
-                // AddListener runs on every load, so reloading one instance stacks another
-                // identical listener each time.
+                // The listener is removed at the start of every load, so one tap starts the
+                // request once.
                 button_.onClick.AddListener(showLineupClick);
                 break;
 
