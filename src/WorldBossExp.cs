@@ -105,6 +105,7 @@ public class WorldBossExp : MonoBehaviour {
         abilityChangeImage_.gameObject.SetActive(true);
         // Stopping earlier actions keeps quick goals from stacking bounces or an older hide.
         abilityChangeImage_.transform.stopAllAction();
+        abilityChangeImage_.transform.localPosition = startPos_;
         abilityChangeImage_.transform.CCSetAllAlpha(1);
         // The bounce runs 5 units below to 5 above the start point.
         Vector3 backPos = startPos_ - Vector3.up * 5;
@@ -123,8 +124,7 @@ public class WorldBossExp : MonoBehaviour {
 
                })
          ));
-        // Resetting the start point to the current position means a bounce cut short can shift the
-        // next one.
+        // The arrow was put back at the start point above, so the start point stays where it was.
         startPos_ = abilityChangeImage_.transform.localPosition;
     }
 
