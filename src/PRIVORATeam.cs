@@ -625,11 +625,12 @@ public class PRIVORATeam : MonoBehaviour {
 		if (!(PRIVORACoreGameManager.current == null || PRIVORACoreGameManager.current.matchElapsedTimeByGame == null || PRIVORACoreGameManager.current.lastHoldingBaller == null || PRIVORACoreGameManager.current.matchState != PRIVORAMatchState.Normal))
 		{
 			// Time is added only while this team holds the ball. lastControlFootBallTime is the
-			// reference mark, and this method never advances it.
+			// reference mark, advanced here so each frame adds only its own time.
 			if (PRIVORACoreGameManager.current.lastHoldingBaller.team == this)
 			{
 				teamStatisticData.ballTime += PRIVORACoreGameManager.current.matchElapsedTimeByGame - lastControlFootBallTime;
 			}
+			lastControlFootBallTime = PRIVORACoreGameManager.current.matchElapsedTimeByGame;
 
 			thisTeamControllTime_ = teamStatisticData.ballTime;
 
