@@ -379,10 +379,14 @@ public class Team : MonoBehaviour
                     height2 = height1;
                     height1 = item.attackDistance;
                 }
+                else if (item != null && item.attackDistance < height2)
+                {
+                    height2 = item.attackDistance;
+                }
             }
-            // height1 tracks the lowest attackDistance, and height2 takes the value height1 held
-            // whenever a new minimum appears. If height2 was never set that way, a second scan
-            // takes the minimum from the second-to-last element down to index 0.
+            // height1 tracks the lowest attackDistance and height2 the second lowest. If fewer
+            // than two players are present, height2 is never set, and a second scan takes the
+            // minimum from the second-to-last element down to index 0.
             if (height2.Equals(float.MaxValue))
             {
                 for (int i = ballers.Length - 2; i >= 0; i--)
