@@ -46,8 +46,9 @@ public class TouchMode : CCButtonClickBehaviour
 
     protected override IEnumerator SyncClick()
     {
-        CoreGameManager.current.touchMode = !CoreGameManager.current.touchMode;
-        if (CoreGameManager.current.touchMode == true)
+        // The wanted state is worked out first; enabling may refuse, leaving flag and label off.
+        bool wantTouchMode = !CoreGameManager.current.touchMode;
+        if (wantTouchMode == true)
         {
             enableTouchMode();
         }
