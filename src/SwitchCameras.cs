@@ -69,10 +69,16 @@ public class SwitchCameras : MonoBehaviour
         }
         else
         {
-            // A saved index past the child count activates nothing and leaves lastIndex unchanged.
+            // A saved index past the child count falls back to view 0.
             if (lst_.Count > currentIdx_)
             {
                 lastIndex = currentIdx_;
+                lst_[currentIdx_].SetActive(true);
+            }
+            else
+            {
+                lastIndex = 0;
+                currentIdx_ = 0;
                 lst_[currentIdx_].SetActive(true);
             }
         }
