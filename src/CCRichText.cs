@@ -69,12 +69,15 @@ public class CCRichText : MonoBehaviour
             CCRichTextItem item = para.sprites[i];
             Image img = createImg(item);
             int pIdx = item.positionIndex;
-            Vector3 leftBottom = verts[pIdx * 4].position;
-            Vector3 rightTop = verts[pIdx * 4 + 2].position;
-            Vector3 pos = (leftBottom + rightTop) / 2 * unitsPerPixel_;
             float size = item.size > defSize ? item.size : defSize;
             img.rectTransform.sizeDelta = new Vector2(size, size);
-            img.rectTransform.position = transform.TransformPoint(pos);
+            if (pIdx * 4 + 2 < verts.Count)
+            {
+                Vector3 leftBottom = verts[pIdx * 4].position;
+                Vector3 rightTop = verts[pIdx * 4 + 2].position;
+                Vector3 pos = (leftBottom + rightTop) / 2 * unitsPerPixel_;
+                img.rectTransform.position = transform.TransformPoint(pos);
+            }
         }
     }
 
