@@ -297,8 +297,7 @@ public class CommonTip : CCMaskBehaviour
         }
         if (tipData.priceType != PriceType.None)
         {
-            // The icon type is taken from tipData.id cast to ClassType, not from priceType.
-            Sprite priceType = CMM.current.ui.createSprite((ClassType)tipData.id, 0);
+            Sprite priceType = CMM.current.ui.createSprite(tipData.priceType == PriceType.Diamond ? ClassType.Diamond : ClassType.Money);
             priceIcon.sprite = priceType;
             priceText.transform.parent.gameObject.SetActive(true);
             priceText.text = tipData.price;
