@@ -64,7 +64,7 @@ public class PRIVORASkillTip : PRIVORAMaskBehaviour {
 			string temp4 = "";
 			for (int i = 0; i < temp3.Length; i++)
 			{
-				temp4 = temp3[i].Substring(0, 2);
+				temp4 = temp3[i].Length < 2 ? "" : temp3[i].Substring(0, 2);
 				if (temp4.Equals("id"))
 				{
 					temp4 = temp3[i].Substring(2, 5);
