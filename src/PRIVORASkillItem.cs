@@ -96,7 +96,7 @@ public class PRIVORASkillItem : PRIVORAItemTipBehaviour
         {
             // Every piece after a "[" is checked for an "id" prefix; for a match the next five
             // characters are taken as the buff id.
-            content = number[i].Substring(0, 2);
+            content = number[i].Length < 2 ? "" : number[i].Substring(0, 2);
             if (content.Equals("id"))
             {
                 content = number[i].Substring(2, 5);
