@@ -42,9 +42,8 @@ public class PRIVORASkillSettingCardItem : MonoBehaviour {
 		string temp4 = "";
 		for (int i = 0; i < temp3.Length; i++)
 		{
-			// Every piece needs at least 2 characters, and an "id" piece at least 7, or Substring
-			// throws.
-			temp4 = temp3[i].Substring(0, 2);
+			// An "id" piece needs at least 7 characters, or Substring throws.
+			temp4 = temp3[i].Length < 2 ? "" : temp3[i].Substring(0, 2);
 			if (temp4.Equals("id"))
 			{
 				temp4 = temp3[i].Substring(2, 5);
