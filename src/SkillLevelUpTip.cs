@@ -113,7 +113,7 @@ public class SkillLevelUpTip : BalerInfoBoardBase
         string ss = "";
         for (int i = 0; i < strs.Length; i++)
         {
-            ss = strs[i].Substring(0, 2); ;
+            ss = strs[i].Length < 2 ? "" : strs[i].Substring(0, 2); ;
             if (ss.Equals("id"))
             {
                 ss = strs[i].Substring(2, 5);
