@@ -439,7 +439,7 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 					}
 					if (num4 != -1)
 					{
-						PRIVORACardPostion cardPosition3 = formation.positions[num4].cardPosition;
+						PRIVORACardPostion cardPosition3 = formation.positions[formation.positions.Length - 1 - num4].cardPosition;
 						for (int k = 0; k < prepCards.Length; k++)
 						{
 							PRIVORACard privoRaCard2 = prepCards[k];
@@ -467,7 +467,7 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 		{
 			if (PositionCardIdList[num6] == -99)
 			{
-				SetNearCard(prepCards2, PositionCardIdList.ToArray(), formation.positions[num6].cardPosition, num6);
+				SetNearCard(prepCards2, PositionCardIdList.ToArray(), formation.positions[formation.positions.Length - 1 - num6].cardPosition, num6);
 			}
 		}
 		for (int num7 = PositionCardIdList.Count - 1; num7 >= 0; num7--)
@@ -562,7 +562,7 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 					}
 					if (num3 != -1)
 					{
-						PRIVORACardPostion cardPosition3 = formation.positions[num3].cardPosition;
+						PRIVORACardPostion cardPosition3 = formation.positions[formation.positions.Length - 1 - num3].cardPosition;
 						for (int k = 0; k < prepCards.Length; k++)
 						{
 							PRIVORACard privoRaCard2 = prepCards[k];
@@ -588,7 +588,7 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 		{
 			if (PositionCardIdList[num5] == -99)
 			{
-				SetNearCard(prepCards2, PositionCardIdList.ToArray(), formation.positions[num5].cardPosition, num5);
+				SetNearCard(prepCards2, PositionCardIdList.ToArray(), formation.positions[formation.positions.Length - 1 - num5].cardPosition, num5);
 			}
 		}
 		for (int num6 = PositionCardIdList.Count - 1; num6 >= 0; num6--)
