@@ -30,13 +30,14 @@ public partial class PRIVORARadarPanel : MonoBehaviour
         }
 
         yield return new WaitForSeconds(0.04f);
+        OnEnable();
 
     }
 
     void OnEnable()
     {
         // isExe makes the dots get built only once; if team A has no players yet, building waits
-        // for a later enable.
+        // for Start or a later enable.
         if (PRIVORACoreGameManager.current.teamA.ballers.Length != 0 && !isExe)
         {
             isExe = true;
