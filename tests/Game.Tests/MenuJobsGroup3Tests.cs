@@ -475,6 +475,15 @@ public class MenuJobsGroup3Tests
             p.Wait(() => Object.FindObjectsOfType<PRIVORATaskMainItem>().Length == 1 && MenuPlayer.Find("PRIVORATaskDailyItem(Clone)") == null);
             Assert.Equal(1, p.Requests("game.taskMainHandler.getTaskMainList"));
             Assert.Equal("主线", Text("PRIVORATaskBoard(Clone)/title_"));
+            // The daily tab, then at once the main tab again: the daily list's build (waiting on its quiz card) ends, so
+            // it adds nothing to the main list.
+            Input.SimulateClick(MenuPlayer.Find("tabs/PRIVORATaskDailyTab"));
+            Input.SimulateClick(MenuPlayer.Find("tabs/PRIVORATaskMainTab"));
+            p.Wait(() => p.Requests("game.taskDailyHandler.getAnswer") == 2 && !PRIVORAPomeloManager.current.busy);
+            TestEngine.RunUntil(() => false, 10);
+            Assert.Single(Object.FindObjectsOfType<PRIVORATaskMainItem>());
+            Assert.Null(MenuPlayer.Find("PRIVORATaskDailyItem(Clone)"));
+            Assert.Null(MenuPlayer.Find("PRIVORAAnswerDailyItem(Clone)"));
         }
     }
 
