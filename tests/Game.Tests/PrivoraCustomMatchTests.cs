@@ -38,4 +38,30 @@ public class PrivoraCustomMatchTests
             Assert.Equal(11, m.teamB.ballers.Length);
         }
     }
+
+    // With the walk-out switched off in the settings (the radar is then never hidden and shown again), the custom
+    // match's radar still shows a dot for each of the 22 players and the ball's marker once it kicks off.
+    [Fact]
+    public void WithTheWalkOutSwitchedOffInTheSettingsACustomMatchsRadarShowsEveryPlayerAndTheBall()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnSet");
+            p.Wait(() => MenuPlayer.Find("controllers (1)/toggle_") != null);
+            p.Click("controllers (1)/toggle_");
+            p.Click("PRIVORASetBoard(Clone)/closeBtn_");
+            p.Wait(() => UnityEngine.Object.FindObjectOfType<PRIVORASetBoard>() == null && MenuPlayer.Find("PRIVORABtnPractice") != null);
+            p.Click("PRIVORABtnPractice");
+            p.Shown<PRIVORAPracticeBoard>();
+            p.Click("customBtn");
+            p.Shown<PRIVORALineupBoard>();
+            p.Click("PRIVORALineupBoard(Clone)/privoRaCustomBattle");
+            p.Wait(() => SceneManager.GetActiveScene().buildIndex == (int)CMSceneLevel.PRIVORACoreGame && PRIVORACoreGameManager.current
+                && PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.KickStart, 3000);
+            Assert.False(DFCGM.current.showAppearence);
+            PRIVORARadarPanel radar = UnityEngine.Object.FindObjectOfType<PRIVORARadarPanel>();
+            Assert.True(TestEngine.RunUntil(() => radar.transform.childCount == 23, 60), "the radar holds " + radar.transform.childCount + " of 23 dots and markers");
+            Assert.Equal(22, radar.GetComponentsInChildren<PRIVORARadarBaller>(true).Length);
+        }
+    }
 }
