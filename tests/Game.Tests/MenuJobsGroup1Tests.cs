@@ -303,6 +303,44 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // PRIVORA lineup: the one-tap lineup on the tower's lineup (the hotspot list's tower, step 1) puts its pick on the
+    // pitch; the lineup opened again from the step shows it and starts without an error.
+    [Fact]
+    public void ThePrivoraTowerLineupOpensAgainWithTheOneTapLineupsPickAndNoError()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA))
+        {
+            p.Click("PRIVORABtnHotspot");
+            p.Shown<PRIVORACountDownAllBoradCell>();
+            GameObject go = null;
+            p.Wait(() => (go = Object.FindObjectsOfType<PRIVORACountDownAllBoradCell>().Select(c => c.transform)
+                .Where(c => c.Find("nameTxt").GetComponent<Text>().text == "世界巡回赛").Select(c => c.Find("GotoBtn").gameObject).FirstOrDefault()) != null);
+            Input.SimulateClick(go);
+            p.Shown<PRIVORAClimbTowerBoard>();
+            p.Wait(() => p.Requests("game.towerMatchHandler.getStepInfo") == 1);
+            TestEngine.RunUntil(() => false, 20);
+            p.Click("PRIVORAClimbTowerBoard(Clone)/ContentTrans_/step1/btnLevel_");
+            PRIVORALineupBoard board = p.Shown<PRIVORALineupBoard>();
+            p.Wait(() => Under<PRIVORACardItem, PRIVORALineupArea>().Length == 11);
+            p.Click("tactics/tacticAndFormationArea/oneKeyButton_");
+            p.Wait(() => !board.generateCardStartingIds().SequenceEqual(Enumerable.Range(1, 11)) && !DFCGM.current.PRIVORAPlayerClub.isOneKeyExe);
+            int[] picked = board.generateCardStartingIds();
+            p.Click("PRIVORALineupBoard(Clone)/backButton_");
+            p.Wait(() => MenuPlayer.Find("PRIVORALineupBoard(Clone)") == null && MenuPlayer.Find("PRIVORAClimbTowerBoard(Clone)/ContentTrans_/step1/btnLevel_") != null);
+
+            string thrown = null;
+            Application.LogCallback log = (c, st, t) => { if (t == LogType.Exception) thrown = c; };
+            Application.logMessageReceived += log;
+            p.Click("PRIVORAClimbTowerBoard(Clone)/ContentTrans_/step1/btnLevel_");
+            board = p.Shown<PRIVORALineupBoard>();
+            p.Wait(() => MenuPlayer.Find("tactics/tacticAndFormationArea/totalAbility_").GetComponent<Text>().text != "");
+            TestEngine.RunUntil(() => false, 20);
+            Application.logMessageReceived -= log;
+            Assert.Null(thrown);
+            Assert.Equal(picked, board.generateCardStartingIds());
+        }
+    }
+
     // PRIVORA cards: the card catalogue lists the cards with the first one's details.
     [Fact]
     public void ThePrivoraCardCatalogueListsTheCards()
