@@ -303,6 +303,40 @@ public class MenuJobsGroup1Tests
         }
     }
 
+    // PRIVORA lineup: the first one-tap lineup on the practice lineup opens the coach's two lines (guides 10200, 10201);
+    // the player taps through both with no error, and the message box closes.
+    [Fact]
+    public void ThePrivoraPracticeLineupsFirstOneTapShowsTheCoachsTwoLinesTappedThroughWithNoError()
+    {
+        bool notify = PRIVORAGlobalVariable.notifyLineupOnKey;
+        PRIVORAGlobalVariable.notifyLineupOnKey = true;
+        string thrown = null;
+        Application.LogCallback log = (c, st, t) => { if (t == LogType.Exception) thrown = c; };
+        try
+        {
+            using (var p = new MenuPlayer(CMServerType.PRIVORA))
+            {
+                p.Click("PRIVORABtnPractice");
+                p.Shown<PRIVORAPracticeBoard>();
+                p.Click("customBtn");
+                p.Shown<PRIVORALineupBoard>();
+                p.Wait(() => Under<PRIVORACardItem, PRIVORALineupArea>().Length == 11);
+                Application.logMessageReceived += log;
+                p.Click("tactics/tacticAndFormationArea/oneKeyButton_");
+                p.Wait(() => Object.FindObjectOfType<PRIVORAGuideCommunitySpeak>()?.guideIds_.SequenceEqual(new[] { 10200, 10201 }) == true);
+                p.Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+                p.Click("PRIVORAGuideCommunitySpeak(Clone)/handPosButton_");
+                p.Wait(() => Object.FindObjectOfType<PRIVORAGuideCommunitySpeak>() == null);
+                Assert.Null(thrown);
+            }
+        }
+        finally
+        {
+            Application.logMessageReceived -= log;
+            PRIVORAGlobalVariable.notifyLineupOnKey = notify;
+        }
+    }
+
     // PRIVORA lineup: the one-tap lineup on the tower's lineup (the hotspot list's tower, step 1) puts its pick on the
     // pitch; the lineup opened again from the step shows it and starts without an error.
     [Fact]
