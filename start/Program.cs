@@ -317,6 +317,15 @@ namespace Start
             // The KOF settings' page tabs show their state in their images.
             foreach (string tab in new[] { "uiShowButton", "physicsButton" })
                 EngineHost.AddToPrefab("QualitySet", tab, typeof(Button), typeof(Image));
+            // The KOF settings' pages with their switches, in the order each page loads them (KofSwitch).
+            EngineHost.AddToPrefab("QualitySet", "uiData", typeof(QualContentUI));
+            EngineHost.AddToPrefab("QualitySet", "physicsData", typeof(QualContentPhysics));
+            Type[] kofSwitches = { typeof(ToggleSelectSkill), typeof(ToggleSelectAppearence), typeof(ToggleSelectLight),
+                typeof(ToggleSelectSlowCamera), typeof(ToggleSelectShowCelebrateCamera), typeof(ToggleSelectShowYellowCard) };
+            for (int i = 0; i < kofSwitches.Length; i++) KofSwitch("uiData", i, kofSwitches[i], "on", true, false);
+            KofSwitch("physicsData", 0, typeof(ToggleSelectShadowCas), "shadowsCascades", ShadowsCascades.NoCascades, ShadowsCascades.TwoCascades, ShadowsCascades.FourCascades);
+            KofSwitch("physicsData", 1, typeof(ToggleSelectBlendWei), "blendWeights", BlendWeights.OneBone, BlendWeights.TwoBones, BlendWeights.FourBones);
+            KofSwitch("physicsData", 2, typeof(ToggleSelectVSyncCount), "vSyncCount", VSyncCount.DontSync, VSyncCount.EveryVBlank, VSyncCount.EverySecondVBlank);
             // The PRIVORA settings' switches, each with the part that keeps its setting, in the order the board loads them.
             Type[] switches = { typeof(PRIVORAToggleSelectSkill), typeof(PRIVORAToggleSelectAppearence), typeof(PRIVORAToggleSelectLight),
                 typeof(PRIVORAToggleSelectSlowCamera), typeof(PRIVORAToggleSelectShowCelebrateCamera), typeof(PRIVORAToggleSelectShowYellowCard),
@@ -1195,6 +1204,23 @@ namespace Start
         {
             EngineHost.AddToPrefab(board, "tabs");
             foreach (Type tab in tabs) EngineHost.AddToPrefab(board, "tabs/" + tab.Name, typeof(Image), typeof(Button), tab);
+        }
+
+        // A switch of a KOF settings' page: a group of toggles, one on at a time, in the order that the page's reFresh
+        // indexes them, each with the part that keeps its setting and the choice (its field's value) that it makes (the
+        // UI page's: shown, then not).
+        static void KofSwitch(string page, int index, Type part, string field, params object[] choices)
+        {
+            const string path = "Prefabs/UI/DynamicReading/QualitySet";
+            string group = page + "/controllers (" + index + ")";
+            EngineHost.AddToPrefab("QualitySet", group, typeof(ToggleGroup));
+            foreach (object choice in choices)
+            {
+                string toggle = group + "/" + (choice is bool on ? (on ? "on" : "off") : choice.ToString());
+                EngineHost.AddToPrefab("QualitySet", toggle, typeof(Toggle), part);
+                EngineHost.LinkInPrefab(path, toggle, "m_Group", group);
+                EngineHost.SetInPrefab(path, toggle, field, choice);
+            }
         }
 
         static void Tactics(string path, Type board, Type group)
