@@ -377,6 +377,33 @@ public class MenuJobsGroup4Tests
         }
     }
 
+    // The walk-out switched off in the settings that the club info opens takes at once and is kept for the account
+    // (saved on closing the board: its switch is off when the board opens again); switched on again at the end.
+    [Fact]
+    public void KofWalkOutSwitchedOffInTheClubInfoSettingsTakesAndIsKept()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnClubInfo");
+            p.Wait(() => MenuPlayer.Find("qualitySetttingButtonNoAlliance_") != null);
+            p.Click("qualitySetttingButtonNoAlliance_");
+            p.Shown<QualitySet>();
+            p.Click("uiData/controllers (1)/off");   // the walk-out's switch
+            Assert.False(GM.current.showAppearence);
+            p.Click("QualitySet(Clone)/closeButton");
+            p.Wait(() => MenuPlayer.Find("BtnClubInfo") != null && Object.FindObjectOfType<QualitySet>() == null);
+            p.Click("BtnClubInfo");
+            p.Wait(() => MenuPlayer.Find("qualitySetttingButtonNoAlliance_") != null);
+            p.Click("qualitySetttingButtonNoAlliance_");
+            p.Shown<QualitySet>();
+            Assert.True(MenuPlayer.Find("uiData/controllers (1)/off").GetComponent<Toggle>().isOn);
+            Assert.False(MenuPlayer.Find("uiData/controllers (1)/on").GetComponent<Toggle>().isOn);
+            p.Click("uiData/controllers (1)/on");
+            Assert.True(GM.current.showAppearence);
+            p.Click("QualitySet(Clone)/closeButton");
+        }
+    }
+
     // The music switched off on the settings board stays off when the board opens again (saved on closing it);
     // switched on again at the end. The resolution and quit buttons, shown once the stand-in has answered: the
     // resolution set windowed closes its board, and quitting asks first, then quits.
