@@ -16,18 +16,18 @@ public partial class Baller : Character
             attackForward = (theOtherTeam.goalmouthCenterPoint - base.transform.position).normalized;
         }
         float min = realData.dribblingBallVelocityFactor.min;
-        Vector3 vector = attackForward * min;
+        Vector3 step = attackForward * min;
         if (angle != 0f)
         {
-            vector = CCMath.RotateYByCW(vector, angle);
+            step = CCMath.RotateYByCW(step, angle);
         }
         if (!isAttackDirect())
         {
             // When not attacking directly, the dribble step is halved.
-            vector *= 0.5f;
+            step *= 0.5f;
         }
-        vector *= CoreGameManager.current.moveSpeedMultiplier;
-        return base.transform.position + vector;
+        step *= CoreGameManager.current.moveSpeedMultiplier;
+        return base.transform.position + step;
     }
 
     public float getDistance(float v, float t)
@@ -51,16 +51,16 @@ public partial class Baller : Character
     {
         Football football = CoreGameManager.current.football;
         football.setColliderEnabled(true);
-        bool flag = false;
+        bool targetsGoal = false;
         // A target in the opponent's goal area or in the goal counts as a possible goal. Shots
         // always enable the goal check.
         if (theOtherTeam.isInGoalArea(target) || GM.current.field.isGoal(target))
         {
-            flag = true;
+            targetsGoal = true;
         }
         if (!isShoot)
         {
-            if (flag)
+            if (targetsGoal)
             {
                 football.openGoalCheck();
             }
@@ -119,12 +119,12 @@ public partial class Baller : Character
     {
         Football football = CoreGameManager.current.football;
         football.setColliderEnabled(true);
-        bool flag = false;
+        bool targetsGoal = false;
         if (theOtherTeam.isInGoalArea(target) || GM.current.field.isGoal(target))
         {
-            flag = true;
+            targetsGoal = true;
         }
-        if (flag)
+        if (targetsGoal)
         {
             football.openGoalCheck();
         }
@@ -220,45 +220,45 @@ public partial class Baller : Character
 
     private float getSkillExtActionTime(Baller nextBaller, Vector3 targetPos)
     {
-        float num = 0f;
+        float actionTime = 0f;
         if (nextBaller.existAI<HookSkillAI>())
         {
-            num = AnimatorParam.SkillHook.hitTime;
+            actionTime = AnimatorParam.SkillHook.hitTime;
         }
         else if (nextBaller.existAI<GodHandsSkillAI>())
         {
-            num = AnimatorParam.GodHandsSkill.hitTime;
+            actionTime = AnimatorParam.GodHandsSkill.hitTime;
             // Some skills add one extra unit on top of the animation's hit time, and others use
             // the hit time alone.
-            num += 1f;
+            actionTime += 1f;
         }
         else if (nextBaller.existAI<AngryCeoSkillAI>())
         {
-            num = AnimatorParam.HeadingFace.hitTime;
+            actionTime = AnimatorParam.HeadingFace.hitTime;
         }
         else if (nextBaller.existAI<ScorpionSkillAI>())
         {
-            num = AnimatorParam.SkillScorpion.hitTime;
+            actionTime = AnimatorParam.SkillScorpion.hitTime;
         }
         else if (nextBaller.existAI<FishSkillAI>())
         {
-            num = AnimatorParam.SkillFish.hitTime;
-            num += 1f;
+            actionTime = AnimatorParam.SkillFish.hitTime;
+            actionTime += 1f;
         }
         else
         {
-            num = AnimatorParam.HeadingFace.hitTime;
-            num += 1f;
+            actionTime = AnimatorParam.HeadingFace.hitTime;
+            actionTime += 1f;
         }
-        float num2 = disBetweenTwoPoints(nextBaller.transform.position, targetPos);
-        if (num2 > 16f)
+        float targetDistance = disBetweenTwoPoints(nextBaller.transform.position, targetPos);
+        if (targetDistance > 16f)
         {
             // Beyond 16 units from the receiver, each further 8 units adds one unit of action
             // time. Example: 32 units adds (32 - 16) / 8 = 2.
-            float num3 = (num2 - 16f) / 8f;
-            num += num3;
+            float extraTime = (targetDistance - 16f) / 8f;
+            actionTime += extraTime;
         }
-        return num;
+        return actionTime;
     }
 
     private Vector3 getSkillHeight(Baller nextBaller)
@@ -271,69 +271,69 @@ public partial class Baller : Character
         // One scene ReferenceObject is reused as a scratch transform. It is placed on the ground
         // at the target, and the goal centre is read in its local frame. Rotating by that angle
         // turns its forward toward the goal, so the local offsets below are taken facing the goal.
-        GameObject gameObject = UnityEngine.Object.FindObjectOfType<ReferenceObject>().gameObject;
-        gameObject.transform.position = new Vector3(targetPositon.x, 0f, targetPositon.z);
-        Vector3 vector = gameObject.transform.InverseTransformPoint(theOtherTeam.goalmouthCenterPoint);
-        float num = Mathf.Atan2(vector.x, vector.z);
-        float num2 = Mathf.Abs(vector.x);
-        float num3 = Mathf.Abs(vector.z);
+        GameObject referenceObject = UnityEngine.Object.FindObjectOfType<ReferenceObject>().gameObject;
+        referenceObject.transform.position = new Vector3(targetPositon.x, 0f, targetPositon.z);
+        Vector3 localGoal = referenceObject.transform.InverseTransformPoint(theOtherTeam.goalmouthCenterPoint);
+        float turnRadians = Mathf.Atan2(localGoal.x, localGoal.z);
+        float goalOffsetX = Mathf.Abs(localGoal.x);
+        float goalOffsetZ = Mathf.Abs(localGoal.z);
         // When the target is almost on the goal centre, the direction is undefined, so no turn is
         // applied.
-        if (num2 >= 0f && num2 < 0.01f && num3 >= 0f && num3 < 0.01f)
+        if (goalOffsetX >= 0f && goalOffsetX < 0.01f && goalOffsetZ >= 0f && goalOffsetZ < 0.01f)
         {
-            num = 0f;
+            turnRadians = 0f;
         }
         // Atan2 returns radians, and Rotate takes degrees.
-        float angle = num * 57.29578f;
-        gameObject.transform.Rotate(0f, angle, 0f);
-        Vector3 result = gameObject.transform.TransformPoint(new Vector3(0f, 2.41f, 0f));
+        float angle = turnRadians * 57.29578f;
+        referenceObject.transform.Rotate(0f, angle, 0f);
+        Vector3 result = referenceObject.transform.TransformPoint(new Vector3(0f, 2.41f, 0f));
         if (nextBaller.existAI<PowerHeaderSkillAI>())
         {
-            result = gameObject.transform.TransformPoint(new Vector3(-0.01f, 2.41f, 0.93f));
+            result = referenceObject.transform.TransformPoint(new Vector3(-0.01f, 2.41f, 0.93f));
         }
         return result;
     }
 
     private Vector3 getSkillLocalVectorByTargetPositon(Baller nextBaller, Vector3 targetPositon)
     {
-        GameObject gameObject = UnityEngine.Object.FindObjectOfType<ReferenceObject>().gameObject;
-        gameObject.transform.position = new Vector3(targetPositon.x, 0f, targetPositon.z);
-        Vector3 vector = gameObject.transform.InverseTransformPoint(theOtherTeam.goalmouthCenterPoint);
-        float num = Mathf.Atan2(vector.x, vector.z);
-        float num2 = Mathf.Abs(vector.x);
-        float num3 = Mathf.Abs(vector.z);
+        GameObject referenceObject = UnityEngine.Object.FindObjectOfType<ReferenceObject>().gameObject;
+        referenceObject.transform.position = new Vector3(targetPositon.x, 0f, targetPositon.z);
+        Vector3 localGoal = referenceObject.transform.InverseTransformPoint(theOtherTeam.goalmouthCenterPoint);
+        float turnRadians = Mathf.Atan2(localGoal.x, localGoal.z);
+        float goalOffsetX = Mathf.Abs(localGoal.x);
+        float goalOffsetZ = Mathf.Abs(localGoal.z);
         // Same facing step as getNotSkillHeight. The per-skill offsets below are applied relative
         // to a body facing the goal at the target, not the receiver's current facing.
-        if (num2 >= 0f && num2 < 0.01f && num3 >= 0f && num3 < 0.01f)
+        if (goalOffsetX >= 0f && goalOffsetX < 0.01f && goalOffsetZ >= 0f && goalOffsetZ < 0.01f)
         {
-            num = 0f;
+            turnRadians = 0f;
         }
-        float angle = num * 57.29578f;
-        gameObject.transform.Rotate(0f, angle, 0f);
+        float angle = turnRadians * 57.29578f;
+        referenceObject.transform.Rotate(0f, angle, 0f);
         Vector3 result = Vector3.zero;
         if (nextBaller.existAI<HookSkillAI>())
         {
-            result = gameObject.transform.TransformPoint(new Vector3(-1.312f, 1.224f, 0.075f));
+            result = referenceObject.transform.TransformPoint(new Vector3(-1.312f, 1.224f, 0.075f));
         }
         else if (nextBaller.existAI<GodHandsSkillAI>())
         {
-            result = gameObject.transform.TransformPoint(new Vector3(0.23f, 2.733f, 0.62f));
+            result = referenceObject.transform.TransformPoint(new Vector3(0.23f, 2.733f, 0.62f));
         }
         else if (nextBaller.existAI<AngryCeoSkillAI>())
         {
-            result = gameObject.transform.TransformPoint(new Vector3(-0.01f, 2.41f, 0.93f));
+            result = referenceObject.transform.TransformPoint(new Vector3(-0.01f, 2.41f, 0.93f));
         }
         else if (nextBaller.existAI<ScorpionSkillAI>())
         {
-            result = gameObject.transform.TransformPoint(new Vector3(0.12f, 1.332f, 0.56f));
+            result = referenceObject.transform.TransformPoint(new Vector3(0.12f, 1.332f, 0.56f));
         }
         else if (nextBaller.existAI<FishSkillAI>())
         {
-            result = gameObject.transform.TransformPoint(new Vector3(0.37f, 1.4f, 1.2f));
+            result = referenceObject.transform.TransformPoint(new Vector3(0.37f, 1.4f, 1.2f));
         }
         else
         {
-            result = gameObject.transform.TransformPoint(new Vector3(0f, 2.41f, 0f));
+            result = referenceObject.transform.TransformPoint(new Vector3(0f, 2.41f, 0f));
         }
         return result;
     }
@@ -344,19 +344,19 @@ public partial class Baller : Character
         // receiver's AI starts with nobody holding the ball.
         initPassBall(targetPos);
         Football football = CoreGameManager.current.football;
-        float num = Vector3.Distance(targetPos, football.transform.position);
-        bool flag = false;
-        bool flag2 = false;
+        float passDistance = Vector3.Distance(targetPos, football.transform.position);
+        bool isLofted = false;
+        bool isIntercepted = false;
         // The pass counts as lofted when it is aimed at 1 or higher over a short distance, or when
         // it covers 20 units or more at any height. Lofted passes lead to chest receiving and to
         // the keeper check.
-        if (targetPos.y >= 1f && num < 20f)
+        if (targetPos.y >= 1f && passDistance < 20f)
         {
-            flag = true;
+            isLofted = true;
         }
-        else if (num >= 20f)
+        else if (passDistance >= 20f)
         {
-            flag = true;
+            isLofted = true;
         }
         if (nextBaller != null)
         {
@@ -368,17 +368,17 @@ public partial class Baller : Character
                 // A header is considered for corners and goal-area passes, and for high or lofted
                 // balls landing in the receiver's head-receive area. Restricted-area and ground
                 // passes are excluded just below.
-                bool headReceive = passType == PassType.Corner || passType == PassType.PassToGoalArea || ((passType == PassType.HighBall || flag) && nextBaller.team.isInGoalHeadReceiveArea(targetPos));
+                bool headReceive = passType == PassType.Corner || passType == PassType.PassToGoalArea || ((passType == PassType.HighBall || isLofted) && nextBaller.team.isInGoalHeadReceiveArea(targetPos));
                 if (headReceive && passType != PassType.RestrictedArea && passType != PassType.GodSeeGroundPass && passType != PassType.GodSeeGroundPassInGoalArea)
                 {
-                    AI<Baller> aI = null;
-                    aI = nextBaller.findSkillAI();
+                    AI<Baller> skillAI = null;
+                    skillAI = nextBaller.findSkillAI();
                     // Only the listed header skills, or a first skill of type 5, qualify. The team
                     // must also have enough points for the skill's cost.
-                    if (aI != null && (aI.GetType().FullName.Equals("FishSkillAI") || aI.GetType().FullName.Equals("ScorpionSkillAI") || aI.GetType().FullName.Equals("HookSkillAI") || aI.GetType().FullName.Equals("GodHandsSkillAI") || aI.GetType().FullName.Equals("PowerHeaderSkillAI") || aI.GetType().FullName.Equals("ViolentHeaderSkillAI") || aI.GetType().FullName.Equals("MountTaiShanSkillAI") || aI.GetType().FullName.Equals("AngryCeoSkillAI") || aI.GetType().FullName.Equals("AirBombSkillAI") || nextBaller.data.skills[0].skillType == 5) && nextBaller.data.activeSkillPoints <= nextBaller.team.data.points)
+                    if (skillAI != null && (skillAI.GetType().FullName.Equals("FishSkillAI") || skillAI.GetType().FullName.Equals("ScorpionSkillAI") || skillAI.GetType().FullName.Equals("HookSkillAI") || skillAI.GetType().FullName.Equals("GodHandsSkillAI") || skillAI.GetType().FullName.Equals("PowerHeaderSkillAI") || skillAI.GetType().FullName.Equals("ViolentHeaderSkillAI") || skillAI.GetType().FullName.Equals("MountTaiShanSkillAI") || skillAI.GetType().FullName.Equals("AngryCeoSkillAI") || skillAI.GetType().FullName.Equals("AirBombSkillAI") || nextBaller.data.skills[0].skillType == 5) && nextBaller.data.activeSkillPoints <= nextBaller.team.data.points)
                     {
                         Vector3 targetPositon = new Vector3(targetPos.x, 0f, targetPos.z);
-                        if (aI.GetType().FullName.Equals("ScorpionSkillAI") || aI.GetType().FullName.Equals("HookSkillAI") || aI.GetType().FullName.Equals("GodHandsSkillAI"))
+                        if (skillAI.GetType().FullName.Equals("ScorpionSkillAI") || skillAI.GetType().FullName.Equals("HookSkillAI") || skillAI.GetType().FullName.Equals("GodHandsSkillAI"))
                         {
                             if (passType == PassType.PassToGoalArea)
                             {
@@ -394,7 +394,7 @@ public partial class Baller : Character
                                 CoreGameManager.current.football.passPosition = targetPos;
                             }
                         }
-                        else if (aI.GetType().FullName.Equals("FishSkillAI") || aI.GetType().FullName.Equals("AngryCeoSkillAI"))
+                        else if (skillAI.GetType().FullName.Equals("FishSkillAI") || skillAI.GetType().FullName.Equals("AngryCeoSkillAI"))
                         {
                             if (passType == PassType.PassToGoalArea)
                             {
@@ -413,18 +413,18 @@ public partial class Baller : Character
                             targetPos = getNotSkillHeight(nextBaller, targetPositon);
                         }
                         nextBaller.lockAntiHeadShootAI = false;
-                        bool flag3 = false;
+                        bool skillRollWon = false;
                         // Home and guest sides roll against different odds. If the roll fails, the
                         // skill aim set above is replaced by a plain header where one applies.
                         if (nextBaller.team == CoreGameManager.current.teamA && (float)nextBaller.randomSkillRate < nextBaller.MatchSkillHomeOdds)
                         {
-                            flag3 = true;
+                            skillRollWon = true;
                         }
                         else if (nextBaller.team == CoreGameManager.current.teamB && (float)nextBaller.randomSkillRate < nextBaller.data.skillGuestOdds)
                         {
-                            flag3 = true;
+                            skillRollWon = true;
                         }
-                        if (!flag3)
+                        if (!skillRollWon)
                         {
                             if (passType == PassType.PassToGoalArea)
                             {
@@ -504,8 +504,8 @@ public partial class Baller : Character
             {
                 // The result is kept so that the keeper is not alerted when the pass was
                 // intercepted.
-                flag2 = checkRestrictedAreaSpot();
-                if (flag2)
+                isIntercepted = checkRestrictedAreaSpot();
+                if (isIntercepted)
                 {
                     CoreGameManager.current.lastHoldingBaller = null;
                     CoreGameManager.current.receivingBaller = null;
@@ -542,7 +542,7 @@ public partial class Baller : Character
                 {
                     nextBaller.tryInvokingReceiveAI<FootingReceiveAIGuide>();
                 }
-                else if (flag)
+                else if (isLofted)
                 {
                     nextBaller.tryInvokingReceiveAI<ChestingReceiveAI>();
                 }
@@ -594,7 +594,7 @@ public partial class Baller : Character
         else if (passType == PassType.RestrictedArea)
         {
             LongPassGroundKickBall(targetPos);
-            if (!flag2)
+            if (!isIntercepted)
             {
                 GKWaitBallAction(CoreGameManager.current.kFootball.velocity, base.transform.position, targetPos);
             }
@@ -603,12 +603,12 @@ public partial class Baller : Character
         {
             // Flight time grows by 0.05 per unit of distance, up to 2. Example: 30 units gives
             // 1.5, and 40 units or more gives 2.
-            float num2 = disBetweenTwoPoints(base.transform.position, targetPos) * 0.05f;
-            if (num2 > 2f)
+            float flightTime = disBetweenTwoPoints(base.transform.position, targetPos) * 0.05f;
+            if (flightTime > 2f)
             {
-                num2 = 2f;
+                flightTime = 2f;
             }
-            GodSeePassGroundKickBall(targetPos, num2);
+            GodSeePassGroundKickBall(targetPos, flightTime);
         }
         else if (passType == PassType.LongBallSkillAI)
         {
@@ -625,32 +625,32 @@ public partial class Baller : Character
         {
             kickBall(targetPos);
             // Only lofted passes into that same zone reach the wedge test below.
-            if (!flag || !(targetPos.z * team.attackForward.z > 25f) || !(Mathf.Abs(targetPos.x) < 20f))
+            if (!isLofted || !(targetPos.z * team.attackForward.z > 25f) || !(Mathf.Abs(targetPos.x) < 20f))
             {
                 return;
             }
             // Sign of the goal's z, so +1 or -1. It picks which goal line, at ±52.5, the posts at
             // x = ±4 lie on.
-            float num3 = Mathf.Abs(theOtherTeam.goalmouthCenterPoint.z) / theOtherTeam.goalmouthCenterPoint.z;
-            Vector3 worldPosition = new Vector3(-4f, 0f, 52.5f * num3);
-            Vector3 vector = new Vector3(4f, 0f, 52.5f * num3);
+            float goalSide = Mathf.Abs(theOtherTeam.goalmouthCenterPoint.z) / theOtherTeam.goalmouthCenterPoint.z;
+            Vector3 leftPost = new Vector3(-4f, 0f, 52.5f * goalSide);
+            Vector3 rightPost = new Vector3(4f, 0f, 52.5f * goalSide);
             // tickPosition was flattened to y = 0 in initPassBall, so all angles below are
             // measured from the ground point where the ball was kicked.
             Vector3 tickPosition = CoreGameManager.current.football.tickPosition;
             Vector3 passPosition = CoreGameManager.current.football.passPosition;
-            Vector3 worldVector = worldPosition - tickPosition;
-            Vector3 worldVector2 = vector - tickPosition;
-            float num4 = Vector3.Angle(worldVector.normalized, worldVector2.normalized);
-            Vector3 worldVector3 = passPosition - tickPosition;
-            Vector3 worldVector4 = worldPosition - tickPosition;
-            float num5 = Vector3.Angle(worldVector3.normalized, worldVector4.normalized);
-            Vector3 worldVector5 = passPosition - tickPosition;
-            Vector3 worldVector6 = vector - tickPosition;
-            float num6 = Vector3.Angle(worldVector5.normalized, worldVector6.normalized);
+            Vector3 toLeftPost = leftPost - tickPosition;
+            Vector3 toRightPost = rightPost - tickPosition;
+            float angleBetweenPosts = Vector3.Angle(toLeftPost.normalized, toRightPost.normalized);
+            Vector3 toPass = passPosition - tickPosition;
+            Vector3 toLeftPostAgain = leftPost - tickPosition;
+            float angleToLeftPost = Vector3.Angle(toPass.normalized, toLeftPostAgain.normalized);
+            Vector3 toPassAgain = passPosition - tickPosition;
+            Vector3 toRightPostAgain = rightPost - tickPosition;
+            float angleToRightPost = Vector3.Angle(toPassAgain.normalized, toRightPostAgain.normalized);
             // The pass point lies inside the post-to-post wedge when its angles to the two posts
             // add up to the angle between the posts. The 1 degree allows for rounding. A point
             // outside the wedge gives a larger sum, so the keeper is not alerted.
-            if (num5 + num6 - 1f < num4)
+            if (angleToLeftPost + angleToRightPost - 1f < angleBetweenPosts)
             {
                 Debug.Log("IS OK!");
                 GKSaveLongBallAction(CoreGameManager.current.kFootball.velocity, base.transform.position, targetPos);
@@ -663,8 +663,8 @@ public partial class Baller : Character
         // The shared list is cleared and refilled on every call, and the returned array is a
         // snapshot of it.
         spotOtherTeamBallers.Clear();
-        float num = 90f;
-        float num2 = 2f;
+        float maxAngle = 90f;
+        float maxDistance = 2f;
         for (int i = 0; i < currentBaller.theOtherTeam.ballers.Length; i++)
         {
             Baller baller = currentBaller.theOtherTeam.ballers[i];
@@ -678,9 +678,9 @@ public partial class Baller : Character
             {
                 continue;
             }
-            Vector3 vector = currentBaller.transform.InverseTransformPoint(baller.transform.position);
-            float num3 = Vector3.Distance(currentBaller.transform.position, baller.transform.position);
-            if (Mathf.Abs(Mathf.Atan2(vector.x, vector.z)) * Mathf.Rad2Deg <= num && num3 <= num2)
+            Vector3 localPos = currentBaller.transform.InverseTransformPoint(baller.transform.position);
+            float distance = Vector3.Distance(currentBaller.transform.position, baller.transform.position);
+            if (Mathf.Abs(Mathf.Atan2(localPos.x, localPos.z)) * Mathf.Rad2Deg <= maxAngle && distance <= maxDistance)
             {
                 spotOtherTeamBallers.Add(baller);
             }
@@ -693,24 +693,24 @@ public partial class Baller : Character
         bool result = false;
         if (CoreGameManager.current.receivingBaller != null && lastDefenseBaller != null)
         {
-            float num = disBetweenTwoPoints(base.transform.position, CoreGameManager.current.receivingBaller.transform.position);
-            float num2 = disBetweenTwoPoints(base.transform.position, lastDefenseBaller.transform.position);
+            float passLength = disBetweenTwoPoints(base.transform.position, CoreGameManager.current.receivingBaller.transform.position);
+            float defenderDistance = disBetweenTwoPoints(base.transform.position, lastDefenseBaller.transform.position);
             // The defender must be within 0.3 of the pass length, widened by spotScope as a
             // percentage, and never less than 2. Example: a 20-unit pass with spotScope 50 gives
             // 20 * 0.3 * 1.5 = 9.
-            float num3 = num * 0.3f * (1f + lastDefenseBaller.data.spotScope / 100f);
-            if (num3 < 2f)
+            float spotRadius = passLength * 0.3f * (1f + lastDefenseBaller.data.spotScope / 100f);
+            if (spotRadius < 2f)
             {
-                num3 = 2f;
+                spotRadius = 2f;
             }
-            if (num2 <= num3)
+            if (defenderDistance <= spotRadius)
             {
                 // Random.Range with int bounds excludes the upper bound, so this yields 0.01 to
                 // 1.00 in steps of 0.01. A success rate of 1 or more always intercepts, and a rate
                 // below 0.01 never does.
-                float num4 = UnityEngine.Random.Range(1, 101) / 100f;
-                float num5 = CoreGameManager.current.SpotSuccessRate(this, lastDefenseBaller, lastCorePersionBaller);
-                if (num4 <= num5)
+                float roll = UnityEngine.Random.Range(1, 101) / 100f;
+                float successRate = CoreGameManager.current.SpotSuccessRate(this, lastDefenseBaller, lastCorePersionBaller);
+                if (roll <= successRate)
                 {
                     result = true;
                     theOtherTeam.stealGroundBallBaller = lastDefenseBaller;
@@ -728,10 +728,10 @@ public partial class Baller : Character
             // Here the radius is half the pass length, measured around the receiver rather than
             // the passer, and has the same minimum of 2. Example: 10 units with spotScope 0 gives
             // 5.
-            float num = disBetweenTwoPoints(base.transform.position, CoreGameManager.current.receivingBaller.transform.position) * 0.5f * (1f + lastDefenseBaller.data.spotScope / 100f);
-            if (num < 2f)
+            float spotRadius = disBetweenTwoPoints(base.transform.position, CoreGameManager.current.receivingBaller.transform.position) * 0.5f * (1f + lastDefenseBaller.data.spotScope / 100f);
+            if (spotRadius < 2f)
             {
-                num = 2f;
+                spotRadius = 2f;
             }
             List<Baller> list = new List<Baller>();
             // Starts at index 1, so the first entry of the other team's ballers is never a
@@ -739,7 +739,7 @@ public partial class Baller : Character
             for (int i = 1; i < theOtherTeam.ballers.Length; i++)
             {
                 Baller baller = theOtherTeam.ballers[i];
-                if (disBetweenTwoPoints(CoreGameManager.current.receivingBaller.transform.position, baller.transform.position) <= num)
+                if (disBetweenTwoPoints(CoreGameManager.current.receivingBaller.transform.position, baller.transform.position) <= spotRadius)
                 {
                     list.Add(baller);
                 }
@@ -748,24 +748,24 @@ public partial class Baller : Character
             {
                 // The candidate with the highest revised spot value is the one tested. The other
                 // candidates in range get no roll.
-                Baller baller2 = (from o in list
+                Baller interceptor = (from o in list
                                   orderby o.dataRevise.spot descending
                                   select o).ToArray()[0];
-                float num2 = UnityEngine.Random.Range(1, 101) / 100f;
-                float num3 = CoreGameManager.current.SpotSuccessRate(this, baller2, null);
-                if (num2 <= num3)
+                float roll = UnityEngine.Random.Range(1, 101) / 100f;
+                float successRate = CoreGameManager.current.SpotSuccessRate(this, interceptor, null);
+                if (roll <= successRate)
                 {
                     result = true;
-                    theOtherTeam.stealGroundBallBaller = baller2;
+                    theOtherTeam.stealGroundBallBaller = interceptor;
                 }
             }
         }
         return result;
     }
 
-    private bool inRange(float num, float mMin, float mMax)
+    private bool inRange(float value, float mMin, float mMax)
     {
-        if (num >= mMin && num <= mMax)
+        if (value >= mMin && value <= mMax)
         {
             return true;
         }
