@@ -8,12 +8,12 @@ public partial class Baller : Character
 	/// </summary>
 	public bool isSkillShootWithBaller(Baller lastHoldingBaller)
 	{
-		bool flag = true;
+		bool result = true;
 		if ((Object)lastHoldingBaller != (Object)null && lastHoldingBaller.data.skills[0] != null && lastHoldingBaller.data.skills[0].skillType == 2 && lastHoldingBaller.data.skills[0].tapAICondition.ready(lastHoldingBaller, lastHoldingBaller.findSkillAI(), null) && lastHoldingBaller.data.activeSkillPoints <= lastHoldingBaller.team.data.points)
 		{
-			flag = false;
+			result = false;
 		}
-		return flag;
+		return result;
 	}
 
 	public bool isShowBlockTackleUnionReceiveAI(Baller defenderBaller)
@@ -32,7 +32,7 @@ public partial class Baller : Character
 	public bool isHasTacleSkillAi(Baller defenderBaller)
 	{
 		bool result = false;
-		bool flag = false;
+		bool skillRollWon = false;
 		if ((Object)defenderBaller == (Object)null)
 		{
 			return result;
@@ -41,15 +41,15 @@ public partial class Baller : Character
 		// data.skillGuestOdds for teamB. A baller on neither team never passes this gate.
 		if ((Object)defenderBaller.team == (Object)CoreGameManager.current.teamA && defenderBaller.randomSkillRate < defenderBaller.MatchSkillHomeOdds)
 		{
-			flag = true;
+			skillRollWon = true;
 		}
 		else if ((Object)defenderBaller.team == (Object)CoreGameManager.current.teamB && defenderBaller.randomSkillRate < (float)defenderBaller.data.skillGuestOdds)
 		{
-			flag = true;
+			skillRollWon = true;
 		}
 		// A null defender returns false at the top of this method, so it never reaches this
 		// null check.
-		if (flag && (Object)defenderBaller != (Object)null && defenderBaller.data.skills[0].skillType == 3 && defenderBaller.data.activeSkillPoints <= defenderBaller.team.data.points && defenderBaller.data.skills[0].triggerAICondition != null && defenderBaller.data.skills[0].triggerAICondition.ready(defenderBaller, defenderBaller.findSkillAI(), null))
+		if (skillRollWon && (Object)defenderBaller != (Object)null && defenderBaller.data.skills[0].skillType == 3 && defenderBaller.data.activeSkillPoints <= defenderBaller.team.data.points && defenderBaller.data.skills[0].triggerAICondition != null && defenderBaller.data.skills[0].triggerAICondition.ready(defenderBaller, defenderBaller.findSkillAI(), null))
 		{
 			result = true;
 		}
@@ -62,10 +62,10 @@ public partial class Baller : Character
 	/// </summary>
 	public bool IsEnterArea(Vector3 target, float range = 0.2f)
 	{
-		Vector3 a = base.transform.position;
-		a.y = 0f;
+		Vector3 flatPosition = base.transform.position;
+		flatPosition.y = 0f;
 		target.y = 0f;
-		if ((a - target).sqrMagnitude < range * range)
+		if ((flatPosition - target).sqrMagnitude < range * range)
 		{
 			return true;
 		}
@@ -76,12 +76,12 @@ public partial class Baller : Character
 	{
 		// These are sign values, +1 or -1. A z of exactly 0 gives 0/0, which is NaN, and the int
 		// cast of NaN makes the comparison unreliable.
-		int num = (int)(team.goalmouthCenterPoint.z / Mathf.Abs(team.goalmouthCenterPoint.z));
-		int num2 = (int)(base.transform.position.z / Mathf.Abs(base.transform.position.z));
-		if (num != num2)
+		int goalSide = (int)(team.goalmouthCenterPoint.z / Mathf.Abs(team.goalmouthCenterPoint.z));
+		int ownSide = (int)(base.transform.position.z / Mathf.Abs(base.transform.position.z));
+		if (goalSide != ownSide)
 		{
 			// Puts the keeper back on its own half at |z| = 51.5, keeping x and setting y to 0.
-			base.transform.position = new Vector3(base.transform.position.x, 0f, 51.5f * (float)num);
+			base.transform.position = new Vector3(base.transform.position.x, 0f, 51.5f * (float)goalSide);
 		}
 	}
 
@@ -101,9 +101,9 @@ public partial class Baller : Character
 	{
 		// The squared distance is used as the speed factor and then clamped to
 		// runVelecityFactorRange. For example, a target 3 units away gives 9 before clamping.
-		float num = (target - base.transform.position).sqrMagnitude;
-		num = realData.runVelecityFactorRange.clamp(num);
-		ForwardTo(target, num);
+		float speedFactor = (target - base.transform.position).sqrMagnitude;
+		speedFactor = realData.runVelecityFactorRange.clamp(speedFactor);
+		ForwardTo(target, speedFactor);
 	}
 
 	[IFix.Core.IDTag(1)]
@@ -142,10 +142,10 @@ public partial class Baller : Character
 	{
 		// Speed is speed/2000 + 6, capped at 12, then raised by skillSpeedAdditionPer percent. For
 		// example, speed 8000 gives 4 + 6 = 10, and a 20% bonus makes it 12.
-		float num = 2000f;
-		float num2 = 6f;
-		float num3 = 12f;
-		return Mathf.Min((float)dataRevise.speed / num + num2, num3) * (1f + data.skillSpeedAdditionPer / 100f);
+		float speedDivisor = 2000f;
+		float baseVelocity = 6f;
+		float velocityCap = 12f;
+		return Mathf.Min((float)dataRevise.speed / speedDivisor + baseVelocity, velocityCap) * (1f + data.skillSpeedAdditionPer / 100f);
 	}
 
 	public float getMaxVelocity()
@@ -186,104 +186,104 @@ public partial class Baller : Character
 		shootGradeCounter.clear();
 		// Shooting ability relative to the team's best shooter.
 		shootGradeCounter.addSum(data.shoot / team.dataValueMax.shoot, "shoot", 1f);
-		Vector3 vector = theOtherTeam.goalmouthCenterPoint - base.transform.position;
-		float magnitude = vector.magnitude;
-		bool flag = false;
-		float val = 0f;
+		Vector3 toGoal = theOtherTeam.goalmouthCenterPoint - base.transform.position;
+		float goalDistance = toGoal.magnitude;
+		bool inLongShotRange = false;
+		float distanceRatio = 0f;
 		// Distance bands: beyond max scores 0, within min scores 3, from min to 16.5 scores 1.
-		// Between 16.5 and max no ratio is set (it stays 0), and the flag arms the random override
+		// Between 16.5 and max no ratio is set (it stays 0), and inLongShotRange arms the random override
 		// further down.
-		if (magnitude > realData.shootDistance.max)
+		if (goalDistance > realData.shootDistance.max)
 		{
-			val = 0f;
+			distanceRatio = 0f;
 		}
-		else if (magnitude <= realData.shootDistance.min)
+		else if (goalDistance <= realData.shootDistance.min)
 		{
-			val = 3f;
+			distanceRatio = 3f;
 		}
-		else if (magnitude > realData.shootDistance.min && magnitude <= 16.5f)
+		else if (goalDistance > realData.shootDistance.min && goalDistance <= 16.5f)
 		{
-			val = 1f;
+			distanceRatio = 1f;
 		}
-		else if (magnitude <= realData.shootDistance.max && magnitude > 16.5f)
+		else if (goalDistance <= realData.shootDistance.max && goalDistance > 16.5f)
 		{
-			flag = true;
+			inLongShotRange = true;
 		}
-		shootGradeCounter.addRatio(val, "distanceFromGoalFactor");
+		shootGradeCounter.addRatio(distanceRatio, "distanceFromGoalFactor");
 		// When the z-gap to the goal is wider than the goal area width, the angle factor is fixed
 		// at 1. Closer in, the factor falls linearly from 1 at 0° to 0 at 90° off the attack
 		// direction, and goes negative beyond 90°.
-		float val2 = (!(Mathf.Abs(theOtherTeam.goalmouthCenterPoint.z - base.transform.position.z) > GM.current.field.GoalAreaWidth)) ? (1f - Vector3.Angle(team.attackForward, vector) / 90f) : 1f;
-		shootGradeCounter.addRatio(val2, "angleToGoalPointFactor");
-		float num = shootGradeCounter.result();
-		gradeData.shootGrade = num * 100f;
+		float angleRatio = (!(Mathf.Abs(theOtherTeam.goalmouthCenterPoint.z - base.transform.position.z) > GM.current.field.GoalAreaWidth)) ? (1f - Vector3.Angle(team.attackForward, toGoal) / 90f) : 1f;
+		shootGradeCounter.addRatio(angleRatio, "angleToGoalPointFactor");
+		float shootRatio = shootGradeCounter.result();
+		gradeData.shootGrade = shootRatio * 100f;
 		passAndHoldgradeCounter.clear();
-		float value = (float)data.abilityValue / team.abilityMaxBaller.data.abilityValue;
-		passAndHoldgradeCounter.addSum(value, "abilityValue", 1f);
+		float abilityRatio = (float)data.abilityValue / team.abilityMaxBaller.data.abilityValue;
+		passAndHoldgradeCounter.addSum(abilityRatio, "abilityValue", 1f);
 		// Position factor falls by 0.75 over a full field length. For example, 0.5 of a field
 		// length away gives 1 - 0.375 = 0.625.
-		float val3 = 1f - magnitude / GM.current.field.Length * 0.75f;
+		float positionRatio = 1f - goalDistance / GM.current.field.Length * 0.75f;
 		// Strikers deep in the attacking half (attack-relative z > 25) and midfielders beyond -20
 		// get a boost of 1.5x and 1.25x respectively.
 		if (positionType == CardPostionMini.ST && base.transform.position.z * team.attackForward.z > 25f)
 		{
-			val3 *= 1.5f;
+			positionRatio *= 1.5f;
 		}
 		if (positionType == CardPostionMini.M && base.transform.position.z * team.attackForward.z > -20f)
 		{
-			val3 *= 1.25f;
+			positionRatio *= 1.25f;
 		}
 		if ((Object)CoreGameManager.current.lastHoldingBaller == (Object)this)
 		{
-			passAndHoldgradeCounter.addRatio(val2, "angleToGoalPointFactor");
-			passAndHoldgradeCounter.addRatio(val3, "postionFactor");
+			passAndHoldgradeCounter.addRatio(angleRatio, "angleToGoalPointFactor");
+			passAndHoldgradeCounter.addRatio(positionRatio, "postionFactor");
 		}
 		else
 		{
-			float num2 = (CoreGameManager.current.lastHoldingBaller.transform.position - base.transform.position).magnitude;
-			float val4 = 0f;
+			float holderDistance = (CoreGameManager.current.lastHoldingBaller.transform.position - base.transform.position).magnitude;
+			float passReachRatio = 0f;
 			// Reach of the current holder's pass. Beyond max the factor stays 0. Closer than 4
 			// units it is also 0, so teammates at the holder's feet are not chosen. Between min
 			// and max it falls linearly from 1 to 0.
-			if (num2 <= CoreGameManager.current.lastHoldingBaller.realData.passDistance.max)
+			if (holderDistance <= CoreGameManager.current.lastHoldingBaller.realData.passDistance.max)
 			{
-				if (num2 <= CoreGameManager.current.lastHoldingBaller.realData.passDistance.min)
+				if (holderDistance <= CoreGameManager.current.lastHoldingBaller.realData.passDistance.min)
 				{
-					if (num2 < 4f)
+					if (holderDistance < 4f)
 					{
-						val4 = 0f;
+						passReachRatio = 0f;
 					}
 					else
 					{
-						val4 = 1f;
+						passReachRatio = 1f;
 					}
 				}
 				else
 				{
-					val4 = 1f - (num2 - CoreGameManager.current.lastHoldingBaller.realData.passDistance.min) / (CoreGameManager.current.lastHoldingBaller.realData.passDistance.max - CoreGameManager.current.lastHoldingBaller.realData.passDistance.min);
+					passReachRatio = 1f - (holderDistance - CoreGameManager.current.lastHoldingBaller.realData.passDistance.min) / (CoreGameManager.current.lastHoldingBaller.realData.passDistance.max - CoreGameManager.current.lastHoldingBaller.realData.passDistance.min);
 				}
 			}
-			val3 *= val4;
-			passAndHoldgradeCounter.addRatio(val3, "postionFactor");
-			if (val3 > 0f)
+			positionRatio *= passReachRatio;
+			passAndHoldgradeCounter.addRatio(positionRatio, "postionFactor");
+			if (positionRatio > 0f)
 			{
-				float num3 = CoreGameManager.current.lastHoldingBaller.angleToMe(base.transform.position);
+				float angleOffFacing = CoreGameManager.current.lastHoldingBaller.angleToMe(base.transform.position);
 				// Only receivers more than 90° off the holder's facing are penalised, scaled to 0
 				// at 180°.
-				num3 -= 90f;
-				if (num3 > 0f)
+				angleOffFacing -= 90f;
+				if (angleOffFacing > 0f)
 				{
-					passAndHoldgradeCounter.addRatio(1f - num3 / 90f, "angleToDribbling");
+					passAndHoldgradeCounter.addRatio(1f - angleOffFacing / 90f, "angleToDribbling");
 				}
 			}
 		}
 		gradeData.holdGrade = passAndHoldgradeCounter.result() * 100f;
 		// A roughly 1-in-60 chance per tick that a long-range shooter's shot grade is replaced
 		// with the hold grade scaled by 100/90.
-		if (flag && Random.Range(0f, 60f) < 1f)
+		if (inLongShotRange && Random.Range(0f, 60f) < 1f)
 		{
-			num = gradeData.holdGrade / 90f;
-			gradeData.shootGrade = num * 100f;
+			shootRatio = gradeData.holdGrade / 90f;
+			gradeData.shootGrade = shootRatio * 100f;
 		}
 	}
 
@@ -427,8 +427,8 @@ public partial class Baller : Character
 		base.UpdateAnimator();
 		if (onGround)
 		{
-			Transform transform = currentFrontFoot();
-			animator.SetFloat("Leg", (float)(((Object)transform != (Object)rightFootTransform) ? (-1) : 1));
+			Transform frontFoot = currentFrontFoot();
+			animator.SetFloat("Leg", (float)(((Object)frontFoot != (Object)rightFootTransform) ? (-1) : 1));
 		}
 		else
 		{
@@ -438,7 +438,7 @@ public partial class Baller : Character
 
 	public virtual void OnAnimatorMove()
 	{
-		float sqrMagnitude;
+		float frameDistance;
 		if (useRootMotionBySkill)
 		{
 			onAnimatorMoveV1 = animator.deltaPosition;
@@ -459,30 +459,30 @@ public partial class Baller : Character
 		{
 			if (isCornerBaller() || CoreGameManager.current.matchState == MatchState.Celebrate)
 			{
-				float num = 1f;
+				float speedScale = 1f;
 				if (isEnterState("RunHolding"))
 				{
-					num = 1.25f;
+					speedScale = 1.25f;
 				}
 				// Root-motion displacement converted to a velocity, scaled by 1.25 while in
 				// RunHolding and by the match speed multiplier.
-				onAnimatorMoveV = animator.deltaPosition * num * CoreGameManager.current.moveSpeedMultiplier / GM.current.deltaTime;
+				onAnimatorMoveV = animator.deltaPosition * speedScale * CoreGameManager.current.moveSpeedMultiplier / GM.current.deltaTime;
 				if (float.IsNaN(onAnimatorMoveV.x))
 				{
 					onAnimatorMoveV = animator.deltaPosition;
-					float num2 = onAnimatorMoveV.x * 60f;
-					float num3 = onAnimatorMoveV.z * 60f;
+					float deltaX = onAnimatorMoveV.x * 60f;
+					float deltaZ = onAnimatorMoveV.z * 60f;
 					// NaN fallback: each axis is treated as a per-frame delta at 60 fps and its
 					// magnitude capped at 6. A zero delta gives 0/0 as its sign, which is why the
 					// second NaN check follows.
-					float num4 = num2 / Mathf.Abs(num2);
-					num2 = Mathf.Min(Mathf.Abs(num2), 6f);
-					float num5 = num3 / Mathf.Abs(num3);
-					num3 = Mathf.Min(Mathf.Abs(num3), 6f);
-					num2 *= num4;
-					num3 *= num5;
-					onAnimatorMoveV.x = num2;
-					onAnimatorMoveV.z = num3;
+					float signX = deltaX / Mathf.Abs(deltaX);
+					deltaX = Mathf.Min(Mathf.Abs(deltaX), 6f);
+					float signZ = deltaZ / Mathf.Abs(deltaZ);
+					deltaZ = Mathf.Min(Mathf.Abs(deltaZ), 6f);
+					deltaX *= signX;
+					deltaZ *= signZ;
+					onAnimatorMoveV.x = deltaX;
+					onAnimatorMoveV.z = deltaZ;
 				}
 				onAnimatorMoveV.y = 0f;
 				rigidbody_.velocity = onAnimatorMoveV;
@@ -503,16 +503,16 @@ public partial class Baller : Character
 				if (float.IsNaN(onAnimatorMoveV.x) || float.IsNaN(onAnimatorMoveV.z))
 				{
 					onAnimatorMoveV = animator.deltaPosition;
-					float num6 = onAnimatorMoveV.x * 60f;
-					float num7 = onAnimatorMoveV.z * 60f;
-					float num8 = num6 / Mathf.Abs(num6);
-					num6 = Mathf.Min(Mathf.Abs(num6), 6f);
-					float num9 = num7 / Mathf.Abs(num7);
-					num7 = Mathf.Min(Mathf.Abs(num7), 6f);
-					num6 *= num8;
-					num7 *= num9;
-					onAnimatorMoveV.x = num6;
-					onAnimatorMoveV.z = num7;
+					float deltaX = onAnimatorMoveV.x * 60f;
+					float deltaZ = onAnimatorMoveV.z * 60f;
+					float signX = deltaX / Mathf.Abs(deltaX);
+					deltaX = Mathf.Min(Mathf.Abs(deltaX), 6f);
+					float signZ = deltaZ / Mathf.Abs(deltaZ);
+					deltaZ = Mathf.Min(Mathf.Abs(deltaZ), 6f);
+					deltaX *= signX;
+					deltaZ *= signZ;
+					onAnimatorMoveV.x = deltaX;
+					onAnimatorMoveV.z = deltaZ;
 				}
 				if (float.IsNaN(onAnimatorMoveV.x) || float.IsNaN(onAnimatorMoveV.z))
 				{
@@ -525,13 +525,13 @@ public partial class Baller : Character
 				{
 					onAnimatorMoveV1 = animator.deltaPosition;
 					onAnimatorMoveV2 = animator.deltaRotation.eulerAngles;
-					Vector3 position2 = base.transform.position + onAnimatorMoveV1;
-					position2.y = onAnimatorMoveV1.y;
-					if (position2.y < 0f)
+					Vector3 position = base.transform.position + onAnimatorMoveV1;
+					position.y = onAnimatorMoveV1.y;
+					if (position.y < 0f)
 					{
-						position2.y = 0f;
+						position.y = 0f;
 					}
-					base.transform.position = position2;
+					base.transform.position = position;
 					base.transform.rotation = Quaternion.Euler(base.transform.rotation.eulerAngles.x + onAnimatorMoveV2.x, base.transform.rotation.eulerAngles.y + onAnimatorMoveV2.y, base.transform.rotation.eulerAngles.z + onAnimatorMoveV2.z);
 				}
 				rigidbody_.velocity = onAnimatorMoveV;
@@ -539,25 +539,25 @@ public partial class Baller : Character
 		}
 		// Moving distance assumes a 60 fps frame, so it adds |v|/60 each call. It keeps
 		// accumulating on paths that leave onAnimatorMoveV unchanged.
-		sqrMagnitude = onAnimatorMoveV.magnitude / 60f;
-		statisticData.totalMovingDistance += sqrMagnitude;
+		frameDistance = onAnimatorMoveV.magnitude / 60f;
+		statisticData.totalMovingDistance += frameDistance;
 	}
 
 	public void resetAI()
 	{
-		BallerController component = base.gameObject.GetComponent<BallerController>();
-		if ((bool)component)
+		BallerController controller = base.gameObject.GetComponent<BallerController>();
+		if ((bool)controller)
 		{
-			component.resetAI();
+			controller.resetAI();
 		}
 	}
 
 	public void refreshAI()
 	{
-		BallerController component = base.gameObject.GetComponent<BallerController>();
-		if ((bool)component)
+		BallerController controller = base.gameObject.GetComponent<BallerController>();
+		if ((bool)controller)
 		{
-			component.refreshAI();
+			controller.refreshAI();
 		}
 	}
 
