@@ -32,8 +32,8 @@ public partial class Baller : Character
         // 1000*0.002+10 = 12, so at 24 units prop is 0.5 and at 12 units or closer prop reaches 1.
         // If dis is 0, float division gives +Infinity, so the roll always passes.
         float prop = (dataRevise.shootDistanse * constent + 10) / dis;
-        var aa = CCMath.Randaom1_101() / 100f;
-        if (aa <= prop)
+        var roll = CCMath.Randaom1_101() / 100f;
+        if (roll <= prop)
         {
             return true;
         }
@@ -75,8 +75,8 @@ public partial class Baller : Character
         ai.lastThinkTime = Time.time;
         float constent = 0.002f;
         float prop = (dataRevise.shootDistanse * constent + 10) / dis;
-        var aa = CCMath.Randaom1_101() / 100f;
-        if (aa <= prop)
+        var roll = CCMath.Randaom1_101() / 100f;
+        if (roll <= prop)
         {
             // This declines the shot once when the first skill is type 2, the team has enough
             // points, and the side's skill odds pass, and it sets the flag. The flag is cleared
@@ -359,22 +359,22 @@ public partial class Baller : Character
         Vector3 toOther = (pos - animator.rootPosition).normalized;
         // A dot product above 0 means the target is within 90 degrees of the animator's root
         // facing. isForntOfMe uses transform instead.
-        float val = Vector3.Dot(forward, toOther);
-        return val > 0;
+        float facingDot = Vector3.Dot(forward, toOther);
+        return facingDot > 0;
     }
 
     //相对的方向
     public float relativeDirection(Vector3 pos)
     {
-        Vector3 aa = transform.InverseTransformPoint(pos);
-        float dd = Vector3.Angle(transform.forward, pos - transform.position) * Mathf.Deg2Rad;
-        if (aa.x > 0)
+        Vector3 localPos = transform.InverseTransformPoint(pos);
+        float angleRadians = Vector3.Angle(transform.forward, pos - transform.position) * Mathf.Deg2Rad;
+        if (localPos.x > 0)
         {
-            return -Mathf.Cos(dd);
+            return -Mathf.Cos(angleRadians);
         }
         else
         {
-            return Mathf.Cos(dd);
+            return Mathf.Cos(angleRadians);
         }
 
     }
@@ -470,8 +470,8 @@ public partial class Baller : Character
         if (skill != null)
         {
 
-            string name = skill.name;
-            showActiveFlyingText(name);
+            string skillName = skill.name;
+            showActiveFlyingText(skillName);
             // The skill sound plays here only when no behavior is running for the skill.
             if (skill.currentExeBehavior == null)
             {
@@ -482,14 +482,14 @@ public partial class Baller : Character
             // int.Parse throws FormatException when fxId is not an integer string. In that case no
             // effect is removed and no buff is applied.
             int fxId = int.Parse(skill.fxId);
-            Transform faitch = GM.current.transform;
+            Transform gmTransform = GM.current.transform;
 
             //这句循环作用：加载之前删除已有的此技能产生的buffer特效
-            for (int i = 0, icout = faitch.childCount; i < icout; i++)
+            for (int i = 0, icout = gmTransform.childCount; i < icout; i++)
             {
-                if (i < faitch.childCount)
+                if (i < gmTransform.childCount)
                 {
-                    Transform chiTrans = faitch.GetChild(i);
+                    Transform chiTrans = gmTransform.GetChild(i);
                     if (chiTrans != null && chiTrans.CompareTag(Buff_Skill_Tag) && chiTrans.gameObject.name.Equals(fxId + "(Clone)"))
                     {
                         GameObject.DestroyImmediate(chiTrans.gameObject);
@@ -530,11 +530,11 @@ public partial class Baller : Character
                             {
                                 int buffid = buffWrapper.buff.fxId;
                                 //这句循环作用：加载之前删除已有的此技能产生特效
-                                for (int j = 0, jcout = faitch.childCount; j < jcout; j++)
+                                for (int j = 0, jcout = gmTransform.childCount; j < jcout; j++)
                                 {
-                                    if (j < faitch.childCount)
+                                    if (j < gmTransform.childCount)
                                     {
-                                        Transform chiTrans = faitch.GetChild(j);
+                                        Transform chiTrans = gmTransform.GetChild(j);
                                         if (chiTrans != null && chiTrans.CompareTag(Buff_Skill_Tag) && chiTrans.gameObject.name.Equals(buffid + "(Clone)"))
                                         {
                                             GameObject.DestroyImmediate(chiTrans.gameObject);
@@ -594,9 +594,9 @@ public partial class Baller : Character
                     // The match is exact and case-sensitive. Only the incoming name is trimmed.
                     if (skill.triggerConditionAI.className == className.Trim())
                     {
-                        string name = skill.name;
+                        string skillName = skill.name;
                         int resId = skill.resId;
-                        showPassiveFlyingText(name, resId);
+                        showPassiveFlyingText(skillName, resId);
                         BUFFWrapper[] buff = skill.buffs;
                         if (buff != null)
                         {
@@ -692,10 +692,10 @@ public partial class Baller : Character
     {
         float oriBlood = keeper.hpMaxValue;
         float nowBlood = keeper.hpValue;
-        float dur = oriBlood - nowBlood;
+        float lostBlood = oriBlood - nowBlood;
         // The baller regains 70% of the keeper's missing hp. With max 100 and hp 40, that is 42.
-        float val = dur * 0.7f;
-        this.recoveryEnergy(val, false);
+        float recovered = lostBlood * 0.7f;
+        this.recoveryEnergy(recovered, false);
     }
 
     public AI<Baller> getPriorityAI<T>() where T : AI<Baller>
@@ -823,13 +823,13 @@ public partial class Baller : Character
 
     public float disBetweenTwoPoints(Vector3 point1, Vector3 point2)
     {
-        Vector3 a = point1;
-        Vector3 b = point2;
-        a.y = 0;
-        b.y = 0;
+        Vector3 flatPoint1 = point1;
+        Vector3 flatPoint2 = point2;
+        flatPoint1.y = 0;
+        flatPoint2.y = 0;
         // This is the distance on the ground plane, cut down (not rounded) to two decimals. For
         // example, 12.3456 becomes 12.34.
-        return Mathf.FloorToInt((a - b).magnitude * 100.0f) / 100.0f;
+        return Mathf.FloorToInt((flatPoint1 - flatPoint2).magnitude * 100.0f) / 100.0f;
     }
 
     public bool isShootSkillAiExe(Baller lastHoldingBaller)

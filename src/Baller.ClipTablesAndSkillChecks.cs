@@ -386,8 +386,8 @@ public partial class Baller : Character
 		{
 			for (int i = 0; i < allBuffWrappers_.Count; i++)
 			{
-				BUFFWrapper bUFFWrapper = allBuffWrappers_[i];
-				if (bUFFWrapper.buff.id == 11201 || bUFFWrapper.buff.id == 11624)
+				BUFFWrapper buffWrapper = allBuffWrappers_[i];
+				if (buffWrapper.buff.id == 11201 || buffWrapper.buff.id == 11624)
 				{
 					result = true;
 					break;
@@ -421,26 +421,26 @@ public partial class Baller : Character
 		{
 			for (int i = 0; i < allBuffWrappers_.Count; i++)
 			{
-				BUFFWrapper bUFFWrapper = allBuffWrappers_[i];
-				if (bUFFWrapper.buff.id == 11611)
+				BUFFWrapper buffWrapper = allBuffWrappers_[i];
+				if (buffWrapper.buff.id == 11611)
 				{
 					// This pushes the buff's elapsed time far forward. Any spawned effects are
 					// then cut separately below.
-					bUFFWrapper.elapsedTime = 999f;
-					CCFXAutoTime[] componentsInChildren = base.transform.GetComponentsInChildren<CCFXAutoTime>();
+					buffWrapper.elapsedTime = 999f;
+					CCFXAutoTime[] fxTimers = base.transform.GetComponentsInChildren<CCFXAutoTime>();
 					// If no CCFXAutoTime exists under this player, the method stops after changing
 					// the timer.
-					if (componentsInChildren.Length == 0)
+					if (fxTimers.Length == 0)
 					{
 						break;
 					}
-					for (int j = 0; j < componentsInChildren.Length; j++)
+					for (int j = 0; j < fxTimers.Length; j++)
 					{
 						// Effects are matched by their pooled instance name, the buff id plus
 						// "(Clone)". Every child with that name has its run time zeroed.
-						if (componentsInChildren[j].gameObject.name.Equals("11611(Clone)"))
+						if (fxTimers[j].gameObject.name.Equals("11611(Clone)"))
 						{
-							componentsInChildren[j].exeTime = 0f;
+							fxTimers[j].exeTime = 0f;
 						}
 					}
 					break;
@@ -499,15 +499,15 @@ public partial class Baller : Character
 	{
 		setTempVelocity(Vector3.zero, 0f, 0f);
 		// The integer Random.Range excludes its maximum, so this picks 1, 2 or 3 with equal odds.
-		int num = UnityEngine.Random.Range(1, 4);
-		if (num == 1)
+		int standIndex = UnityEngine.Random.Range(1, 4);
+		if (standIndex == 1)
 		{
 			animator.Play("WaittingStand1", 0, 0f);
 			// Updating with zero time applies the new state this frame, before the next regular
 			// animator tick.
 			animator.Update(0f);
 		}
-		else if (num == 2)
+		else if (standIndex == 2)
 		{
 			animator.Play("WaittingStand2", 0, 0f);
 			animator.Update(0f);

@@ -104,16 +104,16 @@ public partial class Baller : Character
         // with zero blocks it returns 0 and is not used.
         int randIndex = UnityEngine.Random.Range(0, backBlocks);
         float pRate1;
-        Baller b = currentBaller;
+        Baller blocker = currentBaller;
         pRate1 = currentBaller.data.AntiShootInterceptPer;
         float result;
         if (backBlocks > 0)
         {
-            b = backBlockBallers[randIndex];
+            blocker = backBlockBallers[randIndex];
             // Stores the chosen blocker so shootBallByResult can later make it react to a
             // ShooOnDefenderBody result.
-            backBlockBaller_=b;
-            float pRate2 = b.data.shootInterceptPer;
+            backBlockBaller_=blocker;
+            float pRate2 = blocker.data.shootInterceptPer;
             // Each blocker adds a 5% layer: 2 blockers give 1 - 0.95^2 = 0.0975, then the
             // blocker's intercept percentage is added and the shooter's anti-intercept percentage
             // subtracted.
