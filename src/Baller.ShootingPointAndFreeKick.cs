@@ -99,15 +99,15 @@ public partial class Baller
             if (isGKisInShootBallerAttackArea())
             {
                 //定义一个角度，守门员与射门点连线夹角  球门一端与球门中心连线 双方对比取大
-                Vector3 vector1 = targetLAngPoint - transform.position;
-                Vector3 vector2 = theOtherTeam.GKBaller.transform.position - transform.position;
+                Vector3 toLeftCorner = targetLAngPoint - transform.position;
+                Vector3 toKeeper = theOtherTeam.GKBaller.transform.position - transform.position;
                 // Angle at the shooter between the left corner and the keeper; a bigger angle
                 // means more open goal on the left.
-                float angle1_fangxiang = Vector3.Angle(vector1.normalized, vector2.normalized);//
+                float angle1_fangxiang = Vector3.Angle(toLeftCorner.normalized, toKeeper.normalized);//
 
-                Vector3 vector3 = targetRAngPoint - transform.position;
-                Vector3 vector4 = theOtherTeam.GKBaller.transform.position - transform.position;
-                float angle2_fangxiang = Vector3.Angle(vector3.normalized, vector4.normalized);//
+                Vector3 toRightCorner = targetRAngPoint - transform.position;
+                Vector3 toKeeperAgain = theOtherTeam.GKBaller.transform.position - transform.position;
+                float angle2_fangxiang = Vector3.Angle(toRightCorner.normalized, toKeeperAgain.normalized);//
                 // The comparison is inverted for the other attack direction because the left and
                 // right corners swap sides relative to the shooter.
                 if (attackForward > 0)
@@ -309,13 +309,13 @@ public partial class Baller
             if (this.isGKisInShootBallerAttackArea())
             {
                 //定义一个角度，守门员与射门点连线夹角  球门一端与球门中心连线 双方对比取大
-                Vector3 vector1 = targetLAngPoint - transform.position;
-                Vector3 vector2 = theOtherTeam.GKBaller.transform.position - transform.position;
-                float angle1_fangxiang = Vector3.Angle(vector1.normalized, vector2.normalized);//
+                Vector3 toLeftCorner = targetLAngPoint - transform.position;
+                Vector3 toKeeper = theOtherTeam.GKBaller.transform.position - transform.position;
+                float angle1_fangxiang = Vector3.Angle(toLeftCorner.normalized, toKeeper.normalized);//
 
-                Vector3 vector3 = targetRAngPoint - transform.position;
-                Vector3 vector4 = theOtherTeam.GKBaller.transform.position - transform.position;
-                float angle2_fangxiang = Vector3.Angle(vector3.normalized, vector4.normalized);//
+                Vector3 toRightCorner = targetRAngPoint - transform.position;
+                Vector3 toKeeperAgain = theOtherTeam.GKBaller.transform.position - transform.position;
+                float angle2_fangxiang = Vector3.Angle(toRightCorner.normalized, toKeeperAgain.normalized);//
                 if (attackForward > 0)
                 {
                     if (angle1_fangxiang > angle2_fangxiang)
@@ -442,13 +442,13 @@ public partial class Baller
             if (this.isGKisInShootBallerAttackArea())
             {
                 //定义一个角度，守门员与射门点连线夹角  球门一端与球门中心连线 双方对比取大
-                Vector3 vector1 = targetLAngPoint - transform.position;
-                Vector3 vector2 = theOtherTeam.GKBaller.transform.position - transform.position;
-                float angle1_fangxiang = Vector3.Angle(vector1.normalized, vector2.normalized);//
+                Vector3 toLeftCorner = targetLAngPoint - transform.position;
+                Vector3 toKeeper = theOtherTeam.GKBaller.transform.position - transform.position;
+                float angle1_fangxiang = Vector3.Angle(toLeftCorner.normalized, toKeeper.normalized);//
 
-                Vector3 vector3 = targetRAngPoint - transform.position;
-                Vector3 vector4 = theOtherTeam.GKBaller.transform.position - transform.position;
-                float angle2_fangxiang = Vector3.Angle(vector3.normalized, vector4.normalized);//
+                Vector3 toRightCorner = targetRAngPoint - transform.position;
+                Vector3 toKeeperAgain = theOtherTeam.GKBaller.transform.position - transform.position;
+                float angle2_fangxiang = Vector3.Angle(toRightCorner.normalized, toKeeperAgain.normalized);//
                 if (attackForward > 0)
                 {
                     if (angle1_fangxiang > angle2_fangxiang)
@@ -639,10 +639,10 @@ public partial class Baller
     /// 任意球射门-设置防守球员移动速度
     /// </summary>
     /// <returns></returns>
-    private float getDefenderMoveSpeed(Baller b, Vector3 target, float moveTime)//射门前移动时间
+    private float getDefenderMoveSpeed(Baller defender, Vector3 target, float moveTime)//射门前移动时间
     {
             // Speed that covers the distance in moveTime; a moveTime of 0 gives infinity.
-            float movSpeed = (b.disBetweenTwoPoints(b.transform.position, target)) / moveTime;
+            float movSpeed = (defender.disBetweenTwoPoints(defender.transform.position, target)) / moveTime;
             return movSpeed;
 
     }
@@ -666,11 +666,11 @@ public partial class Baller
     /// <summary>
     /// 大锥形角的判定，根据前方物体的角度和当前射门球员角度大小，暂定范围为30度
     /// </summary>
-    private bool getRelateAngle(Baller b, float angle)//自己的前面物体和自己想看到的物体之间的角的大小
+    private bool getRelateAngle(Baller other, float angle)//自己的前面物体和自己想看到的物体之间的角的大小
     {
         bool relateAngle = false;
         float localAngle;
-        Vector3 tarLocalPos = transform.InverseTransformPoint(b.transform.position);//目标球员在我方局部的坐标
+        Vector3 tarLocalPos = transform.InverseTransformPoint(other.transform.position);//目标球员在我方局部的坐标
         // Only objects 0 to 3 ahead in local z count; anything behind or farther away returns
         // false.
         if (tarLocalPos.z > 0 && tarLocalPos.z < 3)
@@ -739,17 +739,17 @@ public partial class Baller
             ForwardToWithVelocity(new Vector3(-999, -999, -999), 0, targetPos);
             Vector3 locolDir = myTransform.InverseTransformDirection((targetPos - transform.position).normalized);
             float angle = Mathf.Atan2(locolDir.x, locolDir.z);
-            float xx = Mathf.Abs(locolDir.x);
-            float zz = Mathf.Abs(locolDir.z);
+            float absX = Mathf.Abs(locolDir.x);
+            float absZ = Mathf.Abs(locolDir.z);
             // A direction almost straight up or down in local space gives no usable yaw, so the
             // turn is skipped.
-            if (xx >= 0 && xx < 0.01f && zz >= 0 && zz < 0.01f)
+            if (absX >= 0 && absX < 0.01f && absZ >= 0 && absZ < 0.01f)
             {
                 angle = 0;
             }
-            float a = angle * 180 / Mathf.PI;
+            float yawDegrees = angle * 180 / Mathf.PI;
             // Turns by the local yaw to the target, Atan2 in radians converted to degrees.
-            myTransform.Rotate(0f, a, 0f);
+            myTransform.Rotate(0f, yawDegrees, 0f);
     }
 
 
@@ -763,12 +763,12 @@ public partial class Baller
       // Ascending by holdGrade, so the last entry has the highest grade. A team of one with
       // currentBaller on top indexes -1 and throws.
       Baller[] allBallers= currentBaller.team.ballers.OrderBy(a => a.gradeData.holdGrade).ToArray();
-      Baller  b= allBallers[allBallers.Length - 1];
-        if(b== currentBaller)
+      Baller  bestBaller= allBallers[allBallers.Length - 1];
+        if(bestBaller== currentBaller)
         {
-            b = allBallers[allBallers.Length - 2];
+            bestBaller = allBallers[allBallers.Length - 2];
         }
-      return b;
+      return bestBaller;
     }
 
     /// <summary>
@@ -922,8 +922,8 @@ public partial class Baller
         float gkSaveReactionFactors = GKBaller.data.saveBallPer / 100f;
         float cShootDamageFactors = data.shootPer / 100f;
         float cShootFKDamageFactors = data.freeKickPer / 100f;
-        float f = (gkKickOffDamageFactors) * (1f + gkSaveDamageFactors) * (1f + gkFKDamageFactors) * (1f + gkSaveReactionFactors) * (1f - cShootDamageFactors) / (1f + cShootFKDamageFactors);
-        return f;
+        float savedRate = (gkKickOffDamageFactors) * (1f + gkSaveDamageFactors) * (1f + gkFKDamageFactors) * (1f + gkSaveReactionFactors) * (1f - cShootDamageFactors) / (1f + cShootFKDamageFactors);
+        return savedRate;
     }
 
     /// <summary>
@@ -939,8 +939,8 @@ public partial class Baller
         float gkSaveReactionFactors = GKBaller.data.saveBallPer / 100f;
         float cShootDamageFactors = data.shootPer / 100f;
         float cShootFKDamageFactors = data.freeKickPer / 100f;
-        float f = (gkKickOffDamageFactors) * (1f + gkSaveReactionFactors) * (1f - cShootDamageFactors) / (1f + cShootFKDamageFactors);
-        return f;
+        float pushedRate = (gkKickOffDamageFactors) * (1f + gkSaveReactionFactors) * (1f - cShootDamageFactors) / (1f + cShootFKDamageFactors);
+        return pushedRate;
     }
 
     /// <summary>
