@@ -26,8 +26,8 @@ public partial class Baller : Character
 		}
 		var fxID = buff.buff.fxId.ToString ();
 		var fxposition = (FXPositionType)buff.buff.fxPosition;
-		Transform loadBaller = getBaller.transform;
-		Transform LoadBaller2 = null;
+		Transform fxParent = getBaller.transform;
+		Transform secondFxParent = null;
 		getBaller.SkillFXBigObj = ZalsaRexManager.loadAsset<GameObject> ("Prefabs/Skill_Effect/NewSkill/Buff/" + fxID);
 		GameObject skillFXbigObj = getBaller.SkillFXBigObj;
 		// Skin-change buffs need no prefab, so a missing asset only stops the other positions.
@@ -139,57 +139,57 @@ public partial class Baller : Character
 		}
 
 		if (fxposition == FXPositionType.bodyTranform) {
-			loadBaller = getBaller.bodyTranform;
+			fxParent = getBaller.bodyTranform;
 		} else if (fxposition == FXPositionType.currentPosition) {
-			loadBaller = getBaller.transform;
+			fxParent = getBaller.transform;
 		} else if (fxposition == FXPositionType.headTranform) {
-			loadBaller = getBaller.headTranform;
+			fxParent = getBaller.headTranform;
 		} else if (fxposition == FXPositionType.leftFootTransform) {
-			loadBaller = getBaller.leftFootTransform;
+			fxParent = getBaller.leftFootTransform;
 		} else if (fxposition == FXPositionType.leftHandTransform) {
-			loadBaller = getBaller.leftHandTransform;
+			fxParent = getBaller.leftHandTransform;
 		} else if (fxposition == FXPositionType.leftLowLegTranform) {
-			loadBaller = getBaller.leftLowLegTranform;
+			fxParent = getBaller.leftLowLegTranform;
 		} else if (fxposition == FXPositionType.pelvis) {
-			loadBaller = getBaller.pelvis;
+			fxParent = getBaller.pelvis;
 		} else if (fxposition == FXPositionType.rightFootTransform) {
-			loadBaller = getBaller.rightFootTransform;
+			fxParent = getBaller.rightFootTransform;
 		} else if (fxposition == FXPositionType.rightHandTransform) {
-			loadBaller = getBaller.rightHandTransform;
+			fxParent = getBaller.rightHandTransform;
 		} else if (fxposition == FXPositionType.rightLowLegTranform) {
-			loadBaller = getBaller.rightLowLegTranform;
+			fxParent = getBaller.rightLowLegTranform;
 		} else if (fxposition == FXPositionType.mouth) {
-			loadBaller = getBaller.ballMouthranform;
+			fxParent = getBaller.ballMouthranform;
 		}
 
 		else if (fxposition == FXPositionType.bothHandTransform) {
-			loadBaller = getBaller.leftHandTransform;
-			LoadBaller2 = getBaller.rightHandTransform;
+			fxParent = getBaller.leftHandTransform;
+			secondFxParent = getBaller.rightHandTransform;
 		}else if (fxposition == FXPositionType.bothFootTransform) {
-			loadBaller = getBaller.leftFootTransform;
-			LoadBaller2 = getBaller.rightFootTransform;
+			fxParent = getBaller.leftFootTransform;
+			secondFxParent = getBaller.rightFootTransform;
 		}else if (fxposition == FXPositionType.bothLowLegTransform) {
-			loadBaller = getBaller.leftLowLegTranform;
-			LoadBaller2 = getBaller.rightLowLegTranform;
+			fxParent = getBaller.leftLowLegTranform;
+			secondFxParent = getBaller.rightLowLegTranform;
 		} else if (fxposition == FXPositionType.streamerEffects) // 表示换肤buff，fxId = 皮肤id
 		{
-			loadBaller = null;
-			LoadBaller2 = null;
+			fxParent = null;
+			secondFxParent = null;
 			// 换肤
 			var skinId = ((object)fxID).ToString();
 			// For skin buffs fxID holds the skin id.
 			getBaller.changeSkinnedMeshMaterial (skinId,5);
 		}
 		else {
-			loadBaller = getBaller.transform;
+			fxParent = getBaller.transform;
 		}
 		// Recorded before spawning, so the next call searches these bones even if the pool returns
 		// nothing.
 		lastFXPosition = fxposition;
-		if (loadBaller != null) {
+		if (fxParent != null) {
 			// Pooled objects are keyed by the clone name, so reuse depends on fxID matching the
 			// prefab name.
-			CCFXAutoTime tempAtotimer = GM.current.objectPool.pop (fxID + "(Clone)", skillFXbigObj, loadBaller).transform.GetAnyComponent<CCFXAutoTime>();
+			CCFXAutoTime tempAtotimer = GM.current.objectPool.pop (fxID + "(Clone)", skillFXbigObj, fxParent).transform.GetAnyComponent<CCFXAutoTime>();
 			if (null != tempAtotimer) {
 				// fxID came from an integer, so this parse gives back the same id used in the
 				// refresh comparison.
@@ -205,8 +205,8 @@ public partial class Baller : Character
 			}
 
 		}
-		if (null != LoadBaller2) {
-			CCFXAutoTime tempAtotimer2 = GM.current.objectPool.pop (fxID + "(Clone)", skillFXbigObj, LoadBaller2).transform.GetAnyComponent<CCFXAutoTime>();
+		if (null != secondFxParent) {
+			CCFXAutoTime tempAtotimer2 = GM.current.objectPool.pop (fxID + "(Clone)", skillFXbigObj, secondFxParent).transform.GetAnyComponent<CCFXAutoTime>();
 			if (null != tempAtotimer2) {
 				tempAtotimer2.fxId = System.Convert.ToInt32 (fxID);
 				tempAtotimer2.exeTime = exetime;

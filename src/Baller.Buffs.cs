@@ -237,23 +237,23 @@ public partial class Baller : Character
 		    
 		    if (tmpParent != null)
 			{
-				CCFXAutoTime fx1 = GM.current.objectPool.pop(fxName + "(Clone)", prefab, tmpParent).transform.GetAnyComponent<CCFXAutoTime>();
-				if (fx1 != null)
+				CCFXAutoTime fxTimer = GM.current.objectPool.pop(fxName + "(Clone)", prefab, tmpParent).transform.GetAnyComponent<CCFXAutoTime>();
+				if (fxTimer != null)
 				{
-					fx1.exeTime = autoTime;
-					fx1.currentElapsedTime = 0;
-					fx1.Init_Start();
+					fxTimer.exeTime = autoTime;
+					fxTimer.currentElapsedTime = 0;
+					fxTimer.Init_Start();
 				}
 				
 			}
 			if (tmpParent1 != null)
 			{
-				CCFXAutoTime fx1 = GM.current.objectPool.pop(fxName + "(Clone)", prefab, tmpParent1).transform.GetAnyComponent<CCFXAutoTime>();
-				if (fx1 != null)
+				CCFXAutoTime fxTimer = GM.current.objectPool.pop(fxName + "(Clone)", prefab, tmpParent1).transform.GetAnyComponent<CCFXAutoTime>();
+				if (fxTimer != null)
 				{
-					fx1.exeTime = autoTime;
-					fx1.currentElapsedTime = 0;
-					fx1.Init_Start();
+					fxTimer.exeTime = autoTime;
+					fxTimer.currentElapsedTime = 0;
+					fxTimer.Init_Start();
 				}
 			}
 		}
@@ -555,33 +555,33 @@ public partial class Baller : Character
 		}
         
 		float finalValue =  bonusTotal + bonusMax + bonusMin;
-		var cpt = getCardMatchProperty(propName);
+		var matchProperty = getCardMatchProperty(propName);
 		// Extra 1 scales the total by the first wrapper's level over data.level, and extra 2 by
 		// the inverse. A level of 0 or less falls back to the skill level, so the ratio becomes 1.
 		// Extra 3 gives a random value from -half to the full total, so repeated reads differ.
-		if (cpt != null && list.Count > 0)
+		if (matchProperty != null && list.Count > 0)
 		{
-			if (cpt.extra.Equals(1))
+			if (matchProperty.extra.Equals(1))
 			{
 				float SkillcLevel = list[0].level;
-				var main = data.level;
-				if (main <= 0)
+				var ballerLevel = data.level;
+				if (ballerLevel <= 0)
 				{
-					main = Mathf.FloorToInt(SkillcLevel);
+					ballerLevel = Mathf.FloorToInt(SkillcLevel);
 				}
-				finalValue = finalValue * SkillcLevel / main;
+				finalValue = finalValue * SkillcLevel / ballerLevel;
 			}
-			else if (cpt.extra.Equals(2))
+			else if (matchProperty.extra.Equals(2))
 			{
 				float skillsLevel = list[0].level;
-				var main = data.level;
-				if (main <= 0)
+				var ballerLevel = data.level;
+				if (ballerLevel <= 0)
 				{
-					main = Mathf.FloorToInt(skillsLevel);
+					ballerLevel = Mathf.FloorToInt(skillsLevel);
 				}
-				finalValue = finalValue * main / skillsLevel;
+				finalValue = finalValue * ballerLevel / skillsLevel;
 			}
-			else if (cpt.extra.Equals(3))
+			else if (matchProperty.extra.Equals(3))
 			{
 				finalValue = UnityEngine.Random.Range(-0.5f * finalValue, finalValue);
 			}
@@ -629,30 +629,30 @@ public partial class Baller : Character
 		}
         
 		float finalValue =  bonusTotal + bonusMax + bonusMin;
-		var cpt = getCardMatchProperty(propName);
-		if (cpt != null && list.Count > 0)
+		var matchProperty = getCardMatchProperty(propName);
+		if (matchProperty != null && list.Count > 0)
 		{
-			if (cpt.extra.Equals(1))
+			if (matchProperty.extra.Equals(1))
 			{
 				float SkillcLevel = list[0].level;
-				var main = data.level;
-				if (main <= 0)
+				var ballerLevel = data.level;
+				if (ballerLevel <= 0)
 				{
-					main = Mathf.FloorToInt(SkillcLevel);
+					ballerLevel = Mathf.FloorToInt(SkillcLevel);
 				}
-				finalValue = finalValue * SkillcLevel / main;
+				finalValue = finalValue * SkillcLevel / ballerLevel;
 			}
-			else if (cpt.extra.Equals(2))
+			else if (matchProperty.extra.Equals(2))
 			{
 				float skillsLevel = list[0].level;
-				var main = data.level;
-				if (main <= 0)
+				var ballerLevel = data.level;
+				if (ballerLevel <= 0)
 				{
-					main = Mathf.FloorToInt(skillsLevel);
+					ballerLevel = Mathf.FloorToInt(skillsLevel);
 				}
-				finalValue = finalValue * main / skillsLevel;
+				finalValue = finalValue * ballerLevel / skillsLevel;
 			}
-			else if (cpt.extra.Equals(3))
+			else if (matchProperty.extra.Equals(3))
 			{
 				finalValue = UnityEngine.Random.Range(-0.5f * finalValue, finalValue);
 			}
@@ -826,8 +826,8 @@ public partial class Baller : Character
 			}
 		}
 		if (isShiZiHouNew()) {
-            int ran = UnityEngine.Random.Range(0, randomEnergyPers.Length);
-            energy *= randomEnergyPers[ran];
+            int perIndex = UnityEngine.Random.Range(0, randomEnergyPers.Length);
+            energy *= randomEnergyPers[perIndex];
 		}
 		cutBallerHp(BloodChangeType.DECREASE, energy, energy, this, showFlyingText);
 	}
@@ -864,13 +864,13 @@ public partial class Baller : Character
 
 	public bool isInCameraRange()
 	{
-		Vector3 pt = CoreGameManager.current.switchCameras.current.WorldToViewportPoint(transform.position);
+		Vector3 viewportPoint = CoreGameManager.current.switchCameras.current.WorldToViewportPoint(transform.position);
 		// The lower edge for y is 0.1 lower than for x, so a baller slightly below the bottom of
 		// the viewport still counts as in range.
-		if (pt.x > GM.current.configData.viewportLimitMin
-		    && pt.y > GM.current.configData.viewportLimitMin - 0.1f
-		    && pt.x < GM.current.configData.viewportLimitMax
-		    && pt.y < GM.current.configData.viewportLimitMax)
+		if (viewportPoint.x > GM.current.configData.viewportLimitMin
+		    && viewportPoint.y > GM.current.configData.viewportLimitMin - 0.1f
+		    && viewportPoint.x < GM.current.configData.viewportLimitMax
+		    && viewportPoint.y < GM.current.configData.viewportLimitMax)
 		{
 			return true;
 		}

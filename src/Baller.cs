@@ -557,12 +557,12 @@ public partial class Baller : Character
     {
         // The message format is "<effect name>#<position enum number>"; a missing '#' or a
         // non-numeric second part throws.
-        string[] arr = msg.Split('#');
-        string skillFx = arr[0];
-        FXPositionType fxPosition = (FXPositionType)int.Parse(arr[1]);
+        string[] msgParts = msg.Split('#');
+        string skillFx = msgParts[0];
+        FXPositionType fxPosition = (FXPositionType)int.Parse(msgParts[1]);
 
-        Transform t = transform;
-        Transform t2 = null;
+        Transform fxParent = transform;
+        Transform secondFxParent = null;
         SkillFXBigObj = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Skill_Effect/NewSkill/Active_Skill/" + skillFx);
 
         GameObject fx = SkillFXBigObj;
@@ -669,82 +669,82 @@ public partial class Baller : Character
 
             if (fxPosition == FXPositionType.bodyTranform)
             {
-                t = bodyTranform;
+                fxParent = bodyTranform;
             }
             else if (fxPosition == FXPositionType.currentPosition)
             {
-                t = transform;
+                fxParent = transform;
             }
             else if (fxPosition == FXPositionType.headTranform)
             {
-                t = headTranform;
+                fxParent = headTranform;
             }
             else if (fxPosition == FXPositionType.leftFootTransform)
             {
-                t = leftFootTransform;
+                fxParent = leftFootTransform;
             }
             else if (fxPosition == FXPositionType.leftHandTransform)
             {
-                t = leftHandTransform;
+                fxParent = leftHandTransform;
             }
             else if (fxPosition == FXPositionType.leftLowLegTranform)
             {
-                t = leftLowLegTranform;
+                fxParent = leftLowLegTranform;
             }
             else if (fxPosition == FXPositionType.pelvis)
             {
-                t = pelvis;
+                fxParent = pelvis;
             }
             else if (fxPosition == FXPositionType.rightFootTransform)
             {
-                t = rightFootTransform;
+                fxParent = rightFootTransform;
             }
             else if (fxPosition == FXPositionType.rightHandTransform)
             {
-                t = rightHandTransform;
+                fxParent = rightHandTransform;
             }
             else if (fxPosition == FXPositionType.rightLowLegTranform)
             {
-                t = rightLowLegTranform;
+                fxParent = rightLowLegTranform;
             }
             else if (fxPosition == FXPositionType.bothHandTransform)
             {
-                t = leftHandTransform;
-                t2 = rightHandTransform;
+                fxParent = leftHandTransform;
+                secondFxParent = rightHandTransform;
             }
             else if (fxPosition == FXPositionType.bothFootTransform)
             {
-                t = leftFootTransform;
-                t2 = rightFootTransform;
+                fxParent = leftFootTransform;
+                secondFxParent = rightFootTransform;
             }
             else if (fxPosition == FXPositionType.bothLowLegTransform)
             {
-                t = leftLowLegTranform;
-                t2 = rightLowLegTranform;
+                fxParent = leftLowLegTranform;
+                secondFxParent = rightLowLegTranform;
             }
             else if (fxPosition == FXPositionType.streamerEffects)
             {
-                t = null;
-                t2 = null;
+                fxParent = null;
+                secondFxParent = null;
                 string changeMateriaName = skillFx;
-                // The streamer effect swaps the body material for 5 seconds; t stays null so no
+                // The streamer effect swaps the body material for 5 seconds; fxParent stays null so no
                 // pooled object is spawned.
                 changeSkinnedMeshMaterial(changeMateriaName, 5);
             }
             else
             {
-                t = transform;
+                fxParent = transform;
             }
 
             // Remembered so the next call can look up the bones this effect was attached to.
             lastFXPosition = fxPosition;
 
-            if (t != null)
+            if (fxParent != null)
             {
                 // The pool key is the name with "(Clone)", matching Unity's naming of instantiated
                 // prefabs.
                 CCFXAutoTime anim = UIExtend.GetAnyComponent<CCFXAutoTime>(GM.current.objectPool
-                    .pop(skillFx + "(Clone)", fx, t).transform);
+                    .pop(skillFx + "(Clone)", fx, fxParent).transform);
 
                 if (anim != null)
                 {
@@ -752,10 +752,10 @@ public partial class Baller : Character
                 }
             }
 
-            if (t2 != null)
+            if (secondFxParent != null)
             {
                 CCFXAutoTime anim = UIExtend.GetAnyComponent<CCFXAutoTime>(GM.current.objectPool
-                    .pop(skillFx + "(Clone)", fx, t2).transform);
+                    .pop(skillFx + "(Clone)", fx, secondFxParent).transform);
 
                 if (anim != null)
                 {
@@ -846,15 +846,15 @@ public partial class Baller : Character
         var fx = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Skill_Effect/NewSkill/Buff/" + fxid);
         if (null != fx)
         {
-            Transform t = transform;
+            Transform fxParent = transform;
             SkillFXBigObj = fx;
             GameObject fx2 = fx;
             float duration2 = duration;
 
-            if (t != null)
+            if (fxParent != null)
             {
                 CCFXAutoTime anim = UIExtend.GetAnyComponent<CCFXAutoTime>(GM.current.objectPool
-                    .pop(fxid + "(Clone)", fx2, t).transform);
+                    .pop(fxid + "(Clone)", fx2, fxParent).transform);
 
                 if (anim != null)
                 {
