@@ -28,7 +28,7 @@ public partial class Baller : Character
 			{
 				continue;
 			}
-			float autoTime = (float)time;
+			float autoTime = time;
 			if (autoTime == 999)
 			{
 				return;

@@ -9,7 +9,7 @@ public partial class Baller : Character
 	public bool isSkillShootWithBaller(Baller lastHoldingBaller)
 	{
 		bool result = true;
-		if ((Object)lastHoldingBaller != (Object)null && lastHoldingBaller.data.skills[0] != null && lastHoldingBaller.data.skills[0].skillType == 2 && lastHoldingBaller.data.skills[0].tapAICondition.ready(lastHoldingBaller, lastHoldingBaller.findSkillAI(), null) && lastHoldingBaller.data.activeSkillPoints <= lastHoldingBaller.team.data.points)
+		if (lastHoldingBaller != null && lastHoldingBaller.data.skills[0] != null && lastHoldingBaller.data.skills[0].skillType == 2 && lastHoldingBaller.data.skills[0].tapAICondition.ready(lastHoldingBaller, lastHoldingBaller.findSkillAI(), null) && lastHoldingBaller.data.activeSkillPoints <= lastHoldingBaller.team.data.points)
 		{
 			result = false;
 		}
@@ -19,7 +19,7 @@ public partial class Baller : Character
 	public bool isShowBlockTackleUnionReceiveAI(Baller defenderBaller)
 	{
 		bool result = true;
-		if ((Object)defenderBaller != (Object)null && (Object)defenderBaller.currentExeAI != (Object)null)
+		if (defenderBaller != null && defenderBaller.currentExeAI != null)
 		{
 			if (defenderBaller.currentExeAI is BreakThroughStealAI || defenderBaller.currentExeAI is BreakThroughAutoStealAI || defenderBaller.currentExeAI is BreakThroughSideTackleAI || defenderBaller.currentExeAI is TackleSkillAI || defenderBaller.currentExeAI is TackleRepeatSkillAI || defenderBaller.currentExeAI is ShaoLinSkillAI || defenderBaller.currentExeAI is KickSkillAI || defenderBaller.currentExeAI is ToothSkillAI)
 			{
@@ -33,23 +33,23 @@ public partial class Baller : Character
 	{
 		bool result = false;
 		bool skillRollWon = false;
-		if ((Object)defenderBaller == (Object)null)
+		if (defenderBaller == null)
 		{
 			return result;
 		}
 		// The skill roll uses a different odds source per side: MatchSkillHomeOdds for teamA,
 		// data.skillGuestOdds for teamB. A baller on neither team never passes this gate.
-		if ((Object)defenderBaller.team == (Object)CoreGameManager.current.teamA && defenderBaller.randomSkillRate < defenderBaller.MatchSkillHomeOdds)
+		if (defenderBaller.team == CoreGameManager.current.teamA && defenderBaller.randomSkillRate < defenderBaller.MatchSkillHomeOdds)
 		{
 			skillRollWon = true;
 		}
-		else if ((Object)defenderBaller.team == (Object)CoreGameManager.current.teamB && defenderBaller.randomSkillRate < (float)defenderBaller.data.skillGuestOdds)
+		else if (defenderBaller.team == CoreGameManager.current.teamB && defenderBaller.randomSkillRate < (float)defenderBaller.data.skillGuestOdds)
 		{
 			skillRollWon = true;
 		}
 		// A null defender returns false at the top of this method, so it never reaches this
 		// null check.
-		if (skillRollWon && (Object)defenderBaller != (Object)null && defenderBaller.data.skills[0].skillType == 3 && defenderBaller.data.activeSkillPoints <= defenderBaller.team.data.points && defenderBaller.data.skills[0].triggerAICondition != null && defenderBaller.data.skills[0].triggerAICondition.ready(defenderBaller, defenderBaller.findSkillAI(), null))
+		if (skillRollWon && defenderBaller != null && defenderBaller.data.skills[0].skillType == 3 && defenderBaller.data.activeSkillPoints <= defenderBaller.team.data.points && defenderBaller.data.skills[0].triggerAICondition != null && defenderBaller.data.skills[0].triggerAICondition.ready(defenderBaller, defenderBaller.findSkillAI(), null))
 		{
 			result = true;
 		}
@@ -81,7 +81,7 @@ public partial class Baller : Character
 		if (goalSide != ownSide)
 		{
 			// Puts the keeper back on its own half at |z| = 51.5, keeping x and setting y to 0.
-			base.transform.position = new Vector3(base.transform.position.x, 0f, 51.5f * (float)goalSide);
+			base.transform.position = new Vector3(base.transform.position.x, 0f, 51.5f * goalSide);
 		}
 	}
 
@@ -145,7 +145,7 @@ public partial class Baller : Character
 		float speedDivisor = 2000f;
 		float baseVelocity = 6f;
 		float velocityCap = 12f;
-		return Mathf.Min((float)dataRevise.speed / speedDivisor + baseVelocity, velocityCap) * (1f + data.skillSpeedAdditionPer / 100f);
+		return Mathf.Min(dataRevise.speed / speedDivisor + baseVelocity, velocityCap) * (1f + data.skillSpeedAdditionPer / 100f);
 	}
 
 	public float getMaxVelocity()
@@ -173,7 +173,7 @@ public partial class Baller : Character
 		{
 			return;
 		}
-		if ((Object)CoreGameManager.current.currentAttackingTeam == (Object)team)
+		if (CoreGameManager.current.currentAttackingTeam == team)
 		{
 			TickAttackGradData();
 			return;
@@ -218,7 +218,7 @@ public partial class Baller : Character
 		float shootRatio = shootGradeCounter.result();
 		gradeData.shootGrade = shootRatio * 100f;
 		passAndHoldgradeCounter.clear();
-		float abilityRatio = (float)data.abilityValue / team.abilityMaxBaller.data.abilityValue;
+		float abilityRatio = data.abilityValue / team.abilityMaxBaller.data.abilityValue;
 		passAndHoldgradeCounter.addSum(abilityRatio, "abilityValue", 1f);
 		// Position factor falls by 0.75 over a full field length. For example, 0.5 of a field
 		// length away gives 1 - 0.375 = 0.625.
@@ -233,7 +233,7 @@ public partial class Baller : Character
 		{
 			positionRatio *= 1.25f;
 		}
-		if ((Object)CoreGameManager.current.lastHoldingBaller == (Object)this)
+		if (CoreGameManager.current.lastHoldingBaller == this)
 		{
 			passAndHoldgradeCounter.addRatio(angleRatio, "angleToGoalPointFactor");
 			passAndHoldgradeCounter.addRatio(positionRatio, "postionFactor");
@@ -400,7 +400,7 @@ public partial class Baller : Character
 			AvatarIKGoal avatarIKGoal = AvatarIKGoal.RightFoot;
 			// The ball-side IK goes on the front foot. reverseFoot swaps only the left-front case;
 			// a right front foot always uses RightFoot.
-			if ((Object)currentFrontFoot() == (Object)leftFootTransform)
+			if (currentFrontFoot() == leftFootTransform)
 			{
 				avatarIKGoal = ((!reverseFoot) ? AvatarIKGoal.LeftFoot : AvatarIKGoal.RightFoot);
 			}
@@ -428,7 +428,7 @@ public partial class Baller : Character
 		if (onGround)
 		{
 			Transform frontFoot = currentFrontFoot();
-			animator.SetFloat("Leg", (float)(((Object)frontFoot != (Object)rightFootTransform) ? (-1) : 1));
+			animator.SetFloat("Leg", (float)((frontFoot != rightFootTransform) ? (-1) : 1));
 		}
 		else
 		{
@@ -546,7 +546,7 @@ public partial class Baller : Character
 	public void resetAI()
 	{
 		BallerController controller = base.gameObject.GetComponent<BallerController>();
-		if ((bool)controller)
+		if (controller)
 		{
 			controller.resetAI();
 		}
@@ -555,7 +555,7 @@ public partial class Baller : Character
 	public void refreshAI()
 	{
 		BallerController controller = base.gameObject.GetComponent<BallerController>();
-		if ((bool)controller)
+		if (controller)
 		{
 			controller.refreshAI();
 		}
@@ -635,7 +635,7 @@ public partial class Baller : Character
 
 	public float getEnergyRate()
 	{
-		return (float)hpValue / (float)hpMaxValue;
+		return hpValue / hpMaxValue;
 	}
 
 	public float lastExitBlockTackleTimeWithLowBlood

@@ -416,7 +416,7 @@ public partial class Baller : Character
                         bool skillRollWon = false;
                         // Home and guest sides roll against different odds. If the roll fails, the
                         // skill aim set above is replaced by a plain header where one applies.
-                        if (nextBaller.team == CoreGameManager.current.teamA && (float)nextBaller.randomSkillRate < nextBaller.MatchSkillHomeOdds)
+                        if (nextBaller.team == CoreGameManager.current.teamA && nextBaller.randomSkillRate < nextBaller.MatchSkillHomeOdds)
                         {
                             skillRollWon = true;
                         }
