@@ -284,7 +284,7 @@ public partial class Baller : Character
             turnRadians = 0f;
         }
         // Atan2 returns radians, and Rotate takes degrees.
-        float angle = turnRadians * 57.29578f;
+        float angle = turnRadians * Mathf.Rad2Deg;
         referenceObject.transform.Rotate(0f, angle, 0f);
         Vector3 result = referenceObject.transform.TransformPoint(new Vector3(0f, 2.41f, 0f));
         if (nextBaller.existAI<PowerHeaderSkillAI>())
@@ -308,7 +308,7 @@ public partial class Baller : Character
         {
             turnRadians = 0f;
         }
-        float angle = turnRadians * 57.29578f;
+        float angle = turnRadians * Mathf.Rad2Deg;
         referenceObject.transform.Rotate(0f, angle, 0f);
         Vector3 result = Vector3.zero;
         if (nextBaller.existAI<HookSkillAI>())
