@@ -176,7 +176,7 @@ public partial class Baller : Character
 			fxParent = null;
 			secondFxParent = null;
 			// 换肤
-			var skinId = ((object)fxID).ToString();
+			var skinId = fxID.ToString();
 			// For skin buffs fxID holds the skin id.
 			getBaller.changeSkinnedMeshMaterial (skinId,5);
 		}

@@ -371,8 +371,7 @@ public partial class Baller : Character
                 bool headReceive = passType == PassType.Corner || passType == PassType.PassToGoalArea || ((passType == PassType.HighBall || isLofted) && nextBaller.team.isInGoalHeadReceiveArea(targetPos));
                 if (headReceive && passType != PassType.RestrictedArea && passType != PassType.GodSeeGroundPass && passType != PassType.GodSeeGroundPassInGoalArea)
                 {
-                    AI<Baller> skillAI = null;
-                    skillAI = nextBaller.findSkillAI();
+                    AI<Baller> skillAI = nextBaller.findSkillAI();
                     // Only the listed header skills, or a first skill of type 5, qualify. The team
                     // must also have enough points for the skill's cost.
                     if (skillAI != null && (skillAI.GetType().FullName.Equals("FishSkillAI") || skillAI.GetType().FullName.Equals("ScorpionSkillAI") || skillAI.GetType().FullName.Equals("HookSkillAI") || skillAI.GetType().FullName.Equals("GodHandsSkillAI") || skillAI.GetType().FullName.Equals("PowerHeaderSkillAI") || skillAI.GetType().FullName.Equals("ViolentHeaderSkillAI") || skillAI.GetType().FullName.Equals("MountTaiShanSkillAI") || skillAI.GetType().FullName.Equals("AngryCeoSkillAI") || skillAI.GetType().FullName.Equals("AirBombSkillAI") || nextBaller.data.skills[0].skillType == 5) && nextBaller.data.activeSkillPoints <= nextBaller.team.data.points)

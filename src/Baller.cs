@@ -848,20 +848,18 @@ public partial class Baller : Character
         {
             Transform fxParent = transform;
             SkillFXBigObj = fx;
-            GameObject fx2 = fx;
-            float duration2 = duration;
 
             if (fxParent != null)
             {
                 CCFXAutoTime anim = UIExtend.GetAnyComponent<CCFXAutoTime>(GM.current.objectPool
-                    .pop(fxid + "(Clone)", fx2, fxParent).transform);
+                    .pop(fxid + "(Clone)", fx, fxParent).transform);
 
                 if (anim != null)
                 {
                     // fxid must be a numeric string; loading worked by name, but a non-numeric id
                     // throws here.
                     anim.fxId = Convert.ToInt32(fxid);
-                    anim.exeTime = duration2;
+                    anim.exeTime = duration;
                     anim.currentElapsedTime = 0;
                     // Pooled objects may come back inactive, so the object is activated before
                     // Init_Start restarts its timer from zero.
