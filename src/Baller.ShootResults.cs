@@ -19,9 +19,9 @@ public partial class Baller : Character
 
         Baller[] ballers = null;
 
-        foreach (Baller items in currentBaller.theOtherTeam.ballers)
+        foreach (Baller opponent in currentBaller.theOtherTeam.ballers)
         {
-            backBlockBallers.Add(items);
+            backBlockBallers.Add(opponent);
         }
         ballers = backBlockBallers.ToArray();
         backBlockBallers.Clear();
@@ -35,24 +35,24 @@ public partial class Baller : Character
         bool isDefenderHelpRange = false;
         for (int i = 0, len = ballers.Length; i < len; i++)
         {
-            Baller items = ballers[i];
+            Baller opponent = ballers[i];
             float dis = Vector3.Distance(currentBaller.transform.position, targetPos);
-            Vector3 realpos = FBPos.transform.InverseTransformPoint(items.transform.position);
+            Vector3 realpos = FBPos.transform.InverseTransformPoint(opponent.transform.position);
             // Corridor rule: within 2 units either side of the shot line, and from 1 unit behind
             // the shooter up to the full distance to the goal centre.
             if (realpos.x >= -2 && realpos.x <= 2 && realpos.z >= -1 && realpos.z <= dis)
             {
                 // The passive skill fires for every player in the corridor, the goalkeeper
                 // included, before the GK and last-defender filters.
-                items.tryInvokingPassiveSkill("AppearInBlookWhenShootAICondition");
+                opponent.tryInvokingPassiveSkill("AppearInBlookWhenShootAICondition");
 
-                if (items.data.footballerPosition1 != CardPostion.GK)
+                if (opponent.data.footballerPosition1 != CardPostion.GK)
                 {
-                    if (items != defenderBaller)
+                    if (opponent != defenderBaller)
                     {
                         blocksIndex++;
                         isDefenderHelpRange = true;
-                        backBlockBallers.Add(items);
+                        backBlockBallers.Add(opponent);
                     }
                 }
             }
