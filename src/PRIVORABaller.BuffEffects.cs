@@ -23,270 +23,270 @@ public partial class PRIVORABaller : PRIVORACharacter
             yield break;
         }
         string resId = buff.buff.fxId.ToString();
-        DFCFXPositionType dFCFXPositionType = (DFCFXPositionType)(buff.buff.fxPosition);
-        Transform parent = getBaller.transform;
-        Transform parent2 = null;
+        DFCFXPositionType fxPositionType = (DFCFXPositionType)(buff.buff.fxPosition);
+        Transform fxParent = getBaller.transform;
+        Transform secondFxParent = null;
         getBaller.SkillFXBigObj = PRIVORAGameManager.loadAsset<GameObject>("Prefabs/PRIVORACoreGame/PRIVORASkillEffect/PRIVORABuff/" + resId);
-        GameObject skillFXBigObj = getBaller.SkillFXBigObj;
+        GameObject fxPrefab = getBaller.SkillFXBigObj;
         // A missing prefab only goes on for streamerEffects, which swaps a material and needs no
         // prefab. Any other position ends here with nothing shown.
-        if (!(skillFXBigObj == null) || dFCFXPositionType == DFCFXPositionType.streamerEffects)
+        if (!(fxPrefab == null) || fxPositionType == DFCFXPositionType.streamerEffects)
         {
             // The duration is cut to an int before it becomes the float lifetime, so 2.7 turns
             // into 2.
-            float num = (int)buff.buff.duration;
+            float fxLifetime = (int)buff.buff.duration;
             // With preInit the lifetime is 0, and that value is also what a matching shown effect
             // is refreshed to.
             if (preInit)
             {
-                num = 0f;
+                fxLifetime = 0f;
             }
             // A duration of 999 shows nothing at all: no refresh, no new copy, and lastFXPosition
             // is left as it was.
-            if ((int)num == 999)
+            if ((int)fxLifetime == 999)
             {
                 yield break;
             }
-            bool flag = false;
+            bool refreshedShownFx = false;
             // The search for a shown effect uses the spot where this buff is attached on
             // getBaller.
-            if (dFCFXPositionType != DFCFXPositionType.NONO)
+            if (fxPositionType != DFCFXPositionType.NONO)
             {
-                Transform transform = null;
-                Transform transform2 = null;
-                if (dFCFXPositionType == DFCFXPositionType.bodyTranform)
+                Transform searchParent = null;
+                Transform secondSearchParent = null;
+                if (fxPositionType == DFCFXPositionType.bodyTranform)
                 {
-                    transform = getBaller.bodyTranform;
+                    searchParent = getBaller.bodyTranform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.currentPosition)
+                else if (fxPositionType == DFCFXPositionType.currentPosition)
                 {
-                    transform = getBaller.transform;
+                    searchParent = getBaller.transform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.headTranform)
+                else if (fxPositionType == DFCFXPositionType.headTranform)
                 {
-                    transform = getBaller.headTranform;
+                    searchParent = getBaller.headTranform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.leftFootTransform)
+                else if (fxPositionType == DFCFXPositionType.leftFootTransform)
                 {
-                    transform = getBaller.leftFootTransform;
+                    searchParent = getBaller.leftFootTransform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.leftHandTransform)
+                else if (fxPositionType == DFCFXPositionType.leftHandTransform)
                 {
-                    transform = getBaller.leftHandTransform;
+                    searchParent = getBaller.leftHandTransform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.leftLowLegTranform)
+                else if (fxPositionType == DFCFXPositionType.leftLowLegTranform)
                 {
-                    transform = getBaller.leftLowLegTranform;
+                    searchParent = getBaller.leftLowLegTranform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.pelvis)
+                else if (fxPositionType == DFCFXPositionType.pelvis)
                 {
-                    transform = getBaller.pelvis;
+                    searchParent = getBaller.pelvis;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.rightFootTransform)
+                else if (fxPositionType == DFCFXPositionType.rightFootTransform)
                 {
-                    transform = getBaller.rightFootTransform;
+                    searchParent = getBaller.rightFootTransform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.rightHandTransform)
+                else if (fxPositionType == DFCFXPositionType.rightHandTransform)
                 {
-                    transform = getBaller.rightHandTransform;
+                    searchParent = getBaller.rightHandTransform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.rightLowLegTranform)
+                else if (fxPositionType == DFCFXPositionType.rightLowLegTranform)
                 {
-                    transform = getBaller.rightLowLegTranform;
+                    searchParent = getBaller.rightLowLegTranform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.mouth)
+                else if (fxPositionType == DFCFXPositionType.mouth)
                 {
-                    transform = getBaller.ballMouthranform;
+                    searchParent = getBaller.ballMouthranform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.bothHandTransform)
+                else if (fxPositionType == DFCFXPositionType.bothHandTransform)
                 {
-                    transform = getBaller.leftHandTransform;
-                    transform2 = getBaller.rightHandTransform;
+                    searchParent = getBaller.leftHandTransform;
+                    secondSearchParent = getBaller.rightHandTransform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.bothFootTransform)
+                else if (fxPositionType == DFCFXPositionType.bothFootTransform)
                 {
-                    transform = getBaller.leftFootTransform;
-                    transform2 = getBaller.rightFootTransform;
+                    searchParent = getBaller.leftFootTransform;
+                    secondSearchParent = getBaller.rightFootTransform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.bothLowLegTransform)
+                else if (fxPositionType == DFCFXPositionType.bothLowLegTransform)
                 {
-                    transform = getBaller.leftLowLegTranform;
-                    transform2 = getBaller.rightLowLegTranform;
+                    searchParent = getBaller.leftLowLegTranform;
+                    secondSearchParent = getBaller.rightLowLegTranform;
                 }
-                else if (dFCFXPositionType == DFCFXPositionType.streamerEffects)
+                else if (fxPositionType == DFCFXPositionType.streamerEffects)
                 {
-                    transform = null;
-                    transform2 = null;
+                    searchParent = null;
+                    secondSearchParent = null;
                 }
                 else
                 {
-                    transform = getBaller.transform;
+                    searchParent = getBaller.transform;
                 }
                 // Tagged children with the same fxId get their timer reset instead of a duplicate
                 // being made. Every match is reset, not just the first one.
-                if (transform != null)
+                if (searchParent != null)
                 {
                     // The count is taken once, and the index check guards against the child list
                     // shrinking during the loop.
-                    int childCount = transform.childCount;
+                    int childCount = searchParent.childCount;
                     for (int i = 0; i < childCount; i++)
                     {
-                        if (i >= transform.childCount)
+                        if (i >= searchParent.childCount)
                         {
                             continue;
                         }
-                        Transform child = transform.GetChild(i);
+                        Transform child = searchParent.GetChild(i);
                         if (!(child != null) || !child.CompareTag(Buff_Skill_Tag))
                         {
                             continue;
                         }
-                        DFCFXAutoTime component = child.GetComponent<DFCFXAutoTime>();
-                        if (!(component != null) || !component.fxId.ToString().Equals(resId))
+                        DFCFXAutoTime shownFxTimer = child.GetComponent<DFCFXAutoTime>();
+                        if (!(shownFxTimer != null) || !shownFxTimer.fxId.ToString().Equals(resId))
                         {
                             continue;
                         }
-                        flag = true;
-                        component.exeTime = num;
-                        component.currentElapsedTime = 0f;
+                        refreshedShownFx = true;
+                        shownFxTimer.exeTime = fxLifetime;
+                        shownFxTimer.currentElapsedTime = 0f;
                     }
                 }
                 // On the second point of a paired spot, a tagged child with the same fxId gets
                 // its timer reset too.
-                if (transform2 != null)
+                if (secondSearchParent != null)
                 {
-                    int childCount2 = transform2.childCount;
-                    for (int j = 0; j < childCount2; j++)
+                    int secondChildCount = secondSearchParent.childCount;
+                    for (int j = 0; j < secondChildCount; j++)
                     {
-                        if (j >= transform2.childCount)
+                        if (j >= secondSearchParent.childCount)
                         {
                             continue;
                         }
-                        Transform child2 = transform2.GetChild(j);
-                        if (child2 != null && child2.CompareTag(Buff_Skill_Tag))
+                        Transform secondChild = secondSearchParent.GetChild(j);
+                        if (secondChild != null && secondChild.CompareTag(Buff_Skill_Tag))
                         {
-                            DFCFXAutoTime component2 = child2.GetComponent<DFCFXAutoTime>();
-                            if (component2 != null && component2.fxId.ToString().Equals(resId))
+                            DFCFXAutoTime secondShownFxTimer = secondChild.GetComponent<DFCFXAutoTime>();
+                            if (secondShownFxTimer != null && secondShownFxTimer.fxId.ToString().Equals(resId))
                             {
-                                component2.exeTime = num;
-                                component2.currentElapsedTime = 0f;
+                                secondShownFxTimer.exeTime = fxLifetime;
+                                secondShownFxTimer.currentElapsedTime = 0f;
                             }
                         }
                     }
                 }
             }
             // If a match was refreshed, the buff is already shown, so no new copy is made.
-            if (flag)
+            if (refreshedShownFx)
             {
                 yield break;
             }
-            if (dFCFXPositionType == DFCFXPositionType.bodyTranform)
+            if (fxPositionType == DFCFXPositionType.bodyTranform)
             {
-                parent = getBaller.bodyTranform;
+                fxParent = getBaller.bodyTranform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.currentPosition)
+            else if (fxPositionType == DFCFXPositionType.currentPosition)
             {
-                parent = getBaller.transform;
+                fxParent = getBaller.transform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.headTranform)
+            else if (fxPositionType == DFCFXPositionType.headTranform)
             {
-                parent = getBaller.headTranform;
+                fxParent = getBaller.headTranform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.leftFootTransform)
+            else if (fxPositionType == DFCFXPositionType.leftFootTransform)
             {
-                parent = getBaller.leftFootTransform;
+                fxParent = getBaller.leftFootTransform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.leftHandTransform)
+            else if (fxPositionType == DFCFXPositionType.leftHandTransform)
             {
-                parent = getBaller.leftHandTransform;
+                fxParent = getBaller.leftHandTransform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.leftLowLegTranform)
+            else if (fxPositionType == DFCFXPositionType.leftLowLegTranform)
             {
-                parent = getBaller.leftLowLegTranform;
+                fxParent = getBaller.leftLowLegTranform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.pelvis)
+            else if (fxPositionType == DFCFXPositionType.pelvis)
             {
-                parent = getBaller.pelvis;
+                fxParent = getBaller.pelvis;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.rightFootTransform)
+            else if (fxPositionType == DFCFXPositionType.rightFootTransform)
             {
-                parent = getBaller.rightFootTransform;
+                fxParent = getBaller.rightFootTransform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.rightHandTransform)
+            else if (fxPositionType == DFCFXPositionType.rightHandTransform)
             {
-                parent = getBaller.rightHandTransform;
+                fxParent = getBaller.rightHandTransform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.rightLowLegTranform)
+            else if (fxPositionType == DFCFXPositionType.rightLowLegTranform)
             {
-                parent = getBaller.rightLowLegTranform;
+                fxParent = getBaller.rightLowLegTranform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.mouth)
+            else if (fxPositionType == DFCFXPositionType.mouth)
             {
-                parent = getBaller.ballMouthranform;
+                fxParent = getBaller.ballMouthranform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.bothHandTransform)
+            else if (fxPositionType == DFCFXPositionType.bothHandTransform)
             {
-                parent = getBaller.leftHandTransform;
-                parent2 = getBaller.rightHandTransform;
+                fxParent = getBaller.leftHandTransform;
+                secondFxParent = getBaller.rightHandTransform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.bothFootTransform)
+            else if (fxPositionType == DFCFXPositionType.bothFootTransform)
             {
-                parent = getBaller.leftFootTransform;
-                parent2 = getBaller.rightFootTransform;
+                fxParent = getBaller.leftFootTransform;
+                secondFxParent = getBaller.rightFootTransform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.bothLowLegTransform)
+            else if (fxPositionType == DFCFXPositionType.bothLowLegTransform)
             {
-                parent = getBaller.leftLowLegTranform;
-                parent2 = getBaller.rightLowLegTranform;
+                fxParent = getBaller.leftLowLegTranform;
+                secondFxParent = getBaller.rightLowLegTranform;
             }
-            else if (dFCFXPositionType == DFCFXPositionType.streamerEffects)
+            else if (fxPositionType == DFCFXPositionType.streamerEffects)
             {
                 // streamerEffects attaches nothing and instead swaps the skinned mesh material,
                 // keyed by the effect id, with 5f passed as the second argument.
-                parent = null;
-                parent2 = null;
-                string tag = resId.ToString();
-                getBaller.changeSkinnedMeshMaterial(tag, 5f);
+                fxParent = null;
+                secondFxParent = null;
+                string materialPath = resId.ToString();
+                getBaller.changeSkinnedMeshMaterial(materialPath, 5f);
             }
             else
             {
-                parent = getBaller.transform;
+                fxParent = getBaller.transform;
             }
             // This spot is remembered here as the last effect spot.
-            lastFXPosition = dFCFXPositionType;
-            if (parent != null)
+            lastFXPosition = fxPositionType;
+            if (fxParent != null)
             {
                 // SetParent with false keeps the prefab's local offsets, so the copy sits relative
                 // to the body point.
-                GameObject gameObject = UnityEngine.Object.Instantiate(skillFXBigObj);
-                gameObject.transform.SetParent(parent, false);
-                DFCFXAutoTime dFCFXAutoTime = gameObject.transform.PRIVORAGetAnyComponent<DFCFXAutoTime>();
-                if ((bool)dFCFXAutoTime)
+                GameObject fxCopy = UnityEngine.Object.Instantiate(fxPrefab);
+                fxCopy.transform.SetParent(fxParent, false);
+                DFCFXAutoTime copyTimer = fxCopy.transform.PRIVORAGetAnyComponent<DFCFXAutoTime>();
+                if ((bool)copyTimer)
                 {
                     // resId came from an int, so it converts back cleanly. The fxId is what later
                     // calls compare when deciding to refresh.
-                    dFCFXAutoTime.fxId = Convert.ToInt32(resId);
-                    dFCFXAutoTime.exeTime = num;
-                    dFCFXAutoTime.currentElapsedTime = 0f;
+                    copyTimer.fxId = Convert.ToInt32(resId);
+                    copyTimer.exeTime = fxLifetime;
+                    copyTimer.currentElapsedTime = 0f;
                     // Only the first copy is forced active before Init_Start; the copy on the
                     // second point is started as it comes.
-                    if (!dFCFXAutoTime.gameObject.activeSelf)
+                    if (!copyTimer.gameObject.activeSelf)
                     {
-                        dFCFXAutoTime.gameObject.SetActive(value: true);
+                        copyTimer.gameObject.SetActive(value: true);
                     }
-                    dFCFXAutoTime.Init_Start();
+                    copyTimer.Init_Start();
                 }
             }
-            if (parent2 != null)
+            if (secondFxParent != null)
             {
-                GameObject gameObject2 = UnityEngine.Object.Instantiate(skillFXBigObj);
-                gameObject2.transform.SetParent(parent2, false);
-                DFCFXAutoTime dFCFXAutoTime2 = gameObject2.transform.PRIVORAGetAnyComponent<DFCFXAutoTime>();
-                if ((bool)dFCFXAutoTime2)
+                GameObject secondFxCopy = UnityEngine.Object.Instantiate(fxPrefab);
+                secondFxCopy.transform.SetParent(secondFxParent, false);
+                DFCFXAutoTime secondCopyTimer = secondFxCopy.transform.PRIVORAGetAnyComponent<DFCFXAutoTime>();
+                if ((bool)secondCopyTimer)
                 {
-                    dFCFXAutoTime2.fxId = Convert.ToInt32(resId);
-                    dFCFXAutoTime2.exeTime = num;
-                    dFCFXAutoTime2.currentElapsedTime = 0f;
-                    dFCFXAutoTime2.Init_Start();
+                    secondCopyTimer.fxId = Convert.ToInt32(resId);
+                    secondCopyTimer.exeTime = fxLifetime;
+                    secondCopyTimer.currentElapsedTime = 0f;
+                    secondCopyTimer.Init_Start();
                 }
             }
         }
