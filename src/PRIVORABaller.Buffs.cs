@@ -70,8 +70,8 @@ public partial class PRIVORABaller : PRIVORACharacter
 			// and a change of +10 adds 8.
 			change = baseData.getValue<float>(cardPropertyNameFix) * (curValue - preValue) / 100.0f;
 
-			float sss = data.getValue<float>(cardPropertyNameFix);
-			data.setValue(cardPropertyNameFix, (sss + change) * energyCoefficient);
+			float statValue = data.getValue<float>(cardPropertyNameFix);
+			data.setValue(cardPropertyNameFix, (statValue + change) * energyCoefficient);
 		}
 
 		//射门与抢点
@@ -249,8 +249,8 @@ public partial class PRIVORABaller : PRIVORACharacter
 			change = baseData.getValue<float>(cardPropertyNameFix) * (curValue - preValue) / 100.0f;
 
 
-			float sss = data.getValue<float>(cardPropertyNameFix);
-			data.setValue(cardPropertyNameFix, (sss + change) * energyCoefficient);
+			float statValue = data.getValue<float>(cardPropertyNameFix);
+			data.setValue(cardPropertyNameFix, (statValue + change) * energyCoefficient);
 		}
 
 		//射门与抢点

@@ -538,22 +538,22 @@ public partial class PRIVORABaller : PRIVORACharacter
         Vector3 postRight = new Vector3(4f, 0, 52.5f * parameterA);
         #endregion
         #region  GK在己方left门与射门者组成的前向方向 right门与射门者
-        Vector3 XXX = theOtherTeam.GKBaller.transform.position - postLeft;
-        Vector3 YYY = postRight - postLeft;
+        Vector3 keeperFromLeftPost = theOtherTeam.GKBaller.transform.position - postLeft;
+        Vector3 lineFromLeftPostForKeeper = postRight - postLeft;
 
         // angle1 and angle1l are the keeper's angles at each post, measured from the goal line.
         // angle2 and angle2l are the shooter's. The keeper is inside the triangle toward the
         // shooter only when he is flatter than the shooter at both posts.
-        float angle1 = Vector3.Angle(XXX.normalized, YYY.normalized);
-        Vector3 www = base.transform.position - postLeft;
-        Vector3 ddd = postRight - postLeft;
-        float angle2 = Vector3.Angle(www.normalized, ddd.normalized);
-        Vector3 XXXl = theOtherTeam.GKBaller.transform.position - postRight;
-        Vector3 YYYl = postLeft - postRight;
-        float angle1l = Vector3.Angle(XXXl.normalized, YYYl.normalized);
-        Vector3 wwwl = base.transform.position - postRight;
-        Vector3 dddl = postLeft - postRight;
-        float angle2l = Vector3.Angle(wwwl.normalized, dddl.normalized);
+        float angle1 = Vector3.Angle(keeperFromLeftPost.normalized, lineFromLeftPostForKeeper.normalized);
+        Vector3 shooterFromLeftPost = base.transform.position - postLeft;
+        Vector3 lineFromLeftPostForShooter = postRight - postLeft;
+        float angle2 = Vector3.Angle(shooterFromLeftPost.normalized, lineFromLeftPostForShooter.normalized);
+        Vector3 keeperFromRightPost = theOtherTeam.GKBaller.transform.position - postRight;
+        Vector3 lineFromRightPostForKeeper = postLeft - postRight;
+        float angle1l = Vector3.Angle(keeperFromRightPost.normalized, lineFromRightPostForKeeper.normalized);
+        Vector3 shooterFromRightPost = base.transform.position - postRight;
+        Vector3 lineFromRightPostForShooter = postLeft - postRight;
+        float angle2l = Vector3.Angle(shooterFromRightPost.normalized, lineFromRightPostForShooter.normalized);
         #endregion
         if (angle1 < angle2 && angle1l < angle2l)
         {//门将处于射门者与两侧门柱的张角范围内
@@ -575,13 +575,13 @@ public partial class PRIVORABaller : PRIVORACharacter
         Vector3 postRight = new Vector3(4f, 0, 52.5f * parameterA);
         #endregion
         #region  角色在己方left门与射门者组成的前向方向 right门与射门者
-        Vector3 XXX = postLeft - base.transform.position;
-        Vector3 YYY = postRight - base.transform.position;
+        Vector3 toLeftPost = postLeft - base.transform.position;
+        Vector3 toRightPost = postRight - base.transform.position;
 
 
         // The angle the goal mouth subtends at this player. It shrinks with distance and with
         // width from the goal.
-        if (Vector3.Angle(XXX.normalized, YYY.normalized) < angleLimit)
+        if (Vector3.Angle(toLeftPost.normalized, toRightPost.normalized) < angleLimit)
         {//角色对球门张角，小于限制角度
             isWillZeroInput = true;
         }
@@ -718,16 +718,16 @@ public partial class PRIVORABaller : PRIVORACharacter
         ForwardToWithVelocity(new Vector3(-999f, -999f, -999f), 0f, targetPos);
         Vector3 relativePos = myTransform.InverseTransformDirection((targetPos - this.transform.position).normalized);
         float angle = Mathf.Atan2(relativePos.x, relativePos.z);
-        float num = Mathf.Abs(relativePos.x);
-        float num2 = Mathf.Abs(relativePos.z);
+        float absSideways = Mathf.Abs(relativePos.x);
+        float absForward = Mathf.Abs(relativePos.z);
         // When the direction has almost no horizontal part, atan2 of near-zero values is replaced
         // with no turn.
-        if (num >= 0f && num < 0.01f && num2 >= 0f && num2 < 0.01f)
+        if (absSideways >= 0f && absSideways < 0.01f && absForward >= 0f && absForward < 0.01f)
         {
             angle = 0f;
         }
-        float num3 = angle * Mathf.Rad2Deg;
-        myTransform.Rotate(0f, num3, 0f);
+        float turnDegrees = angle * Mathf.Rad2Deg;
+        myTransform.Rotate(0f, turnDegrees, 0f);
     }
 
     PRIVORABaller findPassedBaller(PRIVORABaller currentBaller)
@@ -854,15 +854,15 @@ public partial class PRIVORABaller : PRIVORACharacter
         // For example, keeper value 80 and shoot 100 give 80 / 100 / 2 + 0.4 = 0.8 before the stat
         // multipliers.
         float kickOff = getGKKickOff(GKBaller) / dataRevise.shoot / 2f + 0.4f;
-        float r = GKBaller.data.saveNormalBallPer / 100f;
+        float normalSaveRate = GKBaller.data.saveNormalBallPer / 100f;
         float saveFreeKickRate = GKBaller.data.saveFreeKickPer / 100f;
         float saveLevelRate = GKBaller.data.saveBallPer / 100f;
-        float r5 = GKBaller.data.coachSaveBallPer / 100f;
+        float coachSaveRate = GKBaller.data.coachSaveBallPer / 100f;
         float shootRate = data.shootPer / 100f;
         float freeKickRate = data.freeKickPer / 100f;
         // Keeper percentages raise the rate and shooter percentages lower it. The coach term is
         // added on top unscaled by the other factors, so the result can go above 1.
-        return kickOff * (1f + r) * (1f + saveFreeKickRate) * (1f + saveLevelRate) * (1f - shootRate) / (1f + freeKickRate) + kickOff * r5;
+        return kickOff * (1f + normalSaveRate) * (1f + saveFreeKickRate) * (1f + saveLevelRate) * (1f - shootRate) / (1f + freeKickRate) + kickOff * coachSaveRate;
     }
 
     float getGKFreeKickPushedRate(PRIVORABaller GKBaller)

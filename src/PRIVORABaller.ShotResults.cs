@@ -13,7 +13,7 @@ public partial class PRIVORABaller : PRIVORACharacter {
 		PRIVORAFootball football = PRIVORACoreGameManager.current.football;
 		Vector3 goalCenterPos = currentBaller.theOtherTeam.goalmouthCenterPoint;
 		goalCenterPos.y = football.realRadius;
-		int num = 0;
+		int blockerCount = 0;
 		// The list is reused for both the snapshot of the ballers and the result, so it is copied
 		// to an array and cleared before it is filled with blockers.
 		this.getBackBlocksAllBallers.Clear();
@@ -37,16 +37,16 @@ public partial class PRIVORABaller : PRIVORACharacter {
 			if (ballerPos.x >= -2f&& ballerPos.x <= 2f && ballerPos.z >= -1f && ballerPos.z <= balltoGoalDis) {
 				ballerItem.tryInvokingPassiveSkill("AppearInBlookWhenShootAICondition");
 				if (ballerItem.data.footballerPosition1 != PRIVORACardPostion.GK && ballerItem != defenderBaller) {
-					num++;
+					blockerCount++;
 					_appearInBlookWhenShootFlag = true;
 					this.getBackBlocksAllBallers.Add(ballerItem);
 				}
 			}
 		}
-		// num is only raised together with the flag, so this branch never sets isOnlyGKDefense as
+		// blockerCount is only raised together with the flag, so this branch never sets isOnlyGKDefense as
 		// written.
 		if (_appearInBlookWhenShootFlag == false) {
-			if (num != 0) {
+			if (blockerCount != 0) {
 				this.isOnlyGKDefense = true;
 			}
 		}
@@ -61,7 +61,7 @@ public partial class PRIVORABaller : PRIVORACharacter {
 		// GK stands straight between them and grows as he is drawn off the line.
 		float ang = Vector3.Angle(ballerPos - GKPos, goalCenterPos - GKPos);
 		ang = 180 - Mathf.Abs(ang);
-		bool flag = false;
+		bool gkLost = false;
 		if (Mathf.Abs(ang) > 60) {
 			int rand = UnityEngine.Random.Range(1, 101);
 			float catchSaves = getGKCatchSaves(theOtherTeam.GKBaller);
@@ -69,10 +69,10 @@ public partial class PRIVORABaller : PRIVORACharacter {
 			// catchSaves lowers the chance of the GK being beaten.
 			float ratex = 0.4f + ((ang / 60) / (catchSaves / 10000) - 1);
 			if (rand / 100f < ratex) {
-				flag = true;
+				gkLost = true;
 			}
 		}
-		return flag;
+		return gkLost;
 	}
 	//返回backBlockBallers_的阻挡概率。
 	private float getBackDefenderRate(int backBlocks, PRIVORABaller currentBaller, PRIVORABaller[] backBlockBallers) {

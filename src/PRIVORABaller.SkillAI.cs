@@ -362,15 +362,15 @@ public partial class PRIVORABaller : PRIVORACharacter
         // whole skill before any buff is rolled.
         int id = int.Parse(skill_.fxId);
         //清除自己上一次的皮肤UI
-        Transform obj = DFCGM.current.transform;
+        Transform fxRoot = DFCGM.current.transform;
         // Bound is captured once as n, but DestroyImmediate removes the child at once and shifts
         // later siblings down; i-- re-reads the same index, and the childCount check skips indexes
         // past the shrunken list.
-        for (int i = 0, n = obj.childCount; i < n; i++)
+        for (int i = 0, n = fxRoot.childCount; i < n; i++)
         {
-            if (i >= obj.childCount)
+            if (i >= fxRoot.childCount)
                 continue;
-            Transform child = obj.GetChild(i);
+            Transform child = fxRoot.GetChild(i);
             // Only tagged children named "<fxId>(Clone)" are removed, so effects of other skills
             // under the same parent stay.
             if (child != null && child.CompareTag(Buff_Skill_Tag) && child.gameObject.name.Equals(id + "(Clone)"))
@@ -408,11 +408,11 @@ public partial class PRIVORABaller : PRIVORACharacter
                         // Same shrink-safe removal as above, keyed on the buff's own fxId, run
                         // only for a buff that passed its roll so its previous effect is cleared
                         // before the new one is added.
-                        for (int j = 0, n1 = obj.childCount; j < n1; j++)
+                        for (int j = 0, n1 = fxRoot.childCount; j < n1; j++)
                         {
-                            if (j >= obj.childCount)
+                            if (j >= fxRoot.childCount)
                                 continue;
-                            Transform child = obj.GetChild(j);
+                            Transform child = fxRoot.GetChild(j);
                             if (child != null && child.CompareTag(Buff_Skill_Tag) && child.gameObject.name.Equals(buffId + "(Clone)"))
                             {
                                 GameObject.DestroyImmediate(child.gameObject);
