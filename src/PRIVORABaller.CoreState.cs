@@ -451,8 +451,8 @@ public partial class PRIVORABaller : PRIVORACharacter
         // An empty list throws here. cardSkill is not null-checked above, so it must be non-null
         // too.
         DFCFXPositionType type = (DFCFXPositionType)currentBaller.data.skills[0].fxPosition;
-        Transform transform = currentBaller.transform;
-        Transform transform2 = null;
+        Transform fxParent = currentBaller.transform;
+        Transform secondFxParent = null;
         // The prefab path is built from cardSkill.fxId and the loaded object is also kept on
         // currentBaller.SkillFXBigObj. A failed load leaves it null, and that is handled below.
         currentBaller.SkillFXBigObj = PRIVORAGameManager.loadAsset<GameObject>("Prefabs/PRIVORACoreGame/PRIVORASkillEffect/PRIVORASkill/" + assetId);
@@ -584,69 +584,69 @@ public partial class PRIVORABaller : PRIVORACharacter
             // placed under one type is searched under the same bones next time.
             if (type == DFCFXPositionType.bodyTranform)
             {
-                transform = currentBaller.bodyTranform;
+                fxParent = currentBaller.bodyTranform;
             }
             else if (type == DFCFXPositionType.currentPosition)
             {
-                transform = currentBaller.transform;
+                fxParent = currentBaller.transform;
             }
             else if (type == DFCFXPositionType.headTranform)
             {
-                transform = currentBaller.headTranform;
+                fxParent = currentBaller.headTranform;
             }
             else if (type == DFCFXPositionType.leftFootTransform)
             {
-                transform = currentBaller.leftFootTransform;
+                fxParent = currentBaller.leftFootTransform;
             }
             else if (type == DFCFXPositionType.leftHandTransform)
             {
-                transform = currentBaller.leftHandTransform;
+                fxParent = currentBaller.leftHandTransform;
             }
             else if (type == DFCFXPositionType.leftLowLegTranform)
             {
-                transform = currentBaller.leftLowLegTranform;
+                fxParent = currentBaller.leftLowLegTranform;
             }
             else if (type == DFCFXPositionType.pelvis)
             {
-                transform = currentBaller.pelvis;
+                fxParent = currentBaller.pelvis;
             }
             else if (type == DFCFXPositionType.rightFootTransform)
             {
-                transform = currentBaller.rightFootTransform;
+                fxParent = currentBaller.rightFootTransform;
             }
             else if (type == DFCFXPositionType.rightHandTransform)
             {
-                transform = currentBaller.rightHandTransform;
+                fxParent = currentBaller.rightHandTransform;
             }
             else if (type == DFCFXPositionType.rightLowLegTranform)
             {
-                transform = currentBaller.rightLowLegTranform;
+                fxParent = currentBaller.rightLowLegTranform;
             }
             else if (type == DFCFXPositionType.mouth)
             {
-                transform = currentBaller.ballMouthranform;
+                fxParent = currentBaller.ballMouthranform;
             }
             else if (type == DFCFXPositionType.bothHandTransform)
             {
-                transform = currentBaller.leftHandTransform;
-                transform2 = currentBaller.rightHandTransform;
+                fxParent = currentBaller.leftHandTransform;
+                secondFxParent = currentBaller.rightHandTransform;
             }
             else if (type == DFCFXPositionType.bothFootTransform)
             {
-                transform = currentBaller.leftFootTransform;
-                transform2 = currentBaller.rightFootTransform;
+                fxParent = currentBaller.leftFootTransform;
+                secondFxParent = currentBaller.rightFootTransform;
             }
             else if (type == DFCFXPositionType.bothLowLegTransform)
             {
-                transform = currentBaller.leftLowLegTranform;
-                transform2 = currentBaller.rightLowLegTranform;
+                fxParent = currentBaller.leftLowLegTranform;
+                secondFxParent = currentBaller.rightLowLegTranform;
             }
             else if (type == DFCFXPositionType.streamerEffects)
             {
                 // No effect object is spawned for this type. The body material is swapped for 5
                 // seconds and restored afterwards.
-                transform = null;
-                transform2 = null;
+                fxParent = null;
+                secondFxParent = null;
                 // The material path is just the fxId text, so the material asset must be named
                 // after the effect id.
                 var material_Path = $"{assetId}";
@@ -654,36 +654,36 @@ public partial class PRIVORABaller : PRIVORACharacter
             }
             else
             {
-                transform = currentBaller.transform;
+                fxParent = currentBaller.transform;
             }
             // This is recorded before spawning, so it is updated even when no object ends up
             // created.
             lastFXPosition = type;
-            if (transform != null)
+            if (fxParent != null)
             {
                 GameObject currentFX = GameObject.Instantiate(fx);
                 // Passing false keeps the prefab's local position and rotation, so the effect sits
                 // relative to the bone rather than at the prefab's world pose.
-                currentFX.transform.SetParent(transform, false);
+                currentFX.transform.SetParent(fxParent, false);
                 // The timer component is started only if the prefab has one. An effect without it
                 // is never removed here.
-                DFCFXAutoTime t = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(currentFX.transform);
-                if (t != null)
+                DFCFXAutoTime fxTimer = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(currentFX.transform);
+                if (fxTimer != null)
                 {
-                    t.Init_Start();
+                    fxTimer.Init_Start();
                 }
             }
 
             // Only the "both" types set a second anchor, and then a second copy of the same prefab
             // is spawned for the other side.
-            if (transform2 != null)
+            if (secondFxParent != null)
             {
                 GameObject currentFX = GameObject.Instantiate(fx);
-                currentFX.transform.SetParent(transform2, false);
-                DFCFXAutoTime t2 = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(currentFX.transform);
-                if (t2 != null)
+                currentFX.transform.SetParent(secondFxParent, false);
+                DFCFXAutoTime secondFxTimer = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(currentFX.transform);
+                if (secondFxTimer != null)
                 {
-                    t2.Init_Start();
+                    secondFxTimer.Init_Start();
                 }
             }
         }

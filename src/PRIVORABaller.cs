@@ -631,10 +631,10 @@ public partial class PRIVORABaller : PRIVORACharacter
 
     public bool foundSkill(PRIVORACardSkill cardSkill)
     {
-        int temp = 0;
+        int parsedFxId = 0;
         // foundSkill_ is never reset here, so once one skill with a positive fx id is found, later
         // calls return true for any skill.
-        if (int.TryParse(cardSkill.fxId.ToString(), out temp) && temp > 0)
+        if (int.TryParse(cardSkill.fxId.ToString(), out parsedFxId) && parsedFxId > 0)
         {
             foundSkill_ = true;
         }
@@ -872,13 +872,13 @@ public partial class PRIVORABaller : PRIVORACharacter
             if (parentTransform != null)
             {
 
-                GameObject obj = Instantiate(fx);
+                GameObject fxCopy = Instantiate(fx);
                 // Passing false to SetParent keeps the prefab's local offsets relative to the body
                 // part instead of keeping its world position.
-                obj.transform.SetParent(parentTransform, false);
+                fxCopy.transform.SetParent(parentTransform, false);
                 // Effects carrying a DFCFXAutoTime are started here; effects without one stay
                 // attached to the body part.
-                DFCFXAutoTime destroyer = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(obj.transform);
+                DFCFXAutoTime destroyer = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(fxCopy.transform);
                 if (destroyer != null)
                 {
                     destroyer.Init_Start();
@@ -888,9 +888,9 @@ public partial class PRIVORABaller : PRIVORACharacter
             if (parentTransform1 != null)
             {
 
-                GameObject obj = Instantiate(fx);
-                obj.transform.SetParent(parentTransform1, false);
-                DFCFXAutoTime destroyer = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(obj.transform);
+                GameObject fxCopy = Instantiate(fx);
+                fxCopy.transform.SetParent(parentTransform1, false);
+                DFCFXAutoTime destroyer = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(fxCopy.transform);
                 if (destroyer != null)
                 {
                     destroyer.Init_Start();
@@ -1083,9 +1083,9 @@ public partial class PRIVORABaller : PRIVORACharacter
 
             if (parentTransform != null)
             {
-                GameObject obj = Instantiate(fx);
-                obj.transform.SetParent(parentTransform, false);
-                DFCFXAutoTime destroyer = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(obj.transform);
+                GameObject fxCopy = Instantiate(fx);
+                fxCopy.transform.SetParent(parentTransform, false);
+                DFCFXAutoTime destroyer = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(fxCopy.transform);
                 if (destroyer != null)
                 {
                     destroyer.Init_Start();
@@ -1093,9 +1093,9 @@ public partial class PRIVORABaller : PRIVORACharacter
             }
             if (parentTransform1 != null)
             {
-                GameObject obj = Instantiate(fx);
-                obj.transform.SetParent(parentTransform1, false);
-                DFCFXAutoTime destroyer = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(obj.transform);
+                GameObject fxCopy = Instantiate(fx);
+                fxCopy.transform.SetParent(parentTransform1, false);
+                DFCFXAutoTime destroyer = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(fxCopy.transform);
                 if (destroyer != null)
                 {
                     destroyer.Init_Start();
@@ -1181,9 +1181,9 @@ public partial class PRIVORABaller : PRIVORACharacter
             if (parentTransform != null)
             {
 
-                GameObject obj = Instantiate(fx);
-                obj.transform.SetParent(parentTransform, false);
-                DFCFXAutoTime destroyer = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(obj.transform);
+                GameObject fxCopy = Instantiate(fx);
+                fxCopy.transform.SetParent(parentTransform, false);
+                DFCFXAutoTime destroyer = UIDFCExtend.PRIVORAGetAnyComponent<DFCFXAutoTime>(fxCopy.transform);
                 if (destroyer != null)
                 {
                     // Convert.ToInt32 throws when fxid is not an integer string, so buff fx ids
