@@ -260,7 +260,7 @@ public partial class PRIVORABaller : PRIVORACharacter
                 GameObject fxCopy = UnityEngine.Object.Instantiate(fxPrefab);
                 fxCopy.transform.SetParent(fxParent, false);
                 DFCFXAutoTime copyTimer = fxCopy.transform.PRIVORAGetAnyComponent<DFCFXAutoTime>();
-                if ((bool)copyTimer)
+                if (copyTimer)
                 {
                     // resId came from an int, so it converts back cleanly. The fxId is what later
                     // calls compare when deciding to refresh.
@@ -281,7 +281,7 @@ public partial class PRIVORABaller : PRIVORACharacter
                 GameObject secondFxCopy = UnityEngine.Object.Instantiate(fxPrefab);
                 secondFxCopy.transform.SetParent(secondFxParent, false);
                 DFCFXAutoTime secondCopyTimer = secondFxCopy.transform.PRIVORAGetAnyComponent<DFCFXAutoTime>();
-                if ((bool)secondCopyTimer)
+                if (secondCopyTimer)
                 {
                     secondCopyTimer.fxId = Convert.ToInt32(resId);
                     secondCopyTimer.exeTime = fxLifetime;

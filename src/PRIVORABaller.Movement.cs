@@ -249,7 +249,7 @@ public partial class PRIVORABaller : PRIVORACharacter
 
         passAndHoldgradeCounter.clear();
 
-        float abilityValue = (float)data.abilityValue / team.abilityMaxBaller.data.abilityValue;
+        float abilityValue = data.abilityValue / team.abilityMaxBaller.data.abilityValue;
         passAndHoldgradeCounter.addSum(abilityValue, "abilityValue");
 
         // Position factor for passing and holding, which shrinks with distance to goal. For
@@ -683,7 +683,7 @@ public partial class PRIVORABaller : PRIVORACharacter
     public float getEnergyRate()
     {
         // Fraction of HP left, in the range 0–1 when hpValue is within its maximum.
-        return (float)this.hpValue / hpMaxValue;
+        return this.hpValue / hpMaxValue;
     }
 
 

@@ -577,7 +577,7 @@ public partial class PRIVORABaller : PRIVORACharacter
                 {
                     // Draws a whole number from 1 to 100, giving a chance of 0.01 to 1.00 that is
                     // checked against the success rate.
-                    float successRate = (float)(UnityEngine.Random.Range(1, 101)) / 100f;
+                    float successRate = UnityEngine.Random.Range(1, 101) / 100f;
                     float checkSpotSuccessRate = PRIVORACoreGameManager.current.SpotSuccessRate(this, lastDefenseBaller, lastCorePersionBaller);
 
                     if (successRate <= checkSpotSuccessRate)
@@ -624,7 +624,7 @@ public partial class PRIVORABaller : PRIVORACharacter
                     // Of all defenders within range, only the one with the highest spot stat rolls
                     // for the interception.
                     PRIVORABaller theSpotBaller = checkRestrictedAreaSpotBallers.OrderByDescending(a => a.dataRevise.spot).ToArray()[0];
-                    float successRate = (float)(UnityEngine.Random.Range(1, 101)) / 100f;
+                    float successRate = UnityEngine.Random.Range(1, 101) / 100f;
                     float checkSpotSuccessRate = PRIVORACoreGameManager.current.SpotSuccessRate(this, theSpotBaller, null);
 
                     if (successRate <= checkSpotSuccessRate)

@@ -365,7 +365,7 @@ public partial class PRIVORABaller : PRIVORACharacter
             {
                 // Range(1, 101) on ints gives 1..100, so the roll is 0.01..1.00; a shootOutRange
                 // of 1 or more never misses.
-                if ((float)UnityEngine.Random.Range(1, 101) / 100.0f > shootOutRange(tMinRange, tMaxRange, tBallerDisToGoalKeeper, shootAngle))
+                if (UnityEngine.Random.Range(1, 101) / 100.0f > shootOutRange(tMinRange, tMaxRange, tBallerDisToGoalKeeper, shootAngle))
                 {
                     tSaveType = PRIVORASaveType.UnSave;
                 }
@@ -377,7 +377,7 @@ public partial class PRIVORABaller : PRIVORACharacter
         }
         else if (tBallerDisToGoalKeeper >= tMinRange && tBallerDisToGoalKeeper <= tMaxRange)
         {
-            if ((float)UnityEngine.Random.Range(1, 101) / 100.0f > shootOutRange(tMinRange, tMaxRange, tBallerDisToGoalKeeper, shootAngle))
+            if (UnityEngine.Random.Range(1, 101) / 100.0f > shootOutRange(tMinRange, tMaxRange, tBallerDisToGoalKeeper, shootAngle))
             {
                 tSaveType = PRIVORASaveType.UnSave;
             }

@@ -220,7 +220,7 @@ public partial class PRIVORABaller : PRIVORACharacter {
 			float savedRate = this.getPenaltyKickGKSavedRate(theOtherTeam.GKBaller);
 			float pushRate = this.getPenaltyKickGKPushedRate(theOtherTeam.GKBaller);
 			savedRate = this.getGKSavedRateWithPushRate(savedRate, pushRate, theOtherTeam.GKBaller);
-			addSubmitMatchData(PRIVORACheckType.Penalty, false, rand, (float)savedRate, (float)pushRate);
+			addSubmitMatchData(PRIVORACheckType.Penalty, false, rand, savedRate, pushRate);
 
 			if (rand <= savedRate) {
 				saveType = PRIVORASaveType.HasSaved;
@@ -337,7 +337,7 @@ public partial class PRIVORABaller : PRIVORACharacter {
 
 		// Novice matches overwrite the result: the team's first shot is parried, or caught once
 		// guide 600 is passed, and later shots all score.
-		if ((PRIVORATeam)team == PRIVORACoreGameManager.current.teamA&& DFCGM.current.PRIVORAPlayerClub!=null&& DFCGM.current.PRIVORAPlayerClub.matchType == PRIVORAGameMatchType.Novice) {
+		if (team == PRIVORACoreGameManager.current.teamA&& DFCGM.current.PRIVORAPlayerClub!=null&& DFCGM.current.PRIVORAPlayerClub.matchType == PRIVORAGameMatchType.Novice) {
 			if (team.firstYoungCup) {
 				team.firstYoungCup = false;
 				saveType = PRIVORASaveType.HasPushed;
@@ -353,7 +353,7 @@ public partial class PRIVORABaller : PRIVORACharacter {
 		}
 
 		// The FetterGuide match always scores for teamA whatever was rolled above.
-		if ((PRIVORATeam)team == PRIVORACoreGameManager.current.teamA && DFCGM.current.PRIVORAPlayerClub != null && DFCGM.current.PRIVORAPlayerClub.matchType == PRIVORAGameMatchType.FetterGuide) {
+		if (team == PRIVORACoreGameManager.current.teamA && DFCGM.current.PRIVORAPlayerClub != null && DFCGM.current.PRIVORAPlayerClub.matchType == PRIVORAGameMatchType.FetterGuide) {
 
 			//射门后16浏览记录（跳过其中一种进球方式），羁绊指引结束解锁解锁球队，解锁后17提示球队解锁弹窗（10417）
 			saveType = PRIVORASaveType.GoalIn;
@@ -404,7 +404,7 @@ public partial class PRIVORABaller : PRIVORACharacter {
 			}
 		}
 
-		addSubmitMatchData(PRIVORACheckType.Normal, isGKlosing, rand, (float)savedRate, (float)pushRate);
+		addSubmitMatchData(PRIVORACheckType.Normal, isGKlosing, rand, savedRate, pushRate);
 		// A GK drawn off the line concedes before the rolled rates are consulted.
 		if (isGKlosing) {
 			saveType = PRIVORASaveType.GoalIn;

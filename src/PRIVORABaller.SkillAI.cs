@@ -784,7 +784,7 @@ public partial class PRIVORABaller : PRIVORACharacter
         string className = "";
         if (skillAI_ != null)
         {
-            className = ((object)skillAI_).GetType().FullName;
+            className = skillAI_.GetType().FullName;
             if (className != "" && isHasHeadSkillAi(className))
                 isIn = true;
         }
