@@ -5,7 +5,7 @@ public partial class PRIVORABaller : PRIVORACharacter
 {
     public bool isBallerHasShootSkillAi(PRIVORABaller lastHoldingBaller)
     {
-            bool val = false;
+            bool hasShootSkillAi = false;
             // True only when the holder has a skill AI whose full type name isHasShootSkillAi
             // accepts.
             DFCAI<PRIVORABaller> ai = lastHoldingBaller.findSkillAI();
@@ -15,10 +15,10 @@ public partial class PRIVORABaller : PRIVORACharacter
                 aiName = ai.GetType().FullName;
                 if (aiName != string.Empty && isHasShootSkillAi(aiName))
                 {
-                    val = true;
+                    hasShootSkillAi = true;
                 }
             }
-            return val;
+            return hasShootSkillAi;
     }
     public bool isSkillShootWithBaller(PRIVORABaller lastHoldingBaller)
     {
@@ -51,11 +51,11 @@ public partial class PRIVORABaller : PRIVORACharacter
     }
     public bool isHasTacleSkillAi(PRIVORABaller defenderBaller)
     {
-            bool val = false;
+            bool hasTacleSkillAi = false;
             bool odds = false;
             if (defenderBaller == null)
             {
-                return val;
+                return hasTacleSkillAi;
             }
             // The random skill roll is compared with home odds for teamA and guest odds for teamB.
             // A baller on neither team never passes.
@@ -71,13 +71,13 @@ public partial class PRIVORABaller : PRIVORACharacter
             // odds.
             if (odds && defenderBaller != null && defenderBaller.data.skills[0].skillType == 3 && defenderBaller.data.activeSkillPoints <= defenderBaller.team.data.points && defenderBaller.data.skills[0].triggerAICondition != null && defenderBaller.data.skills[0].triggerAICondition.ready(defenderBaller, defenderBaller.findSkillAI(), null))
             {
-                val = true;
+                hasTacleSkillAi = true;
             }
             if (defenderBaller != null && defenderBaller.data.bookSkills != null && defenderBaller.data.bookSkills.Length > 0 && defenderBaller.data.bookSkills[0].skillType == 3 && defenderBaller.data.bookSkills[0].consumePoint <= defenderBaller.team.data.points && defenderBaller.data.bookSkills[0].triggerAICondition != null && defenderBaller.data.bookSkills[0].triggerAICondition.ready(defenderBaller, defenderBaller.findBookSkillAI(), null))
             {
-                val = true;
+                hasTacleSkillAi = true;
             }
-            return val;
+            return hasTacleSkillAi;
     }
     public bool IsEnterArea(Vector3 target, float range = 0.2f)
     {

@@ -676,11 +676,11 @@ public partial class PRIVORABaller : PRIVORACharacter
             return false;
         }
         //随机符合射门范围的概率
-        float temp = 0.002f;
+        float shootDistanseWeight = 0.002f;
         // The shot chance falls off with distance: with shootDistanse 1000, (1000 × 0.002 + 10) /
         // 24 = 0.5 at 24 units.
-        float add = (dataRevise.shootDistanse * temp + 10) / dis;
-        if (PRIVORAMath.Randaom1_101() / 100f <= add)
+        float shootChance = (dataRevise.shootDistanse * shootDistanseWeight + 10) / dis;
+        if (PRIVORAMath.Randaom1_101() / 100f <= shootChance)
         {
             return true;
         }
@@ -712,9 +712,9 @@ public partial class PRIVORABaller : PRIVORACharacter
 
         ai.lastThinkTime = Time.time;
         //随机符合射门范围的概率
-        float temp = 0.002f;
-        float add = (dataRevise.shootDistanse * temp + 10) / dis;
-        if (PRIVORAMath.Randaom1_101() / 100f <= add)
+        float shootDistanseWeight = 0.002f;
+        float shootChance = (dataRevise.shootDistanse * shootDistanseWeight + 10) / dis;
+        if (PRIVORAMath.Randaom1_101() / 100f <= shootChance)
         {
             // When a type 2 skill is affordable and its odds roll succeeds, the shot is put off
             // for one call so the skill can fire; the flag makes sure the next call shoots.
