@@ -227,7 +227,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 	}
 
         #region 发球逻辑
-#if false // lesser copy of kickOff: the built one is in PRIVORACoreGameManager.4.cs
+#if false // lesser copy of kickOff: the built one is in PRIVORACoreGameManager.SetPieces.cs
         IEnumerator kickOff(PRIVORATeam kickOffTeam)
 		{
 			while (true)
