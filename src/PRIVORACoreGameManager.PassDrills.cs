@@ -40,9 +40,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			// The ball is re-placed every frame one unit in front of ballers[1], toward
 			// ballers[8], with height forced to -7.5 on z. Because of this it never travels during
 			// this phase. The velocity set next only aims it and spins it.
-			Vector3 vector = baller2.transform.position + (baller.transform.position - football.position).normalized * 1f;
-			vector.z = -7.5f;
-			football.position = vector;
+			Vector3 ballPosition = baller2.transform.position + (baller.transform.position - football.position).normalized * 1f;
+			ballPosition.z = -7.5f;
+			football.position = ballPosition;
 			football.setTempVelocity((baller.transform.position - football.position) * 5.5f, 0f, 0f);
 			football.addSpin(football.timeElapsed);
 			yield return null;
@@ -112,7 +112,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 		MasterAudio.PlaylistController.MusicFadeTime = fadeduration;
 		MasterAudio.PlaylistController.MusicDuckingAmount = duckingPercentage;
 		MasterAudio.PlaylistController.MusicVolume = volume;
-		// ballers[8] is hidden only after OnBallerReceived has used it as the passer.
+		// ballers[8] is hidden only after OnBallerReceived has used it as the baller.
 		teamA.ballers[8].gameObject.SetActive(false);
 		while (time > 0f)
 		{
@@ -524,25 +524,25 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			string[] fieldNames = dataValueMax.getFieldNames();
 			// Each field of dataValueMax takes the larger value of the two team maxima. Values are
 			// compared as object, so every field must hold the same comparable type in both teams.
-			foreach (string text in fieldNames)
+			foreach (string fieldName in fieldNames)
 			{
 				// The field name is copied into a local so the lambda captures this iteration's
 				// value.
-				string name = text;
+				string name = fieldName;
 				object value = list.Max((PRIVORACardValue a) => a.getValue<object>(name));
 				dataValueMax.setValue(name, value);
 			}
-			PRIVORABaller[] array = teamA.ballers;
-			foreach (PRIVORABaller privoRaBaller in array)
+			PRIVORABaller[] teamBallers = teamA.ballers;
+			foreach (PRIVORABaller baller in teamBallers)
 			{
-				privoRaBaller.syncRealData();
-				privoRaBaller.initHPValue();
+				baller.syncRealData();
+				baller.initHPValue();
 			}
-			array = teamB.ballers;
-			foreach (PRIVORABaller privoRaBaller2 in array)
+			teamBallers = teamB.ballers;
+			foreach (PRIVORABaller baller in teamBallers)
 			{
-				privoRaBaller2.syncRealData();
-				privoRaBaller2.initHPValue();
+				baller.syncRealData();
+				baller.initHPValue();
 			}
 			teamA.initFetterSkill();
 			teamB.initFetterSkill();
@@ -577,27 +577,27 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			list.Add(teamA.dataValueMax);
 			list.Add(teamB.dataValueMax);
 			string[] fieldNames = dataValueMax.getFieldNames();
-			foreach (string text in fieldNames)
+			foreach (string fieldName in fieldNames)
 			{
-				string name = text;
+				string name = fieldName;
 				object value = list.Max((PRIVORACardValue a) => a.getValue<object>(name));
 				dataValueMax.setValue(name, value);
 			}
-			PRIVORABaller[] array = teamA.ballers;
-			foreach (PRIVORABaller privoRaBaller in array)
+			PRIVORABaller[] teamBallers = teamA.ballers;
+			foreach (PRIVORABaller baller in teamBallers)
 			{
-				privoRaBaller.syncRealData();
-				privoRaBaller.initHPValue();
+				baller.syncRealData();
+				baller.initHPValue();
 				// The first tutorial state builds both full teams but hides every baller. The
 				// drill then activates only the ones it uses.
-				privoRaBaller.gameObject.SetActive(false);
+				baller.gameObject.SetActive(false);
 			}
-			array = teamB.ballers;
-			foreach (PRIVORABaller privoRaBaller2 in array)
+			teamBallers = teamB.ballers;
+			foreach (PRIVORABaller baller in teamBallers)
 			{
-				privoRaBaller2.syncRealData();
-				privoRaBaller2.initHPValue();
-				privoRaBaller2.gameObject.SetActive(false);
+				baller.syncRealData();
+				baller.initHPValue();
+				baller.gameObject.SetActive(false);
 			}
 		}
 		else if (matchTimeState == PRIVORAMatchTimeState.TrainHuangMaTime)
@@ -606,9 +606,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			// From here on, teamA points to the object created as PRIVORATeamB.
 			teamA.modify("PRIVORATeamA", teamAData, PRIVORADirectionOfAttack.FromRightToLeft);
 			teamB.modify("PRIVORATeamB", teamBData, PRIVORADirectionOfAttack.FromLeftToRight);
-			PRIVORATeam privoRaTeam = PRIVORACoreGameManager.current.teamA;
+			PRIVORATeam oldTeamA = PRIVORACoreGameManager.current.teamA;
 			PRIVORACoreGameManager.current.teamA = PRIVORACoreGameManager.current.teamB;
-			PRIVORACoreGameManager.current.teamB = privoRaTeam;
+			PRIVORACoreGameManager.current.teamB = oldTeamA;
 		}
 		else if (matchTimeState == PRIVORAMatchTimeState.BaSaTime)
 		{
@@ -623,30 +623,30 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 			teamA.modify("PRIVORATeamA", teamAData, PRIVORADirectionOfAttack.FromLeftToRight);
 			teamB.modify("PRIVORATeamB", teamBData, PRIVORADirectionOfAttack.FromRightToLeft);
 			dataValueMax = new PRIVORACardValue();
-			List<PRIVORACardValue> list2 = new List<PRIVORACardValue>();
-			list2.Add(teamA.dataValueMax);
-			list2.Add(teamB.dataValueMax);
-			string[] fieldNames2 = dataValueMax.getFieldNames();
-			foreach (string text2 in fieldNames2)
+			List<PRIVORACardValue> list = new List<PRIVORACardValue>();
+			list.Add(teamA.dataValueMax);
+			list.Add(teamB.dataValueMax);
+			string[] fieldNames = dataValueMax.getFieldNames();
+			foreach (string fieldName in fieldNames)
 			{
-				string name2 = text2;
-				object value2 = list2.Max((PRIVORACardValue a) => a.getValue<object>(name2));
-				dataValueMax.setValue(name2, value2);
+				string name2 = fieldName;
+				object value = list.Max((PRIVORACardValue a) => a.getValue<object>(name2));
+				dataValueMax.setValue(name2, value);
 			}
-			foreach (PRIVORABaller privoRaBaller3 in teamA.ballers)
+			foreach (PRIVORABaller baller in teamA.ballers)
 			{
-				privoRaBaller3.syncRealData();
-				privoRaBaller3.initHPValue();
-				privoRaBaller3.gameObject.SetActive(true);
-				privoRaBaller3.resetAI();
+				baller.syncRealData();
+				baller.initHPValue();
+				baller.gameObject.SetActive(true);
+				baller.resetAI();
 			}
-			PRIVORABaller[] array = teamB.ballers;
-			foreach (PRIVORABaller privoRaBaller4 in array)
+			PRIVORABaller[] teamBallers = teamB.ballers;
+			foreach (PRIVORABaller baller in teamBallers)
 			{
-				privoRaBaller4.syncRealData();
-				privoRaBaller4.initHPValue();
-				privoRaBaller4.gameObject.SetActive(true);
-				privoRaBaller4.resetAI();
+				baller.syncRealData();
+				baller.initHPValue();
+				baller.gameObject.SetActive(true);
+				baller.resetAI();
 			}
 		}
 		else
@@ -674,30 +674,30 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 				}
             }
 			dataValueMax = new PRIVORACardValue();
-			List<PRIVORACardValue> list3 = new List<PRIVORACardValue>();
-			list3.Add(teamA.dataValueMax);
-			list3.Add(teamB.dataValueMax);
-			string[] fieldNames3 = dataValueMax.getFieldNames();
-			foreach (string text3 in fieldNames3)
+			List<PRIVORACardValue> list = new List<PRIVORACardValue>();
+			list.Add(teamA.dataValueMax);
+			list.Add(teamB.dataValueMax);
+			string[] fieldNames = dataValueMax.getFieldNames();
+			foreach (string fieldName in fieldNames)
 			{
-				string name3 = text3;
-				object value3 = list3.Max((PRIVORACardValue a) => a.getValue<object>(name3));
-				dataValueMax.setValue(name3, value3);
+				string name3 = fieldName;
+				object value = list.Max((PRIVORACardValue a) => a.getValue<object>(name3));
+				dataValueMax.setValue(name3, value);
 			}
-			foreach (PRIVORABaller privoRaBaller5 in teamA.ballers)
+			foreach (PRIVORABaller baller in teamA.ballers)
 			{
-				privoRaBaller5.syncRealData();
-				privoRaBaller5.initHPValue();
-				privoRaBaller5.gameObject.SetActive(true);
-				privoRaBaller5.resetAI();
+				baller.syncRealData();
+				baller.initHPValue();
+				baller.gameObject.SetActive(true);
+				baller.resetAI();
 			}
-			PRIVORABaller[] array = teamB.ballers;
-			foreach (PRIVORABaller privoRaBaller6 in array)
+			PRIVORABaller[] teamBallers = teamB.ballers;
+			foreach (PRIVORABaller baller in teamBallers)
 			{
-				privoRaBaller6.syncRealData();
-				privoRaBaller6.initHPValue();
-				privoRaBaller6.gameObject.SetActive(true);
-				privoRaBaller6.resetAI();
+				baller.syncRealData();
+				baller.initHPValue();
+				baller.gameObject.SetActive(true);
+				baller.resetAI();
 			}
 		}
 	}
@@ -731,27 +731,27 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 		lastSkillBaller_ = currentBaller;
 		// Instantiate names the copy with "(Clone)", so finding that name reuses an existing
 		// effect instead of stacking duplicates under the same baller.
-		Transform transform = currentBaller.footsteps.Find("PRIVORASkillFX(Clone)");
-		GameObject gameObject = null;
-		if (transform != null)
+		Transform skillFxTransform = currentBaller.footsteps.Find("PRIVORASkillFX(Clone)");
+		GameObject skillFx = null;
+		if (skillFxTransform != null)
 		{
-			gameObject = transform.gameObject;
+			skillFx = skillFxTransform.gameObject;
 		}
-		if (gameObject != null)
+		if (skillFx != null)
 		{
-			gameObject.SetActive(true);
+			skillFx.SetActive(true);
 		}
 		else
 		{
-			gameObject = UnityEngine.Object.Instantiate(PRIVORAGameManager.loadAsset<GameObject>("Prefabs/PRIVORACoreGame/PRIVORASkillFX"));
-			gameObject.transform.SetParent(currentBaller.footsteps, false);
-			gameObject.transform.localPosition = Vector3.zero;
+			skillFx = UnityEngine.Object.Instantiate(PRIVORAGameManager.loadAsset<GameObject>("Prefabs/PRIVORACoreGame/PRIVORASkillFX"));
+			skillFx.transform.SetParent(currentBaller.footsteps, false);
+			skillFx.transform.localPosition = Vector3.zero;
 		}
-		ParticleSystem[] componentsInChildren = currentBaller.footsteps.GetComponentsInChildren<ParticleSystem>();
-		foreach (ParticleSystem obj in componentsInChildren)
+		ParticleSystem[] particleSystems = currentBaller.footsteps.GetComponentsInChildren<ParticleSystem>();
+		foreach (ParticleSystem particles in particleSystems)
 		{
 			// Every particle system under footsteps is tinted, not only the skill effect.
-			obj.startColor = DFCAIColorButton.Colors[0];
+			particles.startColor = DFCAIColorButton.Colors[0];
 		}
 	}
 
@@ -764,15 +764,15 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 		// The flag is cleared even if the effect object is not found.
 		isShowSkill_ = false;
 		lastSkillBaller_ = null;
-		Transform transform = currentBaller.footsteps.Find("PRIVORASkillFX(Clone)");
-		GameObject gameObject = null;
-		if (transform != null)
+		Transform skillFxTransform = currentBaller.footsteps.Find("PRIVORASkillFX(Clone)");
+		GameObject skillFx = null;
+		if (skillFxTransform != null)
 		{
-			gameObject = transform.gameObject;
+			skillFx = skillFxTransform.gameObject;
 		}
-		if (gameObject != null)
+		if (skillFx != null)
 		{
-			gameObject.SetActive(false);
+			skillFx.SetActive(false);
 		}
 	}
 
