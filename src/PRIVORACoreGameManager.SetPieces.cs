@@ -451,7 +451,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         // opponents there, otherwise a corner; the -z end swaps the two outcomes.
         if (football.outVector3.z > 0)
         {
-            if ((int)preHoldingBaller.team.directionOfAttack == 0)
+            if (preHoldingBaller.team.directionOfAttack == PRIVORADirectionOfAttack.FromLeftToRight)
             {
                 lastHoldingBaller = preHoldingBaller.theOtherTeam.GKBaller;
                 football.setColliderEnabled(true);
@@ -468,7 +468,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
             return;
         }
 
-        if ((int)preHoldingBaller.team.directionOfAttack == 0)
+        if (preHoldingBaller.team.directionOfAttack == PRIVORADirectionOfAttack.FromLeftToRight)
         {
             lastHoldingBaller = preHoldingBaller;
             football.setColliderEnabled(true);
