@@ -13,7 +13,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         // or null.
         DFCBUFFWrapper[] buffs = passBaller.data.skills[0].buffs;
 		if (buffs != null) {
-			for(int t=0;t<(int)(buffs.Length);t++){
+			for(int t=0;t<buffs.Length;t++){
 				DFCBUFFWrapper buffWrapper = buffs [t];
 
 				if (buffWrapper != null) {
@@ -59,7 +59,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 
 		DFCBUFFWrapper[] buffs = aBaller.data.skills[0].buffs;
 		if (buffs != null) {
-			for(int t=0;t<(int)(buffs.Length);t++){
+			for(int t=0;t<buffs.Length;t++){
 				DFCBUFFWrapper buffWrapper = buffs [t];
 
 				if (buffWrapper != null) {
@@ -97,7 +97,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         DFCBUFFWrapper[] buffs = passBaller.data.skills[0].buffs;
         if (buffs != null)
         {
-            for (int t = 0; t < (int)(buffs.Length); t++)
+            for (int t = 0; t < buffs.Length; t++)
             {
                 DFCBUFFWrapper buffWrapper = buffs[t];
 
@@ -174,7 +174,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         PRIVORACardSkill skill = PRIVORAEntityFactory.create<PRIVORACardSkill>(skillId);
 		DFCBUFFWrapper[] buffs = skill.buffs;
 		if (buffs != null) {
-			for (int t = 0; t < (int)(buffs.Length); t++) {
+			for (int t = 0; t < buffs.Length; t++) {
 				DFCBUFFWrapper buffWrapper = buffs [t];
 
 				// Only wrappers targeting 2198 go to the whole team, the current baller included.
@@ -195,7 +195,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			PRIVORACardSkill skill = PRIVORAEntityFactory.create<PRIVORACardSkill>(skillId);
 			DFCBUFFWrapper[] buffs = skill.buffs;
 			if (buffs != null) {
-				for (int t = 0; t < (int)(buffs.Length); t++) {
+				for (int t = 0; t < buffs.Length; t++) {
 					DFCBUFFWrapper buffWrapper = buffs [t];
 
 					// Only wrappers targeting 2197 go to the next baller. A null next baller means
