@@ -121,49 +121,49 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		b.addBuff(buffWrapper.clone());
 		b.showBuffFlyingText(buffWrapper);
 		//如果是直接影响气相的被动技能，将value添加到球员的气力值上
-		int dvalue = buffWrapper.buff.cardPropertyId;
-		if(dvalue == 21){
+		int propertyId = buffWrapper.buff.cardPropertyId;
+		if(propertyId == 21){
 			// Energy is changed only when forbitNormalEnergyAddPer is at most 0 or at least 1.5.
 			// Values strictly between those bounds leave energy untouched for this property.
 			if(b.data.forbitNormalEnergyAddPer<=0f||b.data.forbitNormalEnergyAddPer>=1.5f)
 			{
-				float v = b.data.energyAdd;
-				PRIVORABloodChangeType t = PRIVORABloodChangeType.ADD;
+				float energyChange = b.data.energyAdd;
+				PRIVORABloodChangeType changeType = PRIVORABloodChangeType.ADD;
 				if(buffWrapper.buff.isMinus){
-					t = PRIVORABloodChangeType.DECREASE;
+					changeType = PRIVORABloodChangeType.DECREASE;
 				}
-				b.modifyEnergy(t,v,false);
+				b.modifyEnergy(changeType,energyChange,false);
 			}
-		}else if(dvalue == 28){
-			float v = b.data.scoreExtraDemand;
-			PRIVORABloodChangeType t = PRIVORABloodChangeType.ADD;
-			if(v < 0){
-				t = PRIVORABloodChangeType.DECREASE;
+		}else if(propertyId == 28){
+			float energyChange = b.data.scoreExtraDemand;
+			PRIVORABloodChangeType changeType = PRIVORABloodChangeType.ADD;
+			if(energyChange < 0){
+				changeType = PRIVORABloodChangeType.DECREASE;
 			}
 			// Max energy is raised first, and then current energy is changed by the same amount. A
 			// negative value picks DECREASE.
-			b.modifyMaxEnergy(v);
-			b.modifyEnergy(t,v,false);
-		}else if(dvalue == 64){
+			b.modifyMaxEnergy(energyChange);
+			b.modifyEnergy(changeType,energyChange,false);
+		}else if(propertyId == 64){
 			if(b.data.forbitNormalEnergyAddPer<=0f||b.data.forbitNormalEnergyAddPer>=1.5f)
 			{
 				// The percentage is taken of current energy. For example, normalEnergyAddPer 10
 				// with energy 200 adds 20.
-				float v = (b.data.normalEnergyAddPer / 100f) * b.data.energy;
-				PRIVORABloodChangeType t = PRIVORABloodChangeType.ADD;
-				if(v < 0){
-					t = PRIVORABloodChangeType.DECREASE;
+				float energyChange = (b.data.normalEnergyAddPer / 100f) * b.data.energy;
+				PRIVORABloodChangeType changeType = PRIVORABloodChangeType.ADD;
+				if(energyChange < 0){
+					changeType = PRIVORABloodChangeType.DECREASE;
 				}
-				b.modifyEnergy(t,v,false);
+				b.modifyEnergy(changeType,energyChange,false);
 			}
-		}else if(dvalue == 311){
-			float v = (b.data.hpSheildPer / 100f) * b.data.energy;
+		}else if(propertyId == 311){
+			float shieldValue = (b.data.hpSheildPer / 100f) * b.data.energy;
 			// The isAddSheild311 flag lets the shield be granted once per baller. Later calls
 			// leave hpValue unchanged even when the percentage is positive.
-			if(v > 0 && b.isAddSheild311 == false){
+			if(shieldValue > 0 && b.isAddSheild311 == false){
 				b.isAddSheild311 = true;
-				b.hpValue += v;
-				b.hpExtValue = v;
+				b.hpValue += shieldValue;
+				b.hpExtValue = shieldValue;
 			}
 		}
 	}
@@ -180,8 +180,8 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 				// Only wrappers targeting 2198 go to the whole team, the current baller included.
 				if (buffWrapper != null && buffWrapper.target == 2198) {
 					for (int i=0;i<currentBaller.team.ballers.Length;i++) {
-						PRIVORABaller b = currentBaller.team.ballers [i];
-						addFetterBuff (b, buffWrapper);
+						PRIVORABaller teammate = currentBaller.team.ballers [i];
+						addFetterBuff (teammate, buffWrapper);
 					}
 				}
 			}
@@ -213,12 +213,12 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 	public void tryPassSkillUnionReceiveAI(PRIVORABaller currentBaller){
         //当前球员接应对方球队的球员可以触发助攻技能
         for (int i = 0; i < currentBaller.theOtherTeam.ballers.Length; i++) {
-			PRIVORABaller b = currentBaller.theOtherTeam.ballers [i];
-			if (b.positionType != PRIVORACardPostionMini.GK) {//过滤门将
+			PRIVORABaller opponent = currentBaller.theOtherTeam.ballers [i];
+			if (opponent.positionType != PRIVORACardPostionMini.GK) {//过滤门将
 				// The best defender is left out because he reacts through the grab path instead.
-				if (currentBaller.theOtherTeam.myTeamBestDefender == null || currentBaller.theOtherTeam.myTeamBestDefender != b) {//过滤最佳防守球员
-					if (currentBaller.disBetweenTwoPoints (b.transform.position, currentBaller.transform.position) <= 5f) {
-						b.tryInvokingReceiveAI<PRIVORAPassSkillUnionReceiveAI> (null);
+				if (currentBaller.theOtherTeam.myTeamBestDefender == null || currentBaller.theOtherTeam.myTeamBestDefender != opponent) {//过滤最佳防守球员
+					if (currentBaller.disBetweenTwoPoints (opponent.transform.position, currentBaller.transform.position) <= 5f) {
+						opponent.tryInvokingReceiveAI<PRIVORAPassSkillUnionReceiveAI> (null);
 					}
 				}
 			}
@@ -272,9 +272,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 	public void tryShootOtherShowUnionReceiveAI(PRIVORABaller currentBaller){
         //当前球员接应对方球队的球员可以触发射门空位技能
         for (int i = 0; i < currentBaller.theOtherTeam.ballers.Length; i++) {
-			PRIVORABaller b = currentBaller.theOtherTeam.ballers [i];
-			if (b.positionType != PRIVORACardPostionMini.GK && currentBaller.disBetweenTwoPoints (b.transform.position, currentBaller.transform.position) <= 5f) {
-				b.tryInvokingReceiveAI<PRIVORAShootOtherShowUnionReceiveAI> (null);
+			PRIVORABaller opponent = currentBaller.theOtherTeam.ballers [i];
+			if (opponent.positionType != PRIVORACardPostionMini.GK && currentBaller.disBetweenTwoPoints (opponent.transform.position, currentBaller.transform.position) <= 5f) {
+				opponent.tryInvokingReceiveAI<PRIVORAShootOtherShowUnionReceiveAI> (null);
 			}
 		}
 	}
@@ -414,9 +414,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 				goalCenterCamera_ = controller2;
 			}
 
-			PRIVORAShootGoalCenterCameraController controller3 = goalCenterCamera_.gameObject.GetComponent<PRIVORAShootGoalCenterCameraController> ();
-			controller3.correctCamera ();
-			current.switchCameras.current = controller3.GetComponent<Camera> ();
+			PRIVORAShootGoalCenterCameraController goalCenterController = goalCenterCamera_.gameObject.GetComponent<PRIVORAShootGoalCenterCameraController> ();
+			goalCenterController.correctCamera ();
+			current.switchCameras.current = goalCenterController.GetComponent<Camera> ();
 		}
 		// The camera closes by itself after the delay. The skip button calls closeShootCamera
 		// earlier, and that only acts while needShowShootCamera is set.
@@ -698,13 +698,13 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			breakthrowCamera_ = controller;
 		}
 
-		PRIVORABreakthrowCameraController controller2 = breakthrowCamera_.gameObject.GetComponent<PRIVORABreakthrowCameraController> ();
-		controller2.correctCamera ();
+		PRIVORABreakthrowCameraController breakthrowController = breakthrowCamera_.gameObject.GetComponent<PRIVORABreakthrowCameraController> ();
+		breakthrowController.correctCamera ();
 		// The start offset is set before the target offset, so that the controller moves from v1
 		// toward v2.
-		controller2.setInitLocalVector (v1);
-		controller2.setLocalVector (v2);
-		current.switchCameras.current = controller2.GetComponent<Camera> ();
+		breakthrowController.setInitLocalVector (v1);
+		breakthrowController.setLocalVector (v2);
+		current.switchCameras.current = breakthrowController.GetComponent<Camera> ();
 
 
 
