@@ -399,8 +399,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			if (shootCamera_) {
 				shootCamera_.gameObject.SetActive (true);
 			} else {
-				PRIVORAShootCamera controller2 = CMM.current.ui.show<PRIVORAShootCamera> ("Prefabs/UI/CoreGame/", CMM.current.ui.transform.parent);
-				shootCamera_ = controller2;
+				shootCamera_ = CMM.current.ui.show<PRIVORAShootCamera> ("Prefabs/UI/CoreGame/", CMM.current.ui.transform.parent);
 			}
 
 			controller = shootCamera_.gameObject.GetComponent<PRIVORAShootCameraController> ();
@@ -410,8 +409,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			if (goalCenterCamera_) {
 				goalCenterCamera_.gameObject.SetActive (true);
 			} else {
-				PRIVORAShootGoalCenterCamera controller2 = CMM.current.ui.show<PRIVORAShootGoalCenterCamera> ("Prefabs/UI/CoreGame/", CMM.current.ui.transform.parent);
-				goalCenterCamera_ = controller2;
+				goalCenterCamera_ = CMM.current.ui.show<PRIVORAShootGoalCenterCamera> ("Prefabs/UI/CoreGame/", CMM.current.ui.transform.parent);
 			}
 
 			PRIVORAShootGoalCenterCameraController goalCenterController = goalCenterCamera_.gameObject.GetComponent<PRIVORAShootGoalCenterCameraController> ();
@@ -555,8 +553,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			if (shootCamera_) {
 				shootCamera_.gameObject.SetActive (true);
 			} else {
-				PRIVORAShootCamera controller2 = CMM.current.ui.show<PRIVORAShootCamera> ("Prefabs/UI/CoreGame/", CMM.current.ui.transform.parent);
-				shootCamera_ = controller2;
+				shootCamera_ = CMM.current.ui.show<PRIVORAShootCamera> ("Prefabs/UI/CoreGame/", CMM.current.ui.transform.parent);
 			}
 
 			controller = shootCamera_.gameObject.GetComponent<PRIVORAShootCameraController> ();
@@ -694,8 +691,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		if (breakthrowCamera_) {
 			breakthrowCamera_.gameObject.SetActive (true);
 		} else {
-			PRIVORABreakthrowSkillCamera controller = CMM.current.ui.show<PRIVORABreakthrowSkillCamera> ("Prefabs/UI/CoreGame/", CMM.current.ui.transform.parent);
-			breakthrowCamera_ = controller;
+			breakthrowCamera_ = CMM.current.ui.show<PRIVORABreakthrowSkillCamera> ("Prefabs/UI/CoreGame/", CMM.current.ui.transform.parent);
 		}
 
 		PRIVORABreakthrowCameraController breakthrowController = breakthrowCamera_.gameObject.GetComponent<PRIVORABreakthrowCameraController> ();
@@ -797,7 +793,6 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		// (rate + skillAdditionalAccuracyPer/100). The additions cancel in the difference, so the
 		// spread is 10 + shootDistanse*0.001. For example, shootDistanse 1000, no additions, rate
 		// 0.5 and accuracy 0 give 14 + 11*0.5 = 19.5. A factor above 1 goes past the upper line.
-		float xvalue = (yourDis + (baller.dataRevise.shootDistanse * yourRate) + baller.data.shootingingDistanseAddition + baller.data.coachShootingingDistanseAddition - (standardDis + (baller.dataRevise.shootDistanse * standardRate) + baller.data.shootingingDistanseAddition + baller.data.coachShootingingDistanseAddition)) * (rate + baller.data.skillAdditionalAccuracyPer/100f) + (standardDis + (baller.dataRevise.shootDistanse * standardRate) + baller.data.shootingingDistanseAddition + baller.data.coachShootingingDistanseAddition);
-		return xvalue;
+		return (yourDis + (baller.dataRevise.shootDistanse * yourRate) + baller.data.shootingingDistanseAddition + baller.data.coachShootingingDistanseAddition - (standardDis + (baller.dataRevise.shootDistanse * standardRate) + baller.data.shootingingDistanseAddition + baller.data.coachShootingingDistanseAddition)) * (rate + baller.data.skillAdditionalAccuracyPer/100f) + (standardDis + (baller.dataRevise.shootDistanse * standardRate) + baller.data.shootingingDistanseAddition + baller.data.coachShootingingDistanseAddition);
 	}
 }
