@@ -314,26 +314,26 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         var sfxRoot = "Prefabs/PRIVORACoreGame/PRIVORASkillEffect/PRIVORASkill/" + fxId;
         // Each call creates a new instance from the prefab path built from fxId. Passing false to
         // SetParent keeps the prefab's local position, rotation and scale under the new parent.
-        GameObject temp = GameObject.Instantiate(PRIVORAGameManager.loadAsset<GameObject>(sfxRoot));
-        temp.transform.SetParent(transform, false);
-        DFCFXAutoTime fxAutotime = temp.transform.PRIVORAGetAnyComponent<DFCFXAutoTime>();
+        GameObject skillFx = GameObject.Instantiate(PRIVORAGameManager.loadAsset<GameObject>(sfxRoot));
+        skillFx.transform.SetParent(transform, false);
+        DFCFXAutoTime fxAutotime = skillFx.transform.PRIVORAGetAnyComponent<DFCFXAutoTime>();
         if (fxAutotime != null)
         {
             // Elapsed time is zeroed before Init_Start so the timer counts from this spawn.
             fxAutotime.currentElapsedTime = 0f;
             fxAutotime.Init_Start();
         }
-        return temp;
+        return skillFx;
     }
     public void removeSkillEffect(Transform transform)
     {
-        var tag = "Buff_Skill_Tag";
+        var buffSkillTag = "Buff_Skill_Tag";
         for (int i = 0, max = transform.childCount; i < max; i++)
         {
             if (i < transform.childCount)
             {
                 var child = transform.GetChild(i);
-                if (child != null && child.CompareTag(tag))
+                if (child != null && child.CompareTag(buffSkillTag))
                 {
                     child.gameObject.SetActive(false);
                 }
@@ -531,11 +531,11 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         float holdMinDis = Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z - holdBallers[0].transform.position.z);
         // This is the sign (+1 or -1) of the opponent goal's z. It is compared with the sign of
         // b's z to test whether b is in that half.
-        int bPos = (int)(b.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z));
+        int goalSide = (int)(b.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z));
 
-        float tempMinDis = Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z - football.transform.position.z);
-        int tempPos = (int)(b.transform.position.z / Mathf.Abs(b.transform.position.z));
-        if (bPos == tempPos && minDis < holdMinDis && minDis < tempMinDis)
+        float ballDis = Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z - football.transform.position.z);
+        int ballerSide = (int)(b.transform.position.z / Mathf.Abs(b.transform.position.z));
+        if (goalSide == ballerSide && minDis < holdMinDis && minDis < ballDis)
         {
             return true;
         }
@@ -572,18 +572,18 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
             return false;
         // This is the sign of the opponent goal's z, used to place a point at that end of the
         // field.
-        var tempPos = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
+        var goalSide = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
 
         float dis = float.MaxValue;
         PRIVORABaller nearBaller = null;
         for (int i = 0; i < baller.team.ballers.Length; i++)
         {
-            var b = baller.team.ballers[i];
-            var dis1 = currentBaller.disBetweenTwoPoints(b.transform.position, new Vector3(0, 0, tempPos * DFCGM.current.field.Length * 0.5f));
-            if (dis1 < dis)
+            var teammate = baller.team.ballers[i];
+            var goalLineDis = currentBaller.disBetweenTwoPoints(teammate.transform.position, new Vector3(0, 0, goalSide * DFCGM.current.field.Length * 0.5f));
+            if (goalLineDis < dis)
             {
-                dis = dis1;
-                nearBaller = b;
+                dis = goalLineDis;
+                nearBaller = teammate;
             }
         }
         // If the carrier is the teammate closest to the opponent's goal end, no pass is made.
@@ -597,16 +597,16 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         // checked.
         for (int i = 1; i < baller.theOtherTeam.ballers.Length; i++)
         {
-            var b = baller.theOtherTeam.ballers[i];
-            var dis1 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, b.transform.position);
-            Vector3 tempLocalPos = currentBaller.transform.InverseTransformPoint(b.transform.position);
-            float angle = Mathf.Atan2(tempLocalPos.x, tempLocalPos.z) * Mathf.Rad2Deg;
+            var opponent = baller.theOtherTeam.ballers[i];
+            var opponentDis = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, opponent.transform.position);
+            Vector3 localPos = currentBaller.transform.InverseTransformPoint(opponent.transform.position);
+            float angle = Mathf.Atan2(localPos.x, localPos.z) * Mathf.Rad2Deg;
             if (Mathf.Abs(angle) <= 60.0f)
             {
-                if (dis1 < 5)
+                if (opponentDis < 5)
                 {
                     isHaveBallerOnPass = true;
-                    nearBaller = b;
+                    nearBaller = opponent;
                     break;
                 }
             }
@@ -625,29 +625,29 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         }
         var lucky = PRIVORAMath.Randaom1_101();
         this.canPassBallers.Clear();
-        foreach (var b in ballers)
+        foreach (var candidate in ballers)
         {
-            if (b.scopeOfActivities.cardPosition == PRIVORACardPostion.GK)
+            if (candidate.scopeOfActivities.cardPosition == PRIVORACardPostion.GK)
             {
                 continue;
             }
-            if (b.needWaitAnimationFinish)
+            if (candidate.needWaitAnimationFinish)
             {
                 continue;
             }
-            if (b.hardTime > 0)
+            if (candidate.hardTime > 0)
                 continue;
-            if (b == baller)
+            if (candidate == baller)
             {
                 continue;
             }
             // When lucky is above 30, teammates level with or behind the carrier are skipped. When
             // it is 30 or below, backward passes stay possible.
-            if (b.transform.position.z * baller.team.attackForward.z <= baller.transform.position.z * baller.team.attackForward.z && lucky > 30)
+            if (candidate.transform.position.z * baller.team.attackForward.z <= baller.transform.position.z * baller.team.attackForward.z && lucky > 30)
             {
                 continue;
             }
-            this.canPassBallers.Add(b);
+            this.canPassBallers.Add(candidate);
         }
         var sortBallers = this.canPassBallers.OrderBy(a => a.gradeData.holdGrade).ToArray();
         PRIVORABaller ballerOnPass = baller;
@@ -693,9 +693,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
     public void resetAI()
     {
         football.GetComponent<PRIVORAFootballController>().resetAI();
-        PRIVORATeam temp = current.teamA;
+        PRIVORATeam oldTeamA = current.teamA;
         current.teamA = current.teamB;
-        current.teamB = temp;
+        current.teamB = oldTeamA;
     }
 
     private void initpvpballerpos()
