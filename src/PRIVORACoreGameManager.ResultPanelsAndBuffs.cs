@@ -91,9 +91,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		// These are signs taken from z divided by its absolute value: +1 or -1 for the defended
 		// goal's half and for the ball's half. The ball must be in the same half as
 		// defensingGoalmouthCenterPoint for anything below to count as attacking.
-		int difX = (int)(defensingGoalmouthCenterPoint.z / Mathf.Abs(defensingGoalmouthCenterPoint.z));
+		int goalSide = (int)(defensingGoalmouthCenterPoint.z / Mathf.Abs(defensingGoalmouthCenterPoint.z));
 		int ballSide = (int)(current.football.transform.position.z / Mathf.Abs(current.football.transform.position.z));
-		if (difX != ballSide)//如果进攻方向不一样
+		if (goalSide != ballSide)//如果进攻方向不一样
 		{
 			return false;
 		}
@@ -313,8 +313,8 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 							// The tactics arrive as a JSON string stored under the match id inside
 							// element 1, so they are parsed a second time.
 							string attack = jsonData[1][MatchId].ToString();
-							JsonData dd = JsonMapper.ToObject(attack);
-							data = new FormationData(dd);
+							JsonData tacticsJson = JsonMapper.ToObject(attack);
+							data = new FormationData(tacticsJson);
 							isNotRe = false;
 						}
 						else
@@ -330,23 +330,23 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 				if (tableTowerFormationInfosA != null)
 				{
 					DFCGM.current.PRIVORAPlayerClub.teamDataA.lineup.formation.positions = tableTowerFormationInfosA;
-					PRIVORABaller[] array = teamA.normalBallers;
+					PRIVORABaller[] lineupBallers = teamA.normalBallers;
 
-					if(array == null)
+					if(lineupBallers == null)
                     {
-						array = teamA.ballers;
+						lineupBallers = teamA.ballers;
 					}
 					Dictionary<int, Card> posCard = DFCGM.current.PRIVORAPlayerClub.teamDataA.lineup.positionCard;
 					var cardSkillTrainingLevel = DFCGM.current.PRIVORAPlayerClub.cardSkillTrainingLevel;
 					foreach (Card item in posCard.Values)
 					{
 						bool isHaveCard = false;
-						if (array != null)
-							for (int i = 0; i < array.Length; i++)
+						if (lineupBallers != null)
+							for (int i = 0; i < lineupBallers.Length; i++)
 							{
-								if (array[i] != null)
+								if (lineupBallers[i] != null)
 								{
-									if (array[i].cardModel == null)
+									if (lineupBallers[i].cardModel == null)
 									{
 										// The scan stops at the first baller without a cardModel,
 										// so later ballers in the array are not checked for this
@@ -355,30 +355,30 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 									}
 									if (posCard.Count > 0)
 									{
-										if (item.id == array[i].cardModel.mid)
+										if (item.id == lineupBallers[i].cardModel.mid)
 										{
 											for (int c = 0; c < cardSkillTrainingLevel.Count; c++)
 											{
 												// Skills are indexed by the same position as
 												// cardSkillTrainingLevel, so every matched card
 												// model must have at least that many skills.
-												array[i].cardModel.skills[c].activeSkillLevel = cardSkillTrainingLevel[c].Value;
+												lineupBallers[i].cardModel.skills[c].activeSkillLevel = cardSkillTrainingLevel[c].Value;
 											}
-											array[i].data.networkData.updateBaseValue(item);
+											lineupBallers[i].data.networkData.updateBaseValue(item);
 											CardModel cardModel = item.toSoloCard();
 											// The new model keeps the old slotIndex so the baller
 											// stays in the same lineup slot.
-											cardModel.slotIndex = array[i].cardModel.slotIndex;
-											array[i].cardModel = cardModel;
+											cardModel.slotIndex = lineupBallers[i].cardModel.slotIndex;
+											lineupBallers[i].cardModel = cardModel;
 											isHaveCard = true;
 										}
-										string b = "";
-										foreach (var c in array[i].cardSkills)
+										string skillNames = "";
+										foreach (var cardSkill in lineupBallers[i].cardSkills)
 										{
-											b = b + "/" + c.skillName;
+											skillNames = skillNames + "/" + cardSkill.skillName;
 										}
 										if (CMM.current.getDebugState())
-											Debug.LogWarning(array[i].cardModel.name + "替换技能后的球员技能" + b);
+											Debug.LogWarning(lineupBallers[i].cardModel.name + "替换技能后的球员技能" + skillNames);
 									}
 								}
 							}
@@ -424,9 +424,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		// Load returns the object that gets re-parented under "UI Root" at unit scale, and the
 		// panel component is looked up on it.
 		resultPanelPrefab = CMM.resourceManager.Load<GameObject>(AssetPath.resultPanelPath);
-		Transform ap = GameObject.Find("UI Root").transform;
+		Transform uiRoot = GameObject.Find("UI Root").transform;
 		resultPanelPrefab.transform.localScale = new Vector3(1f, 1f, 1f);
-		resultPanelPrefab.transform.parent = ap;
+		resultPanelPrefab.transform.parent = uiRoot;
 		DFCIResultPanel resultPanel = resultPanelPrefab.GetComponent<DFCIResultPanel>() as DFCIResultPanel;
 
 
@@ -478,9 +478,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			GameObject resultPanelPrefab = null;
 
 			resultPanelPrefab = CMM.resourceManager.Load<GameObject>(AssetPath.resultPanelPath);
-			Transform ap = GameObject.Find("UI Root").transform;
+			Transform uiRoot = GameObject.Find("UI Root").transform;
 			resultPanelPrefab.transform.localScale = new Vector3(1, 1, 1);
-			resultPanelPrefab.transform.parent = ap;
+			resultPanelPrefab.transform.parent = uiRoot;
 			DFCIResultPanel resultPanel = resultPanelPrefab.GetComponent<DFCIResultPanel>() as DFCIResultPanel;
 
 
@@ -529,9 +529,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			GameObject resultPanelPrefab = null;
 
 			resultPanelPrefab = CMM.resourceManager.Load<GameObject>(AssetPath.resultPanelPath);
-			Transform ap = GameObject.Find("UI Root").transform;
+			Transform uiRoot = GameObject.Find("UI Root").transform;
 			resultPanelPrefab.transform.localScale = new Vector3(1, 1, 1);
-			resultPanelPrefab.transform.parent = ap;
+			resultPanelPrefab.transform.parent = uiRoot;
 			DFCIResultPanel resultPanel = resultPanelPrefab.GetComponent<DFCIResultPanel>() as DFCIResultPanel;
 
 
@@ -563,9 +563,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		getResultClass.timespent = "20";
 		GameObject guideMatchResultPanelPrefab = null;
 		guideMatchResultPanelPrefab = CMM.resourceManager.Load<GameObject>(AssetPath.guideMatchResultPanelPath);
-		Transform ap = GameObject.Find("UI Root").transform;
+		Transform uiRoot = GameObject.Find("UI Root").transform;
 		guideMatchResultPanelPrefab.transform.localScale = new Vector3(1, 1, 1);
-		guideMatchResultPanelPrefab.transform.parent = ap;
+		guideMatchResultPanelPrefab.transform.parent = uiRoot;
 		PRIVORAGuideMatchResultPanel guideMatchResultPanel = guideMatchResultPanelPrefab.GetComponent<PRIVORAGuideMatchResultPanel>() as PRIVORAGuideMatchResultPanel;
 		// The panel waits three seconds before it starts initialising.
 		yield return new WaitForSeconds(3f);
@@ -590,9 +590,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 
 		GameObject guideFetterMatchResultPanelPrefab = null;
 		guideFetterMatchResultPanelPrefab = CMM.resourceManager.Load<GameObject>(AssetPath.guideFetterResultPanelPath);
-		Transform ap = GameObject.Find("UI Root").transform;
+		Transform uiRoot = GameObject.Find("UI Root").transform;
 		guideFetterMatchResultPanelPrefab.transform.localScale = new Vector3(1, 1, 1);
-		guideFetterMatchResultPanelPrefab.transform.parent = ap;
+		guideFetterMatchResultPanelPrefab.transform.parent = uiRoot;
 		PRIVORAGuideFetterResultPanel guideFetterResultPanel = guideFetterMatchResultPanelPrefab.GetComponent<PRIVORAGuideFetterResultPanel>() as PRIVORAGuideFetterResultPanel;
 
 		StartCoroutine(guideFetterResultPanel.initResultPanel());
@@ -619,9 +619,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		getResultClass.timespent = "20";
 		GameObject guideMatchResultPanelPrefab = null;
 		guideMatchResultPanelPrefab = CMM.resourceManager.Load<GameObject>(AssetPath.guideMatchResultPanelPath);
-		Transform ap = GameObject.Find("UI Root").transform;
+		Transform uiRoot = GameObject.Find("UI Root").transform;
 		guideMatchResultPanelPrefab.transform.localScale = new Vector3(1, 1, 1);
-		guideMatchResultPanelPrefab.transform.parent = ap;
+		guideMatchResultPanelPrefab.transform.parent = uiRoot;
 		PRIVORAGuideMatchResultPanel guideMatchResultPanel = guideMatchResultPanelPrefab.GetComponent<PRIVORAGuideMatchResultPanel>() as PRIVORAGuideMatchResultPanel;
 		yield return new WaitForSeconds(3f);
 		guideMatchResultPanel.StartCoroutine(guideMatchResultPanel.initResultPanel(getResultClass));
@@ -726,25 +726,25 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 								// lies strictly between 0 and 1.5.
 								if (!((baller.data.forbitNormalEnergyAddPer > 0) && (baller.data.forbitNormalEnergyAddPer < 1.5f)))
 								{
-									float val1 = baller.data.energyAdd;
-									PRIVORABloodChangeType mod1 = PRIVORABloodChangeType.ADD;
+									float energyChange = baller.data.energyAdd;
+									PRIVORABloodChangeType changeType = PRIVORABloodChangeType.ADD;
 									if (buffWrapper.buff.isMinus)
 									{
-										mod1 = PRIVORABloodChangeType.DECREASE;
+										changeType = PRIVORABloodChangeType.DECREASE;
 									}
-									baller.modifyEnergy(mod1, val1, false);
+									baller.modifyEnergy(changeType, energyChange, false);
 								}
 								break;
 							case 28:
 								{
-									float eval = baller.data.scoreExtraDemand;
-									PRIVORABloodChangeType emod = PRIVORABloodChangeType.ADD;
-									if (eval < 0)
-										emod = PRIVORABloodChangeType.DECREASE;
+									float energyChange = baller.data.scoreExtraDemand;
+									PRIVORABloodChangeType changeType = PRIVORABloodChangeType.ADD;
+									if (energyChange < 0)
+										changeType = PRIVORABloodChangeType.DECREASE;
 									// The maximum is raised before the energy is added, so the
 									// added amount fits under the new maximum.
-									baller.modifyMaxEnergy(eval);
-									baller.modifyEnergy(emod, eval, false);
+									baller.modifyMaxEnergy(energyChange);
+									baller.modifyEnergy(changeType, energyChange, false);
 								}
 								break;
 							case 40:
@@ -755,11 +755,11 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 									// This is a percentage of current energy. With
 									// normalEnergyAddPer 20 and energy 50, the result is 10 added,
 									// and a negative percent decreases energy.
-									float val1 = baller.data.normalEnergyAddPer / 100 * baller.data.energy;
-									PRIVORABloodChangeType mod1 = PRIVORABloodChangeType.ADD;
-									if (val1 < 0)
-										mod1 = PRIVORABloodChangeType.DECREASE;
-									baller.modifyEnergy(mod1, val1, false);
+									float energyChange = baller.data.normalEnergyAddPer / 100 * baller.data.energy;
+									PRIVORABloodChangeType changeType = PRIVORABloodChangeType.ADD;
+									if (energyChange < 0)
+										changeType = PRIVORABloodChangeType.DECREASE;
+									baller.modifyEnergy(changeType, energyChange, false);
 								}
 								else
 								{
@@ -771,11 +771,11 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 									// The shield is a percentage of energy and is given at most
 									// once per baller. With hpSheildPer 10 and energy 200, hp
 									// gains 20.
-									var val = (baller.data.hpSheildPer / 100) * baller.data.energy;
-									if (val > 0 && !baller.isAddSheild311)
+									var shieldValue = (baller.data.hpSheildPer / 100) * baller.data.energy;
+									if (shieldValue > 0 && !baller.isAddSheild311)
 									{
-										baller.hpValue += val;
-										baller.hpExtValue = val;
+										baller.hpValue += shieldValue;
+										baller.hpExtValue = shieldValue;
 										baller.isAddSheild311 = true;
 									}
 								}
@@ -854,20 +854,20 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 						{
 							case 21:
 								{
-									float val1 = baller.data.energyAdd;
-									PRIVORABloodChangeType mod1 = PRIVORABloodChangeType.ADD;
-									if (val1 < 0)
-										mod1 = PRIVORABloodChangeType.DECREASE;
-									baller.modifyEnergy(mod1, val1, true);
+									float energyChange = baller.data.energyAdd;
+									PRIVORABloodChangeType changeType = PRIVORABloodChangeType.ADD;
+									if (energyChange < 0)
+										changeType = PRIVORABloodChangeType.DECREASE;
+									baller.modifyEnergy(changeType, energyChange, true);
 								}
 								break;
 							case 64:
 								{
-									float val1 = baller.data.normalEnergyAddPer / 100 * baller.data.energy;
-									PRIVORABloodChangeType mod1 = PRIVORABloodChangeType.ADD;
-									if (val1 < 0)
-										mod1 = PRIVORABloodChangeType.DECREASE;
-									baller.modifyEnergy(mod1, val1, true);
+									float energyChange = baller.data.normalEnergyAddPer / 100 * baller.data.energy;
+									PRIVORABloodChangeType changeType = PRIVORABloodChangeType.ADD;
+									if (energyChange < 0)
+										changeType = PRIVORABloodChangeType.DECREASE;
+									baller.modifyEnergy(changeType, energyChange, true);
 								}
 								break;
 						}
