@@ -427,7 +427,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		Transform uiRoot = GameObject.Find("UI Root").transform;
 		resultPanelPrefab.transform.localScale = new Vector3(1f, 1f, 1f);
 		resultPanelPrefab.transform.parent = uiRoot;
-		DFCIResultPanel resultPanel = resultPanelPrefab.GetComponent<DFCIResultPanel>() as DFCIResultPanel;
+		DFCIResultPanel resultPanel = resultPanelPrefab.GetComponent<DFCIResultPanel>();
 
 
 		StartCoroutine(resultPanel.initResultPanel());
@@ -481,7 +481,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			Transform uiRoot = GameObject.Find("UI Root").transform;
 			resultPanelPrefab.transform.localScale = new Vector3(1, 1, 1);
 			resultPanelPrefab.transform.parent = uiRoot;
-			DFCIResultPanel resultPanel = resultPanelPrefab.GetComponent<DFCIResultPanel>() as DFCIResultPanel;
+			DFCIResultPanel resultPanel = resultPanelPrefab.GetComponent<DFCIResultPanel>();
 
 
 			StartCoroutine(resultPanel.initResultPanel());
@@ -532,7 +532,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			Transform uiRoot = GameObject.Find("UI Root").transform;
 			resultPanelPrefab.transform.localScale = new Vector3(1, 1, 1);
 			resultPanelPrefab.transform.parent = uiRoot;
-			DFCIResultPanel resultPanel = resultPanelPrefab.GetComponent<DFCIResultPanel>() as DFCIResultPanel;
+			DFCIResultPanel resultPanel = resultPanelPrefab.GetComponent<DFCIResultPanel>();
 
 
 			StartCoroutine(resultPanel.initResultPanel());
@@ -566,7 +566,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		Transform uiRoot = GameObject.Find("UI Root").transform;
 		guideMatchResultPanelPrefab.transform.localScale = new Vector3(1, 1, 1);
 		guideMatchResultPanelPrefab.transform.parent = uiRoot;
-		PRIVORAGuideMatchResultPanel guideMatchResultPanel = guideMatchResultPanelPrefab.GetComponent<PRIVORAGuideMatchResultPanel>() as PRIVORAGuideMatchResultPanel;
+		PRIVORAGuideMatchResultPanel guideMatchResultPanel = guideMatchResultPanelPrefab.GetComponent<PRIVORAGuideMatchResultPanel>();
 		// The panel waits three seconds before it starts initialising.
 		yield return new WaitForSeconds(3f);
 		// The panel's own coroutine runs the init, so it is tied to that panel's lifetime.
@@ -593,7 +593,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		Transform uiRoot = GameObject.Find("UI Root").transform;
 		guideFetterMatchResultPanelPrefab.transform.localScale = new Vector3(1, 1, 1);
 		guideFetterMatchResultPanelPrefab.transform.parent = uiRoot;
-		PRIVORAGuideFetterResultPanel guideFetterResultPanel = guideFetterMatchResultPanelPrefab.GetComponent<PRIVORAGuideFetterResultPanel>() as PRIVORAGuideFetterResultPanel;
+		PRIVORAGuideFetterResultPanel guideFetterResultPanel = guideFetterMatchResultPanelPrefab.GetComponent<PRIVORAGuideFetterResultPanel>();
 
 		StartCoroutine(guideFetterResultPanel.initResultPanel());
 
@@ -622,7 +622,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		Transform uiRoot = GameObject.Find("UI Root").transform;
 		guideMatchResultPanelPrefab.transform.localScale = new Vector3(1, 1, 1);
 		guideMatchResultPanelPrefab.transform.parent = uiRoot;
-		PRIVORAGuideMatchResultPanel guideMatchResultPanel = guideMatchResultPanelPrefab.GetComponent<PRIVORAGuideMatchResultPanel>() as PRIVORAGuideMatchResultPanel;
+		PRIVORAGuideMatchResultPanel guideMatchResultPanel = guideMatchResultPanelPrefab.GetComponent<PRIVORAGuideMatchResultPanel>();
 		yield return new WaitForSeconds(3f);
 		guideMatchResultPanel.StartCoroutine(guideMatchResultPanel.initResultPanel(getResultClass));
 		yield return 0;
