@@ -88,18 +88,18 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
     /// <param name="rate">概率</param>
     public float getDistanseByExpression2(PRIVORABaller baller, float rate)
     {
-        // The shot distance is a lerp between a short end (a + shootDistanse*b) and a long end (d
-        // + shootDistanse*c). Both ends add the same flat additions, so those shift the range
+        // The shot distance is a lerp between a short end (standardDis + shootDistanse*standardRate) and a long end (yourDis
+        // + shootDistanse*yourRate). Both ends add the same flat additions, so those shift the range
         // without widening it. The weight is rate plus the skill accuracy percent. Example:
         // shootDistanse 1000 with no additions gives the range 14 to 24.9, and rate 0.5 gives 14 +
         // 10.9*0.5 = 19.45. A weight above 1 goes past the long end.
-        float a = 12;
-        float b = 0.002f;
-        float d = 22;
-        float c = 0.0029f;
-        return (((d + baller.dataTempRevise.shootDistanse * c + baller.dataTemp.shootingingDistanseAddition + baller.data.coachShootingingDistanseAddition) -
-                (a + baller.dataTempRevise.shootDistanse * b + baller.dataTemp.shootingingDistanseAddition + baller.data.coachShootingingDistanseAddition)) *
-                ((rate) + baller.dataTemp.skillAdditionalAccuracyPer / 100f)) + (a + baller.dataTempRevise.shootDistanse * b +
+        float standardDis = 12;
+        float standardRate = 0.002f;
+        float yourDis = 22;
+        float yourRate = 0.0029f;
+        return (((yourDis + baller.dataTempRevise.shootDistanse * yourRate + baller.dataTemp.shootingingDistanseAddition + baller.data.coachShootingingDistanseAddition) -
+                (standardDis + baller.dataTempRevise.shootDistanse * standardRate + baller.dataTemp.shootingingDistanseAddition + baller.data.coachShootingingDistanseAddition)) *
+                ((rate) + baller.dataTemp.skillAdditionalAccuracyPer / 100f)) + (standardDis + baller.dataTempRevise.shootDistanse * standardRate +
                 baller.dataTemp.shootingingDistanseAddition + baller.data.coachShootingingDistanseAddition);
     }
 
@@ -159,17 +159,17 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
         // player's tackle is not counted twice.
         for (int i = 0; i < currentBaller.team.ballers.Length; i++)
         {
-            PRIVORABaller _core = currentBaller.team.ballers[i];
-            if (_core != currentBaller)
+            PRIVORABaller coDefender = currentBaller.team.ballers[i];
+            if (coDefender != currentBaller)
             {
-                if (currentBaller.disBetweenTwoPoints(_core.transform.position , lastHoldingBaller.transform.position) <= 3.0f)
+                if (currentBaller.disBetweenTwoPoints(coDefender.transform.position , lastHoldingBaller.transform.position) <= 3.0f)
                 {
-                    sumCoreTackle += _core.dataRevise.tackle * getAng(lastHoldingBaller, _core);
+                    sumCoreTackle += coDefender.dataRevise.tackle * getAng(lastHoldingBaller, coDefender);
                     if (isPrint)
                     {
-                        Debug.Log("协防人:" + _core.name + ":" + _core.dataRevise.tackle);
-                        Debug.Log("协防人:" + _core.name + ":角度:" + getAng(lastHoldingBaller, _core));
-                        Debug.Log("协防人:" + _core.name + ":" + _core.dataRevise.tackle * getAng(lastHoldingBaller, _core));
+                        Debug.Log("协防人:" + coDefender.name + ":" + coDefender.dataRevise.tackle);
+                        Debug.Log("协防人:" + coDefender.name + ":角度:" + getAng(lastHoldingBaller, coDefender));
+                        Debug.Log("协防人:" + coDefender.name + ":" + coDefender.dataRevise.tackle * getAng(lastHoldingBaller, coDefender));
                     }
                 }   
             }
@@ -253,17 +253,17 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
         float sumCoreTackle = 0;
         for (int i = 0; i < currentBaller.team.ballers.Length; i++)
         {
-            PRIVORABaller _core = currentBaller.team.ballers[i];
-            if (_core != currentBaller)
+            PRIVORABaller coDefender = currentBaller.team.ballers[i];
+            if (coDefender != currentBaller)
             {
-                if (currentBaller.disBetweenTwoPoints(_core.transform.position, lastHoldingBaller.transform.position) <= 3.0f)
+                if (currentBaller.disBetweenTwoPoints(coDefender.transform.position, lastHoldingBaller.transform.position) <= 3.0f)
                 {
-                    sumCoreTackle += _core.dataRevise.tackle * getAng(lastHoldingBaller, _core);
+                    sumCoreTackle += coDefender.dataRevise.tackle * getAng(lastHoldingBaller, coDefender);
                     if (isPrint)
                     {
-                        Debug.Log("协防人:" + _core.name + ":" + _core.dataRevise.tackle);
-                        Debug.Log("协防人:" + _core.name + ":角度:" + getAng(lastHoldingBaller, _core));
-                        Debug.Log("协防人:" + _core.name + ":" + _core.dataRevise.tackle * getAng(lastHoldingBaller, _core));
+                        Debug.Log("协防人:" + coDefender.name + ":" + coDefender.dataRevise.tackle);
+                        Debug.Log("协防人:" + coDefender.name + ":角度:" + getAng(lastHoldingBaller, coDefender));
+                        Debug.Log("协防人:" + coDefender.name + ":" + coDefender.dataRevise.tackle * getAng(lastHoldingBaller, coDefender));
                     }
                 }
             }
@@ -343,36 +343,36 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
         float angle3 = 120.0f;
         float angle4 = 160.0f;
         float angle5 = 180.0f;
-        float num1 = 0.8f;
-        float num2 = 0.5f;
-        float num3 = 0.35f;
-        float num4 = 0.25f;
-        float num5 = 0.15f;
+        float rateUpToAngle1 = 0.8f;
+        float rateUpToAngle2 = 0.5f;
+        float rateUpToAngle3 = 0.35f;
+        float rateUpToAngle4 = 0.25f;
+        float rateUpToAngle5 = 0.15f;
         // Both vectors point toward the animation target. A small angle between them means the
         // tackler comes in along the holder's own line, which gives the highest foul odds (0.8 at
         // 5 degrees or less). A head-on approach above 160 degrees gives 0.15.
-        Vector3 v1 = animTarget - lastHoldingBaller.transform.position;
-        Vector3 v2 = animTarget - currentBaller.transform.position;
-        float c = Vector3.Angle(v1, v2);
-        if (c > angle4 && c <= angle5)
+        Vector3 holderToTarget = animTarget - lastHoldingBaller.transform.position;
+        Vector3 defenderToTarget = animTarget - currentBaller.transform.position;
+        float angle = Vector3.Angle(holderToTarget, defenderToTarget);
+        if (angle > angle4 && angle <= angle5)
         {
-            rate = num5;
+            rate = rateUpToAngle5;
         }
-        else if (c > angle3 && c <= angle4)
+        else if (angle > angle3 && angle <= angle4)
         {
-            rate = num4;
+            rate = rateUpToAngle4;
         }
-        else if (c > angle2 && c <= angle3)
+        else if (angle > angle2 && angle <= angle3)
         {
-            rate = num3;
+            rate = rateUpToAngle3;
         }
-        else if (c > angle1 && c <= angle2)
+        else if (angle > angle1 && angle <= angle2)
         {
-            rate = num2;
+            rate = rateUpToAngle2;
         }
-        else if (c <= angle1)
+        else if (angle <= angle1)
         {
-            rate = num1;
+            rate = rateUpToAngle1;
         }
         // foulPer is added after the angle band, so the total can exceed 1.
         rate += currentBaller.data.foulPer / 100f;
@@ -658,32 +658,32 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
         // scaled by 100 and then truncated to int, so 0.456 becomes 45.
         string[] keys = PRIVORAMatchData.NameKeys.Keys.ToArray();
         for (int i = 0; i < keys.Length; i++) {
-            string it = keys[i];
+            string key = keys[i];
             float finalValue;
-            if (teamA.teamStatisticData.isType<float>(it))
+            if (teamA.teamStatisticData.isType<float>(key))
             {
-                finalValue = teamA.teamStatisticData.getValue<float>(it) * 100f;
+                finalValue = teamA.teamStatisticData.getValue<float>(key) * 100f;
             }
             else
             {
-                finalValue = teamA.teamStatisticData.getValue<int>(it);
+                finalValue = teamA.teamStatisticData.getValue<int>(key);
             }
                 teamAList.Add((int)finalValue);
         }
 
         for (int i = 0; i < keys.Length; i++)
         {
-            string it = keys[i];
+            string key = keys[i];
             float finalValue;
             // The type check for team B uses team A's data. Both teams are expected to store the
             // same types per key.
-            if (teamA.teamStatisticData.isType<float>(it))
+            if (teamA.teamStatisticData.isType<float>(key))
             {
-                finalValue = teamB.teamStatisticData.getValue<float>(it) * 100f;
+                finalValue = teamB.teamStatisticData.getValue<float>(key) * 100f;
             }
             else
             {
-                finalValue = teamB.teamStatisticData.getValue<int>(it);
+                finalValue = teamB.teamStatisticData.getValue<int>(key);
             }
             teamBList.Add((int)finalValue);
         }
