@@ -146,27 +146,27 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		// recorded; otherwise the view switches to camera 0.
 		if (teamA.score > teamB.score && null != PRIVORACoreGameManager.current.lastCelebrateBaller)
 		{
-			Transform main = PRIVORACoreGameManager.current.lastCelebrateBaller.transform.Find("CelebratePar/Celebrate");
-			if (null != main)
+			Transform celebrate = PRIVORACoreGameManager.current.lastCelebrateBaller.transform.Find("CelebratePar/Celebrate");
+			if (null != celebrate)
 			{
-				PRIVORACelebrateCameraController clip = main.GetComponent<PRIVORACelebrateCameraController>();
+				PRIVORACelebrateCameraController celebrateCamera = celebrate.GetComponent<PRIVORACelebrateCameraController>();
 				// The Animator is turned off before the layer and transform are set, so it cannot
 				// overwrite the placement made below.
-				clip.GetComponent<Animator>().enabled = false;
+				celebrateCamera.GetComponent<Animator>().enabled = false;
 				// Random.Range with int bounds excludes the maximum, so aniIndex is 1..15; the
 				// camera data below is read at aniIndex - 1, so the source table needs at least 15
 				// rows.
 				int aniIndex = UnityEngine.Random.Range(1, 16);
-				main.parent.transform.localPosition = new Vector3(0f, 0.914f, 0f);
-				main.parent.transform.localRotation = Quaternion.identity;
-				clip.setLayerIndex(aniIndex);
-				clip.setMove();
+				celebrate.parent.transform.localPosition = new Vector3(0f, 0.914f, 0f);
+				celebrate.parent.transform.localRotation = Quaternion.identity;
+				celebrateCamera.setLayerIndex(aniIndex);
+				celebrateCamera.setMove();
 				PRIVORAActionCamInitialize[] datas = PRIVORAEntityFactory.createBySource<PRIVORAActionCamInitialize>();
 				Vector3 pos = new Vector3(datas[aniIndex - 1].positionX, datas[aniIndex - 1].positionY, datas[aniIndex - 1].positionZ);
 				Vector3 rotation = new Vector3(datas[aniIndex - 1].rotationX, datas[aniIndex - 1].rotationY, datas[aniIndex - 1].rotationZ);
-				clip.transform.localPosition = pos;
-				clip.transform.localRotation = Quaternion.Euler(rotation);
-				main.gameObject.SetActive(true);
+				celebrateCamera.transform.localPosition = pos;
+				celebrateCamera.transform.localRotation = Quaternion.Euler(rotation);
+				celebrate.gameObject.SetActive(true);
 				finsh = true;
 			}
 		}
@@ -282,20 +282,20 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 		{
 			wrapper.syncToMemory();
 			yield return new WaitForSeconds(0.4f);
-			PRIVORACommonResultBoard c = CMM.current.ui.show<PRIVORACommonResultBoard>("Prefabs/UI/CoreGame/");
-			c.loadData(DFCGM.current.PRIVORAPlayerClub.teamDataB, wrapper.ourGoal, wrapper.npcGoal, wrapper.our, wrapper.their, wrapper.myBorderId);
-			c.ShowSpecial(wrapper);
+			PRIVORACommonResultBoard resultBoard = CMM.current.ui.show<PRIVORACommonResultBoard>("Prefabs/UI/CoreGame/");
+			resultBoard.loadData(DFCGM.current.PRIVORAPlayerClub.teamDataB, wrapper.ourGoal, wrapper.npcGoal, wrapper.our, wrapper.their, wrapper.myBorderId);
+			resultBoard.ShowSpecial(wrapper);
 		}
 	}
 
 	private IEnumerator doWhenPracticeMatchEnd()
 	{
-		PRIVORAStartChallengePracticeWrapper wrapper2 = DFCGM.current.getDelivery<PRIVORAStartChallengePracticeWrapper>();
+		PRIVORAStartChallengePracticeWrapper startWrapper = DFCGM.current.getDelivery<PRIVORAStartChallengePracticeWrapper>();
 		PRIVORAPracticeOverMatchWrapper wrapper = new PRIVORAPracticeOverMatchWrapper();
 		wrapper.ourGoal = teamA.score;
 		wrapper.npcGoal = teamB.score;
-		wrapper.practiceLevel = wrapper2.practiceLevel;
-		wrapper.practiceId = wrapper2.practiceId;
+		wrapper.practiceLevel = startWrapper.practiceLevel;
+		wrapper.practiceId = startWrapper.practiceId;
 		yield return StartCoroutine(wrapper.sync());
 		// Practice and tower sync to memory whether or not the server reports an error; only the
 		// success path shows the result board.
@@ -313,12 +313,12 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 
 	private IEnumerator doWhenTowerMatchEnd()
 	{
-		PRIVORAStartChallengeTowerWrapper wrapper2 = DFCGM.current.getDelivery<PRIVORAStartChallengeTowerWrapper>();
+		PRIVORAStartChallengeTowerWrapper startWrapper = DFCGM.current.getDelivery<PRIVORAStartChallengeTowerWrapper>();
 		PRIVORATowerOverMatchWrapper wrapper = new PRIVORATowerOverMatchWrapper();
 		// Only the goal difference is sent. A 3-1 result sends 2, and a loss sends a negative
 		// number.
 		wrapper.ball = current.teamA.score - current.teamB.score;
-		wrapper.stepId = wrapper2.stepId;
+		wrapper.stepId = startWrapper.stepId;
 		wrapper.clubInfoStr = DFCGM.current.PRIVORAPlayerClub.GetArenaClubToString();
 		wrapper.cardIdArray = DFCGM.current.PRIVORAPlayerClub.allChangeCardIds.ToArray();
 		yield return StartCoroutine(wrapper.sync());
