@@ -20,17 +20,17 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
             // looked up again.
             if (current_ == null)
             {
-                var obj = GameObject.Find(OBJ_NAME);
-                if (obj == null)
+                var managerObject = GameObject.Find(OBJ_NAME);
+                if (managerObject == null)
                 {
-                    obj = new GameObject(OBJ_NAME);
-                    current_ = obj.AddComponent<PRIVORACoreGameManager>();
+                    managerObject = new GameObject(OBJ_NAME);
+                    current_ = managerObject.AddComponent<PRIVORACoreGameManager>();
                 }
                 else
                 {
                     // If the named object exists without this component, the result stays null and
                     // the lookup repeats on the next access.
-                    current_ = obj.GetComponent<PRIVORACoreGameManager>();
+                    current_ = managerObject.GetComponent<PRIVORACoreGameManager>();
                 }
             }
 
@@ -301,7 +301,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
             lastHoldingBaller_ = value;
 
             // A null value falls back to the nearest baller of either team. After this step the
-            // field is only null if both teams have no ballers, and in that case ss[0] throws
+            // field is only null if both teams have no ballers, and in that case ballersByDistance[0] throws
             // instead.
             if (lastHoldingBaller_ == null)
             {
@@ -310,8 +310,8 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
                 tmpballers.AddRange(teamB.ballers);
                 // OrderBy is stable, so on equal distances the earlier entry wins: teamA before
                 // teamB, in array order.
-                var ss = tmpballers.OrderBy(a => a.disBetweenTwoPoints(a.transform.position, football.transform.position)).ToArray();
-                lastHoldingBaller_ = ss[0];
+                var ballersByDistance = tmpballers.OrderBy(a => a.disBetweenTwoPoints(a.transform.position, football.transform.position)).ToArray();
+                lastHoldingBaller_ = ballersByDistance[0];
             }
 
             // A possession swap flips attack and defence, restarts the holder's timers and stamps
