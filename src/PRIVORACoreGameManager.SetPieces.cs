@@ -585,18 +585,18 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         Vector3 ball_position = goalPosition == Vector3.zero ? football.transform.position : goalPosition;
         // Each term is the sign of z; the ball at z = 0 gives NaN, and casting that to int gives
         // an undefined result.
-        int zA = (int)(teamA.goalmouthCenterPoint.z / Mathf.Abs(teamA.goalmouthCenterPoint.z));
-        int zB = (int)(teamB.goalmouthCenterPoint.z / Mathf.Abs(teamB.goalmouthCenterPoint.z));
-        int zc = (int)(football.transform.position.z / Mathf.Abs(football.transform.position.z));
+        int teamAGoalSide = (int)(teamA.goalmouthCenterPoint.z / Mathf.Abs(teamA.goalmouthCenterPoint.z));
+        int teamBGoalSide = (int)(teamB.goalmouthCenterPoint.z / Mathf.Abs(teamB.goalmouthCenterPoint.z));
+        int ballSide = (int)(football.transform.position.z / Mathf.Abs(football.transform.position.z));
 
         // The ball at a team's goal end means the other team scored; if neither matches,
         // lastGoalTeam keeps its old value.
-        if (zA == zc)
+        if (teamAGoalSide == ballSide)
         {
             lastGoalTeam = teamB;
         }
 
-        if (zB == zc)
+        if (teamBGoalSide == ballSide)
         {
             lastGoalTeam = teamA;
         }
