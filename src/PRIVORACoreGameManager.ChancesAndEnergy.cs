@@ -642,9 +642,9 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
     public void drawCircle(Vector3 center, Vector3 direction, float radius, int pointNumber = 36) {
         Vector3 start = center + (direction * radius);        
         Vector3 currentPos = direction;
-        float velocity = 360 / (pointNumber);
+        float intervalAngle = 360 / (pointNumber);
         for (int i = 0; i < pointNumber - 1; i++) {
-            currentPos = getPointOnCircleByCenter(center, currentPos, radius, velocity);
+            currentPos = getPointOnCircleByCenter(center, currentPos, radius, intervalAngle);
             Vector3 dir = (currentPos - center).normalized;
             currentPos = dir; 
         }
