@@ -11,16 +11,16 @@ public class AIOrderComparer<T> : IComparer<AI<T>>
 		{
 			return 0;
 		}
-		int num = x.priority.CompareTo(y.priority);
-		if (num == 0)
+		int order = x.priority.CompareTo(y.priority);
+		if (order == 0)
 		{
-			num = x.level.CompareTo(y.level);
-			if (num == 0)
+			order = x.level.CompareTo(y.level);
+			if (order == 0)
 			{
-				num = x.ratio.CompareTo(y.ratio);
+				order = x.ratio.CompareTo(y.ratio);
 			}
 		}
 		// Negation puts higher values first.
-		return -num;
+		return -order;
 	}
 }

@@ -13,13 +13,13 @@ public class AITestController : BallerController {
 		if(CoreGameManager.current.timeState == MatchTimeState.Unstarted){
             CoreGameManager.current.StartGame(MatchTimeState.FirstHalf);
 
-            foreach(Baller baller2 in CoreGameManager.current.teamA.ballers)
+            foreach(Baller teamBaller in CoreGameManager.current.teamA.ballers)
 			{
-				baller2.gameObject.SetActive(false);
+				teamBaller.gameObject.SetActive(false);
 			}
-			foreach (Baller baller2 in CoreGameManager.current.teamB.ballers)
+			foreach (Baller teamBaller in CoreGameManager.current.teamB.ballers)
             {
-				baller2.gameObject.SetActive(false);
+				teamBaller.gameObject.SetActive(false);
             }
 		}
         // The static index cycles through starting cards 0 to 9, shared by every instance of this
@@ -27,8 +27,8 @@ public class AITestController : BallerController {
         if (idx > 9) {
             idx = 0;
         }
-		int num = idx;
-		CardData cardData = CoreGameManager.current.teamA.data.lineup.cardStarting[num];
+		int slot = idx;
+		CardData cardData = CoreGameManager.current.teamA.data.lineup.cardStarting[slot];
 		int resId = cardData.resId;
 		GM.current.changeModel(base.gameObject, resId, CoreGameManager.current.teamA.data, 1, false);
 		this.baller.syncData(cardData);
@@ -36,7 +36,7 @@ public class AITestController : BallerController {
 
 		// This baller replaces the team slot, so the team code sees the test object instead of the
 		// hidden one.
-		CoreGameManager.current.teamA.ballers[num] = this.baller;
+		CoreGameManager.current.teamA.ballers[slot] = this.baller;
 		idx ++;
 		
 		if(baller.team.isBallerNearestBall(baller)) {
