@@ -111,9 +111,9 @@ public class ActivityNoticeBoard : CCMaskBehaviour
         {
             // Activity and career boards are closed first so the target screen is not stacked over
             // them.
-            Component component = CMM.current.ui.GetComponentInChildren<AllActivityBoard>();
-            if (component != null)
-                UIExtend.CCClose(component.transform);
+            Component activityBoard = CMM.current.ui.GetComponentInChildren<AllActivityBoard>();
+            if (activityBoard != null)
+                UIExtend.CCClose(activityBoard.transform);
 
             Component careerComponent = CMM.current.ui.GetComponentInChildren<CareerMatchBoard>();
             if (careerComponent != null)

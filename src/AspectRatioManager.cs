@@ -15,14 +15,14 @@ public class AspectRatioManager : MonoBehaviour
         {
             if (null == current_ || !current_)
             {
-                GameObject obj = GameObject.Find(OBJ_NAME);
-                if (!obj)
+                GameObject managerObject = GameObject.Find(OBJ_NAME);
+                if (!managerObject)
                 {
-                    obj = new GameObject(OBJ_NAME);
-                    obj.hideFlags = HideFlags.HideAndDontSave;
-                    DontDestroyOnLoad(obj);
+                    managerObject = new GameObject(OBJ_NAME);
+                    managerObject.hideFlags = HideFlags.HideAndDontSave;
+                    DontDestroyOnLoad(managerObject);
                 }
-                current_ = obj.AddComponent<AspectRatioManager>();
+                current_ = managerObject.AddComponent<AspectRatioManager>();
             }
             return current_;
         }
