@@ -37,27 +37,27 @@ public class AddOurTeamSkillPointAI : SingleMatchNoramlAI
 		if (IFix.WrappersManagerImpl.IsPatched(19859)) { IFix.WrappersManagerImpl.GetPatch(19859).__Gen_Wrap_7(this, currentBaller); return; }
 		// Energy cost is a percentage of max HP, e.g. hpMaxValue 1000 with energyAddPer 15 costs
 		// 150.
-		float num = currentBaller.hpMaxValue * currentBaller.data.energyAddPer / 100f;
-		currentBaller.consumeEnergyForAddOurTeamSkillPoint(num, true);
-		GameObject gameObject = CoreGameManager.current.showSkillEffect(GM.current.transform, 2191);
-		if ((bool)gameObject)
+		float energyCost = currentBaller.hpMaxValue * currentBaller.data.energyAddPer / 100f;
+		currentBaller.consumeEnergyForAddOurTeamSkillPoint(energyCost, true);
+		GameObject skillEffect = CoreGameManager.current.showSkillEffect(GM.current.transform, 2191);
+		if (skillEffect)
 		{
-			gameObject.transform.position = currentBaller.transform.position;
-			gameObject.gameObject.GetComponent<GuZhuYiZhi>().setParent(currentBaller.transform);
+			skillEffect.transform.position = currentBaller.transform.position;
+			skillEffect.gameObject.GetComponent<GuZhuYiZhi>().setParent(currentBaller.transform);
 		}
 		// The flying icon is shown only for teamA, so teamB gets points with no UI feedback.
 		if (currentBaller.team == CoreGameManager.current.teamA)
 		{
-			GameObject gameObject2 = CoreGameManager.current.showSkillEffect(CMM.current.ui.transform, 2192);
-			if ((bool)gameObject2)
+			GameObject iconEffect = CoreGameManager.current.showSkillEffect(CMM.current.ui.transform, 2192);
+			if (iconEffect)
 			{
-				playBloodFly(currentBaller, gameObject2);
+				playBloodFly(currentBaller, iconEffect);
 			}
 		}
 		// Floored after the bonus, e.g. skillPoint 10 with addPointSpeedPer 25 gives floor(12.5) =
 		// 12.
-		int num2 = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
-		currentBaller.team.addTeamPoint(num2);
+		int addedPoints = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
+		currentBaller.team.addTeamPoint(addedPoints);
 	}
 
 	private void playBloodFly(Baller currentBaller, GameObject obj)
@@ -104,21 +104,21 @@ public class AddOurTeamSkillPointAI : SingleMatchNoramlAI
 		float time = 1f;
 		// The offset is taken once, so the icon heads for where the score icon was at the start
 		// even if it moves later.
-		Vector3 b = iconTran.transform.position - rectTransform.transform.position;
+		Vector3 offset = iconTran.transform.position - rectTransform.transform.position;
 		Vector3 position = rectTransform.transform.position;
 		float timer = 0f;
 		// Linear move over one second of game time; the last frame can overshoot slightly past the
 		// target.
 		while (timer <= time)
 		{
-			rectTransform.transform.position = position + timer / time * b;
+			rectTransform.transform.position = position + timer / time * offset;
 			yield return new WaitForEndOfFrame();
 			timer += GM.current.deltaTime;
 		}
 		// Recomputed with the same formula as executeWithoutBody, so both must change together or
 		// the shown number will differ from the points added.
-		int num = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
+		int addedPoints = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
 		gamePoint.setIsUseSkill(true);
-		gamePoint.setPlayNumber(Mathf.Abs(num));
+		gamePoint.setPlayNumber(Mathf.Abs(addedPoints));
 	}
 }

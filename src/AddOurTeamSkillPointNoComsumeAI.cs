@@ -34,15 +34,15 @@ public class AddOurTeamSkillPointNoComsumeAI : SingleMatchNoramlAI
 		if (IFix.WrappersManagerImpl.IsPatched(19883)) { IFix.WrappersManagerImpl.GetPatch(19883).__Gen_Wrap_7(this, currentBaller); return; }
 		// Effect 2191 goes under GM and is then moved onto and parented to the baller so it
 		// follows them.
-		GameObject gameObject = CoreGameManager.current.showSkillEffect(GM.current.transform, 2191);
-		if ((bool)gameObject)
+		GameObject skillEffect = CoreGameManager.current.showSkillEffect(GM.current.transform, 2191);
+		if (skillEffect)
 		{
-			gameObject.transform.position = currentBaller.transform.position;
-			gameObject.gameObject.GetComponent<GuZhuYiZhi>().setParent(currentBaller.transform);
+			skillEffect.transform.position = currentBaller.transform.position;
+			skillEffect.gameObject.GetComponent<GuZhuYiZhi>().setParent(currentBaller.transform);
 		}
 		// e.g. skillPoint 10 and addPointSpeedPer 25 gives floor(12.5) = 12 points.
-		int num = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
-		currentBaller.team.addTeamPoint(num);
+		int addedPoints = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
+		currentBaller.team.addTeamPoint(addedPoints);
 	}
 
 	/// <summary>
@@ -90,19 +90,19 @@ public class AddOurTeamSkillPointNoComsumeAI : SingleMatchNoramlAI
 		RectTransform rectTransform = obj.transform as RectTransform;
 		RectTransform iconTran = gamePoint.getIconTran();
 		float time = 1f;
-		Vector3 b = iconTran.transform.position - rectTransform.transform.position;
+		Vector3 offset = iconTran.transform.position - rectTransform.transform.position;
 		Vector3 position = rectTransform.transform.position;
 		float timer = 0f;
 		while (timer <= time)
 		{
-			rectTransform.transform.position = position + timer / time * b;
+			rectTransform.transform.position = position + timer / time * offset;
 			yield return new WaitForEndOfFrame();
 			timer += GM.current.deltaTime;
 		}
 		// Mathf.Abs makes the display show a positive number even when the bonus makes the points
 		// negative.
-		int num = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
+		int addedPoints = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
 		gamePoint.setIsUseSkill(true);
-		gamePoint.setPlayNumber(Mathf.Abs(num));
+		gamePoint.setPlayNumber(Mathf.Abs(addedPoints));
 	}
 }
