@@ -914,7 +914,7 @@ public sealed class AnimatorParam
 		private ParamValue () { }
 
 		/// <summary>
-		/// Picks one of a few fixed steps. num is drawn from [0, max + 0.1], and
+		/// Picks one of a few fixed steps. roll is drawn from [0, max + 0.1], and
 		/// UnityEngine.Random.Range with floats includes both ends. Example with max = 1: the range
 		/// is 0..1.1. The results 0.1, 0.2, 0.3 and 0.4 each take a 0.1 slice, about 9% each. The
 		/// remaining 0.7 of the range, about 64%, returns max.
@@ -923,13 +923,13 @@ public sealed class AnimatorParam
 		{
 			// The extra 0.1 added to max gives the first step, 0.1, its own slice of the range.
 			// Without it, that slice would come out of the share that returns max.
-			float num =  UnityEngine.Random.Range(0, max + Ready_0D1);
+			float roll =  UnityEngine.Random.Range(0, max + Ready_0D1);
 			// The checks must stay in ascending order. Each one only catches what the earlier
 			// checks let through, so reordering them changes the odds of every step.
-			if (num < Ready_0D1) return Ready_0D1;
-			if (num < Execute_0D2) return Execute_0D2;
-			if (num < Execute_0D3) return Execute_0D3;
-			if (num < Execute_0D4) return Execute_0D4;
+			if (roll < Ready_0D1) return Ready_0D1;
+			if (roll < Execute_0D2) return Execute_0D2;
+			if (roll < Execute_0D3) return Execute_0D3;
+			if (roll < Execute_0D4) return Execute_0D4;
 			// Anything at or above 0.4 collapses to max. When max is 1, that is everything from
 			// 0.4 up to 1.1.
 			return max;

@@ -75,17 +75,17 @@ public class AnswerDailyItem : MonoBehaviour {
 		if (getAnswerWrapper.itemGroup == null || getAnswerWrapper.itemGroup.groupItems == null || getAnswerWrapper.itemGroup.groupItems.Length == 0) {
 			return;
 		}
-		int num = getAnswerWrapper.itemGroup.groupItems.Length;
+		int itemCount = getAnswerWrapper.itemGroup.groupItems.Length;
 		this.item_.SetClick(false);
 		// Only the last entry of groupItems is previewed, e.g. with three items only groupItems[2]
 		// is shown, both in item_ and in the spawned copy.
-		this.item_.loadData(getAnswerWrapper.itemGroup.groupItems[num - 1], false);
+		this.item_.loadData(getAnswerWrapper.itemGroup.groupItems[itemCount - 1], false);
 		NoBgRewardItem noBgRewardItem = CMM.current.ui.show<NoBgRewardItem>(this.contert_);
 		noBgRewardItem.SetClick(false);
-		noBgRewardItem.loadData(getAnswerWrapper.itemGroup.groupItems[num - 1], true);
+		noBgRewardItem.loadData(getAnswerWrapper.itemGroup.groupItems[itemCount - 1], true);
 		// The copy shows a range from zero up to the item's number, e.g. number 50 gives " X
 		// 0~50".
-		noBgRewardItem.ShowSpecialNum(" X 0~" + getAnswerWrapper.itemGroup.groupItems[num - 1].number);
+		noBgRewardItem.ShowSpecialNum(" X 0~" + getAnswerWrapper.itemGroup.groupItems[itemCount - 1].number);
 		noBgRewardItem.changeNumScale(new Vector3(1.4f, 1.4f, 1f));
 	}
 

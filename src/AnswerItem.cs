@@ -20,29 +20,29 @@ public class AnswerItem : MonoBehaviour {
 	private void Start() {
 		if(IFix.WrappersManagerImpl.IsPatched(35349)){IFix.WrappersManagerImpl.GetPatch(35349).__Gen_Wrap_2(this);return;}
 		this.item_.onClick.AddListener(new UnityEngine.Events.UnityAction(this.click));
-		((Component)this.yesImage_).gameObject.SetActive(false);
-		((Component)this.noImage_).gameObject.SetActive(false);
+		this.yesImage_.gameObject.SetActive(false);
+		this.noImage_.gameObject.SetActive(false);
 		this.fx_.gameObject.SetActive(false);
 	}
 
 	private void click() {
 		if(IFix.WrappersManagerImpl.IsPatched(35350)){IFix.WrappersManagerImpl.GetPatch(35350).__Gen_Wrap_2(this);return;}
 		CMM.current.playSoundEffect("Audio/hitButton");
-		int num = 0;
+		int isRight = 0;
 		// solution is compared with this button's 1-based index, so solution must use the same 1
 		// to 4 numbering as loadDate.
 		if (this.answer_.solution == this.index_) {
-			num = 1;
-			((Component)this.yesImage_).gameObject.SetActive(true);
-			((Component)this.noImage_).gameObject.SetActive(false);
+			isRight = 1;
+			this.yesImage_.gameObject.SetActive(true);
+			this.noImage_.gameObject.SetActive(false);
 		}
 		else {
-			((Component)this.yesImage_).gameObject.SetActive(false);
-			((Component)this.noImage_).gameObject.SetActive(true);
+			this.yesImage_.gameObject.SetActive(false);
+			this.noImage_.gameObject.SetActive(true);
 			// On a wrong pick the board highlights the correct answer's button.
 			base.GetComponentInParent<AnswerBoard>().setTrueFx(this.answer_.solution);
 		}
-		base.StartCoroutine(this.setAnswer(num));
+		base.StartCoroutine(this.setAnswer(isRight));
 	}
 
 	private IEnumerator setAnswer(int isRight) {
