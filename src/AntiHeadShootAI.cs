@@ -315,7 +315,7 @@ public class AntiHeadShootAI : BreakThroughForwardAI
 
     protected bool checkHeadingStealRate(Baller currentBaller, Baller lastHoldingBaller)
     {
-        bool flag = false;
+        bool stolen = false;
         if (currentBaller.isSkillAirWithBaller(lastHoldingBaller))
         {
             //计算出攻防对方反抢头成功率
@@ -329,22 +329,22 @@ public class AntiHeadShootAI : BreakThroughForwardAI
             if (rate <= headSuccessRate_)
             {
                 lastHoldingBaller.isLastHoldingBallerStealed = false;
-                flag = false;
+                stolen = false;
             }
             else
             {
                 lastHoldingBaller.isLastHoldingBallerStealed = true;
-                flag = true;
+                stolen = true;
             }
             //消耗攻防方体力, 针对头部对抗
             CoreGameManager.current.ConsumeEnergyForAntiHead(lastHoldingBaller, currentBaller);
         }
-        return flag;
+        return stolen;
     }
 
     protected bool checkChestingStealRate(Baller defenseBaller, Baller attackBaller)
     {
-        bool flag = false;
+        bool stolen = false;
 
         //有抢断操作
         if (CoreGameManager.current.lastPassingBaller != null
@@ -363,12 +363,12 @@ public class AntiHeadShootAI : BreakThroughForwardAI
                 float rate1 = CoreGameManager.current.HeadSpotSuccessRate(CoreGameManager.current.lastPassingBaller, defenseBaller, null);
                 if (rate <= rate1)
                 {
-                    flag = true;
+                    stolen = true;
                     attackBaller.isLastHoldingBallerStealed = true;
                 }
             }
         }
-        return flag;
+        return stolen;
     }
 
     /// <summary>

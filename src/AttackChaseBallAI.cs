@@ -107,19 +107,19 @@ public class AttackChaseBallAI : AttackScopeAI
                     // and not kinematic, then drops it to that height.
                     if (football.transform.position.y > football.realRadius * 1.1f)
                     {
-                        bool flag = true;
+                        bool mustWait = true;
                         if (CoreGameManager.current.isUseKinetic())
                         {
                             if (CoreGameManager.current.kFootball.still || CoreGameManager.current.kFootball.velocity.sqrMagnitude < 0.1f)
                             {
-                                flag = false;
+                                mustWait = false;
                             }
                         }
                         if(CoreGameManager.current.football.GetComponent<Rigidbody>().isKinematic)
                         {
-                            flag = false;
+                            mustWait = false;
                         }
-                        if (flag)
+                        if (mustWait)
                         {
                             yield break;
                         }
