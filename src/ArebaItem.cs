@@ -33,8 +33,8 @@ public class ArebaItem : UnityEngine.MonoBehaviour
 		}
 		UIExtend.CCRemoveAllChildren(contentRewards);
 		ItemGroupItem[] groupItems = null;
-		ArenaSettlement[] array2 = CCEntityFactory.createBySource<ArenaSettlement>();
-		groupItems = array2[i].itemGroupWeek.groupItems;
+		ArenaSettlement[] settlements = CCEntityFactory.createBySource<ArenaSettlement>();
+		groupItems = settlements[i].itemGroupWeek.groupItems;
 		for (int j = 0; j < groupItems.Length; j++)
 		{
 			CMM.current.ui.show<ArenaItemConfirm>(contentRewards).loadData(groupItems[j]);
@@ -47,16 +47,16 @@ public class ArebaItem : UnityEngine.MonoBehaviour
 			kingFx_.gameObject.SetActive(true);
 			imageFadeFx_.gameObject.SetActive(true);
 		}
-		if (GM.current.playerClub.cupNumbers <= array2[i].rankMax && GM.current.playerClub.cupNumbers >= array2[i].rankMin)
+		if (GM.current.playerClub.cupNumbers <= settlements[i].rankMax && GM.current.playerClub.cupNumbers >= settlements[i].rankMin)
 		{
 			cupLevelSeclects.gameObject.SetActive(true);
 			kingFx_.gameObject.SetActive(true);
 			imageFadeFx_.gameObject.SetActive(true);
 		}
-		CupText_.text = array2[i].rankMin.ToString();
+		CupText_.text = settlements[i].rankMin.ToString();
 		// The rank-change effect plays only on the row the player is now in, and only if the old
 		// count was below that row's minimum. -99 marks an unknown old count and suppresses it.
-		if (GM.current.playerClub.cupNumberOld != -99 && GM.current.playerClub.cupNumbers <= array2[i].rankMax && GM.current.playerClub.cupNumbers >= array2[i].rankMin && GM.current.playerClub.cupNumberOld < array2[i].rankMin)
+		if (GM.current.playerClub.cupNumberOld != -99 && GM.current.playerClub.cupNumbers <= settlements[i].rankMax && GM.current.playerClub.cupNumbers >= settlements[i].rankMin && GM.current.playerClub.cupNumberOld < settlements[i].rankMin)
 		{
 			fx_.gameObject.SetActive(true);
 			// Equal old and new counts show the effect with no sound.

@@ -143,13 +143,13 @@ public class ArenaMatchLogBoard : CCMaskBehaviour {
         yield return new WaitForSeconds(3);
 
         // This reads arenaClub_, so loadData must run before the 3-second wait ends.
-        var obj = GM.current.playerClub.arenaClubs.FirstOrDefault(a => a.id == arenaClub_.id);
+        var opponentClub = GM.current.playerClub.arenaClubs.FirstOrDefault(a => a.id == arenaClub_.id);
         var newTeamData = new TeamDataInfo();
-        newTeamData.clubName     = obj.clubName;
-        newTeamData.badgeId      = obj.badgeId;
-        newTeamData.borderId     = obj.borderId;
-        newTeamData.jerseyId     = obj.jerseyId;
-        newTeamData.coachId      = obj.coachId;
+        newTeamData.clubName     = opponentClub.clubName;
+        newTeamData.badgeId      = opponentClub.badgeId;
+        newTeamData.borderId     = opponentClub.borderId;
+        newTeamData.jerseyId     = opponentClub.jerseyId;
+        newTeamData.coachId      = opponentClub.coachId;
         newTeamData.matchType    = MatchType.Arena;
         newTeamData.cards        = GM.current.playerClub.arenaCards;
         newTeamData.lineup       = GM.current.playerClub.arenaLineup;

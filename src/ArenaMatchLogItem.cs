@@ -138,10 +138,10 @@ public class ArenaMatchLogItem : CCMaskBehaviour
         {
             arenaLog.oppositeBorderId = 25;
         }
-        GameObject obj = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/" + GM.current.playerClub.GetBorderId(arenaLog.oppositeBorderId, arenaLog.oppositeId));
+        GameObject borderPrefab = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/" + GM.current.playerClub.GetBorderId(arenaLog.oppositeBorderId, arenaLog.oppositeId));
 		// Each loadData call instantiates a new border under the parent without removing an
 		// earlier one.
-		clubBorderB_ = GameObject.Instantiate(obj);
+		clubBorderB_ = GameObject.Instantiate(borderPrefab);
 		clubBorderB_.transform.SetParent(clubBorderTransB_.transform, false);
         BorderAvter borderA =  clubBorderB_.GetComponent<BorderAvter>();
         borderA.load(arenaLog.oppositeBadgeId);
