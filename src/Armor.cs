@@ -49,10 +49,10 @@ public class Armor:Item{
     public string getFriendlyAttributeText(){
         System.Text.StringBuilder builder=new System.Text.StringBuilder();
         for(int i=0; i<CardBase.AttributeNames.Length; ++i){
-            int num=(int)getValue<float>( CardBase.AttributeNames[i] );
-            if(num>0){
+            int attributeValue=(int)getValue<float>( CardBase.AttributeNames[i] );
+            if(attributeValue>0){
                 builder.AppendLine(string.Format("{0} +{1}",
-                    CardBase.AttributeFriendlyNames[i],num));
+                    CardBase.AttributeFriendlyNames[i],attributeValue));
             }
         }
         return builder.ToString();
@@ -62,11 +62,11 @@ public class Armor:Item{
         int index =0;
         System.Text.StringBuilder builder=new System.Text.StringBuilder();
         for(int i=0; i<CardBase.AttributeNames.Length; ++i){
-            int num=(int)getValue<float>( CardBase.AttributeNames[i] );
-            if(num>0 && index<3 ){
+            int attributeValue=(int)getValue<float>( CardBase.AttributeNames[i] );
+            if(attributeValue>0 && index<3 ){
                 index ++;
                 builder.AppendLine(string.Format("{0} + {1}",
-                    CardBase.AttributeFriendlyNames[i],num));
+                    CardBase.AttributeFriendlyNames[i],attributeValue));
             }
         }
         return builder.ToString();
@@ -77,12 +77,12 @@ public class Armor:Item{
         int index =0;
         System.Text.StringBuilder builder=new System.Text.StringBuilder();
         for(int i=0; i<CardBase.AttributeNames.Length; ++i){
-            int num=(int)getValue<float>( CardBase.AttributeNames[i] );
-            if(num>0 && index<=6){
+            int attributeValue=(int)getValue<float>( CardBase.AttributeNames[i] );
+            if(attributeValue>0 && index<=6){
                 index ++;
                 if(index>3){
                     builder.AppendLine(string.Format("{0} + {1}",
-                     CardBase.AttributeFriendlyNames[i],num));
+                     CardBase.AttributeFriendlyNames[i],attributeValue));
                 }
             }
         }
@@ -94,15 +94,15 @@ public class Armor:Item{
     public string getFriendlyAttributeText(EnchantmentAttribute enchantmentAttribute){
         System.Text.StringBuilder builder=new System.Text.StringBuilder();
         for(int i=0; i<CardBase.AttributeNames.Length; ++i){
-            int num=(int)enchantmentAttribute.getValue<float>( CardBase.AttributeNames[i] );
-            int num2=(int)getValue<float>( CardBase.AttributeNames[i] );
-            if(num>0){
+            int enchantValue=(int)enchantmentAttribute.getValue<float>( CardBase.AttributeNames[i] );
+            int attributeValue=(int)getValue<float>( CardBase.AttributeNames[i] );
+            if(enchantValue>0){
                 builder.AppendLine(string.Format("{0} + {1} <color=green>+ {2}</color>",
-                    CardBase.AttributeFriendlyNames[i],num2,num));
+                    CardBase.AttributeFriendlyNames[i],attributeValue,enchantValue));
             }
-            else if(num2>0){
+            else if(attributeValue>0){
                 builder.AppendLine(string.Format("{0} + {1}",
-                    CardBase.AttributeFriendlyNames[i],num2));
+                    CardBase.AttributeFriendlyNames[i],attributeValue));
             }
         }
         return builder.ToString();
@@ -113,18 +113,18 @@ public class Armor:Item{
         int index =0;
         System.Text.StringBuilder builder=new System.Text.StringBuilder();
         for(int i=0; i<CardBase.AttributeNames.Length; ++i){
-            int num=(int)enchantmentAttribute.getValue<float>( CardBase.AttributeNames[i] );
-            int num2=(int)getValue<float>( CardBase.AttributeNames[i] );
+            int enchantValue=(int)enchantmentAttribute.getValue<float>( CardBase.AttributeNames[i] );
+            int attributeValue=(int)getValue<float>( CardBase.AttributeNames[i] );
             // Both kinds of line raise index, so at most three lines appear.
-            if(num>0 && index<3 ){
+            if(enchantValue>0 && index<3 ){
                 index ++;
                 builder.AppendLine(string.Format("{0} + {1} <color=green>+ {2}</color>",
-                    CardBase.AttributeFriendlyNames[i],num2,num));
+                    CardBase.AttributeFriendlyNames[i],attributeValue,enchantValue));
             }
-            else if(num2>0 &&index<3 ){
+            else if(attributeValue>0 &&index<3 ){
                 index ++;
                 builder.AppendLine(string.Format("{0} + {1}",
-                    CardBase.AttributeFriendlyNames[i],num2));
+                    CardBase.AttributeFriendlyNames[i],attributeValue));
             }
         }
         return builder.ToString();
@@ -134,23 +134,23 @@ public class Armor:Item{
         int index =0;
         System.Text.StringBuilder builder=new System.Text.StringBuilder();
         for(int i=0; i<CardBase.AttributeNames.Length; ++i){
-            int num=(int)enchantmentAttribute.getValue<float>( CardBase.AttributeNames[i] );
-            int num2=(int)getValue<float>( CardBase.AttributeNames[i] );
+            int enchantValue=(int)enchantmentAttribute.getValue<float>( CardBase.AttributeNames[i] );
+            int attributeValue=(int)getValue<float>( CardBase.AttributeNames[i] );
             // Both kinds of line raise index here, as in the first-three method, so the two
             // methods split the lines between them.
-            if(num>0 && index<=6 ){
+            if(enchantValue>0 && index<=6 ){
                 index ++;
                 if(index>3){
                     builder.AppendLine(string.Format("{0} + {1} <color=green>+ {2}</color>",
-                        CardBase.AttributeFriendlyNames[i],num2,num));
+                        CardBase.AttributeFriendlyNames[i],attributeValue,enchantValue));
                 }
                
             }
-            else if(num2>0 && index<=6 ){
+            else if(attributeValue>0 && index<=6 ){
                  index ++;
                 if(index>3){
                     builder.AppendLine(string.Format("{0} + {1}",
-                        CardBase.AttributeFriendlyNames[i],num2));
+                        CardBase.AttributeFriendlyNames[i],attributeValue));
                 }
             }
         }

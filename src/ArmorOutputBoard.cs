@@ -464,14 +464,14 @@ public class ItemOutCome : MonoBehaviour
 
         if (oc_.levelType == OutComeType.HardCareerSmall)
         {
-            var b = CMM.current.ui.show<EliteCarrerMatchBoard>();
-            b.jumpTo(oc_.careerSmall);
+            var board = CMM.current.ui.show<EliteCarrerMatchBoard>();
+            board.jumpTo(oc_.careerSmall);
             GM.current.resetLastShowBoard();
         }
         else
         {
-            var b = CMM.current.ui.show<CareerMatchBoard>();
-            b.jumpTo(oc_.careerSmall);
+            var board = CMM.current.ui.show<CareerMatchBoard>();
+            board.jumpTo(oc_.careerSmall);
             GM.current.resetLastShowBoard();
         }
     }
@@ -589,7 +589,7 @@ public class ItemOutputs : MonoBehaviour
 	        {
 	            debrisText_.gameObject.SetActive(true);
 		        var cloud = GM.current.playerClub.items.FirstOrDefault(a => a.type == ClassType.CardSoulStone && a.id == item.id);
-	            var num = cloud == null ? 0 : cloud.number;
+	            var ownedCount = cloud == null ? 0 : cloud.number;
 	            var needMoney = CCEntityFactory.createBySource<CardStarEvolution>().Where(a => a.FIFAAbilityLevel == showFIFAAbility)
 		            .FirstOrDefault(a => a.starLevel == cardStar).callSoulStoneCount;
 	            // For an owned card the count needed is the upgrade cost (soulStoneCount);
@@ -601,14 +601,14 @@ public class ItemOutputs : MonoBehaviour
 			            .FirstOrDefault(a => a.starLevel == cardStar).soulStoneCount;
 	            }
 
-	            if (num >= needMoney)
+	            if (ownedCount >= needMoney)
 	            {
-		            debrisText_.text = string.Format("({0}/{1})", num, needMoney);
+		            debrisText_.text = string.Format("({0}/{1})", ownedCount, needMoney);
 
 	            }
 	            else
 	            {
-		            debrisText_.text = string.Format("(<color=#cc0000>{0}</color>/{1})", num, needMoney);
+		            debrisText_.text = string.Format("(<color=#cc0000>{0}</color>/{1})", ownedCount, needMoney);
 	            }
 	        }
 	        else
