@@ -26,7 +26,7 @@ public class AutoHPPossingBallerOrBestDefenseBallerAICondition : PossingBallAICo
     public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
     {
         Baller[] ballers = currentBaller.team.ballers;
-        bool b = false;
+        bool teamTired = false;
         int couts = 0;
 
         for (int i = 0; i < ballers.Length; i++)
@@ -39,7 +39,7 @@ public class AutoHPPossingBallerOrBestDefenseBallerAICondition : PossingBallAICo
             if (baller == currentBaller.team.GKBaller && Math.Round(baller.hpValue / baller.hpMaxValue * 1d, 1) < 0.8d)
             {
                 couts = 0;
-                b = true;
+                teamTired = true;
                 break;
             }
 
@@ -55,7 +55,7 @@ public class AutoHPPossingBallerOrBestDefenseBallerAICondition : PossingBallAICo
             if ((baller.positionType == CardPostionMini.ST && Math.Round(baller.hpValue / baller.hpMaxValue * 1d, 1) < 0.8d) || couts >= 2)
             {
                 couts = 0;
-                b = true;
+                teamTired = true;
                 break;
             }
 
@@ -63,7 +63,7 @@ public class AutoHPPossingBallerOrBestDefenseBallerAICondition : PossingBallAICo
 
         // && binds tighter than ||, so this is (base and flag) or (best defender and flag); the
         // flag is required either way.
-        return base.ready(currentBaller, ai, arg) && b || (currentBaller == currentBaller.team.myTeamBestDefender && b);
+        return base.ready(currentBaller, ai, arg) && teamTired || (currentBaller == currentBaller.team.myTeamBestDefender && teamTired);
     }
 }
 
@@ -82,7 +82,7 @@ public class AutoGKHPPossingBallerOrBestDefenseBallerAICondition : PossingBallAI
     public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
     {
         Baller[] ballers = currentBaller.team.ballers;
-        bool b = false;
+        bool keeperTired = false;
 
         for (int i = 0; i < ballers.Length; i++)
         {
@@ -91,7 +91,7 @@ public class AutoGKHPPossingBallerOrBestDefenseBallerAICondition : PossingBallAI
 
             if (baller.positionType == CardPostionMini.GK && Math.Round(baller.hpValue / baller.hpMaxValue * 1d, 1) < 0.8d)
             {
-                b = true;
+                keeperTired = true;
                 break;
             }
 
@@ -99,7 +99,7 @@ public class AutoGKHPPossingBallerOrBestDefenseBallerAICondition : PossingBallAI
 
         // Same grouping as above: the flag is required, and either the base check or being the
         // best defender supplies the rest.
-        return base.ready(currentBaller, ai, arg) && b || (b && (currentBaller == currentBaller.team.myTeamBestDefender));
+        return base.ready(currentBaller, ai, arg) && keeperTired || (keeperTired && (currentBaller == currentBaller.team.myTeamBestDefender));
     }
 }
 
@@ -111,7 +111,7 @@ public class AutoConfrontPossingBallerOrBestDefenseBallerAICondition : PossingBa
         //对方队员是否接近
         Baller[] theOtherAttackBallerNotGk = currentBaller.theOtherTeam.ballers;
 
-        bool flag = false;
+        bool opponentClose = false;
 
         for (int i = 0; i < theOtherAttackBallerNotGk.Length; i++)
         {
@@ -125,7 +125,7 @@ public class AutoConfrontPossingBallerOrBestDefenseBallerAICondition : PossingBa
 
             if (currentBaller.disBetweenTwoPoints(ball.transform.position, currentBaller.transform.position) < 4)
             {
-                flag = true;
+                opponentClose = true;
                 break;
             }
 
@@ -133,7 +133,7 @@ public class AutoConfrontPossingBallerOrBestDefenseBallerAICondition : PossingBa
 
         // The best defender passes whenever the opponents last held the ball, even with no
         // opponent within 4 units.
-        return base.ready(currentBaller, ai, arg) && flag || (currentBaller == currentBaller.team.myTeamBestDefender && CoreGameManager.current.lastHoldingBaller != null && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam);
+        return base.ready(currentBaller, ai, arg) && opponentClose || (currentBaller == currentBaller.team.myTeamBestDefender && CoreGameManager.current.lastHoldingBaller != null && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam);
     }
 }
 
@@ -243,7 +243,7 @@ public class AutoHoldingBallAndInDribblingAreaAICondition : PossingBallAIConditi
     {
         Baller[] theOtherAttackBallerNotGk = currentBaller.theOtherTeam.ballers;
 
-        bool flag = false;
+        bool opponentClose = false;
 
         for (int i = 0; i < theOtherAttackBallerNotGk.Length; i++)
         {
@@ -256,7 +256,7 @@ public class AutoHoldingBallAndInDribblingAreaAICondition : PossingBallAIConditi
 
             if (currentBaller.disBetweenTwoPoints(ball.transform.position, currentBaller.transform.position) < 4)
             {
-                flag = true;
+                opponentClose = true;
                 break;
             }
 
@@ -264,7 +264,7 @@ public class AutoHoldingBallAndInDribblingAreaAICondition : PossingBallAIConditi
 
         // attackForward.z times z turns position into distance along the attack direction, so the
         // window 26 to 36 holds for either team's facing.
-        return (base.ready(currentBaller, ai, arg) && currentBaller.team.attackForward.z * currentBaller.transform.position.z < 36 && currentBaller.team.attackForward.z * currentBaller.transform.position.z > 26) && flag;
+        return (base.ready(currentBaller, ai, arg) && currentBaller.team.attackForward.z * currentBaller.transform.position.z < 36 && currentBaller.team.attackForward.z * currentBaller.transform.position.z > 26) && opponentClose;
     }
 }
 
@@ -386,7 +386,7 @@ public class LongPassGoalAreaAICondition : ThroughPassAICondition
 {
     public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
     {
-        bool b = false;
+        bool targetFound = false;
 
         // Only players less than 30 along the attack direction look for a long pass; that includes
         // the whole own half.
@@ -413,21 +413,21 @@ public class LongPassGoalAreaAICondition : ThroughPassAICondition
                     // The chosen target is stored on the team for the pass that follows, even
                     // though the final check also needs possession.
                     currentBaller.team.thinkNextBaller = shootBall[loss];
-                    b = true;
+                    targetFound = true;
                 }
 
                 else
                 {
                     int loss = CCMath.RandaomA_B(0, gkArrr.Length);
                     currentBaller.team.thinkNextBaller = gkArrr[loss];
-                    b = true;
+                    targetFound = true;
                 }
             }
         }
 
         // When the player does not hold the ball this returns false, but a target may already have
         // been written above.
-        return CoreGameManager.current.possessingBaller == currentBaller && b;
+        return CoreGameManager.current.possessingBaller == currentBaller && targetFound;
     }
 }
 
@@ -438,7 +438,7 @@ public class LongPassLMAndRMSkillAICondition : ThroughPassAICondition
 {
     public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
     {
-        bool b = false;
+        bool targetFound = false;
         // Left and right midfielders other than the passer, nearest first; the nearest one becomes
         // the target.
         Baller[] gkArrr = UniLinq.Enumerable.ToArray<Baller>(
@@ -453,7 +453,7 @@ public class LongPassLMAndRMSkillAICondition : ThroughPassAICondition
         if (gkArrr.Length != 0)
         {
             CoreGameManager.current.thinkNextBallerForLongPassLMAndRMSkill = gkArrr[0];
-            b = true;
+            targetFound = true;
         }
 
         else
@@ -494,12 +494,12 @@ public class LongPassLMAndRMSkillAICondition : ThroughPassAICondition
             if (tempBall != null)
             {
                 CoreGameManager.current.thinkNextBallerForLongPassLMAndRMSkill = tempBall;
-                b = true;
+                targetFound = true;
             }
 
         }
 
-        return CoreGameManager.current.possessingBaller == currentBaller && b;
+        return CoreGameManager.current.possessingBaller == currentBaller && targetFound;
     }
 }
 
@@ -533,19 +533,19 @@ public class AutoAngryCeoSkillAICondition : TapAICondition
 {
     public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
     {
-        bool b = false;
-        float loss = 0.2f;
+        bool inShootRange = false;
+        float rangeRate = 0.2f;
 
-        float c = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
+        float distanceToGoal = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
 
         // The reach is computed by the manager from this player and 0.2; the shot branch passes
         // only when the goal centre is within that reach.
-        float a = CoreGameManager.current.getDistanseByExpression2(currentBaller, loss);
+        float shootRange = CoreGameManager.current.getDistanseByExpression2(currentBaller, rangeRate);
 
 
-        if (c <= a)
+        if (distanceToGoal <= shootRange)
         {
-            b = true;
+            inShootRange = true;
         }
 
 
@@ -554,7 +554,7 @@ public class AutoAngryCeoSkillAICondition : TapAICondition
         // Three ways to pass: holding the ball in range in the attacking half outside a free kick;
         // receiving in the attacking half when isSkillLongPassGoalArea holds; or receiving inside
         // the opponent goal area while the ball is above 1.2 high.
-        return ((base.ready(currentBaller, ai, arg) && CoreGameManager.current.possessingBaller == currentBaller && currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0) && b && CoreGameManager.current.matchState != MatchState.FreeKick) || (currentBaller.isSkillLongPassGoalArea() && CoreGameManager.current.receivingBaller == currentBaller && currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0) || (currentBaller == CoreGameManager.current.receivingBaller && currentBaller.theOtherTeam.isInGoalArea(currentBaller.transform.position) && (CoreGameManager.current.football.transform.position.y > 1.2f));
+        return ((base.ready(currentBaller, ai, arg) && CoreGameManager.current.possessingBaller == currentBaller && currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0) && inShootRange && CoreGameManager.current.matchState != MatchState.FreeKick) || (currentBaller.isSkillLongPassGoalArea() && CoreGameManager.current.receivingBaller == currentBaller && currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0) || (currentBaller == CoreGameManager.current.receivingBaller && currentBaller.theOtherTeam.isInGoalArea(currentBaller.transform.position) && (CoreGameManager.current.football.transform.position.y > 1.2f));
     }
 }
 

@@ -12,20 +12,20 @@ public class AutoDirectPossingBallAICondition : HoldingBallAICondition
 		var z = (double)currentBaller.transform.position.z / (double)Mathf.Abs(currentBaller.transform.position.z) ==
 		        zFlag;
 		Baller[] ballers = currentBaller.team.ballers;
-		var flag = false;
+		var farTeammateFound = false;
 		for (var index = 0; index < ballers.Length; ++index)
 		{
-			Baller b = ballers[index];
-			if (b != currentBaller.team.GKBaller && b != currentBaller)
+			Baller teammate = ballers[index];
+			if (teammate != currentBaller.team.GKBaller && teammate != currentBaller)
 			{
 				// Needs z false, as the return below does.
-				if (!z && Mathf.Abs(b.transform.position.z) > 20.5f)
+				if (!z && Mathf.Abs(teammate.transform.position.z) > 20.5f)
 				{
-					flag = true;
+					farTeammateFound = true;
 					break;
 				}
 			}
 		}
-		return currentBaller == CoreGameManager.current.possessingBaller && flag && !z;
+		return currentBaller == CoreGameManager.current.possessingBaller && farTeammateFound && !z;
 	}
 }

@@ -24,8 +24,8 @@ public class AutoGodSeeScalpelPossingBallAICondition : TapAICondition
 			return false;
 		// Runs even when false is returned later, so thinkGodSeeNextBaller may be set before the
 		// goal-area test fails.
-		var flag = this.findNextBaller(currentBaller);
-		return CoreGameManager.current.possessingBaller == currentBaller && flag && !currentBaller.theOtherTeam.isInGoalArea(currentBaller.transform.position);
+		var targetFound = this.findNextBaller(currentBaller);
+		return CoreGameManager.current.possessingBaller == currentBaller && targetFound && !currentBaller.theOtherTeam.isInGoalArea(currentBaller.transform.position);
 	}
 
 	protected bool findNextBaller(Baller currentBaller)
@@ -34,37 +34,37 @@ public class AutoGodSeeScalpelPossingBallAICondition : TapAICondition
 		// left unchanged.
 		if (!this.isOutScope(currentBaller.theOtherTeam.GKBaller, currentBaller))
 			return false;
-		var flag = false;
+		var targetFound = false;
 		var noneOffLineBallers1 = CoreGameManager.current.getNoneOffLineBallers(currentBaller.team.ballers, currentBaller);
 		Vector3 goalmouthCenterPoint = currentBaller.theOtherTeam.goalmouthCenterPoint;
-		float num1 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, goalmouthCenterPoint);
+		float holderGoalDistance = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, goalmouthCenterPoint);
 		Baller[] noneOffLineBallers2 = noneOffLineBallers1;
 		// First pass: only wingers and strikers, nearest to the holder first.
-		var func1 = new Func<Baller, bool>(a => {
+		var isForward = new Func<Baller, bool>(a => {
 			if (a.formationPosInfo.cardPosition != CardPostion.LW && a.formationPosInfo.cardPosition != CardPostion.RW && a.formationPosInfo.cardPosition != CardPostion.ST)
 				return false;
 			return a != currentBaller;
 		});
-		var func2 = new Func<Baller, float>(a => currentBaller.disBetweenTwoPoints(a.transform.position, currentBaller.transform.position));
-		var array = Enumerable.ToArray(Enumerable.OrderBy(Enumerable.Where(noneOffLineBallers2, func1), func2));
-		var length = array.Length;
-		if (length > 0)
+		var distanceToHolder = new Func<Baller, float>(a => currentBaller.disBetweenTwoPoints(a.transform.position, currentBaller.transform.position));
+		var forwards = Enumerable.ToArray(Enumerable.OrderBy(Enumerable.Where(noneOffLineBallers2, isForward), distanceToHolder));
+		var forwardCount = forwards.Length;
+		if (forwardCount > 0)
 		{
-			for (var index = 0; index < length; ++index)
+			for (var index = 0; index < forwardCount; ++index)
 			{
-				Baller b = array[index];
+				Baller candidate = forwards[index];
 				// A target must be no farther from goal than the holder and within distanseLimit,
 				// e.g. holder 30 from goal means target at most 30.
-				if (currentBaller.disBetweenTwoPoints(b.transform.position, goalmouthCenterPoint) <= num1 &&
-				    this.inDistanseLinmit(currentBaller, b))
+				if (currentBaller.disBetweenTwoPoints(candidate.transform.position, goalmouthCenterPoint) <= holderGoalDistance &&
+				    this.inDistanseLinmit(currentBaller, candidate))
 				{
-					currentBaller.team.thinkGodSeeNextBaller = b;
-					flag = true;
+					currentBaller.team.thinkGodSeeNextBaller = candidate;
+					targetFound = true;
 					break;
 				}
 			}
 		}
-		if (!flag)
+		if (!targetFound)
 		{
 			// Second pass widens the search to every outfield teammate.
 			var noneSameTypeBaller = new Func<Baller, bool>(a =>
@@ -74,24 +74,24 @@ public class AutoGodSeeScalpelPossingBallAICondition : TapAICondition
 				return false;
 			});
 			var distanse = new Func<Baller, float>(a => currentBaller.disBetweenTwoPoints(a.transform.position, currentBaller.transform.position));
-			var array1 = Enumerable.ToArray(Enumerable.OrderBy(noneOffLineBallers1.Where(noneSameTypeBaller), distanse));
-			var length1 = array1.Length;
-			if (length1 > 0)
+			var outfielders = Enumerable.ToArray(Enumerable.OrderBy(noneOffLineBallers1.Where(noneSameTypeBaller), distanse));
+			var outfielderCount = outfielders.Length;
+			if (outfielderCount > 0)
 			{
-				for (var index = 0; index < length1; ++index)
+				for (var index = 0; index < outfielderCount; ++index)
 				{
-					Baller b = array1[index];
-					if (currentBaller.disBetweenTwoPoints(b.transform.position, goalmouthCenterPoint) <= num1 &&
-					    this.inDistanseLinmit(currentBaller, b))
+					Baller candidate = outfielders[index];
+					if (currentBaller.disBetweenTwoPoints(candidate.transform.position, goalmouthCenterPoint) <= holderGoalDistance &&
+					    this.inDistanseLinmit(currentBaller, candidate))
 					{
-						currentBaller.team.thinkGodSeeNextBaller = b;
-						flag = true;
+						currentBaller.team.thinkGodSeeNextBaller = candidate;
+						targetFound = true;
 						break;
 					}
 				}
 			}
 		}
-		return flag;
+		return targetFound;
 	}
 
 	private bool isOutScope(Baller GKBaller, Baller baller)

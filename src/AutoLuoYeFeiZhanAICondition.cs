@@ -8,24 +8,24 @@ public class AutoLuoYeFeiZhanAICondition : AutoGodSeeScalpelPossingBallAIConditi
 		}
 		// This dereferences lastHoldingBaller without a null check. The foul must lie within
 		// freeKickDistance of the attacked goal line.
-		bool flag = CoreGameManager.current.matchState == MatchState.FreeKick && currentBaller == CoreGameManager.current.lastHoldingBaller.team.freeKickBaller && CoreGameManager.current.foulPlace.z * currentBaller.team.attackForward.z > GM.current.field.Length * 0.5f - currentBaller.realData.freeKickDistance;
-		bool flag2 = false;
-		float num = 0.2f;
-		float num2 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
-		// num 0.2 is passed as-is to getDistanseByExpression2 to get a shooting range.
-		float distanseByExpression = CoreGameManager.current.getDistanseByExpression2(currentBaller, num);
-		if (num2 <= distanseByExpression)
+		bool isOwnFreeKick = CoreGameManager.current.matchState == MatchState.FreeKick && currentBaller == CoreGameManager.current.lastHoldingBaller.team.freeKickBaller && CoreGameManager.current.foulPlace.z * currentBaller.team.attackForward.z > GM.current.field.Length * 0.5f - currentBaller.realData.freeKickDistance;
+		bool inShootRange = false;
+		float rangeRate = 0.2f;
+		float distanceToGoal = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
+		// rangeRate 0.2 is passed as-is to getDistanseByExpression2 to get a shooting range.
+		float distanseByExpression = CoreGameManager.current.getDistanseByExpression2(currentBaller, rangeRate);
+		if (distanceToGoal <= distanseByExpression)
 		{
-			flag2 = true;
+			inShootRange = true;
 		}
 		// The order matters: the free kick wins first, then in range with possession, and only
 		// then the base rule, which clears the close flag.
-		if (flag)
+		if (isOwnFreeKick)
 		{
 			currentBaller.isCloseExeActiveSkill = true;
 			return true;
 		}
-		if (flag2 && CoreGameManager.current.possessingBaller == currentBaller)
+		if (inShootRange && CoreGameManager.current.possessingBaller == currentBaller)
 		{
 			currentBaller.isCloseExeActiveSkill = true;
 			// This also marks the dribble-shoot decision as acceptable.

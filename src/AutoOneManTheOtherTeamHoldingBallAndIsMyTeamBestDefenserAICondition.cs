@@ -12,13 +12,13 @@ public class AutoOneManTheOtherTeamHoldingBallAndIsMyTeamBestDefenserAICondition
 			return false;
 		}
 		// This is the sign of the z of the goal the holder attacks, +1 or -1.
-		int num = (CoreGameManager.current.lastHoldingBaller.theOtherTeam.goalmouthCenterPoint.z > 0f) ? 1 : -1;
+		int goalSide = (CoreGameManager.current.lastHoldingBaller.theOtherTeam.goalmouthCenterPoint.z > 0f) ? 1 : -1;
 		// With z equal to 0 the division gives NaN, which is never equal to ±1, so a holder on the
 		// halfway line fails.
-		bool flag = CoreGameManager.current.lastHoldingBaller.transform.position.z / global::UnityEngine.Mathf.Abs(CoreGameManager.current.lastHoldingBaller.transform.position.z) == (float)num;
+		bool holderOnGoalSide = CoreGameManager.current.lastHoldingBaller.transform.position.z / global::UnityEngine.Mathf.Abs(CoreGameManager.current.lastHoldingBaller.transform.position.z) == (float)goalSide;
 		// The holder must be on the attacked goal's side with |z| < 26, which excludes the deep
 		// end of that half.
-		return CoreGameManager.current.lastHoldingBaller && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam && currentBaller == currentBaller.team.myTeamBestDefender && flag && global::UnityEngine.Mathf.Abs(CoreGameManager.current.lastHoldingBaller.transform.position.z) < 26f;
+		return CoreGameManager.current.lastHoldingBaller && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam && currentBaller == currentBaller.team.myTeamBestDefender && holderOnGoalSide && global::UnityEngine.Mathf.Abs(CoreGameManager.current.lastHoldingBaller.transform.position.z) < 26f;
 	}
 
 	public bool qjl(Baller currentBaller, AI<Baller> ai, object arg)

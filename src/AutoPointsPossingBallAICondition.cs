@@ -7,17 +7,17 @@ public class AutoPointsPossingBallAICondition : HoldingBallAICondition
 			return IFix.WrappersManagerImpl.GetPatch(18440).__Gen_Wrap_99(this, currentBaller, ai, arg);
 		}
 		Baller[] ballers = currentBaller.team.ballers;
-		bool flag = false;
+		bool strikerInGoalArea = false;
 		foreach (Baller baller in ballers)
 		{
 			// This repeats the AutoPossingBall rule exactly.
 			if (baller != currentBaller.team.GKBaller && baller != currentBaller && baller.positionType == CardPostionMini.ST && currentBaller.team.attackForward.z * currentBaller.transform.position.z > 0f && currentBaller.theOtherTeam.isInGoalArea(baller.transform.position))
 			{
-				flag = true;
+				strikerInGoalArea = true;
 				break;
 			}
 		}
-		return currentBaller == CoreGameManager.current.possessingBaller && flag;
+		return currentBaller == CoreGameManager.current.possessingBaller && strikerInGoalArea;
 	}
 
 	public bool qjt(Baller currentBaller, AI<Baller> ai, object arg)
