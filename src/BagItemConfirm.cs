@@ -356,12 +356,12 @@ public class BagItemConfirm :CCMaskBehaviour
         Vector3 startPosition = jinbiFx_.transform.position;
         // This throws if no MoneyBar object is in the scene. If MoneyBar lacks an Icon child, the
         // dialog is neither animated nor destroyed, and isClicked stays set.
-        Transform obj =  GameObject.Find("MoneyBar").transform.Find("Icon");
+        Transform moneyIcon =  GameObject.Find("MoneyBar").transform.Find("Icon");
         
-        if (obj != null)
+        if (moneyIcon != null)
         {
 
-            Vector3 endPosition = obj.transform.position;
+            Vector3 endPosition = moneyIcon.transform.position;
 
             Vector3 negativePosition = endPosition - startPosition;
             float distance = Vector3.Distance(startPosition, endPosition);

@@ -42,16 +42,16 @@ public class BallerFreeArmorsBoard : BalerInfoBoardBase {
             // With a type filter, materials are dropped entirely: only debris whose armorType
             // matches is kept, since materials carry no armor type here.
             if ( type > 0 ) {
-                List<FreeArmor> a = tmpFreeArmors.Where( f => f.armorType == type ).ToList();
-                List<Item> b = new List<Item>();
+                List<FreeArmor> typeArmors = tmpFreeArmors.Where( f => f.armorType == type ).ToList();
+                List<Item> typeDebris = new List<Item>();
                 for ( int i = 0; i < tmpItems.Count; i++ ) {
                     Item item = tmpItems[i];
                     if ( item.type == ClassType.FreeArmorDebris && ( ( ( FreeArmorDebris ) item ).armorType == type ) ) {
-                        b.Add( item );
+                        typeDebris.Add( item );
                     }
                 }
 
-                reload( card_, a, b );
+                reload( card_, typeArmors, typeDebris );
             }
             else {
                 reload( card_, tmpFreeArmors, tmpItems );
@@ -99,10 +99,10 @@ public class BallerFreeArmorsBoard : BalerInfoBoardBase {
         }
         if ( items != null ) {
             for ( int i = 0; i < items.Count; i++ ) {
-                Item item1 = items[i];
+                Item bagItem = items[i];
                 FreeArmorItem clbw = CMM.current.ui.show<FreeArmorItem>( itemContent_ );
                 clbw.SetParent(this.ballerInfoBoard_);
-                clbw.loadData( card, item1, true );
+                clbw.loadData( card, bagItem, true );
                 yield return new WaitForEndOfFrame();
             }
         }
@@ -134,15 +134,15 @@ public class BallerFreeArmorsBoard : BalerInfoBoardBase {
         // Same filter as OnToggleClick but ignores the same-type guard, so it always rebuilds;
         // with lastType still -1 it shows everything.
         if ( lastType > 0 ) {
-            List<FreeArmor> a = tmpFreeArmors.Where( f => f.armorType == lastType ).ToList();
-            List<Item> b = new List<Item>();
+            List<FreeArmor> typeArmors = tmpFreeArmors.Where( f => f.armorType == lastType ).ToList();
+            List<Item> typeDebris = new List<Item>();
             for ( int i = 0; i < tmpItems.Count; i++ ) {
                 Item item = tmpItems[i];
                 if ( item.type == ClassType.FreeArmorDebris && ( ( ( FreeArmorDebris ) item ).armorType == lastType ) ) {
-                    b.Add( item );
+                    typeDebris.Add( item );
                 }
             }
-            reload( card_, a, b );
+            reload( card_, typeArmors, typeDebris );
         }
         else {
             reload( card_, tmpFreeArmors, tmpItems );
