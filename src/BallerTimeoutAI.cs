@@ -33,13 +33,13 @@ public class BallerTimeoutAI : MonoBehaviour
 
 	public void SetTeamABallerTimeOut()
 	{
-		bool flag = false;
+		bool teamALeads = false;
 		// Only a strict lead counts, so a draw gives the plain walk-off.
 		if (CoreGameManager.current.teamA.score > CoreGameManager.current.teamB.score)
 		{
-			flag = true;
+			teamALeads = true;
 		}
-		StartCoroutine(realExeAnimation(true, flag));
+		StartCoroutine(realExeAnimation(true, teamALeads));
 	}
 
 	public void SetTeamBBallerTimeOut()
@@ -54,7 +54,7 @@ public class BallerTimeoutAI : MonoBehaviour
 	IEnumerator realExeAnimation(bool flagOfTeamA, bool flagOfExeRandom = false)
 	{
 		var isEnd = false;
-		var num = 0;
+		var victoryPick = 0;
 		var endTime = 0.0f;
 		var runTime = 0.0f;
 		var victoryStr = "";
@@ -63,25 +63,25 @@ public class BallerTimeoutAI : MonoBehaviour
 			if (flagOfTeamA && flagOfExeRandom && !isEnd)
 			{
 				isEnd = true;
-				// The int overload excludes the upper bound, so num is 1 to 4 and exactly one
+				// The int overload excludes the upper bound, so victoryPick is 1 to 4 and exactly one
 				// branch below always matches.
-				num = Random.Range(1, 5);
+				victoryPick = Random.Range(1, 5);
 
-				if(num <= 1){
+				if(victoryPick <= 1){
 					endTime = walkTime;
 					victoryStr = "victory_walk";
 				}
-				else if(num <= 2){
+				else if(victoryPick <= 2){
 					// Celebration length plus walkTime, e.g. 3.2 + 1.3 = 4.5 seconds before the
 					// clip is replayed.
 					endTime = victory_handsup_wave + walkTime;
 					victoryStr = "victory_handsup_wave";
 				}
-				else if(num <= 3){
+				else if(victoryPick <= 3){
 					endTime = victory_handsup + walkTime;
 					victoryStr = "victory_handsup";
 				}
-				else if(num <= 4){
+				else if(victoryPick <= 4){
 					endTime = victory_hand_clap + walkTime;
 					victoryStr = "victory_hand_clap";
 				}
