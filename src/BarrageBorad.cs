@@ -262,19 +262,19 @@ public class BarrageBorad : MonoBehaviour
                     // for replay.
                     GM.current.playerClub.currencyBarrage.Remove(GM.current.playerClub.currencyBarrage[ind]);
                 }
-                int num;
+                int messageCount;
                 if (GM.current.playerClub.newInfo)
                 {
-                    num = GM.current.playerClub.barrage.Count;
+                    messageCount = GM.current.playerClub.barrage.Count;
                     GM.current.playerClub.newInfo = false;
                 }
                 else
                 {
-                    num = GM.current.playerClub.currencyBarrage.Count;
+                    messageCount = GM.current.playerClub.currencyBarrage.Count;
                     GM.current.playerClub.newCurrencyInfo = false;
                 }
                 // Under five messages a new one appears every 3 s; otherwise every 0.2 to 0.5 s.
-                if (num < 5)
+                if (messageCount < 5)
                 {
                     production_timer = 3;
                 }
@@ -361,16 +361,16 @@ public class BarrageBorad : MonoBehaviour
             float time_ = UnityEngine.Random.Range(20f, 23f);
             texts.transform.DOLocalMoveX(-1200, time_);
             index++;
-            int num;
+            int messageCount;
             if (GM.current.playerClub.newInfo && type_ == BarrageType.Normal)
             {
-                num = GM.current.playerClub.barrage.Count;
+                messageCount = GM.current.playerClub.barrage.Count;
             }
             else
             {
-                num = GM.current.playerClub.currencyBarrage.Count;
+                messageCount = GM.current.playerClub.currencyBarrage.Count;
             }
-            if (index >= num)
+            if (index >= messageCount)
             {
                 index = 0;
             }

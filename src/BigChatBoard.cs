@@ -426,27 +426,27 @@ public class BigChatBoard : SmallChatBoard {
 
 	private void resetUnReadNum ()
 	{
-		int num = 0;
+		int unreadCount = 0;
 		if (currentChannel_ == ChatChannel.Wolrd) {
-			num = GM.current.im.worldChannelChats.count;
+			unreadCount = GM.current.im.worldChannelChats.count;
 		} else if (currentChannel_ == ChatChannel.Union) {
-			num = GM.current.im.unionChannelChats.count;
+			unreadCount = GM.current.im.unionChannelChats.count;
 		} else if (currentChannel_ == ChatChannel.BigHorn) {
-			num = GM.current.im.bigHornChannelChats.count;
+			unreadCount = GM.current.im.bigHornChannelChats.count;
 		} else if (currentChannel_ == ChatChannel.System) {
-			num = GM.current.im.systemChannelChats.count;
+			unreadCount = GM.current.im.systemChannelChats.count;
 		} else if (currentChannel_ == ChatChannel.NewsFlash) {
-			num = GM.current.im.flashChannelChats.count;
+			unreadCount = GM.current.im.flashChannelChats.count;
 		} else if (currentChannel_ == ChatChannel.Private) {
-			num = GM.current.im.P2PChannelChats.count;
+			unreadCount = GM.current.im.P2PChannelChats.count;
 		} else if (currentChannel_ == ChatChannel.LeagueMatch) {
-			num = GM.current.im.leagueMatchChannelChats.count;
+			unreadCount = GM.current.im.leagueMatchChannelChats.count;
 		}
-		if (num > 0) {
+		if (unreadCount > 0) {
 			if (!checkUnReadButton_.gameObject.activeSelf) {
 				checkUnReadButton_.gameObject.SetActive (true);
 			}
-			unReadNumText_.text = string.Format ("您有{0}条未读消息", num);
+			unReadNumText_.text = string.Format ("您有{0}条未读消息", unreadCount);
 		}
 	}
 
@@ -627,7 +627,7 @@ public class BigChatBoard : SmallChatBoard {
 			RedPack[] redpacks = GM.current.playerClub.redPacks;
 			CCChatManager<ChatData> tempData = new CCChatManager<ChatData> ();
 			for (int i = 0, imax = redpacks.Length; i < imax; i ++) {
-				string str1 = GM.current.playerClub.getAreaId ().ToString () + "=" + (ChatChannel.Union).ToString () + "=" + GM.current.playerClub.societyId.ToString ();
+				string unionChannelId = GM.current.playerClub.getAreaId ().ToString () + "=" + (ChatChannel.Union).ToString () + "=" + GM.current.playerClub.societyId.ToString ();
 				
 				RedPackMsg m = new RedPackMsg();
 				m.redPackId = redpacks[i].id;
@@ -639,10 +639,10 @@ public class BigChatBoard : SmallChatBoard {
 				
 				// Type 0 uses the plain caption; any other type uses the "come grab it" wording.
 				string memo = redpacks[i].type == 0 ? "我发送了一个红包" : "我发送了一个红包，快来抢啊";
-				string str2 = redpacks[i].sendClubId + "=" + redpacks[i].sendClubName + "=" + redpacks[i].badgeId + "=" + redpacks[i].borderId + "=" + string.Empty
+				string senderInfo = redpacks[i].sendClubId + "=" + redpacks[i].sendClubName + "=" + redpacks[i].badgeId + "=" + redpacks[i].borderId + "=" + string.Empty
 					+ "=" + redpacks[i].vipLevel.ToString() + "=" + redpacks[i].worldRank + "=" + widgetData + "=" + redpacks[i].societyPrivilegeId + "=" + string.Empty;
 				
-				ChatData data = new ChatData { message = memo, userNickName = redpacks[i].sendClubName, channel = ChatChannel.Union, channelId = str1, expand = str2 };
+				ChatData data = new ChatData { message = memo, userNickName = redpacks[i].sendClubName, channel = ChatChannel.Union, channelId = unionChannelId, expand = senderInfo };
 				tempData.add (data);
 			}
 			yield return StartCoroutine (reloadChats (tempData, false, true, false));
@@ -848,7 +848,7 @@ public class BigChatBoard : SmallChatBoard {
 		for (var i = count - 1; i >= 0; i --) {
 			ChatData tempData = datas.next();
 			if (tempData != null) {
-				string str = GM.current.playerClub.getUnionName (tempData.channelId.ToString ());
+				string channelName = GM.current.playerClub.getUnionName (tempData.channelId.ToString ());
 				string serverId = GM.current.playerClub.getUnionServer(tempData.channelId.ToString());
 				// A channelId that carries a server part is shown only when it matches the current
 				// area. An empty server part skips the check, and int.Parse throws on any part
@@ -856,7 +856,7 @@ public class BigChatBoard : SmallChatBoard {
 				if (serverId.Length > 0 && int.Parse(serverId) != GM.current.playerClub.getAreaId()) {
 					continue;
 				}
-				if (str == ChatChannel.Wolrd.ToString ()) {
+				if (channelName == ChatChannel.Wolrd.ToString ()) {
 					if (GM.current.playerClub.getClubId (tempData.expand) == GM.current.playerClub.id.ToString() ) {
 						CMM.current.ui.show<WorldChatSentenceSelf> (currentContentTrans_, isResetYPos, reverse).loadData (tempData);
 					} else {
@@ -870,13 +870,13 @@ public class BigChatBoard : SmallChatBoard {
 						cachedHeight = chatLimitConfigs_[2].unSideSave + chatLimitConfigs_[2].reveryAddNumLimit * GM.current.im.worldSlideCount;
 					}
 					curItemCnt = GM.current.im.worldSlideCount;
-				} else if (str == ChatChannel.System.ToString ()) {
+				} else if (channelName == ChatChannel.System.ToString ()) {
 					CMM.current.ui.show<SystemChatSentence> (currentContentTrans_, isResetYPos, reverse).loadData (tempData);
 					if (chatLimitConfigs_.Length >= 6) {
 						cachedHeight = chatLimitConfigs_[1].unSideSave + chatLimitConfigs_[1].reveryAddNumLimit * GM.current.im.systemSlideCount;
 					}
 					curItemCnt = GM.current.im.systemSlideCount;
-				} else if (str == ChatChannel.BigHorn.ToString ()) {
+				} else if (channelName == ChatChannel.BigHorn.ToString ()) {
 					if (GM.current.playerClub.getClubId (tempData.expand) == GM.current.playerClub.id.ToString()) {
 						CMM.current.ui.show<BigHornChatSentenceSelf> (currentContentTrans_, isResetYPos, reverse).loadData (tempData);
 					} else {
@@ -886,13 +886,13 @@ public class BigChatBoard : SmallChatBoard {
 						cachedHeight = chatLimitConfigs_[4].unSideSave + chatLimitConfigs_[4].reveryAddNumLimit * GM.current.im.bigHornSlideCount;
 					}
 					curItemCnt = GM.current.im.bigHornSlideCount;
-				} else if (str == ChatChannel.SystemHorse.ToString ()) {
+				} else if (channelName == ChatChannel.SystemHorse.ToString ()) {
 					CMM.current.ui.show<SysHorseChatSentence> (currentContentTrans_, isResetYPos, reverse).loadData (tempData);
 					if (chatLimitConfigs_.Length >= 6) {
 						cachedHeight = chatLimitConfigs_[1].unSideSave + chatLimitConfigs_[1].reveryAddNumLimit * GM.current.im.systemSlideCount;
 					}
 					curItemCnt = GM.current.im.systemSlideCount;
-				} else if (str == ChatChannel.Union.ToString ()) {
+				} else if (channelName == ChatChannel.Union.ToString ()) {
 					if (GM.current.playerClub.societyId.ToString() != GM.current.playerClub.getUnionId(tempData.channelId.ToString()) || tempData.expand == "") {
 						// A union row from another guild, or one with an empty expand, ends the
 						// whole reload here. The resize and reactivation steps below are then
@@ -910,14 +910,14 @@ public class BigChatBoard : SmallChatBoard {
 					}
 					curItemCnt = GM.current.im.unionSlideCount;
 
-				} else if (str == ChatChannel.Private.ToString ()){
+				} else if (channelName == ChatChannel.Private.ToString ()){
 					if (GM.current.playerClub.getClubId (tempData.expand) == GM.current.playerClub.id.ToString()) {
 						CMM.current.ui.show<FriendChatSentenceSelf> (friendChatContent_, isResetYPos, reverse).loadData (tempData);
 					} else {
 						CMM.current.ui.show<FriendChatSentence> (friendChatContent_, isResetYPos, reverse).loadData (tempData);
 					}
 
-				} else if (str == ChatChannel.LeagueMatch.ToString ()) {
+				} else if (channelName == ChatChannel.LeagueMatch.ToString ()) {
 					string _color = ChatConfig.getConfig(9).textColor;
 
 					tempData.setChannel(ChatChannel.LeagueMatch);
