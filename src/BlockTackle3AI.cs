@@ -26,12 +26,12 @@ public class BlockTackle3AI : BlockTackle2AI
 		currentBaller.TurnToAtOnce(point);
 		// Positive local x means the defender is on the right of the ball carrier, which selects
 		// the L clip.
-		bool flag = currentBaller.transform.InverseTransformPoint(defender.transform.position).x > 0f;
+		bool defenderOnRight = currentBaller.transform.InverseTransformPoint(defender.transform.position).x > 0f;
 		param = AnimatorParam.BlockTackleFaceToFaceNew;
 		// Animator state and ball state must use the same side suffix so player and ball stay in
 		// sync.
-		stateName = flag ? (param.stateName + "L") : (param.stateName + "R");
+		stateName = defenderOnRight ? (param.stateName + "L") : (param.stateName + "R");
 		delayTime = param.hitTime + param.waitingTimeWhenEnding;
-		ballStateName = flag ? "FaceToFaceNewL" : "FaceToFaceNewR";
+		ballStateName = defenderOnRight ? "FaceToFaceNewL" : "FaceToFaceNewR";
 	}
 }

@@ -26,11 +26,11 @@ public class BlockTackle6AI : BlockTackle2AI
 		currentBaller.TurnToAtOnce(point);
 		// Side is worked out after turning so it is relative to the new facing; positive local x
 		// selects L.
-		bool flag = currentBaller.transform.InverseTransformPoint(defender.transform.position).x > 0f;
+		bool defenderOnRight = currentBaller.transform.InverseTransformPoint(defender.transform.position).x > 0f;
 		param = AnimatorParam.BlockTackle6;
-		stateName = flag ? (param.stateName + "L") : (param.stateName + "R");
+		stateName = defenderOnRight ? (param.stateName + "L") : (param.stateName + "R");
 		delayTime = param.hitTime + param.waitingTimeWhenEnding;
 		// Ball state names must match the side chosen for the animator state.
-		ballStateName = flag ? "BlockTackle6L" : "BlockTackle6R";
+		ballStateName = defenderOnRight ? "BlockTackle6L" : "BlockTackle6R";
 	}
 }
