@@ -74,13 +74,13 @@ public class BoltSkillAI : LongBallSkillAI
     {
         // The body renderer gets exactly two materials and the head renderer gets one. The other
         // material arguments are not assigned.
-        Material[] array = new Material[2];
-        Material[] array2 = new Material[1];
-        array[0] = mat1;
-        array[1] = mat2;
-        array2[0] = mat6;
-        bodyRenderer.materials = array;
-        headRenderer.materials = array2;
+        Material[] bodyMaterials = new Material[2];
+        Material[] headMaterials = new Material[1];
+        bodyMaterials[0] = mat1;
+        bodyMaterials[1] = mat2;
+        headMaterials[0] = mat6;
+        bodyRenderer.materials = bodyMaterials;
+        headRenderer.materials = headMaterials;
     }
 
     protected override IEnumerator execute(Baller currentBaller)
@@ -104,7 +104,7 @@ public class BoltSkillAI : LongBallSkillAI
         Football football_ = CoreGameManager.current.football;
         _ = CoreGameManager.current.lastHoldingBaller;
         CoreGameManager.current.stopKinetic();
-        float num = 0f;
+        float settleFrames = 0f;
         Vector3 groundPoint = Vector3.zero;
         groundPoint.x = CoreGameManager.current.football.transform.position.x;
         groundPoint.y = 0.05f;
@@ -113,13 +113,13 @@ public class BoltSkillAI : LongBallSkillAI
         // of the remaining gap, so a 0.3 gap becomes 0.2, then 0.133, then 0.089. It stops after 3
         // frames, once the ball is within 0.05 (0.0025 squared), or when this baller no longer has
         // possession. The counter counts frames, so paused frames still use up the budget.
-        while (num < 3f && (groundPoint - CoreGameManager.current.football.transform.position).sqrMagnitude > 0.0025f && currentBaller == CoreGameManager.current.possessingBaller)
+        while (settleFrames < 3f && (groundPoint - CoreGameManager.current.football.transform.position).sqrMagnitude > 0.0025f && currentBaller == CoreGameManager.current.possessingBaller)
         {
             if (Time.timeScale != 0f)
             {
                 CoreGameManager.current.football.transform.position += (groundPoint - CoreGameManager.current.football.transform.position) / 3f;
             }
-            num += 1f;
+            settleFrames += 1f;
             yield return new WaitForEndOfFrame();
         }
         if (currentBaller.isSkillMessiLighting())
@@ -143,8 +143,8 @@ public class BoltSkillAI : LongBallSkillAI
         football_.transform.position = currentBaller.transform.TransformPoint(Vector3.forward * 0.25f + Vector3.up * 0.12f);
         // Chooses the left or right animation from the sign of the baller's x position multiplied
         // by the team's attack direction z. A product of exactly zero picks the right animation.
-        int num2 = currentBaller.transform.position.x * currentBaller.team.attackForward.z < 0f ? -1 : 1;
-        string animName = ((num2 < 0) ? L : R);
+        int side = currentBaller.transform.position.x * currentBaller.team.attackForward.z < 0f ? -1 : 1;
+        string animName = ((side < 0) ? L : R);
         currentBaller.animator.SetFloat(param.paramName, param.startParamValue);
         // The ball collider stays off for the whole move, so other players' colliders do not knock
         // the ball away from the scripted position.
@@ -614,9 +614,9 @@ public class BoltSkillAI : LongBallSkillAI
 	private void kickBall(Baller currentBaller, float speed, float xOffset, float yOffset)
 	{
 		// The integer overload excludes the upper bound, so this picks either 1 or 2.
-		int num = UnityEngine.Random.Range(1, 3);
+		int kickSound = UnityEngine.Random.Range(1, 3);
 		CMM.current.soundEffect.volume = 1f;
-		if (num == 1)
+		if (kickSound == 1)
 		{
 			CMM.current.playSoundEffect("Audio/_21KickBall1");
 		}

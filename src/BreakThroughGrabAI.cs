@@ -301,9 +301,9 @@ public class BreakThroughGrabAI : BreakThroughForwardAI
         float ratio3 = 0.15f;
         float ratio4 = 0.2f;
         float ratio5 = 0.65f;
-        Vector3 vector2 = animTarget - lastHoldingBaller.transform.position;
-        Vector3 vector3 = animTarget - currentBaller.transform.position;
-        float angle = Vector3.Angle(vector2, vector3);
+        Vector3 holderToTarget = animTarget - lastHoldingBaller.transform.position;
+        Vector3 currentToTarget = animTarget - currentBaller.transform.position;
+        float angle = Vector3.Angle(holderToTarget, currentToTarget);
 
         if (angle > distance4 && angle <= distance5)
         {

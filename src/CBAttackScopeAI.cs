@@ -58,11 +58,11 @@ public class CBAttackScopeAI : NonHoldingBallAI
         x = Mathf.Max(x, -34);
         x = Mathf.Min(x, 34);
 
-        int num = (int)currentBaller.formationPosInfo.cardPosition;
+        int positionIndex = (int)currentBaller.formationPosInfo.cardPosition;
 
         // Card positions 2 to 4 track the ball depth in four bands relative to the attack
         // direction; higher positions sit between scope Y2 and the ball.
-        if (num > 1 && num <= 4)
+        if (positionIndex > 1 && positionIndex <= 4)
         {
             if (front * direct > 0)
             {
@@ -85,12 +85,12 @@ public class CBAttackScopeAI : NonHoldingBallAI
 
 
         }
-        else if (num > 4 && num <= 9)
+        else if (positionIndex > 4 && positionIndex <= 9)
         {
             // Halfway from w to the ball: w 10, ball 30 gives 20.
             y = w + (front - w) / 2;
         }
-        else if (num > 9)
+        else if (positionIndex > 9)
         {
             // A third of the way: w 10, ball 40 gives 20.
             y = w + (front - w) / 3;
