@@ -224,21 +224,21 @@ public abstract class CCAsyncNetEntity : CCTableEnity
                             {
                                 // The instance is assigned before it is filled, so it is already
                                 // reachable while unarchive runs.
-                                object obj = Activator.CreateInstance(realType);
+                                object nestedEntity = Activator.CreateInstance(realType);
                                 if (member.MemberType == MemberTypes.Field)
                                 {
-                                    field.SetValue(this, obj);
+                                    field.SetValue(this, nestedEntity);
                                 }
                                 else
                                 {
-                                    prop.SetValue(this, obj, null);
+                                    prop.SetValue(this, nestedEntity, null);
                                 }
 
-                                ((CCAsyncNetEntity)obj).unarchive(data[member.Name] as JsonObject);
+                                ((CCAsyncNetEntity)nestedEntity).unarchive(data[member.Name] as JsonObject);
                                 var subs = realType.GetCustomAttributes(typeof (CCSyncAllAttribute),false);
                                 if (subs.Length > 0)
                                 {
-                                    ((CCAsyncNetEntity)obj).unarchiveFromLocal();
+                                    ((CCAsyncNetEntity)nestedEntity).unarchiveFromLocal();
                                 }
                             }
 
@@ -266,15 +266,15 @@ public abstract class CCAsyncNetEntity : CCTableEnity
                                 object item = valueList[i];
                                 if (underlyingType.IsSubclassOf(typeof(CCAsyncNetEntity)))
                                 {
-                                    object obj = Activator.CreateInstance(underlyingType);
+                                    object elementEntity = Activator.CreateInstance(underlyingType);
 
-                                    ((CCAsyncNetEntity)obj).unarchive(item as JsonObject);
+                                    ((CCAsyncNetEntity)elementEntity).unarchive(item as JsonObject);
                                     var subs = underlyingType.GetCustomAttributes(typeof(CCSyncAllAttribute), false);
                                     if (subs.Length > 0)
                                     {
-                                        ((CCAsyncNetEntity)obj).unarchiveFromLocal();
+                                        ((CCAsyncNetEntity)elementEntity).unarchiveFromLocal();
                                     }
-                                    setValueMethod.Invoke(arr, new object[] { obj, i });
+                                    setValueMethod.Invoke(arr, new object[] { elementEntity, i });
                                 }
                                 else
                                 {
@@ -331,7 +331,7 @@ public abstract class CCAsyncNetEntity : CCTableEnity
     /// </summary>
     protected virtual JsonObject ToJson<T>() where T : Attribute
     {
-        var obj = new JsonObject();
+        var json = new JsonObject();
         var type = GetType();
         foreach (MemberInfo member in GetType().GetMembers())
         {
@@ -359,7 +359,7 @@ public abstract class CCAsyncNetEntity : CCTableEnity
                     {
                         if (null != value)
                         {
-                            obj[member.Name] = ((CCAsyncNetEntity)value).ToJson<T>();
+                            json[member.Name] = ((CCAsyncNetEntity)value).ToJson<T>();
                         }
                     }
                     else if (realType.IsArray)
@@ -398,15 +398,15 @@ public abstract class CCAsyncNetEntity : CCTableEnity
                                 list.Add(item);
                             }
                         }
-                        obj[member.Name] = list;
+                        json[member.Name] = list;
                     }
                     else
                     {
-                        obj[member.Name] = value;
+                        json[member.Name] = value;
                     }
                 }
             }
         }
-        return obj;
+        return json;
     }
 }

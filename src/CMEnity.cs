@@ -102,14 +102,14 @@ public abstract class CMEnity : CMObj
                             CMEnity[] loadDataSource = dataReader.LoadFromSourceOrCache(realType);
                             // value is never null here, so the first branch never runs. An
                             // unmatched id gives null, which is then assigned to the member.
-                            CMEnity obj = value == null ? loadDataSource[0] : loadDataSource.FirstOrDefault(a => a.id == int.Parse(value));
+                            CMEnity referencedRow = value == null ? loadDataSource[0] : loadDataSource.FirstOrDefault(a => a.id == int.Parse(value));
                             if (member.MemberType == MemberTypes.Field)
                             {
-                                field.SetValue(this, obj);
+                                field.SetValue(this, referencedRow);
                             }
                             else
                             {
-                                prop.SetValue(this, obj, null);
+                                prop.SetValue(this, referencedRow, null);
                             }
                         }
                     }

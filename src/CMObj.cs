@@ -245,26 +245,26 @@ public class CMObj
 	
 	public virtual T clone<T>() where T:CMObj, new()
 	{
-		T obj = new T ();
+		T copy = new T ();
 		string[] fieldNames = getFieldNames ();
 		string[] propertyNames = getPropertyNames ();
 		for (int k = 0; k < fieldNames.Length; k++) {
-			obj.setValue (fieldNames [k], getValue (fieldNames [k]));
+			copy.setValue (fieldNames [k], getValue (fieldNames [k]));
 		}
 		
 		for (int k = 0; k < propertyNames.Length; k++) {
-			obj.setValue (propertyNames [k], getValue (propertyNames [k]));
+			copy.setValue (propertyNames [k], getValue (propertyNames [k]));
 		}
-		return obj;
+		return copy;
 	}
 	
 	public virtual T cloneField<T>() where T:CMObj, new()
 	{
-		T obj = new T ();
+		T copy = new T ();
 		string[] fieldNames = getFieldNames ();
 		for (int k = 0; k < fieldNames.Length; k++) {
-			obj.setValue (fieldNames [k], getValue (fieldNames [k]));
+			copy.setValue (fieldNames [k], getValue (fieldNames [k]));
 		}
-		return obj;
+		return copy;
 	}
 }
