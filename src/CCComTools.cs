@@ -52,21 +52,21 @@ public class CCComTools : object
     {
         try
         {
-            byte[] buffer1 = Encoding.UTF8.GetBytes(desKeys_);
-            byte[] buffer2 = Encoding.UTF8.GetBytes(desIV_);
-            byte[] buffer4 = Encoding.UTF8.GetBytes(encryptString);
+            byte[] rgbKey = Encoding.UTF8.GetBytes(desKeys_);
+            byte[] rgbIV = Encoding.UTF8.GetBytes(desIV_);
+            byte[] inputBuffer = Encoding.UTF8.GetBytes(encryptString);
 
             using (var provider = new DESCryptoServiceProvider())
             {
                 using (var stream = new MemoryStream())
-                using (var stream2 = new CryptoStream(stream, provider.CreateEncryptor(buffer1, buffer2), CryptoStreamMode.Write))
+                using (var cryptoStream = new CryptoStream(stream, provider.CreateEncryptor(rgbKey, rgbIV), CryptoStreamMode.Write))
                 {
-                    stream2.Write(buffer4, 0, buffer4.Length);
-                    stream2.FlushFinalBlock();
-                    string text1 = Convert.ToBase64String(stream.ToArray());
-                    stream2.Close();
+                    cryptoStream.Write(inputBuffer, 0, inputBuffer.Length);
+                    cryptoStream.FlushFinalBlock();
+                    string encrypted = Convert.ToBase64String(stream.ToArray());
+                    cryptoStream.Close();
                     stream.Close();
-                    return text1;
+                    return encrypted;
                 }
             }
         }
@@ -88,12 +88,12 @@ public class CCComTools : object
             using (var provider = new DESCryptoServiceProvider())
             {
                 using (var stream = new MemoryStream())
-                using (var stream2 = new CryptoStream(stream, provider.CreateDecryptor(rgbKey, rgbIV), CryptoStreamMode.Write))
+                using (var cryptoStream = new CryptoStream(stream, provider.CreateDecryptor(rgbKey, rgbIV), CryptoStreamMode.Write))
                 {
-                    stream2.Write(inputBuffer, 0, inputBuffer.Length);
-                    stream2.FlushFinalBlock();
+                    cryptoStream.Write(inputBuffer, 0, inputBuffer.Length);
+                    cryptoStream.FlushFinalBlock();
                     string decryptOver = Encoding.UTF8.GetString(stream.ToArray());
-                    stream2.Close();
+                    cryptoStream.Close();
                     stream.Close();
                     return decryptOver;
                 }
