@@ -299,7 +299,7 @@ public sealed class CCMath
                 }
                 else
                 {
-                    if (x > 2.718281828459045)
+                    if (x > Math.E)
                     {
                         result = Lambert_SeriesLarge(x);
                     }
@@ -326,20 +326,20 @@ public sealed class CCMath
         {
             for (int i = 0; i < 250; i++)
             {
-                double num = Math.Exp(w0);
-                double num2 = num * w0 - x;
+                double expW = Math.Exp(w0);
+                double residual = expW * w0 - x;
                 // Halley update for f(w) = w*e^w - x. For example, x = e with w0 = 0.5 converges
                 // to 1.
-                double num3 = num2 / ((w0 + 1.0) * num - (w0 + 2.0) / (w0 + 1.0) * num2 / 2.0);
-                double num4 = w0 - num3;
+                double step = residual / ((w0 + 1.0) * expW - (w0 + 2.0) / (w0 + 1.0) * residual / 2.0);
+                double nextW = w0 - step;
                 // Iteration stops only when a step leaves w0 exactly unchanged, with no tolerance.
                 // If rounding makes the value flip between two neighbours, all 250 rounds run and
                 // the method throws.
-                if (num4 == w0)
+                if (nextW == w0)
                 {
-                    return num4;
+                    return nextW;
                 }
-                w0 = num4;
+                w0 = nextW;
             }
             throw new Exception("NonconvergenceException");
         }
@@ -361,10 +361,10 @@ public sealed class CCMath
         /// <returns>Returns the approximation of the Lambert's W function.</returns>
         private static double Lambert_SeriesSmall(double x)
         {
-            // num is sqrt(2(e*x + 1)), which is 0 at x = -1/e. W is expanded in powers of num
+            // p is sqrt(2(e*x + 1)), which is 0 at x = -1/e. W is expanded in powers of p
             // around that point.
-            double num = Math.Sqrt(2.0 * (2.718281828459045 * x + 1.0));
-            return -1.0 + num - num * num / 3.0 + 0.1527777777777778 * num * num * num - 0.07962962962962963 * num * num * num * num;
+            double p = Math.Sqrt(2.0 * (Math.E * x + 1.0));
+            return -1.0 + p - p * p / 3.0 + 0.1527777777777778 * p * p * p - 0.07962962962962963 * p * p * p * p;
         }
 
         /// <summary>
@@ -374,11 +374,11 @@ public sealed class CCMath
         /// <returns>Returns the approximation of the Lambert's W function.</returns>
         private static double Lambert_SeriesLarge(double x)
         {
-            double num = Math.Log(x);
-            double num2 = Math.Log(num);
+            double logX = Math.Log(x);
+            double logLogX = Math.Log(logX);
             // This is the asymptotic expansion ln x - ln ln x + ... It needs ln x > 0, which the
             // caller ensures because it uses this only for x > e.
-            return num - num2 + num2 / num + num2 * (num2 - 2.0) / num / num / 2.0;
+            return logX - logLogX + logLogX / logX + logLogX * (logLogX - 2.0) / logX / logX / 2.0;
         }
 
         internal static class Global
@@ -394,8 +394,8 @@ public sealed class CCMath
             public static readonly double SqrtTwo = Math.Sqrt(2.0);
             public static readonly double SqrtThree = Math.Sqrt(3.0);
             public static readonly double SqrtPI = Math.Sqrt(3.141592653589793);
-            public static readonly double SqrtTwoPI = Math.Sqrt(6.283185307179586);
-            public static readonly double SqrtHalfPI = Math.Sqrt(1.5707963267948966);
+            public static readonly double SqrtTwoPI = Math.Sqrt(TwoPI);
+            public static readonly double SqrtHalfPI = Math.Sqrt(HalfPI);
 
             public static readonly double LogTwo = Math.Log(2.0);
 
