@@ -27,14 +27,14 @@ public class CCPomeloManager : MonoBehaviour
         {
             if (null == current_ || !current_)  //custom check for null
             {
-                GameObject obj = GameObject.Find(OBJ_NAME);
-                if (!obj)
+                GameObject managerObject = GameObject.Find(OBJ_NAME);
+                if (!managerObject)
                 {
-                    obj = new GameObject(OBJ_NAME);
-                    obj.hideFlags = HideFlags.HideAndDontSave;
-                    DontDestroyOnLoad(obj);
+                    managerObject = new GameObject(OBJ_NAME);
+                    managerObject.hideFlags = HideFlags.HideAndDontSave;
+                    DontDestroyOnLoad(managerObject);
                 }
-                current_ = obj.AddComponent<CCPomeloManager>();
+                current_ = managerObject.AddComponent<CCPomeloManager>();
             }
             return current_;
         }
@@ -99,9 +99,9 @@ public class CCPomeloManager : MonoBehaviour
         if (CMM.current.user != null)
             msssJson["tk"] = CMM.current.user.tk;
 
-        int key1 = new System.Random().Next(10);
-        string keyis = desKeys_ + key1.ToString();
-        msssJson["m"] = key1.ToString() + EncryptDES(currentMessage_.message.ToString(), keyis);
+        int keyDigit = new System.Random().Next(10);
+        string keyis = desKeys_ + keyDigit.ToString();
+        msssJson["m"] = keyDigit.ToString() + EncryptDES(currentMessage_.message.ToString(), keyis);
         string stusrl = "http://" + connectorConfig_.host + "/iosCheckHandler8200";
 
         stusrl = stusrl + "?t=" + System.DateTime.Now.Ticks;
@@ -243,10 +243,10 @@ public class CCPomeloManager : MonoBehaviour
         if (CMM.current.user != null)
             msssJson["tk"] = CMM.current.user.tk;
 
-        int key1 = new System.Random().Next(10);
-        string keyis = desKeys_ + key1.ToString();
+        int keyDigit = new System.Random().Next(10);
+        string keyis = desKeys_ + keyDigit.ToString();
 
-        msssJson["m"] = key1.ToString() + EncryptDES(currentMessage_.message.ToString(), keyis);
+        msssJson["m"] = keyDigit.ToString() + EncryptDES(currentMessage_.message.ToString(), keyis);
         lock (this) { PomeloAsyncClient client = pomeloClient_; client.request(currentMessage_.route, msssJson
             , r => { lock (this) if (pomeloClient_ == client) OnConnectorRequested(r); }); }
     }
@@ -286,8 +286,8 @@ public class CCPomeloManager : MonoBehaviour
     [IFix.Core.IDTag(1)]
     private SimpleJson.JsonObject DecryptDES(string msg)
     {
-        string key1 = msg.Substring(0, 1); //随机加密 key的倒数第二位 数字
-        string key = desKeys_ + key1;
+        string keyDigit = msg.Substring(0, 1); //随机加密 key的倒数第二位 数字
+        string key = desKeys_ + keyDigit;
         string msgs = msg.Substring(1);
         object o;
         if (SimpleJson.SimpleJson.TryDeserializeObject(DecryptDES(msgs, key), out o))

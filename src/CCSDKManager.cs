@@ -102,16 +102,16 @@ public class CCSDKManager : MonoBehaviour {
             // Unity's overloaded bool check treats a destroyed component as missing, so a new one
             // is attached after destruction.
             if (!current_) {
-                GameObject obj = GameObject.Find(OBJ_NAME);
+                GameObject managerObject = GameObject.Find(OBJ_NAME);
                 // Reuses an existing object with this name; otherwise creates a hidden one that
                 // survives scene loads.
-                if (!obj) {
-                    obj = new GameObject(OBJ_NAME);
-                    obj.hideFlags = HideFlags.HideAndDontSave;
-                    DontDestroyOnLoad(obj);
+                if (!managerObject) {
+                    managerObject = new GameObject(OBJ_NAME);
+                    managerObject.hideFlags = HideFlags.HideAndDontSave;
+                    DontDestroyOnLoad(managerObject);
                 }
                 // Adds a new component even when the object found already has one.
-                current_ = obj.AddComponent<CCSDKManager>();
+                current_ = managerObject.AddComponent<CCSDKManager>();
             }
             return current_;
         }
