@@ -121,64 +121,64 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
     {
         // Debris and soul-stone items have no images of their own and reuse the art of their base
         // item type.
-        PRIVORAClassType type2 = type;
+        PRIVORAClassType imageType = type;
         if (type == PRIVORAClassType.PRIVORAArmorDebris)
         {
-            type2 = PRIVORAClassType.PRIVORAArmor;
+            imageType = PRIVORAClassType.PRIVORAArmor;
         }
         else if (type == PRIVORAClassType.PRIVORADesignScrollDebris)
         {
-            type2 = PRIVORAClassType.PRIVORADesignScroll;
+            imageType = PRIVORAClassType.PRIVORADesignScroll;
         }
         else if (type == PRIVORAClassType.PRIVORACardSoulStone || type == PRIVORAClassType.PRIVORAFetterLevelUpDebris)
         {
-            type2 = PRIVORAClassType.Card;
+            imageType = PRIVORAClassType.Card;
         }
         else if (type == PRIVORAClassType.PRIVORAConsumeItemDebris)
         {
-            type2 = PRIVORAClassType.PRIVORAConsumeItem;
+            imageType = PRIVORAClassType.PRIVORAConsumeItem;
         }
         else if (type == PRIVORAClassType.PRIVORAFreeArmorDebris)
         {
-            type2 = PRIVORAClassType.PRIVORAFreeArmor;
+            imageType = PRIVORAClassType.PRIVORAFreeArmor;
         }
-        string str = type2.ToString();
+        string folderName = imageType.ToString();
         // A leading "PRIVORA" is removed so both enum families share one image folder. For example,
         // PRIVORAArmor with id 7 becomes "Images/Armor/Armor7".
-        if (str.IndexOf("PRIVORA") == 0)
+        if (folderName.IndexOf("PRIVORA") == 0)
         {
-            str = str.Substring(3);
+            folderName = folderName.Substring(3);
         }
         // In debug state some types switch to an alternate "ShenHe" set of images.
         if (CMM.current.getDebugState())
         {
-            if (str.Equals("CardNew"))
+            if (folderName.Equals("CardNew"))
             {
-                str = "CardNewShenHe";
+                folderName = "CardNewShenHe";
             }
-            else if (str.Equals("Card"))
+            else if (folderName.Equals("Card"))
             {
-                str = "CardShenHe";
+                folderName = "CardShenHe";
             }
-            else if (str.Equals("LineupStart"))
+            else if (folderName.Equals("LineupStart"))
             {
-                str = "LineupStartShenHe";
+                folderName = "LineupStartShenHe";
             }
-            else if (str.Equals("ClubAvatar"))
+            else if (folderName.Equals("ClubAvatar"))
             {
-                str = "ClubAvatarShenHe";
+                folderName = "ClubAvatarShenHe";
             }
-            else if (str.Equals("CoachClub"))
+            else if (folderName.Equals("CoachClub"))
             {
-                str = "CoachClubShenHe";
+                folderName = "CoachClubShenHe";
             }
-            else if (str.Equals("CoachCountry"))
+            else if (folderName.Equals("CoachCountry"))
             {
-                str = "CoachCountryShenHe";
+                folderName = "CoachCountryShenHe";
             }
         }
-        string str2 = string.Format("{0}{1}", str.ToString(), id.ToString());
-        string path = string.Format("{0}{1}/{2}", "Images/", str.ToString(), str2);
+        string fileName = string.Format("{0}{1}", folderName.ToString(), id.ToString());
+        string path = string.Format("{0}{1}/{2}", "Images/", folderName.ToString(), fileName);
         return createSpriteByPath(path);
     }
 
@@ -187,37 +187,37 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
         // The currency sprite is picked by the enum's numeric value, giving
         // "Images/PRIVORACurrency/PRIVORACurrency<value>". The "PRIVORA" prefix is kept here.
         int id = (int)type;
-        string str2 = "PRIVORACurrency";
-        string str3 = string.Format("{0}{1}", str2, id.ToString());
-        string path = string.Format("{0}{1}/{2}", "Images/", str2, str3);
+        string folderName = "PRIVORACurrency";
+        string fileName = string.Format("{0}{1}", folderName, id.ToString());
+        string path = string.Format("{0}{1}/{2}", "Images/", folderName, fileName);
         return createSpriteByPath(path);
     }
 
     public Sprite createSprite(ClassType type, int id)
     {
-        ClassType type2 = type;
+        ClassType imageType = type;
         if (type == ClassType.ArmorDebris)
         {
-            type2 = ClassType.Armor;
+            imageType = ClassType.Armor;
         }
         else if (type == ClassType.DesignScrollDebris)
         {
-            type2 = ClassType.DesignScroll;
+            imageType = ClassType.DesignScroll;
         }
         else if (type == ClassType.CardSoulStone || type == ClassType.FetterLevelUpDebris)
         {
-            type2 = ClassType.Card;
+            imageType = ClassType.Card;
         }
         else if (type == ClassType.ConsumeItemDebris)
         {
-            type2 = ClassType.ConsumeItem;
+            imageType = ClassType.ConsumeItem;
         }
         else if (type == ClassType.FreeArmorDebris)
         {
-            type2 = ClassType.FreeArmor;
+            imageType = ClassType.FreeArmor;
         }
-        string str = string.Format("{0}{1}", type2.ToString(), id.ToString());
-        string path = string.Format("{0}{1}/{2}", "Images/", type2.ToString(), str);
+        string fileName = string.Format("{0}{1}", imageType.ToString(), id.ToString());
+        string path = string.Format("{0}{1}/{2}", "Images/", imageType.ToString(), fileName);
         return createSpriteByPath(path);
     }
 
@@ -225,8 +225,8 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
     {
         int id = (int)type;
         ClassType currency = ClassType.Currency;
-        string str2 = string.Format("{0}{1}", currency, id.ToString());
-        string path = string.Format("{0}{1}/{2}", "Images/", currency.ToString(), str2);
+        string fileName = string.Format("{0}{1}", currency, id.ToString());
+        string path = string.Format("{0}{1}/{2}", "Images/", currency.ToString(), fileName);
         return createSpriteByPath(path);
     }
 
@@ -246,13 +246,13 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
     {
         // Sprites are stored as prefabs with a SpriteRenderer. A missing prefab gives null with a
         // warning. A prefab without a SpriteRenderer throws.
-        GameObject obj2 = CMMBaseManager.loadAsset<GameObject>(path);
-        if (obj2 == null)
+        GameObject spritePrefab = CMMBaseManager.loadAsset<GameObject>(path);
+        if (spritePrefab == null)
         {
             Debug.LogWarning(string.Format("{0} is not found!", path));
             return null;
         }
-        return obj2.GetComponent<SpriteRenderer>().sprite;
+        return spritePrefab.GetComponent<SpriteRenderer>().sprite;
     }
 
     public Sprite createSprite(string pathName)
@@ -271,9 +271,9 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
     {
         // pathName is expected to end with "/". For example, "Card/" with id 3 gives
         // "Images/Card/Card3".
-        string str = pathName.Replace("/", "");
-        string str2 = string.Format("{0}{1}", str, id.ToString());
-        string path = string.Format("{0}{1}{2}", "Images/", pathName, str2);
+        string folderName = pathName.Replace("/", "");
+        string fileName = string.Format("{0}{1}", folderName, id.ToString());
+        string path = string.Format("{0}{1}{2}", "Images/", pathName, fileName);
         return createSpriteByPath(path);
     }
 
@@ -283,55 +283,55 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
     /// </summary>
     private Sprite createSprite<T>(string name)
     {
-        string str = typeof(T).Name;
-        if (str == PRIVORAClassType.PRIVORAArmorDebris.ToString())
+        string folderName = typeof(T).Name;
+        if (folderName == PRIVORAClassType.PRIVORAArmorDebris.ToString())
         {
-            str = PRIVORAClassType.PRIVORAArmor.ToString();
+            folderName = PRIVORAClassType.PRIVORAArmor.ToString();
         }
-        else if (str == PRIVORAClassType.PRIVORADesignScrollDebris.ToString())
+        else if (folderName == PRIVORAClassType.PRIVORADesignScrollDebris.ToString())
         {
-            str = PRIVORAClassType.PRIVORADesignScroll.ToString();
+            folderName = PRIVORAClassType.PRIVORADesignScroll.ToString();
         }
-        else if (str == PRIVORAClassType.PRIVORACardSoulStone.ToString())
+        else if (folderName == PRIVORAClassType.PRIVORACardSoulStone.ToString())
         {
-            str = PRIVORAClassType.Card.ToString();
+            folderName = PRIVORAClassType.Card.ToString();
         }
-        else if (str == PRIVORAClassType.PRIVORAFreeArmorDebris.ToString())
+        else if (folderName == PRIVORAClassType.PRIVORAFreeArmorDebris.ToString())
         {
-            str = PRIVORAClassType.PRIVORAFreeArmor.ToString();
+            folderName = PRIVORAClassType.PRIVORAFreeArmor.ToString();
         }
-        if (str.IndexOf("PRIVORA") == 0)
+        if (folderName.IndexOf("PRIVORA") == 0)
         {
-            str = str.Substring(3);
+            folderName = folderName.Substring(3);
         }
         if (CMM.current.getDebugState())
         {
-            if (str.Equals("CardNew"))
+            if (folderName.Equals("CardNew"))
             {
-                str = "CardNewShenHe";
+                folderName = "CardNewShenHe";
             }
-            else if (str.Equals("Card"))
+            else if (folderName.Equals("Card"))
             {
-                str = "CardShenHe";
+                folderName = "CardShenHe";
             }
-            else if (str.Equals("LineupStart"))
+            else if (folderName.Equals("LineupStart"))
             {
-                str = "LineupStartShenHe";
+                folderName = "LineupStartShenHe";
             }
-            else if (str.Equals("ClubAvatar"))
+            else if (folderName.Equals("ClubAvatar"))
             {
-                str = "ClubAvatarShenHe";
+                folderName = "ClubAvatarShenHe";
             }
-            else if (str.Equals("CoachClub"))
+            else if (folderName.Equals("CoachClub"))
             {
-                str = "CoachClubShenHe";
+                folderName = "CoachClubShenHe";
             }
-            else if (str.Equals("CoachCountry"))
+            else if (folderName.Equals("CoachCountry"))
             {
-                str = "CoachCountryShenHe";
+                folderName = "CoachCountryShenHe";
             }
         }
-        string path = string.Format("{0}{1}/{2}", "Images/", str, name);
+        string path = string.Format("{0}{1}/{2}", "Images/", folderName, name);
         return createSpriteByPath(path);
     }
 
@@ -377,18 +377,18 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
 
     public Sprite createSpriteTexture2D<T>(int id)
     {
-        string str = typeof(T).Name;
+        string folderName = typeof(T).Name;
         // Unlike the sprite loaders, the file name here is the bare id, as in
         // "Images/<Type>/<id>".
-        string path = string.Format("{0}{1}/{2}", "Images/", str, id.ToString());
+        string path = string.Format("{0}{1}/{2}", "Images/", folderName, id.ToString());
         return createSpriteTexture2DByPath(path);
     }
 
     public Texture2D createTexture2D<T>(int id)
     {
-        string str = typeof(T).Name;
-        string str2 = string.Format("{0}{1}", str, id.ToString());
-        string path = string.Format("{0}{1}/{2}", "Images/", str, str2);
+        string folderName = typeof(T).Name;
+        string fileName = string.Format("{0}{1}", folderName, id.ToString());
+        string path = string.Format("{0}{1}/{2}", "Images/", folderName, fileName);
         return createTexture2DByPath(path);
     }
 
@@ -425,10 +425,10 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
 	public T show<T>(string path) where T : Component {
         // The prefab is found by the component type's name under path, and the instance is placed
         // last under this canvas so it draws on top of existing panels.
-        GameObject obj2 = Instantiate(createPrefab<T>(path));
-        obj2.transform.SetParent(base.transform, false);
-        obj2.transform.SetAsLastSibling();
-        return obj2.GetComponent<T>();
+        GameObject instance = Instantiate(createPrefab<T>(path));
+        instance.transform.SetParent(base.transform, false);
+        instance.transform.SetAsLastSibling();
+        return instance.GetComponent<T>();
 	}
 
     public T showScale<T>() where T : Component
@@ -490,10 +490,10 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
 	}
 
 	public Component show(string path, Type t) {
-        GameObject obj2 = Instantiate(createPrefab(path, t));
-        obj2.transform.SetParent(base.transform, false);
-        obj2.transform.SetAsLastSibling();
-        return obj2.GetComponent(t);
+        GameObject instance = Instantiate(createPrefab(path, t));
+        instance.transform.SetParent(base.transform, false);
+        instance.transform.SetAsLastSibling();
+        return instance.GetComponent(t);
 	}
 
 	public Component show(Type t, Transform parent) {
@@ -504,9 +504,9 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
 	/// Unlike show(string, Type), the sibling order under parent is not changed here.
 	/// </summary>
 	public Component show(string path, Type t, Transform parent) {
-        GameObject obj2 = Instantiate(createPrefab(path, t));
-        obj2.transform.SetParent(parent, false);
-        return obj2.GetComponent(t);
+        GameObject instance = Instantiate(createPrefab(path, t));
+        instance.transform.SetParent(parent, false);
+        return instance.GetComponent(t);
 	}
 
     public GameObject showEffect(string path, string name, Transform parent) {
@@ -590,9 +590,9 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
 	}
 
 	public T show<T>(string path, Transform parent) where T : Component {
-        GameObject obj2 = Instantiate(createPrefab<T>(path));
-        obj2.transform.SetParent(parent, false);
-        return obj2.GetComponent<T>();
+        GameObject instance = Instantiate(createPrefab<T>(path));
+        instance.transform.SetParent(parent, false);
+        return instance.GetComponent<T>();
 	}
 
 	public T show<T>(Transform parent, bool isResetYPos, bool reverse = false) where T : Component {
@@ -600,22 +600,22 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
 	}
 
 	public T show<T>(string path, Transform parent, bool isResetYPos, bool reverse = false) where T : Component {
-        GameObject obj2 = Instantiate(createPrefab<T>(path));
-        obj2.transform.SetParent(parent, false);
+        GameObject instance = Instantiate(createPrefab<T>(path));
+        instance.transform.SetParent(parent, false);
         // SetAsFirstSibling puts the new item at the top of a layout group. With reverse set, it
         // goes to the bottom instead. When isResetYPos is false, the item stays in its default
         // last place.
         if (isResetYPos) {
-            if (reverse) obj2.transform.SetAsLastSibling();
-            else obj2.transform.SetAsFirstSibling();
+            if (reverse) instance.transform.SetAsLastSibling();
+            else instance.transform.SetAsFirstSibling();
         }
-        return obj2.GetComponent<T>();
+        return instance.GetComponent<T>();
 	}
 
 	public T show<T>(Transform parent, GameObject prefab) where T : Component {
-        GameObject obj2 = Instantiate(prefab);
-        obj2.transform.SetParent(parent, false);
-		return obj2.GetComponent<T> ();
+        GameObject instance = Instantiate(prefab);
+        instance.transform.SetParent(parent, false);
+		return instance.GetComponent<T> ();
 	}
 
 	public GameObject createPrefab<T>() where T : Component {
@@ -657,16 +657,16 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
        // is created and nothing is logged.
        if (www.isDone && www.error == null)
        {
-           GameObject obj = new GameObject();
-           RectTransform img  =obj.AddComponent<RectTransform>();
-           obj.transform.SetParent(this.transform);
+           GameObject overlay = new GameObject();
+           RectTransform img  =overlay.AddComponent<RectTransform>();
+           overlay.transform.SetParent(this.transform);
            // The overlay is a fixed 1024x768 rectangle centred in the canvas, whatever the size of
            // the downloaded texture.
            img.sizeDelta = new Vector2(1024, 768);
            img.localPosition = new Vector3(0, 0, 0);
            img.localScale = new Vector3(1, 1, 1);
-           obj.transform.SetAsLastSibling();
-           Image im = obj.AddComponent<Image>();
+           overlay.transform.SetAsLastSibling();
+           Image im = overlay.AddComponent<Image>();
            im.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.one * 0.5f);
        }
     }
@@ -680,14 +680,14 @@ public class CMUICanvas : CMuGUI3DZAxleManager {
         // its name contains "(Clone)".
         for (int i = transform.childCount - 1; i > 0; --i)
         {
-            GameObject obj2 = this.transform.GetChild(i).gameObject;
+            GameObject child = this.transform.GetChild(i).gameObject;
 
             // Only objects created by Instantiate carry the "(Clone)" suffix in their name. That
             // limits the purge to boards spawned at runtime and leaves children placed in the
             // scene.
-            if (obj2.name.Contains("(Clone)"))
+            if (child.name.Contains("(Clone)"))
             {
-               DestroyImmediate(obj2);
+               DestroyImmediate(child);
             }
         }
     }
