@@ -150,16 +150,16 @@ public class CardAllAward : MonoBehaviour
 		{
 			this.cardAllAwardItem_.gameObject.SetActive(false);
 			int i = 0;
-			int num = this.cardAllAwardItems_.Length;
-			while (i < num)
+			int slotCount = this.cardAllAwardItems_.Length;
+			while (i < slotCount)
 			{
 				this.cardAllAwardItems_[i].gameObject.SetActive(true);
 				i++;
 			}
 		}
 		this.currentStarText_.text = string.Format(l.localize("{0}/{1}"), GM.current.playerClub.totalCards.Length, allCardWithoutLimit);
-		this.slider_.maxValue = (float)allCardWithoutLimit;
-		this.slider_.value = (float)GM.current.playerClub.totalCards.Length;
+		this.slider_.maxValue = allCardWithoutLimit;
+		this.slider_.value = GM.current.playerClub.totalCards.Length;
 	}
 
 	[IFix.Core.IDTag(1)]
@@ -176,26 +176,26 @@ public class CardAllAward : MonoBehaviour
 		{
 			this.cardAllAwardItem_.gameObject.SetActive(true);
 			int i = 0;
-			int num = this.cardAllAwardItems_.Length;
-			while (i < num)
+			int slotCount = this.cardAllAwardItems_.Length;
+			while (i < slotCount)
 			{
 				this.cardAllAwardItems_[i].gameObject.SetActive(false);
 				i++;
 			}
 		}
 		// Example: 4 matching cards with 3 of them owned shows "3/4".
-		Card[] array = Enumerable.ToArray<Card>(Enumerable.Where<Card>(cards, (Card a) => a.displayLevelLimit != 999 && a.composeId == (int)composeEnum));
-		int newAll = array.Length;
+		Card[] matchingCards = Enumerable.ToArray<Card>(Enumerable.Where<Card>(cards, (Card a) => a.displayLevelLimit != 999 && a.composeId == (int)composeEnum));
+		int newAll = matchingCards.Length;
 		int haveAll = 0;
 		int j = 0;
-		int num2 = array.Length;
-		while (j < num2)
+		int matchingCount = matchingCards.Length;
+		while (j < matchingCount)
 		{
 			int k = 0;
-			int num3 = GM.current.playerClub.totalCards.Length;
-			while (k < num3)
+			int ownedCount = GM.current.playerClub.totalCards.Length;
+			while (k < ownedCount)
 			{
-				if (array[j].id == GM.current.playerClub.totalCards[k].cardId)
+				if (matchingCards[j].id == GM.current.playerClub.totalCards[k].cardId)
 				{
 					haveAll++;
 					break;
@@ -272,10 +272,10 @@ public class CardAllAward : MonoBehaviour
 			}
 		}
 		int j = 0;
-		int num = this.cardAllAwardItems_.Length;
+		int slotCount = this.cardAllAwardItems_.Length;
 		// Precondition: wrapper.steps holds at least as many entries as there are step slots, in
 		// slot order.
-		while (j < num)
+		while (j < slotCount)
 		{
 			ItemGroup itemGroupStr = wrapper.steps[j].itemGroupStr;
 			this.setItemInfo(itemGroupStr.firstGroupItem, this.cardAllAwardItems_[j].img_, this.cardAllAwardItems_[j].gotCardText_, this.cardAllAwardItems_[j].qualityImg_, this.cardAllAwardItems_[j].debrisImg_);
@@ -293,7 +293,7 @@ public class CardAllAward : MonoBehaviour
 			IFix.WrappersManagerImpl.GetPatch(24503).__Gen_Wrap_111(this, itemGroupItem, img_, text_, qualityImg, debrisImg);
 			return;
 		}
-		Card[] array = CCEntityFactory.createBySource<Card>();
+		Card[] allCards = CCEntityFactory.createBySource<Card>();
 		int resId = 0;
 		text_.text = "x" + itemGroupItem.number.ToString();
 		// Slots are reused across refreshes, so the quality and debris overlays are reset on every
@@ -318,10 +318,10 @@ public class CardAllAward : MonoBehaviour
 			else
 			{
 				debrisImg.gameObject.SetActive(true);
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < allCards.Length; i++)
 				{
 					// Takes the resId of the first source card whose id matches the item id.
-					resId = Enumerable.FirstOrDefault<Card>(array, (Card a) => a.id == itemGroupItem.id).resId;
+					resId = Enumerable.FirstOrDefault<Card>(allCards, (Card a) => a.id == itemGroupItem.id).resId;
 				}
 			}
 			qualityImg.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item.qualityId);
@@ -377,9 +377,9 @@ public class CardAllAward : MonoBehaviour
 				// CardSoulStone, and the sprite below uses that type.
 				itemGroupItem.type = ClassType.CardSoulStone;
 			}
-			for (int j = 0; j < array.Length; j++)
+			for (int j = 0; j < allCards.Length; j++)
 			{
-				resId = Enumerable.FirstOrDefault<Card>(array, (Card a) => a.id == itemGroupItem.id).resId;
+				resId = Enumerable.FirstOrDefault<Card>(allCards, (Card a) => a.id == itemGroupItem.id).resId;
 			}
 			img_.sprite = CMM.current.ui.createSprite(itemGroupItem.type, resId);
 			return;

@@ -47,10 +47,10 @@ public class CardAllAwardConfirm : CCMaskBehaviour
 		// claims the right task.
 		this.taskId_ = taskId;
 		int i = 0;
-		int num = itemGroup.groupItems.Length;
+		int itemCount = itemGroup.groupItems.Length;
 		// One accessory is added per group item, and each loads fully before the next so the list
 		// keeps its order.
-		while (i < num)
+		while (i < itemCount)
 		{
 			ItemGroupItem itemGroupItem = itemGroup.groupItems[i];
 			CommonConfirmAccessory commonConfirmAccessory = CMM.current.ui.show<CommonConfirmAccessory>(this.accessoryContentTrans_);

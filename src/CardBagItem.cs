@@ -77,11 +77,11 @@ public class CardBagItem : CCButtonClickBehaviour
     private CardBagItemStarFX getStarFX(string fxName)
     {
         CardBagItemStarFX res = null;
-        foreach (CardBagItemStarFX obj in this.GetComponentsInChildren<CardBagItemStarFX>())
+        foreach (CardBagItemStarFX starFX in this.GetComponentsInChildren<CardBagItemStarFX>())
         {
-            if (obj.gameObject.name.Equals(fxName))
+            if (starFX.gameObject.name.Equals(fxName))
             {
-                res = obj;
+                res = starFX;
                 break;
             }
         }

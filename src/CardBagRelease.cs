@@ -29,11 +29,11 @@ public class CardBagRelease : CardBagItem
         // Inspector leaves it empty.
         if (this.releaseButton_ == null)
         {
-            foreach (var obj in this.GetComponentsInChildren<Button>(true))
+            foreach (var button in this.GetComponentsInChildren<Button>(true))
             {
-                if (obj.name.Equals("ReleaseButton"))
+                if (button.name.Equals("ReleaseButton"))
                 {
-                    this.releaseButton_ = obj;
+                    this.releaseButton_ = button;
                     break;
                 }
             }

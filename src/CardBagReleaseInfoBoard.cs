@@ -117,14 +117,14 @@ public class CardBagReleaseInfoBoard : MonoBehaviour {
         itemType_ = type;
         releaseItemIds_ = releaseItemIds;
         releaseItemNum_ = releaseItemNum;
-        var component = CMM.current.ui.show<CardBagReleaseExpItem>(contentTrans_);
+        var expItem = CMM.current.ui.show<CardBagReleaseExpItem>(contentTrans_);
         ItemGroupItem item = new ItemGroupItem();
         // 99999 is the same id the single-card result is searched for when reading the doubled
         // amount.
         item.id = 99999;
         item.type = itemType_;
         item.number = (int)totalNumber;
-        component.loadData(item);
+        expItem.loadData(item);
     }
 
     private void releaseButton_click() {
