@@ -1108,26 +1108,26 @@ public class CardBase:BaseTipData
 					}
 				} else if (capSkill.type == 3) {//按卡片属性增益
 					int cardIdTemp = GM.current.playerClub.GetNormalIdByCardId (id);
-					bool flag = false;
+					bool buffMatched = false;
 					for (int i = 0, cnt = capSkill.buffIds.Length; i < cnt; i++) {
 						if (capSkill.buffIds [i] == cardIdTemp) {
-							flag = true;
+							buffMatched = true;
 							attrValues += capSkill.getValue<float> (propName);
 							break;
 						}
 					}
-					if (!flag)
+					if (!buffMatched)
 						attrValues += capSkill.getValue<float>(propName) * 0.5f;
 				} else if (capSkill.type == 4) {//按天赋增益
-					bool flag = false;
+					bool buffMatched = false;
 					for (int i = 0, cnt = capSkill.buffIds.Length; i < cnt; i++) {
 						if (capSkill.buffIds [i] == index) {
-							flag = true;
+							buffMatched = true;
 							attrValues += capSkill.getValue<float> (propName);
 							break;
 						}
 					}
-					if (!flag)
+					if (!buffMatched)
 						attrValues += capSkill.getValue<float>(propName) * 0.5f;
 				}
 			}
