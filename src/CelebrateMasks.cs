@@ -102,23 +102,23 @@ public class CelebrateMasks : MonoBehaviour
             obj.transform.localPosition = new Vector3(0f, 0.914f, 0f);
             obj.transform.localRotation = Quaternion.identity;
             celebrateCameraController_.transform.SetParent(obj.transform);
-            string a = ac[randomCelebrateIndex - 1].camAniName;
-            string[] aa = a.Split(';');
+            string camAniNames = ac[randomCelebrateIndex - 1].camAniName;
+            string[] camAnimations = camAniNames.Split(';');
             System.Random rand = new System.Random();
             // Next's upper bound is exclusive, so with "x;y;z" only indices 0 and 1 can be picked;
             // the last entry is never chosen and a single entry always gives 0.
-            int b = rand.Next(0, aa.Length - 1);
+            int pick = rand.Next(0, camAnimations.Length - 1);
             // Removes the first 17 characters of the chosen entry and parses the rest as a
             // one-based layer number; the entry must have at least 17 characters followed by
             // digits, or Remove or Parse throws.
-            int c = int.Parse(aa[b].Remove(0, 17));
-            celebrateCameraController_.setLayerIndex(c);
-            // c is one-based, so actionCamInitialize[c - 1] gives the camera's start pose for that
+            int layerIndex = int.Parse(camAnimations[pick].Remove(0, 17));
+            celebrateCameraController_.setLayerIndex(layerIndex);
+            // layerIndex is one-based, so actionCamInitialize[layerIndex - 1] gives the camera's start pose for that
             // layer.
-            Vector3 pos = new Vector3(actionCamInitialize[c - 1].positionX, actionCamInitialize[c - 1].positionY, actionCamInitialize[c - 1].positionZ);
-            Vector3 d = new Vector3(actionCamInitialize[c - 1].rotationX, actionCamInitialize[c - 1].rotationY, actionCamInitialize[c - 1].rotationZ);
+            Vector3 pos = new Vector3(actionCamInitialize[layerIndex - 1].positionX, actionCamInitialize[layerIndex - 1].positionY, actionCamInitialize[layerIndex - 1].positionZ);
+            Vector3 startRotation = new Vector3(actionCamInitialize[layerIndex - 1].rotationX, actionCamInitialize[layerIndex - 1].rotationY, actionCamInitialize[layerIndex - 1].rotationZ);
             celebrateCameraController_.transform.localPosition = pos;
-            celebrateCameraController_.transform.localRotation = Quaternion.Euler(d);
+            celebrateCameraController_.transform.localRotation = Quaternion.Euler(startRotation);
             blackIn();
             System.GC.Collect(0, System.GCCollectionMode.Optimized);
         }
