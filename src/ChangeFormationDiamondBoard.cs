@@ -108,8 +108,8 @@ public class ChangeFormationDiamondBoard : MonoBehaviour
         }
         else
         {
-            int num = formationCost_[0].costNumber - GM.current.playerClub.lineupBuffTicket;
-            data = String.Format("强化券不足 \n 确定要花费{0} <sprite=Currency/Currency5 size=25/> 兑换{1} <sprite=ConsumeItem/ConsumeItem702 size=25/>，强化{2}小时吗？", num, num, formationCost_[0].hours);
+            int missingTickets = formationCost_[0].costNumber - GM.current.playerClub.lineupBuffTicket;
+            data = String.Format("强化券不足 \n 确定要花费{0} <sprite=Currency/Currency5 size=25/> 兑换{1} <sprite=ConsumeItem/ConsumeItem702 size=25/>，强化{2}小时吗？", missingTickets, missingTickets, formationCost_[0].hours);
         }
         CMM.current.ui.show<ConfirmBoard>("Prefabs/UI/DynamicReading/", data).OnConfirm = delegate {
             // The purchase starts only after the player confirms.
@@ -130,8 +130,8 @@ public class ChangeFormationDiamondBoard : MonoBehaviour
         }
         else
         {
-            int num = formationCost_[1].costNumber - GM.current.playerClub.lineupBuffTicket;
-            data = String.Format("强化券不足 \n 确定要花费{0} <sprite=Currency/Currency5 size=25/> 兑换{1} <sprite=ConsumeItem/ConsumeItem702 size=25/>，强化{2}小时吗？", num, num, formationCost_[1].hours);
+            int missingTickets = formationCost_[1].costNumber - GM.current.playerClub.lineupBuffTicket;
+            data = String.Format("强化券不足 \n 确定要花费{0} <sprite=Currency/Currency5 size=25/> 兑换{1} <sprite=ConsumeItem/ConsumeItem702 size=25/>，强化{2}小时吗？", missingTickets, missingTickets, formationCost_[1].hours);
         }
         CMM.current.ui.show<ConfirmBoard>("Prefabs/UI/DynamicReading/", data).OnConfirm = delegate() {
             StartCoroutine(BuyFormationBuffWrapper(formationCost_[1].id));

@@ -191,10 +191,10 @@ public class ChatData : CCEnity
         //替换表情符号
         chatStr = new Regex(@"#(?<num>\d+)", RegexOptions.Compiled).Replace(chatStr, m =>
          {
-             int num;
+             int emojiIndex;
              // "#n" becomes an emoji sprite only for n from 1 to emojiCount. For example, "#3"
              // becomes "<sprite=Emoji/3/>". Any other number is left as typed.
-             return !int.TryParse(m.Groups["num"].Value, out num) || num <= 0 || num > GM.current.configData.emojiCount ? m.Value : string.Format("<sprite=Emoji/{0}/>", num);
+             return !int.TryParse(m.Groups["num"].Value, out emojiIndex) || emojiIndex <= 0 || emojiIndex > GM.current.configData.emojiCount ? m.Value : string.Format("<sprite=Emoji/{0}/>", emojiIndex);
          });
 
         if (ChatChannel.NewsFlash == channel)
