@@ -30,15 +30,15 @@ public class AutoPlayTheOtherFieldHoldingBallAICondition : HoldingBallAIConditio
 {
 	public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
 	{
-		int num = currentBaller.data.skillLevel1;
+		int skillLevel = currentBaller.data.skillLevel1;
 		// Skill levels outside 1 to 10 are treated as 1.
-		if (num < 1 || num > 10)
+		if (skillLevel < 1 || skillLevel > 10)
 		{
-			num = 1;
+			skillLevel = 1;
 		}
 		// The margin grows with the level. Level 4 gives -(8 + 2) = -10, passed to
 		// isInGoalAreaOuter4M.
-		return base.ready(currentBaller, ai, arg) && (CoreGameManager.current.football.transform.position.y <= 0.5f && currentBaller.disBetweenTwoPoints(currentBaller.transform.position, CoreGameManager.current.football.transform.position) <= 1f) && currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0f && currentBaller.theOtherTeam.isInGoalAreaOuter4M(currentBaller.transform.position, -1f * (8f + (float)num * 0.5f));
+		return base.ready(currentBaller, ai, arg) && (CoreGameManager.current.football.transform.position.y <= 0.5f && currentBaller.disBetweenTwoPoints(currentBaller.transform.position, CoreGameManager.current.football.transform.position) <= 1f) && currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0f && currentBaller.theOtherTeam.isInGoalAreaOuter4M(currentBaller.transform.position, -1f * (8f + skillLevel * 0.5f));
 	}
 }
 public class TheOtheGoalArearHoldingBallAICondition : TapAICondition
@@ -52,30 +52,30 @@ public class AutoShootSkillByExpressionAICondition : TapAICondition
 {
 	public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
 	{
-		bool flag = false;
-		float num = 0.2f;
+		bool inShootRange = false;
+		float rangeRate = 0.2f;
 		float distance = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
 		// The 0.2 is passed to getDistanseByExpression2. The shot triggers when the distance to
 		// the goalmouth center is at or under the result.
-		float distanseByExpression = CoreGameManager.current.getDistanseByExpression2(currentBaller, num);
+		float distanseByExpression = CoreGameManager.current.getDistanseByExpression2(currentBaller, rangeRate);
 		if (distance <= distanseByExpression)
 		{
-			flag = true;
+			inShootRange = true;
 		}
 		// Never triggers during a free kick.
-		return base.ready(currentBaller, ai, arg) && CoreGameManager.current.possessingBaller == currentBaller && currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0f && flag && CoreGameManager.current.matchState != MatchState.FreeKick;
+		return base.ready(currentBaller, ai, arg) && CoreGameManager.current.possessingBaller == currentBaller && currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0f && inShootRange && CoreGameManager.current.matchState != MatchState.FreeKick;
 	}
 }
 public class TheOtheField2AreaHoldingBallAICondition : TapAICondition
 {
 	public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
 	{
-		float num = Mathf.Abs(currentBaller.transform.position.x);
+		float absX = Mathf.Abs(currentBaller.transform.position.x);
 		if (((currentBaller.isHolder() && currentBaller == CoreGameManager.current.receivingBaller) || currentBaller == CoreGameManager.current.possessingBaller) && currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0f)
 		{
 			// Passes only when |x| is strictly between half the goal-area length and half the
 			// field width, in the attacking half.
-			return (num > GM.current.field.GoalAreaLength * 0.5f && num < GM.current.field.Width * 0.5f) ? true : false;
+			return (absX > GM.current.field.GoalAreaLength * 0.5f && absX < GM.current.field.Width * 0.5f) ? true : false;
 		}
 		return false;
 	}
