@@ -156,12 +156,12 @@ public class CupMatchGuildGroupInfoBorad : CCMaskBehaviour {
 	}
 
 	void setCupMatchAllInfoMatchId(){
-		string val =PlayerPrefs.GetString("CupMatchAllInfoMatchId");
+		string savedMatchId =PlayerPrefs.GetString("CupMatchAllInfoMatchId");
 		// The saved match id is used only when the club holds -99 as its match id, so a live id is
 		// never overwritten.
-		if (!val.Equals("")&&GM.current.playerClub.matchId == -99) {
+		if (!savedMatchId.Equals("")&&GM.current.playerClub.matchId == -99) {
 			// Convert.ToInt32 throws if the stored string is not a number.
-			GM.current.playerClub.matchId = Convert.ToInt32 (val);
+			GM.current.playerClub.matchId = Convert.ToInt32 (savedMatchId);
 		} 
 	}
 
@@ -478,11 +478,11 @@ public class CupMatchGuildGroupInfoBorad : CCMaskBehaviour {
 	/// </summary>
 	/// <param name="clubs">Clubs.</param>
 	void SaveCupMatchData(CupMatchGuildGroup[] clubs){
-		int num = clubs.Length;
+		int groupCount = clubs.Length;
 		cupMatchData = null;
 		// typeTxt must hold at least as many labels as there are groups, or indexing it throws.
-		cupMatchData = new CupMatcGuildhData[num];
-		for (int i = 0, max = num; i < max; i++) {
+		cupMatchData = new CupMatcGuildhData[groupCount];
+		for (int i = 0, max = groupCount; i < max; i++) {
 			cupMatchData [i] = new CupMatcGuildhData () {
 				type = typeTxt [i].text,
 				data = clubs[i]

@@ -39,8 +39,8 @@ public class CupMatchGuildInfoItemCell : CCMaskBehaviour
 			societyClub_ = societyClub;
 			MemberNameText_.text = societyClub.name;
 			// A new border instance is created under clubBorderTrans_ on each call.
-			GameObject gameObject = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/" + GM.current.playerClub.GetBorderId(societyClub.borderId, societyClub.id, societyClub.areaId));
-			clubBorder_ = UnityEngine.Object.Instantiate(gameObject);
+			GameObject borderPrefab = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/" + GM.current.playerClub.GetBorderId(societyClub.borderId, societyClub.id, societyClub.areaId));
+			clubBorder_ = UnityEngine.Object.Instantiate(borderPrefab);
 			clubBorder_.transform.SetParent(clubBorderTrans_.transform, false);
 			borderAvter = clubBorder_.GetComponent<BorderAvter>();
 			borderAvter.load(societyClub.badgeId, MatchType.None, false, true, true);

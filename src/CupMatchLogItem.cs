@@ -143,11 +143,11 @@ public class CupMatchLogItem : CCMaskBehaviour
             scoreText_.text = Log.homeGoal + ":" + Log.enemyGoal;
             isrank = false;
         }
-        // Positive means the home side scored more. For 2:1, num is 1 and the win sprite
+        // Positive means the home side scored more. For 2:1, goalDifference is 1 and the win sprite
         // result_[0] is used; result_ needs three entries. In-progress rows still get a sprite
         // from the current goals.
-        int num = Log.homeGoal - Log.enemyGoal;
-        resultBg_.sprite = num > 0 ? result_[0] : num < 0 ? result_[1] : result_[2];
+        int goalDifference = Log.homeGoal - Log.enemyGoal;
+        resultBg_.sprite = goalDifference > 0 ? result_[0] : goalDifference < 0 ? result_[1] : result_[2];
 
         HomecupMatchLogClub.clubId = Log.homeClubId;
         HomecupMatchLogClub.clubAreaId = Log.homeClubAreaId;
@@ -164,10 +164,10 @@ public class CupMatchLogItem : CCMaskBehaviour
         AwaycupMatchLogClub.badgeId = Log.enemyClubBadgeId;
         AwaycupMatchLogClub.borderId = Log.enemyClubBorderId;
 
-        // Both sides get the same num; the away panel (index 1) negates it itself, so 2:1 reads
+        // Both sides get the same goalDifference; the away panel (index 1) negates it itself, so 2:1 reads
         // win here and loss there.
-        HomePlayerInfo_.Show(HomecupMatchLogClub, num, Log.homeOrAway == 0, 0,isrank);
-        AwayPlayerInfo_.Show(AwaycupMatchLogClub, num, Log.homeOrAway == 1, 1,isrank);
+        HomePlayerInfo_.Show(HomecupMatchLogClub, goalDifference, Log.homeOrAway == 0, 0,isrank);
+        AwayPlayerInfo_.Show(AwaycupMatchLogClub, goalDifference, Log.homeOrAway == 1, 1,isrank);
     }
 
     private void Resultclick()

@@ -29,7 +29,7 @@ public class CupMatchTipsBoard : CCMaskBehaviour
 	public void load(CupMatchClub club,ItemGroup item)
 	{
 		cupMatchClub = club;
-		string str = "";
+		string costText = "";
 		var items = CCEntityFactory.createBySource<ItemType>();
 		for (int i = 0,l = item.groupItems.Length; i < l; i++) 
 		{
@@ -56,7 +56,7 @@ public class CupMatchTipsBoard : CCMaskBehaviour
 					var itemType = items.FirstOrDefault( (a)=>a.id == (int)item.groupItems[i].type);
 					// Each entry ends with a separator, so the finished text carries one after the
 					// last item.
-					str+=item.groupItems[i].number+"点"+itemType.name + "、";
+					costText+=item.groupItems[i].number+"点"+itemType.name + "、";
 					break;
 				case ClassType.Armor:
 				case ClassType.ArmorDebris:
@@ -67,13 +67,13 @@ public class CupMatchTipsBoard : CCMaskBehaviour
 				case ClassType.DesignScrollDebris:
 				case ClassType.FreeArmorDebris:
 				case ClassType.FreeArmorMaterial:
-					var obj = CCEntityFactory.create(item.groupItems[i].type,item.groupItems[i].id) as Item;
-					str+=item.groupItems[i].number+"个"+obj.name + "、";
+					var costItem = CCEntityFactory.create(item.groupItems[i].type,item.groupItems[i].id) as Item;
+					costText+=item.groupItems[i].number+"个"+costItem.name + "、";
 					break;
 				}
 			}
 		}
-		content.text = string.Format("参赛需要消耗{0}是否确认？",str);
+		content.text = string.Format("参赛需要消耗{0}是否确认？",costText);
 	}
 
 	private void confirmClick()

@@ -57,12 +57,12 @@ public class CupMatchWinBorad : CCMaskBehaviour
 		Card[] cards = GM.current.playerClub.getLineupCards();
 		for (int i = 0; i < ballers.Length; i++)
 		{
-			GameObject obj = ballers[i].gameObject;
+			GameObject ballerObject = ballers[i].gameObject;
 			// Assumes the lineup has at least as many cards as there are MainBaller children; the
 			// first child is treated as the goalkeeper.
-			loadBallerData(obj, cards[i], i == 0, cards[i].id == GM.current.playerClub.lineup.captainCardId);
+			loadBallerData(ballerObject, cards[i], i == 0, cards[i].id == GM.current.playerClub.lineup.captainCardId);
 			// Poses are numbered from 1, so child i gets pose i + 1.
-			obj.GetComponent<Animator>().SetInteger("pose", i + 1);
+			ballerObject.GetComponent<Animator>().SetInteger("pose", i + 1);
 		}
 
 		// Card ids for the suited figures, indexed by position in xiZhuangs_; there must be at
