@@ -69,9 +69,9 @@ public class CurveOfACrescentMoonAI : ShootWhileHoldingAI
 		}
 		// A negative local x means the goal is on the player's left, which picks the left
 		// animation and the left-foot effect.
-		Vector3 vector = currentBaller.transform.InverseTransformPoint(currentBaller.theOtherTeam.goalmouthCenterPoint);
+		Vector3 goalLocal = currentBaller.transform.InverseTransformPoint(currentBaller.theOtherTeam.goalmouthCenterPoint);
 		left = false;
-		if (vector.x < 0f)
+		if (goalLocal.x < 0f)
 		{
 			left = true;
 		}
@@ -147,14 +147,14 @@ public class CurveOfACrescentMoonAI : ShootWhileHoldingAI
 	{
 
 		GameObject returnValue = null;
-		int num = int.Parse(currentBaller.data.skills[0].fxId);
+		int fxId = int.Parse(currentBaller.data.skills[0].fxId);
 		if (left)
 		{
-			returnValue = getFootTransform(currentBaller.leftFootTransform, num);
+			returnValue = getFootTransform(currentBaller.leftFootTransform, fxId);
 		}
 		else
 		{
-			returnValue = getFootTransform(currentBaller.rightFootTransform, num);
+			returnValue = getFootTransform(currentBaller.rightFootTransform, fxId);
 		}
 		return returnValue;
 	}

@@ -53,12 +53,12 @@ public sealed class DFCAIPresentManager : MonoBehaviour
             {
                 // Each colour prefab is cloned once per slot, giving 4 x 4 = 16 hidden buttons
                 // reused for the whole match.
-                var obj = Instantiate(prefabArr[i]) as GameObject;
-                obj.name = (skillNames[j] + i + j);
-                obj.transform.SetParent(transform, false);
-                var script = obj.GetComponent<PRIVORAPerformSkill>();
+                var buttonObject = Instantiate(prefabArr[i]) as GameObject;
+                buttonObject.name = (skillNames[j] + i + j);
+                buttonObject.transform.SetParent(transform, false);
+                var script = buttonObject.GetComponent<PRIVORAPerformSkill>();
                 passButtonArrs_[i, j] = script;
-                obj.SetActive(false); //最初全部都隐藏
+                buttonObject.SetActive(false); //最初全部都隐藏
             }
         }
     }
