@@ -90,19 +90,19 @@ public class DFCGM : PRIVORAGameManager
         {
             if (current_)
                 return current_;
-            var obj = GameObject.Find(OBJ_NAME);
-            if (!obj)
+            var managerObject = GameObject.Find(OBJ_NAME);
+            if (!managerObject)
             {
-                obj = new GameObject(OBJ_NAME);
-                current_ = obj.AddComponent<DFCGM>();
-                current_.DFCobjectPool = obj.AddComponent<PRIVORAObjectPool>();
-                current_.chatManager = obj.AddComponent<PRIVORAChatManager>();
-                current_.horseBoard = obj.AddComponent<PRIVORAHorseBoard>();
-                DontDestroyOnLoad(obj);
+                managerObject = new GameObject(OBJ_NAME);
+                current_ = managerObject.AddComponent<DFCGM>();
+                current_.DFCobjectPool = managerObject.AddComponent<PRIVORAObjectPool>();
+                current_.chatManager = managerObject.AddComponent<PRIVORAChatManager>();
+                current_.horseBoard = managerObject.AddComponent<PRIVORAHorseBoard>();
+                DontDestroyOnLoad(managerObject);
             }
             else
             {
-                current_ = obj.GetComponent<DFCGM>();
+                current_ = managerObject.GetComponent<DFCGM>();
             }
 
             return current_;
@@ -2627,9 +2627,9 @@ public class DFCGM : PRIVORAGameManager
 
 
         GameObject changPrefabHead = changeModelObj.GetComponentInChildren<SkinnedMeshRenderer>().gameObject;
-        SkinnedMeshRenderer[] array = baller.GetComponentsInChildren<SkinnedMeshRenderer>(true);
-        GameObject head = array[0].gameObject;
-        GameObject body = array[1].gameObject;
+        SkinnedMeshRenderer[] skinnedRenderers = baller.GetComponentsInChildren<SkinnedMeshRenderer>(true);
+        GameObject head = skinnedRenderers[0].gameObject;
+        GameObject body = skinnedRenderers[1].gameObject;
 
         // 1. 替换头部
         PRIVORACustom3DModel.Generate(body, changPrefabHead);
@@ -2688,9 +2688,9 @@ public class DFCGM : PRIVORAGameManager
         // The number is padded to two digits after a literal "0". Number 7 becomes "number_007"
         // and number 12 becomes "number_012".
         texturePath = string.Format("_GameResources/textures/number/number_0{0:d2}", number);
-        Texture2D num = CMM.current.ui.createTexture2DByPath(texturePath);
-        temMatArray[0].SetTexture("_Tex1", num);
-        temMatArray[0].SetTexture("_Tex2", num);
+        Texture2D numberTexture = CMM.current.ui.createTexture2DByPath(texturePath);
+        temMatArray[0].SetTexture("_Tex1", numberTexture);
+        temMatArray[0].SetTexture("_Tex2", numberTexture);
         tempBaller.GetComponent<Renderer>().materials = temMatArray;
     }
 
