@@ -37,13 +37,13 @@ public class DaShengGuiLaiSkillAI : DribblingAI
 		this.isExe8m = false;
 		this.isExeThinkCutIn = false;
 		this.isDribblingInGoal = false;
-		float num = GM.current.field.Length * 0.5f;
+		float halfLength = GM.current.field.Length * 0.5f;
 		// Sign of the opponent's goal along z, either +1 or -1. A goal at z 0 would divide by
 		// zero.
-		float num2 = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
+		float goalSide = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
 		Football football = CoreGameManager.current.football;
 		float z = currentBaller.team.attackForward.z;
-		float num3 = currentBaller.transform.position.x;
+		float laneX = currentBaller.transform.position.x;
 		float minExclusive = 0f;
 		// Wide midfielders aim at a random lane 26 to 33 units out on their own side, with the
 		// sign flipped by the attack direction; everyone else keeps their current x.
@@ -51,16 +51,16 @@ public class DaShengGuiLaiSkillAI : DribblingAI
 		{
 			minExclusive = -26f * z;
 			float maxExclusive = -33f * z;
-			num3 = UnityEngine.Random.Range(minExclusive, maxExclusive);
+			laneX = UnityEngine.Random.Range(minExclusive, maxExclusive);
 		}
 		else if (currentBaller.formationPosInfo.cardPosition == CardPostion.RM)
 		{
 			minExclusive = 26f * z;
 			float maxExclusive2 = 33f * z;
-			num3 = UnityEngine.Random.Range(minExclusive, maxExclusive2);
+			laneX = UnityEngine.Random.Range(minExclusive, maxExclusive2);
 		}
 		// 52.5 is half the field length used as the goal-line z.
-		Vector3 targetPos = new Vector3(num3, 0f, currentBaller.team.attackForward.z * 52.5f);
+		Vector3 targetPos = new Vector3(laneX, 0f, currentBaller.team.attackForward.z * 52.5f);
 		currentBaller.TurnToAtOnce(targetPos);
 		CoreGameManager.current.stopKinetic();
 		currentBaller.removeFaLaoZuZhouBuff();
@@ -84,24 +84,24 @@ public class DaShengGuiLaiSkillAI : DribblingAI
 			}
 			if (CoreGameManager.current.playMode == PlayMode.AutoPlay || currentBaller.team == CoreGameManager.current.teamB)
 			{
-				bool flag = this.canShoot(currentBaller);
-				bool flag2 = this.canPass(currentBaller);
+				bool shootReady = this.canShoot(currentBaller);
+				bool passReady = this.canPass(currentBaller);
 				// A wide midfielder with a pass available does not shoot; after 0.5 seconds of
 				// pass chances the dribble ends with the pass flag set.
-				if (flag2)
+				if (passReady)
 				{
 					thinkPassTime -= GM.current.deltaTime;
 					if (currentBaller.formationPosInfo.cardPosition == CardPostion.RM || currentBaller.formationPosInfo.cardPosition == CardPostion.LM)
 					{
-						flag = false;
+						shootReady = false;
 					}
 				}
-				if (flag)
+				if (shootReady)
 				{
 					this.stopThisAi(currentBaller);
 					break;
 				}
-				if (flag2 && thinkPassTime < 0f)
+				if (passReady && thinkPassTime < 0f)
 				{
 					this.stopThisAi(currentBaller);
 					currentBaller.isDribblingThinkPassOK = true;
@@ -123,15 +123,15 @@ public class DaShengGuiLaiSkillAI : DribblingAI
 			if (!this.isCutIn)
 			{
 				float z2 = currentBaller.transform.position.z;
-				float num4 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, new Vector3(0f, 0f, num2 * 52.5f));
+				float goalLineDistance = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, new Vector3(0f, 0f, goalSide * 52.5f));
 				z2 = Mathf.Abs(z2);
 				// Cuts in for sure within 4 units of the goal line, and with even odds within 8
 				// units; isExe8m is then set, so that roll is made once.
-				if (num - z2 <= 4f)
+				if (halfLength - z2 <= 4f)
 				{
 					this.isCutIn = true;
 				}
-				else if (num - z2 <= 8f && !this.isExe8m)
+				else if (halfLength - z2 <= 8f && !this.isExe8m)
 				{
 					this.isExe8m = true;
 					if (CCMath.Randaom1_101() > 50)
@@ -139,15 +139,15 @@ public class DaShengGuiLaiSkillAI : DribblingAI
 						this.isCutIn = true;
 					}
 				}
-				else if (num4 <= 20f && currentBaller.theOtherTeam.myTeamBestDefender != null)
+				else if (goalLineDistance <= 20f && currentBaller.theOtherTeam.myTeamBestDefender != null)
 				{
 					float magnitude = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.myTeamBestDefender.transform.position);
-					Vector3 from = new Vector3(0f, 0f, num2 * 52.5f) - this.transform.position;
+					Vector3 from = new Vector3(0f, 0f, goalSide * 52.5f) - this.transform.position;
 					Vector3 to = currentBaller.theOtherTeam.myTeamBestDefender.transform.position - this.transform.position;
-					float num5 = Vector3.Angle(from.normalized, to.normalized);
+					float defenderAngle = Vector3.Angle(from.normalized, to.normalized);
 					// Cuts in when the best defender is more than 5 units away and more than 60
 					// degrees off the line to goal.
-					if (magnitude > 5f && num5 > 60f)
+					if (magnitude > 5f && defenderAngle > 60f)
 					{
 						this.isCutIn = true;
 					}
@@ -165,7 +165,7 @@ public class DaShengGuiLaiSkillAI : DribblingAI
 				{
 					// Aims half a unit past the goal line at the centre, so the run does not stop
 					// short of it.
-					targetPos = new Vector3(0f, 0f, (num + 0.5f) * num2);
+					targetPos = new Vector3(0f, 0f, (halfLength + 0.5f) * goalSide);
 					currentBaller.TurnToAtOnce(targetPos);
 				}
 			}
