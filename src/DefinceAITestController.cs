@@ -10,18 +10,18 @@ public class DefinceAITestController : BallerController {
 			return;
 		}
 
-		foreach(Baller baller2 in CoreGameManager.current.teamB.ballers)
+		foreach(Baller teamBaller in CoreGameManager.current.teamB.ballers)
 		{
-			baller2.gameObject.SetActive(false);
+			teamBaller.gameObject.SetActive(false);
 		}
 		// Always takes the starting card at index 3 of team B.
-		int num = 3;
-		CardData cardData = CoreGameManager.current.teamB.data.lineup.cardStarting[num];
+		int slot = 3;
+		CardData cardData = CoreGameManager.current.teamB.data.lineup.cardStarting[slot];
 		int resId = cardData.resId;
 		GM.current.changeModel(base.gameObject, resId, CoreGameManager.current.teamB.data);
 		this.baller.syncData(cardData);
 		this.baller.team = CoreGameManager.current.teamB;
-		CoreGameManager.current.teamB.ballers[num] = this.baller;
+		CoreGameManager.current.teamB.ballers[slot] = this.baller;
 
 		this.baller.setInitPosition(base.transform.position);
 		this.baller.syncRealData();
