@@ -242,10 +242,10 @@ public class DrawBoard : CCMaskBehaviour
  
         // dfuCard_ is reset per entry, and a server id missing from the local table is skipped.
         DrawCard dfuCard_ = null;
-        var array = getDrawCardInfoWrapper.drawCardList;
-        for (int i = 0, cnt = array.Length; i < cnt; i++)
+        var serverDrawCards = getDrawCardInfoWrapper.drawCardList;
+        for (int i = 0, cnt = serverDrawCards.Length; i < cnt; i++)
         {
-            var ele = array[i];
+            var ele = serverDrawCards[i];
             dfuCard_ = null;
             for (int j = 0, cnt1 = drawCards_.Length; j < cnt1; j++)
             {

@@ -364,39 +364,39 @@ public class DrawBoardItem : MonoBehaviour
 			else
 			{
 				string msg2 = "";
-				string text2 = "";
+				string giftName = "";
 				if (drawCard_.type == DrawCardType.FetterLevelUp)
 				{
-					text2 = "默契卡";
+					giftName = "默契卡";
 				}
 				else if (drawCard_.type == DrawCardType.CardGroup)
 				{
-					text2 = "卡组合约碎片";
+					giftName = "卡组合约碎片";
 				}
 				else
 				{
-					text2 = "球员";
+					giftName = "球员";
 				}
 				if (drawCard_.times == 1)
 				{
 					if (GM.current.playerClub.scoutTicket >= drawCard_.costNumber * discountValue / 100)
 					{
-						msg2 = string.Format(l.localize("确定用{0} <sprite=ConsumeItem/ConsumeItem701 size=25/>\n购买<color=red>{1}金币</color>(<color=#FF6400>同时获赠一个{2}</color>)吗?"), drawCard_.costNumber * discountValue / 100, extraMoneyBase_, text2);
+						msg2 = string.Format(l.localize("确定用{0} <sprite=ConsumeItem/ConsumeItem701 size=25/>\n购买<color=red>{1}金币</color>(<color=#FF6400>同时获赠一个{2}</color>)吗?"), drawCard_.costNumber * discountValue / 100, extraMoneyBase_, giftName);
 					}
 					else
 					{
-						msg2 = string.Format(l.localize("球探卷不足\n是否确定用{0} <sprite=Currency/Currency5 size=25/> 兑换{1} <sprite=ConsumeItem/ConsumeItem701 size=25/>\n 购买<color=red>{2}金币</color>(<color=#FF6400>同时获赠一个{3}</color>)吗?"), drawCard_.costNumber * discountValue / 100 - GM.current.playerClub.scoutTicket, drawCard_.costNumber * discountValue / 100 - GM.current.playerClub.scoutTicket, extraMoneyBase_, text2);
+						msg2 = string.Format(l.localize("球探卷不足\n是否确定用{0} <sprite=Currency/Currency5 size=25/> 兑换{1} <sprite=ConsumeItem/ConsumeItem701 size=25/>\n 购买<color=red>{2}金币</color>(<color=#FF6400>同时获赠一个{3}</color>)吗?"), drawCard_.costNumber * discountValue / 100 - GM.current.playerClub.scoutTicket, drawCard_.costNumber * discountValue / 100 - GM.current.playerClub.scoutTicket, extraMoneyBase_, giftName);
 					}
 				}
 				else if (drawCard_.times == 10)
 				{
 					if (GM.current.playerClub.scoutTicket >= drawCard_.costNumber * discountValue / 100)
 					{
-						msg2 = string.Format(l.localize("确定用{0} <sprite=ConsumeItem/ConsumeItem701 size=25/>\n购买<color=red>{1}金币</color>(<color=#FF6400>同时获赠十个{2}</color>)吗?"), drawCard_.costNumber * discountValue / 100, extraMoneyBase_, text2);
+						msg2 = string.Format(l.localize("确定用{0} <sprite=ConsumeItem/ConsumeItem701 size=25/>\n购买<color=red>{1}金币</color>(<color=#FF6400>同时获赠十个{2}</color>)吗?"), drawCard_.costNumber * discountValue / 100, extraMoneyBase_, giftName);
 					}
 					else
 					{
-						msg2 = string.Format(l.localize("球探卷不足\n是否确定用{0} <sprite=Currency/Currency5 size=25/> 兑换{1} <sprite=ConsumeItem/ConsumeItem701 size=25/>\n 购买<color=red>{2}金币</color>(<color=#FF6400>同时获赠十个{3}</color>)吗?"), drawCard_.costNumber * discountValue / 100 - GM.current.playerClub.scoutTicket, drawCard_.costNumber * discountValue / 100 - GM.current.playerClub.scoutTicket, extraMoneyBase_, text2);
+						msg2 = string.Format(l.localize("球探卷不足\n是否确定用{0} <sprite=Currency/Currency5 size=25/> 兑换{1} <sprite=ConsumeItem/ConsumeItem701 size=25/>\n 购买<color=red>{2}金币</color>(<color=#FF6400>同时获赠十个{3}</color>)吗?"), drawCard_.costNumber * discountValue / 100 - GM.current.playerClub.scoutTicket, drawCard_.costNumber * discountValue / 100 - GM.current.playerClub.scoutTicket, extraMoneyBase_, giftName);
 					}
 				}
 				ConfirmBoard _confirmBoard2 = CMM.current.ui.show<ConfirmBoard>("Prefabs/UI/DynamicReading/", msg2);

@@ -16,10 +16,10 @@ public class DrawCardBallerMove : MonoBehaviour
     {
         // Applying the root-motion delta by hand here; defining OnAnimatorMove stops Unity from
         // moving the transform itself.
-        Vector3 vector = animator_.deltaPosition;
+        Vector3 rootDelta = animator_.deltaPosition;
         // Zeroing x drops sideways motion.
-        vector.x = 0f;
+        rootDelta.x = 0f;
         this.transform.LookAt(target.transform);
-        transform.position += vector;
+        transform.position += rootDelta;
     }
 }

@@ -212,11 +212,11 @@ public class DrawTenPanel : CCMaskBehaviour
             case AddDrawCardType.CardToCardSoulStoneHorse:
                 if (FIFAAbilityLevel.Equals("世界级"))
                 {
-                    var str1 = "普通球探";
+                    var scoutName = "普通球探";
                     if (drawCard_.type == DrawCardType.FixTime)
-                        str1 = "位置球探";
+                        scoutName = "位置球探";
                     message = string.Format(l.localize("<color=#ff7200>恭喜:</color><color=#ff7200>{4}</color>俱乐部从<color=#ff7200>{5}</color>获得<color={0}>{1}</color>球星<color={2}>{3}</color>合约，升星在即。"),
-                        "#ffb100",  FIFAAbilityLevel, "#ffb100", cardName, GM.current.playerClub.name, str1);
+                        "#ffb100",  FIFAAbilityLevel, "#ffb100", cardName, GM.current.playerClub.name, scoutName);
                 }
                 else
                 {
@@ -227,11 +227,11 @@ public class DrawTenPanel : CCMaskBehaviour
             case AddDrawCardType.DrawCardHorse:
                 if (FIFAAbilityLevel.Equals("世界级"))
                 {
-                    var str = "普通球探";
+                    var scoutName = "普通球探";
                     if (drawCard_.type == DrawCardType.FixTime)
-                        str = "位置球探";
+                        scoutName = "位置球探";
                     message = string.Format(l.localize("<color=#ff7200>恭喜:</color><color=#ff7200>{4}</color>俱乐部从<color=#ff7200>{5}</color>获得<color={0}>{1}</color>球星<color={2}>{3}</color>合约，球队实力大增。"),
-                        "#ffb100",  FIFAAbilityLevel, "#ffb100", cardName, GM.current.playerClub.name, str);
+                        "#ffb100",  FIFAAbilityLevel, "#ffb100", cardName, GM.current.playerClub.name, scoutName);
                 }
                 else
                 {
