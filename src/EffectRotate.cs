@@ -12,13 +12,13 @@ public class EffectRotate : MonoBehaviour
 		// Unscaled time keeps the spin going when Time.timeScale is 0. Speeds are degrees per
 		// second.
 		float unscaledDeltaTime = Time.unscaledDeltaTime;
-		float num = this.SpeedX * unscaledDeltaTime;
-		float num2 = this.SpeedY * unscaledDeltaTime;
-		float num3 = this.SpeedZ * unscaledDeltaTime;
-		bool flag = this.mTransform != null;
-		if (flag)
+		float angleX = this.SpeedX * unscaledDeltaTime;
+		float angleY = this.SpeedY * unscaledDeltaTime;
+		float angleZ = this.SpeedZ * unscaledDeltaTime;
+		bool hasTransform = this.mTransform != null;
+		if (hasTransform)
 		{
-			this.mTransform.Rotate(num, num2, num3);
+			this.mTransform.Rotate(angleX, angleY, angleZ);
 		}
 	}
 
