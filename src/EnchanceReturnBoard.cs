@@ -47,34 +47,34 @@ public class EnchanceReturnBoard : MonoBehaviour {
 
                 Item playerClubItem = playerClub_.items.FirstOrDefault(a => a.id == wrapperItem.id);
 
-                int num = 0;
+                int returnedCount = 0;
 
                 if (playerClubItem == null)
                 {
-                    num = wrapperItem.number;
+                    returnedCount = wrapperItem.number;
                 }
                 else if (wrapperItem.number > playerClubItem.number)
                 {
                     //防中间状态 例如更新过道具数量 但是wrapper没有更新
                     if (playerClubItem.number < 0)
                     {
-                        num = wrapperItem.number;
+                        returnedCount = wrapperItem.number;
                     }
                     else
                     {
-                        num = wrapperItem.number - playerClubItem.number;
+                        returnedCount = wrapperItem.number - playerClubItem.number;
                     }
                 }
                 else
                 {
-                    num = wrapperItem.number;
+                    returnedCount = wrapperItem.number;
                 }
 
                 EnchanceReturnItem itemSource = CMM.current.ui.show<EnchanceReturnItem>(ContentTrans_);
 
                 var consumeItem = CCEntityFactory.create<ConsumeItem>(wrapperItem.id);
 
-                itemSource.loadData(consumeItem, num);
+                itemSource.loadData(consumeItem, returnedCount);
             }
         }
 

@@ -138,17 +138,17 @@ public class EnchantBoard : CCMaskBehaviour
     {
         // Stores the amount left after subtracting currentNumber from the owned count. Calling
         // again for the same id and type overwrites the entry instead of adding a second one.
-        var num = item.number - currentNumber;
+        var leftNumber = item.number - currentNumber;
         var submit = currentSubmitItems_.FirstOrDefault(a => a.id == item.id && a.type == item.type);
         if (submit != null)
         {
-            submit.number = num;
+            submit.number = leftNumber;
             return;
         }
         ItemGroupItem i = new ItemGroupItem();
         i.id = item.id;
         i.type = item.type;
-        i.number = num;
+        i.number = leftNumber;
         currentSubmitItems_.Add(i);
     }
 
@@ -178,11 +178,11 @@ public class EnchantBoard : CCMaskBehaviour
         selectArmor_ = armor;
         enchantmentLevel_ = armor.enchantment.level;
         Enchantment[] enchants = CCEntityFactory.createBySource<Enchantment>();
-        Enchantment[] enchants1 = enchants.Where(a => a.typeId == armor.enchantmentTypeId).ToArray();
+        Enchantment[] typeEnchants = enchants.Where(a => a.typeId == armor.enchantmentTypeId).ToArray();
         // Top level is taken as the count of rows for this type minus one. This assumes levels run
         // from 0 with no gaps; otherwise maxEnchantment_ can be null and later reads of it will
         // throw.
-        int maxLevel = enchants1.Length - 1;
+        int maxLevel = typeEnchants.Length - 1;
         maxEnchantment_ = enchants.FirstOrDefault(a => a.typeId == armor.enchantmentTypeId && a.level == maxLevel);
         tmpCurrentEnchantment = enchants.FirstOrDefault(a => a.typeId == armor.enchantmentTypeId && a.level == armor.enchantment.level);
         idxStartFromOne_ = idxStartFromOne;

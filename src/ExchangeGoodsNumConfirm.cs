@@ -102,31 +102,31 @@ public class ExchangeGoodsNumConfirm : CCMaskBehaviour {
         int[] userItemNumber=new int[length];
         for (int i = 0; i < length; i++) {
  
-            DisplayItem item1 = CMM.current.ui.show(typeof(CupMatchRewardItemCell), needContent_) as DisplayItem;
-            if (item1 != null) {
-                item1.loadData(exchangeInfo.itemGroup.groupItems[i]);
-                item1.ChangeTetColor( Color.white);
+            DisplayItem needCell = CMM.current.ui.show(typeof(CupMatchRewardItemCell), needContent_) as DisplayItem;
+            if (needCell != null) {
+                needCell.loadData(exchangeInfo.itemGroup.groupItems[i]);
+                needCell.ChangeTetColor( Color.white);
                 // Diamonds are checked against the club balance and greyed out when short. Otherwise
                 // their slot in userItemNumber is filled from the club balance.
                 if(exchangeInfo.itemGroup.groupItems[i].type == ClassType.Diamond){
-                    item1.ChangeTxt(GM.current.playerClub.diamond);
+                    needCell.ChangeTxt(GM.current.playerClub.diamond);
                     if(GM.current.playerClub.diamond < exchangeInfo.itemGroup.groupItems[i].number){
-                        item1.ChangeTetColor(new Color(0.67f,0.67f,0.67f));
+                        needCell.ChangeTetColor(new Color(0.67f,0.67f,0.67f));
                 } else {
                         userItemNumber[i] = GM.current.playerClub.diamond / exchangeInfo.itemGroup.groupItems[i].number;
                 }
                 }else{
-                    Item item2 = CCEntityFactory.create(exchangeInfo.itemGroup.groupItems[i].type, exchangeInfo.itemGroup.groupItems[i].id) as Item;
+                    Item ownedItem = CCEntityFactory.create(exchangeInfo.itemGroup.groupItems[i].type, exchangeInfo.itemGroup.groupItems[i].id) as Item;
                     // Negative counts are shown as 0.
-                    item1.ChangeTxt(item2.number < 0 ? 0 : item2.number);
-                    if (item2 != null&&item2.number>=exchangeInfo.itemGroup.groupItems[i].number)
+                    needCell.ChangeTxt(ownedItem.number < 0 ? 0 : ownedItem.number);
+                    if (ownedItem != null&&ownedItem.number>=exchangeInfo.itemGroup.groupItems[i].number)
                     {
                         // Integer division drops remainders. For example, holding 25 with 10
                         // needed per exchange gives 2.
-                        userItemNumber[i] = item2.number / exchangeInfo.itemGroup.groupItems[i].number;
+                        userItemNumber[i] = ownedItem.number / exchangeInfo.itemGroup.groupItems[i].number;
                     }
                     else{
-                        item1.ChangeTetColor(new Color(0.67f,0.67f,0.67f));
+                        needCell.ChangeTetColor(new Color(0.67f,0.67f,0.67f));
                 }
             }
         }
@@ -323,9 +323,9 @@ public class ExchangeGoodsNumConfirm : CCMaskBehaviour {
         // Server results are applied to local data before the reward dialog shows them.
         itemExchange.syncToMemory();
 
-        RechargeGiftItemConfirm confirm0 = CMM.current.ui.show<RechargeGiftItemConfirm>(); 
+        RechargeGiftItemConfirm rewardConfirm = CMM.current.ui.show<RechargeGiftItemConfirm>(); 
         // Waits until the reward dialog has loaded before the board is refreshed.
-        yield return StartCoroutine(confirm0.onLoadData(itemExchange.itemGroup));
+        yield return StartCoroutine(rewardConfirm.onLoadData(itemExchange.itemGroup));
 
         // The board is refreshed before this dialog is destroyed, while the dialog is still under
         // that board in the hierarchy. The call requires an ExchangeGoodsBoard among the parents.
