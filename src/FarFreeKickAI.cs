@@ -41,11 +41,11 @@ public class FarFreeKickAI : SingleMatchNoramlAI
         // Ascending order on holdGrade followed by Last() picks the highest grade; on ties, the
         // last of the equal entries in list order wins. Last() throws if no other non-offline
         // teammate remains.
-        Baller baller2 = (from a in CoreGameManager.current.getNoneOffLineBallers(currentBaller.team.ballers, currentBaller)
+        Baller bestHolder = (from a in CoreGameManager.current.getNoneOffLineBallers(currentBaller.team.ballers, currentBaller)
             where a != currentBaller
             orderby a.gradeData.holdGrade
             select a).Last<Baller>();
-        return baller2;
+        return bestHolder;
     }
 
     private void resetPosition(Baller currentBaller)
@@ -63,26 +63,26 @@ public class FarFreeKickAI : SingleMatchNoramlAI
         position.y = 0f;
         gkBaller.transform.position = position;
         gkBaller.TurnToAtOnce(football.transform.position);
-        Vector3 position2 = currentBaller.team.goalmouthCenterPoint + currentBaller.team.attackForward * 0.5f;
-        position2.y = 0f;
-        currentBaller.team.GKBaller.transform.position = position2;
+        Vector3 ownKeeperPosition = currentBaller.team.goalmouthCenterPoint + currentBaller.team.attackForward * 0.5f;
+        ownKeeperPosition.y = 0f;
+        currentBaller.team.GKBaller.transform.position = ownKeeperPosition;
         currentBaller.team.GKBaller.TurnToAtOnce(football.transform.position);
         currentBaller.StopRigibodyMove();
         currentBaller.transform.position = foulPlace - currentBaller.team.attackForward * 1f;
         currentBaller.TurnToAtOnce(football.transform.position);
         // Opponents within 5 units of the taker's new spot, one unit behind the ball, are moved 5
         // units along z to clear room around the kick.
-        Baller[] array = (from a in currentBaller.theOtherTeam.ballers
+        Baller[] nearbyOpponents = (from a in currentBaller.theOtherTeam.ballers
             where currentBaller.disBetweenTwoPoints(currentBaller.transform.position, a.transform.position) < 5f
             select a).ToArray<Baller>();
-        if (array.Length > 0)
+        if (nearbyOpponents.Length > 0)
         {
-            foreach (Baller baller in array)
+            foreach (Baller baller in nearbyOpponents)
             {
                 // The push direction depends on which team takes the kick: +5 on z for teamA, -5
                 // for teamB.
-                int num = (currentBaller.team != CoreGameManager.current.teamA) ? -5 : 5;
-                baller.transform.position += new Vector3(0f, 0f, (float)num);
+                int pushZ = (currentBaller.team != CoreGameManager.current.teamA) ? -5 : 5;
+                baller.transform.position += new Vector3(0f, 0f, pushZ);
             }
         }
         refereeBaller.StopRigibodyMove();
@@ -182,21 +182,21 @@ public class FarFreeKickAI : SingleMatchNoramlAI
                 if (triggerAICondition != null)
                 {
                     AI<Baller> ai = currentBaller.findSkillAI();
-                    bool flag = false;
+                    bool skillRollPassed = false;
                     // randomSkillRate is compared against a per-side threshold: MatchSkillHomeOdds
                     // for teamA, data.skillGuestOdds for teamB.
                     if (currentBaller.team == CoreGameManager.current.teamA && currentBaller.randomSkillRate < currentBaller.MatchSkillHomeOdds)
                     {
-                        flag = true;
+                        skillRollPassed = true;
                     }
                     else if (currentBaller.team == CoreGameManager.current.teamB && currentBaller.randomSkillRate < (float)currentBaller.data.skillGuestOdds)
                     {
-                        flag = true;
+                        skillRollPassed = true;
                     }
                     // The skill also needs the team to hold at least activeSkillPoints; when it
                     // fires, this AI unfreezes everyone and hands over to the skill behaviour's
                     // AI.
-                    if (flag && triggerAICondition.ready(currentBaller, ai, null) && currentBaller.data.activeSkillPoints <= currentBaller.team.data.points)
+                    if (skillRollPassed && triggerAICondition.ready(currentBaller, ai, null) && currentBaller.data.activeSkillPoints <= currentBaller.team.data.points)
                     {
                         this.stopThisAi(currentBaller);
                         this.exeActiveSkill(currentBaller);
@@ -262,21 +262,21 @@ public class FarFreeKickAI : SingleMatchNoramlAI
         currentBaller.animator.SetFloat(this.param.paramName, this.param.startParamValue);
         currentBaller.StartCoroutine(this.exeDefenceBallers());
         // The kick waits for the pass animation's hit time before the ball actually leaves.
-        float time2 = this.param.hitTime;
-        while (time2 > 0f)
+        float hitWait = this.param.hitTime;
+        while (hitWait > 0f)
         {
-            time2 -= GM.current.deltaTime;
+            hitWait -= GM.current.deltaTime;
             yield return new WaitForEndOfFrame();
         }
         this.isKickWhenExecute = true;
         this.onBeforeRealExecute(currentBaller, passedBaller);
         Vector3 position = passedBaller.transform.position;
-        // Random.Range with int arguments excludes the upper bound, so num is 1 or 2, an even pick
+        // Random.Range with int arguments excludes the upper bound, so kickSound is 1 or 2, an even pick
         // between the two kick sounds.
-        int num = UnityEngine.Random.Range(1, 3);
+        int kickSound = UnityEngine.Random.Range(1, 3);
         CMM.current.backgroudMusic.Stop();
         CMM.current.soundEffect.volume = 1f;
-        if (num == 1)
+        if (kickSound == 1)
         {
             CMM.current.playSoundEffect("Audio/_21KickBall1");
         }
