@@ -16,14 +16,14 @@ public class FishSkillAI : HeadingShootSkillAI
 
 	protected override Vector3 getForwardPoint(Baller currentBaller, Vector3 shootPoint)
 	{
-		Vector3 a = currentBaller.theOtherTeam.goalmouthCenterPoint;
+		Vector3 goalCenter = currentBaller.theOtherTeam.goalmouthCenterPoint;
 		float y = 0f;
-		Vector3 vector = new Vector3(a.x, y, a.z);
-		Vector3 a2 = new Vector3(shootPoint.x, y, shootPoint.z);
-		Vector3 vector2 = a2 - vector;
-		Vector3 normalized = vector2.normalized;
-		float d = 1f;
-		return a2 + normalized * d;
+		Vector3 goalFlat = new Vector3(goalCenter.x, y, goalCenter.z);
+		Vector3 shootFlat = new Vector3(shootPoint.x, y, shootPoint.z);
+		Vector3 awayFromGoal = shootFlat - goalFlat;
+		Vector3 normalized = awayFromGoal.normalized;
+		float extraDistance = 1f;
+		return shootFlat + normalized * extraDistance;
 	}
 
 	protected override void stopThisAi(Baller currentBaller)

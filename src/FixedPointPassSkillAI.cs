@@ -57,23 +57,23 @@ public class FixedPointPassSkillAI : PassAI
 			{
 				for (int i = 0; i < ballers.Length; i++)
 				{
-					Baller baller2 = ballers[i];
-					if (baller2.positionType != CardPostionMini.GK && currentBaller.inHeadingArea(currentBaller, baller2) && baller2.transform.position.z * baller2.team.attackForward.z > 36f)
+					Baller candidate = ballers[i];
+					if (candidate.positionType != CardPostionMini.GK && currentBaller.inHeadingArea(currentBaller, candidate) && candidate.transform.position.z * candidate.team.attackForward.z > 36f)
 					{
-						this.ballersInHeadingArea_.Add(baller2);
+						this.ballersInHeadingArea_.Add(candidate);
 					}
 				}
 			}
 			if (ballersInHeadingArea_.Count > 0)
 			{
-				Baller[] array = this.ballersInHeadingArea_.OrderByDescending((Baller a) => a.data.header).ToArray();
-				int num = array.Length;
+				Baller[] byHeader = this.ballersInHeadingArea_.OrderByDescending((Baller a) => a.data.header).ToArray();
+				int candidateCount = byHeader.Length;
 				// With the array sorted by header, the index is capped at 2, so one of the best
 				// three headers is picked; the upper bound is assumed to be exclusive, which keeps
 				// a 1- or 2-element array in range.
-				int num2 = CCMath.RandaomA_B(0, num);
-				num2 = Mathf.Min(2, num2);
-				nextBaller_ = array[num2];
+				int pick = CCMath.RandaomA_B(0, candidateCount);
+				pick = Mathf.Min(2, pick);
+				nextBaller_ = byHeader[pick];
 			}
 		}
 		Vector3 position = this.nextBaller_.transform.position;
