@@ -162,14 +162,14 @@ public class FootBallAnimatorController : MonoBehaviour
     /// </summary>
     public void playDaiQiu(Baller pBaller, out float dribblingTimeLimit)
     {
-        int num = UnityEngine.Random.Range(0, states.Length);
-        dribblingTimeLimit = statesTime[num];
-        playDaiQiuAnimator(pBaller, states[num]);
+        int stateIndex = UnityEngine.Random.Range(0, states.Length);
+        dribblingTimeLimit = statesTime[stateIndex];
+        playDaiQiuAnimator(pBaller, states[stateIndex]);
     }
 
     public void playDaiQiu(Baller pBaller)
     {
-        int num = UnityEngine.Random.Range(0, states.Length);
-        playDaiQiuAnimator(pBaller, states[num]);
+        int stateIndex = UnityEngine.Random.Range(0, states.Length);
+        playDaiQiuAnimator(pBaller, states[stateIndex]);
     }
 }

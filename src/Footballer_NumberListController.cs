@@ -28,12 +28,12 @@ public class Footballer_NumberListController : MonoBehaviour {
       if(clocks[i].id / 100 != matchMonth) {
         continue;
       }
-      GameObject obj = Object.Instantiate(prefabObj);
-      obj.name = "day_" + (index + 1);
-      obj.transform.SetParent(transform, false);
-      obj.AddComponent<SignItem>();
+      GameObject dayItem = Object.Instantiate(prefabObj);
+      dayItem.name = "day_" + (index + 1);
+      dayItem.transform.SetParent(transform, false);
+      dayItem.AddComponent<SignItem>();
 
-      RectTransform rectTrans = obj.GetComponent<RectTransform>();
+      RectTransform rectTrans = dayItem.GetComponent<RectTransform>();
       // Index 5 with four columns lands in column 1, row 1, so the offsets are one cell width and
       // one cell height down, plus 1-2% gaps.
       rectTrans.anchoredPosition = beginPosition +

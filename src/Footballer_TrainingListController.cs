@@ -27,12 +27,12 @@ public class Footballer_TrainingListController : MonoBehaviour {
       if(clocks[i].id / 100 != matchMonth) {
         continue;
       }
-      GameObject obj = Object.Instantiate(prefabObj);
-      obj.name = "day_" + (index + 1);
-      obj.transform.SetParent(transform, false);
-      obj.AddComponent<SignItem>();
+      GameObject dayItem = Object.Instantiate(prefabObj);
+      dayItem.name = "day_" + (index + 1);
+      dayItem.transform.SetParent(transform, false);
+      dayItem.AddComponent<SignItem>();
 
-      RectTransform rectTrans = obj.GetComponent<RectTransform>();
+      RectTransform rectTrans = dayItem.GetComponent<RectTransform>();
       // With three columns index 4 sits in column 1, row 1, using a 4% horizontal gap and a 10%
       // vertical gap.
       rectTrans.anchoredPosition = beginPosition +
