@@ -32,19 +32,19 @@ public class Forcefield_Mobile : MonoBehaviour
 	public void OnHit(Vector3 hitPoint, float hitAlpha = 1f)
 	{
 		// Hits within ReactSpeed seconds of the last accepted hit are dropped.
-		bool flag = this.curTime >= this.ReactSpeed;
-		if (flag)
+		bool canReact = this.curTime >= this.ReactSpeed;
+		if (canReact)
 		{
 			// The point is stored in the shield mesh's local space, and w holds hit strength
 			// clamped to 0..1.
-			Vector4 vector = this.mesh.transform.InverseTransformPoint(hitPoint);
-			vector.w = Mathf.Clamp(hitAlpha, 0f, 1f);
-			this.shaderProps[this.curProp] = vector;
+			Vector4 hitProp = this.mesh.transform.InverseTransformPoint(hitPoint);
+			hitProp.w = Mathf.Clamp(hitAlpha, 0f, 1f);
+			this.shaderProps[this.curProp] = hitProp;
 			this.curTime = 0f;
 			this.curProp++;
 			// Slots are reused round-robin, so a seventh hit overwrites the first.
-			bool flag2 = this.curProp == this.interpolators;
-			if (flag2)
+			bool allSlotsUsed = this.curProp == this.interpolators;
+			if (allSlotsUsed)
 			{
 				this.curProp = 0;
 			}
@@ -55,11 +55,11 @@ public class Forcefield_Mobile : MonoBehaviour
 	{
 		for (int i = 0; i < this.interpolators; i++)
 		{
-			Vector4 vector = this.shaderProps[i];
-			vector.w = 0f;
+			Vector4 fadedProp = this.shaderProps[i];
+			fadedProp.w = 0f;
 			// w moves toward 0 by deltaTime*DecaySpeed each frame: at 60 fps with DecaySpeed 2, 1
 			// becomes about 0.967.
-			this.shaderProps[i] = Vector4.Lerp(this.shaderProps[i], vector, Time.deltaTime * this.DecaySpeed);
+			this.shaderProps[i] = Vector4.Lerp(this.shaderProps[i], fadedProp, Time.deltaTime * this.DecaySpeed);
 			this.mat.SetVector(this.shaderPropsID[i], this.shaderProps[i]);
 		}
 	}
