@@ -50,7 +50,7 @@ public class FreeArmorOutputs : MonoBehaviour {
     /// <param name="item">道具</param>
     public void loadData(Item item) {
         item_ = item;
-        bool flag = false;
+        bool anyCareerOutcome = false;
         // Reads at most three drop entries, outCome1 to outCome3, and pairs each with the child of
         // outcomes_ at the same index, so outcomes_ needs at least three children.
         for (int i = 1; i <= 3; i++) {
@@ -59,7 +59,7 @@ public class FreeArmorOutputs : MonoBehaviour {
             // Only small career levels with a career entry are listed; any other drop type hides
             // its slot.
             if(oc!=null && (oc.levelType == OutComeType.CareerSmall || oc.levelType == OutComeType.HardCareerSmall) && oc.careerSmall != null){
-                flag = true;
+                anyCareerOutcome = true;
                 ioc.gameObject.SetActive(true);
                 ioc.loadData(oc);
             }else{
@@ -68,7 +68,7 @@ public class FreeArmorOutputs : MonoBehaviour {
         }
         // When nothing was listed, outCome1's memo is shown, or the localized no-drop text when
         // outCome1 is null.
-        if (flag) {
+        if (anyCareerOutcome) {
             otherOutcome_.gameObject.SetActive(false);
         }else {         //其他产出(暂无掉落)
             otherOutcome_.gameObject.SetActive(true);

@@ -50,16 +50,16 @@ public class FreeKickAI : SingleMatchNoramlAI
         // The rigidbody is switched off after zeroing velocity, so the ball stays where it is
         // placed.
         football.setRigiboadyfalse();
-        float num = shootByLeft ? 1f : -1f;
-        Vector3 localOffset = 1.5f * Vector3.forward + 0.1f * num * Vector3.left;
+        float sideSign = shootByLeft ? 1f : -1f;
+        Vector3 localOffset = 1.5f * Vector3.forward + 0.1f * sideSign * Vector3.left;
         Vector3 position = CoreGameManager.current.getGameWorldPosition(foulPlace, currentBaller.theOtherTeam.goalmouthCenterPoint, localOffset);
         // Lifts the ball to 0.11 so it rests on the grass rather than sinking into it.
         position.y = 0.11f;
         football.transform.position = position;
         defenceWallBallers_ = CoreGameManager.current.displayFreeKickAllBallersFormation(currentBaller);
-        Vector3 position2 = currentBaller.theOtherTeam.goalmouthCenterPoint + (football.transform.position - currentBaller.theOtherTeam.goalmouthCenterPoint).normalized * 1.5f;
-        position2.y = 0f;
-        gkBaller.transform.position = position2;
+        Vector3 keeperPosition = currentBaller.theOtherTeam.goalmouthCenterPoint + (football.transform.position - currentBaller.theOtherTeam.goalmouthCenterPoint).normalized * 1.5f;
+        keeperPosition.y = 0f;
+        gkBaller.transform.position = keeperPosition;
         gkBaller.TurnToAtOnce(football.transform.position);
         currentBaller.StopRigibodyMove();
         currentBaller.transform.position = foulPlace - currentBaller.team.attackForward * 6f;
@@ -149,7 +149,7 @@ public class FreeKickAI : SingleMatchNoramlAI
                 }
             }));
 
-        var num = 0f;
+        var runUpTime = 0f;
         var skill = currentBaller.data.skills[0];
         // Skill slot 0 is only considered when it has an executable behaviour and is of type 6 or
         // has id 1192.
@@ -230,8 +230,8 @@ public class FreeKickAI : SingleMatchNoramlAI
         // still shoots from wherever he is.
         while (currentBaller.disBetweenTwoPoints(football.transform.position, currentBaller.transform.position) > 1.3f)
         {
-            num += GM.current.deltaTime;
-            if (num > 3f)
+            runUpTime += GM.current.deltaTime;
+            if (runUpTime > 3f)
             {
                 break;
             }
