@@ -23,7 +23,7 @@ public class FriendMatchResultInfoAnalysisItem : MonoBehaviour
     public void loadData(string title, ChallengeMatchLogInfo challengeMatchLogInfo, bool isHomeGame = false)
     {
         titleText_.text = title;
-        int num = 0;
+        int combinedCount = 0;
         
         // The home and away branches mirror each other field for field, so a change to one stat
         // needs the same change in both.
@@ -36,28 +36,28 @@ public class FriendMatchResultInfoAnalysisItem : MonoBehaviour
                 opponentText_.text = challengeMatchLogInfo.homeOpponentShoot.ToString();
                 // Each bar is a share of the combined count: 6 our shots and 4 theirs fill our bar
                 // to 6/10 and theirs to 4/10.
-                num = challengeMatchLogInfo.homeOurShoot + challengeMatchLogInfo.homeOpponentShoot;
-                ourProgress_.setValueWithoutText(challengeMatchLogInfo.homeOurShoot, num);
-                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.homeOpponentShoot, num);
-                num = 0;
+                combinedCount = challengeMatchLogInfo.homeOurShoot + challengeMatchLogInfo.homeOpponentShoot;
+                ourProgress_.setValueWithoutText(challengeMatchLogInfo.homeOurShoot, combinedCount);
+                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.homeOpponentShoot, combinedCount);
+                combinedCount = 0;
             }
             else if (title == "射正")
             {
                 ourText_.text = challengeMatchLogInfo.homeOurShootTarget.ToString();
                 opponentText_.text = challengeMatchLogInfo.homeOpponentShootTarget.ToString();
-                num = challengeMatchLogInfo.homeOurShootTarget + challengeMatchLogInfo.homeOpponentShootTarget;
-                ourProgress_.setValueWithoutText(challengeMatchLogInfo.homeOurShootTarget, num);
-                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.homeOpponentShootTarget, num);
-                num = 0;
+                combinedCount = challengeMatchLogInfo.homeOurShootTarget + challengeMatchLogInfo.homeOpponentShootTarget;
+                ourProgress_.setValueWithoutText(challengeMatchLogInfo.homeOurShootTarget, combinedCount);
+                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.homeOpponentShootTarget, combinedCount);
+                combinedCount = 0;
             }
             else if (title == "传球")
             {
                 ourText_.text = challengeMatchLogInfo.homeOurPass.ToString();
                 opponentText_.text = challengeMatchLogInfo.homeOpponentPass.ToString();
-                num = challengeMatchLogInfo.homeOurPass + challengeMatchLogInfo.homeOpponentPass;
-                ourProgress_.setValueWithoutText(challengeMatchLogInfo.homeOurPass, num);
-                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.homeOpponentPass, num);
-                num = 0;
+                combinedCount = challengeMatchLogInfo.homeOurPass + challengeMatchLogInfo.homeOpponentPass;
+                ourProgress_.setValueWithoutText(challengeMatchLogInfo.homeOurPass, combinedCount);
+                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.homeOpponentPass, combinedCount);
+                combinedCount = 0;
             }
             else if (title == "传球成功率")
             {
@@ -82,19 +82,19 @@ public class FriendMatchResultInfoAnalysisItem : MonoBehaviour
             {
                 ourText_.text = challengeMatchLogInfo.homeOurSteals.ToString();
                 opponentText_.text = challengeMatchLogInfo.homeOpponentSteals.ToString();
-                num = challengeMatchLogInfo.homeOurSteals + challengeMatchLogInfo.homeOpponentSteals;
-                ourProgress_.setValueWithoutText(challengeMatchLogInfo.homeOurSteals, num);
-                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.homeOpponentSteals, num);
-                num = 0;
+                combinedCount = challengeMatchLogInfo.homeOurSteals + challengeMatchLogInfo.homeOpponentSteals;
+                ourProgress_.setValueWithoutText(challengeMatchLogInfo.homeOurSteals, combinedCount);
+                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.homeOpponentSteals, combinedCount);
+                combinedCount = 0;
             }
             else if (title == "犯规")
             {
                 ourText_.text = challengeMatchLogInfo.homeOurFoul.ToString();
                 opponentText_.text = challengeMatchLogInfo.homeOpponentFoul.ToString();
-                num = challengeMatchLogInfo.homeOurFoul + challengeMatchLogInfo.homeOpponentFoul;
-                ourProgress_.setValueWithoutText(challengeMatchLogInfo.homeOurFoul, num);
-                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.homeOpponentFoul, num);
-                num = 0;
+                combinedCount = challengeMatchLogInfo.homeOurFoul + challengeMatchLogInfo.homeOpponentFoul;
+                ourProgress_.setValueWithoutText(challengeMatchLogInfo.homeOurFoul, combinedCount);
+                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.homeOpponentFoul, combinedCount);
+                combinedCount = 0;
             }
         }
         else   //客场数据
@@ -106,28 +106,28 @@ public class FriendMatchResultInfoAnalysisItem : MonoBehaviour
                 opponentText_.text = challengeMatchLogInfo.awayOpponentShoot.ToString();
                 // Same share-of-total bars as the home branch, from the away figures: 3 and 7 give
                 // 0.3 and 0.7.
-                num = challengeMatchLogInfo.awayOurShoot + challengeMatchLogInfo.awayOpponentShoot;
-                ourProgress_.setValueWithoutText(challengeMatchLogInfo.awayOurShoot, num);
-                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.awayOpponentShoot, num);
-                num = 0;
+                combinedCount = challengeMatchLogInfo.awayOurShoot + challengeMatchLogInfo.awayOpponentShoot;
+                ourProgress_.setValueWithoutText(challengeMatchLogInfo.awayOurShoot, combinedCount);
+                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.awayOpponentShoot, combinedCount);
+                combinedCount = 0;
             }
             else if (title == "射正")
             {
                 ourText_.text = challengeMatchLogInfo.awayOurShootTarget.ToString();
                 opponentText_.text = challengeMatchLogInfo.awayOpponentShootTarget.ToString();
-                num = challengeMatchLogInfo.awayOurShootTarget + challengeMatchLogInfo.awayOpponentShootTarget;
-                ourProgress_.setValueWithoutText(challengeMatchLogInfo.awayOurShootTarget, num);
-                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.awayOpponentShootTarget, num);
-                num = 0;
+                combinedCount = challengeMatchLogInfo.awayOurShootTarget + challengeMatchLogInfo.awayOpponentShootTarget;
+                ourProgress_.setValueWithoutText(challengeMatchLogInfo.awayOurShootTarget, combinedCount);
+                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.awayOpponentShootTarget, combinedCount);
+                combinedCount = 0;
             }
             else if (title == "传球")
             {
                 ourText_.text = challengeMatchLogInfo.awayOurPass.ToString();
                 opponentText_.text = challengeMatchLogInfo.awayOpponentPass.ToString();
-                num = challengeMatchLogInfo.awayOurPass + challengeMatchLogInfo.awayOpponentPass;
-                ourProgress_.setValueWithoutText(challengeMatchLogInfo.awayOurPass, num);
-                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.awayOpponentPass, num);
-                num = 0;
+                combinedCount = challengeMatchLogInfo.awayOurPass + challengeMatchLogInfo.awayOpponentPass;
+                ourProgress_.setValueWithoutText(challengeMatchLogInfo.awayOurPass, combinedCount);
+                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.awayOpponentPass, combinedCount);
+                combinedCount = 0;
             }
             else if (title == "传球成功率")
             {
@@ -145,19 +145,19 @@ public class FriendMatchResultInfoAnalysisItem : MonoBehaviour
             {
                 ourText_.text = challengeMatchLogInfo.awayOurSteals.ToString();
                 opponentText_.text = challengeMatchLogInfo.awayOpponentSteals.ToString();
-                num = challengeMatchLogInfo.awayOurSteals + challengeMatchLogInfo.awayOpponentSteals;
-                ourProgress_.setValueWithoutText(challengeMatchLogInfo.awayOurSteals, num);
-                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.awayOpponentSteals, num);
-                num = 0;
+                combinedCount = challengeMatchLogInfo.awayOurSteals + challengeMatchLogInfo.awayOpponentSteals;
+                ourProgress_.setValueWithoutText(challengeMatchLogInfo.awayOurSteals, combinedCount);
+                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.awayOpponentSteals, combinedCount);
+                combinedCount = 0;
             }
             else if (title == "犯规")
             {
                 ourText_.text = challengeMatchLogInfo.awayOurFoul.ToString();
                 opponentText_.text = challengeMatchLogInfo.awayOpponentFoul.ToString();
-                num = challengeMatchLogInfo.awayOurFoul + challengeMatchLogInfo.awayOpponentFoul;
-                ourProgress_.setValueWithoutText(challengeMatchLogInfo.awayOurFoul, num);
-                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.awayOpponentFoul, num);
-                num = 0;
+                combinedCount = challengeMatchLogInfo.awayOurFoul + challengeMatchLogInfo.awayOpponentFoul;
+                ourProgress_.setValueWithoutText(challengeMatchLogInfo.awayOurFoul, combinedCount);
+                opponentProgress_.setValueWithoutText(challengeMatchLogInfo.awayOpponentFoul, combinedCount);
+                combinedCount = 0;
             }
         }
     }
