@@ -16,10 +16,10 @@ public class FullTurnAI : UnionReceiveAI
 
     protected override IEnumerator execute(Baller currentBaller)
     {
-        Transform transform = currentBaller.currentFrontFootCollider();
+        Transform frontFoot = currentBaller.currentFrontFootCollider();
         // OPLeg is -1 for a left front foot and 1 otherwise, so the animation mirrors to that
         // side.
-        if (transform == currentBaller.leftFootTransform)
+        if (frontFoot == currentBaller.leftFootTransform)
         {
             currentBaller.animator.SetFloat("OPLeg", -1f);
         }
