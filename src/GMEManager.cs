@@ -22,16 +22,16 @@ public class GMEManager : MonoBehaviour
             // rather than an existing one reused.
             if (!current_)
             {
-                GameObject gameObject = GameObject.Find(OBJ_NAME);
-                if (!gameObject)
+                GameObject managerObject = GameObject.Find(OBJ_NAME);
+                if (!managerObject)
                 {
-                    gameObject = new GameObject(OBJ_NAME);
+                    managerObject = new GameObject(OBJ_NAME);
                     // Hidden and kept across scene loads, so the SDK callbacks and polling outlive
                     // scene changes.
-                    gameObject.hideFlags = HideFlags.HideAndDontSave;
-                    DontDestroyOnLoad(gameObject);
+                    managerObject.hideFlags = HideFlags.HideAndDontSave;
+                    DontDestroyOnLoad(managerObject);
                 }
-                current_ = gameObject.AddComponent<GMEManager>();
+                current_ = managerObject.AddComponent<GMEManager>();
             }
             return current_;
         }

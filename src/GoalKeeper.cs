@@ -84,14 +84,14 @@ public class GoalKeeper : Baller {
         else if (!GetComponent<Rigidbody>().isKinematic && onGround && GM.current.deltaTime > 0f)
 		{
             // RunHolding speeds root motion up by 25%.
-            float num = 1f;
+            float speedFactor = 1f;
             if (isEnterState("RunHolding"))
             {
-                num = 1.25f;
+                speedFactor = 1.25f;
             }
             // Dividing by deltaTime turns the per-frame delta into a velocity; the guard above
             // keeps deltaTime above zero.
-            gkonAnimatorMoveV = animator.deltaPosition * num * CoreGameManager.current.moveSpeedMultiplier / GM.current.deltaTime;
+            gkonAnimatorMoveV = animator.deltaPosition * speedFactor * CoreGameManager.current.moveSpeedMultiplier / GM.current.deltaTime;
             if(float.IsNaN(gkonAnimatorMoveV.x))
             {
                 gkonAnimatorMoveV = animator.deltaPosition;
