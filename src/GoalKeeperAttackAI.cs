@@ -172,14 +172,14 @@ public class GoalKeeperAttackAI : DefenseScopeAI
     /// </summary>
     protected Vector3 getCrossPoint(Vector3 A, Vector3 ADir, Vector3 B)
     {
-        Vector3 vector1 = ADir;
-        Vector3 vector2 = B - A;
+        Vector3 direction = ADir;
+        Vector3 toB = B - A;
 
-        float num1 = Vector3.Dot(vector1, vector2);
-        float num2 = Vector3.Dot(vector1, vector1);
-        num1 /= num2;
+        float t = Vector3.Dot(direction, toB);
+        float dirLengthSq = Vector3.Dot(direction, direction);
+        t /= dirLengthSq;
 
-        return A + num1 * vector1;
+        return A + t * direction;
     }
 
     protected bool isKeeperNearBall(Baller currentBaller)
