@@ -115,15 +115,15 @@ public class AutoConfrontPossingBallerOrBestDefenseBallerAICondition : PossingBa
 
         for (int i = 0; i < theOtherAttackBallerNotGk.Length; i++)
         {
-            Baller ball = theOtherAttackBallerNotGk[i];
+            Baller opponent = theOtherAttackBallerNotGk[i];
 
             // The opposing goalkeeper is skipped, so only outfield opponents count as pressure.
-            if (ball == currentBaller.theOtherTeam.GKBaller)
+            if (opponent == currentBaller.theOtherTeam.GKBaller)
             {
                 continue;
             }
 
-            if (currentBaller.disBetweenTwoPoints(ball.transform.position, currentBaller.transform.position) < 4)
+            if (currentBaller.disBetweenTwoPoints(opponent.transform.position, currentBaller.transform.position) < 4)
             {
                 opponentClose = true;
                 break;
@@ -247,14 +247,14 @@ public class AutoHoldingBallAndInDribblingAreaAICondition : PossingBallAIConditi
 
         for (int i = 0; i < theOtherAttackBallerNotGk.Length; i++)
         {
-            Baller ball = theOtherAttackBallerNotGk[i];
+            Baller opponent = theOtherAttackBallerNotGk[i];
 
-            if (ball == currentBaller.theOtherTeam.GKBaller)
+            if (opponent == currentBaller.theOtherTeam.GKBaller)
             {
                 continue;
             }
 
-            if (currentBaller.disBetweenTwoPoints(ball.transform.position, currentBaller.transform.position) < 4)
+            if (currentBaller.disBetweenTwoPoints(opponent.transform.position, currentBaller.transform.position) < 4)
             {
                 opponentClose = true;
                 break;
@@ -342,14 +342,14 @@ public class PossingBallAndLineHandBall20AICondition : TapAICondition
 {
     public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
     {
-        float loss = -1;
+        float goalSide = -1;
         if (currentBaller.theOtherTeam.goalmouthCenterPoint.z > 0)
         {
-            loss = 1;
+            goalSide = 1;
         }
         // Field length times 0.5 times the sign gives the z of the opponent end line; with length
         // 100 that is 50, so a player at z 35 is 15 away and passes the 20 limit.
-        return base.ready(currentBaller, ai, arg) && (CoreGameManager.current.lastHoldingBaller == currentBaller) && CoreGameManager.current.matchState == MatchState.LineHandBall && Mathf.Abs(GM.current.@field.Length * 0.5f * loss - currentBaller.transform.position.z) < 20;
+        return base.ready(currentBaller, ai, arg) && (CoreGameManager.current.lastHoldingBaller == currentBaller) && CoreGameManager.current.matchState == MatchState.LineHandBall && Mathf.Abs(GM.current.@field.Length * 0.5f * goalSide - currentBaller.transform.position.z) < 20;
     }
 }
 
@@ -357,12 +357,12 @@ public class PossingBallAndLineHandBall30AICondition : TapAICondition
 {
     public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
     {
-        float loss = -1;
+        float goalSide = -1;
         if (currentBaller.theOtherTeam.goalmouthCenterPoint.z > 0)
         {
-            loss = 1;
+            goalSide = 1;
         }
-        return base.ready(currentBaller, ai, arg) && (CoreGameManager.current.lastHoldingBaller == currentBaller) && CoreGameManager.current.matchState == MatchState.LineHandBall && Mathf.Abs(GM.current.@field.Length * 0.5f * loss - currentBaller.transform.position.z) < 30;
+        return base.ready(currentBaller, ai, arg) && (CoreGameManager.current.lastHoldingBaller == currentBaller) && CoreGameManager.current.matchState == MatchState.LineHandBall && Mathf.Abs(GM.current.@field.Length * 0.5f * goalSide - currentBaller.transform.position.z) < 30;
     }
 }
 
@@ -370,12 +370,12 @@ public class PossingBallAndLineHandBall35AICondition : TapAICondition
 {
     public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
     {
-        float loss = -1;
+        float goalSide = -1;
         if (currentBaller.theOtherTeam.goalmouthCenterPoint.z > 0)
         {
-            loss = 1;
+            goalSide = 1;
         }
-        return base.ready(currentBaller, ai, arg) && (CoreGameManager.current.lastHoldingBaller == currentBaller) && CoreGameManager.current.matchState == MatchState.LineHandBall && Mathf.Abs(GM.current.@field.Length * 0.5f * loss - currentBaller.transform.position.z) < 35;
+        return base.ready(currentBaller, ai, arg) && (CoreGameManager.current.lastHoldingBaller == currentBaller) && CoreGameManager.current.matchState == MatchState.LineHandBall && Mathf.Abs(GM.current.@field.Length * 0.5f * goalSide - currentBaller.transform.position.z) < 35;
     }
 }
 
@@ -394,32 +394,32 @@ public class LongPassGoalAreaAICondition : ThroughPassAICondition
         {
 
             // Candidates are other strikers already in the attacking half.
-            Baller[] gkArrr = UniLinq.Enumerable.ToArray<Baller>(
+            Baller[] strikers = UniLinq.Enumerable.ToArray<Baller>(
                UniLinq.Enumerable.Where<Baller>(currentBaller.team.ballers,
                (Baller a) => { return a.positionType == CardPostionMini.ST && a != currentBaller && (a.transform.position.z * a.team.attackForward.z) > 0; }));
 
-            if (gkArrr.Length != 0)
+            if (strikers.Length != 0)
             {
                 // Strikers whose first skill has type 5 are preferred; only when none exists is
                 // any candidate striker drawn.
-                Baller[] shootBall = UniLinq.Enumerable.ToArray<Baller>(UniLinq.Enumerable.Where<Baller>(gkArrr, (c) =>
+                Baller[] shootSkillStrikers = UniLinq.Enumerable.ToArray<Baller>(UniLinq.Enumerable.Where<Baller>(strikers, (c) =>
                 {
                     return c.data.skills[0] != null && c.data.skills[0].skillType == 5;
                 }));
 
-                if (shootBall.Length != 0)
+                if (shootSkillStrikers.Length != 0)
                 {
-                    int loss = CCMath.RandaomA_B(0, shootBall.Length);
+                    int pick = CCMath.RandaomA_B(0, shootSkillStrikers.Length);
                     // The chosen target is stored on the team for the pass that follows, even
                     // though the final check also needs possession.
-                    currentBaller.team.thinkNextBaller = shootBall[loss];
+                    currentBaller.team.thinkNextBaller = shootSkillStrikers[pick];
                     targetFound = true;
                 }
 
                 else
                 {
-                    int loss = CCMath.RandaomA_B(0, gkArrr.Length);
-                    currentBaller.team.thinkNextBaller = gkArrr[loss];
+                    int pick = CCMath.RandaomA_B(0, strikers.Length);
+                    currentBaller.team.thinkNextBaller = strikers[pick];
                     targetFound = true;
                 }
             }
@@ -441,7 +441,7 @@ public class LongPassLMAndRMSkillAICondition : ThroughPassAICondition
         bool targetFound = false;
         // Left and right midfielders other than the passer, nearest first; the nearest one becomes
         // the target.
-        Baller[] gkArrr = UniLinq.Enumerable.ToArray<Baller>(
+        Baller[] wideMidfielders = UniLinq.Enumerable.ToArray<Baller>(
            UniLinq.Enumerable.OrderBy<Baller, float>(
                 UniLinq.Enumerable.Where<Baller>(
                    currentBaller.team.ballers,
@@ -450,29 +450,29 @@ public class LongPassLMAndRMSkillAICondition : ThroughPassAICondition
                    ));
 
 
-        if (gkArrr.Length != 0)
+        if (wideMidfielders.Length != 0)
         {
-            CoreGameManager.current.thinkNextBallerForLongPassLMAndRMSkill = gkArrr[0];
+            CoreGameManager.current.thinkNextBallerForLongPassLMAndRMSkill = wideMidfielders[0];
             targetFound = true;
         }
 
         else
         {
             //挑选门将前面的球员
-            Vector3 loss = currentBaller.theOtherTeam.goalmouthCenterPoint;
-            Baller[] balls = UniLinq.Enumerable.ToArray<Baller>(
+            Vector3 goalCenter = currentBaller.theOtherTeam.goalmouthCenterPoint;
+            Baller[] outfielders = UniLinq.Enumerable.ToArray<Baller>(
             UniLinq.Enumerable.OrderBy<Baller, float>(
                  UniLinq.Enumerable.Where<Baller>(
                     currentBaller.team.ballers,
                     (Baller a) => { return a != currentBaller && a.positionType != CardPostionMini.GK; }),
-                    (Baller a) => { return currentBaller.disBetweenTwoPoints(a.transform.position, new Vector3(a.transform.position.x, 0, loss.z)); }
+                    (Baller a) => { return currentBaller.disBetweenTwoPoints(a.transform.position, new Vector3(a.transform.position.x, 0, goalCenter.z)); }
                     ));
 
-            float loss2 = Single.MaxValue;
+            float nearestDistance = Single.MaxValue;
 
             Baller tempBall = null;
             //从最靠前的球员中挑选距离最近的
-            for (int i = 0; i < balls.Length; i++)
+            for (int i = 0; i < outfielders.Length; i++)
             {
                 // Only the five most advanced players are considered; among them the one nearest
                 // the passer wins.
@@ -480,12 +480,12 @@ public class LongPassLMAndRMSkillAICondition : ThroughPassAICondition
                 {
                     break;
                 }
-                Baller ball = balls[i];
-                float loss3 = currentBaller.disBetweenTwoPoints(ball.transform.position, currentBaller.transform.position);
-                if (loss3 < loss2)
+                Baller candidate = outfielders[i];
+                float distance = currentBaller.disBetweenTwoPoints(candidate.transform.position, currentBaller.transform.position);
+                if (distance < nearestDistance)
                 {
-                    loss2 = loss3;
-                    tempBall = ball;
+                    nearestDistance = distance;
+                    tempBall = candidate;
                 }
             }
 
