@@ -636,17 +636,17 @@ public class BoltSkillAI : LongBallSkillAI
     {
         // A temporary object is used only to compose the rotation. It is destroyed before
         // returning, so nothing is left in the scene.
-        GameObject gameObject = new GameObject();
-        gameObject.name = "tempGameObject";
-        gameObject.transform.rotation = currentBaller.transform.rotation;
-        gameObject.transform.position = currentBaller.transform.position;
-        Quaternion quaternion = Quaternion.Euler(gameObject.transform.rotation.eulerAngles.x + xOffsetAngle, gameObject.transform.rotation.eulerAngles.y + yOffsetAngle, gameObject.transform.rotation.eulerAngles.z);
-        Vector3 vector = gameObject.transform.position + quaternion * Vector3.forward * distance;
+        GameObject tempObject = new GameObject();
+        tempObject.name = "tempGameObject";
+        tempObject.transform.rotation = currentBaller.transform.rotation;
+        tempObject.transform.position = currentBaller.transform.position;
+        Quaternion aimRotation = Quaternion.Euler(tempObject.transform.rotation.eulerAngles.x + xOffsetAngle, tempObject.transform.rotation.eulerAngles.y + yOffsetAngle, tempObject.transform.rotation.eulerAngles.z);
+        Vector3 point = tempObject.transform.position + aimRotation * Vector3.forward * distance;
         // Taking the absolute height keeps the point from going below the ground when the pitch
         // offset points down.
-        vector = new Vector3(vector.x, Mathf.Abs(vector.y), vector.z);
-        UnityEngine.Object.DestroyImmediate(gameObject);
-        return vector;
+        point = new Vector3(point.x, Mathf.Abs(point.y), point.z);
+        UnityEngine.Object.DestroyImmediate(tempObject);
+        return point;
     }
 
     private void showOrHideBallerFx(Transform trans, bool enbale, string name)
@@ -718,15 +718,15 @@ public class BoltSkillAI : LongBallSkillAI
         {
             return;
         }
-        string text = "SkillFX(Clone)";
+        string fxName = "SkillFX(Clone)";
         for (int i = 0; i < currentBaller.footsteps.childCount; i++)
         {
             // Find returns the first matching child by name on each pass. The loop count follows
             // the number of children.
-            Transform transform = currentBaller.footsteps.Find(text);
-            if (transform.GetComponent<SkillFX>())
+            Transform skillFx = currentBaller.footsteps.Find(fxName);
+            if (skillFx.GetComponent<SkillFX>())
             {
-                transform.GetComponent<SkillFX>().destroyThis();
+                skillFx.GetComponent<SkillFX>().destroyThis();
             }
         }
     }

@@ -196,10 +196,10 @@ public class CelebrateMasks : MonoBehaviour
         // Both bars move by the top bar's height, so the two should be the same height.
         bottomRectTrans_.runAction(new CCMoveByAP(new Vector3(0, topRectTrans_.sizeDelta.y, 0), 0.5f));
 
-        var a = transform.parent.GetAnyComponent<RadarPanel>();
+        var radarPanel = transform.parent.GetAnyComponent<RadarPanel>();
         // Moves the radar's parent 20000 units down to get it off screen; blackOut adds the same
         // 20000 back, so the two calls must stay paired.
-        a.transform.parent.position = new Vector3(a.transform.parent.position.x, a.transform.parent.position.y - 20000, a.transform.parent.position.z);
+        radarPanel.transform.parent.position = new Vector3(radarPanel.transform.parent.position.x, radarPanel.transform.parent.position.y - 20000, radarPanel.transform.parent.position.z);
         transform.parent.GetAnyComponent<DisplayBallerHeadText>().gameObject.SetActive(false);
         var gamePointPanel = transform.parent.GetAnyComponent<GamePoint>();
         gamePointPanel.setResetPos();
@@ -257,8 +257,8 @@ public class CelebrateMasks : MonoBehaviour
         topRectTrans_.runAction(new CCMoveByAP(new Vector3(0, topRectTrans_.sizeDelta.y, 0), 0.5f));
         bottomRectTrans_.runAction(new CCMoveByAP(new Vector3(0, -topRectTrans_.sizeDelta.y, 0), 0.5f));
 
-        var a = transform.parent.GetAnyComponent<RadarPanel>();
-        a.transform.parent.position = new Vector3(a.transform.parent.position.x, a.transform.parent.position.y + 20000, a.transform.parent.position.z);
+        var radarPanel = transform.parent.GetAnyComponent<RadarPanel>();
+        radarPanel.transform.parent.position = new Vector3(radarPanel.transform.parent.position.x, radarPanel.transform.parent.position.y + 20000, radarPanel.transform.parent.position.z);
         if (CoreGameManager.current.playMode == PlayMode.HandPlay || CoreGameManager.current.playMode == PlayMode.HalfAutoPlay)
         {
             transform.parent.GetAnyComponent<JoystickButtons>().gameObject.SetActive(true);

@@ -141,8 +141,8 @@ public class GoalKeeper : Baller {
 			}
 			if (onGround)
 			{
-                Transform transform = this.currentFrontFoot();
-                animator.SetFloat("Leg", (!(transform == rightFootTransform)) ? (-1f) : 1);
+                Transform frontFoot = this.currentFrontFoot();
+                animator.SetFloat("Leg", (!(frontFoot == rightFootTransform)) ? (-1f) : 1);
             }
             else
 			{
