@@ -12,7 +12,7 @@ public class AutoKingSkillAICondition : TapAICondition
 		// Range from getDistanseByExpression2 with 0.2, shortened by 2; holder must be that close
 		// to the opposing goal centre.
 		var distanseByExpression2 = CoreGameManager.current.getDistanseByExpression2(currentBaller, rangeRate) - 2f;
-		if ((double)distanceToGoal <= (double)distanseByExpression2)
+		if (distanceToGoal <= distanseByExpression2)
 			inShootRange = true;
 		return base.ready(currentBaller, ai, arg) && CoreGameManager.current.possessingBaller == currentBaller &&
 		       currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0.0f && inShootRange &&

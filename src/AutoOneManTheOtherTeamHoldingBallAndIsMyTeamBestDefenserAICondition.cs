@@ -15,7 +15,7 @@ public class AutoOneManTheOtherTeamHoldingBallAndIsMyTeamBestDefenserAICondition
 		int goalSide = (CoreGameManager.current.lastHoldingBaller.theOtherTeam.goalmouthCenterPoint.z > 0f) ? 1 : -1;
 		// With z equal to 0 the division gives NaN, which is never equal to ±1, so a holder on the
 		// halfway line fails.
-		bool holderOnGoalSide = CoreGameManager.current.lastHoldingBaller.transform.position.z / global::UnityEngine.Mathf.Abs(CoreGameManager.current.lastHoldingBaller.transform.position.z) == (float)goalSide;
+		bool holderOnGoalSide = CoreGameManager.current.lastHoldingBaller.transform.position.z / global::UnityEngine.Mathf.Abs(CoreGameManager.current.lastHoldingBaller.transform.position.z) == goalSide;
 		// The holder must be on the attacked goal's side with |z| < 26, which excludes the deep
 		// end of that half.
 		return CoreGameManager.current.lastHoldingBaller && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam && currentBaller == currentBaller.team.myTeamBestDefender && holderOnGoalSide && global::UnityEngine.Mathf.Abs(CoreGameManager.current.lastHoldingBaller.transform.position.z) < 26f;

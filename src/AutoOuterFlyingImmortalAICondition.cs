@@ -12,7 +12,7 @@ public class AutoOuterFlyingImmortalAICondition : TapAICondition
 		// Range with 1, reduced by 6, so the holder must be closer in than the neuropathy blade
 		// test.
 		var distanseByExpression2 = CoreGameManager.current.getDistanseByExpression2(currentBaller, rangeRate) - 6f;
-		if ((double)distanceToGoal <= (double)distanseByExpression2)
+		if (distanceToGoal <= distanseByExpression2)
 			inShootRange = true;
 		return base.ready(currentBaller, ai, arg) && CoreGameManager.current.possessingBaller == currentBaller &&
 		       currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0.0f && inShootRange &&

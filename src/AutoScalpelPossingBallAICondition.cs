@@ -19,7 +19,7 @@ public class AutoScalpelPossingBallAICondition : ThroughPassAICondition
 		int goalSide = (currentBaller.theOtherTeam.goalmouthCenterPoint.z > 0f) ? 1 : -1;
 		// This is true whenever the player is anywhere in the opponent's half; z of 0 gives NaN
 		// and fails.
-		if (currentBaller.transform.position.z / global::UnityEngine.Mathf.Abs(currentBaller.transform.position.z) == (float)goalSide && global::UnityEngine.Mathf.Abs(currentBaller.transform.position.z) > 0f)
+		if (currentBaller.transform.position.z / global::UnityEngine.Mathf.Abs(currentBaller.transform.position.z) == goalSide && global::UnityEngine.Mathf.Abs(currentBaller.transform.position.z) > 0f)
 		{
 			inOpponentHalf = true;
 		}

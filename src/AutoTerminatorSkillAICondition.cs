@@ -11,7 +11,7 @@ public class AutoTerminatorSkillAICondition : TapAICondition
 			currentBaller.theOtherTeam.goalmouthCenterPoint);
 		// Same as the king skill test but with the full range, no reduction.
 		var distanseByExpression2 = CoreGameManager.current.getDistanseByExpression2(currentBaller, rangeRate);
-		if ((double)distanceToGoal <= (double)distanseByExpression2)
+		if (distanceToGoal <= distanseByExpression2)
 			inShootRange = true;
 		return base.ready(currentBaller, ai, arg) && CoreGameManager.current.possessingBaller == currentBaller &&
 		       currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0.0f && inShootRange &&
