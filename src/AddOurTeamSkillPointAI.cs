@@ -56,7 +56,7 @@ public class AddOurTeamSkillPointAI : SingleMatchNoramlAI
 		}
 		// Floored after the bonus, e.g. skillPoint 10 with addPointSpeedPer 25 gives floor(12.5) =
 		// 12.
-		int addedPoints = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
+		int addedPoints = Mathf.FloorToInt(currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
 		currentBaller.team.addTeamPoint(addedPoints);
 	}
 
@@ -117,7 +117,7 @@ public class AddOurTeamSkillPointAI : SingleMatchNoramlAI
 		}
 		// Recomputed with the same formula as executeWithoutBody, so both must change together or
 		// the shown number will differ from the points added.
-		int addedPoints = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
+		int addedPoints = Mathf.FloorToInt(currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
 		gamePoint.setIsUseSkill(true);
 		gamePoint.setPlayNumber(Mathf.Abs(addedPoints));
 	}

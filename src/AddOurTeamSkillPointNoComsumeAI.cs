@@ -41,7 +41,7 @@ public class AddOurTeamSkillPointNoComsumeAI : SingleMatchNoramlAI
 			skillEffect.gameObject.GetComponent<GuZhuYiZhi>().setParent(currentBaller.transform);
 		}
 		// e.g. skillPoint 10 and addPointSpeedPer 25 gives floor(12.5) = 12 points.
-		int addedPoints = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
+		int addedPoints = Mathf.FloorToInt(currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
 		currentBaller.team.addTeamPoint(addedPoints);
 	}
 
@@ -101,7 +101,7 @@ public class AddOurTeamSkillPointNoComsumeAI : SingleMatchNoramlAI
 		}
 		// Mathf.Abs makes the display show a positive number even when the bonus makes the points
 		// negative.
-		int addedPoints = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
+		int addedPoints = Mathf.FloorToInt(currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
 		gamePoint.setIsUseSkill(true);
 		gamePoint.setPlayNumber(Mathf.Abs(addedPoints));
 	}
