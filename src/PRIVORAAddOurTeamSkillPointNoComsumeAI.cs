@@ -28,8 +28,8 @@ public class PRIVORAAddOurTeamSkillPointNoComsumeAI : PRIVORASingleMatchNoramlAI
 
     protected override IEnumerator execute(PRIVORABaller currentBaller)
     {
-        string str = currentBaller.data.skills[0].soundEffectId;
-        CMM.current.playSoundEffectBackup1("Audio/skillAudio/" + str);
+        string soundEffectId = currentBaller.data.skills[0].soundEffectId;
+        CMM.current.playSoundEffectBackup1("Audio/skillAudio/" + soundEffectId);
         yield return new WaitForEndOfFrame();
         yield break;
     }
@@ -58,31 +58,31 @@ public class PRIVORAAddOurTeamSkillPointNoComsumeAI : PRIVORASingleMatchNoramlAI
     {
         // Screen position is taken 0.55 units above the head; the z component is treated as the
         // vertical screen axis below.
-        Vector3 vector = PRIVORACoreGameManager.current.convertToCanvasPosition(currentBaller.headTranform.position + (Vector3.up * 0.55f));
+        Vector3 screenPos = PRIVORACoreGameManager.current.convertToCanvasPosition(currentBaller.headTranform.position + (Vector3.up * 0.55f));
         // Off-camera players are clamped to a 40 px horizontal and 20 px vertical margin so the
         // icon starts on screen.
         if (!currentBaller.isInCameraRange())
         {
-            if (vector.x > (float)Screen.width - 40)
+            if (screenPos.x > (float)Screen.width - 40)
             {
-                vector.x = (float)Screen.width - 40;
+                screenPos.x = (float)Screen.width - 40;
             }
-            else if (vector.x < 40)
+            else if (screenPos.x < 40)
             {
-                vector.x = 40;
+                screenPos.x = 40;
             }
-            if (vector.z > (float)Screen.height - 20)
+            if (screenPos.z > (float)Screen.height - 20)
             {
-                vector.z = (float)Screen.height - 20;
+                screenPos.z = (float)Screen.height - 20;
             }
-            else if (vector.z < 20)
+            else if (screenPos.z < 20)
             {
-                vector.z = 20;
+                screenPos.z = 20;
             }
         }
         PRIVORAGamePoint gp = PRIVORACoreGameManager.current.gamePoint;
-        Vector3 vector2 = CMM.current.ui.getWoldPosFromScreen(vector, obj.transform as RectTransform);
-        obj.transform.position = vector2;
+        Vector3 worldPos = CMM.current.ui.getWoldPosFromScreen(screenPos, obj.transform as RectTransform);
+        obj.transform.position = worldPos;
         var rectTransform = obj.transform as RectTransform;
         var target = gp.getIconTran();
         float t = 1f;
@@ -98,9 +98,9 @@ public class PRIVORAAddOurTeamSkillPointNoComsumeAI : PRIVORASingleMatchNoramlAI
             timer = timer + CMM.current.deltaTime;
         }
         // Same scaling as executeWithoutBody, so the shown number matches the points added there.
-        int num = Mathf.FloorToInt(currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
+        int point = Mathf.FloorToInt(currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
         gp.setIsUseSkill(true);
-        gp.setPlayNumber(Mathf.Abs(num));
+        gp.setPlayNumber(Mathf.Abs(point));
         yield break;
     }
     #endregion

@@ -384,9 +384,9 @@ public class PRIVORAAntiHeadShootAI : PRIVORABreakThroughForwardAI
 			}
 		}
 		if (tempBallers1.Count > 0) {	
-			PRIVORABaller[] array2 = tempBallers1.ToArray ();
-			int index = PRIVORAMath.RandaomA_B (0, array2.Length);
-			result = array2 [index];
+			PRIVORABaller[] candidates = tempBallers1.ToArray ();
+			int index = PRIVORAMath.RandaomA_B (0, candidates.Length);
+			result = candidates [index];
 		} else {
 			for (int i = 1; i < currentBaller.team.ballers.Length; i++) {
 				PRIVORABaller tempBaller = currentBaller.team.ballers [i];
@@ -396,10 +396,10 @@ public class PRIVORAAntiHeadShootAI : PRIVORABreakThroughForwardAI
 				}
 			}
 			// If nobody qualifies, the array is empty and the header itself stays the result.
-			PRIVORABaller[] array2 = tempBallers1.ToArray ();
-			if (array2.Length > 0) {
-				int index = PRIVORAMath.RandaomA_B (0, array2.Length);
-				result = array2 [index];
+			PRIVORABaller[] candidates = tempBallers1.ToArray ();
+			if (candidates.Length > 0) {
+				int index = PRIVORAMath.RandaomA_B (0, candidates.Length);
+				result = candidates [index];
 			}
 		}
 

@@ -44,7 +44,7 @@ public class PRIVORABallOnKeeperAI : PRIVORASingleAI
         }
         float largerSpeedRatio = 1.0f;
         currentBaller.lookTarget = PRIVORACoreGameManager.current.football.transform;
-        bool flag = false;
+        bool moveOnly = false;
         float x = 0;
         float z = 0;
         //攻守方的在跑
@@ -52,7 +52,7 @@ public class PRIVORABallOnKeeperAI : PRIVORASingleAI
         {
             if (currentBaller.team.data.lineup.newTacticsDefendId == PRIVORATacticsDefenseType.FrontCourt)
             {
-                flag = true;
+                moveOnly = true;
                 if (currentBaller.formationPosInfo.cardPosition == PRIVORACardPostion.LB ||
                     currentBaller.formationPosInfo.cardPosition == PRIVORACardPostion.CB ||
                      currentBaller.formationPosInfo.cardPosition == PRIVORACardPostion.RB)
@@ -108,7 +108,7 @@ public class PRIVORABallOnKeeperAI : PRIVORASingleAI
                     // attack direction.
                     if (currentBaller.dynamicFormationPosition.z * factor > ourDefLineZ * factor)
                     {
-                        flag = true;
+                        moveOnly = true;
                         currentBaller.dynamicFormationPosition = new Vector3(currentBaller.dynamicFormationPosition.x, 0, target_z);
                     }
                 }
@@ -157,7 +157,7 @@ public class PRIVORABallOnKeeperAI : PRIVORASingleAI
                 target_z = Mathf.Min(target_z, 51.5f);
                 if (currentBaller.dynamicFormationPosition.z * factor > ourDefLineZ * factor)
                 {
-                    flag = true;
+                    moveOnly = true;
                     currentBaller.dynamicFormationPosition = new Vector3(currentBaller.dynamicFormationPosition.x, 0, target_z);
                 }
             }
@@ -167,10 +167,10 @@ public class PRIVORABallOnKeeperAI : PRIVORASingleAI
                     currentBaller.getMaxVelocity() * largerSpeedRatio,
                     currentBaller.dynamicFormationPosition);
         }
-        // Setting flag means the player only needed a move order, so the AI ends without the
+        // Setting moveOnly means the player only needed a move order, so the AI ends without the
         // waiting stand.
         onBeforeRealExecute(currentBaller, null);
-        if (flag)
+        if (moveOnly)
         {
             stopThisAi(currentBaller);
             yield break;

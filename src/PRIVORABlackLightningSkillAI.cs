@@ -31,7 +31,7 @@ public class PRIVORABlackLightningSkillAI : PRIVORADribblingAI
     // Always true here, so the possession-dependent branches below always run.
     bool hasPossess = true;
     if (!hasPossess)
-      PRIVORACoreGameManager.current.possessingBaller = (PRIVORABaller) null;
+      PRIVORACoreGameManager.current.possessingBaller = null;
     Vector3 position = currentBaller.theOtherTeam.goalmouthCenterPoint;
     currentBaller.TurnToAtOnce(position);
     // Direction is fixed once; the jump uses it even though the ball carrier is not turned again
@@ -59,13 +59,13 @@ public class PRIVORABlackLightningSkillAI : PRIVORADribblingAI
         yield break;
       }
       else
-        yield return (object) blackLightningSkillAi.mms;
+        yield return blackLightningSkillAi.mms;
     }
     // Example: standing at (0,0,0) with direction (0,0,1) and addFlashDistance 5 lands at (0,0,5);
     // y is forced to 0 to keep the player on the pitch.
-    Vector3 vector3 = currentBaller.transform.position + normalized * distanceMagnitude;
-    vector3.y = 0.0f;
-    currentBaller.transform.position = vector3;
+    Vector3 landing = currentBaller.transform.position + normalized * distanceMagnitude;
+    landing.y = 0.0f;
+    currentBaller.transform.position = landing;
     if (hasPossess)
     {
       // The ball is repositioned before the dribble animation starts, so the ball follows the new
@@ -87,7 +87,7 @@ public class PRIVORABlackLightningSkillAI : PRIVORADribblingAI
       {
         // Only auto-play or team B players stop early to shoot; a human on the other team keeps
         // dribbling.
-        if (PRIVORACoreGameManager.current.playMode == PRIVORAPlayMode.PRIVORAAutoPlay || (Object) currentBaller.team == (Object) PRIVORACoreGameManager.current.teamB)
+        if (PRIVORACoreGameManager.current.playMode == PRIVORAPlayMode.PRIVORAAutoPlay || currentBaller.team == PRIVORACoreGameManager.current.teamB)
         {
           if (blackLightningSkillAi.canShoot(currentBaller) & hasPossess)
           {
@@ -95,9 +95,9 @@ public class PRIVORABlackLightningSkillAI : PRIVORADribblingAI
             yield break;
           }
         }
-        yield return (object) blackLightningSkillAi.mms;
+        yield return blackLightningSkillAi.mms;
         // Checked after the yield because possession or stopAI may change during the frame.
-        if (currentBaller.stopAI || (Object) PRIVORACoreGameManager.current.possessingBaller != (Object) currentBaller)
+        if (currentBaller.stopAI || PRIVORACoreGameManager.current.possessingBaller != currentBaller)
         {
           blackLightningSkillAi.stopThisAi(currentBaller);
           yield break;
@@ -114,7 +114,7 @@ public class PRIVORABlackLightningSkillAI : PRIVORADribblingAI
     for (int index = 0; index < childCount; ++index)
     {
       Transform child = trans.GetChild(index);
-      if ((Object) child != (Object) null && ((Object) child).name.Equals(name))
+      if (child != null && child.name.Equals(name))
       {
         child.gameObject.SetActive(enbale);
         break;

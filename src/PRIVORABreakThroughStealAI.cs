@@ -99,8 +99,8 @@ public class PRIVORABreakThroughStealAI : PRIVORABreakThroughSideTackleAI
             var stealClip = "Audio/steal";
             // Random.Range with ints excludes the upper bound, so this picks clips steal1 to
             // steal4.
-            var num = Random.Range(1, 5);
-            stealClip += num;
+            var clipNumber = Random.Range(1, 5);
+            stealClip += clipNumber;
             CMM.current.playSoundEffect(stealClip);
         }
 
