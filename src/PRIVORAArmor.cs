@@ -95,7 +95,7 @@ public class PRIVORAArmor : PRIVORAItem
     [IFix.Core.IDTag (0)]
     public string getFriendlyAttributeFirst3Text()
     {
-        int num = 0;
+        int lineCount = 0;
 
         StringBuilder result = new StringBuilder();
         for (int i = 0; i < PRIVORACardBase.AttributeNames.Length; i++)
@@ -103,9 +103,9 @@ public class PRIVORAArmor : PRIVORAItem
             int v = (int)getValue<float>(PRIVORACardBase.AttributeNames[i]);
             // Only the first three positive attributes are written. Later ones are skipped but
             // still looped over.
-            if (v > 0 && num < 3)
+            if (v > 0 && lineCount < 3)
             {
-                num++;
+                lineCount++;
                 result.AppendLine(string.Format("{0} + {1}", DFCI.TechnicalTermlocalize(PRIVORACardBase.AttributeFriendlyNames[i]), v));
             }
         }
@@ -117,18 +117,18 @@ public class PRIVORAArmor : PRIVORAItem
     [IFix.Core.IDTag (0)]
     public string getFriendlyAttributeLastText()
     {
-        int num = 0;
+        int counted = 0;
 
         StringBuilder result = new StringBuilder();
         for (int i = 0; i < PRIVORACardBase.AttributeNames.Length; i++)
         {
             int v = (int)getValue<float>(PRIVORACardBase.AttributeNames[i]);
-            // num counts every positive attribute up to 7. Only counts 4 to 7 are written, so this
+            // counted counts every positive attribute up to 7. Only counts 4 to 7 are written, so this
             // gives up to four lines after the three from getFriendlyAttributeFirst3Text.
-            if (v > 0 && num <= 6)
+            if (v > 0 && counted <= 6)
             {
-                num++;
-                if (num > 3)
+                counted++;
+                if (counted > 3)
                 {
                     result.AppendLine(string.Format("{0} + {1}", DFCI.TechnicalTermlocalize(PRIVORACardBase.AttributeFriendlyNames[i]), v));
                 }
@@ -169,7 +169,7 @@ public class PRIVORAArmor : PRIVORAItem
     [IFix.Core.IDTag (1)]
     public string getFriendlyAttributeFirst3Text(PRIVORAEnchantmentAttribute enchantmentAttribute)
     {
-        int num = 0;
+        int lineCount = 0;
 
         StringBuilder result = new StringBuilder();
         for (int i = 0; i < PRIVORACardBase.AttributeNames.Length; i++)
@@ -178,14 +178,14 @@ public class PRIVORAArmor : PRIVORAItem
             int v1 = (int)getValue<float>(PRIVORACardBase.AttributeNames[i]);
             // An attribute counts toward the three lines if either its bonus or its base is
             // positive.
-            if (v > 0 && num < 3)
+            if (v > 0 && lineCount < 3)
             {
-                num ++;
+                lineCount ++;
                 result.AppendLine(string.Format("{0} + {1} <color=green>+ {2}</color>", DFCI.TechnicalTermlocalize(PRIVORACardBase.AttributeFriendlyNames[i]), v1, v));
             }
-            else if (v1 > 0 && num < 3)
+            else if (v1 > 0 && lineCount < 3)
             {
-                num++;
+                lineCount++;
                 result.AppendLine(string.Format("{0} + {1}", DFCI.TechnicalTermlocalize(PRIVORACardBase.AttributeFriendlyNames[i]), v1));
             }
             
@@ -198,7 +198,7 @@ public class PRIVORAArmor : PRIVORAItem
     [IFix.Core.IDTag (1)]
     public string getFriendlyAttributeLastText(PRIVORAEnchantmentAttribute enchantmentAttribute)
     {
-        int num = 0;
+        int counted = 0;
 
         StringBuilder result = new StringBuilder();
         for (int i = 0; i < PRIVORACardBase.AttributeNames.Length; i++)
@@ -207,17 +207,17 @@ public class PRIVORAArmor : PRIVORAItem
             int v1 = (int)getValue<float>(PRIVORACardBase.AttributeNames[i]);
             // This uses the same counting as getFriendlyAttributeFirst3Text. The fourth to seventh
             // counted attributes are written, so both calls together cover up to seven.
-            if (v > 0 && num <= 6)
+            if (v > 0 && counted <= 6)
             {
-                num++;
-                if (num > 3)
+                counted++;
+                if (counted > 3)
                 {
                     result.AppendLine(string.Format("{0} + {1} <color=green>+ {2}</color>", DFCI.TechnicalTermlocalize(PRIVORACardBase.AttributeFriendlyNames[i]),v1, v));
                 }
-            } else if (v1 > 0 && num <= 6)
+            } else if (v1 > 0 && counted <= 6)
             {
-                num++;
-                if (num > 3)
+                counted++;
+                if (counted > 3)
                 {
                     result.AppendLine(string.Format("{0} + {1}", DFCI.TechnicalTermlocalize(PRIVORACardBase.AttributeFriendlyNames[i]), v1));
                 }

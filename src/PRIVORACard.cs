@@ -89,20 +89,20 @@ public class PRIVORACard : PRIVORACardBase
 	// 是否有多余的装备不能穿戴
 	public bool isHasArmorNoWear ()
 	{
-		bool flag = false;
+		bool hasUnwornArmor = false;
 		for (int i = 0; i < armors.Length; i++) {
 			PRIVORAArmor armor = armors [i];
 			bool hasArmor = DFCGM.current.PRIVORAPlayerClub.exist (PRIVORAClassType.PRIVORAArmor, armor.id);
 			if (level >= armor.limitLevel) {
 				if (!isWearing (armor, i + 1)) {
 					if (hasArmor) {
-						flag = true;
+						hasUnwornArmor = true;
 						break;
 					}
 				}
 			}
 		}
-		return flag;
+		return hasUnwornArmor;
 	}
 	public PRIVORACard ShallowCopy ()
 	{

@@ -227,28 +227,28 @@ public sealed class PRIVORACardData : PRIVORACardValue
 
     public static PRIVORACardData create(PRIVORAEnity card)
     {
-        PRIVORACardData s = new PRIVORACardData();
+        PRIVORACardData cardData = new PRIVORACardData();
 
         // GetMembers also returns methods and properties, so the MemberType test keeps only
         // fields. Properties such as activeSkillPoints are never copied.
-        foreach (var fi in s.GetType().GetMembers())
+        foreach (var fi in cardData.GetType().GetMembers())
         {
             if (fi.MemberType == MemberTypes.Field && card.existMember(fi.Name))
             {
                 // The value is passed as object, so the source member's type has to fit the target
                 // field for setValue to take it.
-                s.setValue(fi.Name, card.getValue<object>(fi.Name));
+                cardData.setValue(fi.Name, card.getValue<object>(fi.Name));
             }
         }
 
         // There is always one slot per skillId1..skillId5. A slot stays null when its id is
         // negative, so readers of skills must allow null entries.
-        s.skills = new PRIVORACardSkill[5];
+        cardData.skills = new PRIVORACardSkill[5];
         for (int i = 1; i <= 5; i++)
         {
             // The skill ids are read by building the field name, so these five fields must keep
             // the skillIdN naming.
-            int id = s.getValue<int>("skillId" + i);
+            int id = cardData.getValue<int>("skillId" + i);
             // Zero counts as a valid skill id here. Only negative ids leave the slot empty.
             if (id >= 0)
             {
@@ -258,11 +258,11 @@ public sealed class PRIVORACardData : PRIVORACardValue
                 skillTemp.level = 10;
                 // cloneField copies fields only. id, name, memo and title are then set by hand
                 // from the template.
-                s.skills[i - 1] = skillTemp.cloneField<PRIVORACardSkill>();
-                s.skills[i - 1].id = id;
-                s.skills[i - 1].name = skillTemp.name;
-                s.skills[i - 1].memo = skillTemp.memo;
-                s.skills[i - 1].title = skillTemp.title;
+                cardData.skills[i - 1] = skillTemp.cloneField<PRIVORACardSkill>();
+                cardData.skills[i - 1].id = id;
+                cardData.skills[i - 1].name = skillTemp.name;
+                cardData.skills[i - 1].memo = skillTemp.memo;
+                cardData.skills[i - 1].title = skillTemp.title;
 
             }
         }
@@ -294,8 +294,8 @@ public sealed class PRIVORACardData : PRIVORACardValue
         // becoming empty arrays.
         if (armor > 0)
         {
-            s.armorSkills = new PRIVORACardSkill[armor];
-            s.armorSkillItems = new PRIVORALineupItem[armor];
+            cardData.armorSkills = new PRIVORACardSkill[armor];
+            cardData.armorSkillItems = new PRIVORALineupItem[armor];
             // i3 moves only on a match, so armour skills fill the array in equipment order with no
             // gaps.
             int i3 = 0;
@@ -309,14 +309,14 @@ public sealed class PRIVORACardData : PRIVORACardValue
                     PRIVORACardSkill armorSkillTemp = PRIVORAEntityFactory.create<PRIVORACardSkill>(armorj.skillId);
                     // Equipment skills are always cloned at level 1.
                     armorSkillTemp.level = 1;
-                    s.armorSkills[i3] = armorSkillTemp.cloneField<PRIVORACardSkill>();
-                    s.armorSkills[i3].id = armorj.skillId;
-                    s.armorSkills[i3].name = armorSkillTemp.name;
-                    s.armorSkills[i3].memo = armorSkillTemp.memo;
-                    s.armorSkills[i3].title = armorSkillTemp.title;
+                    cardData.armorSkills[i3] = armorSkillTemp.cloneField<PRIVORACardSkill>();
+                    cardData.armorSkills[i3].id = armorj.skillId;
+                    cardData.armorSkills[i3].name = armorSkillTemp.name;
+                    cardData.armorSkills[i3].memo = armorSkillTemp.memo;
+                    cardData.armorSkills[i3].title = armorSkillTemp.title;
                     // The item is shallow-copied, so any reference fields inside it are still
                     // shared with coreGameItems.
-                    s.armorSkillItems[i3] = coreGameItems[i1].ShallowCopy();
+                    cardData.armorSkillItems[i3] = coreGameItems[i1].ShallowCopy();
                     i3++;
 
                 }
@@ -327,8 +327,8 @@ public sealed class PRIVORACardData : PRIVORACardValue
         // slots in bookSkills and bookSkillItems stay null.
         if (skillbook > 0)
         {
-            s.bookSkills = new PRIVORACardSkill[skillbook];
-            s.bookSkillItems = new PRIVORALineupItem[skillbook];
+            cardData.bookSkills = new PRIVORACardSkill[skillbook];
+            cardData.bookSkillItems = new PRIVORALineupItem[skillbook];
             for (int i1 = 0; i1 < coreGameItems.Length; i1++)
             {
                 if (coreGameItems[i1].itemType == PRIVORAClassType.PRIVORACoreGameSkillBook && coreGameItems[i1].id > 0)
@@ -336,19 +336,19 @@ public sealed class PRIVORACardData : PRIVORACardValue
                     PRIVORACoreGameSkillBook skiillbookj = PRIVORAEntityFactory.create<PRIVORACoreGameSkillBook>(coreGameItems[i1].itemId);
                     PRIVORACardSkill bookSkillTemp = PRIVORAEntityFactory.create<PRIVORACardSkill>(skiillbookj.skillId);
                     bookSkillTemp.level = 1;
-                    s.bookSkills[0] = bookSkillTemp.cloneField<PRIVORACardSkill>();
-                    s.bookSkills[0].id = skiillbookj.skillId;
-                    s.bookSkills[0].name = bookSkillTemp.name;
-                    s.bookSkills[0].memo = bookSkillTemp.memo;
-                    s.bookSkills[0].title = bookSkillTemp.title;
-                    s.bookSkillItems[0] = coreGameItems[i1].ShallowCopy();
+                    cardData.bookSkills[0] = bookSkillTemp.cloneField<PRIVORACardSkill>();
+                    cardData.bookSkills[0].id = skiillbookj.skillId;
+                    cardData.bookSkills[0].name = bookSkillTemp.name;
+                    cardData.bookSkills[0].memo = bookSkillTemp.memo;
+                    cardData.bookSkills[0].title = bookSkillTemp.title;
+                    cardData.bookSkillItems[0] = coreGameItems[i1].ShallowCopy();
                     break;
                 }
             }
         }
 
 
-        return s;
+        return cardData;
     }
     int activeSkillPoints_;
     /// <summary>
