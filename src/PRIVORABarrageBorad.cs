@@ -100,10 +100,10 @@ public class PRIVORABarrageBorad : MonoBehaviour
 		timp = DateTime.Now;
 		TimeSpan timeSpan = timp - DFCGM.current.PRIVORAPlayerClub.barrageTime;
 		// Days are dropped, so a gap of one day plus 5 s counts as 5 s.
-		int num = timeSpan.Hours * 3600 + timeSpan.Minutes * 60 + timeSpan.Seconds;
-		if (num <= DFCGM.current.PRIVORAPlayerClub.barrageSeconds)
+		int elapsedSeconds = timeSpan.Hours * 3600 + timeSpan.Minutes * 60 + timeSpan.Seconds;
+		if (elapsedSeconds <= DFCGM.current.PRIVORAPlayerClub.barrageSeconds)
 		{
-			Seconds = DFCGM.current.PRIVORAPlayerClub.barrageSeconds - num;
+			Seconds = DFCGM.current.PRIVORAPlayerClub.barrageSeconds - elapsedSeconds;
 			Send.enabled=false;
 			UpdateTime.text = Seconds + "s";
 			Send.image.color = new Color(0.58f, 0.58f, 0.58f);
@@ -192,18 +192,18 @@ public class PRIVORABarrageBorad : MonoBehaviour
 			text.text = "";
 			yield break;
 		}
-		bool flag = true;
+		bool isAllowed = true;
 		// Any banned entry found anywhere in the text rejects the whole message.
-		ForbidClubName[] array = CCEntityFactory.createBySource<ForbidClubName>();
-		for (int j = 0; j < array.Length; j++)
+		ForbidClubName[] forbiddenWords = CCEntityFactory.createBySource<ForbidClubName>();
+		for (int j = 0; j < forbiddenWords.Length; j++)
 		{
-			if (text.text.Contains(array[j].character))
+			if (text.text.Contains(forbiddenWords[j].character))
 			{
-				flag = false;
+				isAllowed = false;
 				break;
 			}
 		}
-		if (flag)
+		if (isAllowed)
 		{
 			// The cooldown starts before the server call, so a failed send still costs 30 s.
 			timp = DateTime.Now;
@@ -292,18 +292,18 @@ public class PRIVORABarrageBorad : MonoBehaviour
 				// Currency messages are consumed newest first; chat messages are left in the list.
 				DFCGM.current.PRIVORAPlayerClub.currencyBarrage.Remove(DFCGM.current.PRIVORAPlayerClub.currencyBarrage[index]);
 			}
-			int num;
+			int messageCount;
 			if (DFCGM.current.PRIVORAPlayerClub.newInfo)
 			{
-				num = DFCGM.current.PRIVORAPlayerClub.barrage.Count;
+				messageCount = DFCGM.current.PRIVORAPlayerClub.barrage.Count;
 				DFCGM.current.PRIVORAPlayerClub.newInfo = false;
 			}
 			else
 			{
-				num = DFCGM.current.PRIVORAPlayerClub.currencyBarrage.Count;
+				messageCount = DFCGM.current.PRIVORAPlayerClub.currencyBarrage.Count;
 				DFCGM.current.PRIVORAPlayerClub.newCurrencyInfo = false;
 			}
-			if (num < 5)
+			if (messageCount < 5)
 			{
 				production_timer = 3f;
 			}
@@ -365,13 +365,13 @@ public class PRIVORABarrageBorad : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = texts_queue.Peek();
+		GameObject oldest = texts_queue.Peek();
 		// Items move to x = -1200, so past -999 they are off-screen; only the queue head is
 		// checked, one removal per frame.
-		if (gameObject.transform.localPosition.x < -999f)
+		if (oldest.transform.localPosition.x < -999f)
 		{
 			texts_queue.Dequeue();
-			UnityEngine.Object.DestroyImmediate(gameObject.gameObject);
+			UnityEngine.Object.DestroyImmediate(oldest.gameObject);
 		}
 	}
 
@@ -391,12 +391,12 @@ public class PRIVORABarrageBorad : MonoBehaviour
 			{
 				texts.transform.GetComponent<UnityEngine.UI.Text>().color = Color.green;
 			}
-			float num = UnityEngine.Random.Range(20f, 23f);
+			float duration = UnityEngine.Random.Range(20f, 23f);
 			// A random 20–23 s duration staggers speeds so lane neighbours drift apart.
-			texts.transform.DOLocalMoveX(-1200f, num);
+			texts.transform.DOLocalMoveX(-1200f, duration);
 			index++;
-			int num2 = ((DFCGM.current.PRIVORAPlayerClub.newInfo && type_ == PRIVORABarrageType.Chat) ? DFCGM.current.PRIVORAPlayerClub.barrage.Count : DFCGM.current.PRIVORAPlayerClub.currencyBarrage.Count);
-			if (index >= num2)
+			int messageCount = ((DFCGM.current.PRIVORAPlayerClub.newInfo && type_ == PRIVORABarrageType.Chat) ? DFCGM.current.PRIVORAPlayerClub.barrage.Count : DFCGM.current.PRIVORAPlayerClub.currencyBarrage.Count);
+			if (index >= messageCount)
 			{
 				index = 0;
 			}

@@ -13,31 +13,31 @@ public class PRIVORABuyGoodsWrapper : PRIVORASyncToMemoryObject
 			return;
 		}
 		base.syncToMemory();
-		// Stays null for an unknown shopType, and the loop below then throws on array.Length.
-		PRIVORAItemsContext[] array = null;
+		// Stays null for an unknown shopType, and the loop below then throws on shopItems.Length.
+		PRIVORAItemsContext[] shopItems = null;
 		if (this.shopType == "normal")
 		{
-			array = DFCGM.current.PRIVORAPlayerClub.shopNormalItemsContext;
+			shopItems = DFCGM.current.PRIVORAPlayerClub.shopNormalItemsContext;
 		}
 		if (this.shopType == "society")
 		{
-			array = DFCGM.current.PRIVORAPlayerClub.shopSocietyItemsContext;
+			shopItems = DFCGM.current.PRIVORAPlayerClub.shopSocietyItemsContext;
 		}
 		if (this.shopType == "rich")
 		{
-			array = DFCGM.current.PRIVORAPlayerClub.shopRichItemsContext;
+			shopItems = DFCGM.current.PRIVORAPlayerClub.shopRichItemsContext;
 		}
 		if (this.shopType == "mystic")
 		{
-			array = DFCGM.current.PRIVORAPlayerClub.shopMysticItemsContext;
+			shopItems = DFCGM.current.PRIVORAPlayerClub.shopMysticItemsContext;
 		}
 		// Marks only the first entry with a matching id; if none matches, nothing changes but
 		// listeners still fire.
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < shopItems.Length; i++)
 		{
-			if (array[i].id == this.itemContextId)
+			if (shopItems[i].id == this.itemContextId)
 			{
-				array[i].isSoldOut = this.isSoldOut;
+				shopItems[i].isSoldOut = this.isSoldOut;
 				break;
 			}
 		}

@@ -123,11 +123,11 @@ public class PRIVORABuySoulStoneBoxCommonConfirmAccessory : PRIVORAMaskBehaviour
         {
             rewardGroupCountText_.gameObject.SetActive(false);
             debirsAvatar_.gameObject.SetActive(false);
-            var obj = PRIVORAEntityFactory.create<PRIVORACardJersey>(itemGroupItem.id);
-            rewardGroupImage_.sprite = CMM.current.ui.createSprite<PRIVORACardJersey>(obj.resId);
+            var jersey = PRIVORAEntityFactory.create<PRIVORACardJersey>(itemGroupItem.id);
+            rewardGroupImage_.sprite = CMM.current.ui.createSprite<PRIVORACardJersey>(jersey.resId);
             bgBorder_.gameObject.SetActive(true);
-            bgBorder_.sprite = CMM.current.ui.createSprite(PRIVORAClassType.NewItemColor, obj.qualityId);
-            name_.text = obj.name;
+            bgBorder_.sprite = CMM.current.ui.createSprite(PRIVORAClassType.NewItemColor, jersey.qualityId);
+            name_.text = jersey.name;
         }
         else if (groupItemType == PRIVORAClassType.Card)
         {

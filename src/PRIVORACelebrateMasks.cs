@@ -137,14 +137,14 @@ public class PRIVORACelebrateMasks : MonoBehaviour {
                 obj.transform.localRotation = Quaternion.identity;
                 celebrateCameraController_.transform.SetParent(obj.transform);
                 //获取庆祝摄影机的参数
-                string[] str = ac[randomCelebrateIndex - 1].camAniName.Split(';');
+                string[] camAniNames = ac[randomCelebrateIndex - 1].camAniName.Split(';');
                 // Next's upper bound is exclusive, so the last entry in the list is never picked.
                 // With a single entry the range is (0, 0) and the result is always 0.
-                int mIndex = new System.Random().Next(0, str.Length - 1);
+                int mIndex = new System.Random().Next(0, camAniNames.Length - 1);
                 // Takes the digits after a fixed 17-character prefix. For example, a 17-character
                 // prefix followed by "3" gives layer 3. A shorter entry throws, and one with no
                 // number after the prefix fails to parse.
-                int layerIndex_ = int.Parse(str[mIndex].Remove(0, 17));
+                int layerIndex_ = int.Parse(camAniNames[mIndex].Remove(0, 17));
                 celebrateCameraController_.setLayerIndex(layerIndex_);
                 // Layer numbers are 1-based indexes into actionCamInitialize.
                 Vector3 pos = new Vector3(actionCamInitialize[layerIndex_ - 1].positionX, actionCamInitialize[layerIndex_ - 1].positionY, actionCamInitialize[layerIndex_ - 1].positionZ);

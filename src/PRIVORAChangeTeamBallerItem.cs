@@ -29,18 +29,18 @@ public class PRIVORAChangeTeamBallerItem : MonoBehaviour
         item2.loadData(nowCard);
 
         //动画
-        Vector3 teamAScale = upImage.gameObject.transform.localPosition;
+        Vector3 upStartPos = upImage.gameObject.transform.localPosition;
         // Each cycle eases up 10 units over 0.5s then snaps back in 0s; 20 cycles last about 10s.
         upImage.gameObject.transform.runAction(new CCSequence(
             new CCRepeat(new CCSequence(
-            new CCMoveTo(teamAScale + Vector3.up * 10, 0.5f),
-            new CCMoveTo(teamAScale, 0f)), 20)));
+            new CCMoveTo(upStartPos + Vector3.up * 10, 0.5f),
+            new CCMoveTo(upStartPos, 0f)), 20)));
 
         // Mirrors the up arrow but moves down by 10 units.
-        Vector3 teamAScale1 = downImage.gameObject.transform.localPosition;
+        Vector3 downStartPos = downImage.gameObject.transform.localPosition;
         downImage.gameObject.transform.runAction(new CCSequence(
             new CCRepeat(new CCSequence(
-            new CCMoveTo(teamAScale1 - Vector3.up * 10, 0.5f),
-            new CCMoveTo(teamAScale1, 0f)), 20)));
+            new CCMoveTo(downStartPos - Vector3.up * 10, 0.5f),
+            new CCMoveTo(downStartPos, 0f)), 20)));
     }
 }
