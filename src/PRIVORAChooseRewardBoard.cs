@@ -19,9 +19,9 @@ public class PRIVORAChooseRewardBoard : MonoBehaviour
 		{
 			// The worn assistant jersey's model is instantiated under role3D_ and dressed; with
 			// none worn, the slot stays empty.
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(PRIVORAGameManager.loadAsset<GameObject>("Prefabs/PRIVORADressingGirl/" + getWearAssistantJersey.modelName));
-			gameObject.transform.SetParent(role3D_.transform, false);
-			gameObject.GetComponent<DFCgirlClothChose>().changeCloth(getWearAssistantJersey, 0);
+			GameObject girlModel = UnityEngine.Object.Instantiate<GameObject>(PRIVORAGameManager.loadAsset<GameObject>("Prefabs/PRIVORADressingGirl/" + getWearAssistantJersey.modelName));
+			girlModel.transform.SetParent(role3D_.transform, false);
+			girlModel.GetComponent<DFCgirlClothChose>().changeCloth(getWearAssistantJersey, 0);
 		}
 	}
 

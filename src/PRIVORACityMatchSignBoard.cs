@@ -64,7 +64,7 @@ public class PRIVORACityMatchSignBoard : PRIVORAMaskBehaviour
         
         
     
-        bool flag = false;
+        bool hasTicket = false;
         // A ticket is only used when the type defines a special item and the bag holds at least
         // one of it.
         if (privoRaCityMatchInfo_.specialItem != null)
@@ -72,7 +72,7 @@ public class PRIVORACityMatchSignBoard : PRIVORAMaskBehaviour
             var item = DFCGM.current.PRIVORAPlayerClub.getSortedItems(PRIVORABagItemType.PRIVORAItemBagItem).FirstOrDefault(a => a.id == privoRaCityMatchInfo_.specialItem.firstGroupItem.id);
             if (item != null && item.number > 0)
             {
-                flag = true;
+                hasTicket = true;
                 ticket_ = item;
                 // Builds a separate group item holding the bag count, so the display shows what is
                 // held rather than the config amount.
@@ -98,7 +98,7 @@ public class PRIVORACityMatchSignBoard : PRIVORAMaskBehaviour
         }
 
         // Without a ticket the sign-up cost shows the diamond sign item instead.
-        if (!flag)
+        if (!hasTicket)
         {
             signUp_.loadData(privoRaCityMatchInfo_.signItem.firstGroupItem, true, false);
         }

@@ -47,8 +47,8 @@ public class PRIVORAClubInfoChangeName : PRIVORAMaskBehaviour {
         {
             var _prefix = prefix[UnityEngine.Random.Range(0, prefix.Length - 1)].word;
             var _suffix = suffix[UnityEngine.Random.Range(0, suffix.Length - 1)].word;
-            var str = _prefix + _suffix;
-            arr[i] = str;
+            var clubName = _prefix + _suffix;
+            arr[i] = clubName;
         }
         checkoutClubNameWrapper.randomNames = arr;
         yield return StartCoroutine(checkoutClubNameWrapper.sync());
@@ -92,11 +92,11 @@ public class PRIVORAClubInfoChangeName : PRIVORAMaskBehaviour {
 			// two units against the 14-unit limit below. For example, seven CJK characters give 14
 			// units and pass, while eight give 16 and are rejected.
 			var r = new Regex("[一-龥]");
-			var str = nameText_.text;
-			str = r.Replace(str,"**");
+			var countedName = nameText_.text;
+			countedName = r.Replace(countedName,"**");
 
 			//修改俱乐部名称       
-			if (str.Length > 14)
+			if (countedName.Length > 14)
 			{
 				CMM.current.ui.showSingletonMessage(DFCI.DFClocalize("俱乐部名称长度最大为7个字，请重新输入！"), 1.5f);
 				yield break;
@@ -108,7 +108,7 @@ public class PRIVORAClubInfoChangeName : PRIVORAMaskBehaviour {
 				CMM.current.ui.showPRIVORAScale<PRIVORAOnlyConfirmBoard>("Prefabs/Common/", string.Format(DFCI.DFClocalize("输入内容包含不文明字符或不能识别符号")), "");
 				yield break;
 			}
-			var flag = true;
+			var isAllowed = true;
 			var names = PRIVORAEntityFactory.createBySource<PRIVORAForbidClubName>();
 			// Any forbidden entry that appears as a substring blocks the name, not only exact
 			// matches.
@@ -116,21 +116,21 @@ public class PRIVORAClubInfoChangeName : PRIVORAMaskBehaviour {
 			{
 				if (nameText_.text.Contains(names[i].character))
 				{
-					flag = false;
+					isAllowed = false;
 					break;
 				}
 			}
-			if (flag)
+			if (isAllowed)
 			{
-				var obj = new PRIVORAClubInfoWrapper();
-				obj.changeName = nameText_.text;
+				var clubInfoWrapper = new PRIVORAClubInfoWrapper();
+				clubInfoWrapper.changeName = nameText_.text;
 				// Local club data is updated only after the server accepts the rename.
-				yield return StartCoroutine(obj.sync());
-				if (obj.hasServerError)
+				yield return StartCoroutine(clubInfoWrapper.sync());
+				if (clubInfoWrapper.hasServerError)
 				{
 					yield break;
 				}
-				obj.syncToMemory();
+				clubInfoWrapper.syncToMemory();
 				//修改俱乐部名字后需要改变转发页面中的名字
 				var shareLogo = transform.parent.GetComponentInChildren<PRIVORAShareBoard>();
 				if (null != shareLogo)
@@ -184,8 +184,8 @@ public class PRIVORAClubInfoChangeName : PRIVORAMaskBehaviour {
                 {
                     var _prefix = prefix[UnityEngine.Random.Range(0, prefix.Length - 1)].word;
                     var _suffix = suffix[UnityEngine.Random.Range(0, suffix.Length - 1)].word;
-                    var str = _prefix + _suffix;
-                    arr[i] = str;
+                    var clubName = _prefix + _suffix;
+                    arr[i] = clubName;
                 }
                 checkoutClubNameWrapper.randomNames = arr;
 

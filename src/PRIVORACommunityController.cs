@@ -1120,18 +1120,18 @@ public class PRIVORACommunityController : MonoBehaviour {
         if (DFCGM.current.PRIVORAPlayerClub.passGuide(506))
         {
             List<PRIVORALineupItem> itemList = new List<PRIVORALineupItem>();
-            PRIVORALineupItem item1 = new PRIVORALineupItem();
-            item1.id = 1;
-            item1.cardId = -1;
-            item1.itemId = 50001;
-            item1.itemType = PRIVORAClassType.PRIVORACoreGameArmor;
-            itemList.Add(item1);
-            PRIVORALineupItem item2 = new PRIVORALineupItem();
-            item2.id = 2;
-            item2.cardId = -1;
-            item2.itemId = 40010;
-            item2.itemType = PRIVORAClassType.PRIVORACoreGameArmor;
-            itemList.Add(item2);
+            PRIVORALineupItem firstArmor = new PRIVORALineupItem();
+            firstArmor.id = 1;
+            firstArmor.cardId = -1;
+            firstArmor.itemId = 50001;
+            firstArmor.itemType = PRIVORAClassType.PRIVORACoreGameArmor;
+            itemList.Add(firstArmor);
+            PRIVORALineupItem secondArmor = new PRIVORALineupItem();
+            secondArmor.id = 2;
+            secondArmor.cardId = -1;
+            secondArmor.itemId = 40010;
+            secondArmor.itemType = PRIVORAClassType.PRIVORACoreGameArmor;
+            itemList.Add(secondArmor);
             DFCGM.current.PRIVORAPlayerClub.privoRaLineupItems = itemList.ToArray();
         }
         // Split after the lineup items are set so they are included.
