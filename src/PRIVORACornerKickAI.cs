@@ -129,10 +129,10 @@ public class PRIVORACornerKickAI : PRIVORAGoalKickAI
         }
         for (int j = 0; j < currentBaller.theOtherTeam.ballers.Length; j++)
         {
-            PRIVORABaller baller2 = currentBaller.theOtherTeam.ballers[j];
-            if (baller2 != currentBaller)
+            PRIVORABaller opponent = currentBaller.theOtherTeam.ballers[j];
+            if (opponent != currentBaller)
             {
-                baller2.setTempVelocity(Vector3.zero, 0f, 0f);
+                opponent.setTempVelocity(Vector3.zero, 0f, 0f);
             }
         }
         PRIVORACoreGameManager.current.switchCameras.correctCurrentCamera();
@@ -181,17 +181,17 @@ public class PRIVORACornerKickAI : PRIVORAGoalKickAI
         Vector3 ballerHalfHeight = ballerinarea.bodyHeight + new Vector3(0f, 0.5f * ballerinarea.bodyHeight.y, 0f);
         Vector3 passPosition = ballerinarea.transform.position;
         Vector3 goalMouthPosition = currentBaller.theOtherTeam.goalmouthCenterPoint;
-        Vector3 vector4 = passPosition;
+        Vector3 flatPassPosition = passPosition;
         goalMouthPosition.y = 0f;
-        vector4.y = 0f;
-        Vector3 vector5 = goalMouthPosition - passPosition;
+        flatPassPosition.y = 0f;
+        Vector3 toGoal = goalMouthPosition - passPosition;
         // The target moves 2 to 3 units past the receiver toward the goal mouth. The pass uses the
         // receiver's unflattened position, so only the direction ignores height.
-        passPosition += vector5.normalized * UnityEngine.Random.Range(2f, 3f);
+        passPosition += toGoal.normalized * UnityEngine.Random.Range(2f, 3f);
         // Range(1, 3) with ints excludes 3, so this picks between the two kick sounds.
-        int num5 = UnityEngine.Random.Range(1, 3);
+        int kickSound = UnityEngine.Random.Range(1, 3);
         CMM.current.backgroudMusic.Stop();
-        if (num5 == 1)
+        if (kickSound == 1)
         {
             CMM.current.playSoundEffect("Audio/_21KickBall1");
         }
@@ -215,18 +215,18 @@ public class PRIVORACornerKickAI : PRIVORAGoalKickAI
         yield return new WaitForSeconds(0.1f);
         for (int i = 0; i < currentBaller.team.ballers.Length; i++)
         {
-            PRIVORABaller baller3 = currentBaller.team.ballers[i];
-            if (baller3 != currentBaller)
+            PRIVORABaller teammate = currentBaller.team.ballers[i];
+            if (teammate != currentBaller)
             {
-                baller3.resetTempVelocity(0f, 0f);
+                teammate.resetTempVelocity(0f, 0f);
             }
         }
         for (int j = 0; j < currentBaller.theOtherTeam.ballers.Length; j++)
         {
-            PRIVORABaller baller4 = currentBaller.theOtherTeam.ballers[j];
-            if (baller4 != currentBaller)
+            PRIVORABaller opponent = currentBaller.theOtherTeam.ballers[j];
+            if (opponent != currentBaller)
             {
-                baller4.resetTempVelocity(0f, 0f);
+                opponent.resetTempVelocity(0f, 0f);
             }
         }
         PRIVORACoreGameManager.current.matchState = PRIVORAMatchState.Normal;

@@ -26,8 +26,8 @@ public class PRIVORAFishSkillAI : PRIVORAHeadingShootSkillAI
 		Vector3 goalmouthCenterPoint = currentBaller.theOtherTeam.goalmouthCenterPoint;
 		Vector3 gpoint = new Vector3(goalmouthCenterPoint.x, 0f, goalmouthCenterPoint.z);
 		Vector3 point = new Vector3(shootPoint.x, 0f, shootPoint.z);
-		Vector3 vector3 = point - gpoint;
-		Vector3 normalized = vector3.normalized;
+		Vector3 awayFromGoal = point - gpoint;
+		Vector3 normalized = awayFromGoal.normalized;
 		float dist = 1f;
 		return point + normalized * dist;
 	}

@@ -150,8 +150,8 @@ public class PRIVORAFlipShootSkillAI : PRIVORAForceShootAI
 		football.setRigiboadyfalse();
 		// The two offsets mirror each other in x: ±0.35 sideways, 0.11 up, 1.598 ahead, in the
 		// baller's local space.
-		Vector3 vector = isToLeft ? new Vector3(-0.3499995f, 0.11f, 1.598f) : new Vector3(0.3499995f, 0.11f, 1.598f);
-		football.transform.position = currentBaller.transform.TransformPoint(vector);
+		Vector3 ballOffset = isToLeft ? new Vector3(-0.3499995f, 0.11f, 1.598f) : new Vector3(0.3499995f, 0.11f, 1.598f);
+		football.transform.position = currentBaller.transform.TransformPoint(ballOffset);
 		yield return new WaitForSeconds(0.1f);
 		if (hasForbitStealThisAI && distanceNow > distanceLast && currentBaller.team == PRIVORACoreGameManager.current.teamA)
 		{

@@ -312,11 +312,11 @@ public class PRIVORAHeadShootAI : PRIVORAUnionReceiveAI
 	protected PRIVORAAnimatorParam getParam(Vector3 targetDirection)
 	{
         PRIVORAAnimatorParam param = this.param;
-		Vector3 vector3 = base.transform.InverseTransformPoint(targetDirection);
-        float prevDir = Mathf.Atan2(vector3.x, vector3.z);
+		Vector3 localTarget = base.transform.InverseTransformPoint(targetDirection);
+        float prevDir = Mathf.Atan2(localTarget.x, localTarget.z);
         // add zero prevDir position deviation -----------------------
-        float x = Mathf.Abs(vector3.x);
-        float z = Mathf.Abs(vector3.z);
+        float x = Mathf.Abs(localTarget.x);
+        float z = Mathf.Abs(localTarget.z);
         // A target almost at the origin gives an unstable angle, so it is treated as straight
         // ahead.
         if (x >= 0f && x < 0.01f && z >= 0f && z < 0.01f)

@@ -193,9 +193,9 @@ public class PRIVORAKuangFengSkillAI : PRIVORADribblingAI
                     else if (dis <= 20 && (currentBaller.theOtherTeam.myTeamBestDefender != null))
                     {
                         float distance = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.myTeamBestDefender.transform.position);
-                        Vector3 vector33 = new Vector3(0, 0, goalDirection * 52.5f) - transform.position;
-                        Vector3 vector34 = currentBaller.theOtherTeam.myTeamBestDefender.transform.position - transform.position;
-                        float angel = Vector3.Angle(vector33.normalized, vector34.normalized);
+                        Vector3 toGoal = new Vector3(0, 0, goalDirection * 52.5f) - transform.position;
+                        Vector3 toDefender = currentBaller.theOtherTeam.myTeamBestDefender.transform.position - transform.position;
+                        float angel = Vector3.Angle(toGoal.normalized, toDefender.normalized);
                         if (distance > 5 && angel > 60)
                         {
                             isCutIn = true;
