@@ -61,34 +61,34 @@ public class PRIVORAFollowCameraController : PRIVORACameraBaseController
 
 	public override void correctCamera()
 	{
-		Transform transform = PRIVORACoreGameManager.current.switchCameras.getObjectByIndex(PRIVORACoreGameManager.current.switchCameras.lastIndex).transform;
+		Transform lastCamera = PRIVORACoreGameManager.current.switchCameras.getObjectByIndex(PRIVORACoreGameManager.current.switchCameras.lastIndex).transform;
 		Transform lookTarget = getLookTarget();
 		// Aims 1.2 units above the target's pivot instead of at its feet.
-		Vector3 vector = Vector3.up * 1.2f;
-		Vector3 vector2 = lookTarget.position - base.transform.position + vector;
+		Vector3 aimOffset = Vector3.up * 1.2f;
+		Vector3 lookDir = lookTarget.position - base.transform.position + aimOffset;
 		// LookRotation needs a non-zero direction, so when the camera sits on the aim point the
 		// rotation is left unchanged.
-		if (vector2.magnitude < 0.001f)
+		if (lookDir.magnitude < 0.001f)
 		{
-			Debug.Log("PRIVORAFollowCameraController： Look rotation viewing vector is zero -->" + vector2.magnitude);
+			Debug.Log("PRIVORAFollowCameraController： Look rotation viewing vector is zero -->" + lookDir.magnitude);
 			return;
 		}
-		Quaternion rotation = Quaternion.LookRotation(lookTarget.position - base.transform.position + vector);
+		Quaternion rotation = Quaternion.LookRotation(lookTarget.position - base.transform.position + aimOffset);
 		base.transform.rotation = rotation;
 		// Takes its position from the last switched-to camera, so the cut keeps that framing while
 		// turning to face the target.
-		base.transform.position = transform.position;
+		base.transform.position = lastCamera.position;
 	}
 
 	private void LateUpdate()
 	{
 		Transform lookTarget = getLookTarget();
-		float num = 1f;
+		float smoothTime = 1f;
 		UnityEngine.Vector3 lookPos = UnityEngine.Vector3.up * 1.2f;
-		UnityEngine.Vector3 vector = lookTarget.position - base.transform.position + lookPos;
-		if (vector.magnitude < 0.001f)
+		UnityEngine.Vector3 lookDir = lookTarget.position - base.transform.position + lookPos;
+		if (lookDir.magnitude < 0.001f)
 		{
-			UnityEngine.Debug.Log("2 PRIVORAFollowCameraController： Look rotation viewing vector is zero -->" + vector.magnitude);
+			UnityEngine.Debug.Log("2 PRIVORAFollowCameraController： Look rotation viewing vector is zero -->" + lookDir.magnitude);
 			return;
 		}
 		UnityEngine.Quaternion destLookRot = UnityEngine.Quaternion.LookRotation(lookTarget.position - base.transform.position + lookPos);
@@ -104,13 +104,13 @@ public class PRIVORAFollowCameraController : PRIVORACameraBaseController
 			pos.x *= -1f;
 		}
 		UnityEngine.Vector3 pos2 = lookTarget.TransformPoint(pos);
-		UnityEngine.Vector3 vector2 = UnityEngine.Vector3.SmoothDamp(base.transform.position, pos2, ref velocity, num);
+		UnityEngine.Vector3 smoothedPos = UnityEngine.Vector3.SmoothDamp(base.transform.position, pos2, ref velocity, smoothTime);
 		// Height is pinned to the offset's y rather than the target's, so jumps do not lift the
 		// camera.
-		vector2.y = localPosRight.y;
-		base.transform.position = vector2;
+		smoothedPos.y = localPosRight.y;
+		base.transform.position = smoothedPos;
 		UnityEngine.Vector3 target = new UnityEngine.Vector3(10f, 90f, 0f);
-		UnityEngine.Vector3 vector3 = UnityEngine.Vector3.SmoothDamp(base.transform.rotation.eulerAngles, target, ref eulerVelocity, 1f, 2f);
-		base.transform.rotation = UnityEngine.Quaternion.Euler(vector3);
+		UnityEngine.Vector3 smoothedEuler = UnityEngine.Vector3.SmoothDamp(base.transform.rotation.eulerAngles, target, ref eulerVelocity, 1f, 2f);
+		base.transform.rotation = UnityEngine.Quaternion.Euler(smoothedEuler);
 	}
 }

@@ -26,15 +26,15 @@ public class PRIVORAHeadShootCamera : PRIVORACameraBaseController
 
 	public override void correctCamera()
 	{
-		Transform transform = PRIVORACoreGameManager.current.lastHoldingBaller.transform;
-		Vector3 p = transform.transform.TransformPoint(new Vector3(-6f, 2f, 0f));
+		Transform holder = PRIVORACoreGameManager.current.lastHoldingBaller.transform;
+		Vector3 p = holder.transform.TransformPoint(new Vector3(-6f, 2f, 0f));
 		// Values 51..99 of 0..99 switch to a low side angle looking up, which is slightly under
 		// half the time.
 		if (Random.Range(0, 100) > 50)
 		{
-			p = transform.transform.TransformPoint(new Vector3(4f, 0.5f, 0f));
+			p = holder.transform.TransformPoint(new Vector3(4f, 0.5f, 0f));
 		}
-		Vector3 p2 = new Vector3(transform.transform.position.x, 2f, transform.transform.position.z);
+		Vector3 p2 = new Vector3(holder.transform.position.x, 2f, holder.transform.position.z);
 		base.transform.position = new Vector3(p.x, p.y, p.z);
 		base.transform.LookAt(p2);
 	}
@@ -44,9 +44,9 @@ public class PRIVORAHeadShootCamera : PRIVORACameraBaseController
 	/// </summary>
 	public void correctCameraForOnlyLookup()
 	{
-		Transform transform = PRIVORACoreGameManager.current.lastHoldingBaller.transform;
-		Vector3 p = transform.transform.TransformPoint(new Vector3(4f, 0.5f, 0f));
-		Vector3 p2 = new Vector3(transform.transform.position.x, 2f, transform.transform.position.z);
+		Transform holder = PRIVORACoreGameManager.current.lastHoldingBaller.transform;
+		Vector3 p = holder.transform.TransformPoint(new Vector3(4f, 0.5f, 0f));
+		Vector3 p2 = new Vector3(holder.transform.position.x, 2f, holder.transform.position.z);
 		base.transform.position = new Vector3(p.x, p.y, p.z);
 		base.transform.LookAt(p2);
 	}
