@@ -47,11 +47,11 @@ public class PRIVORACupMatchWin : PRIVORAMaskBehaviour {
 		PRIVORACupBaller[] allBallers = GetComponentsInChildren<PRIVORACupBaller> ();
 		PRIVORACard[] cards = loadCards (linerCardIds);
 		for (int i = 0; i < allBallers.Length; i++) {
-			GameObject obj = allBallers [i].gameObject;
+			GameObject ballerObject = allBallers [i].gameObject;
 			// The first baller slot gets the highest-rated card and is loaded as goalkeeper; cards
 			// is indexed by slot, so there must be at least as many card ids as PRIVORACupBaller
 			// children.
-			loadBallerData (obj, cards [i], i == 0, false);
+			loadBallerData (ballerObject, cards [i], i == 0, false);
 		}
 
 

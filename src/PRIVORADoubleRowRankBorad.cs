@@ -67,16 +67,16 @@ public class PRIVORADoubleRowRankBorad : PRIVORAMaskBehaviour {
 		}else{
 			tip_.gameObject.SetActive (false);
 		}
-		List<PRIVORAQualifyingClub> list1= new List<PRIVORAQualifyingClub>();
+		List<PRIVORAQualifyingClub> rankList= new List<PRIVORAQualifyingClub>();
 		// The own entry is prepended only for a positive rank, so index 0 is the player only in
 		// that case.
 		if(selfRankInfo.rank >0){
-			list1.Add (selfRankInfo);
+			rankList.Add (selfRankInfo);
 		}
 		for (int i = 0; i < rankInfoList.Length; i++) {
-			list1.Add (rankInfoList [i]);
+			rankList.Add (rankInfoList [i]);
 		}
-		allRankQualifInfoList = list1.ToArray ();
+		allRankQualifInfoList = rankList.ToArray ();
 
 		// Scroll back to the top for the new data.
 		scrollbar_.value = 1;

@@ -60,20 +60,20 @@ public partial class PRIVORAFetterMatchBoardItem :MonoBehaviour {
 		name_.text = privoRaCardFetter.name;
 		int cardfetterNum = serverCardFetter.fetterLength;
 		number_.text = cardfetterNum.ToString();
-		// num is how many dots are lit, and totalNum is how many dots are shown at all; dots past
+		// litNum is how many dots are lit, and totalNum is how many dots are shown at all; dots past
 		// totalNum are hidden whatever their colour.
-		int num = privoRaCardFetter.getCardfetterNumber(cardfetterNum);
+		int litNum = privoRaCardFetter.getCardfetterNumber(cardfetterNum);
 		int totalNum = privoRaCardFetter.getCardfetterTotalNumber();
 		for (int i = 0,max = points_.Length; i < max; i++) {
-			// Dot i is lit when i < num, so num = 2 lights dots 0 and 1 and leaves the rest black.
-			points_[i].color = i <= num - 1 ? Color.white : Color.black;
+			// Dot i is lit when i < litNum, so litNum = 2 lights dots 0 and 1 and leaves the rest black.
+			points_[i].color = i <= litNum - 1 ? Color.white : Color.black;
 			points_[i].gameObject.SetActive(i < totalNum);
 		}
 
 		icon_.sprite = CMM.current.ui.createSprite<PRIVORACardFetter>(privoRaCardFetter.id);
 		icon_.rectTransform.sizeDelta = privoRaCardFetter.type == 2 ? new Vector2(44,44) : new Vector2(40,40);
 		// The icon is greyed out while no level of the bond is active.
-		icon_.color = num > 0 ? Color.white : Color.black;
+		icon_.color = litNum > 0 ? Color.white : Color.black;
 
 	}
 

@@ -223,28 +223,28 @@ public class PRIVORAGlobalVariable : PRIVORASingleton<PRIVORAGlobalVariable>
 	/// </summary>
 	public void SetSysDiskActiveHotsPotData(PRIVORAMatchItemInfo[] notifyHotMatchItems_)
 	{
-		PRIVORASysMatchItemInfo[] array;
+		PRIVORASysMatchItemInfo[] hotItems;
 		if (notifyHotMatchItems_ != null)
 		{
 			// Copies into the disk type field by field, so the stored record holds its own objects
 			// rather than references to the live items.
-			array = new PRIVORASysMatchItemInfo[notifyHotMatchItems_.Length];
+			hotItems = new PRIVORASysMatchItemInfo[notifyHotMatchItems_.Length];
 			for (int i = 0; i < notifyHotMatchItems_.Length; i++)
 			{
 				PRIVORASysMatchItemInfo privoRaSysMatchItemInfo = new PRIVORASysMatchItemInfo();
 				privoRaSysMatchItemInfo.activityId = notifyHotMatchItems_[i].activityId;
 				privoRaSysMatchItemInfo.stage = notifyHotMatchItems_[i].stage;
 				privoRaSysMatchItemInfo.state = notifyHotMatchItems_[i].state;
-				array[i] = privoRaSysMatchItemInfo;
+				hotItems[i] = privoRaSysMatchItemInfo;
 			}
 		}
 		else
 		{
-			array = new PRIVORASysMatchItemInfo[0];
+			hotItems = new PRIVORASysMatchItemInfo[0];
 		}
 		// Like SetSysDiskActiveData, this relies on the record having been loaded through the
 		// sysDiskActiveData getter.
-		sysDiskActiveData_.notifyHotMatchItems = array;
+		sysDiskActiveData_.notifyHotMatchItems = hotItems;
 		sysDiskActiveData_.saveResponse(soleStr_);
 	}
 

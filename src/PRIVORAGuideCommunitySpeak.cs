@@ -45,11 +45,11 @@ public class PRIVORAGuideCommunitySpeak : PRIVORAMaskBehaviour {
 			return;
 		
 		// The model is chosen by the jersey's modelName under the dressing-girl prefab folder.
-		GameObject obj = GameObject.Instantiate(PRIVORAGameManager.loadAsset<GameObject>("Prefabs/PRIVORADressingGirl/"+assistantJersey.modelName));
+		GameObject girlModel = GameObject.Instantiate(PRIVORAGameManager.loadAsset<GameObject>("Prefabs/PRIVORADressingGirl/"+assistantJersey.modelName));
 		// The model is parented with worldPositionStays false, so it takes role3D's local space.
-		obj.transform.SetParent(role3D.transform,false);
-		if(obj!=null){
-			DFCgirlClothChose PRIVORAClothChose = obj.GetComponent<DFCgirlClothChose>();
+		girlModel.transform.SetParent(role3D.transform,false);
+		if(girlModel!=null){
+			DFCgirlClothChose PRIVORAClothChose = girlModel.GetComponent<DFCgirlClothChose>();
 			if (DFCGM.current.PRIVORAPlayerClub.matchType == PRIVORAGameMatchType.FetterGuide) {
 				PRIVORAClothChose.changeCloth(assistantJersey,999);
 			}else{

@@ -26,9 +26,9 @@ public class PRIVORAGuildCoachBagBoard : PRIVORAMaskBehaviour
 	//剔除租借出去的教练
 	public PRIVORACoach[] GetLastCards(PRIVORACoach[] coachs, int[] lendIds)
 	{
-		var num = coachs.Length;
+		var coachCount = coachs.Length;
 		var coachList = new System.Collections.Generic.List<PRIVORACoach> ();
-		for (int i = 0; i < num; i++) {
+		for (int i = 0; i < coachCount; i++) {
 			if (lendIds != null && lendIds.Length != 0) {
 				if (lendIds.Contains(coachs [i].id)) {
 					continue;

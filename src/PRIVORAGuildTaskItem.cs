@@ -45,16 +45,16 @@ public class PRIVORAGuildTaskItem : MonoBehaviour
         {
             stask_ = stask;
             taskSocietyDaily_ = taskSocietyDaily;
-            int num = stask.totalFinish;
+            int finishCount = stask.totalFinish;
             int totalCount = stask.totalCount;
-            TimesText_.text = string.Format("{0}/{1}", num, totalCount);
+            TimesText_.text = string.Format("{0}/{1}", finishCount, totalCount);
             // Marked finished only on an exact match, so a total above the count does not show it.
-            finish_.SetActive(num == totalCount);
+            finish_.SetActive(finishCount == totalCount);
             // taskParameter2 holds "type_id" of the required item; both parts must parse as
             // integers or Convert throws.
-            string[] array = stask.societyTaskRule.taskParameter2.Split('_');
-            PRIVORAClassType itemType = (PRIVORAClassType)System.Convert.ToInt32(array[0]);
-            int itemId = System.Convert.ToInt32(array[1]);
+            string[] typeAndId = stask.societyTaskRule.taskParameter2.Split('_');
+            PRIVORAClassType itemType = (PRIVORAClassType)System.Convert.ToInt32(typeAndId[0]);
+            int itemId = System.Convert.ToInt32(typeAndId[1]);
             PRIVORAItem agD = DFCGM.current.PRIVORAPlayerClub.items.FirstOrDefault(a => a.type == itemType && a.id == itemId);
             // Enough items means the held count is at least taskParameter1; with no such item held
             // this is false.

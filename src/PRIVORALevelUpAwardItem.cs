@@ -57,7 +57,7 @@ public class PRIVORALevelUpAwardItem : MonoBehaviour
         // Clears old reward icons so a redraw after claiming does not duplicate them.
         content_.PRIVORARemoveAllChildren();
         int i = 0;
-        for (int num = itemGroup.groupItems.Length; i < num; i++)
+        for (int itemCount = itemGroup.groupItems.Length; i < itemCount; i++)
         {
             CMM.current.ui.show<PRIVORAAccumulatedTop_UpItemGroupItem>("Prefabs/UI/Active/", content_).loadData(asyncActive.itemGroupStr.groupItems[i]);
         }
