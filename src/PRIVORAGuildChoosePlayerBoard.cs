@@ -92,7 +92,7 @@ public class PRIVORAGuildChoosePlayerBoard : PRIVORAMaskBehaviour
 
 	private IEnumerator IELoadData()
 	{
-		PRIVORASocietyClub[] array;
+		PRIVORASocietyClub[] sortedClubs;
 		if (wrapper_ != null)
 		{
 			List<int> selectedIds = new List<int>();
@@ -110,18 +110,18 @@ public class PRIVORAGuildChoosePlayerBoard : PRIVORAMaskBehaviour
 			{
 				// Clubs already entered in a team at stage 2 are left out so one club cannot be
 				// picked for two teams.
-				array = DFCGM.current.PRIVORAPlayerClub.society.clubs.Where((PRIVORASocietyClub a) => !selectedIds.Contains(a.id)).OrderByDescending((PRIVORASocietyClub a) => a.level).ToArray();
+				sortedClubs = DFCGM.current.PRIVORAPlayerClub.society.clubs.Where((PRIVORASocietyClub a) => !selectedIds.Contains(a.id)).OrderByDescending((PRIVORASocietyClub a) => a.level).ToArray();
 			}
 			else
 			{
-				array = (from a in DFCGM.current.PRIVORAPlayerClub.society.clubs
+				sortedClubs = (from a in DFCGM.current.PRIVORAPlayerClub.society.clubs
 					orderby a.level descending
 					select a).ToArray();
 			}
 		}
 		else
 		{
-			array = (from a in DFCGM.current.PRIVORAPlayerClub.society.clubs
+			sortedClubs = (from a in DFCGM.current.PRIVORAPlayerClub.society.clubs
 				orderby a.level descending
 				select a).ToArray();
 		}
@@ -129,8 +129,7 @@ public class PRIVORAGuildChoosePlayerBoard : PRIVORAMaskBehaviour
 		// stay in step with rows.
 		UIExtend.CCRemoveAllChildren(contentTrans_);
 		guildChoosePlayerItems.Clear();
-		PRIVORASocietyClub[] array2 = array;
-		foreach (PRIVORASocietyClub societyClub in array2)
+		foreach (PRIVORASocietyClub societyClub in sortedClubs)
 		{
 			PRIVORAGuildChoosePlayerItem item = CMM.current.ui.show<PRIVORAGuildChoosePlayerItem>("Prefabs/UI/Guild/", contentTrans_);
 			guildChoosePlayerItems.Add(item);
@@ -144,8 +143,8 @@ public class PRIVORAGuildChoosePlayerBoard : PRIVORAMaskBehaviour
 		lastNum_.text = string.Format("剩余参赛人数{0}/{1}", totalSelectNumber - selectNumber, totalSelectNumber);
 		// Shown cost is ceil(needReputationPoints * costConstant) with minReputationPoints as a
 		// floor, e.g. 10 * 1.25 = 12.5 gives 13, or 20 if the minimum is 20.
-		int num = ((minReputationPoints > (int)Math.Ceiling((float)needReputationPoints * costConstant)) ? minReputationPoints : ((int)Math.Ceiling((float)needReputationPoints * costConstant)));
-		costReputationPoints_.text = string.Format("消耗参赛券：{0}/{1}", num, DFCGM.current.PRIVORAPlayerClub.society.reputationPoints);
+		int cost = ((minReputationPoints > (int)Math.Ceiling(needReputationPoints * costConstant)) ? minReputationPoints : ((int)Math.Ceiling(needReputationPoints * costConstant)));
+		costReputationPoints_.text = string.Format("消耗参赛券：{0}/{1}", cost, DFCGM.current.PRIVORAPlayerClub.society.reputationPoints);
 		if (isCup_)
 		{
 			costReputationPoints_.gameObject.SetActive(false);
@@ -195,27 +194,27 @@ public class PRIVORAGuildChoosePlayerBoard : PRIVORAMaskBehaviour
 			StartCoroutine(IECupConfirm());
 			return;
 		}
-		int num = 0;
+		int cost = 0;
 		// This check compares the unrounded product, while the charged amount below is rounded up.
-		if (needReputationPoints * costConstant < (float)minReputationPoints)
+		if (needReputationPoints * costConstant < minReputationPoints)
 		{
 			if (minReputationPoints > DFCGM.current.PRIVORAPlayerClub.society.reputationPoints)
 			{
 				CMM.current.ui.showSingletonMessage(string.Format(DFCI.DFClocalize("公会战报名最少需要{0}参赛券"), minReputationPoints), 1.5f);
 				return;
 			}
-			num = minReputationPoints;
+			cost = minReputationPoints;
 		}
 		else
 		{
-			if ((float)needReputationPoints * costConstant > (float)DFCGM.current.PRIVORAPlayerClub.society.reputationPoints)
+			if (needReputationPoints * costConstant > DFCGM.current.PRIVORAPlayerClub.society.reputationPoints)
 			{
 				CMM.current.ui.showSingletonMessage(DFCI.DFClocalize("参赛券不足"), 1.5f);
 				return;
 			}
-			num = (int)Math.Ceiling((float)needReputationPoints * costConstant);
+			cost = (int)Math.Ceiling(needReputationPoints * costConstant);
 		}
-		PRIVORAControllableConfirmBoard board = CMM.current.ui.showPRIVORAScale<PRIVORAControllableConfirmBoard>("Prefabs/Common/", string.Format(DFCI.DFClocalize("报名需要消耗{0}点参赛券，是否确认？"), num), DFCI.DFClocalize("<color=red>注意:1.参赛队员确认后，则无法再次修改.\n    2.本周日23：59前无法解散公会！</color>"));
+		PRIVORAControllableConfirmBoard board = CMM.current.ui.showPRIVORAScale<PRIVORAControllableConfirmBoard>("Prefabs/Common/", string.Format(DFCI.DFClocalize("报名需要消耗{0}点参赛券，是否确认？"), cost), DFCI.DFClocalize("<color=red>注意:1.参赛队员确认后，则无法再次修改.\n    2.本周日23：59前无法解散公会！</color>"));
 		board.OnConfirm = delegate
 		{
 			// The server call starts only after the player confirms in the dialog.
@@ -284,11 +283,11 @@ public class PRIVORAGuildChoosePlayerBoard : PRIVORAMaskBehaviour
 	public void ChangeState(bool canSelect)
 	{
 		int count = guildChoosePlayerItems.Count;
-		int num = 0;
-		while (num < count)
+		int i = 0;
+		while (i < count)
 		{
-			guildChoosePlayerItems[num].ChangeToggleState(canSelect);
-			num++;
+			guildChoosePlayerItems[i].ChangeToggleState(canSelect);
+			i++;
 		}
 	}
 
@@ -307,7 +306,7 @@ public class PRIVORAGuildChoosePlayerBoard : PRIVORAMaskBehaviour
 		{
 			needReputationPoints -= level;
 		}
-		int num = ((minReputationPoints > (int)Math.Ceiling((float)needReputationPoints * costConstant)) ? minReputationPoints : ((int)Math.Ceiling((float)needReputationPoints * costConstant)));
-		costReputationPoints_.text = string.Format("消耗参赛券：{0}/{1}", num, DFCGM.current.PRIVORAPlayerClub.society.reputationPoints);
+		int cost = ((minReputationPoints > (int)Math.Ceiling(needReputationPoints * costConstant)) ? minReputationPoints : ((int)Math.Ceiling(needReputationPoints * costConstant)));
+		costReputationPoints_.text = string.Format("消耗参赛券：{0}/{1}", cost, DFCGM.current.PRIVORAPlayerClub.society.reputationPoints);
 	}
 }
