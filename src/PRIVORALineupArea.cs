@@ -36,11 +36,11 @@ public class PRIVORALineupArea : MonoBehaviour {
 		transform.PRIVORARemoveAllChildrenImmediate ();
         
 		for(int i=0;i < cards.Length;++i) {
-			var obj = cards[i];
+			var card = cards[i];
             
             var item = CMM.current.ui.show<PRIVORACardItem>(transform, prefab);
 			item.lineupBoard = lineupBoard_;
-			item.loadData(obj,true);
+			item.loadData(card,true);
 
         }
 

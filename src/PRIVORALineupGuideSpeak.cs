@@ -42,13 +42,13 @@ public class PRIVORALineupGuideSpeak : MonoBehaviour {
         }
 
 
-        // The prefab path is built from the jersey's modelName. obj is used before the null check
+        // The prefab path is built from the jersey's modelName. girlModel is used before the null check
         // below, so that check never protects SetParent.
         var prefab = PRIVORAGameManager.loadAsset<GameObject>("Prefabs/PRIVORADressingGirl/" + assistantJersey.modelName);
-        var obj = GameObject.Instantiate(prefab);
-        obj.transform.SetParent(role3D.transform, false);
-        if (obj != null) {
-            obj.GetComponent<DFCgirlClothChose>().changeCloth(assistantJersey, 0);
+        var girlModel = GameObject.Instantiate(prefab);
+        girlModel.transform.SetParent(role3D.transform, false);
+        if (girlModel != null) {
+            girlModel.GetComponent<DFCgirlClothChose>().changeCloth(assistantJersey, 0);
         }
     }
 

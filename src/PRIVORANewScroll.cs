@@ -52,18 +52,18 @@ public class PRIVORANewScroll : MonoBehaviour, IBeginDragHandler, IEventSystemHa
 
         // Rounds drag distance to whole items: 300 px is 2.5 items, remainder 60 is not above 60,
         // so 2 steps; 310 px gives 3.
-        var num = distance / itemWidth;
+        var steps = distance / itemWidth;
         if (distance % itemWidth > itemWidth / 2)
-            num++;
+            steps++;
 
-        num = Mathf.Floor(num);
+        steps = Mathf.Floor(steps);
 
         // Dragging right moves toward lower indices, so the step count turns negative.
         if (releasePos.x - pressPos.x > 0)
-            num = -num;
+            steps = -steps;
 
         var rectWdith = GetComponent<RectTransform>().rect.width;
-        setCurrentSrollValue((int)num, rectWdith);
+        setCurrentSrollValue((int)steps, rectWdith);
     }
 
     /// <summary>

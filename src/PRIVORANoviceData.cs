@@ -26,13 +26,13 @@ public class PRIVORANoviceData : PRIVORAAsyncNetEntity
             if (enemyLineupNames_ == null && enemyLineupName != ""&& enemyLineupName!="0")
             {
                 var names = enemyLineupName.Split(new char[] { ';' });
-                int num = names.Length;
-                if (names[num - 1] != "")
+                int count = names.Length;
+                if (names[count - 1] != "")
                 {
-                    num = names.Length;
+                    count = names.Length;
                 }
-                enemyLineupNames_ = new string[num];
-                for (int i = 0; i < num; i++)
+                enemyLineupNames_ = new string[count];
+                for (int i = 0; i < count; i++)
                 {
                     enemyLineupNames_[i] = names[i];
                  }
@@ -55,13 +55,13 @@ public class PRIVORANoviceData : PRIVORAAsyncNetEntity
             if (buyCards_ == null && buyCardIds != ""&& buyCardIds!="0")
             {
                 var buyCardInfos = buyCardIds.Split(new char[] { ';' });
-                int num = buyCardInfos.Length;
-                if (buyCardInfos[num - 1] == "")
+                int count = buyCardInfos.Length;
+                if (buyCardInfos[count - 1] == "")
                 {
-                    num = buyCardInfos.Length - 1;
+                    count = buyCardInfos.Length - 1;
                 }
-                buyCards_ = new DFCbuyCardInfo[num];
-                for (int i = 0; i < num; i++)
+                buyCards_ = new DFCbuyCardInfo[count];
+                for (int i = 0; i < count; i++)
                 {
                     var buyCardInfo = buyCardInfos[i].Split(new char[] { ',' });
                     buyCards_[i] = new DFCbuyCardInfo();

@@ -223,16 +223,16 @@ public class PRIVORAOneOnOneLoadingBoard : MonoBehaviour
 		if (DFCGM.current.PRIVORAPlayerClub.passGuide(506))
 		{
 			List<PRIVORALineupItem> itemList = new List<PRIVORALineupItem>();
-			PRIVORALineupItem item = new PRIVORALineupItem();
-			item.id = 1;
-			item.itemId = 50001;
-			item.itemType = PRIVORAClassType.PRIVORACoreGameArmor;
-			itemList.Add(item);
-			PRIVORALineupItem item2 = new PRIVORALineupItem();
-			item2.id = 2;
-			item2.itemId = 40010;
-			item2.itemType = PRIVORAClassType.PRIVORACoreGameArmor;
-			itemList.Add(item2);
+			PRIVORALineupItem firstArmor = new PRIVORALineupItem();
+			firstArmor.id = 1;
+			firstArmor.itemId = 50001;
+			firstArmor.itemType = PRIVORAClassType.PRIVORACoreGameArmor;
+			itemList.Add(firstArmor);
+			PRIVORALineupItem secondArmor = new PRIVORALineupItem();
+			secondArmor.id = 2;
+			secondArmor.itemId = 40010;
+			secondArmor.itemType = PRIVORAClassType.PRIVORACoreGameArmor;
+			itemList.Add(secondArmor);
 
 			DFCGM.current.PRIVORAPlayerClub.privoRaLineupItems = itemList.ToArray();
 		}
