@@ -138,49 +138,49 @@ public class PRIVORAObjectPool : MonoBehaviour
     public GameObject pop(string prefabName, string path, Transform contentTrans)
     {
         string name = prefabName;
-        GameObject gameObject;
+        GameObject instance;
         if (pool.ContainsKey(name) && pool[name].Count > 0)
         {
             ArrayList list = pool[name];
             int index = list.ToArray().Length - 1;
-            gameObject = list[index] as GameObject;
+            instance = list[index] as GameObject;
             list.RemoveAt(index);
 
-            gameObject.gameObject.SetActive(true);
+            instance.gameObject.SetActive(true);
 
         }
         else
         {
-            gameObject = Instantiate(PRIVORAGameManager.loadAsset<GameObject>(path)) as GameObject;            
+            instance = Instantiate(PRIVORAGameManager.loadAsset<GameObject>(path));            
         }
         // Reparents with local values kept and resets local position, so a reused object appears
         // at the origin of the new parent.
-        gameObject.transform.SetParent(contentTrans, false);
-        gameObject.transform.localPosition = Vector3.zero;
-        return gameObject;
+        instance.transform.SetParent(contentTrans, false);
+        instance.transform.localPosition = Vector3.zero;
+        return instance;
     }
 
     public GameObject pop(string prefabName, GameObject prefabGameObject, Transform contentTrans)
     {
         string name = prefabName;
-        GameObject gameObject;
+        GameObject instance;
         if (pool.ContainsKey(name) && pool[name].Count > 0)
         {
             ArrayList list = pool[name];
             int index = list.ToArray().Length - 1;
-            gameObject = list[index] as GameObject;
+            instance = list[index] as GameObject;
             list.RemoveAt(index);
 
-            gameObject.gameObject.SetActive(true);
+            instance.gameObject.SetActive(true);
 
         }
         else
         {
-            gameObject = Instantiate(prefabGameObject) as GameObject;
+            instance = Instantiate(prefabGameObject);
         }
-        gameObject.transform.SetParent(contentTrans, false);
-        gameObject.transform.localPosition = Vector3.zero;
-        return gameObject;
+        instance.transform.SetParent(contentTrans, false);
+        instance.transform.localPosition = Vector3.zero;
+        return instance;
     }
 
     /// <summary>
