@@ -195,9 +195,9 @@ public class PRIVORALongBallSkillAI : PRIVORAShootWhileHoldingAI
             {
                 nextBaller = PRIVORACoreGameManager.current.teamA.ballers[10];
             }
-            Vector3 vector1 = new Vector3(0, 0, currentBaller.theOtherTeam.goalmouthCenterPoint.z) - nextBaller.transform.position;
-            Vector3 vector2 = new Vector3(nextBaller.transform.position.x, 0, currentBaller.theOtherTeam.goalmouthCenterPoint.z) - nextBaller.transform.position;
-            float angle = Vector3.Angle(vector1, vector2);
+            Vector3 toGoal = new Vector3(0, 0, currentBaller.theOtherTeam.goalmouthCenterPoint.z) - nextBaller.transform.position;
+            Vector3 straightAhead = new Vector3(nextBaller.transform.position.x, 0, currentBaller.theOtherTeam.goalmouthCenterPoint.z) - nextBaller.transform.position;
+            float angle = Vector3.Angle(toGoal, straightAhead);
             float outLineZ = PRIVORACoreGameManager.current.getOutLineZ();
             //目标 //底线附近一点
             float otherTeamLineZ = Mathf.Abs(outLineZ) / outLineZ;
@@ -213,10 +213,10 @@ public class PRIVORALongBallSkillAI : PRIVORAShootWhileHoldingAI
                 // (36-30)*0.5 = 3 m past it.
                 exp = (36 - Mathf.Abs(outLineZ)) * 0.5f;
             }
-            // The z gap is divided by cos(angle) to give the length along vector1; a wider angle
+            // The z gap is divided by cos(angle) to give the length along toGoal; a wider angle
             // gives a longer pass.
             float distance = Mathf.Abs((Mathf.Abs(outLineZ) + exp) * otherTeamLineZ - nextBaller.transform.position.z) / Mathf.Cos(angle * Mathf.Deg2Rad);
-            lastBallPoint = nextBaller.transform.position + vector1.normalized * distance;
+            lastBallPoint = nextBaller.transform.position + toGoal.normalized * distance;
             if (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.TrainLongPassBall && currentBaller.data.id == 90041)
             {
                 lastBallPoint = new Vector3(0, 0, PRIVORACoreGameManager.current.teamB.ballers[7].transform.position.z + 15);

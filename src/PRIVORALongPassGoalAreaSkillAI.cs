@@ -148,9 +148,9 @@ public class PRIVORALongPassGoalAreaSkillAI : PRIVORAPassAI
         }
         else
         {
-            Vector3 vector1 = nextBaller.theOtherTeam.goalmouthCenterPoint - nextBaller.transform.position;
-            Vector3 vector2 = new Vector3(nextBaller.transform.position.x, 0, nextBaller.theOtherTeam.goalmouthCenterPoint.z) - nextBaller.transform.position;
-            float angle = Vector3.Angle(vector1, vector2);
+            Vector3 toGoal = nextBaller.theOtherTeam.goalmouthCenterPoint - nextBaller.transform.position;
+            Vector3 straightAhead = new Vector3(nextBaller.transform.position.x, 0, nextBaller.theOtherTeam.goalmouthCenterPoint.z) - nextBaller.transform.position;
+            float angle = Vector3.Angle(toGoal, straightAhead);
             // For example, a receiver at z 20 straight in front of goal has angle 0, so len_1 =
             // 16.
             len_1 = (outLine - nextBaller.transform.position.z * nextBaller.team.attackForward.z) / Mathf.Cos(angle * Mathf.Deg2Rad);

@@ -232,16 +232,16 @@ public class PRIVORANormalShoot2SkillAI : PRIVORAShootWhileHoldingAI
 		}
 		// Uses a temporary object to compose rotations. It is destroyed immediately, so nothing is
 		// left in the scene.
-		GameObject gameObject = new GameObject();
-		gameObject.name = "tempGameObject";
-		gameObject.transform.rotation = currentBaller.transform.rotation;
-		gameObject.transform.position = currentBaller.transform.position;
-		this.rotateTo(currentBaller, gameObject);
-		Quaternion newrotate = Quaternion.Euler(gameObject.transform.rotation.eulerAngles.x + xOffsetAngle, gameObject.transform.rotation.eulerAngles.y + yOffsetAngle, gameObject.transform.rotation.eulerAngles.z);
-		Vector3 position = gameObject.transform.position + newrotate * Vector3.forward * distance;
+		GameObject tempObject = new GameObject();
+		tempObject.name = "tempGameObject";
+		tempObject.transform.rotation = currentBaller.transform.rotation;
+		tempObject.transform.position = currentBaller.transform.position;
+		this.rotateTo(currentBaller, tempObject);
+		Quaternion newrotate = Quaternion.Euler(tempObject.transform.rotation.eulerAngles.x + xOffsetAngle, tempObject.transform.rotation.eulerAngles.y + yOffsetAngle, tempObject.transform.rotation.eulerAngles.z);
+		Vector3 position = tempObject.transform.position + newrotate * Vector3.forward * distance;
 		// Abs keeps the point at or above ground level when a pitch offset aims downward.
 		position = new Vector3(position.x, Mathf.Abs(position.y), position.z);
-		UnityEngine.Object.DestroyImmediate(gameObject);
+		UnityEngine.Object.DestroyImmediate(tempObject);
 		return position;
 	}
 	protected virtual void setFootballPosition(PRIVORABaller currentBaller, PRIVORAFootball football, Vector3 face)
@@ -251,9 +251,9 @@ public class PRIVORANormalShoot2SkillAI : PRIVORAShootWhileHoldingAI
 			IFix.WrappersManagerImpl.GetPatch(14305).__Gen_Wrap_823(this, currentBaller, football, face);
 			return;
 		}
-		Vector3 vector = currentBaller.theOtherTeam.goalmouthCenterPoint - face;
+		Vector3 toGoal = currentBaller.theOtherTeam.goalmouthCenterPoint - face;
 		// Puts the ball 0.75 from face, toward the goal centre.
-		football.transform.position = face + vector.normalized * 0.75f;
+		football.transform.position = face + toGoal.normalized * 0.75f;
 	}
 	protected void rotateTo(PRIVORABaller currentBaller, GameObject tempObj)
 	{
@@ -263,18 +263,18 @@ public class PRIVORANormalShoot2SkillAI : PRIVORAShootWhileHoldingAI
 			return;
 		}
 		Vector3 position = currentBaller.theOtherTeam.goalmouthCenterPoint;
-		Vector3 vector = tempObj.transform.InverseTransformPoint(position);
-		float num = Mathf.Atan2(vector.x, vector.z);
-		float num2 = Mathf.Abs(vector.x);
-		float num3 = Mathf.Abs(vector.z);
+		Vector3 localGoal = tempObj.transform.InverseTransformPoint(position);
+		float yawRad = Mathf.Atan2(localGoal.x, localGoal.z);
+		float absX = Mathf.Abs(localGoal.x);
+		float absZ = Mathf.Abs(localGoal.z);
 		// When the goal lies within 0.01 of the pivot on both axes, Atan2 has no direction, so the
 		// rotation is skipped.
-		if (num2 >= 0f && num2 < 0.01f && num3 >= 0f && num3 < 0.01f)
+		if (absX >= 0f && absX < 0.01f && absZ >= 0f && absZ < 0.01f)
 		{
-			num = 0f;
+			yawRad = 0f;
 		}
 		// Converts radians to degrees; Transform.Rotate expects degrees.
-		float angle = num * 57.29578f;
+		float angle = yawRad * 57.29578f;
 		tempObj.transform.Rotate(0f, angle, 0f);
 	}
 	protected override void shootBallMoveing(PRIVORABaller currentBaller)
