@@ -49,40 +49,40 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		{
 			return true;
 		}
-		if ((Object)PRIVORACoreGameManager.current.possessingBaller != (Object)baller)
+		if (PRIVORACoreGameManager.current.possessingBaller != baller)
 		{
 			return false;
 		}
-		if ((Object)baller == (Object)PRIVORACoreGameManager.current.receivingBaller)
+		if (baller == PRIVORACoreGameManager.current.receivingBaller)
 		{
 			return false;
 		}
 		PRIVORABaller[] ballers = baller.theOtherTeam.ballers;
-		bool flag = false;
+		bool underPressure = false;
 		// Index 0 of the opposing ballers array is skipped, so only opponents from index 1 upward
 		// count as pressure.
 		for (int i = 1; i < ballers.Length; i++)
 		{
 			if (judgeOhterTeamBaller(baller, ballers[i]))
 			{
-				flag = true;
+				underPressure = true;
 				break;
 			}
 		}
 		// With no opponent close and in front, the player keeps the ball rather than passing.
-		if (!flag)
+		if (!underPressure)
 		{
 			return false;
 		}
 		// The frontmost attacker who is already past the opponents' last defender along the attack
 		// axis declines to pass 95% of the time.
-		if ((Object)baller.team.frontestBaller == (Object)baller && (Object)baller.theOtherTeam.backestBaller != (Object)null)
+		if (baller.team.frontestBaller == baller && baller.theOtherTeam.backestBaller != null)
 		{
 			PRIVORABaller backestBaller = baller.theOtherTeam.backestBaller;
-			// num turns attack direction into a sign so that "further forward" is a plain
-			// comparison on z * num for either team.
-			int num = ((baller.team.attackForward.z > 0f) ? 1 : (-1));
-			if (backestBaller.transform.position.z * (float)num < baller.transform.position.z * (float)num && PRIVORAMath.Randaom1_101() <= 95)
+			// attackSign turns attack direction into a sign so that "further forward" is a plain
+			// comparison on z * attackSign for either team.
+			int attackSign = ((baller.team.attackForward.z > 0f) ? 1 : (-1));
+			if (backestBaller.transform.position.z * attackSign < baller.transform.position.z * attackSign && PRIVORAMath.Randaom1_101() <= 95)
 			{
 				return false;
 			}
@@ -122,7 +122,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		// as possessing the ball.
 		if (PRIVORACoreGameManager.current.matchState != PRIVORAMatchState.KickStart)
 		{
-			if ((Object)PRIVORACoreGameManager.current.possessingBaller == (Object)null || ((Object)PRIVORACoreGameManager.current.possessingBaller != (Object)null && (Object)currentBaller != (Object)PRIVORACoreGameManager.current.possessingBaller))
+			if (PRIVORACoreGameManager.current.possessingBaller == null || (PRIVORACoreGameManager.current.possessingBaller != null && currentBaller != PRIVORACoreGameManager.current.possessingBaller))
 			{
 				stopThisAi(currentBaller);
 				yield break;
@@ -162,29 +162,29 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 				// findPassedBaller is kept.
 				for (int i = 1; i < currentBaller.team.ballers.Length; i++)
 				{
-					PRIVORABaller privoRaBaller = currentBaller.team.ballers[i];
-					if (privoRaBaller.formationPosInfo.cardPosition == PRIVORACardPostion.ST && privoRaBaller.data.skills[0] != null && privoRaBaller.data.skills[0].skillType != 5)
+					PRIVORABaller teammate = currentBaller.team.ballers[i];
+					if (teammate.formationPosInfo.cardPosition == PRIVORACardPostion.ST && teammate.data.skills[0] != null && teammate.data.skills[0].skillType != 5)
 					{
-						ballersInHeadingArea_.Add(privoRaBaller);
+						ballersInHeadingArea_.Add(teammate);
 					}
 				}
 				if (ballersInHeadingArea_.Count == 0)
 				{
 					for (int i = 1; i < currentBaller.team.ballers.Length; i++)
 					{
-						PRIVORABaller privoRaBaller2 = currentBaller.team.ballers[i];
-						if (privoRaBaller2.formationPosInfo.cardPosition == PRIVORACardPostion.ST)
+						PRIVORABaller teammate = currentBaller.team.ballers[i];
+						if (teammate.formationPosInfo.cardPosition == PRIVORACardPostion.ST)
 						{
-							ballersInHeadingArea_.Add(privoRaBaller2);
+							ballersInHeadingArea_.Add(teammate);
 						}
 					}
 				}
 				if (ballersInHeadingArea_.Count > 0)
 				{
-					PRIVORABaller[] array = ballersInHeadingArea_.ToArray();
-					int num = array.Length;
-					int num2 = PRIVORAMath.RandaomA_B(0, num);
-					nextBaller_ = array[num2];
+					PRIVORABaller[] candidates = ballersInHeadingArea_.ToArray();
+					int candidateCount = candidates.Length;
+					int pick = PRIVORAMath.RandaomA_B(0, candidateCount);
+					nextBaller_ = candidates[pick];
 				}
 				passType = PRIVORAPassType.RestrictedArea;
 			}
@@ -195,38 +195,38 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 				// the team has enough points and its cooldown has run out.
 				for (int i = 1; i < currentBaller.team.ballers.Length; i++)
 				{
-					PRIVORABaller privoRaBaller3 = currentBaller.team.ballers[i];
-					if (currentBaller.inHeadingArea(currentBaller, privoRaBaller3) && privoRaBaller3.transform.position.z * privoRaBaller3.team.attackForward.z > 36f)
+					PRIVORABaller teammate = currentBaller.team.ballers[i];
+					if (currentBaller.inHeadingArea(currentBaller, teammate) && teammate.transform.position.z * teammate.team.attackForward.z > 36f)
 					{
 						string text = string.Empty;
-						DFCAI<PRIVORABaller> dFCAI = privoRaBaller3.findSkillAI();
-						if ((Object)dFCAI != (Object)null)
+						DFCAI<PRIVORABaller> skillAI = teammate.findSkillAI();
+						if (skillAI != null)
 						{
-							text = ((object)dFCAI).GetType().FullName;
+							text = skillAI.GetType().FullName;
 						}
 						// The skill entry is checked only when a skill AI was found; skills[0] is
 						// read only inside that condition.
-						if (text != string.Empty && (privoRaBaller3.isHasHeadSkillAi(text) || privoRaBaller3.data.skills[0].skillType == 5))
+						if (text != string.Empty && (teammate.isHasHeadSkillAi(text) || teammate.data.skills[0].skillType == 5))
 						{
-							ballersInHeadingArea_.Add(privoRaBaller3);
+							ballersInHeadingArea_.Add(teammate);
 						}
-						DFCAI<PRIVORABaller> dFCAI2 = privoRaBaller3.findBookSkillAI();
-						if ((Object)dFCAI2 != (Object)null)
+						DFCAI<PRIVORABaller> bookSkillAI = teammate.findBookSkillAI();
+						if (bookSkillAI != null)
 						{
-							text = ((object)dFCAI2).GetType().FullName;
-							if (text != string.Empty && (privoRaBaller3.isHasHeadSkillAi(text) || privoRaBaller3.data.bookSkills[0].skillType == 5) && privoRaBaller3.data.bookSkills[0].consumePoint <= privoRaBaller3.team.data.points && privoRaBaller3.bookSkillCDTime < 0f && !ballersInHeadingArea_.Contains(privoRaBaller3))
+							text = bookSkillAI.GetType().FullName;
+							if (text != string.Empty && (teammate.isHasHeadSkillAi(text) || teammate.data.bookSkills[0].skillType == 5) && teammate.data.bookSkills[0].consumePoint <= teammate.team.data.points && teammate.bookSkillCDTime < 0f && !ballersInHeadingArea_.Contains(teammate))
 							{
-								ballersInHeadingArea_.Add(privoRaBaller3);
+								ballersInHeadingArea_.Add(teammate);
 							}
 						}
 					}
 				}
 				if (ballersInHeadingArea_.Count > 0)
 				{
-					PRIVORABaller[] array2 = ballersInHeadingArea_.ToArray();
-					int num3 = array2.Length;
-					int num4 = PRIVORAMath.RandaomA_B(0, num3);
-					nextBaller_ = array2[num4];
+					PRIVORABaller[] candidates = ballersInHeadingArea_.ToArray();
+					int candidateCount = candidates.Length;
+					int pick = PRIVORAMath.RandaomA_B(0, candidateCount);
+					nextBaller_ = candidates[pick];
 				}
 				// HighBall is set even when no header candidate was found, in which case the pass
 				// is aimed at the original receiver.
@@ -237,21 +237,21 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 				ballersInHeadingArea_.Clear();
 				for (int i = 1; i < currentBaller.team.ballers.Length; i++)
 				{
-					PRIVORABaller privoRaBaller4 = currentBaller.team.ballers[i];
-					if (privoRaBaller4.formationPosInfo.cardPosition == PRIVORACardPostion.ST && privoRaBaller4.data.skills[0] != null)
+					PRIVORABaller teammate = currentBaller.team.ballers[i];
+					if (teammate.formationPosInfo.cardPosition == PRIVORACardPostion.ST && teammate.data.skills[0] != null)
 					{
-						ballersInHeadingArea_.Add(privoRaBaller4);
+						ballersInHeadingArea_.Add(teammate);
 					}
 				}
 				if (ballersInHeadingArea_.Count > 0)
 				{
-					PRIVORABaller[] array3 = ballersInHeadingArea_.ToArray();
-					int num5 = array3.Length;
-					int num6 = PRIVORAMath.RandaomA_B(0, num5);
-					nextBaller_ = array3[num6];
+					PRIVORABaller[] candidates = ballersInHeadingArea_.ToArray();
+					int candidateCount = candidates.Length;
+					int pick = PRIVORAMath.RandaomA_B(0, candidateCount);
+					nextBaller_ = candidates[pick];
 					// With AI tactics, a striker whose first skill is type 5 gets a high ball, and
 					// other strikers get a box pass.
-					if ((Object)nextBaller_ != (Object)null && nextBaller_.data.skills[0].skillType == 5)
+					if (nextBaller_ != null && nextBaller_.data.skills[0].skillType == 5)
 					{
 						passType = PRIVORAPassType.HighBall;
 					}
@@ -270,18 +270,18 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 				ballersInHeadingArea_.Clear();
 				for (int i = 1; i < currentBaller.team.ballers.Length; i++)
 				{
-					PRIVORABaller privoRaBaller5 = currentBaller.team.ballers[i];
-					if (privoRaBaller5.formationPosInfo.cardPosition == PRIVORACardPostion.ST && privoRaBaller5.data.skills[0] != null && privoRaBaller5.data.skills[0].skillType != 5)
+					PRIVORABaller teammate = currentBaller.team.ballers[i];
+					if (teammate.formationPosInfo.cardPosition == PRIVORACardPostion.ST && teammate.data.skills[0] != null && teammate.data.skills[0].skillType != 5)
 					{
-						ballersInHeadingArea_.Add(privoRaBaller5);
+						ballersInHeadingArea_.Add(teammate);
 					}
 				}
 				if (ballersInHeadingArea_.Count > 0)
 				{
-					PRIVORABaller[] array4 = ballersInHeadingArea_.ToArray();
-					int num7 = array4.Length;
-					int num8 = PRIVORAMath.RandaomA_B(0, num7);
-					nextBaller_ = array4[num8];
+					PRIVORABaller[] candidates = ballersInHeadingArea_.ToArray();
+					int candidateCount = candidates.Length;
+					int pick = PRIVORAMath.RandaomA_B(0, candidateCount);
+					nextBaller_ = candidates[pick];
 					passType = PRIVORAPassType.RestrictedArea;
 				}
 				else
@@ -297,17 +297,17 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		{
 			currentBaller.isDribblingThinkPassOKOnlyForLvYinJingLing = false;
 			passType = PRIVORAPassType.Normal;
-			float num9 = float.MaxValue;
+			float nearestDistance = float.MaxValue;
 			for (int i = 0; i < currentBaller.team.ballers.Length; i++)
 			{
-				PRIVORABaller privoRaBaller6 = currentBaller.team.ballers[i];
-				if ((Object)privoRaBaller6 != (Object)currentBaller && (privoRaBaller6.formationPosInfo.cardPosition == PRIVORACardPostion.LW || privoRaBaller6.formationPosInfo.cardPosition == PRIVORACardPostion.RW || privoRaBaller6.formationPosInfo.cardPosition == PRIVORACardPostion.ST))
+				PRIVORABaller teammate = currentBaller.team.ballers[i];
+				if (teammate != currentBaller && (teammate.formationPosInfo.cardPosition == PRIVORACardPostion.LW || teammate.formationPosInfo.cardPosition == PRIVORACardPostion.RW || teammate.formationPosInfo.cardPosition == PRIVORACardPostion.ST))
 				{
-					float num10 = currentBaller.disBetweenTwoPoints(privoRaBaller6.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
-					if (num10 < num9)
+					float goalDistance = currentBaller.disBetweenTwoPoints(teammate.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
+					if (goalDistance < nearestDistance)
 					{
-						num9 = num10;
-						nextBaller_ = privoRaBaller6;
+						nearestDistance = goalDistance;
+						nextBaller_ = teammate;
 					}
 				}
 			}
@@ -316,17 +316,17 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		{
 			currentBaller.isDribblingThinkShootOKButNeedPassForKuangFeng = false;
 			passType = PRIVORAPassType.Normal;
-			float num11 = float.MaxValue;
+			float nearestDistance = float.MaxValue;
 			for (int i = 0; i < currentBaller.team.ballers.Length; i++)
 			{
-				PRIVORABaller privoRaBaller7 = currentBaller.team.ballers[i];
-				if ((Object)privoRaBaller7 != (Object)currentBaller && (privoRaBaller7.formationPosInfo.cardPosition == PRIVORACardPostion.LW || privoRaBaller7.formationPosInfo.cardPosition == PRIVORACardPostion.RW || privoRaBaller7.formationPosInfo.cardPosition == PRIVORACardPostion.ST))
+				PRIVORABaller teammate = currentBaller.team.ballers[i];
+				if (teammate != currentBaller && (teammate.formationPosInfo.cardPosition == PRIVORACardPostion.LW || teammate.formationPosInfo.cardPosition == PRIVORACardPostion.RW || teammate.formationPosInfo.cardPosition == PRIVORACardPostion.ST))
 				{
-					float num12 = currentBaller.disBetweenTwoPoints(privoRaBaller7.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
-					if (num12 < num11)
+					float goalDistance = currentBaller.disBetweenTwoPoints(teammate.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
+					if (goalDistance < nearestDistance)
 					{
-						num11 = num12;
-						nextBaller_ = privoRaBaller7;
+						nearestDistance = goalDistance;
+						nextBaller_ = teammate;
 					}
 				}
 			}
@@ -342,14 +342,14 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		{
 			ballNewPosition = GenerateRestrictedAreaBallPosition(currentBaller, ball, nextBaller_);
 		}
-		if ((Object)nextBaller_ == (Object)null && PRIVORACoreGameManager.current.playMode == PRIVORAPlayMode.HandPlay)
+		if (nextBaller_ == null && PRIVORACoreGameManager.current.playMode == PRIVORAPlayMode.HandPlay)
 		{
-			// num13 and num14 are signs of z, so they are equal when the ball is in the opponents'
+			// goalSide and ballSide are signs of z, so they are equal when the ball is in the opponents'
 			// half. In hand play, a central target (|x| <= 4) with the ball beyond |z| 32 is
 			// lifted to height 3.5 and pushed 1.5 times further along z.
-			int num13 = (int)(currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z));
-			int num14 = (int)(PRIVORACoreGameManager.current.football.transform.position.z / Mathf.Abs(PRIVORACoreGameManager.current.football.transform.position.z));
-			if (ballNewPosition.x <= 4f && ballNewPosition.x >= -4f && num13 == num14 && Mathf.Abs(PRIVORACoreGameManager.current.football.transform.position.z) > 32f)
+			int goalSide = (int)(currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z));
+			int ballSide = (int)(PRIVORACoreGameManager.current.football.transform.position.z / Mathf.Abs(PRIVORACoreGameManager.current.football.transform.position.z));
+			if (ballNewPosition.x <= 4f && ballNewPosition.x >= -4f && goalSide == ballSide && Mathf.Abs(PRIVORACoreGameManager.current.football.transform.position.z) > 32f)
 			{
 				ballNewPosition = new Vector3(ballNewPosition.x, 3.5f, ballNewPosition.z * 1.5f);
 			}
@@ -362,8 +362,8 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		L = param.stateName + "L";
 		R = param.stateName + "R";
 		currentBaller.animator.SetFloat(param.paramName, param.startParamValue);
-		string text2 = (currentBaller.isLeftOfMe(ballNewPosition) ? R : L);
-		currentBaller.animator.Play(text2, 0, 0f);
+		string turnState = (currentBaller.isLeftOfMe(ballNewPosition) ? R : L);
+		currentBaller.animator.Play(turnState, 0, 0f);
 		// Update(0) applies the Play call at once, so the pose is correct before the first waited
 		// frame.
 		currentBaller.animator.Update(0f);
@@ -373,7 +373,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		// AI is stopped, or a foul begins during the wind-up.
 		while (TimeX < param.hitTime)
 		{
-			if (currentBaller.stopAI || (Object)PRIVORACoreGameManager.current.possessingBaller != (Object)currentBaller || PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Fouls || PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Fouling)
+			if (currentBaller.stopAI || PRIVORACoreGameManager.current.possessingBaller != currentBaller || PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Fouls || PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Fouling)
 			{
 				stopThisAi(currentBaller);
 				yield break;
@@ -382,8 +382,8 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 			yield return mms;
 		}
 		// Random.Range with ints excludes the upper bound, so this picks clip 1, 2 or 3.
-		int num15 = UnityEngine.Random.Range(1, 4);
-		string clip = "Audio/_21KickBall" + num15;
+		int clipNumber = UnityEngine.Random.Range(1, 4);
+		string clip = "Audio/_21KickBall" + clipNumber;
 		CMM.current.playSoundEffect(clip);
 		onAnimationExecuting(currentBaller);
 		currentBaller.setFootIK(true);
@@ -417,11 +417,11 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		currentBaller.passBall(ballNewPosition, nextBaller_, passType);
 		if (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Normal || PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.TrainGame3PersonPass)
 		{
-			if ((Object)nextBaller_ != (Object)null && (Object)currentBaller.team == (Object)nextBaller_.team)
+			if (nextBaller_ != null && currentBaller.team == nextBaller_.team)
 			{
 				CMM.current.playCommentary("_21pass", 2);
 			}
-			else if ((Object)nextBaller_ == (Object)null)
+			else if (nextBaller_ == null)
 			{
 				CMM.current.playCommentary("_22pass_miss", 2);
 			}
@@ -450,20 +450,20 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 	/// </summary>
 	protected virtual PRIVORAAnimatorParam getParam(PRIVORABaller currentBaller, Vector3 newPositionForBall)
 	{
-		Vector3 normalized = ((Component)currentBaller).transform.forward.normalized;
-		Vector3 normalized2 = (newPositionForBall - ((Component)currentBaller).transform.position).normalized;
-		normalized.y = 0f;
-		normalized2.y = 0f;
-		float num = Vector3.Angle(normalized, normalized2);
-		if (num <= 62.5f)
+		Vector3 facing = currentBaller.transform.forward.normalized;
+		Vector3 toTarget = (newPositionForBall - currentBaller.transform.position).normalized;
+		facing.y = 0f;
+		toTarget.y = 0f;
+		float angle = Vector3.Angle(facing, toTarget);
+		if (angle <= 62.5f)
 		{
 			return PRIVORAAnimatorParam.TurnPassBall45;
 		}
-		if (num <= 112.5f)
+		if (angle <= 112.5f)
 		{
 			return PRIVORAAnimatorParam.TurnPassBall90;
 		}
-		if (num <= 157.5f)
+		if (angle <= 157.5f)
 		{
 			return PRIVORAAnimatorParam.TurnPassBall135;
 		}
@@ -477,55 +477,55 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 	/// </summary>
 	protected virtual Vector3 GenerateBallNewPosition(PRIVORABaller currentBaller, PRIVORAFootball football, PRIVORABaller nextBaller)
 	{
-		float num = currentBaller.disBetweenTwoPoints(((Component)currentBaller).transform.position, ((Component)nextBaller).transform.position) * 0.4f;
-		Vector3 val = ((Component)nextBaller).transform.position + ((Component)nextBaller).GetComponent<Rigidbody>().velocity.normalized * num;
+		float lead = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, nextBaller.transform.position) * 0.4f;
+		Vector3 target = nextBaller.transform.position + nextBaller.GetComponent<Rigidbody>().velocity.normalized * lead;
 		// Tiki-taka in auto play aims 3 units from the receiver toward the opponents' goal mouth
 		// instead.
 		if (currentBaller.isSkillTikiTaka() && PRIVORACoreGameManager.current.playMode == PRIVORAPlayMode.PRIVORAAutoPlay)
 		{
-			Vector3 val2 = nextBaller.theOtherTeam.goalmouthCenterPoint - ((Component)nextBaller).transform.position;
-			val = ((Component)nextBaller).transform.position + val2.normalized * 3f;
+			Vector3 toGoal = nextBaller.theOtherTeam.goalmouthCenterPoint - nextBaller.transform.position;
+			target = nextBaller.transform.position + toGoal.normalized * 3f;
 		}
 		// A lead point at or beyond |x| 34 or |z| 52 has that axis reset to the receiver's own
 		// coordinate, which keeps the target inside those limits.
-		if (Mathf.Abs(val.x) >= 34f)
+		if (Mathf.Abs(target.x) >= 34f)
 		{
-			val = new Vector3(((Component)nextBaller).transform.position.x, val.y, val.z);
+			target = new Vector3(nextBaller.transform.position.x, target.y, target.z);
 		}
-		if (Mathf.Abs(val.z) >= 52f)
+		if (Mathf.Abs(target.z) >= 52f)
 		{
-			val = new Vector3(val.x, val.y, ((Component)nextBaller).transform.position.z);
+			target = new Vector3(target.x, target.y, nextBaller.transform.position.z);
 		}
-		return val;
+		return target;
 	}
 
 	protected Vector3 GenerateHeadBallPosition(PRIVORABaller currentBaller, PRIVORAFootball football, PRIVORABaller nextBaller)
 	{
 		// Same as the ground target but with a 12% lead, so a 20 unit pass leads by 2.4.
-		float num = currentBaller.disBetweenTwoPoints(((Component)currentBaller).transform.position, ((Component)nextBaller).transform.position) * 0.12f;
-		Vector3 position = ((Component)nextBaller).transform.position + ((Component)nextBaller).GetComponent<Rigidbody>().velocity.normalized * num;
+		float lead = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, nextBaller.transform.position) * 0.12f;
+		Vector3 position = nextBaller.transform.position + nextBaller.GetComponent<Rigidbody>().velocity.normalized * lead;
 		if (Mathf.Abs(position.x) >= 34f)
 		{
-			position = new Vector3(((Component)nextBaller).transform.position.x, position.y, position.z);
+			position = new Vector3(nextBaller.transform.position.x, position.y, position.z);
 		}
 		if (Mathf.Abs(position.z) >= 52f)
 		{
-			position = new Vector3(position.x, position.y, ((Component)nextBaller).transform.position.z);
+			position = new Vector3(position.x, position.y, nextBaller.transform.position.z);
 		}
 		return position;
 	}
 
 	protected Vector3 GenerateRestrictedAreaBallPosition(PRIVORABaller currentBaller, PRIVORAFootball football, PRIVORABaller nextBaller)
 	{
-		float num = currentBaller.disBetweenTwoPoints(((Component)currentBaller).transform.position, ((Component)nextBaller).transform.position) * 0.12f;
-		Vector3 position = ((Component)nextBaller).transform.position + ((Component)nextBaller).GetComponent<Rigidbody>().velocity.normalized * num;
+		float lead = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, nextBaller.transform.position) * 0.12f;
+		Vector3 position = nextBaller.transform.position + nextBaller.GetComponent<Rigidbody>().velocity.normalized * lead;
 		if (Mathf.Abs(position.x) >= 34f)
 		{
-			position = new Vector3(((Component)nextBaller).transform.position.x, position.y, position.z);
+			position = new Vector3(nextBaller.transform.position.x, position.y, position.z);
 		}
 		if (Mathf.Abs(position.z) >= 52f)
 		{
-			position = new Vector3(position.x, position.y, ((Component)nextBaller).transform.position.z);
+			position = new Vector3(position.x, position.y, nextBaller.transform.position.z);
 		}
 		return position;
 	}
@@ -536,22 +536,22 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 	/// </summary>
 	private bool judgeOhterTeamBaller(PRIVORABaller currentBaller, PRIVORABaller otherBaller)
 	{
-		float num = 5f;
-		float num2 = 60f;
+		float maxDistance = 5f;
+		float maxAngle = 60f;
 		if (currentBaller.formationPosInfo.cardPosition == PRIVORACardPostion.CB)
 		{
-			num = 10f;
-			num2 = 45f;
+			maxDistance = 10f;
+			maxAngle = 45f;
 		}
-		bool num3 = currentBaller.disBetweenTwoPoints(((Component)currentBaller).transform.position, ((Component)otherBaller).transform.position) < num;
-		Vector3 val = new Vector3(((Component)currentBaller).transform.position.x, 0f, ((Component)currentBaller).transform.position.z);
-		Vector3 val2 = new Vector3(((Component)otherBaller).transform.position.x, 0f, ((Component)otherBaller).transform.position.z);
+		bool isClose = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, otherBaller.transform.position) < maxDistance;
+		Vector3 selfPos = new Vector3(currentBaller.transform.position.x, 0f, currentBaller.transform.position.z);
+		Vector3 otherPos = new Vector3(otherBaller.transform.position.x, 0f, otherBaller.transform.position.z);
 		// The forward reference point is the far end line at z = attackForward.z * 52.5, straight
 		// ahead at the passer's own x.
-		Vector3 val3 = new Vector3(((Component)currentBaller).transform.position.x, 0f, currentBaller.team.attackForward.z * 52.5f) - val;
-		Vector3 val4 = val2 - val;
-		bool flag = Mathf.Abs(Vector3.Angle(val3.normalized, val4.normalized)) <= num2;
-		if (num3 && flag)
+		Vector3 forward = new Vector3(currentBaller.transform.position.x, 0f, currentBaller.team.attackForward.z * 52.5f) - selfPos;
+		Vector3 toOther = otherPos - selfPos;
+		bool isInFront = Mathf.Abs(Vector3.Angle(forward.normalized, toOther.normalized)) <= maxAngle;
+		if (isClose && isInFront)
 		{
 			return true;
 		}
@@ -560,9 +560,9 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 
 	protected bool isNeedPassHighBall(PRIVORABaller currentBaller, PRIVORABaller nextBaller)
 	{
-		bool num = currentBaller.inPassHighBallArea(currentBaller);
-		bool flag = currentBaller.inHeadingArea(currentBaller, nextBaller);
-		return num && flag;
+		bool passerInArea = currentBaller.inPassHighBallArea(currentBaller);
+		bool receiverInArea = currentBaller.inHeadingArea(currentBaller, nextBaller);
+		return passerInArea && receiverInArea;
 	}
 
 	protected virtual PRIVORABaller findPassedBaller(PRIVORABaller currentBaller)
@@ -570,7 +570,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		if (currentBaller.isSkillTikiTaka())
 		{
 			nextBaller_ = getNextBallerFirst(currentBaller, true);
-			if ((Object)nextBaller_ == (Object)null)
+			if (nextBaller_ == null)
 			{
 				nextBaller_ = getNextBallerFirst(currentBaller, false);
 			}
@@ -579,9 +579,9 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		{
 			nextBaller_ = getNextBallerFirst(currentBaller, false);
 		}
-		if ((Object)nextBaller_ == (Object)null)
+		if (nextBaller_ == null)
 		{
-			Debug.Log((object)"nextBaller_ == null");
+			Debug.Log("nextBaller_ == null");
 		}
 		return nextBaller_;
 	}
@@ -592,7 +592,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 	/// </summary>
 	private PRIVORABaller getNextBallerFirst(PRIVORABaller currentBaller, bool isUseExtCondtion)
 	{
-		PRIVORABaller privoRaBaller = currentBaller;
+		PRIVORABaller passer = currentBaller;
 		PRIVORABaller result = null;
 		Vector3 teamGoalForward = currentBaller.theOtherTeam.goalmouthCenterPoint;
 		teamBallersList.Clear();
@@ -600,53 +600,53 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		// retries without it when this finds nobody.
 		if (isUseExtCondtion)
 		{
-			for (int i = 1; i < privoRaBaller.team.ballers.Length; i++)
+			for (int i = 1; i < passer.team.ballers.Length; i++)
 			{
-				PRIVORABaller privoRaBaller2 = privoRaBaller.team.ballers[i];
-				if (!(privoRaBaller.disBetweenTwoPoints(privoRaBaller.transform.position, privoRaBaller2.transform.position) >= 15f))
+				PRIVORABaller candidate = passer.team.ballers[i];
+				if (!(passer.disBetweenTwoPoints(passer.transform.position, candidate.transform.position) >= 15f))
 				{
-					teamBallersList.Add(privoRaBaller2);
+					teamBallersList.Add(candidate);
 				}
 			}
 		}
 		else
 		{
-			for (int i = 1; i < privoRaBaller.team.ballers.Length; i++)
+			for (int i = 1; i < passer.team.ballers.Length; i++)
 			{
-				PRIVORABaller item = privoRaBaller.team.ballers[i];
+				PRIVORABaller item = passer.team.ballers[i];
 				teamBallersList.Add(item);
 			}
 		}
-		PRIVORABaller[] array = teamBallersList.ToArray();
+		PRIVORABaller[] teammates = teamBallersList.ToArray();
 		if (currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.SideAI || currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.SideGround || currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.SideHead)
 		{
 			tempBallers1.Clear();
 			// Loops over the filtered array start at 0, so every entry can be a candidate.
 			// The passer itself is excluded by the explicit check.
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < teammates.Length; i++)
 			{
-				PRIVORABaller privoRaBaller3 = array[i];
+				PRIVORABaller candidate = teammates[i];
 				// Side tactics take midfielders within 35 units who are no more than 10 units
 				// behind the passer along the attack axis. If there are none, any wide full-back,
 				// midfielder or winger is taken.
-				if (!((Object)privoRaBaller3 == (Object)privoRaBaller) && !(privoRaBaller.disBetweenTwoPoints(privoRaBaller.transform.position, privoRaBaller3.transform.position) > 35f) && !(privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z - privoRaBaller3.transform.position.z * privoRaBaller.team.attackForward.z > 10f))
+				if (!(candidate == passer) && !(passer.disBetweenTwoPoints(passer.transform.position, candidate.transform.position) > 35f) && !(passer.transform.position.z * passer.team.attackForward.z - candidate.transform.position.z * passer.team.attackForward.z > 10f))
 				{
-					if (privoRaBaller3.formationPosInfo.cardPosition == PRIVORACardPostion.LM || privoRaBaller3.formationPosInfo.cardPosition == PRIVORACardPostion.RM)
+					if (candidate.formationPosInfo.cardPosition == PRIVORACardPostion.LM || candidate.formationPosInfo.cardPosition == PRIVORACardPostion.RM)
 					{
-						tempBallers1.Add(privoRaBaller3);
+						tempBallers1.Add(candidate);
 					}
 				}
 			}
 			if (tempBallers1.Count == 0)
 			{
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < teammates.Length; i++)
 				{
-					PRIVORABaller privoRaBaller3 = array[i];
-					if (!((Object)privoRaBaller3 == (Object)privoRaBaller) && !(privoRaBaller.disBetweenTwoPoints(privoRaBaller.transform.position, privoRaBaller3.transform.position) > 35f) && !(privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z - privoRaBaller3.transform.position.z * privoRaBaller.team.attackForward.z > 10f))
+					PRIVORABaller candidate = teammates[i];
+					if (!(candidate == passer) && !(passer.disBetweenTwoPoints(passer.transform.position, candidate.transform.position) > 35f) && !(passer.transform.position.z * passer.team.attackForward.z - candidate.transform.position.z * passer.team.attackForward.z > 10f))
 					{
-						if (privoRaBaller3.formationPosInfo.cardPosition == PRIVORACardPostion.LB || privoRaBaller3.formationPosInfo.cardPosition == PRIVORACardPostion.LM || privoRaBaller3.formationPosInfo.cardPosition == PRIVORACardPostion.LW || privoRaBaller3.formationPosInfo.cardPosition == PRIVORACardPostion.RB || privoRaBaller3.formationPosInfo.cardPosition == PRIVORACardPostion.RM || privoRaBaller3.formationPosInfo.cardPosition == PRIVORACardPostion.RW)
+						if (candidate.formationPosInfo.cardPosition == PRIVORACardPostion.LB || candidate.formationPosInfo.cardPosition == PRIVORACardPostion.LM || candidate.formationPosInfo.cardPosition == PRIVORACardPostion.LW || candidate.formationPosInfo.cardPosition == PRIVORACardPostion.RB || candidate.formationPosInfo.cardPosition == PRIVORACardPostion.RM || candidate.formationPosInfo.cardPosition == PRIVORACardPostion.RW)
 						{
-							tempBallers1.Add(privoRaBaller3);
+							tempBallers1.Add(candidate);
 						}
 					}
 				}
@@ -654,69 +654,69 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 			if (tempBallers1.Count > 0)
 			{
 				UnityEngine.Random.Range(1, 100);
-				PRIVORABaller[] array2 = tempBallers1.ToArray();
-				int num = PRIVORAMath.RandaomA_B(0, array2.Length);
-				result = array2[num];
+				PRIVORABaller[] candidates = tempBallers1.ToArray();
+				int pick = PRIVORAMath.RandaomA_B(0, candidates.Length);
+				result = candidates[pick];
 				return result;
 			}
 		}
 		if (currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.LeftAI || currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.LeftGround || currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.LeftHead)
 		{
 			tempBallers1.Clear();
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < teammates.Length; i++)
 			{
-				PRIVORABaller privoRaBaller4 = array[i];
-				if (!((Object)privoRaBaller4 == (Object)privoRaBaller) && !(privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z - privoRaBaller4.transform.position.z * privoRaBaller.team.attackForward.z > 10f) && privoRaBaller4.formationPosInfo.cardPosition == PRIVORACardPostion.LM)
+				PRIVORABaller candidate = teammates[i];
+				if (!(candidate == passer) && !(passer.transform.position.z * passer.team.attackForward.z - candidate.transform.position.z * passer.team.attackForward.z > 10f) && candidate.formationPosInfo.cardPosition == PRIVORACardPostion.LM)
 				{
-					tempBallers1.Add(privoRaBaller4);
+					tempBallers1.Add(candidate);
 				}
 			}
 			if (tempBallers1.Count == 0)
 			{
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < teammates.Length; i++)
 				{
-					PRIVORABaller privoRaBaller5 = array[i];
-					if (!((Object)privoRaBaller5 == (Object)privoRaBaller) && !(privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z - privoRaBaller5.transform.position.z * privoRaBaller.team.attackForward.z > 10f) && (privoRaBaller5.formationPosInfo.cardPosition == PRIVORACardPostion.LB || privoRaBaller5.formationPosInfo.cardPosition == PRIVORACardPostion.LM || privoRaBaller5.formationPosInfo.cardPosition == PRIVORACardPostion.LW))
+					PRIVORABaller candidate = teammates[i];
+					if (!(candidate == passer) && !(passer.transform.position.z * passer.team.attackForward.z - candidate.transform.position.z * passer.team.attackForward.z > 10f) && (candidate.formationPosInfo.cardPosition == PRIVORACardPostion.LB || candidate.formationPosInfo.cardPosition == PRIVORACardPostion.LM || candidate.formationPosInfo.cardPosition == PRIVORACardPostion.LW))
 					{
-						tempBallers1.Add(privoRaBaller5);
+						tempBallers1.Add(candidate);
 					}
 				}
 			}
 			if (tempBallers1.Count > 0)
 			{
-				PRIVORABaller[] array3 = tempBallers1.ToArray();
-				int num2 = PRIVORAMath.RandaomA_B(0, array3.Length);
-				result = array3[num2];
+				PRIVORABaller[] candidates = tempBallers1.ToArray();
+				int pick = PRIVORAMath.RandaomA_B(0, candidates.Length);
+				result = candidates[pick];
 				return result;
 			}
 		}
 		if (currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.RightAI || currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.RightGround || currentBaller.team.data.lineup.newTacticsAttackId == PRIVORATacticsAttackType.RightHead)
 		{
 			tempBallers1.Clear();
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < teammates.Length; i++)
 			{
-				PRIVORABaller privoRaBaller6 = array[i];
-				if (!((Object)privoRaBaller6 == (Object)privoRaBaller) && !(privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z - privoRaBaller6.transform.position.z * privoRaBaller.team.attackForward.z > 10f) && privoRaBaller6.formationPosInfo.cardPosition == PRIVORACardPostion.RM)
+				PRIVORABaller candidate = teammates[i];
+				if (!(candidate == passer) && !(passer.transform.position.z * passer.team.attackForward.z - candidate.transform.position.z * passer.team.attackForward.z > 10f) && candidate.formationPosInfo.cardPosition == PRIVORACardPostion.RM)
 				{
-					tempBallers1.Add(privoRaBaller6);
+					tempBallers1.Add(candidate);
 				}
 			}
 			if (tempBallers1.Count == 0)
 			{
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < teammates.Length; i++)
 				{
-					PRIVORABaller privoRaBaller7 = array[i];
-					if (!((Object)privoRaBaller7 == (Object)privoRaBaller) && !(privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z - privoRaBaller7.transform.position.z * privoRaBaller.team.attackForward.z > 10f) && (privoRaBaller7.formationPosInfo.cardPosition == PRIVORACardPostion.RB || privoRaBaller7.formationPosInfo.cardPosition == PRIVORACardPostion.RM || privoRaBaller7.formationPosInfo.cardPosition == PRIVORACardPostion.RW))
+					PRIVORABaller candidate = teammates[i];
+					if (!(candidate == passer) && !(passer.transform.position.z * passer.team.attackForward.z - candidate.transform.position.z * passer.team.attackForward.z > 10f) && (candidate.formationPosInfo.cardPosition == PRIVORACardPostion.RB || candidate.formationPosInfo.cardPosition == PRIVORACardPostion.RM || candidate.formationPosInfo.cardPosition == PRIVORACardPostion.RW))
 					{
-						tempBallers1.Add(privoRaBaller7);
+						tempBallers1.Add(candidate);
 					}
 				}
 			}
 			if (tempBallers1.Count > 0)
 			{
-				PRIVORABaller[] array4 = tempBallers1.ToArray();
-				int num3 = PRIVORAMath.RandaomA_B(0, array4.Length);
-				result = array4[num3];
+				PRIVORABaller[] candidates = tempBallers1.ToArray();
+				int pick = PRIVORAMath.RandaomA_B(0, candidates.Length);
+				result = candidates[pick];
 				return result;
 			}
 		}
@@ -726,49 +726,49 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 			// Long-pass tactics apply only while the passer is short of 36 along the attack axis.
 			if (currentBaller.transform.position.z * currentBaller.team.attackForward.z < 36f)
 			{
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < teammates.Length; i++)
 				{
-					PRIVORABaller privoRaBaller8 = array[i];
-					if ((Object)privoRaBaller8 == (Object)privoRaBaller)
+					PRIVORABaller candidate = teammates[i];
+					if (candidate == passer)
 					{
 						continue;
 					}
-					DFCAI<PRIVORABaller> dFCAI = privoRaBaller8.findSkillAI();
+					DFCAI<PRIVORABaller> skillAI = candidate.findSkillAI();
 					string text = string.Empty;
-					if ((Object)dFCAI != (Object)null)
+					if (skillAI != null)
 					{
-						text = ((object)dFCAI).GetType().FullName;
-						if (text != string.Empty && privoRaBaller8.isHasLongPassSkillAi(text))
+						text = skillAI.GetType().FullName;
+						if (text != string.Empty && candidate.isHasLongPassSkillAi(text))
 						{
-							tempBallers1.Add(privoRaBaller8);
+							tempBallers1.Add(candidate);
 						}
 					}
-					DFCAI<PRIVORABaller> dFCAI2 = privoRaBaller8.findBookSkillAI();
-					if ((Object)dFCAI2 != (Object)null)
+					DFCAI<PRIVORABaller> bookSkillAI = candidate.findBookSkillAI();
+					if (bookSkillAI != null)
 					{
-						text = ((object)dFCAI2).GetType().FullName;
-						if (text != string.Empty && privoRaBaller8.isHasLongPassSkillAi(text) && !tempBallers1.Contains(privoRaBaller8))
+						text = bookSkillAI.GetType().FullName;
+						if (text != string.Empty && candidate.isHasLongPassSkillAi(text) && !tempBallers1.Contains(candidate))
 						{
-							tempBallers1.Add(privoRaBaller8);
+							tempBallers1.Add(candidate);
 						}
 					}
 				}
-				bool flag = true;
+				bool allAhead = true;
 				// A winger or striker passer skips the long-pass targets when any of them is
 				// behind the passer.
 				if (tempBallers1.Count > 0 && (currentBaller.formationPosInfo.cardPosition == PRIVORACardPostion.LW || currentBaller.formationPosInfo.cardPosition == PRIVORACardPostion.RW || currentBaller.formationPosInfo.cardPosition == PRIVORACardPostion.ST))
 				{
 					for (int j = 0; j < tempBallers1.Count; j++)
 					{
-						PRIVORABaller privoRaBaller9 = tempBallers1[j];
-						if (currentBaller.transform.position.z * currentBaller.team.attackForward.z > privoRaBaller9.transform.position.z * privoRaBaller9.team.attackForward.z)
+						PRIVORABaller candidate = tempBallers1[j];
+						if (currentBaller.transform.position.z * currentBaller.team.attackForward.z > candidate.transform.position.z * candidate.team.attackForward.z)
 						{
-							flag = false;
+							allAhead = false;
 							break;
 						}
 					}
 				}
-				if (flag)
+				if (allAhead)
 				{
 					if (tempBallers1.Count > 0)
 					{
@@ -776,27 +776,27 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 						// about 20%, and "<= 50" about 51%.
 						if (UnityEngine.Random.Range(1, 100) <= 90)
 						{
-							PRIVORABaller[] array5 = tempBallers1.ToArray();
-							int num4 = PRIVORAMath.RandaomA_B(0, array5.Length);
-							result = array5[num4];
+							PRIVORABaller[] candidates = tempBallers1.ToArray();
+							int pick = PRIVORAMath.RandaomA_B(0, candidates.Length);
+							result = candidates[pick];
 							return result;
 						}
 					}
 					else
 					{
-						for (int i = 0; i < array.Length; i++)
+						for (int i = 0; i < teammates.Length; i++)
 						{
-							PRIVORABaller privoRaBaller10 = array[i];
-							if (!((Object)privoRaBaller10 == (Object)privoRaBaller) && privoRaBaller10.positionType == PRIVORACardPostionMini.ST)
+							PRIVORABaller candidate = teammates[i];
+							if (!(candidate == passer) && candidate.positionType == PRIVORACardPostionMini.ST)
 							{
-								tempBallers1.Add(privoRaBaller10);
+								tempBallers1.Add(candidate);
 							}
 						}
 						if (UnityEngine.Random.Range(1, 100) <= 20 && tempBallers1.Count > 0)
 						{
-							PRIVORABaller[] array6 = tempBallers1.ToArray();
-							int num5 = PRIVORAMath.RandaomA_B(0, array6.Length);
-							result = array6[num5];
+							PRIVORABaller[] candidates = tempBallers1.ToArray();
+							int pick = PRIVORAMath.RandaomA_B(0, candidates.Length);
+							result = candidates[pick];
 							return result;
 						}
 					}
@@ -804,82 +804,82 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 			}
 		}
 		_ = currentBaller.team.data.lineup.newTacticsAttackId;
-		int num6 = (int)(currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z));
-		int num7 = (int)(PRIVORACoreGameManager.current.football.transform.position.z / Mathf.Abs(PRIVORACoreGameManager.current.football.transform.position.z));
+		int otherGoalSign = (int)(currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z));
+		int ballSign = (int)(PRIVORACoreGameManager.current.football.transform.position.z / Mathf.Abs(PRIVORACoreGameManager.current.football.transform.position.z));
 		// With the ball in the opponents' half, the pick is one of the three best shooters in the
 		// opponents' goal or penalty area.
-		if (num6 == num7)
+		if (otherGoalSign == ballSign)
 		{
 			tempBallers1.Clear();
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < teammates.Length; i++)
 			{
-				PRIVORABaller privoRaBaller11 = array[i];
-				if ((Object)privoRaBaller11 != (Object)privoRaBaller && (privoRaBaller.theOtherTeam.isInGoalArea(privoRaBaller11.transform.position) || privoRaBaller.theOtherTeam.isPenaltyArea(privoRaBaller11.transform.position)))
+				PRIVORABaller candidate = teammates[i];
+				if (candidate != passer && (passer.theOtherTeam.isInGoalArea(candidate.transform.position) || passer.theOtherTeam.isPenaltyArea(candidate.transform.position)))
 				{
-					tempBallers1.Add(privoRaBaller11);
+					tempBallers1.Add(candidate);
 				}
 			}
 			if (tempBallers1.Count > 0)
 			{
-				PRIVORABaller[] array7 = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.shoot).ToArray();
-				int num8 = array7.Length;
-				if (num8 >= 1)
+				PRIVORABaller[] byShoot = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.shoot).ToArray();
+				int topCount = byShoot.Length;
+				if (topCount >= 1)
 				{
-					num8 = Mathf.Min(3, num8);
-					int num9 = PRIVORAMath.RandaomA_B(0, num8);
-					result = array7[num9];
+					topCount = Mathf.Min(3, topCount);
+					int pick = PRIVORAMath.RandaomA_B(0, topCount);
+					result = byShoot[pick];
 					return result;
 				}
 			}
 		}
-		int num10 = (int)(currentBaller.team.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.team.goalmouthCenterPoint.z));
-		int num11 = (int)(PRIVORACoreGameManager.current.football.transform.position.z / Mathf.Abs(PRIVORACoreGameManager.current.football.transform.position.z));
+		int ownGoalSign = (int)(currentBaller.team.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.team.goalmouthCenterPoint.z));
+		int ballSignAgain = (int)(PRIVORACoreGameManager.current.football.transform.position.z / Mathf.Abs(PRIVORACoreGameManager.current.football.transform.position.z));
 		// Deep in the team's own end (ball under 18 along the attack axis), the pick is one of the
 		// three best dribblers among teammates ahead within 30. If there are none, it is any of
 		// the top three dribblers. This branch always returns, even when the result is null.
 		if (PRIVORACoreGameManager.current.football.transform.position.z * currentBaller.team.attackForward.z < 18f)
 		{
 			tempBallers1.Clear();
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < teammates.Length; i++)
 			{
-				PRIVORABaller privoRaBaller12 = array[i];
-				if ((Object)privoRaBaller12 != (Object)privoRaBaller && !(privoRaBaller.disBetweenTwoPoints(privoRaBaller.transform.position, privoRaBaller12.transform.position) > 30f) && privoRaBaller12.transform.position.z * privoRaBaller.team.attackForward.z > privoRaBaller.transform.position.z * privoRaBaller.team.attackForward.z)
+				PRIVORABaller candidate = teammates[i];
+				if (candidate != passer && !(passer.disBetweenTwoPoints(passer.transform.position, candidate.transform.position) > 30f) && candidate.transform.position.z * passer.team.attackForward.z > passer.transform.position.z * passer.team.attackForward.z)
 				{
-					tempBallers1.Add(privoRaBaller12);
+					tempBallers1.Add(candidate);
 				}
 			}
 			if (tempBallers1.Count > 0)
 			{
-				PRIVORABaller[] array8 = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.dribbling).ToArray();
-				int num12 = array8.Length;
-				if (num12 >= 1)
+				PRIVORABaller[] byDribbling = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.dribbling).ToArray();
+				int topCount = byDribbling.Length;
+				if (topCount >= 1)
 				{
-					num12 = Mathf.Min(3, num12);
+					topCount = Mathf.Min(3, topCount);
 				}
-				int num13 = PRIVORAMath.RandaomA_B(0, num12);
-				result = array8[num13];
+				int pick = PRIVORAMath.RandaomA_B(0, topCount);
+				result = byDribbling[pick];
 			}
 			else
 			{
 				tempBallers1.Clear();
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < teammates.Length; i++)
 				{
-					PRIVORABaller privoRaBaller13 = array[i];
-					if ((Object)privoRaBaller13 != (Object)privoRaBaller)
+					PRIVORABaller candidate = teammates[i];
+					if (candidate != passer)
 					{
-						tempBallers1.Add(privoRaBaller13);
+						tempBallers1.Add(candidate);
 					}
 				}
 				if (tempBallers1.Count > 0)
 				{
-					PRIVORABaller[] array9 = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.dribbling).ToArray();
-					int num14 = array9.Length;
-					if (num14 >= 1)
+					PRIVORABaller[] byDribbling = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.dribbling).ToArray();
+					int topCount = byDribbling.Length;
+					if (topCount >= 1)
 					{
-						num14 = Mathf.Min(3, num14);
+						topCount = Mathf.Min(3, topCount);
 					}
-					int num15 = PRIVORAMath.RandaomA_B(0, num14);
-					result = array9[num15];
+					int pick = PRIVORAMath.RandaomA_B(0, topCount);
+					result = byDribbling[pick];
 				}
 			}
 			return result;
@@ -887,48 +887,48 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 		if (UnityEngine.Random.Range(1, 100) <= 50)
 		{
 			tempBallers1.Clear();
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < teammates.Length; i++)
 			{
-				PRIVORABaller privoRaBaller14 = array[i];
-				if (!((Object)privoRaBaller14 == (Object)privoRaBaller))
+				PRIVORABaller candidate = teammates[i];
+				if (!(candidate == passer))
 				{
-					float num16 = privoRaBaller.disBetweenTwoPoints(privoRaBaller.transform.position, privoRaBaller14.transform.position);
+					float passDistance = passer.disBetweenTwoPoints(passer.transform.position, candidate.transform.position);
 					// Otherwise, about half the time, it takes teammates 3 to 20 units away. They
 					// are ranked by shooting, or by dribbling when the passer is in the own-goal
 					// half. About 80% of the time, the one of the top three closest to the
 					// opponents' end line is picked.
-					if (num16 >= 3f && num16 <= 20f)
+					if (passDistance >= 3f && passDistance <= 20f)
 					{
-						tempBallers1.Add(privoRaBaller14);
+						tempBallers1.Add(candidate);
 					}
 				}
 			}
 			if (tempBallers1.Count > 0)
 			{
-				int num17 = (int)(currentBaller.team.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.team.goalmouthCenterPoint.z));
-				int num18 = (int)(currentBaller.transform.position.z / Mathf.Abs(currentBaller.transform.position.z));
-				PRIVORABaller[] array10 = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.shoot).ToArray();
-				if (num18 == num17)
+				int ownSideSign = (int)(currentBaller.team.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.team.goalmouthCenterPoint.z));
+				int passerSign = (int)(currentBaller.transform.position.z / Mathf.Abs(currentBaller.transform.position.z));
+				PRIVORABaller[] ranked = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.shoot).ToArray();
+				if (passerSign == ownSideSign)
 				{
-					array10 = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.dribbling).ToArray();
+					ranked = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.dribbling).ToArray();
 				}
-				int num19 = array10.Length;
-				if (num19 >= 1)
+				int topCount = ranked.Length;
+				if (topCount >= 1)
 				{
-					num19 = Mathf.Min(3, num19);
-					int num20 = UnityEngine.Random.Range(1, 100);
-					float num21 = float.MaxValue;
-					if (num20 <= 80)
+					topCount = Mathf.Min(3, topCount);
+					int roll = UnityEngine.Random.Range(1, 100);
+					float nearestDistance = float.MaxValue;
+					if (roll <= 80)
 					{
-						float num22 = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
-						for (int j = 0; j < num19; j++)
+						float goalSign = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
+						for (int j = 0; j < topCount; j++)
 						{
-							PRIVORABaller privoRaBaller15 = array10[j];
-							float num23 = currentBaller.disBetweenTwoPoints(privoRaBaller15.transform.position, new Vector3(0f, 0f, num22 * DFCGM.current.field.Length * 0.5f));
-							if (num23 < num21)
+							PRIVORABaller candidate = ranked[j];
+							float goalDistance = currentBaller.disBetweenTwoPoints(candidate.transform.position, new Vector3(0f, 0f, goalSign * DFCGM.current.field.Length * 0.5f));
+							if (goalDistance < nearestDistance)
 							{
-								num21 = num23;
-								result = privoRaBaller15;
+								nearestDistance = goalDistance;
+								result = candidate;
 							}
 						}
 						return result;
@@ -937,46 +937,46 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 			}
 		}
 		tempBallers1.Clear();
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < teammates.Length; i++)
 		{
-			PRIVORABaller privoRaBaller16 = array[i];
-			if ((Object)privoRaBaller16 != (Object)privoRaBaller)
+			PRIVORABaller candidate = teammates[i];
+			if (candidate != passer)
 			{
-				tempBallers1.Add(privoRaBaller16);
+				tempBallers1.Add(candidate);
 			}
 		}
-		PRIVORABaller[] array11 = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.dribbling).ToArray();
+		PRIVORABaller[] fallbackRanked = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.dribbling).ToArray();
 		// The final fallback ranks by dribbling either way. About 70% of the time, the one of the
 		// top three nearest the opponents' end line is picked, and otherwise a random one of the
 		// three.
-		if (num11 == num10)
+		if (ballSignAgain == ownGoalSign)
 		{
-			array11 = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.dribbling).ToArray();
+			fallbackRanked = tempBallers1.OrderByDescending((PRIVORABaller a) => a.dataRevise.dribbling).ToArray();
 		}
-		int num24 = array11.Length;
-		if (num24 >= 1)
+		int fallbackCount = fallbackRanked.Length;
+		if (fallbackCount >= 1)
 		{
-			num24 = Mathf.Min(3, num24);
-			int num25 = UnityEngine.Random.Range(1, 100);
-			float num26 = float.MaxValue;
-			if (num25 <= 70)
+			fallbackCount = Mathf.Min(3, fallbackCount);
+			int fallbackRoll = UnityEngine.Random.Range(1, 100);
+			float fallbackNearest = float.MaxValue;
+			if (fallbackRoll <= 70)
 			{
-				float num27 = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
-				for (int j = 0; j < num24; j++)
+				float goalSign = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
+				for (int j = 0; j < fallbackCount; j++)
 				{
-					PRIVORABaller privoRaBaller17 = array11[j];
-					float num28 = currentBaller.disBetweenTwoPoints(privoRaBaller17.transform.position, new Vector3(0f, 0f, num27 * DFCGM.current.field.Length * 0.5f));
-					if (num28 < num26)
+					PRIVORABaller candidate = fallbackRanked[j];
+					float goalDistance = currentBaller.disBetweenTwoPoints(candidate.transform.position, new Vector3(0f, 0f, goalSign * DFCGM.current.field.Length * 0.5f));
+					if (goalDistance < fallbackNearest)
 					{
-						num26 = num28;
-						result = privoRaBaller17;
+						fallbackNearest = goalDistance;
+						result = candidate;
 					}
 				}
 			}
 			else
 			{
-				int num29 = PRIVORAMath.RandaomA_B(0, num24);
-				result = array11[num29];
+				int pick = PRIVORAMath.RandaomA_B(0, fallbackCount);
+				result = fallbackRanked[pick];
 			}
 		}
 		return result;
@@ -984,7 +984,7 @@ public class PRIVORAPassAI : PRIVORAHoldingBallAI
 
 	private bool getAngleBToA(GameObject currentBaller, PRIVORABaller a, PRIVORABaller b)
 	{
-		if (Mathf.Abs(Vector3.Angle(((Component)a).transform.position - currentBaller.transform.position, ((Component)b).transform.position - currentBaller.transform.position)) <= 30f)
+		if (Mathf.Abs(Vector3.Angle(a.transform.position - currentBaller.transform.position, b.transform.position - currentBaller.transform.position)) <= 30f)
 		{
 			return true;
 		}
