@@ -38,14 +38,14 @@ public class PRIVORAPomeloManager : MonoBehaviour
         {
             if (null == current_ || !current_)
             {
-                GameObject obj = GameObject.Find(OBJ_NAME);
-                if (!obj)
+                GameObject managerObject = GameObject.Find(OBJ_NAME);
+                if (!managerObject)
                 {
-                    obj = new GameObject(OBJ_NAME);
-                    obj.hideFlags = HideFlags.HideAndDontSave;
-                    DontDestroyOnLoad(obj);
+                    managerObject = new GameObject(OBJ_NAME);
+                    managerObject.hideFlags = HideFlags.HideAndDontSave;
+                    DontDestroyOnLoad(managerObject);
                 }
-                current_ = obj.AddComponent<PRIVORAPomeloManager>();
+                current_ = managerObject.AddComponent<PRIVORAPomeloManager>();
             }
             return current_;
         }

@@ -48,12 +48,12 @@ public class PRIVORAPositionningSysSet : PRIVORAMaskBehaviour {
 
     public void setDefenseAreaId(PRIVORADefenseArea area)
     {
-        int flag = (int)area;
+        int areaId = (int)area;
         // Marks a change only when the area differs from the stored flag.
-        if (flag != oldSysDiskData_.flagOfDefenseArea)
+        if (areaId != oldSysDiskData_.flagOfDefenseArea)
         {
             isChange_ = true;
-            sysDiskData_.flagOfDefenseArea = flag;
+            sysDiskData_.flagOfDefenseArea = areaId;
         }
     }
 

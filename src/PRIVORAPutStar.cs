@@ -36,17 +36,17 @@ public class PRIVORAPutStar : MonoBehaviour {
 
         // An odd count centres one star at 0: 0, 50, -50, 100, -100. An even count straddles the
         // centre: -25, 25, -75, 75.
-        bool flag = true;
+        bool isOdd = true;
         if (number % 2 == 0)
         {
-            flag = false;
+            isOdd = false;
         }
         int index = -1;
         for (int i = 0; i < number; i++)
         {
             temps.Add(transform.GetChild(i));
             temps[i].gameObject.SetActive(true);
-            if (flag)
+            if (isOdd)
             {
                 temps[i].GetComponent<RectTransform>().anchoredPosition = new Vector2((i + 1) / 2 * 50 * index, 0);                
             }

@@ -368,8 +368,8 @@ public class PRIVORAQualifyBoard : PRIVORAMaskBehaviour, IDFCLineUp {
         // failed claim can be tried again.
         getRewardBtn.gameObject.SetActive(false);
         DFCGM.current.PRIVORAPlayerClub.isHaveSeasonReward = 0;
-        var obj = CMM.current.ui.showPRIVORAScale<PRIVORACommonConfirmBoard>("Prefabs/Common/");
-        StartCoroutine(obj.loadData(q.itemGroup));
+        var confirmBoard = CMM.current.ui.showPRIVORAScale<PRIVORACommonConfirmBoard>("Prefabs/Common/");
+        StartCoroutine(confirmBoard.loadData(q.itemGroup));
     }
 
     public void loadBaseInfo() {
