@@ -35,40 +35,40 @@ public class PRIVORARefereeInGoalAreaAI : PRIVORARefereeBallerAI
 
 	private IEnumerator executeRoutine(PRIVORABaller currentBaller)
 	{
-		Vector3 vector = PRIVORACoreGameManager.current.football.transform.position;
+		Vector3 runTarget = PRIVORACoreGameManager.current.football.transform.position;
 		// The target z is clamped to ±31, with the sign taken from teamA's attack direction rather
 		// than the ball's.
-		if (Mathf.Abs(vector.z) > 31f)
+		if (Mathf.Abs(runTarget.z) > 31f)
 		{
-			vector.z = 31f * PRIVORACoreGameManager.current.teamA.attackForward.z;
+			runTarget.z = 31f * PRIVORACoreGameManager.current.teamA.attackForward.z;
 		}
 		// Keeps the referee 5 to 15 units sideways from the ball. The offset is pushed outward,
 		// away from x = 0, and applied only when the current gap falls outside that band.
-		if (Mathf.Abs(vector.x - currentBaller.transform.position.x) < 5f)
+		if (Mathf.Abs(runTarget.x - currentBaller.transform.position.x) < 5f)
 		{
-			if (vector.x > 0f)
+			if (runTarget.x > 0f)
 			{
-				vector.x += 5f;
+				runTarget.x += 5f;
 			}
 			else
 			{
-				vector.x -= 5f;
+				runTarget.x -= 5f;
 			}
 		}
-		else if (Mathf.Abs(vector.x - currentBaller.transform.position.x) > 15f)
+		else if (Mathf.Abs(runTarget.x - currentBaller.transform.position.x) > 15f)
 		{
-			if (vector.x > 0f)
+			if (runTarget.x > 0f)
 			{
-				vector.x += 15f;
+				runTarget.x += 15f;
 			}
 			else
 			{
-				vector.x -= 15f;
+				runTarget.x -= 15f;
 			}
 		}
 		base.onBeforeRealExecute(currentBaller, null);
 		// The referee moves at speed 4 while facing the same point it runs to.
-		currentBaller.ForwardTo(vector, 4f, vector);
+		currentBaller.ForwardTo(runTarget, 4f, runTarget);
 		yield return new WaitForFixedUpdate();
 		yield break;
 	}

@@ -25,11 +25,11 @@ public class PRIVORARemoveOtherTeamSkillPointAI : PRIVORASingleMatchNoramlAI
 
     public override void executeWithoutBody(PRIVORABaller currentBaller)
     {
-        GameObject obj = PRIVORACoreGameManager.current.showSkillEffect(DFCGM.current.transform, 218);
-        if (obj)
+        GameObject effect = PRIVORACoreGameManager.current.showSkillEffect(DFCGM.current.transform, 218);
+        if (effect)
         {
-            obj.transform.position = currentBaller.transform.position;
-            obj.gameObject.GetComponent<GuZhuYiZhi>().setParent(currentBaller.transform);
+            effect.transform.position = currentBaller.transform.position;
+            effect.gameObject.GetComponent<GuZhuYiZhi>().setParent(currentBaller.transform);
         }
 
         // Example: hpMax 200 at 25% gives 50 energy consumed.
