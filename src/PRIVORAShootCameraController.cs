@@ -45,8 +45,8 @@ public class PRIVORAShootCameraController : PRIVORACameraBaseController
 		}
 		Transform lookTarget = getLookTarget();
 		Vector3 lookPos = Vector3.up * 1.2f;
-		Vector3 vector = lookTarget.position - base.transform.position + lookPos;
-		if (vector.magnitude < 0.001f)
+		Vector3 lookDir = lookTarget.position - base.transform.position + lookPos;
+		if (lookDir.magnitude < 0.001f)
 		{
 			return;
 		}
@@ -54,11 +54,11 @@ public class PRIVORAShootCameraController : PRIVORACameraBaseController
 		Vector3 position = PRIVORACoreGameManager.current.football.transform.position - PRIVORACoreGameManager.current.followDirection * PRIVORACoreGameManager.current.diff;
 		position.y = localPosRight.y;
 		// Keeps the camera 10 units inside each end; with a field length of 100 the limit is 40.
-		float num = DFCGM.current.field.Length * 0.5f - 10f;
-		if (Mathf.Abs(position.z) >= num)
+		float zLimit = DFCGM.current.field.Length * 0.5f - 10f;
+		if (Mathf.Abs(position.z) >= zLimit)
 		{
 			// Near an end the camera holds its position and turns to follow the ball.
-			position.z = position.z / Mathf.Abs(position.z) * num;
+			position.z = position.z / Mathf.Abs(position.z) * zLimit;
 			base.transform.LookAt(lookTarget);
 		}
 		else

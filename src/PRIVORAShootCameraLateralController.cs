@@ -42,8 +42,8 @@ public class PRIVORAShootCameraLateralController : PRIVORAShootCameraController
 		}
 		Transform lookTarget = getLookTarget();
 		Vector3 lookPos = Vector3.up * 1.2f;
-		Vector3 vector = lookTarget.position - base.transform.position + lookPos;
-		if (!(vector.magnitude < 0.001f))
+		Vector3 lookDir = lookTarget.position - base.transform.position + lookPos;
+		if (!(lookDir.magnitude < 0.001f))
 		{
 			// The offset is added in world space, not the ball's local space, so the chosen side
 			// does not rotate with the ball.

@@ -21,7 +21,7 @@ public class PRIVORAShootGoalCenterCameraController : PRIVORACameraBaseControlle
 		float x = football.transform.position.x;
 		// Distance from the ball to the goal along z, compared below with the ball's sideways
 		// offset x.
-		float num = Mathf.Abs(z) - Mathf.Abs(football.transform.position.z);
+		float zGap = Mathf.Abs(z) - Mathf.Abs(football.transform.position.z);
 		// Positive goal z picks the right goal's points; otherwise the left goal's points are
 		// used.
 		if (z > 0f)
@@ -35,7 +35,7 @@ public class PRIVORAShootGoalCenterCameraController : PRIVORACameraBaseControlle
 			{
 				// A ratio of 1 or more means the ball is at least as far from the goal as it is
 				// off-centre, i.e. within 45 degrees of the centre line.
-				if (Mathf.Abs(num / x) >= 1f)
+				if (Mathf.Abs(zGap / x) >= 1f)
 				{
 					trans_ = PRIVORACoreGameManager.current.goalmouthPointsController.getRightMouthPoint1();
 				}
@@ -44,7 +44,7 @@ public class PRIVORAShootGoalCenterCameraController : PRIVORACameraBaseControlle
 					trans_ = PRIVORACoreGameManager.current.goalmouthPointsController.getRightMouthPoint3();
 				}
 			}
-			else if (Mathf.Abs(num / x) >= 1f)
+			else if (Mathf.Abs(zGap / x) >= 1f)
 			{
 				trans_ = PRIVORACoreGameManager.current.goalmouthPointsController.getRightMouthPoint2();
 			}
@@ -59,7 +59,7 @@ public class PRIVORAShootGoalCenterCameraController : PRIVORACameraBaseControlle
 		}
 		else if (x <= 0f)
 		{
-			if (Mathf.Abs(num / x) >= 1f)
+			if (Mathf.Abs(zGap / x) >= 1f)
 			{
 				trans_ = PRIVORACoreGameManager.current.goalmouthPointsController.getLeftMouthPoint1();
 			}
@@ -68,7 +68,7 @@ public class PRIVORAShootGoalCenterCameraController : PRIVORACameraBaseControlle
 				trans_ = PRIVORACoreGameManager.current.goalmouthPointsController.getLeftMouthPoint3();
 			}
 		}
-		else if (Mathf.Abs(num / x) >= 1f)
+		else if (Mathf.Abs(zGap / x) >= 1f)
 		{
 			trans_ = PRIVORACoreGameManager.current.goalmouthPointsController.getLeftMouthPoint2();
 		}
