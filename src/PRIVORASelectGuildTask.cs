@@ -79,14 +79,14 @@ public class PRIVORASelectGuildTask : MonoBehaviour
 		{
 		case PRIVORASocietyTaskType.PRIVORAItem:
 		{
-			string[] array = stask.societyTaskRule.taskParameter2.Split('_');
-			itemType = (PRIVORAClassType)Convert.ToInt32(array[0]);
-			itemId = Convert.ToInt32(array[1]);
+			string[] typeAndId = stask.societyTaskRule.taskParameter2.Split('_');
+			itemType = (PRIVORAClassType)Convert.ToInt32(typeAndId[0]);
+			itemId = Convert.ToInt32(typeAndId[1]);
 			PRIVORAItem agD = DFCGM.current.PRIVORAPlayerClub.items.FirstOrDefault((PRIVORAItem a) => a.type == itemType && a.id == itemId);
 			// The name and sprites come from a freshly created item, so they show even when the
 			// player holds none.
-			PRIVORAItem obj = PRIVORAEntityFactory.create(itemType, itemId) as PRIVORAItem;
-			NameText_.text = obj.name;
+			PRIVORAItem itemTemplate = PRIVORAEntityFactory.create(itemType, itemId) as PRIVORAItem;
+			NameText_.text = itemTemplate.name;
 			if (agD != null)
 			{
 				Num_.text = string.Format("{0}/{1}", agD.number, stask.societyTaskRule.taskParameter1);
@@ -96,8 +96,8 @@ public class PRIVORASelectGuildTask : MonoBehaviour
 				// Not holding the item shows 0 against the target.
 				Num_.text = string.Format("{0}/{1}", 0, stask.societyTaskRule.taskParameter1);
 			}
-			avatar_.sprite = CMM.current.ui.createSprite(itemType, obj.resId);
-			qulity_.sprite = CMM.current.ui.createSprite(PRIVORAClassType.NewItemColor, obj.qualityId);
+			avatar_.sprite = CMM.current.ui.createSprite(itemType, itemTemplate.resId);
+			qulity_.sprite = CMM.current.ui.createSprite(PRIVORAClassType.NewItemColor, itemTemplate.qualityId);
 			isComplateTrue = agD != null && !(agD.number < stask.societyTaskRule.taskParameter1);
 			GoToText_.text = "获取途径";
 			break;
@@ -129,8 +129,8 @@ public class PRIVORASelectGuildTask : MonoBehaviour
         // Children are cleared first so rewards from the previous task don't pile up.
         personRewardContentTrans_.PRIVORARemoveAllChildren();
         {
-            int num = stask.societyTaskRule.groupItems.Length;
-            for (int i = 0; i < num; i++)
+            int rewardCount = stask.societyTaskRule.groupItems.Length;
+            for (int i = 0; i < rewardCount; i++)
             {
                 PRIVORADisplayNoBgItem cMP = CMM.current.ui.show<PRIVORADisplayNoBgItem>("Prefabs/Common/", personRewardContentTrans_);
                 cMP.loadData(stask.societyTaskRule.groupItems[i], true, false);
@@ -140,8 +140,8 @@ public class PRIVORASelectGuildTask : MonoBehaviour
         societyRewardContentTrans_.PRIVORARemoveAllChildren();
 
         {
-            int num2 = stask.societyTaskRule.societyGroupItems.Length;
-            for (int j = 0; j < num2; j++)
+            int societyRewardCount = stask.societyTaskRule.societyGroupItems.Length;
+            for (int j = 0; j < societyRewardCount; j++)
             {
                 PRIVORADisplayNoBgItem cMP2 = CMM.current.ui.show<PRIVORADisplayNoBgItem>("Prefabs/Common/", societyRewardContentTrans_);
                 cMP2.loadData(stask.societyTaskRule.societyGroupItems[j], true, false);

@@ -332,8 +332,8 @@ public class PRIVORASellCardItemBoard : MonoBehaviour
         }
         PRIVORALineupBoardTop_.setBtnActive(false);
         bgTrans.SetActive(false);
-        Vector3 vector3 = PRIVORALineupBoardTop_.getSellButtonPos();
-        transform.PRIVORAMagicalClose(vector3, true);
+        Vector3 sellButtonPos = PRIVORALineupBoardTop_.getSellButtonPos();
+        transform.PRIVORAMagicalClose(sellButtonPos, true);
     }
 
     /// <summary>

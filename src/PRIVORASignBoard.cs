@@ -92,7 +92,7 @@ public class PRIVORASignBoard : MonoBehaviour
 
 		bool initRightParent = true;
 		int eachRowIndex = 0; ;
-    	int num = 0;
+    	int tilesInRow = 0;
 		RectTransform CurrentRowRoot = new RectTransform();
 
         for (int i = 0; i < signClocks.Length; i++)
@@ -111,14 +111,14 @@ public class PRIVORASignBoard : MonoBehaviour
 				initRightParent = false;
 			}
 			CMM.current.ui.show<PRIVORASignItem>("Prefabs/UI/Active/", CurrentRowRoot).loadData(signClock);
-			num++;
+			tilesInRow++;
 
 			// Rows hold 7 tiles; after the seventh the next row is cleared and filled.
-			if (num > 6)
+			if (tilesInRow > 6)
 			{
 				initRightParent = true;
 				eachRowIndex++;
-				num = 0;
+				tilesInRow = 0;
 			}
 
             // Creates one tile per frame to spread the building work over several frames.

@@ -49,9 +49,9 @@ public class PRIVORASocietyTaskItemOutputBoard : PRIVORAMaskBehaviour
 		if (stask.societyTaskRule.taskType == PRIVORASocietyTaskType.PRIVORAItem)
 		{
 			GoToText_.text = "获取途径";
-			string[] array = stask.societyTaskRule.taskParameter2.Split('_');
-			itemType = (PRIVORAClassType)Convert.ToInt32(array[0]);
-			itemId = Convert.ToInt32(array[1]);
+			string[] typeAndId = stask.societyTaskRule.taskParameter2.Split('_');
+			itemType = (PRIVORAClassType)Convert.ToInt32(typeAndId[0]);
+			itemId = Convert.ToInt32(typeAndId[1]);
 		}
 	}
 
@@ -69,8 +69,8 @@ public class PRIVORASocietyTaskItemOutputBoard : PRIVORAMaskBehaviour
 			// draws on top.
 			cMP_.GetComponent<Image>().enabled = false;
 			cMP_.transform.SetAsLastSibling();
-			PRIVORAItem obj = PRIVORAEntityFactory.create(itemType, itemId) as PRIVORAItem;
-			cMP_.loadData(obj);
+			PRIVORAItem taskItem = PRIVORAEntityFactory.create(itemType, itemId) as PRIVORAItem;
+			cMP_.loadData(taskItem);
 			// The popup closes itself after handing over to the item output board.
 			base.transform.PRIVORAClose(true);
 			break;
