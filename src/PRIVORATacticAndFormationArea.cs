@@ -212,16 +212,15 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 	{
 		// Card items are read in hierarchy order, and that order is the slot index passed to
 		// getAbilityValueByFormation.
-		PRIVORACardItem[] componentsInChildren = lineupBoard_.lineupArea.GetComponentsInChildren<PRIVORACardItem>();
-		PRIVORACardItem[] array = componentsInChildren;
-		foreach (PRIVORACardItem privoRaCardItem in array)
+		PRIVORACardItem[] cardItems = lineupBoard_.lineupArea.GetComponentsInChildren<PRIVORACardItem>();
+		foreach (PRIVORACardItem privoRaCardItem in cardItems)
 		{
 			privoRaCardItem.resetAbilityValue();
 		}
-		PRIVORACard[] cards = componentsInChildren.Select((PRIVORACardItem a) => a.getBagCard()).ToArray();
-		int num = 0;
-		num = getLineupCardsAbillity(cards);
-		totalAbility_.text = num.ToString();
+		PRIVORACard[] cards = cardItems.Select((PRIVORACardItem a) => a.getBagCard()).ToArray();
+		int ability = 0;
+		ability = getLineupCardsAbillity(cards);
+		totalAbility_.text = ability.ToString();
 		// A refresh sets the baseline to 0, so the next change plays no arrow or tip. It also
 		// returns before SaveToServer, so a refresh never writes to the server.
 		if (flagOfRefresh)
@@ -236,7 +235,7 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 		// The new total is then stored without any animation.
 		if (oldAbility_ != 0)
 		{
-			if (num > oldAbility_)
+			if (ability > oldAbility_)
 			{
 				CMM.current.playSoundEffectBackup1("Audio/lineupAbilityUp");
 				abilityChangeImage_.sprite = upSprite_;
@@ -252,7 +251,7 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 					abilityChangeImage_.gameObject.SetActive(value: false);
 				})));
 			}
-			else if (num < oldAbility_)
+			else if (ability < oldAbility_)
 			{
 				CMM.current.playSoundEffect("Audio/lineupAbilityDown");
 				abilityChangeImage_.sprite = downSprite_;
@@ -268,15 +267,15 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 					abilityChangeImage_.gameObject.SetActive(value: false);
 				})));
 			}
-			if (num != oldAbility_)
+			if (ability != oldAbility_)
 			{
-				PRIVORAAnimationExtend.DFCstartProgressAnimation(totalAbility_, oldAbility_, num, 10, 0.05f);
+				PRIVORAAnimationExtend.DFCstartProgressAnimation(totalAbility_, oldAbility_, ability, 10, 0.05f);
 			}
-			lineupBoard_.lineupTip.show(oldAbility_, num);
+			lineupBoard_.lineupTip.show(oldAbility_, ability);
 		}
 		// The stored total is what getAbilityValue returns and what the next change is compared
 		// with.
-		oldAbility_ = num;
+		oldAbility_ = ability;
 		lineupBoard_.SaveToServer();
 	}
 
@@ -383,16 +382,16 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 		{
 			lineupBoard_.refreshLineupByLocalCardStartIds();
 		}
-		PRIVORACard[] array = lineupBoard_.getCards();
+		PRIVORACard[] lineupCards = lineupBoard_.getCards();
 		// In tower matches only cards with useFlag 1 take part in the first pass.
-		PRIVORACard[] array2 = ((DFCGM.current.PRIVORAPlayerClub.matchType != PRIVORAGameMatchType.Tower) ? array : array.Where((PRIVORACard a) => a.useFlag == 1).ToArray());
+		PRIVORACard[] usableCards = ((DFCGM.current.PRIVORAPlayerClub.matchType != PRIVORAGameMatchType.Tower) ? lineupCards : lineupCards.Where((PRIVORACard a) => a.useFlag == 1).ToArray());
 		// Positions are visited from last to first, so the list is built in reverse slot order.
 		// Entry n belongs to formation slot Count-1-n until the Reverse below.
-		for (int num = formation.positions.Length - 1; num >= 0; num--)
+		for (int slot = formation.positions.Length - 1; slot >= 0; slot--)
 		{
-			PRIVORACardPostion cardPosition = formation.positions[num].cardPosition;
-			int[] cardIds = formation.positions[num].cardIds;
-			PRIVORACard cardHighest = getCardHighest(array2, PositionCardIdList.ToArray(), cardPosition, cardIds, formation, num);
+			PRIVORACardPostion cardPosition = formation.positions[slot].cardPosition;
+			int[] cardIds = formation.positions[slot].cardIds;
+			PRIVORACard cardHighest = getCardHighest(usableCards, PositionCardIdList.ToArray(), cardPosition, cardIds, formation, slot);
 			if (cardHighest != null)
 			{
 				PositionCardIdList.Add(cardHighest.id);
@@ -404,57 +403,57 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 				PositionCardIdList.Add(-99);
 			}
 		}
-		// num2 counts up while num3 counts down, so num2 is the formation slot for list entry
-		// num3.
-		int num2 = -1;
-		for (int num3 = PositionCardIdList.Count - 1; num3 >= 0; num3--)
+		// formationSlot counts up while entryIndex counts down, so formationSlot is the formation slot for list entry
+		// entryIndex.
+		int formationSlot = -1;
+		for (int entryIndex = PositionCardIdList.Count - 1; entryIndex >= 0; entryIndex--)
 		{
-			num2++;
-			if (PositionCardIdList[num3] != -99)
+			formationSlot++;
+			if (PositionCardIdList[entryIndex] != -99)
 			{
 				continue;
 			}
 			// Prep cards are the squad cards not in rightCardList, so they are the candidates
 			// still free.
 			PRIVORACard[] prepCards = DFCGM.current.PRIVORAPlayerClub.getPrepCards(lineupBoard_.getCards(), rightCardList.ToArray());
-			PRIVORACardPostion cardPosition2 = formation.positions[num2].cardPosition;
+			PRIVORACardPostion cardPosition2 = formation.positions[formationSlot].cardPosition;
 			for (int i = 0; i < rightCardList.Count; i++)
 			{
-				PRIVORACard privoRaCard = rightCardList[i];
-				bool flag = false;
+				PRIVORACard chosen = rightCardList[i];
+				bool swapped = false;
 				// This tries to move an already chosen card that can play the empty position into
 				// it. Its old entry then takes a free prep card that fits that entry's position.
 				// At most one swap is made per empty entry.
-				if (privoRaCard.footballerPosition1 == cardPosition2 || privoRaCard.footballerPosition2 == cardPosition2 || privoRaCard.footballerPosition3 == cardPosition2)
+				if (chosen.footballerPosition1 == cardPosition2 || chosen.footballerPosition2 == cardPosition2 || chosen.footballerPosition3 == cardPosition2)
 				{
-					int num4 = -1;
+					int oldEntry = -1;
 					for (int j = 0; j < PositionCardIdList.Count; j++)
 					{
-						int num5 = PositionCardIdList[j];
-						if (privoRaCard.id == num5)
+						int cardId = PositionCardIdList[j];
+						if (chosen.id == cardId)
 						{
-							num4 = j;
+							oldEntry = j;
 							break;
 						}
 					}
-					if (num4 != -1)
+					if (oldEntry != -1)
 					{
-						PRIVORACardPostion cardPosition3 = formation.positions[formation.positions.Length - 1 - num4].cardPosition;
+						PRIVORACardPostion cardPosition3 = formation.positions[formation.positions.Length - 1 - oldEntry].cardPosition;
 						for (int k = 0; k < prepCards.Length; k++)
 						{
-							PRIVORACard privoRaCard2 = prepCards[k];
-							if (privoRaCard2.footballerPosition1 == cardPosition3 || privoRaCard2.footballerPosition2 == cardPosition3 || privoRaCard2.footballerPosition3 == cardPosition3)
+							PRIVORACard prep = prepCards[k];
+							if (prep.footballerPosition1 == cardPosition3 || prep.footballerPosition2 == cardPosition3 || prep.footballerPosition3 == cardPosition3)
 							{
-								PositionCardIdList[num4] = privoRaCard2.id;
-								PositionCardIdList[num3] = privoRaCard.id;
-								rightCardList.Add(privoRaCard2);
-								flag = true;
+								PositionCardIdList[oldEntry] = prep.id;
+								PositionCardIdList[entryIndex] = chosen.id;
+								rightCardList.Add(prep);
+								swapped = true;
 								break;
 							}
 						}
 					}
 				}
-				if (flag)
+				if (swapped)
 				{
 					break;
 				}
@@ -463,24 +462,24 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 		// Entries still empty take the strongest free card of the same broad group: keeper, back,
 		// midfield or striker.
 		PRIVORACard[] prepCards2 = DFCGM.current.PRIVORAPlayerClub.getPrepCards(lineupBoard_.getCards(), rightCardList.ToArray());
-		for (int num6 = PositionCardIdList.Count - 1; num6 >= 0; num6--)
+		for (int entryIndex = PositionCardIdList.Count - 1; entryIndex >= 0; entryIndex--)
 		{
-			if (PositionCardIdList[num6] == -99)
+			if (PositionCardIdList[entryIndex] == -99)
 			{
-				SetNearCard(prepCards2, PositionCardIdList.ToArray(), formation.positions[formation.positions.Length - 1 - num6].cardPosition, num6);
+				SetNearCard(prepCards2, PositionCardIdList.ToArray(), formation.positions[formation.positions.Length - 1 - entryIndex].cardPosition, entryIndex);
 			}
 		}
-		for (int num7 = PositionCardIdList.Count - 1; num7 >= 0; num7--)
+		for (int entryIndex = PositionCardIdList.Count - 1; entryIndex >= 0; entryIndex--)
 		{
 			// Prep cards are rebuilt each step, so a card picked at random is not picked twice.
-			PRIVORACard[] array3 = DFCGM.current.PRIVORAPlayerClub.getPrepCards(lineupBoard_.getCards(), rightCardList.ToArray()).ToArray();
-			if (PositionCardIdList[num7] == -99)
+			PRIVORACard[] freeCards = DFCGM.current.PRIVORAPlayerClub.getPrepCards(lineupBoard_.getCards(), rightCardList.ToArray()).ToArray();
+			if (PositionCardIdList[entryIndex] == -99)
 			{
 				// Any entry still empty gets a random free card. This needs at least one prep
 				// card, since an empty array makes the index throw.
-				PRIVORACard privoRaCard3 = array3[UnityEngine.Random.Range(0, array3.Length)];
-				PositionCardIdList[num7] = privoRaCard3.id;
-				rightCardList.Add(privoRaCard3);
+				PRIVORACard randomCard = freeCards[UnityEngine.Random.Range(0, freeCards.Length)];
+				PositionCardIdList[entryIndex] = randomCard.id;
+				rightCardList.Add(randomCard);
 			}
 		}
 		// Restores formation slot order before the comparison with the current starting ids.
@@ -518,12 +517,12 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 			lineupBoard_.refreshLineupByLocalCardStartIds();
 		}
 		PRIVORACard[] cards = lineupBoard_.getCards();
-		PRIVORACard[] array = ((DFCGM.current.PRIVORAPlayerClub.matchType != PRIVORAGameMatchType.Tower) ? cards : cards.Where((PRIVORACard a) => a.useFlag == 1).ToArray());
-		for (int num = formation.positions.Length - 1; num >= 0; num--)
+		PRIVORACard[] usableCards = ((DFCGM.current.PRIVORAPlayerClub.matchType != PRIVORAGameMatchType.Tower) ? cards : cards.Where((PRIVORACard a) => a.useFlag == 1).ToArray());
+		for (int slot = formation.positions.Length - 1; slot >= 0; slot--)
 		{
-			PRIVORACardPostion cardPosition = formation.positions[num].cardPosition;
-			int[] cardIds = formation.positions[num].cardIds;
-			PRIVORACard cardHighest = getCardHighest(array, PositionCardIdList.ToArray(), cardPosition, cardIds, formation, num);
+			PRIVORACardPostion cardPosition = formation.positions[slot].cardPosition;
+			int[] cardIds = formation.positions[slot].cardIds;
+			PRIVORACard cardHighest = getCardHighest(usableCards, PositionCardIdList.ToArray(), cardPosition, cardIds, formation, slot);
 			if (cardHighest != null)
 			{
 				PositionCardIdList.Add(cardHighest.id);
@@ -535,10 +534,10 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 			}
 		}
 		int index = -1;
-		for (int num2 = PositionCardIdList.Count - 1; num2 >= 0; num2--)
+		for (int entryIndex = PositionCardIdList.Count - 1; entryIndex >= 0; entryIndex--)
 		{
 			index++;
-			if (PositionCardIdList[num2] != -99)
+			if (PositionCardIdList[entryIndex] != -99)
 			{
 				continue;
 			}
@@ -546,59 +545,59 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 			PRIVORACardPostion cardPosition2 = formation.positions[index].cardPosition;
 			for (int i = 0; i < rightCardList.Count; i++)
 			{
-				PRIVORACard privoRaCard = rightCardList[i];
-				bool flag = false;
-				if (privoRaCard.footballerPosition1 == cardPosition2 || privoRaCard.footballerPosition2 == cardPosition2 || privoRaCard.footballerPosition3 == cardPosition2)
+				PRIVORACard chosen = rightCardList[i];
+				bool swapped = false;
+				if (chosen.footballerPosition1 == cardPosition2 || chosen.footballerPosition2 == cardPosition2 || chosen.footballerPosition3 == cardPosition2)
 				{
-					int num3 = -1;
+					int oldEntry = -1;
 					for (int j = 0; j < PositionCardIdList.Count; j++)
 					{
-						int num4 = PositionCardIdList[j];
-						if (privoRaCard.id == num4)
+						int cardId = PositionCardIdList[j];
+						if (chosen.id == cardId)
 						{
-							num3 = j;
+							oldEntry = j;
 							break;
 						}
 					}
-					if (num3 != -1)
+					if (oldEntry != -1)
 					{
-						PRIVORACardPostion cardPosition3 = formation.positions[formation.positions.Length - 1 - num3].cardPosition;
+						PRIVORACardPostion cardPosition3 = formation.positions[formation.positions.Length - 1 - oldEntry].cardPosition;
 						for (int k = 0; k < prepCards.Length; k++)
 						{
-							PRIVORACard privoRaCard2 = prepCards[k];
-							if (privoRaCard2.footballerPosition1 == cardPosition3 || privoRaCard2.footballerPosition2 == cardPosition3 || privoRaCard2.footballerPosition3 == cardPosition3)
+							PRIVORACard prep = prepCards[k];
+							if (prep.footballerPosition1 == cardPosition3 || prep.footballerPosition2 == cardPosition3 || prep.footballerPosition3 == cardPosition3)
 							{
-								PositionCardIdList[num3] = privoRaCard2.id;
-								PositionCardIdList[num2] = privoRaCard.id;
-								rightCardList.Add(privoRaCard2);
-								flag = true;
+								PositionCardIdList[oldEntry] = prep.id;
+								PositionCardIdList[entryIndex] = chosen.id;
+								rightCardList.Add(prep);
+								swapped = true;
 								break;
 							}
 						}
 					}
 				}
-				if (flag)
+				if (swapped)
 				{
 					break;
 				}
 			}
 		}
 		PRIVORACard[] prepCards2 = DFCGM.current.PRIVORAPlayerClub.getPrepCards(lineupBoard_.getCards(), rightCardList.ToArray());
-		for (int num5 = PositionCardIdList.Count - 1; num5 >= 0; num5--)
+		for (int entryIndex = PositionCardIdList.Count - 1; entryIndex >= 0; entryIndex--)
 		{
-			if (PositionCardIdList[num5] == -99)
+			if (PositionCardIdList[entryIndex] == -99)
 			{
-				SetNearCard(prepCards2, PositionCardIdList.ToArray(), formation.positions[formation.positions.Length - 1 - num5].cardPosition, num5);
+				SetNearCard(prepCards2, PositionCardIdList.ToArray(), formation.positions[formation.positions.Length - 1 - entryIndex].cardPosition, entryIndex);
 			}
 		}
-		for (int num6 = PositionCardIdList.Count - 1; num6 >= 0; num6--)
+		for (int entryIndex = PositionCardIdList.Count - 1; entryIndex >= 0; entryIndex--)
 		{
-			PRIVORACard[] array2 = DFCGM.current.PRIVORAPlayerClub.getPrepCards(lineupBoard_.getCards(), rightCardList.ToArray()).ToArray();
-			if (PositionCardIdList[num6] == -99)
+			PRIVORACard[] freeCards = DFCGM.current.PRIVORAPlayerClub.getPrepCards(lineupBoard_.getCards(), rightCardList.ToArray()).ToArray();
+			if (PositionCardIdList[entryIndex] == -99)
 			{
-				PRIVORACard privoRaCard3 = array2[UnityEngine.Random.Range(0, array2.Length)];
-				PositionCardIdList[num6] = privoRaCard3.id;
-				rightCardList.Add(privoRaCard3);
+				PRIVORACard randomCard = freeCards[UnityEngine.Random.Range(0, freeCards.Length)];
+				PositionCardIdList[entryIndex] = randomCard.id;
+				rightCardList.Add(randomCard);
 			}
 		}
 		PositionCardIdList.Reverse();
@@ -621,29 +620,29 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 			int i = 0;
 			// New ids are the chosen ids that are not already starting, and old ids are the
 			// starting ids that were dropped. Both keep slot order.
-			for (int num7 = PositionCardIdList.Count; i < num7; i++)
+			for (int idCount = PositionCardIdList.Count; i < idCount; i++)
 			{
 				if (System.Array.IndexOf(cardStartingIds, PositionCardIdList[i]) == -1)
 				{
 					NewCardIdList.Add(PositionCardIdList[i]);
-					PRIVORACard privoRaCard4 = rightCardList.FirstOrDefault((PRIVORACard a) => a.id == PositionCardIdList[i]);
-					if (privoRaCard4 != null)
+					PRIVORACard newCard = rightCardList.FirstOrDefault((PRIVORACard a) => a.id == PositionCardIdList[i]);
+					if (newCard != null)
 					{
-						NewCardList.Add(privoRaCard4);
+						NewCardList.Add(newCard);
 					}
 				}
 			}
 			PRIVORACard[] privoRaCards = lineupBoard_.generateStartingCards();
 			int i2 = 0;
-			for (int num8 = cardStartingIds.Length; i2 < num8; i2++)
+			for (int startingCount = cardStartingIds.Length; i2 < startingCount; i2++)
 			{
 				if (!PositionCardIdList.Contains(cardStartingIds[i2]))
 				{
 					OldCardIdList.Add(cardStartingIds[i2]);
-					PRIVORACard privoRaCard5 = privoRaCards.FirstOrDefault((PRIVORACard a) => a.id == cardStartingIds[i2]);
-					if (privoRaCard5 != null)
+					PRIVORACard oldCard = privoRaCards.FirstOrDefault((PRIVORACard a) => a.id == cardStartingIds[i2]);
+					if (oldCard != null)
 					{
-						OldCardList.Add(privoRaCard5);
+						OldCardList.Add(oldCard);
 					}
 				}
 			}
@@ -762,40 +761,39 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 
 	public PRIVORACard[] getAllpCards()
 	{
-		PRIVORACard[] array = lineupBoard_.getCards();
-		System.Collections.Generic.Dictionary<int, PRIVORACard> dictionary = new System.Collections.Generic.Dictionary<int, PRIVORACard>();
-		for (int i = 0; i < array.Length; i++)
+		PRIVORACard[] cards = lineupBoard_.getCards();
+		System.Collections.Generic.Dictionary<int, PRIVORACard> cardsById = new System.Collections.Generic.Dictionary<int, PRIVORACard>();
+		for (int i = 0; i < cards.Length; i++)
 		{
-			PRIVORACard privoRaCard = array[i];
+			PRIVORACard card = cards[i];
 			// Dictionary.Add throws on a duplicate card id, so getCards must hold unique ids.
-			dictionary.Add(privoRaCard.id, privoRaCard);
+			cardsById.Add(card.id, card);
 		}
-		PRIVORACard[] array2 = dictionary.Values.ToArray();
-		System.Array.Sort(array2, new PRIVORACardOrderComparer());
-		return array2;
+		PRIVORACard[] sorted = cardsById.Values.ToArray();
+		System.Array.Sort(sorted, new PRIVORACardOrderComparer());
+		return sorted;
 	}
 
 	private void SetNearCard(PRIVORACard[] PrepCards, int[] startingIds, PRIVORACardPostion cardPostion, int index)
 	{
 		PRIVORACardPostionMini mini = GetMini(cardPostion);
 		// Only each card's first position is matched, by its broad group.
-		PRIVORACard[] array = PrepCards.Where((PRIVORACard a) => a.footballerPosition1.mini() == mini).ToArray();
+		PRIVORACard[] sameGroup = PrepCards.Where((PRIVORACard a) => a.footballerPosition1.mini() == mini).ToArray();
 		System.Collections.Generic.List<PRIVORACard> list = new System.Collections.Generic.List<PRIVORACard>();
-		PRIVORACard[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		for (int i = 0; i < sameGroup.Length; i++)
 		{
-			PRIVORACard item = array2[i];
+			PRIVORACard item = sameGroup[i];
 			list.Add(item);
 		}
-		PRIVORACard[] array3 = (from a in list.ToArray()
+		PRIVORACard[] byAbility = (from a in list.ToArray()
 			orderby a.abilityValue descending
 			select a).ToArray();
-		for (int j = 0; j < array3.Length; j++)
+		for (int j = 0; j < byAbility.Length; j++)
 		{
-			if (!startingIds.Contains(array3[j].id))
+			if (!startingIds.Contains(byAbility[j].id))
 			{
-				PositionCardIdList[index] = array3[j].id;
-				rightCardList.Add(array3[j]);
+				PositionCardIdList[index] = byAbility[j].id;
+				rightCardList.Add(byAbility[j]);
 				break;
 			}
 		}
@@ -824,31 +822,31 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 	{
 		System.Collections.Generic.List<PRIVORACard> list = new System.Collections.Generic.List<PRIVORACard>();
 		// A card fits when any of its three positions equals the slot's position.
-		PRIVORACard[] array = allCards.Where((PRIVORACard a) => a.footballerPosition1 == cardPostion || a.footballerPosition2 == cardPostion || a.footballerPosition3 == cardPostion).ToArray();
+		PRIVORACard[] fitting = allCards.Where((PRIVORACard a) => a.footballerPosition1 == cardPostion || a.footballerPosition2 == cardPostion || a.footballerPosition3 == cardPostion).ToArray();
 		// Cards listed in the slot's cardIds come first. Among them, a card is skipped when its
 		// mutuallyId is non-zero and already used by a chosen card, or when it is already placed.
 		if (cardIds != null && cardIds.Length != 0)
 		{
-			for (int j = 0; j < array.Length; j++)
+			for (int j = 0; j < fitting.Length; j++)
 			{
-				PRIVORACard privoRaCard = array[j];
+				PRIVORACard card = fitting[j];
 				for (int k = 0; k < cardIds.Length; k++)
 				{
-					if (privoRaCard.id != cardIds[k])
+					if (card.id != cardIds[k])
 					{
 						continue;
 					}
-					if (privoRaCard.mutuallyId != 0)
+					if (card.mutuallyId != 0)
 					{
 						int index = j;
-						if (rightCardList.FirstOrDefault((PRIVORACard a) => a.mutuallyId == array[index].mutuallyId) != null)
+						if (rightCardList.FirstOrDefault((PRIVORACard a) => a.mutuallyId == fitting[index].mutuallyId) != null)
 						{
 							continue;
 						}
 					}
-					if (!startingIds.Contains(privoRaCard.id))
+					if (!startingIds.Contains(card.id))
 					{
-						list.Add(privoRaCard);
+						list.Add(card);
 						break;
 					}
 				}
@@ -857,30 +855,30 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 		// If no listed card qualifies, every card that fits the position becomes a candidate.
 		if (list.Count <= 0)
 		{
-			for (int m = 0; m < array.Length; m++)
+			for (int m = 0; m < fitting.Length; m++)
 			{
-				PRIVORACard item = array[m];
+				PRIVORACard item = fitting[m];
 				list.Add(item);
 			}
 		}
-		PRIVORACard[] array2 = (from a in list.ToArray()
+		PRIVORACard[] byAbility = (from a in list.ToArray()
 			orderby a.abilityValue descending
 			select a).ToArray();
 		// This returns the highest ability candidate that is not already placed and has no clash
 		// on mutuallyId, or null if none is left.
-		for (int num = 0; num < array2.Length; num++)
+		for (int i = 0; i < byAbility.Length; i++)
 		{
-			if (array2[num].mutuallyId != 0)
+			if (byAbility[i].mutuallyId != 0)
 			{
-				int index2 = num;
-				if (rightCardList.FirstOrDefault((PRIVORACard a) => a.mutuallyId == array2[index2].mutuallyId) != null)
+				int index2 = i;
+				if (rightCardList.FirstOrDefault((PRIVORACard a) => a.mutuallyId == byAbility[index2].mutuallyId) != null)
 				{
 					continue;
 				}
 			}
-			if (!startingIds.Contains(array2[num].id))
+			if (!startingIds.Contains(byAbility[i].id))
 			{
-				return array2[num];
+				return byAbility[i];
 			}
 		}
 		return null;
