@@ -217,26 +217,26 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 		List<PRIVORATowerBuff> list = new List<PRIVORATowerBuff>();
 		if (buffs != null && buffs.Length != 0)
 		{
-			PRIVORATowerBuff[] array = PRIVORAEntityFactory.createBySource<PRIVORATowerBuff>();
-			if (array != null)
+			PRIVORATowerBuff[] tableBuffs = PRIVORAEntityFactory.createBySource<PRIVORATowerBuff>();
+			if (tableBuffs != null)
 			{
 				int i = 0;
-				for (int num = array.Length; i < num; i++)
+				for (int tableCount = tableBuffs.Length; i < tableCount; i++)
 				{
 					int j = 0;
-					for (int num2 = buffs.Length; j < num2; j++)
+					for (int idCount = buffs.Length; j < idCount; j++)
 					{
-						if (array[i].id != buffs[j])
+						if (tableBuffs[i].id != buffs[j])
 						{
 							continue;
 						}
 						// A matching id of the wrong type ends the inner search, since ids are
 						// unique in the table.
-						if (array[i].buffType != type)
+						if (tableBuffs[i].buffType != type)
 						{
 							break;
 						}
-						list.Add(array[i]);
+						list.Add(tableBuffs[i]);
 						break;
 					}
 				}
@@ -309,18 +309,18 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 	/// </summary>
 	public int communityChiefFetterOpenTimes(int type = 1)
 	{
-		int num = 0;
+		int openTimes = 0;
 		if (type == 1)
 		{
 			if (chiefCoach != null && chiefCoach.id > 0)
 			{
 				if (assistantCoach != null && assistantCoach.id > 0 && chiefCoach.teamId == assistantCoach.teamId)
 				{
-					num++;
+					openTimes++;
 				}
 				if (rentCoachCommunity != null && rentCoachCommunity.id > 0 && chiefCoach.teamId == rentCoachCommunity.teamId)
 				{
-					num++;
+					openTimes++;
 				}
 			}
 		}
@@ -328,14 +328,14 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 		{
 			if (assistantCoach != null && assistantCoach.id > 0 && chiefCoach.countryId == assistantCoach.countryId)
 			{
-				num++;
+				openTimes++;
 			}
 			if (rentCoachCommunity != null && rentCoachCommunity.id > 0 && chiefCoach.countryId == rentCoachCommunity.countryId)
 			{
-				num++;
+				openTimes++;
 			}
 		}
-		return num;
+		return openTimes;
 	}
 
 	/// <summary>
@@ -343,18 +343,18 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 	/// </summary>
 	public int lineupChiefFetterOpenTimes(int type = 1)
 	{
-		int num = 0;
+		int openTimes = 0;
 		if (type == 1)
 		{
 			if (chiefCoach != null && chiefCoach.id > 0)
 			{
 				if (assistantCoach != null && assistantCoach.id > 0 && chiefCoach.teamId == assistantCoach.teamId)
 				{
-					num++;
+					openTimes++;
 				}
 				if (rentCoach != null && rentCoach.id > 0 && chiefCoach.teamId == rentCoach.teamId)
 				{
-					num++;
+					openTimes++;
 				}
 			}
 		}
@@ -362,14 +362,14 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 		{
 			if (assistantCoach != null && assistantCoach.id > 0 && chiefCoach.countryId == assistantCoach.countryId)
 			{
-				num++;
+				openTimes++;
 			}
 			if (rentCoach != null && rentCoach.id > 0 && chiefCoach.countryId == rentCoach.countryId)
 			{
-				num++;
+				openTimes++;
 			}
 		}
-		return num;
+		return openTimes;
 	}
 
 	/// <summary>
@@ -378,19 +378,19 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 	/// </summary>
 	public int assistantFetterOpen(int type = 1)
 	{
-		int num = 0;
+		int addition = 0;
 		if (type == 1)
 		{
 			if (assistantCoach != null && assistantCoach.id > 0 && chiefCoach != null && chiefCoach.id > 0 && assistantCoach.teamId == chiefCoach.teamId)
 			{
-				num += assistantCoach.Addition + chiefCoach.Addition;
+				addition += assistantCoach.Addition + chiefCoach.Addition;
 			}
 		}
 		else if (type == 2 && assistantCoach != null && assistantCoach.id > 0 && chiefCoach != null && chiefCoach.id > 0 && assistantCoach.countryId == chiefCoach.countryId)
 		{
-			num += assistantCoach.Addition + chiefCoach.Addition;
+			addition += assistantCoach.Addition + chiefCoach.Addition;
 		}
-		return num;
+		return addition;
 	}
 
 	/// <summary>
@@ -399,18 +399,18 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 	/// </summary>
 	public int communityChiefFetterOpen(int type = 1)
 	{
-		int num = 0;
+		int addition = 0;
 		if (type == 1)
 		{
 			if (chiefCoach != null && chiefCoach.id > 0)
 			{
 				if (assistantCoach != null && assistantCoach.id > 0 && chiefCoach.teamId == assistantCoach.teamId)
 				{
-					num = num + assistantCoach.Addition + chiefCoach.Addition;
+					addition = addition + assistantCoach.Addition + chiefCoach.Addition;
 				}
 				if (rentCoachCommunity != null && rentCoachCommunity.id > 0 && chiefCoach.teamId == rentCoachCommunity.teamId)
 				{
-					num = num + rentCoachCommunity.Addition + chiefCoach.Addition;
+					addition = addition + rentCoachCommunity.Addition + chiefCoach.Addition;
 				}
 			}
 		}
@@ -418,30 +418,30 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 		{
 			if (assistantCoach != null && assistantCoach.id > 0 && chiefCoach.countryId == assistantCoach.countryId)
 			{
-				num = num + assistantCoach.Addition + chiefCoach.Addition;
+				addition = addition + assistantCoach.Addition + chiefCoach.Addition;
 			}
 			if (rentCoachCommunity != null && rentCoachCommunity.id > 0 && chiefCoach.countryId == rentCoachCommunity.countryId)
 			{
-				num = num + rentCoachCommunity.Addition + chiefCoach.Addition;
+				addition = addition + rentCoachCommunity.Addition + chiefCoach.Addition;
 			}
 		}
-		return num;
+		return addition;
 	}
 
 	public int lineupChiefFetterOpen(int type = 1)
 	{
-		int num = 0;
+		int addition = 0;
 		if (type == 1)
 		{
 			if (chiefCoach != null && chiefCoach.id > 0)
 			{
 				if (assistantCoach != null && assistantCoach.id > 0 && chiefCoach.teamId == assistantCoach.teamId)
 				{
-					num = num + assistantCoach.Addition + chiefCoach.Addition;
+					addition = addition + assistantCoach.Addition + chiefCoach.Addition;
 				}
 				if (rentCoach != null && rentCoach.id > 0 && chiefCoach.teamId == rentCoach.teamId)
 				{
-					num = num + rentCoach.Addition + chiefCoach.Addition;
+					addition = addition + rentCoach.Addition + chiefCoach.Addition;
 				}
 			}
 		}
@@ -449,14 +449,14 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 		{
 			if (assistantCoach != null && assistantCoach.id > 0 && chiefCoach.countryId == assistantCoach.countryId)
 			{
-				num = num + assistantCoach.Addition + chiefCoach.Addition;
+				addition = addition + assistantCoach.Addition + chiefCoach.Addition;
 			}
 			if (rentCoach != null && rentCoach.id > 0 && chiefCoach.countryId == rentCoach.countryId)
 			{
-				num = num + rentCoach.Addition + chiefCoach.Addition;
+				addition = addition + rentCoach.Addition + chiefCoach.Addition;
 			}
 		}
-		return num;
+		return addition;
 	}
 
 	/// <summary>
@@ -464,36 +464,36 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 	/// </summary>
 	public int communityRentFetterOpen(int type = 1)
 	{
-		int num = 0;
+		int addition = 0;
 		if (type == 1)
 		{
 			if (rentCoachCommunity != null && rentCoachCommunity.id > 0 && chiefCoach != null && chiefCoach.id > 0 && chiefCoach.teamId == rentCoachCommunity.teamId)
 			{
-				num += rentCoachCommunity.Addition + chiefCoach.Addition;
+				addition += rentCoachCommunity.Addition + chiefCoach.Addition;
 			}
 		}
 		else if (type == 2 && rentCoachCommunity != null && rentCoachCommunity.id > 0 && chiefCoach != null && chiefCoach.id > 0 && chiefCoach.countryId == rentCoachCommunity.countryId)
 		{
-			num += rentCoachCommunity.Addition + chiefCoach.Addition;
+			addition += rentCoachCommunity.Addition + chiefCoach.Addition;
 		}
-		return num;
+		return addition;
 	}
 
 	public int lineupRentFetterOpen(int type = 1)
 	{
-		int num = 0;
+		int addition = 0;
 		if (type == 1)
 		{
 			if (rentCoach != null && rentCoach.id > 0 && chiefCoach != null && chiefCoach.id > 0 && chiefCoach.teamId == rentCoach.teamId)
 			{
-				num += rentCoach.Addition + chiefCoach.Addition;
+				addition += rentCoach.Addition + chiefCoach.Addition;
 			}
 		}
 		else if (type == 2 && rentCoach != null && rentCoach.id > 0 && chiefCoach != null && chiefCoach.id > 0 && chiefCoach.countryId == rentCoach.countryId)
 		{
-			num += rentCoach.Addition + chiefCoach.Addition;
+			addition += rentCoach.Addition + chiefCoach.Addition;
 		}
-		return num;
+		return addition;
 	}
 
 	/// <summary>
@@ -504,23 +504,23 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 	{
 		get
 		{
-			int num = 0;
+			int addition = 0;
 			if (getClubBattle)
 			{
-				return num;
+				return addition;
 			}
 			if (assistantCoach != null && assistantCoach.id > 0 && chiefCoach != null && chiefCoach.id > 0)
 			{
 				if (assistantCoach.teamId == chiefCoach.teamId)
 				{
-					num += assistantCoach.Addition + chiefCoach.Addition;
+					addition += assistantCoach.Addition + chiefCoach.Addition;
 				}
 				if (assistantCoach.countryId == chiefCoach.countryId)
 				{
-					num += assistantCoach.Addition + chiefCoach.Addition;
+					addition += assistantCoach.Addition + chiefCoach.Addition;
 				}
 			}
-			return num;
+			return addition;
 		}
 	}
 
@@ -531,33 +531,33 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 	{
 		get
 		{
-			int num = 0;
+			int addition = 0;
 			if (chiefCoach != null && chiefCoach.id > 0)
 			{
 				if (assistantCoach != null && assistantCoach.id > 0)
 				{
 					if (chiefCoach.teamId == assistantCoach.teamId)
 					{
-						num += chiefCoach.Addition + assistantCoach.Addition;
+						addition += chiefCoach.Addition + assistantCoach.Addition;
 					}
 					if (chiefCoach.countryId == assistantCoach.countryId)
 					{
-						num += chiefCoach.Addition + assistantCoach.Addition;
+						addition += chiefCoach.Addition + assistantCoach.Addition;
 					}
 				}
 				if (rentCoachCommunity != null && rentCoachCommunity.id > 0)
 				{
 					if (chiefCoach.teamId == rentCoachCommunity.teamId)
 					{
-						num += chiefCoach.Addition + rentCoachCommunity.Addition;
+						addition += chiefCoach.Addition + rentCoachCommunity.Addition;
 					}
 					if (chiefCoach.countryId == rentCoachCommunity.countryId)
 					{
-						num += chiefCoach.Addition + rentCoachCommunity.Addition;
+						addition += chiefCoach.Addition + rentCoachCommunity.Addition;
 					}
 				}
 			}
-			return num;
+			return addition;
 		}
 	}
 
@@ -569,10 +569,10 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 	{
 		get
 		{
-			int num = 0;
+			int addition = 0;
 			if (getClubBattle)
 			{
-				return num;
+				return addition;
 			}
 			if (chiefCoach != null && chiefCoach.id > 0)
 			{
@@ -580,26 +580,26 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 				{
 					if (chiefCoach.teamId == assistantCoach.teamId)
 					{
-						num += chiefCoach.Addition + assistantCoach.Addition;
+						addition += chiefCoach.Addition + assistantCoach.Addition;
 					}
 					if (chiefCoach.countryId == assistantCoach.countryId)
 					{
-						num += chiefCoach.Addition + assistantCoach.Addition;
+						addition += chiefCoach.Addition + assistantCoach.Addition;
 					}
 				}
 				if (rentCoach != null && rentCoach.id > 0)
 				{
 					if (chiefCoach.teamId == rentCoach.teamId)
 					{
-						num += chiefCoach.Addition + rentCoach.Addition;
+						addition += chiefCoach.Addition + rentCoach.Addition;
 					}
 					if (chiefCoach.countryId == rentCoach.countryId)
 					{
-						num += chiefCoach.Addition + rentCoach.Addition;
+						addition += chiefCoach.Addition + rentCoach.Addition;
 					}
 				}
 			}
-			return num;
+			return addition;
 		}
 	}
 
@@ -610,19 +610,19 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 	{
 		get
 		{
-			int num = 0;
+			int addition = 0;
 			if (rentCoachCommunity != null && rentCoachCommunity.id > 0 && chiefCoach != null && chiefCoach.id > 0)
 			{
 				if (chiefCoach.teamId == rentCoachCommunity.teamId)
 				{
-					num += chiefCoach.Addition + rentCoachCommunity.Addition;
+					addition += chiefCoach.Addition + rentCoachCommunity.Addition;
 				}
 				if (chiefCoach.countryId == rentCoachCommunity.countryId)
 				{
-					num += chiefCoach.Addition + rentCoachCommunity.Addition;
+					addition += chiefCoach.Addition + rentCoachCommunity.Addition;
 				}
 			}
-			return num;
+			return addition;
 		}
 	}
 
@@ -630,23 +630,23 @@ public class PRIVORATeamData : PRIVORAAsyncNetEntity
 	{
 		get
 		{
-			int num = 0;
+			int addition = 0;
 			if (getClubBattle)
 			{
-				return num;
+				return addition;
 			}
 			if (rentCoach != null && rentCoach.id > 0 && chiefCoach != null && chiefCoach.id > 0)
 			{
 				if (chiefCoach.teamId == rentCoach.teamId)
 				{
-					num += chiefCoach.Addition + rentCoach.Addition;
+					addition += chiefCoach.Addition + rentCoach.Addition;
 				}
 				if (chiefCoach.countryId == rentCoach.countryId)
 				{
-					num += chiefCoach.Addition + rentCoach.Addition;
+					addition += chiefCoach.Addition + rentCoach.Addition;
 				}
 			}
-			return num;
+			return addition;
 		}
 	}
 }

@@ -42,21 +42,21 @@ public class PRIVORATowerData : PRIVORAAsyncNetEntity
 		{
 			if (cardArmor_ == null && cardArmor != "" && cardArmor != "0")
 			{
-				string[] array = cardArmor.Split('/');
-				int num = array.Length;
-				if (array[num - 1] == "")
+				string[] entries = cardArmor.Split('/');
+				int entryCount = entries.Length;
+				if (entries[entryCount - 1] == "")
 				{
-					num = array.Length - 1;
+					entryCount = entries.Length - 1;
 				}
-				cardArmor_ = new PRIVORALineupItem[num];
-				for (int i = 0; i < num; i++)
+				cardArmor_ = new PRIVORALineupItem[entryCount];
+				for (int i = 0; i < entryCount; i++)
 				{
-					string[] array2 = array[i].Split(',');
+					string[] fields = entries[i].Split(',');
 					cardArmor_[i] = new PRIVORALineupItem();
 					cardArmor_[i].id = 1;
-					cardArmor_[i].cardId = int.Parse(array2[0]);
-					cardArmor_[i].itemId = int.Parse(array2[2]);
-					cardArmor_[i].itemType = (PRIVORAClassType)int.Parse(array2[1]);
+					cardArmor_[i].cardId = int.Parse(fields[0]);
+					cardArmor_[i].itemId = int.Parse(fields[2]);
+					cardArmor_[i].itemType = (PRIVORAClassType)int.Parse(fields[1]);
 				}
 			}
 			return cardArmor_;
@@ -93,14 +93,14 @@ public class PRIVORATowerData : PRIVORAAsyncNetEntity
 				PRIVORACard item = PRIVORAEntityFactory.create<PRIVORACard>(npcTeamTower.cardStartingIds[i]).ShallowCopy();
 				if (cardArmors != null)
 				{
-					PRIVORALineupItem[] array = cardArmors.Where((PRIVORALineupItem a) => a.cardId == item.id).ToArray();
+					PRIVORALineupItem[] cardItems = cardArmors.Where((PRIVORALineupItem a) => a.cardId == item.id).ToArray();
 					for (int j = 0; j < 3; j++)
 					{
 						// Only the first three entries of the card are checked, so a non-armor
 						// entry among them leaves that slot empty.
-						if (array != null && array.Length > j && array[j].itemType == PRIVORAClassType.PRIVORACoreGameArmor)
+						if (cardItems != null && cardItems.Length > j && cardItems[j].itemType == PRIVORAClassType.PRIVORACoreGameArmor)
 						{
-							privoRaLineupItem.Add(array[j]);
+							privoRaLineupItem.Add(cardItems[j]);
 						}
 						else
 						{
