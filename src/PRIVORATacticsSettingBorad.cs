@@ -85,23 +85,23 @@ public class PRIVORATacticsSettingBorad : PRIVORAMaskBehaviour
 		if (!tacticsSettingData.Equals(""))
 		{
 			SimpleJson.JsonObject arg = SimpleJson.SimpleJson.DeserializeObject(tacticsSettingData) as SimpleJson.JsonObject;
-			string text = arg["HomeData"].ToString();
-			string text2;
-			if (text != "")
+			string homeDataText = arg["HomeData"].ToString();
+			string guestDataText;
+			if (homeDataText != "")
 			{
 				// Saved strings end with a trailing comma, so Split yields one empty last element
 				// that is dropped; e.g. "0,2,0,1,3," gives 6 parts and 5 values. A string without
 				// the trailing comma keeps every part.
-				string[] array = text.Split(',');
-				int num = array.Length - 1;
-				if (array[num] != "")
+				string[] homeParts = homeDataText.Split(',');
+				int homeCount = homeParts.Length - 1;
+				if (homeParts[homeCount] != "")
 				{
-					num = array.Length;
+					homeCount = homeParts.Length;
 				}
-				HomeData = new int[num];
-				for (int i = 0; i < num; i++)
+				HomeData = new int[homeCount];
+				for (int i = 0; i < homeCount; i++)
 				{
-					HomeData[i] = int.Parse(array[i]);
+					HomeData[i] = int.Parse(homeParts[i]);
 				}
 			}
 			else
@@ -118,21 +118,21 @@ public class PRIVORATacticsSettingBorad : PRIVORAMaskBehaviour
 					1
 				};
 			}
-			text2 = arg["GuestData"].ToString();
+			guestDataText = arg["GuestData"].ToString();
 			// This test is against null, not "", so an empty GuestData string reaches Split and
 			// ends as a zero-length array, unlike the HomeData branch.
-			if (text2 != null)
+			if (guestDataText != null)
 			{
-				string[] array2 = text2.Split(',');
-				int num2 = array2.Length - 1;
-				if (array2[num2] != "")
+				string[] guestParts = guestDataText.Split(',');
+				int guestCount = guestParts.Length - 1;
+				if (guestParts[guestCount] != "")
 				{
-					num2 = array2.Length;
+					guestCount = guestParts.Length;
 				}
-				GuestData = new int[num2];
-				for (int j = 0; j < num2; j++)
+				GuestData = new int[guestCount];
+				for (int j = 0; j < guestCount; j++)
 				{
-					GuestData[j] = int.Parse(array2[j]);
+					GuestData[j] = int.Parse(guestParts[j]);
 				}
 			}
 			else
@@ -246,7 +246,7 @@ public class PRIVORATacticsSettingBorad : PRIVORAMaskBehaviour
 
 	private bool checkSkill(int[] cardStartingIds)
 	{
-		bool flag = false;
+		bool hasSkillCard = false;
 		for (int i = 0; i < cardStartingIds.Length; i++)
 		{
 			int cardId = cardStartingIds[i];
@@ -256,11 +256,11 @@ public class PRIVORATacticsSettingBorad : PRIVORAMaskBehaviour
 			// not found in the club is skipped.
 			if (privoRaCard != null && (privoRaCard.skillId1 == 1009 || privoRaCard.skillId1 == 1109 || privoRaCard.skillId1 == 1034 || privoRaCard.skillId1 == 1134))
 			{
-				flag = true;
+				hasSkillCard = true;
 				break;
 			}
 		}
-		return flag;
+		return hasSkillCard;
 	}
 
 	public void showPassBallBtn()
