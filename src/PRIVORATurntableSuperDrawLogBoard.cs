@@ -31,9 +31,9 @@ public class PRIVORATurntableSuperDrawLogBoard : PRIVORAMaskBehaviour
 			title.gameObject.SetActive(dFCgetSuperDrawCardLog.logList.Length < 1);
 			// Iterates the log back to front so the last entry becomes the first row, giving
 			// newest first.
-			for (int num = dFCgetSuperDrawCardLog.logList.Length - 1; num >= 0; num--)
+			for (int i = dFCgetSuperDrawCardLog.logList.Length - 1; i >= 0; i--)
 			{
-				PRIVORASuperDrawCardLogInfo logInfo = dFCgetSuperDrawCardLog.logList[num];
+				PRIVORASuperDrawCardLogInfo logInfo = dFCgetSuperDrawCardLog.logList[i];
 				CMM.current.ui.show<PRIVORATurntableSuperDrawLogItem>("Prefabs/UI/Hotspot/", contentTrans_).loadData(logInfo);
 				// Yields one frame per row so a long log is built across frames.
 				yield return wfEndOfFram;

@@ -20,7 +20,7 @@ public class PRIVORATurntableSuperDrawLogItem : MonoBehaviour
 	{
 		// Stays empty for a null item, a zero or negative count, or a type no case handles.
 		string result = "";
-		PRIVORAItemType[] array = PRIVORAEntityFactory.createBySource<PRIVORAItemType>();
+		PRIVORAItemType[] itemTypes = PRIVORAEntityFactory.createBySource<PRIVORAItemType>();
 		if (item != null && item.number > 0)
 		{
 			PRIVORAClassType type = item.type;
@@ -28,7 +28,7 @@ public class PRIVORATurntableSuperDrawLogItem : MonoBehaviour
 			int number = item.number;
 			// The item type whose id equals the class type value supplies the generic label used
 			// by the card and currency cases.
-			PRIVORAItemType privoRaItemType = array.FirstOrDefault((PRIVORAItemType a) => a.id == (int)type);
+			PRIVORAItemType privoRaItemType = itemTypes.FirstOrDefault((PRIVORAItemType a) => a.id == (int)type);
 			switch (type)
 			{
 			case PRIVORAClassType.Card:
@@ -65,8 +65,8 @@ public class PRIVORATurntableSuperDrawLogItem : MonoBehaviour
 			case PRIVORAClassType.PRIVORADesignScroll:
 			case PRIVORAClassType.FreeArmorMaterial:
 			{
-				PRIVORAItem privoRaItem6 = PRIVORAEntityFactory.create(type, id) as PRIVORAItem;
-				result = string.Format(l.localize("{0}x{1}"), privoRaItem6.name, number);
+				PRIVORAItem rewardItem = PRIVORAEntityFactory.create(type, id) as PRIVORAItem;
+				result = string.Format(l.localize("{0}x{1}"), rewardItem.name, number);
 				break;
 			}
 			case PRIVORAClassType.PRIVORACardSoulStone:
@@ -75,19 +75,19 @@ public class PRIVORATurntableSuperDrawLogItem : MonoBehaviour
 			case PRIVORAClassType.PRIVORADesignScrollDebris:
 			case PRIVORAClassType.PRIVORAFreeArmorDebris:
 			{
-				PRIVORAItem privoRaItem7 = PRIVORAEntityFactory.create(type, id) as PRIVORAItem;
-				result = string.Format(l.localize("{0}碎片x{1}"), privoRaItem7.name, number);
+				PRIVORAItem debrisItem = PRIVORAEntityFactory.create(type, id) as PRIVORAItem;
+				result = string.Format(l.localize("{0}碎片x{1}"), debrisItem.name, number);
 				// Soul stone id 99999 drops the fragment suffix and shows as a whole item.
 				if (type == PRIVORAClassType.PRIVORACardSoulStone && id == 99999)
 				{
-					result = string.Format(l.localize("{0}x{1}"), privoRaItem7.name, number);
+					result = string.Format(l.localize("{0}x{1}"), debrisItem.name, number);
 				}
 				break;
 			}
 			case PRIVORAClassType.PRIVORAFetterLevelUpDebris:
 			{
-				PRIVORAItem privoRaItem4 = PRIVORAEntityFactory.create(type, id) as PRIVORAItem;
-				result = string.Format(l.localize("{0}{1}x{2}"), privoRaItem4.name, "默契卡", number);
+				PRIVORAItem fetterDebrisItem = PRIVORAEntityFactory.create(type, id) as PRIVORAItem;
+				result = string.Format(l.localize("{0}{1}x{2}"), fetterDebrisItem.name, "默契卡", number);
 				// Id 9999 replaces the item name with a fixed label.
 				if (id == 9999)
 				{
