@@ -139,10 +139,10 @@ public class PRIVORATerminatorSkillAI : PRIVORALongBallSkillAI
             PRIVORACoreGameManager.current.openShootCamera(0.15f, 3f);
         }
         var delayCnt = 0f;
-        var transform = isShootToLeft ? currentBaller.ballInstelLTranform : currentBaller.ballInstelRTranform;
+        var footTransform = isShootToLeft ? currentBaller.ballInstelLTranform : currentBaller.ballInstelRTranform;
         // Waits until the foot is within 0.3 units of the ball or hitTime has passed, whichever
         // comes first.
-        while (currentBaller.disBetweenTwoPoints(transform.position, football.transform.position) > 0.3f)
+        while (currentBaller.disBetweenTwoPoints(footTransform.position, football.transform.position) > 0.3f)
         {
             if (currentBaller.stopAI || PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Fouls ||
                 PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Fouling || PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.TrainGameBeforeStart)

@@ -28,36 +28,36 @@ public class PRIVORAWingerKillerSkillAI : PRIVORADribblingAI
 		this.isDribblingInGoal = false;
 		// Half the field length, i.e. the distance from the centre line to a goal line. A length
 		// of 105 gives 52.5, matching the 52.5 used for goal-line z below.
-		float num = (float)DFCGM.current.field.Length * 0.5f;
+		float halfFieldLength = (float)DFCGM.current.field.Length * 0.5f;
 		// Sign of the opponent goal's z (+1 or -1), used to aim at that goal. This needs a
 		// goalmouth z other than zero.
-		float num2 = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
+		float goalSideSign = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
 		PRIVORAFootball football = PRIVORACoreGameManager.current.football;
-		float num3 = currentBaller.transform.position.x;
-		float num4 = 0f;
+		float targetX = currentBaller.transform.position.x;
+		float max = 0f;
 		// The flank target x is drawn between 26 and 33 in size, on the side of the pitch the
 		// baller already stands on; x = 0 counts as the negative side.
-		if (num3 > 0f)
+		if (targetX > 0f)
 		{
 			float min = 26f;
-			num4 = 33f;
-			num3 = UnityEngine.Random.Range(min, num4);
+			max = 33f;
+			targetX = UnityEngine.Random.Range(min, max);
 		}
-		else if (num3 <= 0f)
+		else if (targetX <= 0f)
 		{
 			float min = -26f;
-			num4 = -33f;
-			num3 = UnityEngine.Random.Range(min, num4);
+			max = -33f;
+			targetX = UnityEngine.Random.Range(min, max);
 		}
 		// The first target is a point on the attacking goal line, far out on the flank, so the run
 		// goes down the wing.
-		Vector3 vector = new Vector3(num3, 0f, currentBaller.team.attackForward.z * 52.5f);
-		currentBaller.TurnToAtOnce(vector);
+		Vector3 targetPoint = new Vector3(targetX, 0f, currentBaller.team.attackForward.z * 52.5f);
+		currentBaller.TurnToAtOnce(targetPoint);
 		PRIVORACoreGameManager.current.stopKinetic();
 		currentBaller.removeFaLaoZuZhouBuff();
 		CMM.current.playSoundEffectBackup1("Audio/skillAudio/" + currentBaller.data.skills[0].soundEffectId);
 		PRIVORACoreGameManager.current.footBallAnimatorController.playDaiQiu(currentBaller, out this.dribblingTimeLimit);
-		float num5 = 0f;
+		float elapsedTime = 0f;
 		while (currentBaller.isSkillWingerKiller())
 		{
 			if (!this.isMatchNormal())
@@ -78,16 +78,16 @@ public class PRIVORAWingerKillerSkillAI : PRIVORADribblingAI
 			{
 				// Cut-in is decided once; after isCutIn is set this block is skipped for the rest
 				// of the run.
-				float num6 = currentBaller.transform.position.z;
-				float num7 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, new Vector3(0f, 0f, num2 * 52.5f));
-				num6 = Mathf.Abs(num6);
+				float ballerZ = currentBaller.transform.position.z;
+				float distanceToGoal = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, new Vector3(0f, 0f, goalSideSign * 52.5f));
+				ballerZ = Mathf.Abs(ballerZ);
 				// Within 4 of the goal line the cut-in always happens. Between 4 and 8 it is a
 				// coin flip, made once as isExe8m is then set.
-				if (num - num6 <= 4f)
+				if (halfFieldLength - ballerZ <= 4f)
 				{
 					this.isCutIn = true;
 				}
-				else if (num - num6 <= 8f && !this.isExe8m)
+				else if (halfFieldLength - ballerZ <= 8f && !this.isExe8m)
 				{
 					this.isExe8m = true;
 					if (CCMath.Randaom1_101() > 50)
@@ -95,13 +95,13 @@ public class PRIVORAWingerKillerSkillAI : PRIVORADribblingAI
 						this.isCutIn = true;
 					}
 				}
-				else if (num7 <= 20f && currentBaller.theOtherTeam.myTeamBestDefender != null)
+				else if (distanceToGoal <= 20f && currentBaller.theOtherTeam.myTeamBestDefender != null)
 				{
-					float num8 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.myTeamBestDefender.transform.position);
-					Vector3 vector2 = new Vector3(0f, 0f, num2 * 52.5f) - base.transform.position;
-					Vector3 vector3 = currentBaller.theOtherTeam.myTeamBestDefender.transform.position - base.transform.position;
-					float num9 = Vector3.Angle(vector2.normalized, vector3.normalized);
-					if (num8 > 5f && num9 > 60f)
+					float distanceToDefender = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.myTeamBestDefender.transform.position);
+					Vector3 toGoal = new Vector3(0f, 0f, goalSideSign * 52.5f) - base.transform.position;
+					Vector3 toDefender = currentBaller.theOtherTeam.myTeamBestDefender.transform.position - base.transform.position;
+					float defenderAngle = Vector3.Angle(toGoal.normalized, toDefender.normalized);
+					if (distanceToDefender > 5f && defenderAngle > 60f)
 					{
 						this.isCutIn = true;
 					}
@@ -110,8 +110,8 @@ public class PRIVORAWingerKillerSkillAI : PRIVORADribblingAI
 				{
 					// The new target is the goal centre, 0.5 past the goal line, so the baller
 					// keeps running through rather than stopping on the line.
-					vector = new Vector3(0f, 0f, (num + 0.5f) * num2);
-					currentBaller.TurnToAtOnce(vector);
+					targetPoint = new Vector3(0f, 0f, (halfFieldLength + 0.5f) * goalSideSign);
+					currentBaller.TurnToAtOnce(targetPoint);
 				}
 			}
 			// Deep in the attacking third (z at least 35 toward goal, x at least 20 from centre),
@@ -119,7 +119,7 @@ public class PRIVORAWingerKillerSkillAI : PRIVORADribblingAI
 			if (currentBaller.transform.position.z * currentBaller.team.attackForward.z >= 35f && Mathf.Abs(currentBaller.transform.position.x) >= 20f && !this.isDribblingInGoal)
 			{
 				this.isDribblingInGoal = true;
-				currentBaller.checkDribblingBall(vector);
+				currentBaller.checkDribblingBall(targetPoint);
 			}
 			if (Mathf.Abs(football.transform.position.z) >= 52.5f)
 			{
@@ -131,9 +131,9 @@ public class PRIVORAWingerKillerSkillAI : PRIVORADribblingAI
 				this.stopThisAi(currentBaller);
 				yield break;
 			}
-			currentBaller.ForwardTo(vector, currentBaller.getMaxVelocity(), vector);
+			currentBaller.ForwardTo(targetPoint, currentBaller.getMaxVelocity(), targetPoint);
 			yield return this.mms;
-			num5 += CMM.current.deltaTime;
+			elapsedTime += CMM.current.deltaTime;
 		}
 		this.stopThisAi(currentBaller);
 	}

@@ -48,7 +48,7 @@ public class PRIVORAWorldBallSkillAI : PRIVORAShootWhileHoldingAI
 		PRIVORAFootball football = PRIVORACoreGameManager.current.football;
 		if (PRIVORACoreGameManager.current.isFlying())
 		{
-			UnityEngine.Vector3 vector = football.passPosition;
+			UnityEngine.Vector3 landingPoint = football.passPosition;
 			// Time left in flight is the total flight time minus the time already flown. Example:
 			// 1.2 total and 0.5 elapsed leaves 0.7 to wait.
 			float time = football.flyTime - PRIVORACoreGameManager.current.getKineticElapsedtime();
@@ -62,9 +62,9 @@ public class PRIVORAWorldBallSkillAI : PRIVORAShootWhileHoldingAI
 					yield break;
 				}
 				number += CMM.current.deltaTime;
-				if (!currentBaller.IsEnterArea(vector, 0.2f))
+				if (!currentBaller.IsEnterArea(landingPoint, 0.2f))
 				{
-					currentBaller.ForwardTo(vector, currentBaller.getMaxVelocity(), vector);
+					currentBaller.ForwardTo(landingPoint, currentBaller.getMaxVelocity(), landingPoint);
 				}
 				else if (!isMoved)
 				{
@@ -76,13 +76,13 @@ public class PRIVORAWorldBallSkillAI : PRIVORAShootWhileHoldingAI
 			}
 			// If the baller is not within 1 of the landing point when the ball arrives, the shot
 			// is dropped.
-			if (!currentBaller.IsEnterArea(vector, 1f))
+			if (!currentBaller.IsEnterArea(landingPoint, 1f))
 			{
 				this.stopThisAi(currentBaller);
 				yield break;
 			}
 			currentBaller.resetTempVelocity(0f, 0f);
-			vector = (default(Vector3));
+			landingPoint = (default(Vector3));
 		}
 		currentBaller.setTempVelocity(new Vector3(0f, 0f, 0f), 0f, 0f);
 		currentBaller.TurnToAtOnce(currentBaller.theOtherTeam.goalmouthCenterPoint);
@@ -91,34 +91,34 @@ public class PRIVORAWorldBallSkillAI : PRIVORAShootWhileHoldingAI
 		currentBaller.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
 		PRIVORASaveType shootResult = currentBaller.getShootResult();
 		Vector3 shootingPoint = currentBaller.getShootingPoint(shootResult);
-		// flag tells which side of the baller the shooting point lies on, in the baller's own
+		// isTargetOnLeft tells which side of the baller the shooting point lies on, in the baller's own
 		// frame. It selects the animation, the ball offset and the foot transform together.
-		bool flag = currentBaller.transform.InverseTransformPoint(shootingPoint).x < 0f;
-		float num2 = 12f;
-		float num3 = currentBaller.disBetweenTwoPoints(football.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
-		bool flag2 = false;
+		bool isTargetOnLeft = currentBaller.transform.InverseTransformPoint(shootingPoint).x < 0f;
+		float cameraMinDistance = 12f;
+		float distanceToGoal = currentBaller.disBetweenTwoPoints(football.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
+		bool isOnTarget = false;
 		// Pushed, saved and goal results block stealing for 1 second. They are also the only
 		// results that can open the shoot camera.
 		if (shootResult == PRIVORASaveType.HasPushed || shootResult == PRIVORASaveType.HasSaved || shootResult == PRIVORASaveType.GoalIn)
 		{
 			currentBaller.skillShootAIForbitStealTime = 1f;
-			flag2 = true;
+			isOnTarget = true;
 		}
 		currentBaller.useRootMotionBySkill = true;
 		currentBaller.animator.SetFloat(this.param.paramName, this.param.startParamValue);
-		string text = (!flag) ? this.rightShootAnimName : this.leftShootAnimName;
-		currentBaller.animator.Play(text, 0, 0f);
+		string shootAnimName = (!isTargetOnLeft) ? this.rightShootAnimName : this.leftShootAnimName;
+		currentBaller.animator.Play(shootAnimName, 0, 0f);
 		// Update(0) applies the first frame of the new state now, before the ball is placed
 		// against the pose.
 		currentBaller.animator.Update(0f);
 		PRIVORACoreGameManager.current.stopKinetic();
 		football.resetRigidbodyVelocity();
 		football.setRigiboadyfalse();
-		Vector3 localPosition = (!flag) ? new Vector3(0.4250002f, 0.11f, 1.598f) : new Vector3(-0.4250002f, 0.11f, 0.6430014f);
+		Vector3 localPosition = (!isTargetOnLeft) ? new Vector3(0.4250002f, 0.11f, 1.598f) : new Vector3(-0.4250002f, 0.11f, 0.6430014f);
 		football.transform.position = currentBaller.transform.TransformPoint(localPosition);
 		// The shoot camera and the union receive AI run only for team A, and only when the ball is
 		// more than 12 from the goal centre.
-		if (flag2 && num3 > num2 && currentBaller.team == PRIVORACoreGameManager.current.teamA)
+		if (isOnTarget && distanceToGoal > cameraMinDistance && currentBaller.team == PRIVORACoreGameManager.current.teamA)
 		{
 			PRIVORACoreGameManager.current.tryShootOtherShowUnionReceiveAI(currentBaller);
 			PRIVORACoreGameManager.current.AnimKeyTime = this.param.hitTime;
@@ -126,8 +126,8 @@ public class PRIVORAWorldBallSkillAI : PRIVORAShootWhileHoldingAI
 		}
 		PRIVORACoreGameManager.current.showSkillEffect(currentBaller.transform, 2241);
 		this.onAnimationExecuting(currentBaller);
-		float num4 = 0f;
-		Transform shootTargetTransform = (flag) ? currentBaller.ballInstelLTranform : currentBaller.ballInstelRTranform;
+		float hitWaitTime = 0f;
+		Transform shootTargetTransform = (isTargetOnLeft) ? currentBaller.ballInstelLTranform : currentBaller.ballInstelRTranform;
 		// Wait until the foot is within 0.3 of the ball, or until hitTime has passed, whichever
 		// comes first.
 		while (currentBaller.disBetweenTwoPoints(shootTargetTransform.position, football.transform.position) > 0.3f)
@@ -137,11 +137,11 @@ public class PRIVORAWorldBallSkillAI : PRIVORAShootWhileHoldingAI
 				this.stopThisAi(currentBaller);
 				yield break;
 			}
-			if (num4 >= this.param.hitTime)
+			if (hitWaitTime >= this.param.hitTime)
 			{
 				break;
 			}
-			num4 += CMM.current.deltaTime;
+			hitWaitTime += CMM.current.deltaTime;
 			yield return new WaitForEndOfFrame();
 		}
 		this.onBeforeRealExecute(currentBaller, null);
@@ -155,15 +155,15 @@ public class PRIVORAWorldBallSkillAI : PRIVORAShootWhileHoldingAI
 			currentBaller.shootBallByResult(shootResult, shootingPoint);
 		}
 		// Keep the pose for waitingTimeWhenEnding after the strike before releasing the baller.
-		float num5 = this.param.waitingTimeWhenEnding;
-		while (num5 > 0f)
+		float endWaitTime = this.param.waitingTimeWhenEnding;
+		while (endWaitTime > 0f)
 		{
 			if (currentBaller.stopAI)
 			{
 				this.stopThisAi(currentBaller);
 				yield break;
 			}
-			num5 -= CMM.current.deltaTime;
+			endWaitTime -= CMM.current.deltaTime;
 			yield return this.mms;
 		}
 		this.stopThisAi(currentBaller);
@@ -182,10 +182,10 @@ public class PRIVORAWorldBallSkillAI : PRIVORAShootWhileHoldingAI
 	protected override UnityEngine.Vector3 getFootballPos(PRIVORABaller currentBaller)
 	{
 		PRIVORADirData directionData = base.genDirData(currentBaller, PRIVORACoreGameManager.current.football);
-		Vector3 vector = (directionData.dir > 0f) ? Vector3.left : Vector3.right;
+		Vector3 sideDirection = (directionData.dir > 0f) ? Vector3.left : Vector3.right;
 		// Example: 0.3 forward, 0.11 up and 0.4 to the side opposite the sign of dir, in the
 		// baller's local space.
-		return currentBaller.transform.TransformPoint(Vector3.forward * 0.3f + Vector3.up * 0.11f + vector * 0.4f);
+		return currentBaller.transform.TransformPoint(Vector3.forward * 0.3f + Vector3.up * 0.11f + sideDirection * 0.4f);
 	}
 
 	protected override void stopThisAi(PRIVORABaller currentBaller)

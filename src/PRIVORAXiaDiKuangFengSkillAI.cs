@@ -43,31 +43,31 @@ public class PRIVORAXiaDiKuangFengSkillAI : PRIVORADribblingAI
 				this.isCutIn = false;
 				this.isExe8m = false;
 				this.isDribblingInGoal = false;
-				float num = (float)DFCGM.current.field.Length * 0.5f;
-				float num2 = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
+				float halfFieldLength = (float)DFCGM.current.field.Length * 0.5f;
+				float goalSideSign = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
 				PRIVORAFootball football = PRIVORACoreGameManager.current.football;
-				float num3 = currentBaller.transform.position.x;
-				float num4 = 0f;
-				if (num3 > 0f)
+				float targetX = currentBaller.transform.position.x;
+				float max = 0f;
+				if (targetX > 0f)
 				{
 					float min = 26f;
-					num4 = 33f;
-					num3 = UnityEngine.Random.Range(min, num4);
+					max = 33f;
+					targetX = UnityEngine.Random.Range(min, max);
 				}
-				else if (num3 <= 0f)
+				else if (targetX <= 0f)
 				{
 					float min = -26f;
-					num4 = -33f;
-					num3 = UnityEngine.Random.Range(min, num4);
+					max = -33f;
+					targetX = UnityEngine.Random.Range(min, max);
 				}
-				Vector3 vector = new Vector3(num3, 0f, currentBaller.team.attackForward.z * 52.5f);
-				currentBaller.TurnToAtOnce(vector);
+				Vector3 targetPoint = new Vector3(targetX, 0f, currentBaller.team.attackForward.z * 52.5f);
+				currentBaller.TurnToAtOnce(targetPoint);
 				PRIVORACoreGameManager.current.stopKinetic();
 				currentBaller.removeFaLaoZuZhouBuff();
 				CMM.current.playSoundEffectBackup1("Audio/skillAudio/" + currentBaller.data.skills[0].soundEffectId);
 				PRIVORACoreGameManager.current.footBallAnimatorController.playDaiQiu(currentBaller, out this.dribblingTimeLimit);
-				float num5 = 0f;
-				float num6 = 0.5f;
+				float elapsedTime = 0f;
+				float passWaitTime = 0.5f;
 				while (currentBaller.isSkillXiaDiKuangFeng())
 				{
 					if (!this.isMatchNormal())
@@ -82,21 +82,21 @@ public class PRIVORAXiaDiKuangFengSkillAI : PRIVORADribblingAI
 					}
 					if (PRIVORACoreGameManager.current.playMode == PRIVORAPlayMode.PRIVORAAutoPlay || currentBaller.team == PRIVORACoreGameManager.current.teamB)
 					{
-						bool flag = this.canShoot(currentBaller);
-						bool flag2 = this.canPass(currentBaller);
-						// Passing wins over shooting. num6 is not reset, so canPass must be true
+						bool shouldShoot = this.canShoot(currentBaller);
+						bool shouldPass = this.canPass(currentBaller);
+						// Passing wins over shooting. passWaitTime is not reset, so canPass must be true
 						// on frames adding up to 0.5 seconds before the pass flag is set.
-						if (flag2)
+						if (shouldPass)
 						{
-							num6 -= CMM.current.deltaTime;
-							flag = false;
+							passWaitTime -= CMM.current.deltaTime;
+							shouldShoot = false;
 						}
-						if (flag)
+						if (shouldShoot)
 						{
 							this.stopThisAi(currentBaller);
 							yield break;
 						}
-						if (flag2 && num6 < 0f)
+						if (shouldPass && passWaitTime < 0f)
 						{
 							this.stopThisAi(currentBaller);
 							// The pass flag is set after stopThisAi, so the cleanup runs before
@@ -107,16 +107,16 @@ public class PRIVORAXiaDiKuangFengSkillAI : PRIVORADribblingAI
 					}
 					if (!this.isCutIn)
 					{
-						float num7 = currentBaller.transform.position.z;
+						float ballerZ = currentBaller.transform.position.z;
 						// Distance to the goal centre on the goal line, used for the
 						// defender-angle cut-in check.
-						float num8 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, new Vector3(0f, 0f, num2 * 52.5f));
-						num7 = Mathf.Abs(num7);
-						if (num - num7 <= 4f)
+						float distanceToGoal = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, new Vector3(0f, 0f, goalSideSign * 52.5f));
+						ballerZ = Mathf.Abs(ballerZ);
+						if (halfFieldLength - ballerZ <= 4f)
 						{
 							this.isCutIn = true;
 						}
-						else if (num - num7 <= 8f && !this.isExe8m)
+						else if (halfFieldLength - ballerZ <= 8f && !this.isExe8m)
 						{
 							this.isExe8m = true;
 							if (PRIVORAMath.Randaom1_101() > 50)
@@ -124,13 +124,13 @@ public class PRIVORAXiaDiKuangFengSkillAI : PRIVORADribblingAI
 								this.isCutIn = true;
 							}
 						}
-						else if (num8 <= 20f && currentBaller.theOtherTeam.myTeamBestDefender != null)
+						else if (distanceToGoal <= 20f && currentBaller.theOtherTeam.myTeamBestDefender != null)
 						{
-							float num9 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.myTeamBestDefender.transform.position);
-							Vector3 vector2 = new Vector3(0f, 0f, num2 * 52.5f) - base.transform.position;
-							Vector3 vector3 = currentBaller.theOtherTeam.myTeamBestDefender.transform.position - base.transform.position;
-							float num10 = Vector3.Angle(vector2.normalized, vector3.normalized);
-							if (num9 > 5f && num10 > 60f)
+							float distanceToDefender = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.myTeamBestDefender.transform.position);
+							Vector3 toGoal = new Vector3(0f, 0f, goalSideSign * 52.5f) - base.transform.position;
+							Vector3 toDefender = currentBaller.theOtherTeam.myTeamBestDefender.transform.position - base.transform.position;
+							float defenderAngle = Vector3.Angle(toGoal.normalized, toDefender.normalized);
+							if (distanceToDefender > 5f && defenderAngle > 60f)
 							{
 								this.isCutIn = true;
 							}
@@ -139,14 +139,14 @@ public class PRIVORAXiaDiKuangFengSkillAI : PRIVORADribblingAI
 						{
 							// After a cut-in the target becomes the goal centre, 0.5 beyond the
 							// line.
-							vector = new Vector3(0f, 0f, (num + 0.5f) * num2);
-							currentBaller.TurnToAtOnce(vector);
+							targetPoint = new Vector3(0f, 0f, (halfFieldLength + 0.5f) * goalSideSign);
+							currentBaller.TurnToAtOnce(targetPoint);
 						}
 					}
 					if (currentBaller.transform.position.z * currentBaller.team.attackForward.z >= 35f && Mathf.Abs(currentBaller.transform.position.x) >= 20f && !this.isDribblingInGoal)
 					{
 						this.isDribblingInGoal = true;
-						currentBaller.checkDribblingBall(vector);
+						currentBaller.checkDribblingBall(targetPoint);
 					}
 					if (Mathf.Abs(football.transform.position.z) >= 52.5f)
 					{
@@ -167,9 +167,9 @@ public class PRIVORAXiaDiKuangFengSkillAI : PRIVORADribblingAI
 						this.stopThisAi(currentBaller);
 						yield break;
 					}
-					currentBaller.ForwardTo(vector, currentBaller.getMaxVelocity(), vector);
+					currentBaller.ForwardTo(targetPoint, currentBaller.getMaxVelocity(), targetPoint);
 					yield return this.mms;
-					num5 += CMM.current.deltaTime;
+					elapsedTime += CMM.current.deltaTime;
 				}
 				this.stopThisAi(currentBaller);
 			}
