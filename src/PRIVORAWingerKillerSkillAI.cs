@@ -28,7 +28,7 @@ public class PRIVORAWingerKillerSkillAI : PRIVORADribblingAI
 		this.isDribblingInGoal = false;
 		// Half the field length, i.e. the distance from the centre line to a goal line. A length
 		// of 105 gives 52.5, matching the 52.5 used for goal-line z below.
-		float halfFieldLength = (float)DFCGM.current.field.Length * 0.5f;
+		float halfFieldLength = DFCGM.current.field.Length * 0.5f;
 		// Sign of the opponent goal's z (+1 or -1), used to aim at that goal. This needs a
 		// goalmouth z other than zero.
 		float goalSideSign = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);

@@ -43,7 +43,7 @@ public class PRIVORAXiaDiKuangFengSkillAI : PRIVORADribblingAI
 				this.isCutIn = false;
 				this.isExe8m = false;
 				this.isDribblingInGoal = false;
-				float halfFieldLength = (float)DFCGM.current.field.Length * 0.5f;
+				float halfFieldLength = DFCGM.current.field.Length * 0.5f;
 				float goalSideSign = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
 				PRIVORAFootball football = PRIVORACoreGameManager.current.football;
 				float targetX = currentBaller.transform.position.x;
