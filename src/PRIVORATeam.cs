@@ -900,25 +900,25 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 		for (int i = 0; i < cardStarting.Length; i++) {
 		PRIVORACardData bagCard = cardStarting [i];
 
-		GameObject gameObject = null;
+		GameObject ballerObject = null;
 		GameObject prefab = null;
 		// The model string "0" means the standard prefab. Index 0 always receives the goalkeeper
 		// prefab.
 		if (bagCard.godModel.Equals ("0")) {
-			gameObject = (GameObject)Instantiate ((i == 0) ? goalKeeperPrefab : ballerPrefab, Vector3.zero, Quaternion.identity);
+			ballerObject = (GameObject)Instantiate ((i == 0) ? goalKeeperPrefab : ballerPrefab, Vector3.zero, Quaternion.identity);
 		} else {
 			prefab = PRIVORAGameManager.loadAsset<GameObject> ("Prefabs/PRIVORACoreGame/" + bagCard.godModel);
 
 			if (prefab != null) {
-				gameObject = (GameObject)Instantiate (prefab, Vector3.zero, Quaternion.identity);
+				ballerObject = (GameObject)Instantiate (prefab, Vector3.zero, Quaternion.identity);
 			} else {
-				gameObject = (GameObject)Instantiate ((i == 0) ? goalKeeperPrefab : ballerPrefab, Vector3.zero, Quaternion.identity);
+				ballerObject = (GameObject)Instantiate ((i == 0) ? goalKeeperPrefab : ballerPrefab, Vector3.zero, Quaternion.identity);
 			}
 		}
-		if (gameObject) {
-			gameObject.name = string.Format ("{0}{1}({2})", headText, bagCard.id, bagCard.name);
+		if (ballerObject) {
+			ballerObject.name = string.Format ("{0}{1}({2})", headText, bagCard.id, bagCard.name);
 
-			gameObject.transform.parent = base.transform;
+			ballerObject.transform.parent = base.transform;
 
 			// Cards with no resource id get a random head from the shared set.
 			int resId = bagCard.resId == 0 ? commonHeads_ [UnityEngine.Random.Range (0, commonHeads_.Length)] : bagCard.resId;
@@ -935,7 +935,7 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
             // Only the standard prefab gets its appearance rebuilt. A dedicated model prefab keeps
             // its own look.
             if (bagCard.godModel.Equals ("0") || prefab == null) {
-					DFCGM.current.changeModel(gameObject, resId, teamData, position, i == 0, teamData.lineup.captainCardId == bagCard.id);
+					DFCGM.current.changeModel(ballerObject, resId, teamData, position, i == 0, teamData.lineup.captainCardId == bagCard.id);
 			}
 		}
 
@@ -972,18 +972,18 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 
 			// Leaves creation part-way if a model could not be made. ballers then holds nulls from
 			// this index on.
-			if (gameObject == null)
+			if (ballerObject == null)
 			{
 				return;
 			}
 
-			gameObject.transform.localScale = new Vector3 (scaleValue, scaleValue, scaleValue);
+			ballerObject.transform.localScale = new Vector3 (scaleValue, scaleValue, scaleValue);
 
-			PRIVORABaller component = gameObject.GetComponent<PRIVORABaller> ();
+			PRIVORABaller baller = ballerObject.GetComponent<PRIVORABaller> ();
 
-			this.ballers[i] = component;
+			this.ballers[i] = baller;
 
-			component.syncData(bagCard);
+			baller.syncData(bagCard);
 			
 			Vector3 pos = Vector3.zero;
 			
@@ -996,25 +996,25 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 				
 			}
 
-			Vector3 vector3 = teamData.lineup.formation.positions[i].to3DPosition();
+			Vector3 formationPosition = teamData.lineup.formation.positions[i].to3DPosition();
 
-			vector3.y = 0f;
+			formationPosition.y = 0f;
 
-			component.setTableFormationPosition (vector3);
+			baller.setTableFormationPosition (formationPosition);
 
 			// The formation is authored for attacking toward positive z. The other side mirrors
 			// both x and z, after the unmirrored table position has been stored.
 			if (dir == PRIVORADirectionOfAttack.FromRightToLeft) {
-				vector3.z *= -1f;
+				formationPosition.z *= -1f;
 
-				vector3.x *= -1f;
+				formationPosition.x *= -1f;
 			}
 
-			component.team = this;
+			baller.team = this;
 
-			component.index = i;
+			baller.index = i;
 
-			component.setInitPosition (vector3, teamData.lineup.formation.positions [i], pos);
+			baller.setInitPosition (formationPosition, teamData.lineup.formation.positions [i], pos);
 
 			bool isHaveShorWFOnField = false;
 
@@ -1045,86 +1045,86 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 
 			if (isHaveShorWFOnField)
 		    {
-				component.isShowFormationFXObj = true;
+				baller.isShowFormationFXObj = true;
 			}
 
 			var x = PRIVORAEntityFactory.create<PRIVORACardFIFAAbility>(1);
 
 			// The highlight is not shown when the formation highlight is already on.
-			if (bagCard.FIFAAbility >= x.level6 && !component.isShowFormationFXObj)
+			if (bagCard.FIFAAbility >= x.level6 && !baller.isShowFormationFXObj)
 			{
-				component.isShowShenKaFXObj = true;
+				baller.isShowShenKaFXObj = true;
 			}
 
-			if (component.data.skills[0] != null && component.data.skills[0].cdTime > 0)
+			if (baller.data.skills[0] != null && baller.data.skills[0].cdTime > 0)
 		    {
-				component.SkillCountDownTime = component.data.skills[0].cdTime;
+				baller.SkillCountDownTime = baller.data.skills[0].cdTime;
 			}
 
 			// A negative home rate means "always", stored as 100. The guest rate is normalised the
 			// same way.
 			if (bagCard.skillHomeOdds < 0)
 			{
-				component.MatchSkillHomeOdds = 100;
+				baller.MatchSkillHomeOdds = 100;
 			}
 			else
 			{
-				component.MatchSkillHomeOdds = bagCard.skillHomeOdds;
+				baller.MatchSkillHomeOdds = bagCard.skillHomeOdds;
 			}
 
-			if (component.data.skillGuestOdds < 0)
+			if (baller.data.skillGuestOdds < 0)
 			{
-				component.data.skillGuestOdds = 100;
+				baller.data.skillGuestOdds = 100;
 			}
 			
-			if (component.data.skills != null && component.data.skills.Length > 0) {
+			if (baller.data.skills != null && baller.data.skills.Length > 0) {
 				// Every skill is forced to level 10 at creation.
-				component.data.skills [0].level = 10;
+				baller.data.skills [0].level = 10;
 
-				for (int j = 0; j < component.data.skills.Length; j++) {
-					component.data.skills [j].level = 10;
+				for (int j = 0; j < baller.data.skills.Length; j++) {
+					baller.data.skills [j].level = 10;
 				}
 
-				component.data.skillLevel1 = 10;
-				component.data.skillLevel2 = 10;
-				component.data.skillLevel3 = 10;
-				component.data.skillLevel4 = 10;
+				baller.data.skillLevel1 = 10;
+				baller.data.skillLevel2 = 10;
+				baller.data.skillLevel3 = 10;
+				baller.data.skillLevel4 = 10;
 			}
 
-			component.lastStealTime = Time.time;
+			baller.lastStealTime = Time.time;
 
-			component.resetSameCountAndSortNumber();
+			baller.resetSameCountAndSortNumber();
 
 			// Players with a positive state have the first skill's consume cost zeroed.
-			if (component.data.state > 0 && component.data.skills[0] != null) {
-				component.data.skills [0].consumePoint = 0;
+			if (baller.data.state > 0 && baller.data.skills[0] != null) {
+				baller.data.skills [0].consumePoint = 0;
 			}
 
 			if (name.Equals ("PRIVORATeamA")) {
-					if (DFCGM.current.PRIVORAPlayerClub.allChangeCardIds != null && !DFCGM.current.PRIVORAPlayerClub.allChangeCardIds.Contains (component.data.id)) {
-							DFCGM.current.PRIVORAPlayerClub.allChangeCardIds.Add (component.data.id);
+					if (DFCGM.current.PRIVORAPlayerClub.allChangeCardIds != null && !DFCGM.current.PRIVORAPlayerClub.allChangeCardIds.Contains (baller.data.id)) {
+							DFCGM.current.PRIVORAPlayerClub.allChangeCardIds.Add (baller.data.id);
 					}
-					component.initTeamSkillAndAddBuff ();
+					baller.initTeamSkillAndAddBuff ();
 			}
 
-			component.initCoachSkills (coaches);
+			baller.initCoachSkills (coaches);
 
 			if (name.Equals ("PRIVORATeamB") && DFCGM.current.PRIVORAPlayerClub.matchType == PRIVORAGameMatchType.City) {
                     if (teamData.id > 100000000)
                     {
                         int tempOtherTeamBuff = DFCGM.current.PRIVORAPlayerClub.otherTeamBuff + DFCGM.current.PRIVORAPlayerClub.cityMatchOtherTeamBuff;
-                        component.initCityMatch(tempOtherTeamBuff);
+                        baller.initCityMatch(tempOtherTeamBuff);
                     }
 
 			}
 
 			// These first-skill types and ids have their buffs rolled once at creation, each with
 			// chance pr out of 100.
-			if(component.data.skills[0].skillType == 2 || component.data.skills[0].id == 1192
-              || ((component.data.skills[0].skillType == 5 && component.data.skills[0].id == 1136) || component.data.skills[0].skillType == 5 && component.data.skills[0].id == 1173))
+			if(baller.data.skills[0].skillType == 2 || baller.data.skills[0].id == 1192
+              || ((baller.data.skills[0].skillType == 5 && baller.data.skills[0].id == 1136) || baller.data.skills[0].skillType == 5 && baller.data.skills[0].id == 1173))
             {
 					//先添加天赛主动技的buff
-					PRIVORACardSkill skillData = component.data.skills[0];
+					PRIVORACardSkill skillData = baller.data.skills[0];
 
 				    DFCBUFFWrapper[] buffs = skillData.buffs;
 					if (buffs != null)
@@ -1134,7 +1134,7 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 							DFCBUFFWrapper bUFFWrapper = buffs[j];
 							if (bUFFWrapper != null && bUFFWrapper.pr > 0f && Random.Range(0f, 100f) < bUFFWrapper.pr)
 							{
-								PRIVORACoreGameManager.current.preAddBuffs(component, null, bUFFWrapper, skillData);
+								PRIVORACoreGameManager.current.preAddBuffs(baller, null, bUFFWrapper, skillData);
 							}
 						}
 					}
@@ -1142,13 +1142,13 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 
 			// Outfield players read skills 1 and up. For the goalkeeper the index is shifted down
 			// one, so it reads skills 0 up to Length - 2, and the unlock slot is skillIndex + 1.
-			for (int j = 1; j < component.data.skills.Length; j++) {
+			for (int j = 1; j < baller.data.skills.Length; j++) {
 					int skillIndex = j;
-					if (component.positionType == PRIVORACardPostionMini.GK) {
+					if (baller.positionType == PRIVORACardPostionMini.GK) {
 							skillIndex = skillIndex - 1;
 					}
-					var skill = component.data.skills[skillIndex];
-					if (skill != null && component.isUnLock(skillIndex + 1)) {
+					var skill = baller.data.skills[skillIndex];
+					if (skill != null && baller.isUnLock(skillIndex + 1)) {
 							DFCBUFFWrapper[] buffs = skill.buffs;
 							if (buffs != null) {
 									for (int k = 0; k < buffs.Length; k++) {
@@ -1156,7 +1156,7 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 											// Only buffs with duration 999 are applied here,
 											// meaning match-long buffs.
 											if (bUFFWrapper != null && bUFFWrapper.buff.duration == 999f && bUFFWrapper.pr > 0f && Random.Range (0f, 100f) < bUFFWrapper.pr) {
-													PRIVORACoreGameManager.current.preAddBuffs (component, null, bUFFWrapper, skill);
+													PRIVORACoreGameManager.current.preAddBuffs (baller, null, bUFFWrapper, skill);
 											}
 									}
 							}
@@ -1167,20 +1167,20 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 			// player before it is set to right and it is set to left. The first striker after that
 			// does the same for the midfield.
 			if (i == 1) {
-				component.attackDir = PRIVORACardAttackDir.L;
-			} else if (component.positionType == PRIVORACardPostionMini.M && continueAttackDir == 0) {
+				baller.attackDir = PRIVORACardAttackDir.L;
+			} else if (baller.positionType == PRIVORACardPostionMini.M && continueAttackDir == 0) {
 				ballers [i - 1].attackDir = PRIVORACardAttackDir.R;
 
-				component.attackDir = PRIVORACardAttackDir.L;
+				baller.attackDir = PRIVORACardAttackDir.L;
 
 				continueAttackDir = 1;
-			} else if (component.positionType == PRIVORACardPostionMini.ST && continueAttackDir == 1) {
+			} else if (baller.positionType == PRIVORACardPostionMini.ST && continueAttackDir == 1) {
 				ballers [i - 1].attackDir = PRIVORACardAttackDir.R;
 
 				// When the first striker is slot 10 it is the only striker, so its side is left
 				// untouched. Otherwise slot 10 is set to right after the loop.
 				if (i != 10) {
-					component.attackDir = PRIVORACardAttackDir.L;
+					baller.attackDir = PRIVORACardAttackDir.L;
 
 					continueAttackDir = 3;
 				} else {
@@ -1619,54 +1619,54 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 			setAfterCoachTacticsValue (defendId1s, defendId2s, teamData.lineup.tacticsDefend, teamData.lineup.formation.positions [i].cardPosition, bagCard);
 
 			
-			PRIVORABaller component = ballers[i];
+			PRIVORABaller baller = ballers[i];
 
 			int id = i + 1;
 
-			component.changeType = PRIVORABallerChangeType.Normal;
+			baller.changeType = PRIVORABallerChangeType.Normal;
 
 			//在同球位上本身就有替补换下来的人
-			if(component.data.id != bagCard.id) {
+			if(baller.data.id != bagCard.id) {
 				
-				bool flag = false;
+				bool isInStartingLineup = false;
 
 				for (int j = 0; j < teamData.lineup.cardStartingIds.Length; j++) {
                     int globalBagIndex = teamData.lineup.cardStartingIds[j];
 
-                    if (component.data.id == globalBagIndex)
+                    if (baller.data.id == globalBagIndex)
 						{
-							flag = true;
+							isInStartingLineup = true;
 
 							break;
 						}
 				}
-				if(flag)
+				if(isInStartingLineup)
 				{
-					component.changeType = PRIVORABallerChangeType.ChangeIndex;
+					baller.changeType = PRIVORABallerChangeType.ChangeIndex;
 				}
 				else
 					{
-						component.changeType = PRIVORABallerChangeType.NewOne;
+						baller.changeType = PRIVORABallerChangeType.NewOne;
 					}
-				DFCGM.current.changeModel(component.gameObject, bagCard.resId, teamData, id, i == 0, teamData.lineup.captainCardId == bagCard.id);
+				DFCGM.current.changeModel(baller.gameObject, bagCard.resId, teamData, id, i == 0, teamData.lineup.captainCardId == bagCard.id);
 				
 			}
 
 			// Bench players start fresh, with restored HP and no carried buffs. Moved starters
 			// keep their buffs across the data sync, and only debuffs are dropped.
-			if(component.changeType == PRIVORABallerChangeType.NewOne)
+			if(baller.changeType == PRIVORABallerChangeType.NewOne)
 				{
-				component.removeAllDebuffs ();
-				component.syncData(bagCard);
-				component.syncRealData();
-				component.initHPValue();
-				refreshBallerHP(component);
-				component.dataRevise.init ();
+				baller.removeAllDebuffs ();
+				baller.syncData(bagCard);
+				baller.syncRealData();
+				baller.initHPValue();
+				refreshBallerHP(baller);
+				baller.dataRevise.init ();
 			} else {
-				component.saveAllBuffs();
-				component.removeAllDebuffs ();
-				component.syncData(bagCard);
-				component.resumeAllBuffs();
+				baller.saveAllBuffs();
+				baller.removeAllDebuffs ();
+				baller.syncData(bagCard);
+				baller.resumeAllBuffs();
 			}
 
 
@@ -1683,14 +1683,14 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 
 			Vector3 v = teamData.lineup.formation.positions[i].to3DPosition();
 			v.y = 0f;
-			component.setTableFormationPosition(v);
+			baller.setTableFormationPosition(v);
 			if (dir == PRIVORADirectionOfAttack.FromRightToLeft) {
 				v.z *= -1f;
 				v.x *= -1f;
 			}
-			component.team = this;
-			component.index = i;
-			component.setInitPosition(v, teamData.lineup.formation.positions[i], pos);
+			baller.team = this;
+			baller.index = i;
+			baller.setInitPosition(v, teamData.lineup.formation.positions[i], pos);
 
 			bool isHaveShorWFOnField = false;
 
@@ -1718,68 +1718,68 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 			}
 
 			//珠联璧合
-			if (component.isShowFormationFXObj)
+			if (baller.isShowFormationFXObj)
 			{
-				component.isShowFormationFXObj = false;
+				baller.isShowFormationFXObj = false;
 			}
 
 			//先处理珠联璧合的效果
 			if (isHaveShorWFOnField)
 			{
-				component.isShowFormationFXObj = true;
+				baller.isShowFormationFXObj = true;
 			}
 
-			if (component.data.skills[0] != null && component.data.skills[0].cdTime > 0)
+			if (baller.data.skills[0] != null && baller.data.skills[0].cdTime > 0)
 			{
-				component.SkillCountDownTime = component.data.skills[0].cdTime;
+				baller.SkillCountDownTime = baller.data.skills[0].cdTime;
 			}
 
 			if (bagCard.skillHomeOdds < 0)
 			{
-				component.MatchSkillHomeOdds = 100;
+				baller.MatchSkillHomeOdds = 100;
 			}
 			else
 			{
-				component.MatchSkillHomeOdds = bagCard.skillHomeOdds;
+				baller.MatchSkillHomeOdds = bagCard.skillHomeOdds;
 			}
 
-			if (component.data.skillGuestOdds < 0)
+			if (baller.data.skillGuestOdds < 0)
 			{
-				component.data.skillGuestOdds = 100;
+				baller.data.skillGuestOdds = 100;
 			}
 			
 			// Unlike creation, only a first skill with level 0 or below is raised to 10. Other
 			// skill levels are left as they were.
-			if (component.data.skills != null && component.data.skills.Length > 0 && component.data.skills[0].level <= 0) {
-				component.data.skills [0].level = 10;
-				component.data.skillLevel1 = 10;
+			if (baller.data.skills != null && baller.data.skills.Length > 0 && baller.data.skills[0].level <= 0) {
+				baller.data.skills [0].level = 10;
+				baller.data.skillLevel1 = 10;
 			}
-			component.resetSameCountAndSortNumber ();
-			if (component.data.state > 0 && component.data.skills[0] != null) {
-				component.data.skills [0].consumePoint = 0;
+			baller.resetSameCountAndSortNumber ();
+			if (baller.data.state > 0 && baller.data.skills[0] != null) {
+				baller.data.skills [0].consumePoint = 0;
 			}
 		
 			if (name.Equals ("PRIVORATeamA")) {
                                
-					component.initTeamSkillAndAddBuff ();
+					baller.initTeamSkillAndAddBuff ();
 			}
 
-			component.initCoachSkills (coaches);
+			baller.initCoachSkills (coaches);
 			
 			if(name.Equals("PRIVORATeamB") && DFCGM.current.PRIVORAPlayerClub.matchType == PRIVORAGameMatchType.City)
 			{
                 if (teamData.id > 100000000)
                 {
                     int tempOtherTeamBuff = DFCGM.current.PRIVORAPlayerClub.otherTeamBuff + DFCGM.current.PRIVORAPlayerClub.cityMatchOtherTeamBuff;
-                    component.initCityMatch(tempOtherTeamBuff);
+                    baller.initCityMatch(tempOtherTeamBuff);
                 }
 			}
 			//比赛中的天赛技能
-			if (component.data.skills[0].skillType == 2 || component.data.skills[0].id == 1192
-			  || ((component.data.skills[0].skillType == 5 && component.data.skills[0].id == 1136) || component.data.skills[0].skillType == 5 && component.data.skills[0].id == 1173))
+			if (baller.data.skills[0].skillType == 2 || baller.data.skills[0].id == 1192
+			  || ((baller.data.skills[0].skillType == 5 && baller.data.skills[0].id == 1136) || baller.data.skills[0].skillType == 5 && baller.data.skills[0].id == 1173))
             {
 				//先处理天赛的buff
-				var skillData = component.data.skills[0];
+				var skillData = baller.data.skills[0];
 				var buffs = skillData.buffs;
 				if (buffs != null)
 				{
@@ -1789,21 +1789,21 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 						if (bUFFWrapper != null && bUFFWrapper.pr > 0 && Random.Range(0f, 100f) < bUFFWrapper.pr)
 						{
 
-							PRIVORACoreGameManager.current.preAddBuffs(component, null, bUFFWrapper, skillData);
+							PRIVORACoreGameManager.current.preAddBuffs(baller, null, bUFFWrapper, skillData);
 
 						}
 					}
 				}
 			}
-			for (int j = 1; j < component.data.skills.Length; j++)
+			for (int j = 1; j < baller.data.skills.Length; j++)
 			{
 				int skillIndex = j;
-				if (component.positionType == PRIVORACardPostionMini.GK)
+				if (baller.positionType == PRIVORACardPostionMini.GK)
 				{
 					skillIndex = skillIndex - 1;
 				}
-				var skill = component.data.skills[skillIndex];
-				if (skill != null && component.isUnLock(skillIndex + 1))
+				var skill = baller.data.skills[skillIndex];
+				if (skill != null && baller.isUnLock(skillIndex + 1))
 				{
 					var buffs = skill.buffs;
 					if (buffs != null)
@@ -1813,7 +1813,7 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 							var bUFFWrapper = buffs[k];
 							if (bUFFWrapper != null && bUFFWrapper.buff.duration == 999f && bUFFWrapper.pr > 0 && Random.Range(0f, 100f) < bUFFWrapper.pr)
 							{
-								PRIVORACoreGameManager.current.preAddBuffs(component, null, bUFFWrapper, skill);
+								PRIVORACoreGameManager.current.preAddBuffs(baller, null, bUFFWrapper, skill);
 							}
 						}
 					}
@@ -1821,47 +1821,47 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 			}
 
 			// Names always use the "a" prefix, whichever side this is.
-			component.gameObject.name = string.Format("{0}{1}({2})", "a", component.data.id, component.data.name);
+			baller.gameObject.name = string.Format("{0}{1}({2})", "a", baller.data.id, baller.data.name);
 
-			component.refreshAI();
-			component.AIBusy = false;
+			baller.refreshAI();
+			baller.AIBusy = false;
 
-			if (component.positionType == PRIVORACardPostionMini.GK && component.data.skills.Length > 0)
+			if (baller.positionType == PRIVORACardPostionMini.GK && baller.data.skills.Length > 0)
 			{
-				var skill = component.data.skills[0];
+				var skill = baller.data.skills[0];
 				// Once-only first-skill triggers of the goalkeeper are re-armed after a lineup
 				// change. The first armor skill is handled the same way for every player.
-				if (skill != null && component.isUnLock(1) && skill.triggerAICondition != null && skill.triggerAICondition.executeOnceLimit())
+				if (skill != null && baller.isUnLock(1) && skill.triggerAICondition != null && skill.triggerAICondition.executeOnceLimit())
 				{
 					skill.triggerAICondition.hasExecute = false;
 				}
 			}
 
-			if (component.data.armorSkills != null && component.data.armorSkills.Length > 0)
+			if (baller.data.armorSkills != null && baller.data.armorSkills.Length > 0)
 			{
-				var skill = component.data.armorSkills[0];
-				if (skill != null && component.isUnLock(1) && skill.triggerAICondition != null && skill.triggerAICondition.executeOnceLimit())
+				var skill = baller.data.armorSkills[0];
+				if (skill != null && baller.isUnLock(1) && skill.triggerAICondition != null && skill.triggerAICondition.executeOnceLimit())
 				{
 					skill.triggerAICondition.hasExecute = false;
 				}
 			}
 
 			if (i == 1) {
-				component.attackDir = PRIVORACardAttackDir.L;
-			}else if (component.positionType == PRIVORACardPostionMini.M && continueAttackDir == 0) {
+				baller.attackDir = PRIVORACardAttackDir.L;
+			}else if (baller.positionType == PRIVORACardPostionMini.M && continueAttackDir == 0) {
 
 				ballers [i - 1].attackDir = PRIVORACardAttackDir.R;
 				
-				component.attackDir = PRIVORACardAttackDir.L;
+				baller.attackDir = PRIVORACardAttackDir.L;
 				
 				continueAttackDir = 1;
 				
-			}else if(component.positionType == PRIVORACardPostionMini.ST && continueAttackDir == 1) {
+			}else if(baller.positionType == PRIVORACardPostionMini.ST && continueAttackDir == 1) {
 
 				ballers[i - 1].attackDir = PRIVORACardAttackDir.R;
 
 				if (i != 10) {
-					component.attackDir = PRIVORACardAttackDir.L;
+					baller.attackDir = PRIVORACardAttackDir.L;
 					
 					continueAttackDir = 3;
 				}
@@ -2104,9 +2104,9 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 			{
 				baller.kickOffPostion = baller.transform.position;
 			}
-			Vector3 vector = baller.transform.InverseTransformDirection((PRIVORACoreGameManager.current.football.transform.position - baller.transform.position));
+			Vector3 localToBall = baller.transform.InverseTransformDirection((PRIVORACoreGameManager.current.football.transform.position - baller.transform.position));
 			// Converts radians to degrees and turns the player to face the ball.
-			float angle = Mathf.Atan2(vector.x, vector.z) * 57.29578f;
+			float angle = Mathf.Atan2(localToBall.x, localToBall.z) * 57.29578f;
 			baller.transform.Rotate(0f, angle, 0f);
 		} else
 		{
@@ -2181,8 +2181,8 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 			{
 				baller.kickOffPostion = baller.transform.position;
 			}
-			Vector3 vector = baller.transform.InverseTransformDirection((PRIVORACoreGameManager.current.football.transform.position - baller.transform.position));
-			float angle = Mathf.Atan2(vector.x, vector.z) * 57.29578f;
+			Vector3 localToBall = baller.transform.InverseTransformDirection((PRIVORACoreGameManager.current.football.transform.position - baller.transform.position));
+			float angle = Mathf.Atan2(localToBall.x, localToBall.z) * 57.29578f;
 			baller.transform.Rotate(0f, angle, 0f);
 		}
 	}
@@ -2295,14 +2295,14 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 			// Candidates are this team's outfield players other than the kicker. Type-5 first
 			// skills boost heading by 10% for this ranking only.
 			if (!(item == exceptBaller) && item.positionType != PRIVORACardPostionMini.GK) {
-                baler item2;
-                item2.id = item.index;
+                baler attackCandidate;
+                attackCandidate.id = item.index;
                 if (item.data.skills[0].skillType == 5) {
-                        item2.header = item.data.header * mid;
+                        attackCandidate.header = item.data.header * mid;
                 } else {
-                        item2.header = item.data.header;
+                        attackCandidate.header = item.data.header;
                 }
-                displayCornerBallFormationBalers.Add(item2);
+                displayCornerBallFormationBalers.Add(attackCandidate);
             }
         }
 
@@ -2323,15 +2323,15 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 			PRIVORABaller item = theirBallers[j];
 			if (item.positionType != PRIVORACardPostionMini.GK) {
 
-                PRIVORATeam.baler item3;
-                item3.id = item.index;
+                PRIVORATeam.baler defendCandidate;
+                defendCandidate.id = item.index;
 				// For defenders the 10% boost comes from first-skill type 8.
 				if (item.data.skills[0].skillType == 8) {
-                        item3.header = item.data.header * mid;
+                        defendCandidate.header = item.data.header * mid;
 				} else {
-                        item3.header = item.data.header;
+                        defendCandidate.header = item.data.header;
 				}
-				displayCornerBallFormationBalers1.Add (item3);
+				displayCornerBallFormationBalers1.Add (defendCandidate);
 			}
 		}
 
@@ -2408,24 +2408,24 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 		// PRIVORACardPostionMiniFactor.
 		for (int k = 0; k < cornerAttack2.Length; k++) {
 
-			PRIVORABaller item2 = attackOthers [k];
+			PRIVORABaller attacker = attackOthers [k];
 
-			item2.StopRigibodyMove();
+			attacker.StopRigibodyMove();
 
-			item2.TurnToBall();
+			attacker.TurnToBall();
 
-			item2.transform.position = new Vector3(cornerAttack2[k].x * fac.x, cornerAttack2[k].y * fac.y, cornerAttack2[k].z * fac.z);
+			attacker.transform.position = new Vector3(cornerAttack2[k].x * fac.x, cornerAttack2[k].y * fac.y, cornerAttack2[k].z * fac.z);
 		}
 
 		for (int k = 0; k < cornerDefence.Length; k++) {
 
-			PRIVORABaller item2 = defenseOthers [k];
+			PRIVORABaller defender = defenseOthers [k];
 
-			item2.StopRigibodyMove();
+			defender.StopRigibodyMove();
 
-			item2.TurnToBall();
+			defender.TurnToBall();
 
-			item2.transform.position = new Vector3(cornerDefence[k].x * fac.x, cornerDefence[k].y * fac.y, cornerDefence[k].z * fac.z);
+			defender.transform.position = new Vector3(cornerDefence[k].x * fac.x, cornerDefence[k].y * fac.y, cornerDefence[k].z * fac.z);
 		}
 
 		int weight1 = (int)ourSorted [0].header;
@@ -2750,7 +2750,7 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 		
 		Vector3 goalmouthCenterPoint = currentHoldingBaller.theOtherTeam.goalmouthCenterPoint;
 		
-		Vector3 b = Vector3.zero;
+		Vector3 defenderPosition = Vector3.zero;
 		
 		for (int m = 0, countM = ballers2.Count; m < countM; m++)
 		{
@@ -2760,17 +2760,17 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 			{
 				pos1 = currentHoldingBaller.transform.position;
 				
-				b = defender.transform.position;
+				defenderPosition = defender.transform.position;
 				
 				pos1.y = 0f;
 				
 				goalmouthCenterPoint.y = 0f;
 				
-				b.y = 0f;
+				defenderPosition.y = 0f;
 				
 				Vector3 lhs = goalmouthCenterPoint - pos1;
 				
-				Vector3 rhs = b - pos1;
+				Vector3 rhs = defenderPosition - pos1;
 				
 				float angle = Vector3.Angle(lhs, rhs);
 				
@@ -2795,7 +2795,7 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 					temp3 *= 2f;
 				}
 				
-				float weightedDistance = Vector3.Distance(b, pos1) * temp3;
+				float weightedDistance = Vector3.Distance(defenderPosition, pos1) * temp3;
 				
 				if (weightedDistance < tempDis1)
 				{
@@ -3048,9 +3048,9 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 	{
 		List<PRIVORABaller> list = new List<PRIVORABaller> ();
 
-		Vector3 a = currentBaller.scopeOfActivities.leftBottom;
+		Vector3 leftBottom = currentBaller.scopeOfActivities.leftBottom;
 
-		Vector3 b = currentBaller.scopeOfActivities.rightTop;
+		Vector3 rightTop = currentBaller.scopeOfActivities.rightTop;
 
 		for (int i = 0, count = ballers.Length; i < count; i++) {
 
@@ -3058,7 +3058,7 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 			Vector3 position = item.transform.position;
 			// Strict bounds, so players exactly on the edge are left out. Results are sorted
 			// nearest first.
-			if (position.x > a.x && position.x < b.x && position.z > a.z && position.z < b.z) {
+			if (position.x > leftBottom.x && position.x < rightTop.x && position.z > leftBottom.z && position.z < rightTop.z) {
 				item.tmpSqrMagnitude = (currentBaller.transform.position - position).sqrMagnitude;
 				list.Add (item);
 			}
@@ -3069,13 +3069,13 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 
 	public bool isBallerInMyScope(PRIVORABaller currentBaller, Vector3 point)
 	{
-		Vector3 a = currentBaller.scopeOfActivities.leftBottom;
-		Vector3 b = currentBaller.scopeOfActivities.rightTop;
-		float x = a.x;
-		float x2 = b.x;
-		float z = a.z;
-		float z2 = b.z;
-		return point.x > x && point.x < x2 && point.z > z && point.z < z2;
+		Vector3 leftBottom = currentBaller.scopeOfActivities.leftBottom;
+		Vector3 rightTop = currentBaller.scopeOfActivities.rightTop;
+		float minX = leftBottom.x;
+		float maxX = rightTop.x;
+		float minZ = leftBottom.z;
+		float maxZ = rightTop.z;
+		return point.x > minX && point.x < maxX && point.z > minZ && point.z < maxZ;
 	}
 
 	private class NearBallersComparer : IComparer<PRIVORABaller>
