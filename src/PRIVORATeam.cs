@@ -2106,7 +2106,7 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 			}
 			Vector3 localToBall = baller.transform.InverseTransformDirection((PRIVORACoreGameManager.current.football.transform.position - baller.transform.position));
 			// Converts radians to degrees and turns the player to face the ball.
-			float angle = Mathf.Atan2(localToBall.x, localToBall.z) * 57.29578f;
+			float angle = Mathf.Atan2(localToBall.x, localToBall.z) * Mathf.Rad2Deg;
 			baller.transform.Rotate(0f, angle, 0f);
 		} else
 		{
@@ -2182,7 +2182,7 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 				baller.kickOffPostion = baller.transform.position;
 			}
 			Vector3 localToBall = baller.transform.InverseTransformDirection((PRIVORACoreGameManager.current.football.transform.position - baller.transform.position));
-			float angle = Mathf.Atan2(localToBall.x, localToBall.z) * 57.29578f;
+			float angle = Mathf.Atan2(localToBall.x, localToBall.z) * Mathf.Rad2Deg;
 			baller.transform.Rotate(0f, angle, 0f);
 		}
 	}
@@ -2976,12 +2976,12 @@ public void create(string name, PRIVORATeamData teamData, PRIVORADirectionOfAtta
 	{
 		GameObject passObject = passBaller;
 		Vector3 passDir = passObject.transform.InverseTransformDirection((receiveBaller.transform.position - passObject.transform.position).normalized);
-		float passAngle = Mathf.Atan2(passDir.x, passDir.z) * 57.29578f;
+		float passAngle = Mathf.Atan2(passDir.x, passDir.z) * Mathf.Rad2Deg;
 		passObject.transform.Rotate(0f, passAngle, 0f);
 
 		GameObject receiveObject = receiveBaller;
 		Vector3 receiveDir = receiveObject.transform.InverseTransformDirection((passBaller.transform.position - receiveObject.transform.position).normalized);
-		float receiveAngle = Mathf.Atan2(receiveDir.x, receiveDir.z) * 57.29578f;
+		float receiveAngle = Mathf.Atan2(receiveDir.x, receiveDir.z) * Mathf.Rad2Deg;
 		receiveObject.transform.Rotate(0f, receiveAngle, 0f);
 
 		float margin = 2f;
