@@ -12,23 +12,23 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 		// Task 100 goes first only while uncompleted; once completed it falls into the general
 		// completed group. States other than Uncompleted, Completed and Rewarded land in no group
 		// and are dropped.
-		PRIVORAAsyncTaskDaily[] arr1 = taskDailysAward.Where(a => a.taskId == 100 && a.state == PRIVORATaskDailyState.Uncompleted).ToArray(); 
-		PRIVORAAsyncTaskDaily[] arr2 = taskDailysAward.Where(a => a.state == PRIVORATaskDailyState.Completed).ToArray();
-		PRIVORAAsyncTaskDaily[] arr3 = taskDailysAward.Where(a => a.state == PRIVORATaskDailyState.Uncompleted && !(a.taskId == 100)).ToArray();
-		PRIVORAAsyncTaskDaily[] arr4 = taskDailysAward.Where(a => a.state == PRIVORATaskDailyState.Rewarded).ToArray(); 
+		PRIVORAAsyncTaskDaily[] uncompletedTask100 = taskDailysAward.Where(a => a.taskId == 100 && a.state == PRIVORATaskDailyState.Uncompleted).ToArray(); 
+		PRIVORAAsyncTaskDaily[] completedTasks = taskDailysAward.Where(a => a.state == PRIVORATaskDailyState.Completed).ToArray();
+		PRIVORAAsyncTaskDaily[] uncompletedTasks = taskDailysAward.Where(a => a.state == PRIVORATaskDailyState.Uncompleted && !(a.taskId == 100)).ToArray();
+		PRIVORAAsyncTaskDaily[] rewardedTasks = taskDailysAward.Where(a => a.state == PRIVORATaskDailyState.Rewarded).ToArray(); 
 		
 		// Array.Sort is not stable, so only the comparer that runs last decides the final order of
 		// each group; ties under it may come out in any order.
-		Array.Sort(arr2, new PRIVORATaskDailyOrderComparer());
-		Array.Sort(arr2, new PRIVORATaskDailyOrderComparerById());
-		Array.Sort(arr3, new PRIVORATaskDailyOrderComparer());
-		Array.Sort(arr3, new PRIVORATaskDailyOrderComparerById());
-		Array.Sort(arr4, new PRIVORATaskDailyOrderComparer());
-		Array.Sort(arr4, new PRIVORATaskDailyOrderComparerById());
-		list.AddRange(arr1);
-		list.AddRange(arr2);
-		list.AddRange(arr3);
-		list.AddRange(arr4);
+		Array.Sort(completedTasks, new PRIVORATaskDailyOrderComparer());
+		Array.Sort(completedTasks, new PRIVORATaskDailyOrderComparerById());
+		Array.Sort(uncompletedTasks, new PRIVORATaskDailyOrderComparer());
+		Array.Sort(uncompletedTasks, new PRIVORATaskDailyOrderComparerById());
+		Array.Sort(rewardedTasks, new PRIVORATaskDailyOrderComparer());
+		Array.Sort(rewardedTasks, new PRIVORATaskDailyOrderComparerById());
+		list.AddRange(uncompletedTask100);
+		list.AddRange(completedTasks);
+		list.AddRange(uncompletedTasks);
+		list.AddRange(rewardedTasks);
 		return list.ToArray();
 	}
 
@@ -44,8 +44,8 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 		PRIVORAAsyncTaskDaily[] completeSingleTaskDailys = taskDailys.Where(a => a.taskDailyTabs.reachType == PRIVORATaskDailyType.COMPLETE_SINGLE && !(a.state == PRIVORATaskDailyState.Rewarded)).ToArray();
 		// Rewarded tasks are left out of every group, so this method never returns them; each task
 		// must have a non-null taskDailyTabs or the filters throw.
-		PRIVORAAsyncTaskDaily[] arr1 = taskDailys.Where(a => a.state == PRIVORATaskDailyState.Completed && a.state != PRIVORATaskDailyState.Rewarded && a.taskDailyTabs.reachType != PRIVORATaskDailyType.limitWeekPackage && a.taskDailyTabs.reachType != PRIVORATaskDailyType.MonthCard && a.taskDailyTabs.reachType != PRIVORATaskDailyType.EVERY_DAY_RANK_MATCH  && a.taskDailyTabs.reachType != PRIVORATaskDailyType.CITY_MATCH_SIGN_UP && !(a.taskDailyTabs.reachType == PRIVORATaskDailyType.COMPLETE_SINGLE)).ToArray();
-		PRIVORAAsyncTaskDaily[] arr2 = taskDailys.Where(a => a.state != PRIVORATaskDailyState.Completed && a.state != PRIVORATaskDailyState.Rewarded && a.taskDailyTabs.reachType != PRIVORATaskDailyType.limitWeekPackage && a.taskDailyTabs.reachType != PRIVORATaskDailyType.MonthCard && a.taskDailyTabs.reachType != PRIVORATaskDailyType.EVERY_DAY_RANK_MATCH && a.taskDailyTabs.reachType != PRIVORATaskDailyType.CITY_MATCH_SIGN_UP && !(a.taskDailyTabs.reachType == PRIVORATaskDailyType.COMPLETE_SINGLE)).ToArray();
+		PRIVORAAsyncTaskDaily[] otherCompletedTaskDailys = taskDailys.Where(a => a.state == PRIVORATaskDailyState.Completed && a.state != PRIVORATaskDailyState.Rewarded && a.taskDailyTabs.reachType != PRIVORATaskDailyType.limitWeekPackage && a.taskDailyTabs.reachType != PRIVORATaskDailyType.MonthCard && a.taskDailyTabs.reachType != PRIVORATaskDailyType.EVERY_DAY_RANK_MATCH  && a.taskDailyTabs.reachType != PRIVORATaskDailyType.CITY_MATCH_SIGN_UP && !(a.taskDailyTabs.reachType == PRIVORATaskDailyType.COMPLETE_SINGLE)).ToArray();
+		PRIVORAAsyncTaskDaily[] otherUnfinishedTaskDailys = taskDailys.Where(a => a.state != PRIVORATaskDailyState.Completed && a.state != PRIVORATaskDailyState.Rewarded && a.taskDailyTabs.reachType != PRIVORATaskDailyType.limitWeekPackage && a.taskDailyTabs.reachType != PRIVORATaskDailyType.MonthCard && a.taskDailyTabs.reachType != PRIVORATaskDailyType.EVERY_DAY_RANK_MATCH && a.taskDailyTabs.reachType != PRIVORATaskDailyType.CITY_MATCH_SIGN_UP && !(a.taskDailyTabs.reachType == PRIVORATaskDailyType.COMPLETE_SINGLE)).ToArray();
 
 		Array.Sort(limitWeekPackageTaskDailys, new PRIVORATaskDailyOrderComparer());
 		Array.Sort(limitWeekPackageTaskDailys, new PRIVORATaskDailyOrderComparerById());
@@ -61,20 +61,20 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 		list.AddRange(dayRankTaskDailys);
 		list.AddRange(cityMatchSignUpTaskDailys);
 		list.AddRange(completeSingleTaskDailys);
-		list.AddRange(arr1);
-		list.AddRange(arr2);
+		list.AddRange(otherCompletedTaskDailys);
+		list.AddRange(otherUnfinishedTaskDailys);
 		return list.ToArray();
 	}
 
 	public PRIVORAAsyncTaskMain[] getSortedTaskMain()
 	{
 		List<PRIVORAAsyncTaskMain> list = new List<PRIVORAAsyncTaskMain>();
-		PRIVORAAsyncTaskMain[] arr1 = taskMains.Where(a => a.state == PRIVORATaskMainState.Completed).ToArray();
-		PRIVORAAsyncTaskMain[] arr2 = taskMains.Where(a => !(a.state == PRIVORATaskMainState.Completed)).ToArray();
-		Array.Sort(arr1, new PRIVORATaskMainOrderComparer());
-		Array.Sort(arr1, new PRIVORATaskMainOrderComparerById());
-		list.AddRange(arr1);
-		list.AddRange(arr2);
+		PRIVORAAsyncTaskMain[] completedTaskMains = taskMains.Where(a => a.state == PRIVORATaskMainState.Completed).ToArray();
+		PRIVORAAsyncTaskMain[] unfinishedTaskMains = taskMains.Where(a => !(a.state == PRIVORATaskMainState.Completed)).ToArray();
+		Array.Sort(completedTaskMains, new PRIVORATaskMainOrderComparer());
+		Array.Sort(completedTaskMains, new PRIVORATaskMainOrderComparerById());
+		list.AddRange(completedTaskMains);
+		list.AddRange(unfinishedTaskMains);
 		return list.ToArray();
 	}
 
@@ -112,14 +112,14 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 		{
 			for (int i = 0; i < sortedTaskMain.Length; i++)
 			{
-				PRIVORAAsyncTaskMain asyncTaskMain2 = sortedTaskMain[i];
+				PRIVORAAsyncTaskMain asyncTaskMain = sortedTaskMain[i];
 				if (diskData.newTaskMains == "")
 				{
-					diskData.newTaskMains = asyncTaskMain2.taskId.ToString();
+					diskData.newTaskMains = asyncTaskMain.taskId.ToString();
 				}
 				else
 				{
-					diskData.newTaskMains = diskData.newTaskMains + "," + asyncTaskMain2.taskId.ToString();
+					diskData.newTaskMains = diskData.newTaskMains + "," + asyncTaskMain.taskId.ToString();
 				}
 			}
 		}
@@ -129,22 +129,22 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 			// Ids already stored are kept and only unseen ones are appended, so the list only
 			// grows. For example, "3,5" with tasks 5 and 7 becomes "3,5,7". Matching is done on
 			// the decimal text of the id.
-			string[] array = diskData.newTaskMains.Split(new char[] { ',' });
+			string[] savedIds = diskData.newTaskMains.Split(new char[] { ',' });
 			for (int j = 0; j < sortedTaskMain.Length; j++)
 			{
-				PRIVORAAsyncTaskMain asyncTaskMain3 = sortedTaskMain[j];
-				bool flag = false;
-				for (int k = 0; k < array.Length; k++)
+				PRIVORAAsyncTaskMain asyncTaskMain = sortedTaskMain[j];
+				bool isSaved = false;
+				for (int k = 0; k < savedIds.Length; k++)
 				{
-					if (array[k].Equals(asyncTaskMain3.taskId.ToString()))
+					if (savedIds[k].Equals(asyncTaskMain.taskId.ToString()))
 					{
-						flag = true;
+						isSaved = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!isSaved)
 				{
-					diskData.newTaskMains = diskData.newTaskMains + "," + asyncTaskMain3.taskId.ToString();
+					diskData.newTaskMains = diskData.newTaskMains + "," + asyncTaskMain.taskId.ToString();
 				}
 			}
 		}
@@ -178,35 +178,35 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 		{
 			for (int i = 0; i < sortedTaskDailysAward.Length; i++)
 			{
-				PRIVORAAsyncTaskDaily asyncTaskDaily2 = sortedTaskDailysAward[i];
+				PRIVORAAsyncTaskDaily asyncTaskDaily = sortedTaskDailysAward[i];
 				if (diskData.newTaskRewardDailys == "")
 				{
-					diskData.newTaskRewardDailys = asyncTaskDaily2.taskId.ToString();
+					diskData.newTaskRewardDailys = asyncTaskDaily.taskId.ToString();
 				}
 				else
 				{
-					diskData.newTaskRewardDailys = diskData.newTaskRewardDailys + "," + asyncTaskDaily2.taskId.ToString();
+					diskData.newTaskRewardDailys = diskData.newTaskRewardDailys + "," + asyncTaskDaily.taskId.ToString();
 				}
 			}
 		}
 		else
 		{
-			string[] array = diskData.newTaskRewardDailys.Split(new char[] { ',' });
+			string[] savedIds = diskData.newTaskRewardDailys.Split(new char[] { ',' });
 			for (int j = 0; j < sortedTaskDailysAward.Length; j++)
 			{
-				PRIVORAAsyncTaskDaily asyncTaskDaily3 = sortedTaskDailysAward[j];
-				bool flag = false;
-				for (int k = 0; k < array.Length; k++)
+				PRIVORAAsyncTaskDaily asyncTaskDaily = sortedTaskDailysAward[j];
+				bool isSaved = false;
+				for (int k = 0; k < savedIds.Length; k++)
 				{
-					if (array[k].Equals(asyncTaskDaily3.taskId.ToString()))
+					if (savedIds[k].Equals(asyncTaskDaily.taskId.ToString()))
 					{
-						flag = true;
+						isSaved = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!isSaved)
 				{
-					diskData.newTaskRewardDailys = diskData.newTaskRewardDailys + "," + asyncTaskDaily3.taskId.ToString();
+					diskData.newTaskRewardDailys = diskData.newTaskRewardDailys + "," + asyncTaskDaily.taskId.ToString();
 				}
 			}
 		}
@@ -240,35 +240,35 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 		{
 			for (int i = 0; i < sortedTaskDailys.Length; i++)
 			{
-				PRIVORAAsyncTaskDaily asyncTaskDaily2 = sortedTaskDailys[i];
+				PRIVORAAsyncTaskDaily asyncTaskDaily = sortedTaskDailys[i];
 				if (diskData.newTaskDailys == "")
 				{
-					diskData.newTaskDailys = asyncTaskDaily2.taskId.ToString();
+					diskData.newTaskDailys = asyncTaskDaily.taskId.ToString();
 				}
 				else
 				{
-					diskData.newTaskDailys = diskData.newTaskDailys + "," + asyncTaskDaily2.taskId.ToString();
+					diskData.newTaskDailys = diskData.newTaskDailys + "," + asyncTaskDaily.taskId.ToString();
 				}
 			}
 		}
 		else
 		{
-			string[] array = diskData.newTaskDailys.Split(new char[] { ',' });
+			string[] savedIds = diskData.newTaskDailys.Split(new char[] { ',' });
 			for (int j = 0; j < sortedTaskDailys.Length; j++)
 			{
-				PRIVORAAsyncTaskDaily asyncTaskDaily3 = sortedTaskDailys[j];
-				bool flag = false;
-				for (int k = 0; k < array.Length; k++)
+				PRIVORAAsyncTaskDaily asyncTaskDaily = sortedTaskDailys[j];
+				bool isSaved = false;
+				for (int k = 0; k < savedIds.Length; k++)
 				{
-					if (array[k].Equals(asyncTaskDaily3.taskId.ToString()))
+					if (savedIds[k].Equals(asyncTaskDaily.taskId.ToString()))
 					{
-						flag = true;
+						isSaved = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!isSaved)
 				{
-					diskData.newTaskDailys = diskData.newTaskDailys + "," + asyncTaskDaily3.taskId.ToString();
+					diskData.newTaskDailys = diskData.newTaskDailys + "," + asyncTaskDaily.taskId.ToString();
 				}
 			}
 		}
@@ -316,46 +316,46 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 		// to it.
 		if (diskData != null && diskData.newCoachs != "")
 		{
-			string[] array = diskData.newCoachs.Split(new char[] { ',' });
+			string[] savedIds = diskData.newCoachs.Split(new char[] { ',' });
 		
 			for (int i = 0; i < this.coachs.Length; i++)
 			{
 				PRIVORACoach coach = this.coachs[i];
-				bool flag = false;
-				for (int j = 0; j < array.Length; j++)
+				bool isSaved = false;
+				for (int j = 0; j < savedIds.Length; j++)
 				{
-					if (array[j].Equals(coach.id.ToString()))
+					if (savedIds[j].Equals(coach.id.ToString()))
 					{
-						flag = true;
+						isSaved = true;
 						break;
 					}
 				}
 				// A coach counts as new when its id is not in the saved list.
-				coach.isNew = !flag;
+				coach.isNew = !isSaved;
 			}
 		}
 	}
 
 	public void initSecretaryClothsLocal()
 	{
-		int[] cloths = DFCGM.current.PRIVORAPlayerClub.secretaryCloths;
+		int[] plainClothIds = DFCGM.current.PRIVORAPlayerClub.secretaryCloths;
 		PRIVORASecretaryFashionCloth[] secretaryFashionCloths = DFCGM.current.PRIVORAPlayerClub.secretaryFashionCloths;
-		int[] cloths2 = DFCGM.current.PRIVORAPlayerClub.cloths;
+		int[] boyClothIds = DFCGM.current.PRIVORAPlayerClub.cloths;
 		string key = string.Format("{0}_{1}_{2}", CMM.current.gameConfig.channelId, CMM.current.user.areaId, CMM.current.user.accountId);
 		PRIVORAUserLocalDiskData diskData = PRIVORADiskDataFactory.createFromDisk<PRIVORAUserLocalDiskData>(key + "_PRIVORAUserLocalDiskData");
 		if (diskData == null)
 		{
 		    diskData = new PRIVORAUserLocalDiskData();
-            for (int i = 0; i < cloths.Length; i++)
+            for (int i = 0; i < plainClothIds.Length; i++)
 			{
-				int num = cloths[i];
+				int plainClothId = plainClothIds[i];
 				if (diskData.localSecretaryCloths == "")
 				{
-					diskData.localSecretaryCloths = num.ToString();
+					diskData.localSecretaryCloths = plainClothId.ToString();
 				}
 				else
 				{
-					diskData.localSecretaryCloths = diskData.localSecretaryCloths + "," + num.ToString();
+					diskData.localSecretaryCloths = diskData.localSecretaryCloths + "," + plainClothId.ToString();
 				}
 			}
 
@@ -363,28 +363,28 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 			{
 				for (int i = 0; i < secretaryFashionCloths.Length; i++)
 				{
-					int num = secretaryFashionCloths[i].id;
+					int fashionClothId = secretaryFashionCloths[i].id;
 					if (diskData.localSecretaryFashionCloths == "")
 					{
-						diskData.localSecretaryFashionCloths = num.ToString();
+						diskData.localSecretaryFashionCloths = fashionClothId.ToString();
 					}
 					else
 					{
-						diskData.localSecretaryFashionCloths = diskData.localSecretaryFashionCloths + "," + num.ToString();
+						diskData.localSecretaryFashionCloths = diskData.localSecretaryFashionCloths + "," + fashionClothId.ToString();
 					}
 				}
 			}
 
-			for (int i = 0; i < cloths2.Length; i++)
+			for (int i = 0; i < boyClothIds.Length; i++)
 			{
-				int num = cloths2[i];
+				int boyClothId = boyClothIds[i];
 				if (diskData.localSecretaryBoyCloths == "")
 				{
-					diskData.localSecretaryBoyCloths = num.ToString();
+					diskData.localSecretaryBoyCloths = boyClothId.ToString();
 				}
 				else
 				{
-					diskData.localSecretaryBoyCloths = diskData.localSecretaryBoyCloths + "," + num.ToString();
+					diskData.localSecretaryBoyCloths = diskData.localSecretaryBoyCloths + "," + boyClothId.ToString();
 				}
 			}
 
@@ -397,16 +397,16 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 		// arrays must not be.
 		if (diskData.localSecretaryCloths == "")
 		{
-			for (int i = 0; i < cloths.Length; i++)
+			for (int i = 0; i < plainClothIds.Length; i++)
 			{
-				int num2 = cloths[i];
+				int plainClothId = plainClothIds[i];
 				if (diskData.localSecretaryCloths == "")
 				{
-					diskData.localSecretaryCloths = num2.ToString();
+					diskData.localSecretaryCloths = plainClothId.ToString();
 				}
 				else
 				{
-					diskData.localSecretaryCloths = diskData.localSecretaryCloths + "," + num2.ToString();
+					diskData.localSecretaryCloths = diskData.localSecretaryCloths + "," + plainClothId.ToString();
 				}
 			}
 		}
@@ -415,30 +415,30 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 		{
 			for (int i = 0; i < secretaryFashionCloths.Length; i++)
 			{
-				int num3 = secretaryFashionCloths[i].id;
+				int fashionClothId = secretaryFashionCloths[i].id;
 				if (diskData.localSecretaryFashionCloths == "")
 				{
-					diskData.localSecretaryFashionCloths = num3.ToString();
+					diskData.localSecretaryFashionCloths = fashionClothId.ToString();
 				}
 				else
 				{
-					diskData.localSecretaryFashionCloths = diskData.localSecretaryFashionCloths + "," + num3.ToString();
+					diskData.localSecretaryFashionCloths = diskData.localSecretaryFashionCloths + "," + fashionClothId.ToString();
 				}
 			}
 		}
 
 		if (diskData.localSecretaryBoyCloths == "")
 		{
-			for (int i = 0; i < cloths2.Length; i++)
+			for (int i = 0; i < boyClothIds.Length; i++)
 			{
-				int num4 = cloths2[i];
+				int boyClothId = boyClothIds[i];
 				if (diskData.localSecretaryBoyCloths == "")
 				{
-					diskData.localSecretaryBoyCloths = num4.ToString();
+					diskData.localSecretaryBoyCloths = boyClothId.ToString();
 				}
 				else
 				{
-					diskData.localSecretaryBoyCloths = diskData.localSecretaryBoyCloths + "," + num4.ToString();
+					diskData.localSecretaryBoyCloths = diskData.localSecretaryBoyCloths + "," + boyClothId.ToString();
 				}
 			}
 		}
@@ -448,24 +448,24 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 
 	public void saveSecretaryClothsToLocal()
 	{
-		int[] cloths = DFCGM.current.PRIVORAPlayerClub.secretaryCloths;
+		int[] plainClothIds = DFCGM.current.PRIVORAPlayerClub.secretaryCloths;
 		PRIVORASecretaryFashionCloth[] secretaryFashionCloths = DFCGM.current.PRIVORAPlayerClub.secretaryFashionCloths;
-		int[] cloths2 = DFCGM.current.PRIVORAPlayerClub.cloths;
+		int[] boyClothIds = DFCGM.current.PRIVORAPlayerClub.cloths;
 		string key = string.Format("{0}_{1}_{2}", CMM.current.gameConfig.channelId, CMM.current.user.areaId, CMM.current.user.accountId);
 		PRIVORAUserLocalDiskData diskData = PRIVORADiskDataFactory.createFromDisk<PRIVORAUserLocalDiskData>(key + "_PRIVORAUserLocalDiskData");
 		if (diskData == null)
 		{
 			diskData = new PRIVORAUserLocalDiskData();
-			for (int i = 0; i < cloths.Length; i++)
+			for (int i = 0; i < plainClothIds.Length; i++)
 			{
-				int num = cloths[i];
+				int plainClothId = plainClothIds[i];
 				if (diskData.localSecretaryCloths == "")
 				{
-					diskData.localSecretaryCloths = num.ToString();
+					diskData.localSecretaryCloths = plainClothId.ToString();
 				}
 				else
 				{
-					diskData.localSecretaryCloths = diskData.localSecretaryCloths + "," + num.ToString();
+					diskData.localSecretaryCloths = diskData.localSecretaryCloths + "," + plainClothId.ToString();
 				}
 			}
 
@@ -473,28 +473,28 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 			{
 				for (int i = 0; i < secretaryFashionCloths.Length; i++)
 				{
-					int num = secretaryFashionCloths[i].id;
+					int fashionClothId = secretaryFashionCloths[i].id;
 					if (diskData.localSecretaryFashionCloths == "")
 					{
-						diskData.localSecretaryFashionCloths = num.ToString();
+						diskData.localSecretaryFashionCloths = fashionClothId.ToString();
 					}
 					else
 					{
-						diskData.localSecretaryFashionCloths = diskData.localSecretaryFashionCloths + "," + num.ToString();
+						diskData.localSecretaryFashionCloths = diskData.localSecretaryFashionCloths + "," + fashionClothId.ToString();
 					}
 				}
 			}
 
-			for (int i = 0; i < cloths2.Length; i++)
+			for (int i = 0; i < boyClothIds.Length; i++)
 			{
-				int num = cloths2[i];
+				int boyClothId = boyClothIds[i];
 				if (diskData.localSecretaryBoyCloths == "")
 				{
-					diskData.localSecretaryBoyCloths = num.ToString();
+					diskData.localSecretaryBoyCloths = boyClothId.ToString();
 				}
 				else
 				{
-					diskData.localSecretaryBoyCloths = diskData.localSecretaryBoyCloths + "," + num.ToString();
+					diskData.localSecretaryBoyCloths = diskData.localSecretaryBoyCloths + "," + boyClothId.ToString();
 				}
 			}
 
@@ -503,16 +503,16 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 		}
 		if (diskData.localSecretaryCloths == "")
 		{
-			for (int i = 0; i < cloths.Length; i++)
+			for (int i = 0; i < plainClothIds.Length; i++)
 			{
-				int num2 = cloths[i];
+				int plainClothId = plainClothIds[i];
 				if (diskData.localSecretaryCloths == "")
 				{
-					diskData.localSecretaryCloths = num2.ToString();
+					diskData.localSecretaryCloths = plainClothId.ToString();
 				}
 				else
 				{
-					diskData.localSecretaryCloths = diskData.localSecretaryCloths + "," + num2.ToString();
+					diskData.localSecretaryCloths = diskData.localSecretaryCloths + "," + plainClothId.ToString();
 				}
 			}
 		}
@@ -520,22 +520,22 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 		{
 			// The stored ids are split before any are appended, so each owned id is checked only
 			// against what was on disk.
-			string[] array = diskData.localSecretaryCloths.Split(new char[] { ',' });
-			for (int j = 0; j < cloths.Length; j++)
+			string[] savedIds = diskData.localSecretaryCloths.Split(new char[] { ',' });
+			for (int j = 0; j < plainClothIds.Length; j++)
 			{
-				int num2 = cloths[j];
-				bool flag = false;
-				for (int k = 0; k < array.Length; k++)
+				int plainClothId = plainClothIds[j];
+				bool isSaved = false;
+				for (int k = 0; k < savedIds.Length; k++)
 				{
-					if (array[k].Equals(num2.ToString()))
+					if (savedIds[k].Equals(plainClothId.ToString()))
 					{
-						flag = true;
+						isSaved = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!isSaved)
 				{
-					diskData.localSecretaryCloths = diskData.localSecretaryCloths + "," + num2.ToString();
+					diskData.localSecretaryCloths = diskData.localSecretaryCloths + "," + plainClothId.ToString();
 				}
 			}
 		}
@@ -562,38 +562,38 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 
 		if (diskData.localSecretaryBoyCloths == "")
 		{
-			for (int j = 0; j < cloths2.Length; j++)
+			for (int j = 0; j < boyClothIds.Length; j++)
 			{
-				int num2 = cloths2[j];
+				int boyClothId = boyClothIds[j];
 				if (diskData.localSecretaryBoyCloths == "")
 				{
-					diskData.localSecretaryBoyCloths = num2.ToString();
+					diskData.localSecretaryBoyCloths = boyClothId.ToString();
 				}
 				else
 				{
-					diskData.localSecretaryBoyCloths = diskData.localSecretaryBoyCloths + "," + num2.ToString();
+					diskData.localSecretaryBoyCloths = diskData.localSecretaryBoyCloths + "," + boyClothId.ToString();
 				}
 			}
 
 		}
 		else
 		{
-			string[] array = diskData.localSecretaryBoyCloths.Split(new char[] { ',' });
-			for (int j = 0; j < cloths2.Length; j++)
+			string[] savedIds = diskData.localSecretaryBoyCloths.Split(new char[] { ',' });
+			for (int j = 0; j < boyClothIds.Length; j++)
 			{
-				int num2 = cloths2[j];
-				bool flag = false;
-				for (int k = 0; k < array.Length; k++)
+				int boyClothId = boyClothIds[j];
+				bool isSaved = false;
+				for (int k = 0; k < savedIds.Length; k++)
 				{
-					if (array[k].Equals(num2.ToString()))
+					if (savedIds[k].Equals(boyClothId.ToString()))
 					{
-						flag = true;
+						isSaved = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!isSaved)
 				{
-					diskData.localSecretaryBoyCloths = diskData.localSecretaryBoyCloths + "," + num2.ToString();
+					diskData.localSecretaryBoyCloths = diskData.localSecretaryBoyCloths + "," + boyClothId.ToString();
 				}
 			}
 		}
@@ -603,18 +603,18 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 
 	public void saveNewCard(PRIVORACard[] allCards, PRIVORACardPostionMini cardPostionMini , bool isAll)
 	{
-		PRIVORACard[] array = allCards;
+		PRIVORACard[] targetCards = allCards;
 		// When isAll is false, only cards whose first position maps to cardPostionMini through
 		// mini() are cleared. Only the in-memory flag changes.
 		if (!isAll)
 		{
-			array = (from a in allCards
+			targetCards = (from a in allCards
 					 where a.footballerPosition1.mini() == cardPostionMini
 					 select a).ToArray<PRIVORACard>();
 		}
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < targetCards.Length; i++)
 		{
-			array[i].isNew = 0;
+			targetCards[i].isNew = 0;
 		}
 	}
 
