@@ -186,8 +186,8 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
         if (coachs != null)
         {
             //分开显示球队和教练
-            int length2 = coachs.Length;
-            for (int i = 0; i < length2; i++)
+            int coachCount = coachs.Length;
+            for (int i = 0; i < coachCount; i++)
                 if (coachs[i].IsNormalCoach)
                     myCoachList.Add(coachs[i]);
         }
@@ -228,8 +228,8 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
         List<PRIVORACoach> coachList = new List<PRIVORACoach>();
         if (coachs != null)
         {
-            List<PRIVORACoach> coach = coachs.ToList<PRIVORACoach>();           //先把原有的加入进去
-            coachList.AddRange(coach);
+            List<PRIVORACoach> oldCoaches = coachs.ToList<PRIVORACoach>();           //先把原有的加入进去
+            coachList.AddRange(oldCoaches);
         }
 
         coachList.Add(newCoach);
@@ -479,7 +479,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
     /// <returns></returns>
     public bool isCoachSameClubOrCountry(PRIVORACoach coach, PRIVORACoach[] allCoachs)
     {
-        bool boo = false;
+        bool sameClubOrCountry = false;
         if (coach != null)
         {
             /** 搜索到三种教练*/
@@ -504,16 +504,16 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
                 if (assistant != null)
                 {
                     if (assistant.countryId == coach.countryId)
-                        boo = true;
+                        sameClubOrCountry = true;
                     if (assistant.teamId == coach.teamId)
-                        boo = true;
+                        sameClubOrCountry = true;
                 }
                 if (rent != null)
                 {
                     if (rent.countryId == coach.countryId)
-                        boo = true;
+                        sameClubOrCountry = true;
                     if (rent.teamId == coach.teamId)
-                        boo = true;
+                        sameClubOrCountry = true;
                 }
             }
             else if (coach.identity == (int)PRIVORACoachIdentity.AssistantCoach)
@@ -521,9 +521,9 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
                 if (chief != null)
                 {
                     if (chief.countryId == coach.countryId)
-                        boo = true;
+                        sameClubOrCountry = true;
                     if (chief.teamId == coach.teamId)
-                        boo = true;
+                        sameClubOrCountry = true;
                 }
             }
             else if (coach.identity == (int)PRIVORACoachIdentity.RentCoach)
@@ -531,13 +531,13 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
                 if (chief != null)
                 {
                     if (chief.countryId == coach.countryId)
-                        boo = true;
+                        sameClubOrCountry = true;
                     if (chief.teamId == coach.teamId)
-                        boo = true;
+                        sameClubOrCountry = true;
                 }
             }
         }
-        return boo;
+        return sameClubOrCountry;
     }
     /// <summary>
     /// A null coachs reads as 0.
@@ -653,11 +653,11 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
             List<PRIVORACard> cards = new List<PRIVORACard>();
             if (starCards != null)
             {
-                int length1 = starCards.Length;
-                for (int i = 0; i < length1; i++)
+                int starCardCount = starCards.Length;
+                for (int i = 0; i < starCardCount; i++)
                 {
-                    int length2 = allCards.Length;
-                    for (int j = 0; j < length2; j++)
+                    int allCardCount = allCards.Length;
+                    for (int j = 0; j < allCardCount; j++)
                     {
                         if (starCards[i].cardId == allCards[j].id)
                         {
@@ -682,11 +682,11 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
             List<PRIVORACard> cards = new List<PRIVORACard>();
             if (bannedCardIds != null)
             {
-                int length1 = bannedCardIds.Length;
-                for (int i = 0; i < length1; i++)
+                int bannedCardCount = bannedCardIds.Length;
+                for (int i = 0; i < bannedCardCount; i++)
                 {
-                    int length2 = allCards.Length;
-                    for (int j = 0; j < length2; j++)
+                    int allCardCount = allCards.Length;
+                    for (int j = 0; j < allCardCount; j++)
                     {
                         if (bannedCardIds[i] == allCards[j].id)   //如果球员id相同则添加进去
                         {
@@ -727,16 +727,16 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
     /// </summary>
     public PRIVORASociety[] societysOfPage(int page)
     {
-        int tatalPage = 20;
+        int societiesPerPage = 20;
         //球队社团排名首页
-        int firstSocietys = tatalPage * page;
-        int lastSocietys = tatalPage * (page + 1);
+        int firstSocietys = societiesPerPage * page;
+        int lastSocietys = societiesPerPage * (page + 1);
 
 
         PRIVORASociety[] cocieties = getSortSocieties();
-        int length2 = cocieties.Length;
+        int sortedSocietyCount = cocieties.Length;
         List<PRIVORASociety> currentSocieties = new List<PRIVORASociety>();
-        for (int i = 0; i < length2; i++)
+        for (int i = 0; i < sortedSocietyCount; i++)
         {
             //选取相应存储的排名
             if (i >= firstSocietys && i < lastSocietys)

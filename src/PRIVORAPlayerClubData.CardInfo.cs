@@ -17,7 +17,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
     public bool refreshBallerInfo(PRIVORACard card)
     {
         bool hasInfo = false;
-        bool kraistOK = false;
+        bool showHint = false;
         if (card.star < 5)
         {
             // Cards below five stars show the hint as soon as enough soul stones are held for the
@@ -29,12 +29,12 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
             int needSoulStoneCount = evolution.soulStoneCount;
             if (soulStoneCount >= needSoulStoneCount)
             {
-                kraistOK = true;
-                return kraistOK;
+                showHint = true;
+                return showHint;
             }
         }
         if (card.armors == null)
-            return kraistOK;
+            return showHint;
         // Each of six armor slots is checked. A slot counts only once the card level reaches its
         // limitLevel and the armor is not worn there. Slot numbers passed to isWearing start at 1.
         for (int i = 0; i < 6; i++)
@@ -47,8 +47,8 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
                     // An owned armor triggers the hint only after the card has at least one star.
                     if (card.star > 0)//入星之前不需要显示装备红点
                     {
-                        kraistOK = true;
-                        return kraistOK;
+                        showHint = true;
+                        return showHint;
                     }
                 }
                 else
@@ -61,26 +61,26 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
                     {
                         if (comTree.getOwnItemNumber() > 0)
                         {
-                            kraistOK = true;
-                            return kraistOK;
+                            showHint = true;
+                            return showHint;
                         }
                     }
                     else
                     {
                         if (comTree.canBeComposedAll())
                         {
-                            kraistOK = true;
+                            showHint = true;
                             if (card.star < 1)//入星之前不需要显示装备红点
                             {
-                                kraistOK = false;
+                                showHint = false;
                             }
-                            return kraistOK;
+                            return showHint;
                         }
                     }
                 }
             }
         }
-        return kraistOK;
+        return showHint;
     }
     /// <summary>
     /// 添加事件监听
@@ -327,12 +327,12 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
         // If either time equals the fixed sentinel value, the result is empty.
         if (serverCurrentTime != new DateTime(2010, 1, 1, 1, 1, 1) && offLineTime != new DateTime(2010, 1, 1, 1, 1, 1))
         {
-            TimeSpan dt1 = new TimeSpan(offLineTime.Ticks);
-            TimeSpan dt2 = new TimeSpan(serverCurrentTime.Ticks);
+            TimeSpan offLineSpan = new TimeSpan(offLineTime.Ticks);
+            TimeSpan serverSpan = new TimeSpan(serverCurrentTime.Ticks);
             string offTime = null;
             // Duration makes the order of the two times irrelevant. For example, 1 hour 50 minutes
             // gives "刚刚", 5 hours gives "5小时", 3 days gives "3天" and 8 days gives "1周以上".
-            var subTime = dt1.Subtract(dt2).Duration();
+            var subTime = offLineSpan.Subtract(serverSpan).Duration();
             if (subTime.Days < 1)
             {
                 if (subTime.Hours <= 1)
@@ -586,10 +586,10 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
                         {
                             if (rankClubInfostr[j] != "id")
                             {
-                                int ret = newItem.getValue<int>(rankClubInfostr[j]);
-                                if (ret != -99)
+                                int newValue = newItem.getValue<int>(rankClubInfostr[j]);
+                                if (newValue != -99)
                                 {
-                                    oldItem.setValue(rankClubInfostr[j], ret);
+                                    oldItem.setValue(rankClubInfostr[j], newValue);
                                 }
                             }
                         }

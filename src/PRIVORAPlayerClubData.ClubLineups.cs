@@ -116,8 +116,8 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 
 
 
-        string prefix1 = $"{CMM.current.gameConfig.channelId}_{CMM.current.user.areaId}_{CMM.current.user.accountId}" + "_Enemy";
-        PRIVORASysDiskPracticeCustomData enemyLinup = PRIVORADiskDataFactory.createFromDisk< PRIVORASysDiskPracticeCustomData > (prefix1+ "_PRIVORASysDiskPracticeCustomData");
+        string enemyPrefix = $"{CMM.current.gameConfig.channelId}_{CMM.current.user.areaId}_{CMM.current.user.accountId}" + "_Enemy";
+        PRIVORASysDiskPracticeCustomData enemyLinup = PRIVORADiskDataFactory.createFromDisk< PRIVORASysDiskPracticeCustomData > (enemyPrefix+ "_PRIVORASysDiskPracticeCustomData");
         if (enemyLinup != null)
         {
 
@@ -175,8 +175,8 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 
 
 
-        string prefix1 = $"{CMM.current.gameConfig.channelId}_{CMM.current.user.areaId}_{CMM.current.user.accountId}" + "_Enemy";
-        PRIVORASysDiskPracticeCustomData enemyLinup = PRIVORADiskDataFactory.createFromDisk< PRIVORASysDiskPracticeCustomData > (prefix1+ "_PRIVORASysDiskPracticeCustomData");
+        string enemyPrefix = $"{CMM.current.gameConfig.channelId}_{CMM.current.user.areaId}_{CMM.current.user.accountId}" + "_Enemy";
+        PRIVORASysDiskPracticeCustomData enemyLinup = PRIVORADiskDataFactory.createFromDisk< PRIVORASysDiskPracticeCustomData > (enemyPrefix+ "_PRIVORASysDiskPracticeCustomData");
         if (enemyLinup != null)
         {
 
@@ -191,7 +191,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
             enemyLinup.privoRaLineup = DFCGM.current.PRIVORAPlayerClub.privoRaQualifyStart;
             enemyLinup.privoRaLineupItem = DFCGM.current.PRIVORAPlayerClub.privoRaEnemyLineupItems;
         }
-        enemyLinup.saveResponse(prefix1);
+        enemyLinup.saveResponse(enemyPrefix);
 
     }
 

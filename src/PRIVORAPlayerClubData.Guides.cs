@@ -237,70 +237,70 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData,IDFCDataEventListen
     }
     PRIVORAHomePageRankData getOneHomePageRankData<T>(string typeName, T rankdata)
     {
-        var results = new PRIVORAHomePageRankData();
+        var entry = new PRIVORAHomePageRankData();
         // A null entry becomes a placeholder with rank and club id -99 and an empty name.
         if (rankdata == null)
         {
-            results.rank = -99;
-            results.clubId = -99;
-            results.clubName = "";
-            return results;
+            entry.rank = -99;
+            entry.clubId = -99;
+            entry.clubName = "";
+            return entry;
         }
         // Dispatch is on the type name as a string, so renaming a type makes it match no case. An
         // unknown name returns a record with default fields.
         switch (typeName)
         {
             case "PRIVORAHomePageRankData":
-                var d0 = rankdata as PRIVORAHomePageRankData;
-                results.rank = d0.rank;
-                results.clubId = d0.id;
-                results.clubName = d0.clubName;
+                var homePageRankData = rankdata as PRIVORAHomePageRankData;
+                entry.rank = homePageRankData.rank;
+                entry.clubId = homePageRankData.id;
+                entry.clubName = homePageRankData.clubName;
                 break;
             case "PRIVORARankData":
-                var d1 = rankdata as PRIVORARankData;
-                results.rank = d1.rank;
-                results.clubId = d1.id;
-                results.clubName = d1.clubName;
+                var rankData = rankdata as PRIVORARankData;
+                entry.rank = rankData.rank;
+                entry.clubId = rankData.id;
+                entry.clubName = rankData.clubName;
                 break;
             case "PRIVORAQualifyingClub":
-                var d2 = rankdata as PRIVORAQualifyingClub;
-                results.rank = d2.rank;
-                results.clubId = d2.clubId;
-                results.clubName = d2.clubName;
+                var qualifyingClub = rankdata as PRIVORAQualifyingClub;
+                entry.rank = qualifyingClub.rank;
+                entry.clubId = qualifyingClub.clubId;
+                entry.clubName = qualifyingClub.clubName;
                 break;
             case "PRIVORASocietyRankData":
-                var d3 = rankdata as PRIVORASocietyRankData;
-                results.rank = d3.rank;
-                results.clubId = d3.id;
-                results.clubName = d3.name;
+                var societyRankData = rankdata as PRIVORASocietyRankData;
+                entry.rank = societyRankData.rank;
+                entry.clubId = societyRankData.id;
+                entry.clubName = societyRankData.name;
                 break;
             case "PRIVORASocietyWarInfo":
-                var d4 = rankdata as PRIVORASocietyWarInfo;
-                results.rank = d4.rank;
-                results.clubId = d4.societyId;
-                results.clubName = d4.societyName;
+                var societyWarInfo = rankdata as PRIVORASocietyWarInfo;
+                entry.rank = societyWarInfo.rank;
+                entry.clubId = societyWarInfo.societyId;
+                entry.clubName = societyWarInfo.societyName;
                 break;
             case "PRIVORASnatchPointsInfo":
-                var d5 = rankdata as PRIVORASnatchPointsInfo;
-                results.rank = d5.rank;
-                results.clubId = d5.clubId;
-                results.clubName = d5.name;
+                var snatchPointsInfo = rankdata as PRIVORASnatchPointsInfo;
+                entry.rank = snatchPointsInfo.rank;
+                entry.clubId = snatchPointsInfo.clubId;
+                entry.clubName = snatchPointsInfo.name;
                 break;
             case "PRIVORATowerRankData":
-                var d6 = rankdata as PRIVORATowerRankData;
-                results.rank = d6.rank;
-                results.clubId = d6.clubId;
-                results.clubName = d6.clubName;
+                var towerRankData = rankdata as PRIVORATowerRankData;
+                entry.rank = towerRankData.rank;
+                entry.clubId = towerRankData.clubId;
+                entry.clubName = towerRankData.clubName;
                 break;
             case "PRIVORASuperDrawCarInfo":
-                var d8 = rankdata as PRIVORASuperDrawCarInfo;
-                results.rank = d8.rank;
-                results.clubId = d8.clubId;
-                results.clubName = d8.clubName;
+                var superDrawCarInfo = rankdata as PRIVORASuperDrawCarInfo;
+                entry.rank = superDrawCarInfo.rank;
+                entry.clubId = superDrawCarInfo.clubId;
+                entry.clubName = superDrawCarInfo.clubName;
                 break;
         }
 
-        return results;
+        return entry;
     }
     #region 新手引导
     /// <summary>

@@ -23,7 +23,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
             var number = item.number;
             // The display name comes from the PRIVORAItemType row whose id is the numeric class type.
             // Only the currency and card branches use it.
-            var obj = dict.FirstOrDefault(a => a.id == (int)classtype);
+            var itemType = dict.FirstOrDefault(a => a.id == (int)classtype);
             if (classtype == PRIVORAClassType.Money|| classtype == PRIVORAClassType.Diamond || classtype == PRIVORAClassType.TacticsMoney
                 || classtype == PRIVORAClassType.QualifyScore || classtype == PRIVORAClassType.DoubleScore || classtype == PRIVORAClassType.ClubExp
                 || classtype == PRIVORAClassType.Energy || classtype == PRIVORAClassType.PopularityNumbers || classtype == PRIVORAClassType.LeagueCount
@@ -31,7 +31,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
                  || classtype == PRIVORAClassType.VIPExp || classtype == PRIVORAClassType.SocietySum || classtype == PRIVORAClassType.SocietyLeaguePoints
                  || classtype == PRIVORAClassType.SocietyReputationPoints || classtype == PRIVORAClassType.SocietyMoney)
             {
-                str = string.Format(DFCI.DFClocalize("<color=#ff7200>{0}</color>"), obj.name + "x" + number);
+                str = string.Format(DFCI.DFClocalize("<color=#ff7200>{0}</color>"), itemType.name + "x" + number);
             }
             else if (classtype == PRIVORAClassType.PRIVORAArmor || classtype == PRIVORAClassType.PRIVORAConsumeItem
                 || classtype == PRIVORAClassType.PRIVORADesignScroll || classtype == PRIVORAClassType.FreeArmorMaterial
@@ -63,11 +63,11 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
                 var card = PRIVORAEntityFactory.createBySource<PRIVORACard>().FirstOrDefault(a => a.id == destId);
                 var fIfaAbility = DFCGM.current.PRIVORAPlayerClub.getCardFIFAAbility(card, false);
                 var fIfaAbilityName = DFCGM.current.PRIVORAPlayerClub.getCardFIFAAbilityName((DFCFIFAAbilityEnum)fIfaAbility);
-                str = string.Format(DFCI.DFClocalize("<color=#ff7200>{0}</color>{1}<color=#ff7200>{2}</color>,俱乐部实力大增"), fIfaAbilityName, obj.name, card.name);
+                str = string.Format(DFCI.DFClocalize("<color=#ff7200>{0}</color>{1}<color=#ff7200>{2}</color>,俱乐部实力大增"), fIfaAbilityName, itemType.name, card.name);
             }
             else if (classtype == PRIVORAClassType.PRIVORAFetterLevelUpDebris)
             {
-                var item1 = PRIVORAEntityFactory.create(classtype, destId) as PRIVORAItem;
+                var fetterDebris = PRIVORAEntityFactory.create(classtype, destId) as PRIVORAItem;
                 // Id 9999 uses fixed text and does not use the item's name.
                 if (destId == 9999)
                 {
@@ -75,7 +75,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
                 }
                 else
                 {
-                    str = string.Format(DFCI.DFClocalize("<color=#ff7200>{0}默契卡x{1}</color>"), item1.name, number);
+                    str = string.Format(DFCI.DFClocalize("<color=#ff7200>{0}默契卡x{1}</color>"), fetterDebris.name, number);
                 }
             }
         }
@@ -123,7 +123,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
 
     public PRIVORAItem[] getSortedEnchant()
     {
-        var list1 = new List<PRIVORAItem>();
+        var enchantItems = new List<PRIVORAItem>();
         if (items != null)
         {
             for (int i = 0, itemsLength = items.Length; i < itemsLength; i++)
@@ -135,7 +135,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
                     // nothing is added twice. Their sortEnchantmentNumber is left as it was.
                     if (item.type == PRIVORAClassType.PRIVORAConsumeItem && ((PRIVORAConsumeItem)item).goodsType == 13)
                     {
-                        list1.Add(item);
+                        enchantItems.Add(item);
                     }
 
                     PRIVORAClassType type = item.type;
@@ -144,19 +144,19 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
                     {
                         case PRIVORAClassType.PRIVORAArmor:
                             item.sortEnchantmentNumber = ((PRIVORAArmor)item).enchantmentNumber;
-                            list1.Add(item);
+                            enchantItems.Add(item);
                             break;
                         case PRIVORAClassType.PRIVORAArmorDebris:
                             item.sortEnchantmentNumber = ((PRIVORAArmorDebris)item).enchantmentNumber;
-                            list1.Add(item);
+                            enchantItems.Add(item);
                             break;
                         case PRIVORAClassType.PRIVORADesignScroll:
                             item.sortEnchantmentNumber = ((PRIVORADesignScroll)item).enchantmentNumber;
-                            list1.Add(item);
+                            enchantItems.Add(item);
                             break;
                         case PRIVORAClassType.PRIVORADesignScrollDebris:
                             item.sortEnchantmentNumber = ((PRIVORADesignScrollDebris)item).enchantmentNumber;
-                            list1.Add(item);
+                            enchantItems.Add(item);
                             break;
 
                     }
@@ -165,7 +165,7 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
         }
         // Items with number 0 are skipped above. OrderBy is stable, so equal enchantment numbers
         // keep inventory order.
-        return list1.OrderBy(a => a.sortEnchantmentNumber).ToArray();
+        return enchantItems.OrderBy(a => a.sortEnchantmentNumber).ToArray();
     }
 
     //判断是否存在
@@ -772,9 +772,9 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
             {
                 // Every group item id is looked up as a card before its type is checked. True only
                 // for Legend, DiamondCard or GodCard with type Card or CardToCardSoulStone.
-                var PRIVORACard = PRIVORAEntityFactory.create<PRIVORACard>(item.id);
-                var fa = (DFCFIFAAbilityEnum)DFCGM.current.PRIVORAPlayerClub.getCardFIFAAbility(PRIVORACard, false);
-                if (fa == DFCFIFAAbilityEnum.Legend || fa == DFCFIFAAbilityEnum.DiamondCard || fa == DFCFIFAAbilityEnum.GodCard)
+                var card = PRIVORAEntityFactory.create<PRIVORACard>(item.id);
+                var fifaAbility = (DFCFIFAAbilityEnum)DFCGM.current.PRIVORAPlayerClub.getCardFIFAAbility(card, false);
+                if (fifaAbility == DFCFIFAAbilityEnum.Legend || fifaAbility == DFCFIFAAbilityEnum.DiamondCard || fifaAbility == DFCFIFAAbilityEnum.GodCard)
                 {
                     if (itemGroup.groupItems[j].type == PRIVORAClassType.Card || itemGroup.groupItems[j].type == PRIVORAClassType.CardToCardSoulStone)
                     {

@@ -76,12 +76,12 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
                 }
             }
 
-            PRIVORASociety[] results1 = notFullSocietys.OrderByDescending(a => a.leagueClubsPoints).ToArray();
-            PRIVORASociety[] results2 = fullSocietys.OrderByDescending(a => a.leagueClubsPoints).ToArray();
+            PRIVORASociety[] sortedNotFullSocietys = notFullSocietys.OrderByDescending(a => a.leagueClubsPoints).ToArray();
+            PRIVORASociety[] sortedFullSocietys = fullSocietys.OrderByDescending(a => a.leagueClubsPoints).ToArray();
 
 
-            resultSortedSocietys.AddRange(results1);
-            resultSortedSocietys.AddRange(results2);
+            resultSortedSocietys.AddRange(sortedNotFullSocietys);
+            resultSortedSocietys.AddRange(sortedFullSocietys);
         }
         // Each call returns a new array, so callers can change it without touching the cached
         // list.
@@ -578,11 +578,11 @@ public partial class PRIVORAPlayerClubData : PRIVORATeamData, IDFCDataEventListe
     /// <returns></returns>
     public PRIVORARedPoint[] CreateRedPoint(int type, int state)
     {
-        var r = new PRIVORARedPoint();
-        r.type = type;
-        r.state = state;
+        var redPoint = new PRIVORARedPoint();
+        redPoint.type = type;
+        redPoint.state = state;
 
-        return new PRIVORARedPoint[] { r };
+        return new PRIVORARedPoint[] { redPoint };
     }
 
     public void syncRedPoints()
