@@ -209,10 +209,10 @@ public class BlockTackleAI : DribblingAI
 
     protected float DribblingSuccessRate(Baller currentBaller, Baller defender, Baller corePersionBaller, int number)
     {
-        float rate1 = 0.25f;
-        float rate2 = 0.15f;
-        float rate3 = 0.4f;
-        float rate4 = 1f;
+        float baseRate = 0.25f;
+        float firstAttemptFactor = 0.15f;
+        float secondAttemptFactor = 0.4f;
+        float laterAttemptFactor = 1f;
 
         // Both skill percents are scaled to fractions, so 20 becomes 0.2.
         float skillPassPer = currentBaller.data.skillPassPer / 100f;
@@ -224,17 +224,17 @@ public class BlockTackleAI : DribblingAI
         {
             // The first attempt in a chain uses the 0.15 factor. Example: correction 0.25, pass
             // skill 20% and steal skill 0% give 0.5 * 0.15 * 1.2 = 0.09.
-            rate = (rate1 + skillCorrectionRate) * rate2 * (1 + skillPassPer) / (1 + skillStealsPer);
+            rate = (baseRate + skillCorrectionRate) * firstAttemptFactor * (1 + skillPassPer) / (1 + skillStealsPer);
         }
         else if (number == 2)
         {
-            rate = (rate1 + skillCorrectionRate) * rate3 * (1 + skillPassPer) / (1 + skillStealsPer);
+            rate = (baseRate + skillCorrectionRate) * secondAttemptFactor * (1 + skillPassPer) / (1 + skillStealsPer);
         }
         else
         {
             // Every value of number other than 1 and 2 uses the full factor of 1, including 0 and
             // anything above 2.
-            rate = (rate1 + skillCorrectionRate) * rate4 * (1 + skillPassPer) / (1 + skillStealsPer);
+            rate = (baseRate + skillCorrectionRate) * laterAttemptFactor * (1 + skillPassPer) / (1 + skillStealsPer);
         }
 
         // A correction below -0.25 makes the product negative, so the rate is floored at zero and

@@ -118,15 +118,15 @@ public class DribblingAI : HoldingBallAI {
         // 45, up to 112.5 uses 90, up to 157.5 uses 135, beyond that the back turn; the side
         // suffix comes from the target's local x.
         if (needJoinReceiveAction(currentBaller, this.targetPos)) {
-            Vector3 dir_01 = currentBaller.transform.forward;
-            Vector3 normalized_1 = dir_01.normalized;
-            dir_01 = targetPos - currentBaller.transform.position;
-            Vector3 normalized_2 = dir_01.normalized;
-            normalized_1.y = 0f;
-            normalized_2.y = 0f;
+            Vector3 direction = currentBaller.transform.forward;
+            Vector3 facingDir = direction.normalized;
+            direction = targetPos - currentBaller.transform.position;
+            Vector3 targetDir = direction.normalized;
+            facingDir.y = 0f;
+            targetDir.y = 0f;
             bool isLeft = currentBaller.transform.InverseTransformPoint(targetPos).x < 0;
 
-            float angle = Vector3.Angle(normalized_1, normalized_2);
+            float angle = Vector3.Angle(facingDir, targetDir);
             AnimatorParam footingParam;
             if (angle <= 62.5f) {
                 footingParam = AnimatorParam.FootingSide45New;
@@ -306,10 +306,10 @@ public class DribblingAI : HoldingBallAI {
                     } else if (disToGoalMouth <= 20 && currentBaller.theOtherTeam.myTeamBestDefender != null) {
                         //离禁区20米，如果有对方后防员，并且在切入门柱范围里，只用第一人切入
                         float disBetweenTwo = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.myTeamBestDefender.transform.position);
-                        Vector3 dir_2 = new Vector3(0, 0, sign * 52.5f) - base.transform.position;
-                        Vector3 dir_3 = currentBaller.theOtherTeam.myTeamBestDefender.transform.position - base.transform.position;
-                        float angle_2 = Vector3.Angle(dir_2.normalized, dir_3.normalized);
-                        if (disBetweenTwo > 5 && angle_2 > 60) {
+                        Vector3 toGoalLine = new Vector3(0, 0, sign * 52.5f) - base.transform.position;
+                        Vector3 toBestDefender = currentBaller.theOtherTeam.myTeamBestDefender.transform.position - base.transform.position;
+                        float bestDefenderAngle = Vector3.Angle(toGoalLine.normalized, toBestDefender.normalized);
+                        if (disBetweenTwo > 5 && bestDefenderAngle > 60) {
                             this.isCutIn = true;
                         }
                     }
@@ -463,9 +463,9 @@ public class DribblingAI : HoldingBallAI {
             //2.在合法角度范围60度之内
             //3.以上满足才能真正进入夺取区域夺取逻辑
             float distance = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, defender.transform.position);
-            Vector3 dir_1 = currentBaller.theOtherTeam.goalmouthCenterPoint - currentBaller.transform.position;
-            Vector3 dir_2 = defender.transform.position - currentBaller.transform.position;
-            float angle = Vector3.Angle(dir_1.normalized, dir_2.normalized);
+            Vector3 toGoal = currentBaller.theOtherTeam.goalmouthCenterPoint - currentBaller.transform.position;
+            Vector3 toDefender = defender.transform.position - currentBaller.transform.position;
+            float angle = Vector3.Angle(toGoal.normalized, toDefender.normalized);
             bool isEffection = false;
 
             // The first block needs only distance within 3 m; later blocks also need the defender
@@ -532,9 +532,9 @@ public class DribblingAI : HoldingBallAI {
         if (!isNearBound) return true;
         if (isNearBound && defender != null) {
             float distance = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, defender.transform.position);
-            Vector3 dir_1 = currentBaller.theOtherTeam.goalmouthCenterPoint - currentBaller.transform.position;
-            Vector3 dir_2 = defender.transform.position - currentBaller.transform.position;
-            float angle = Vector3.Angle(dir_1.normalized, dir_2.normalized);
+            Vector3 toGoal = currentBaller.theOtherTeam.goalmouthCenterPoint - currentBaller.transform.position;
+            Vector3 toDefender = defender.transform.position - currentBaller.transform.position;
+            float angle = Vector3.Angle(toGoal.normalized, toDefender.normalized);
             if (distance <= maxBlockDistance && Mathf.Abs(angle) <= angle_Max_StrongBlockTackle) {
                 return true;
             }
@@ -661,9 +661,9 @@ public class DribblingAI : HoldingBallAI {
                     Baller tempBaller = currentBaller.theOtherTeam.ballers[i];
                     //不是守门员，并且在前面并且角度范围不超过60°
                     if (tempBaller.formationPosInfo.cardPosition != CardPostion.GK) {
-                        Vector3 dir_1 = currentBaller.theOtherTeam.goalmouthCenterPoint - currentBaller.transform.position;
-                        Vector3 dir_2 = tempBaller.transform.position - currentBaller.transform.position;
-                        float angle = Vector3.Angle(dir_1.normalized, dir_2.normalized);
+                        Vector3 toGoal = currentBaller.theOtherTeam.goalmouthCenterPoint - currentBaller.transform.position;
+                        Vector3 toOpponent = tempBaller.transform.position - currentBaller.transform.position;
+                        float angle = Vector3.Angle(toGoal.normalized, toOpponent.normalized);
                         if (
                             Mathf.Abs(tempBaller.transform.position.z) > Mathf.Abs(currentBaller.transform.position.z)
                             && Mathf.Abs(angle) <= 60) {
@@ -778,10 +778,10 @@ public class DribblingAI : HoldingBallAI {
     }
 
     protected virtual Vector3 generateNewPoint(float xOffsetAngle, float yOffsetAngle, float distance) {
-        Quaternion q = Quaternion.Euler(transform.rotation.eulerAngles.x + xOffsetAngle,
+        Quaternion aroundFacingRot = Quaternion.Euler(transform.rotation.eulerAngles.x + xOffsetAngle,
                                         transform.rotation.eulerAngles.y + yOffsetAngle,
                                         transform.rotation.eulerAngles.z);
-        Vector3 newPos = transform.position + q * Vector3.forward * distance;
+        Vector3 newPos = transform.position + aroundFacingRot * Vector3.forward * distance;
         // y is forced non-negative so the point is never below the ground.
         newPos = new Vector3(newPos.x, Mathf.Abs(newPos.y), newPos.z);
         return newPos;

@@ -222,12 +222,12 @@ public class DribblingAIForDownPassCenter : HoldingBallAI
     {
         if (!currentBaller.canDribblingTurn()) return false;
         Vector3 toForward = currentBaller.transform.forward.normalized;
-        Vector3 toB = (newPositionForBall - currentBaller.transform.position).normalized;
+        Vector3 toBall = (newPositionForBall - currentBaller.transform.position).normalized;
         toForward.y = 0;
-        toB.y = 0;
+        toBall.y = 0;
         // The ball needs a receive turn only when it lies 45 degrees or more off the player's
         // facing on the ground plane.
-        if (Vector3.Angle(toForward, toB) < 45)
+        if (Vector3.Angle(toForward, toBall) < 45)
         {
             return false;
         }

@@ -405,12 +405,12 @@ public class DribblingAIForLongPassBall : HoldingBallAI
         var direction = currentBaller.team.attackForward.z;
         // Teammates with the same card position, sorted by formation x. The carrier's slot is
         // found by matching x and stays 0 when no x matches.
-        Baller[] Sranker = currentBaller.team.ballers.Where(a => a.formationPosInfo.cardPosition == currentBaller.formationPosInfo.cardPosition).OrderBy(a=>a.tableFormationPosition.x).ToArray();
-        int count = Sranker.Length;
+        Baller[] samePositionBallers = currentBaller.team.ballers.Where(a => a.formationPosInfo.cardPosition == currentBaller.formationPosInfo.cardPosition).OrderBy(a=>a.tableFormationPosition.x).ToArray();
+        int count = samePositionBallers.Length;
         int index = 0;
-        for (int i = 0; i < Sranker.Length; i++)
+        for (int i = 0; i < samePositionBallers.Length; i++)
         {
-            if (currentBaller.tableFormationPosition.x == Sranker[i].tableFormationPosition.x)
+            if (currentBaller.tableFormationPosition.x == samePositionBallers[i].tableFormationPosition.x)
             {
                 index = i;
                 break;
@@ -450,21 +450,21 @@ public class DribblingAIForLongPassBall : HoldingBallAI
         {
             // Wide roles use thirds of the attack width. Left roles take the first third, right
             // roles the last.
-            var intervalx2 = ((currentBaller.attackScope.X2 - currentBaller.attackScope.X1) / 3f);
-            float x21 = currentBaller.attackScope.X1 * direction + intervalx2 * 2f * direction;
-            float x22 = currentBaller.attackScope.X1 * direction + intervalx2 * 3f * direction;
+            var thirdWidth = ((currentBaller.attackScope.X2 - currentBaller.attackScope.X1) / 3f);
+            float wideMinX = currentBaller.attackScope.X1 * direction + thirdWidth * 2f * direction;
+            float wideMaxX = currentBaller.attackScope.X1 * direction + thirdWidth * 3f * direction;
             if (currentBaller.formationPosInfo.cardPosition == CardPostion.LB ||
                 currentBaller.formationPosInfo.cardPosition == CardPostion.LM ||
                 currentBaller.formationPosInfo.cardPosition == CardPostion.LW)
             {
-                x21 = currentBaller.attackScope.X1 * direction;
-                x22 = currentBaller.attackScope.X1 * direction + intervalx2 * 1f * direction;
+                wideMinX = currentBaller.attackScope.X1 * direction;
+                wideMaxX = currentBaller.attackScope.X1 * direction + thirdWidth * 1f * direction;
             }else{
-                x21 = currentBaller.attackScope.X1 * direction + intervalx2 * 2f * direction;
-                x22 = currentBaller.attackScope.X1 * direction + intervalx2 * 3f * direction;
+                wideMinX = currentBaller.attackScope.X1 * direction + thirdWidth * 2f * direction;
+                wideMaxX = currentBaller.attackScope.X1 * direction + thirdWidth * 3f * direction;
             }
 
-            x = UnityEngine.Random.Range(x21, x22);
+            x = UnityEngine.Random.Range(wideMinX, wideMaxX);
             // Wide roles push 20 forward but stop 4 short of the end. Example: len 52.5, z 40,
             // sign 1 gives min(60, 48.5) = 48.5.
             z = Mathf.Min((currentBaller.transform.position.z + sqr_stop_distance * sign) * sign, (len - 4f)) * sign;
@@ -520,15 +520,15 @@ public class DribblingAIForLongPassBall : HoldingBallAI
     {
         // 是否是冲刺
         bool isSprint = true;
-        var value = caculateHoldingBallerHP(currentBaller);
+        var holderCost = caculateHoldingBallerHP(currentBaller);
 
-        var value2 = caculateDefenderBallerHP(currentBaller);
-        currentBaller.consumeEnergy(value, isSprint);
+        var defenderCost = caculateDefenderBallerHP(currentBaller);
+        currentBaller.consumeEnergy(holderCost, isSprint);
         var defender = currentBaller.lastDefenseBaller;
         // Unity's bool conversion also skips a destroyed defender.
         if ((bool)defender)
         {
-            defender.consumeEnergy(value2, isSprint);
+            defender.consumeEnergy(defenderCost, isSprint);
         }
     }
 

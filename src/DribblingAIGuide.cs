@@ -322,23 +322,23 @@ public class DribblingAIGuide : HoldingBallAI
         Baller[] ballers = currentBaller.team.ballers.Where(a => a.formationPosInfo.cardPosition == currentBaller.formationPosInfo.cardPosition).OrderBy(a => a.tableFormationPosition.x).ToArray();
 
         int countSameTypePlayers = ballers.Length;
-        int p = 0;
+        int slotIndex = 0;
 
         for (int i = 0; i < ballers.Length; i++)
         {
             if (currentBaller.tableFormationPosition.x == ballers[i].tableFormationPosition.x)
             {
-                p = i;
+                slotIndex = i;
                 break;
             }
         }
 
         // Splits the attack scope width evenly among teammates of the same card position, ordered
-        // by formation x. Slot p is this player's share. For example, a width of 30 with 3 players
-        // gives 10 per slot, and p = 1 covers X1+10 to X1+20.
+        // by formation x. slotIndex is this player's share. For example, a width of 30 with 3 players
+        // gives 10 per slot, and slotIndex = 1 covers X1+10 to X1+20.
         float barrierWidth = (currentBaller.attackScope.X2 - currentBaller.attackScope.X1) / countSameTypePlayers * dir;
-        float barrierX1 = currentBaller.attackScope.X1 * dir + barrierWidth * p;
-        distanceX = currentBaller.attackScope.X1 * dir + barrierWidth * (p + 1);
+        float barrierX1 = currentBaller.attackScope.X1 * dir + barrierWidth * slotIndex;
+        distanceX = currentBaller.attackScope.X1 * dir + barrierWidth * (slotIndex + 1);
 
         float randomX = UnityEngine.Random.Range(barrierX1, distanceX);
         float currentZ = (currentBaller.attackScope.Y1 + 55.384617f) * dir;
@@ -391,9 +391,9 @@ public class DribblingAIGuide : HoldingBallAI
 
     protected virtual Vector3 getTempTarget(Baller currentBaller, Vector3 target)
     {
-        float v = (target - currentBaller.transform.position).magnitude;
-        float x = Mathf.Sin(trunAngle / 180f * Mathf.PI) * v;
-        float z = Mathf.Cos(trunAngle / 180f * Mathf.PI) * v;
+        float targetDistance = (target - currentBaller.transform.position).magnitude;
+        float x = Mathf.Sin(trunAngle / 180f * Mathf.PI) * targetDistance;
+        float z = Mathf.Cos(trunAngle / 180f * Mathf.PI) * targetDistance;
 
         Vector3 deltaPos = new Vector3(x, 0, z);
         // The result is always a point 5 units away in the player's local frame, turned by
