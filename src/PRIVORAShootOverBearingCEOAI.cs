@@ -264,8 +264,8 @@ using System.Linq;
             tempObj.transform.rotation = currentBaller.transform.rotation;
             tempObj.transform.position = currentBaller.transform.position;
 
-            Quaternion q1 = Quaternion.Euler(tempObj.transform.rotation.eulerAngles.x + xOffsetAngle, tempObj.transform.rotation.eulerAngles.y + yOffsetAngle, tempObj.transform.rotation.eulerAngles.z);
-            Vector3 newTargetPos = tempObj.transform.position + q1 * Vector3.forward * distance;
+            Quaternion aroundFacingRot = Quaternion.Euler(tempObj.transform.rotation.eulerAngles.x + xOffsetAngle, tempObj.transform.rotation.eulerAngles.y + yOffsetAngle, tempObj.transform.rotation.eulerAngles.z);
+            Vector3 newTargetPos = tempObj.transform.position + aroundFacingRot * Vector3.forward * distance;
             // Taking the absolute value of y keeps the point from falling below the ground; the
             // caller then overrides y to 0.28 anyway.
             newTargetPos = new Vector3(newTargetPos.x, Mathf.Abs(newTargetPos.y), newTargetPos.z);

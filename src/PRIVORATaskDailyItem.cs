@@ -169,11 +169,11 @@ public class PRIVORATaskDailyItem : PRIVORAMaskBehaviour
             if (rewardGroupImage1_ == null)
             {
                 var images1 = this.transform.GetComponentsInChildren<Image>(true);
-                foreach (var edit1 in images1)
+                foreach (var childImage in images1)
                 {
-                    if (edit1.gameObject.name.Equals("TaskDailyAward1Image"))//根据名称查找图片
+                    if (childImage.gameObject.name.Equals("TaskDailyAward1Image"))//根据名称查找图片
                     {
-                        rewardGroupImage1_ = edit1;
+                        rewardGroupImage1_ = childImage;
                         break;
                     }
                 }
