@@ -45,8 +45,7 @@ public class BlockTackleAI : DribblingAI
 
     protected override bool think(Baller currentBaller)
     {
-        bool flag = currentBaller.isDribblingThinkOK && currentBaller.blockTackleRandomNumber == 1;
-        return flag;
+        return currentBaller.isDribblingThinkOK && currentBaller.blockTackleRandomNumber == 1;
     }
 
     protected override IEnumerator execute(Baller currentBaller)

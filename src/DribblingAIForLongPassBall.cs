@@ -543,8 +543,7 @@ public class DribblingAIForLongPassBall : HoldingBallAI
 		// carrier's. Example: compete 50 costs 4.
 		float c = defender.dataRevise.compete;
 		float a = 0.08f;
-        var value = c * a;
-        return value;
+        return c * a;
     }
 
     virtual protected float caculateDefenderBallerHP(Baller currentBaller)
@@ -556,8 +555,7 @@ public class DribblingAIForLongPassBall : HoldingBallAI
         }
 		float c = attackBaller.dataRevise.compete;
 		float a = 0.08f;
-        var value = c * a;
-        return value;
+        return c * a;
     }
 
     virtual protected Vector3 generateNewPoint(float xOffsetAngle, float yOffsetAngle, float distance)
