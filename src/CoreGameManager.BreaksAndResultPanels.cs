@@ -113,7 +113,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         StartCoroutine(kickOff(GM.current.playerClub.pvp_kickoffteam));
     }
 
-#if false // lesser copy of kickOff: the built one is in CoreGameManager.11.cs
+#if false // lesser copy of kickOff: the built one is in CoreGameManager.KickOffAndLongPassDrill.cs
     /// <summary>
     /// 开球的顺序如下： 
     /// 1：重置球员和球的位置，以及做开球前的准备

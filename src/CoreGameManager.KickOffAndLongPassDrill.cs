@@ -146,7 +146,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 
         yield return new WaitForEndOfFrame();
     }
-#if false // lesser copy of resetLongPassBallGame: the built one is in CoreGameManager.4.cs
+#if false // lesser copy of resetLongPassBallGame: the built one is in CoreGameManager.DrillResetsAndGameStart.cs
     public void resetLongPassBallGame()
     {
         // Only the first teamA baller and the second teamB baller get the new curve: 0.1, 0, 3, 3,
@@ -404,7 +404,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
             matchState = MatchState.Normal;
         }
     }
-#if false // lesser copy of initpvpballerpos: the built one is in CoreGameManager.8.cs
+#if false // lesser copy of initpvpballerpos: the built one is in CoreGameManager.AIAndCameras.cs
     public void initpvpballerpos()
     {
         if (GM.current.playerClub.pvpState == "runasclient")
