@@ -8,23 +8,23 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 {
     public void addBuffsOneBuffWrapper(Baller currentBaller, Baller nextBaller, BUFFWrapper buffWrapper, CardSkill cardSkill, bool showEffect, bool preInit, bool needFoundSkillEffect)
 	{
-		Baller[] array = this.getBuffBallers(currentBaller, nextBaller, buffWrapper, cardSkill);
-		if (array != null)
+		Baller[] buffBallers = this.getBuffBallers(currentBaller, nextBaller, buffWrapper, cardSkill);
+		if (buffBallers != null)
 		{
-			bool flag = false;
+			bool skillFound = false;
 			if (needFoundSkillEffect)
 			{
-				flag = currentBaller.foundSkill(cardSkill);
+				skillFound = currentBaller.foundSkill(cardSkill);
 			}
-			if (flag)
+			if (skillFound)
 			{
 				if (showEffect)
 				{
-					int num = int.Parse(cardSkill.fxId);
+					int fxId = int.Parse(cardSkill.fxId);
 					currentBaller.addSkillEffect(currentBaller, cardSkill);
 				}
 			}
-			foreach (Baller baller in array)
+			foreach (Baller baller in buffBallers)
 			{
 				if (baller == currentBaller)
 				{
@@ -65,13 +65,13 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 											// The gain is a percentage of current energy. Example:
 											// normalEnergyAddPer 10 on energy 200 gives +20, and a
 											// negative percentage drains energy instead.
-											float num2 = baller.data.normalEnergyAddPer / 100f * baller.data.energy;
+											float energyGain = baller.data.normalEnergyAddPer / 100f * baller.data.energy;
 											BloodChangeType bloodChangeType = BloodChangeType.ADD;
-											if (num2 < 0f)
+											if (energyGain < 0f)
 											{
 												bloodChangeType = BloodChangeType.DECREASE;
 											}
-											baller.modifyEnergy(bloodChangeType, num2, false);
+											baller.modifyEnergy(bloodChangeType, energyGain, false);
 										}
 									}
 								}
@@ -80,27 +80,27 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 							{
 								// Property 28 shifts both current and max energy by
 								// scoreExtraDemand, so the bar's fill keeps its absolute gap.
-								float num3 = baller.data.scoreExtraDemand;
-								BloodChangeType bloodChangeType2 = BloodChangeType.ADD;
-								if (num3 < 0f)
+								float extraDemand = baller.data.scoreExtraDemand;
+								BloodChangeType bloodChangeType = BloodChangeType.ADD;
+								if (extraDemand < 0f)
 								{
-									bloodChangeType2 = BloodChangeType.DECREASE;
+									bloodChangeType = BloodChangeType.DECREASE;
 								}
-								baller.modifyEnergy(bloodChangeType2, num3, false);
-								baller.modifyMaxEnergy(num3);
+								baller.modifyEnergy(bloodChangeType, extraDemand, false);
+								baller.modifyMaxEnergy(extraDemand);
 							}
 						}
 						else
 						{
-							float num4 = baller.data.energyAdd;
-							BloodChangeType bloodChangeType3 = BloodChangeType.ADD;
+							float energyAdd = baller.data.energyAdd;
+							BloodChangeType bloodChangeType = BloodChangeType.ADD;
 							// For property 21 the direction comes from the buff's isMinus flag,
 							// not from the sign of energyAdd.
 							if (buffWrapper.buff.isMinus)
 							{
-								bloodChangeType3 = BloodChangeType.DECREASE;
+								bloodChangeType = BloodChangeType.DECREASE;
 							}
-							baller.modifyEnergy(bloodChangeType3, num4, false);
+							baller.modifyEnergy(bloodChangeType, energyAdd, false);
 						}
 					}
 				}
@@ -126,28 +126,28 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				list.Add(buffwrapper);
 			}
 		}
-		Baller[] array = this.getBuffBallers(currentBaller, nextBaller, buffWrapper, cardSkill);
-		if (array != null)
+		Baller[] buffBallers = this.getBuffBallers(currentBaller, nextBaller, buffWrapper, cardSkill);
+		if (buffBallers != null)
 		{
-			bool flag = false;
+			bool skillFound = false;
 			if (needFoundSkillEffect)
 			{
-				flag = currentBaller.foundSkill(cardSkill);
+				skillFound = currentBaller.foundSkill(cardSkill);
 			}
-			if (flag)
+			if (skillFound)
 			{
 				if (showEffect)
 				{
 					currentBaller.addSkillEffect(currentBaller, cardSkill);
 				}
 			}
-			foreach (Baller baller in array)
+			foreach (Baller baller in buffBallers)
 			{
 				if (baller == currentBaller)
 				{
 					// The caster gets no separate buff effect when the skill effect was already
 					// shown on it.
-					if (!flag)
+					if (!skillFound)
 					{
 						if (showEffect)
 						{
@@ -161,37 +161,37 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				}
 				if (!preInit)
 				{
-					BUFFWrapper[] array3 = list.ToArray();
-					for (int j = 0; j < array3.Length; j++)
+					BUFFWrapper[] expandedWrappers = list.ToArray();
+					for (int j = 0; j < expandedWrappers.Length; j++)
 					{
-						BUFFWrapper buffwrapper2 = array3[j];
-						baller.addBuff(buffwrapper2.clone());
+						BUFFWrapper expandedWrapper = expandedWrappers[j];
+						baller.addBuff(expandedWrapper.clone());
 						baller.showBuffFlyingText(buffWrapper);
 						// The energy switch reads the original wrapper, whose id is 20 only when
 						// Buff is copied by value. This switch also runs once per expanded buff.
-						int cardPropertyId2 = buffWrapper.buff.cardPropertyId;
-						if (cardPropertyId2 != 21)
+						int originalPropertyId = buffWrapper.buff.cardPropertyId;
+						if (originalPropertyId != 21)
 						{
-							if (cardPropertyId2 == 64)
+							if (originalPropertyId == 64)
 							{
-								float num = baller.data.normalEnergyAddPer / 100f * baller.data.energy;
+								float energyGain = baller.data.normalEnergyAddPer / 100f * baller.data.energy;
 								BloodChangeType bloodChangeType = BloodChangeType.ADD;
-								if (num < 0f)
+								if (energyGain < 0f)
 								{
 									bloodChangeType = BloodChangeType.DECREASE;
 								}
-								baller.modifyEnergy(bloodChangeType, num, true);
+								baller.modifyEnergy(bloodChangeType, energyGain, true);
 							}
 						}
 						else
 						{
-							float num2 = baller.data.energyAdd;
-							BloodChangeType bloodChangeType2 = BloodChangeType.ADD;
-							if (num2 < 0f)
+							float energyAdd = baller.data.energyAdd;
+							BloodChangeType bloodChangeType = BloodChangeType.ADD;
+							if (energyAdd < 0f)
 							{
-								bloodChangeType2 = BloodChangeType.DECREASE;
+								bloodChangeType = BloodChangeType.DECREASE;
 							}
-							baller.modifyEnergy(bloodChangeType2, num2, true);
+							baller.modifyEnergy(bloodChangeType, energyAdd, true);
 						}
 					}
 				}
@@ -249,12 +249,12 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 			// other team), B the selector group, CC the selector. Example: 2104 gives 2, 1, 4, all
 			// non-goalkeepers of the other team. An out-of-range code is only logged, then decoded
 			// anyway.
-			int num = buffWrapper.target / 1000;
-			int num2 = buffWrapper.target % 1000 / 100;
+			int side = buffWrapper.target / 1000;
+			int selectorGroup = buffWrapper.target % 1000 / 100;
 			int num3 = buffWrapper.target % 1000 % 100;
-			if (num == 1)
+			if (side == 1)
 			{
-				if (num2 == 1)
+				if (selectorGroup == 1)
 				{
 					if (num3 == 1)
 					{
@@ -267,10 +267,10 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 					{
 						if (lastHoldingBaller != null)
 						{
-							List<Baller> list2 = currentBaller.team.findNearbyBallers(lastHoldingBaller.transform.position);
+							List<Baller> nearbyTeammates = currentBaller.team.findNearbyBallers(lastHoldingBaller.transform.position);
 							// Index 1 skips the first entry of the nearby list, and it assumes at
 							// least two ballers are returned.
-							list.Add(list2[1]);
+							list.Add(nearbyTeammates[1]);
 						}
 					}
 					else if (num3 == 3)
@@ -304,7 +304,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 						select a);
 					}
 				}
-				else if (num2 == 2)
+				else if (selectorGroup == 2)
 				{
 					if (num3 == 1)
 					{
@@ -333,7 +333,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 						Debug.LogError(string.Format("CoreGameManager::getBuffBallers: buff({0}) in SkillData({1})'s value error!", buffWrapper.buff.id, cardSkill.id));
 					}
 				}
-				else if (num2 == 3)
+				else if (selectorGroup == 3)
 				{
 					if (num3 < 1 || num3 > 12)
 					{
@@ -343,17 +343,17 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 					where (int)a.data.footballerPosition1 == num3
 					select a);
 				}
-				else if (num2 == 4)
+				else if (selectorGroup == 4)
 				{
 					// The radius digits are squared before the call, so code 1405 passes 25 as the
 					// upper bound.
-					List<Baller> list3 = currentBaller.team.findNearbyBallers(currentBaller.transform.position, 0f, (float)(num3 * num3));
-					list.AddRange(list3);
+					List<Baller> teammatesInRadius = currentBaller.team.findNearbyBallers(currentBaller.transform.position, 0f, (float)(num3 * num3));
+					list.AddRange(teammatesInRadius);
 				}
 			}
-			else if (num == 2)
+			else if (side == 2)
 			{
-				if (num2 == 1)
+				if (selectorGroup == 1)
 				{
 					if (num3 == 1)
 					{
@@ -380,8 +380,8 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 					{
 						if (lastHoldingBaller != null)
 						{
-							List<Baller> list4 = currentBaller.theOtherTeam.findNearbyBallers(lastHoldingBaller.transform.position);
-							list.Add(list4[1]);
+							List<Baller> nearbyOpponents = currentBaller.theOtherTeam.findNearbyBallers(lastHoldingBaller.transform.position);
+							list.Add(nearbyOpponents[1]);
 						}
 					}
 					else if (num3 == 3)
@@ -408,7 +408,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 						}
 					}
 				}
-				else if (num2 == 2)
+				else if (selectorGroup == 2)
 				{
 					if (num3 == 1)
 					{
@@ -437,7 +437,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 						Debug.LogError(string.Format("CoreGameManager::getBuffBallers: buff({0}) in SkillData({1})'s value error!", buffWrapper.buff.id, cardSkill.id));
 					}
 				}
-				else if (num2 == 3)
+				else if (selectorGroup == 3)
 				{
 					if (num3 < 1 || num3 > 12)
 					{
@@ -447,10 +447,10 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 					where (int)a.data.footballerPosition1 == num3
 					select a);
 				}
-				else if (num2 == 4)
+				else if (selectorGroup == 4)
 				{
-					List<Baller> list5 = currentBaller.theOtherTeam.findNearbyBallers(currentBaller.transform.position, 0f, (float)(num3 * num3));
-					list.AddRange(list5);
+					List<Baller> opponentsInRadius = currentBaller.theOtherTeam.findNearbyBallers(currentBaller.transform.position, 0f, (float)(num3 * num3));
+					list.AddRange(opponentsInRadius);
 				}
 			}
 			else
@@ -492,22 +492,22 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
     {
         foreach (KeyValuePair<string, ArrayList> keyValuePair in this.gameObjectPool)
         {
-            foreach (object obj in keyValuePair.Value)
+            foreach (object entry in keyValuePair.Value)
             {
-                GameObject gameObject = (GameObject)obj;
+                GameObject pooledObject = (GameObject)entry;
                 // Unity's overloaded == treats destroyed objects as null, so pooled entries
                 // destroyed elsewhere are skipped.
-                if (!(gameObject == null))
+                if (!(pooledObject == null))
                 {
                     // Self-timed effects and score flying texts are left active so they can finish
                     // on their own.
-                    if (!gameObject.gameObject.GetComponent<CCFXAutoTime>())
+                    if (!pooledObject.gameObject.GetComponent<CCFXAutoTime>())
                     {
-                        if (!gameObject.gameObject.GetComponent<OtherTeamShootScoreFlyingText>())
+                        if (!pooledObject.gameObject.GetComponent<OtherTeamShootScoreFlyingText>())
                         {
-                            if (gameObject.gameObject.activeSelf)
+                            if (pooledObject.gameObject.activeSelf)
                             {
-                                gameObject.gameObject.SetActive(false);
+                                pooledObject.gameObject.SetActive(false);
                             }
                         }
                     }
@@ -521,16 +521,16 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 		GameObject prefab = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Skill_Effect/NewSkill/Active_Skill/" + fxId);
 		// The pool key must match Unity's instantiated name, "<fxId>(Clone)", so popped objects
 		// are matched to their prefab.
-		GameObject gameObject = GM.current.objectPool.pop(fxId + "(Clone)", prefab, transform);
-		CCFXAutoTime anyComponent = gameObject.transform.GetAnyComponent<CCFXAutoTime>();
-		if (anyComponent != null)
+		GameObject effect = GM.current.objectPool.pop(fxId + "(Clone)", prefab, transform);
+		CCFXAutoTime autoTime = effect.transform.GetAnyComponent<CCFXAutoTime>();
+		if (autoTime != null)
 		{
 			// Resetting the elapsed time restarts the timer on a reused pooled effect. Without it,
 			// the effect could end right away.
-			anyComponent.currentElapsedTime = 0f;
-			anyComponent.Init_Start();
+			autoTime.currentElapsedTime = 0f;
+			autoTime.Init_Start();
 		}
-		return gameObject;
+		return effect;
 	}
 
 	public void removeSkillEffect(Transform transform)
@@ -646,22 +646,22 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
     {
         // The flight starts from the ball's position after the delay, not at the time of the call.
         yield return new WaitForSeconds(time);
-        Transform transform;
+        Transform viaTransform;
         // When the selected (player-controlled) baller holds the ball, the flight goes via its own goalkeeper instead
         // of the holder.
         if (this.possessingBaller == CoreGameManager.current.selectedBaller)
         {
-            transform = CoreGameManager.current.selectedBaller.team.GKBaller.transform;
+            viaTransform = CoreGameManager.current.selectedBaller.team.GKBaller.transform;
         }
         else
         {
-            transform = this.possessingBaller.transform;
+            viaTransform = this.possessingBaller.transform;
         }
         Vector3 direction;
         // The end point lies 500 units ahead of the goalkeeper along the attack direction.
         direction = (CoreGameManager.current.selectedBaller.team.attackForward) * 500;
-        Vector3 vector = direction + CoreGameManager.current.selectedBaller.team.GKBaller.transform.position;
-        CCBallFlyWay ccballFlyWay = new CCBallFlyWay(CoreGameManager.current.football.transform.position, transform.position, vector, BallParabolaType.KICK, duration, false, true);
+        Vector3 endPoint = direction + CoreGameManager.current.selectedBaller.team.GKBaller.transform.position;
+        CCBallFlyWay ccballFlyWay = new CCBallFlyWay(CoreGameManager.current.football.transform.position, viaTransform.position, endPoint, BallParabolaType.KICK, duration, false, true);
         CoreGameManager.current.football.setNumericalAnim(ccballFlyWay);
         // Waits out the flight so the listeners are cleared only once the animation has stopped.
         while (CoreGameManager.current.football.numericalAnim.isRunning)
@@ -714,23 +714,23 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         {
             return false;
         }
-        // Sorting is by distance to each opponent's own goal, so array[0] is the deepest outfield
+        // Sorting is by distance to each opponent's own goal, so defenders[0] is the deepest outfield
         // defender. This needs at least one non-goalkeeper opponent.
-        Baller[] array = (from a in b.theOtherTeam.ballers
+        Baller[] defenders = (from a in b.theOtherTeam.ballers
         where a.positionType != CardPostionMini.GK
         orderby Mathf.Abs(a.team.goalmouthCenterPoint.z - a.transform.position.z)
         select a).ToArray<Baller>();
-        float num = Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z - b.transform.position.z);
-        float num2 = Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z - array[0].transform.position.z);
+        float ballerToGoal = Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z - b.transform.position.z);
+        float lastDefenderToGoal = Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z - defenders[0].transform.position.z);
         // These sign values are truncated floats, so z = 0 gives NaN. Only the baller's sign and
-        // b2 are compared.
-        int b2 = (int)(b.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z));
-        float num3 = Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z - this.football.transform.position.z);
-        int num4 = (int)(CoreGameManager.current.football.transform.position.z / Mathf.Abs(CoreGameManager.current.football.transform.position.z));
-        int num5 = (int)(b.transform.position.z / Mathf.Abs(b.transform.position.z));
+        // goalSide are compared.
+        int goalSide = (int)(b.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z));
+        float ballToGoal = Mathf.Abs(b.theOtherTeam.goalmouthCenterPoint.z - this.football.transform.position.z);
+        int ballSide = (int)(CoreGameManager.current.football.transform.position.z / Mathf.Abs(CoreGameManager.current.football.transform.position.z));
+        int ballerSide = (int)(b.transform.position.z / Mathf.Abs(b.transform.position.z));
         // Offside means in the opponent's half and closer to their goal than both the last
         // defender and the ball.
-        return num5 == b2 && num < num2 && num < num3;
+        return ballerSide == goalSide && ballerToGoal < lastDefenderToGoal && ballerToGoal < ballToGoal;
     }
 
     public Vector3 generatePointByDirection(Vector3 initPoint, Vector3 direction, float angle, float length)
@@ -738,12 +738,12 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         // Converts degrees to radians, then rotates the scaled direction about the y axis in the
         // x-z plane. Example: direction (1,0,0), angle 90, length 2 gives (0,0,2) from initPoint.
         // The y value of direction is dropped.
-        float num = angle * 0.0174532924f;
+        float radians = angle * Mathf.Deg2Rad;
         direction *= length;
-        float x = direction.x * Mathf.Cos(num) - direction.z * Mathf.Sin(num);
-        float z = direction.x * Mathf.Sin(num) + direction.z * Mathf.Cos(num);
-        Vector3 b = new Vector3(x, 0f, z);
-        return initPoint + b;
+        float x = direction.x * Mathf.Cos(radians) - direction.z * Mathf.Sin(radians);
+        float z = direction.x * Mathf.Sin(radians) + direction.z * Mathf.Cos(radians);
+        Vector3 offset = new Vector3(x, 0f, z);
+        return initPoint + offset;
     }
 
 }
