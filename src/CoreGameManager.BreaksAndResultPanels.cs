@@ -95,14 +95,14 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             // Indices run over both teams as 0 to 21. Team B's holder is offset by 11, and the
             // defender is offset when the holder is on team A. For example, team B slot 9 becomes
             // 20.
-            int a, d;
-            a = lastHoldingBaller.index;
+            int holderIndex, defenderIndex;
+            holderIndex = lastHoldingBaller.index;
             if (lastHoldingBaller.team == this.teamB)
-                a += 11;
+                holderIndex += 11;
 
-            d = lastHoldingBaller.lastDefenseBaller.index;
+            defenderIndex = lastHoldingBaller.lastDefenseBaller.index;
             if (lastHoldingBaller.team == this.teamA)
-                d += 11;
+                defenderIndex += 11;
         }
     }
     //服务器开球
@@ -887,19 +887,19 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_MatchResultPanel_ getcenterUi_Match_MatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_MatchResultPanel_>();
-        getcenterUi_Match_MatchResultPanel_.showPanel();
-        if (flag)
+        CenterUi_Match_MatchResultPanel_ resultPanel = CMM.current.ui.show<CenterUi_Match_MatchResultPanel_>();
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             // The wait ends 0.5 seconds before the clip does. If there is no clip, a fixed
             // 3-second wait is used.
@@ -923,19 +923,19 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_TopspeedMatchResultPanel_ getcenterUi_Match_TopspeedMatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_TopspeedMatchResultPanel_>();
-        getcenterUi_Match_TopspeedMatchResultPanel_.showPanel();
-        if (flag)
+        CenterUi_Match_TopspeedMatchResultPanel_ resultPanel = CMM.current.ui.show<CenterUi_Match_TopspeedMatchResultPanel_>();
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -957,19 +957,19 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_YoungCupMatchResultPanel_ getcenterUi_Match_YoungCupMatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_YoungCupMatchResultPanel_>();
-        getcenterUi_Match_YoungCupMatchResultPanel_.showPanel();
-        if (flag)
+        CenterUi_Match_YoungCupMatchResultPanel_ resultPanel = CMM.current.ui.show<CenterUi_Match_YoungCupMatchResultPanel_>();
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1009,8 +1009,8 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        CenterUi_Match_LeagueMatchResultPanel_ getcenterUi_Match_LeagueMatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_LeagueMatchResultPanel_>();
-        getcenterUi_Match_LeagueMatchResultPanel_.showPanel();
+        CenterUi_Match_LeagueMatchResultPanel_ resultPanel = CMM.current.ui.show<CenterUi_Match_LeagueMatchResultPanel_>();
+        resultPanel.showPanel();
     }
 
     public void startPopListQualifyingResultPanel()
@@ -1025,20 +1025,20 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_QualifyingMatchResultPanel_ getcenterUi_Match_QualifyingMatchResultPanel_ =
+        CenterUi_Match_QualifyingMatchResultPanel_ resultPanel =
             CMM.current.ui.show<CenterUi_Match_QualifyingMatchResultPanel_>();
-        getcenterUi_Match_QualifyingMatchResultPanel_.showPanel();
-        if (flag)
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1060,19 +1060,19 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_PataMatchResultPanel_ getcenterUi_Match_PataMatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_PataMatchResultPanel_>();
-        getcenterUi_Match_PataMatchResultPanel_.showPanel();
-        if (flag)
+        CenterUi_Match_PataMatchResultPanel_ resultPanel = CMM.current.ui.show<CenterUi_Match_PataMatchResultPanel_>();
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1094,7 +1094,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             // The cup result plays its clip through a different audio player from the other result
@@ -1103,12 +1103,12 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_CupMatchResultPanel_ getcenterUi_Match_CupMatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_CupMatchResultPanel_>();
-        getcenterUi_Match_CupMatchResultPanel_.showPanel();
-        if (flag)
+        CenterUi_Match_CupMatchResultPanel_ resultPanel = CMM.current.ui.show<CenterUi_Match_CupMatchResultPanel_>();
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1130,19 +1130,19 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_CupMatchGuildResultPanel_ getcenterUi_Match_CupMatchGuildResultPanel_ = CMM.current.ui.show<CenterUi_Match_CupMatchGuildResultPanel_>();
-        getcenterUi_Match_CupMatchGuildResultPanel_.showPanel();
-        if (flag)
+        CenterUi_Match_CupMatchGuildResultPanel_ resultPanel = CMM.current.ui.show<CenterUi_Match_CupMatchGuildResultPanel_>();
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1164,20 +1164,20 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_CupMatchGuildGropResultPanel_ getcenterUi_Match_CupMatchGuildGropResultPanel_ =
+        CenterUi_Match_CupMatchGuildGropResultPanel_ resultPanel =
             CMM.current.ui.show<CenterUi_Match_CupMatchGuildGropResultPanel_>();
-        getcenterUi_Match_CupMatchGuildGropResultPanel_.showPanel();
-        if (flag)
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1199,19 +1199,19 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_CupMatchGropResultPanel_ getcenterUi_Match_CupMatchGropResultPanel_ = CMM.current.ui.show<CenterUi_Match_CupMatchGropResultPanel_>();
-        getcenterUi_Match_CupMatchGropResultPanel_.showPanel();
-        if (flag)
+        CenterUi_Match_CupMatchGropResultPanel_ resultPanel = CMM.current.ui.show<CenterUi_Match_CupMatchGropResultPanel_>();
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1232,19 +1232,19 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_PKMatchResultPanel_ getCenterUi_Match_PKMatchResultPanel = CMM.current.ui.show<CenterUi_Match_PKMatchResultPanel_>();
-        getCenterUi_Match_PKMatchResultPanel.showPanel();
-        if (flag)
+        CenterUi_Match_PKMatchResultPanel_ resultPanel = CMM.current.ui.show<CenterUi_Match_PKMatchResultPanel_>();
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1265,19 +1265,19 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_GuildWorldBossResultPanel_ getCenterUi_Match_WorldBossResultPanel = CMM.current.ui.show<CenterUi_Match_GuildWorldBossResultPanel_>();
-        getCenterUi_Match_WorldBossResultPanel.showPanel();
-        if (flag)
+        CenterUi_Match_GuildWorldBossResultPanel_ resultPanel = CMM.current.ui.show<CenterUi_Match_GuildWorldBossResultPanel_>();
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1299,20 +1299,20 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_ArenaMatchResultPanel_ getcenterUi_Match_TopspeedMatchResultPanel_ =
+        CenterUi_Match_ArenaMatchResultPanel_ resultPanel =
             CMM.current.ui.show<CenterUi_Match_ArenaMatchResultPanel_>();
-        getcenterUi_Match_TopspeedMatchResultPanel_.showPanel();
-        if (flag)
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1334,20 +1334,20 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_LadderMatchResultPanel_ getcenterUi_Match_LadderMatchResultPanel_
+        CenterUi_Match_LadderMatchResultPanel_ resultPanel
             = CMM.current.ui.show<CenterUi_Match_LadderMatchResultPanel_>();
-        getcenterUi_Match_LadderMatchResultPanel_.showPanel();
-        if (flag)
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1369,20 +1369,20 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_TacticianMatchResultPanel_ getcenterUi_Match_TacticianMatchResultPanel_
+        CenterUi_Match_TacticianMatchResultPanel_ resultPanel
             = CMM.current.ui.show<CenterUi_Match_TacticianMatchResultPanel_>();
-        getcenterUi_Match_TacticianMatchResultPanel_.showPanel();
-        if (flag)
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1404,20 +1404,20 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_GuildBattleReslutPanel_ getGuildBattleResultPanel_
+        CenterUi_Match_GuildBattleReslutPanel_ resultPanel
             = CMM.current.ui.show<CenterUi_Match_GuildBattleReslutPanel_>();
-        getGuildBattleResultPanel_.showPanel();
-        if (flag)
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1443,19 +1443,19 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_GoldenAwardsMatchResultPanel_ getcenterUi_Match_GoldenAwardsMatchResultPanel_ = CMM.current.ui.show<CenterUi_Match_GoldenAwardsMatchResultPanel_>();
-        getcenterUi_Match_GoldenAwardsMatchResultPanel_.showPanel();
-        if (flag)
+        CenterUi_Match_GoldenAwardsMatchResultPanel_ resultPanel = CMM.current.ui.show<CenterUi_Match_GoldenAwardsMatchResultPanel_>();
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1477,19 +1477,19 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_PVPMatchResultPanel_ getCenterUi_Main_PVPResultPanel_ = CMM.current.ui.show<CenterUi_Match_PVPMatchResultPanel_>();
-        getCenterUi_Main_PVPResultPanel_.showPanel();
-        if (flag)
+        CenterUi_Match_PVPMatchResultPanel_ resultPanel = CMM.current.ui.show<CenterUi_Match_PVPMatchResultPanel_>();
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1511,20 +1511,20 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_EliteMatchResultPanel_ getcenterUi_Match_LeagueMatchResultPanel_
+        CenterUi_Match_EliteMatchResultPanel_ resultPanel
             = CMM.current.ui.show<CenterUi_Match_EliteMatchResultPanel_>();
-        getcenterUi_Match_LeagueMatchResultPanel_.showPanel();
-        if (flag)
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
@@ -1546,20 +1546,20 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             yield return new WaitForEndOfFrame();
         }
 
-        bool flag = true;
+        bool booingPlayed = true;
         if (File.Exists(GMVoice.current.audioPath + "booing.ogg"))
         {
             CMM.current.playSoundEffect(GMVoice.current.audioPath + "booing.ogg");
         }
         else
         {
-            flag = false;
+            booingPlayed = false;
         }
 
-        CenterUi_Match_FriendChallengeResultPanel_ getcenterUi_Match_FriendChallengeResultPanel_
+        CenterUi_Match_FriendChallengeResultPanel_ resultPanel
             = CMM.current.ui.show<CenterUi_Match_FriendChallengeResultPanel_>();
-        getcenterUi_Match_FriendChallengeResultPanel_.showPanel();
-        if (flag)
+        resultPanel.showPanel();
+        if (booingPlayed)
         {
             yield return new WaitForSeconds((AudioDivider.getAudioLength(GMVoice.current.audioPath + "booing.ogg") - 0.5f));
         }
