@@ -127,7 +127,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 		}
 		bool System.Collections.IEnumerator.MoveNext()
 		{
-			CoreGameManager obj = manager;
+			CoreGameManager cGM = manager;
 			switch (state)
 			{
 			default:
@@ -142,11 +142,11 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				// become "their".
 				if (GM.current.playerClub.pvpState != "runasclient")
 				{
-					arenaSettlementWrapper.ourGoal = obj.teamA.score;
-					arenaSettlementWrapper.npcGoal = obj.teamB.score;
-					arenaSettlementWrapper.our = obj.teamA.teamStatisticData;
-					arenaSettlementWrapper.their = obj.teamB.teamStatisticData;
-					arenaSettlementWrapper.useJoyBtnWin = obj.useHandPlayNumber;
+					arenaSettlementWrapper.ourGoal = cGM.teamA.score;
+					arenaSettlementWrapper.npcGoal = cGM.teamB.score;
+					arenaSettlementWrapper.our = cGM.teamA.teamStatisticData;
+					arenaSettlementWrapper.their = cGM.teamB.teamStatisticData;
+					arenaSettlementWrapper.useJoyBtnWin = cGM.useHandPlayNumber;
 					arenaSettlementWrapper.arenaClubId = -1;
 					// Arena results are never synced here, so the submit state goes straight to
 					// SubmitSuccess and the board is shown after 0.4 seconds regardless of any
@@ -157,11 +157,11 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 					state = 1;
 					return true;
 				}
-				arenaSettlementWrapper.ourGoal = obj.teamB.score;
-				arenaSettlementWrapper.npcGoal = obj.teamA.score;
-				arenaSettlementWrapper.our = obj.teamB.teamStatisticData;
-				arenaSettlementWrapper.their = obj.teamA.teamStatisticData;
-				arenaSettlementWrapper.useJoyBtnWin = obj.useHandPlayNumber;
+				arenaSettlementWrapper.ourGoal = cGM.teamB.score;
+				arenaSettlementWrapper.npcGoal = cGM.teamA.score;
+				arenaSettlementWrapper.our = cGM.teamB.teamStatisticData;
+				arenaSettlementWrapper.their = cGM.teamA.teamStatisticData;
+				arenaSettlementWrapper.useJoyBtnWin = cGM.useHandPlayNumber;
 				arenaSettlementWrapper.arenaClubId = -1;
 				GM.current.submitWrapperType = SubmitWrapperType.SubmitSuccess;
 				GM.current.setDelivery<ArenaSettlementWrapper>(arenaSettlementWrapper);
@@ -218,7 +218,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 		}
 		bool System.Collections.IEnumerator.MoveNext()
 		{
-			CoreGameManager obj = manager;
+			CoreGameManager cGM = manager;
 			switch (state)
 			{
 			default:
@@ -229,23 +229,23 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				GM.current.submitWrapperType = SubmitWrapperType.UnSubmit;
 				EliteCareerMatchInputWrapper eliteCareerMatchInputWrapper = GM.current.getDelivery<EliteCareerMatchInputWrapper>();
 				wrapper = new EliteCareerMatchOutputWrapper();
-				List<float> list = new List<float>();
-				string[] array = MatchData.NameKeys.Keys.ToArray();
-				foreach (string key in array)
+				List<float> statValues = new List<float>();
+				string[] statKeys = MatchData.NameKeys.Keys.ToArray();
+				foreach (string key in statKeys)
 				{
-					float item = ((!obj.teamA.teamStatisticData.isType<float>(key)) ? obj.teamA.teamStatisticData.getValue<int>(key) : (obj.teamA.teamStatisticData.getValue<float>(key) * 100f));
-					list.Add(item);
+					float statValue = ((!cGM.teamA.teamStatisticData.isType<float>(key)) ? cGM.teamA.teamStatisticData.getValue<int>(key) : (cGM.teamA.teamStatisticData.getValue<float>(key) * 100f));
+					statValues.Add(statValue);
 				}
-				wrapper.ourGoal = obj.teamA.score;
-				wrapper.npcGoal = obj.teamB.score;
-				wrapper.our = obj.teamA.teamStatisticData;
-				wrapper.their = obj.teamB.teamStatisticData;
+				wrapper.ourGoal = cGM.teamA.score;
+				wrapper.npcGoal = cGM.teamB.score;
+				wrapper.our = cGM.teamA.teamStatisticData;
+				wrapper.their = cGM.teamB.teamStatisticData;
 				wrapper.careerSmallId = eliteCareerMatchInputWrapper.careerSmallId;
 				// The match type sent for elite career settlement is always 5.
 				wrapper.matchType = 5;
-				wrapper.useJoyBtnWin = obj.useHandPlayNumber;
-				wrapper.returnValues = list.ToArray();
-				current = obj.StartCoroutine(wrapper.sync());
+				wrapper.useJoyBtnWin = cGM.useHandPlayNumber;
+				wrapper.returnValues = statValues.ToArray();
+				current = cGM.StartCoroutine(wrapper.sync());
 				state = 1;
 				return true;
 			}
@@ -312,7 +312,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 		}
 		bool System.Collections.IEnumerator.MoveNext()
 		{
-			CoreGameManager obj = manager;
+			CoreGameManager cGM = manager;
 			switch (state)
 			{
 			default:
@@ -325,32 +325,32 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				// playerClub.challengeRoomId instead.
 				GM.current.getDelivery<ChallengeWrapper>();
 				wrapper = new FriendChallengeSettlementWrapper();
-				List<float> list = new List<float>();
-				List<float> list2 = new List<float>();
-				string[] array = MatchData.NameKeys.Keys.ToArray();
-				float val = 0f;
-				float val2 = 0f;
+				List<float> ourValues = new List<float>();
+				List<float> opponentValues = new List<float>();
+				string[] statKeys = MatchData.NameKeys.Keys.ToArray();
+				float ourValue = 0f;
+				float opponentValue = 0f;
 				// Team A and team B are flattened with the same rule and the same key order, so
 				// ourValues[i] and opponentValues[i] always describe the same stat.
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < statKeys.Length; i++)
 				{
-					string key = array[i];
-					val = ((!obj.teamA.teamStatisticData.isType<float>(key)) ? obj.teamA.teamStatisticData.getValue<int>(key) : (obj.teamA.teamStatisticData.getValue<float>(key) * 100f));
-					list.Add(val);
-					val = 0f;
-					val2 = ((!obj.teamB.teamStatisticData.isType<float>(key)) ? obj.teamB.teamStatisticData.getValue<int>(key) : (obj.teamB.teamStatisticData.getValue<float>(key) * 100f));
-					list2.Add(val2);
-					val2 = 0f;
+					string key = statKeys[i];
+					ourValue = ((!cGM.teamA.teamStatisticData.isType<float>(key)) ? cGM.teamA.teamStatisticData.getValue<int>(key) : (cGM.teamA.teamStatisticData.getValue<float>(key) * 100f));
+					ourValues.Add(ourValue);
+					ourValue = 0f;
+					opponentValue = ((!cGM.teamB.teamStatisticData.isType<float>(key)) ? cGM.teamB.teamStatisticData.getValue<int>(key) : (cGM.teamB.teamStatisticData.getValue<float>(key) * 100f));
+					opponentValues.Add(opponentValue);
+					opponentValue = 0f;
 				}
 				wrapper.challengeId = GM.current.playerClub.challengeRoomId;
-				wrapper.ourGoal = obj.teamA.score;
-				wrapper.npcGoal = obj.teamB.score;
-				wrapper.our = obj.teamA.teamStatisticData;
-				wrapper.their = obj.teamB.teamStatisticData;
-				wrapper.useJoyBtnWin = obj.useHandPlayNumber;
-				wrapper.ourValues = list.ToArray();
-				wrapper.opponentValues = list2.ToArray();
-				current = obj.StartCoroutine(wrapper.sync());
+				wrapper.ourGoal = cGM.teamA.score;
+				wrapper.npcGoal = cGM.teamB.score;
+				wrapper.our = cGM.teamA.teamStatisticData;
+				wrapper.their = cGM.teamB.teamStatisticData;
+				wrapper.useJoyBtnWin = cGM.useHandPlayNumber;
+				wrapper.ourValues = ourValues.ToArray();
+				wrapper.opponentValues = opponentValues.ToArray();
+				current = cGM.StartCoroutine(wrapper.sync());
 				state = 1;
 				return true;
 			}
@@ -482,7 +482,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 		}
 		bool System.Collections.IEnumerator.MoveNext()
 		{
-			CoreGameManager obj = manager;
+			CoreGameManager cGM = manager;
 			bool checkBall = true;
 			switch (state)
 			{
@@ -492,9 +492,9 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 			{
 				state = -1;
 				float waitTime = 0f;
-				if (obj.playAnimKeyTime)
+				if (cGM.playAnimKeyTime)
 				{
-					waitTime = obj.AnimKeyTime;
+					waitTime = cGM.AnimKeyTime;
 				}
 				else
 				{
@@ -506,22 +506,22 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 					// instead. That value is divided by the time scale and written back to
 					// AnimKeyTime, so it stays scaled for later reads, and it is then doubled for
 					// the wait.
-					if (Vector3.Distance(obj.shootPoint, CoreGameManager.current.lastHoldingBaller.theOtherTeam.goalmouthCenterPoint) < 20f)
+					if (Vector3.Distance(cGM.shootPoint, CoreGameManager.current.lastHoldingBaller.theOtherTeam.goalmouthCenterPoint) < 20f)
 					{
 						// Dividing by a zero time scale is skipped, and the unscaled value is used
 						// instead.
-						if (obj.currentTimeScale != 0f)
+						if (cGM.currentTimeScale != 0f)
 						{
-							obj.AnimKeyTime = obj.AnimKeyTime / obj.currentTimeScale;
+							cGM.AnimKeyTime = cGM.AnimKeyTime / cGM.currentTimeScale;
 						}
-						waitTime = obj.AnimKeyTime;
+						waitTime = cGM.AnimKeyTime;
 						waitTime *= 2f;
 					}
 					else
 					{
-						if (obj.currentTimeScale != 0f)
+						if (cGM.currentTimeScale != 0f)
 						{
-							waitTime /= obj.currentTimeScale;
+							waitTime /= cGM.currentTimeScale;
 						}
 						waitTime *= 1.75f;
 					}
@@ -532,7 +532,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				{
 					CoreGameManager.current.playAnimKeyTime = false;
 				}
-				if (obj.slowType == 1)
+				if (cGM.slowType == 1)
 				{
 					current = new WaitForSeconds(waitTime);
 					state = 1;
@@ -558,23 +558,23 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 			// Polling continues while the ball stays within 52 units of the centre on z, play is
 			// in the Normal state and the 3 second cap has not passed. Leaving any one of these
 			// ends the slow motion.
-			if (checkBall && Mathf.Abs(obj.football.transform.position.z) <= 52f && obj.matchState == MatchState.Normal && elapsed <= maxWait)
+			if (checkBall && Mathf.Abs(cGM.football.transform.position.z) <= 52f && cGM.matchState == MatchState.Normal && elapsed <= maxWait)
 			{
 				current = new WaitForEndOfFrame();
 				state = 2;
 				return true;
 			}
 			GM.current.StopScaleTime();
-			Vector3 position = obj.football.transform.position;
-			Vector3 position2 = obj.switchCameras.current.transform.position;
+			Vector3 ballPosition = cGM.football.transform.position;
+			Vector3 cameraPosition = cGM.switchCameras.current.transform.position;
 			// y is cleared so that diff is the distance across the ground between the ball and the
 			// active camera, leaving out height.
-			position.y = 0f;
-			position2.y = 0f;
-			obj.diff = Vector3.Distance(position, position2);
-			obj.followDirection = (position - obj.shootPoint).normalized;
-			obj.needShowShootCamera = true;
-			obj.closeShootCamera();
+			ballPosition.y = 0f;
+			cameraPosition.y = 0f;
+			cGM.diff = Vector3.Distance(ballPosition, cameraPosition);
+			cGM.followDirection = (ballPosition - cGM.shootPoint).normalized;
+			cGM.needShowShootCamera = true;
+			cGM.closeShootCamera();
 			return false;
 		}
 		object System.Collections.Generic.IEnumerator<object>.Current
@@ -680,7 +680,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 		}
 		bool System.Collections.IEnumerator.MoveNext()
 		{
-			CoreGameManager obj = manager;
+			CoreGameManager cGM = manager;
 			switch (state)
 			{
 			default:
@@ -695,7 +695,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 			}
 			if (!(elapsed < 4.4f))
 			{
-				obj.closeCornerCamera();
+				cGM.closeCornerCamera();
 				return false;
 			}
 			// This uses Time.deltaTime, so the 4.4 second corner camera runs on scaled time and
@@ -744,7 +744,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 		}
 		bool System.Collections.IEnumerator.MoveNext()
 		{
-			CoreGameManager obj = manager;
+			CoreGameManager cGM = manager;
 			switch (state)
 			{
 			default:
@@ -765,7 +765,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				return true;
 			case 2:
 				state = -1;
-				obj.closeBreakthrowCamera();
+				cGM.closeBreakthrowCamera();
 				return false;
 			}
 		}
