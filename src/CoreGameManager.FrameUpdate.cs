@@ -175,8 +175,8 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
             // can't-catch-up event.
             if(!guideLock && !GM.current.playerClub.needGuide(110) && !guideLock && possessingBaller && possessingBaller.team == current.teamB && possessingBaller.transform.position.z * possessingBaller.team.attackForward.z > 5f && matchState == MatchState.Normal && teamA.selectedDefinder && possessingBaller.transform.position.z * possessingBaller.team.attackForward.z < 30f && Vector3.Distance(teamA.selectedDefinder.transform.position, possessingBaller.transform.position) < 2f && current.teamA.lastCantCatchUpTime + 1f < Time.time)
             {
-                RightButton component = CMM.current.ui.gameObject.transform.Find("JoystickButtons").gameObject.GetComponentInChildren<RightButton>();
-                if(component && component.logicEnable)
+                RightButton rightButton = CMM.current.ui.gameObject.transform.Find("JoystickButtons").gameObject.GetComponentInChildren<RightButton>();
+                if(rightButton && rightButton.logicEnable)
                 {
                     guideLock = true;
                     current.setTimeScale(0f);
@@ -187,8 +187,8 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
             // ready first skill, and an enabled skill button found in the UI.
             if(!guideLock && !GM.current.playerClub.needGuide(114) && !guideLock && possessingBaller && possessingBaller.team == current.teamA && possessingBaller.data.id == 40071 && Time.time - possessingBaller.lastTapSkillTime > possessingBaller.SkillCountDownTime && possessingBaller.data.activeSkillPoints <= possessingBaller.team.data.points && possessingBaller.transform.position.z * possessingBaller.team.attackForward.z >= 25f && possessingBaller.lastDefenseBaller && canPressShoot && canPressSkillShoot && current.joystickButtons && current.joystickButtons.isSkillButtonOK() && possessingBaller.data.skills[0].tapAICondition.ready(possessingBaller, possessingBaller.findSkillAI(), null) && matchState == MatchState.Normal)
             {
-                SkillButton component2 = CMM.current.ui.gameObject.transform.Find("JoystickButtons").gameObject.GetComponentInChildren<SkillButton>();
-                if(component2 && component2.logicEnable)
+                SkillButton skillButton = CMM.current.ui.gameObject.transform.Find("JoystickButtons").gameObject.GetComponentInChildren<SkillButton>();
+                if(skillButton && skillButton.logicEnable)
                 {
                     guideLock = true;
                     current.setTimeScale(0f);
@@ -198,8 +198,8 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
             }
             if(!guideLock && !GM.current.playerClub.needGuide(112) && !guideLock && possessingBaller && possessingBaller.team == current.teamA && (possessingBaller.data.id == 40069 || possessingBaller.data.id == 40010 || possessingBaller.data.id == 40009 || possessingBaller.data.id == 40070) && Time.time - possessingBaller.lastTapSkillTime > possessingBaller.SkillCountDownTime && possessingBaller.data.activeSkillPoints <= possessingBaller.team.data.points && possessingBaller.transform.position.z * possessingBaller.team.attackForward.z > -10f && possessingBaller.transform.position.z * possessingBaller.team.attackForward.z < 25f && possessingBaller.lastDefenseBaller && canPressShoot && canPressSkillShoot && current.joystickButtons && current.joystickButtons.isSkillButtonOK() && Vector3.Distance(possessingBaller.lastDefenseBaller.transform.position, possessingBaller.transform.position) < 3f && possessingBaller.data.skills[0].tapAICondition.ready(possessingBaller, possessingBaller.findSkillAI(), null) && matchState == MatchState.Normal)
             {
-                SkillButton component3 = CMM.current.ui.gameObject.transform.Find("JoystickButtons").gameObject.GetComponentInChildren<SkillButton>();
-                if(component3 && component3.logicEnable)
+                SkillButton skillButton = CMM.current.ui.gameObject.transform.Find("JoystickButtons").gameObject.GetComponentInChildren<SkillButton>();
+                if(skillButton && skillButton.logicEnable)
                 {
                     guideLock = true;
                     current.setTimeScale(0f);
@@ -209,8 +209,8 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
             }
             if(!guideLock && !GM.current.playerClub.needGuide(20601) && !guideLock && possessingBaller && possessingBaller.team == current.teamB && possessingBaller.lastDefenseBaller && (possessingBaller.lastDefenseBaller.data.id == 40066 || possessingBaller.lastDefenseBaller.data.id == 40006 || possessingBaller.data.id == 40062) && possessingBaller.lastDefenseBaller.data.activeSkillPoints <= possessingBaller.lastDefenseBaller.team.data.points && canPressShoot && canPressSkillShoot && current.joystickButtons && current.joystickButtons.isSkillButtonOK() && possessingBaller.lastDefenseBaller.data.skills[0].tapAICondition.ready(possessingBaller.lastDefenseBaller, possessingBaller.lastDefenseBaller.findSkillAI(), null) && matchState == MatchState.Normal)
             {
-                SkillButton component4 = CMM.current.ui.gameObject.transform.Find("JoystickButtons").gameObject.GetComponentInChildren<SkillButton>();
-                if(component4 && component4.logicEnable)
+                SkillButton skillButton = CMM.current.ui.gameObject.transform.Find("JoystickButtons").gameObject.GetComponentInChildren<SkillButton>();
+                if(skillButton && skillButton.logicEnable)
                 {
                     guideLock = true;
                     current.setTimeScale(0f);
