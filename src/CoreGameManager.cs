@@ -17,15 +17,15 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         {
             if (!current_)
             {
-                var o = GameObject.Find(OBJ_NAME);
-                if (!o)
+                var managerObject = GameObject.Find(OBJ_NAME);
+                if (!managerObject)
                 {
-                    o = new GameObject(OBJ_NAME);
-                    current_ = o.AddComponent<CoreGameManager>();
+                    managerObject = new GameObject(OBJ_NAME);
+                    current_ = managerObject.AddComponent<CoreGameManager>();
                 }
                 else
                 {
-                    current_ = o.GetComponent<CoreGameManager>();
+                    current_ = managerObject.GetComponent<CoreGameManager>();
                 }
             }
             return current_;
@@ -309,8 +309,8 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
                 tmpballers.Clear();
                 tmpballers.AddRange(teamA.ballers);
                 tmpballers.AddRange(teamB.ballers);
-                var p = tmpballers.OrderBy((a) => { return a.disBetweenTwoPoints(a.transform.position, football.transform.position); }).ToArray();
-                lastHoldingBaller_ = p[0];
+                var ballersByDistance = tmpballers.OrderBy((a) => { return a.disBetweenTwoPoints(a.transform.position, football.transform.position); }).ToArray();
+                lastHoldingBaller_ = ballersByDistance[0];
             }
 
             if (lastHoldingBaller_ != null)
