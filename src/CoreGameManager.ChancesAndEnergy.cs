@@ -106,14 +106,14 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         }
         else
         {
-            var cc = CMM.current.ui.show<BreakthrowSkillCamera>(CMM.current.ui.transform.parent);
-            breakthrowCamera_ = cc;
+            var breakthrowCamera = CMM.current.ui.show<BreakthrowSkillCamera>(CMM.current.ui.transform.parent);
+            breakthrowCamera_ = breakthrowCamera;
         }
-        var k = breakthrowCamera_.gameObject.GetComponent<BreakthrowCameraController>();
-        k.correctCamera();
-        k.setInitLocalVector(v1);
-        k.setLocalVector(v2);
-        current.switchCameras.current = k.GetComponent<Camera>();
+        var breakthrowController = breakthrowCamera_.gameObject.GetComponent<BreakthrowCameraController>();
+        breakthrowController.correctCamera();
+        breakthrowController.setInitLocalVector(v1);
+        breakthrowController.setLocalVector(v2);
+        current.switchCameras.current = breakthrowController.GetComponent<Camera>();
         needShowBreakthrowCamera = true;
         // Closes itself after the delay; the skip button can call closeBreakthrowCamera earlier.
         StartCoroutine(closeBreakthrowCamera0(delay));
@@ -140,8 +140,8 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         needShowBreakthrowCamera = false;
         willShowBreakthrowCamera = false;
         GM.current.StopScaleTime();
-        var k = current.switchCameras.currentIndex;
-        current.switchCameras.Switch(k);
+        var cameraIndex = current.switchCameras.currentIndex;
+        current.switchCameras.Switch(cameraIndex);
         if (breakthrowCamera_)
         {
             breakthrowCamera_.gameObject.SetActive(false);
@@ -283,18 +283,18 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         // helper, weighted by its angle factor; the main defender itself is skipped.
         for (int i = 0; i < currentBaller.team.ballers.Length; i++)
         {
-            Baller b = currentBaller.team.ballers[i];
-            if (b == currentBaller) continue;
+            Baller helper = currentBaller.team.ballers[i];
+            if (helper == currentBaller) continue;
 
-            var dis = currentBaller.disBetweenTwoPoints(b.transform.position, lastHoldingBaller.transform.position);
+            var dis = currentBaller.disBetweenTwoPoints(helper.transform.position, lastHoldingBaller.transform.position);
             if (dis <= 3)
             {
-                sumCoreTackle += b.dataRevise.tackle * getAng(lastHoldingBaller, b);
+                sumCoreTackle += helper.dataRevise.tackle * getAng(lastHoldingBaller, helper);
                 if (isShow)
                 {
-                    Debug.Log("协防人:" + b.name + ":" + b.dataRevise.tackle);
-                    Debug.Log("协防人:" + b.name + ":角度:" + getAng(lastHoldingBaller, b));
-                    Debug.Log("协防人:" + b.name + ":" + b.dataRevise.tackle * getAng(lastHoldingBaller, b)); //角度衰减 * 防守属性 
+                    Debug.Log("协防人:" + helper.name + ":" + helper.dataRevise.tackle);
+                    Debug.Log("协防人:" + helper.name + ":角度:" + getAng(lastHoldingBaller, helper));
+                    Debug.Log("协防人:" + helper.name + ":" + helper.dataRevise.tackle * getAng(lastHoldingBaller, helper)); //角度衰减 * 防守属性 
                 }
             }
         }
@@ -371,13 +371,13 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         float sumCoreTackle = 0;
         for (int i = 0; i < currentBaller.team.ballers.Length; i++)
         {
-            Baller b = currentBaller.team.ballers[i];
-            if (b == currentBaller) continue;
+            Baller helper = currentBaller.team.ballers[i];
+            if (helper == currentBaller) continue;
 
-            var dis = currentBaller.disBetweenTwoPoints(b.transform.position, lastHoldingBaller.transform.position);
+            var dis = currentBaller.disBetweenTwoPoints(helper.transform.position, lastHoldingBaller.transform.position);
             if (dis <= 3)
             {
-                sumCoreTackle += b.dataRevise.tackle * getAng(lastHoldingBaller, b);
+                sumCoreTackle += helper.dataRevise.tackle * getAng(lastHoldingBaller, helper);
             }
         }
 
@@ -727,10 +727,10 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
     {
         direction = direction.normalized;
         direction = direction * radius;
-        float hudu = intervalAngle * Mathf.Deg2Rad;
+        float radians = intervalAngle * Mathf.Deg2Rad;
         // Rotates the direction by the angle about the vertical axis and keeps only x and z.
-        float x = direction.x * Mathf.Cos(hudu) - direction.z * Mathf.Sin(hudu);
-        float z = direction.x * Mathf.Sin(hudu) + direction.z * Mathf.Cos(hudu);
+        float x = direction.x * Mathf.Cos(radians) - direction.z * Mathf.Sin(radians);
+        float z = direction.x * Mathf.Sin(radians) + direction.z * Mathf.Cos(radians);
         Vector3 worldPoint = new Vector3(x, 0, z);
         return center + worldPoint;
     }
@@ -762,28 +762,28 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 #region 数据统计
     public LeagueResultLog GetResultLog()
     {
-        List<int> a = new List<int>();
-        List<int> b = new List<int>();
-        foreach (var c in MatchData.NameKeys.Keys.ToArray())
+        List<int> teamAValues = new List<int>();
+        List<int> teamBValues = new List<int>();
+        foreach (var statKey in MatchData.NameKeys.Keys.ToArray())
         {
-            float v;
-            if (teamA.teamStatisticData.isType<float>(c))
-                v = (float)(teamA.teamStatisticData.getValue<float>(c) * 100);
+            float statValue;
+            if (teamA.teamStatisticData.isType<float>(statKey))
+                statValue = (float)(teamA.teamStatisticData.getValue<float>(statKey) * 100);
             else
-                v = teamA.teamStatisticData.getValue<int>(c);
-            a.Add((int)v);
+                statValue = teamA.teamStatisticData.getValue<int>(statKey);
+            teamAValues.Add((int)statValue);
         }
 
-        foreach (var c in MatchData.NameKeys.Keys.ToArray())
+        foreach (var statKey in MatchData.NameKeys.Keys.ToArray())
         {
-            float v;
+            float statValue;
             // The type check reads teamA's data for both teams, so the two lists treat each key
             // the same way.
-            if (teamA.teamStatisticData.isType<float>(c))
-                v = (float)(teamB.teamStatisticData.getValue<float>(c) * 100);
+            if (teamA.teamStatisticData.isType<float>(statKey))
+                statValue = (float)(teamB.teamStatisticData.getValue<float>(statKey) * 100);
             else
-                v = teamB.teamStatisticData.getValue<int>(c);
-            b.Add((int)v);
+                statValue = teamB.teamStatisticData.getValue<int>(statKey);
+            teamBValues.Add((int)statValue);
         }
         LeagueResultCard[] cards1 = new LeagueResultCard[teamA.ballers.Length];
         LeagueResultCard[] cards2 = new LeagueResultCard[teamB.ballers.Length];
@@ -808,8 +808,8 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         {
             scoreTimesA = listToString(current.matchScoreTimeTeamA),
             scoreTimesB = listToString(current.matchScoreTimeTeamB),
-            returnValuesA = LitJson.JsonMapper.ToJson(a),
-            returnValuesB = LitJson.JsonMapper.ToJson(b),
+            returnValuesA = LitJson.JsonMapper.ToJson(teamAValues),
+            returnValuesB = LitJson.JsonMapper.ToJson(teamBValues),
             formationA = current.teamA.data.lineup.formation.name,
             formationB = current.teamB.data.lineup.formation.name,
             leagueResultCardA = cards1,
