@@ -618,29 +618,29 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
 			} else {
                 destPoint = currentBaller.GetGripBallWorldPos();
                 destPoint = new Vector3(currentBaller.adjustTransformX(destPoint.x), destPoint.y, destPoint.z);
-                Vector3 tmp = destPoint - shotPoint.position;
-                Vector3 tmp2 = shotPoint.position;
-                tmp2.y = destPoint.y;
+                Vector3 toDest = destPoint - shotPoint.position;
+                Vector3 levelShotPoint = shotPoint.position;
+                levelShotPoint.y = destPoint.y;
                 // Extra launch angle that shrinks with horizontal distance d. For d = 6.5 it is 30
                 // - 37*6.5/13 = 11.5, and from about d = 10.54 on it is clamped to 0. Far balls
                 // then take the direct lerp branch.
-                float rt = 30f - 37f * (tmp2 - destPoint).magnitude / 13f;
-                if (rt < 0f) {
-                    rt = 0f;
+                float extraAngle = 30f - 37f * (levelShotPoint - destPoint).magnitude / 13f;
+                if (extraAngle < 0f) {
+                    extraAngle = 0f;
                 }
-                if (rt > 0f) {
-                    // For example, with |tmp| = 5, rt = 11.5 and d = 4, this gives 5*11.5*30/10 =
+                if (extraAngle > 0f) {
+                    // For example, with |toDest| = 5, extraAngle = 11.5 and d = 4, this gives 5*11.5*30/10 =
                     // 172.5. The clamp then limits the total to 70 degrees.
-                    float angl = tmp.magnitude * rt * 30F / (2.5f * (tmp2 - destPoint).magnitude);
+                    float launchAngle = toDest.magnitude * extraAngle * 30F / (2.5f * (levelShotPoint - destPoint).magnitude);
                     // Adds the elevation of the straight line to the target, in degrees, then
                     // clamps to 10..70 so the pass is never flat or near vertical.
-                    angl = 180f * Mathf.Atan2(tmp.y, tmp.magnitude) / Mathf.PI + angl;
-                    angl = Mathf.Clamp(angl, 10f, 70f);
-                    Vector3 velocity = ZalsaRexManager.anglePassToVector(tmp, (int)Mathf.Round(angl), shotPoint.position.y < destPoint.y, 0f).velocity;
+                    launchAngle = 180f * Mathf.Atan2(toDest.y, toDest.magnitude) / Mathf.PI + launchAngle;
+                    launchAngle = Mathf.Clamp(launchAngle, 10f, 70f);
+                    Vector3 velocity = ZalsaRexManager.anglePassToVector(toDest, (int)Mathf.Round(launchAngle), shotPoint.position.y < destPoint.y, 0f).velocity;
                     // Flight time is the straight-line length over the launch speed. It is only
                     // used to draw the path, and it is checked for 0 because a zero speed gives no
                     // usable time.
-                    float time = tmp.magnitude / velocity.magnitude;
+                    float time = toDest.magnitude / velocity.magnitude;
                     if (time > 0) {
                         football.trajectoryLine.DrawPath(shotPoint.position, destPoint, time);
                         // factor scales the launch speed (default 0.2). The trajectory line is
