@@ -37,10 +37,10 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         // field length toward that goal; if it is the ball holder, no pass is made.
         float distance = float.MaxValue;
         Baller goalDefenseBaller = null;
-        Baller[] ballers1 = possessingBaller.team.ballers;
-        for (int i = 0; i < ballers1.Length; i++)
+        Baller[] ownBallers = possessingBaller.team.ballers;
+        for (int i = 0; i < ownBallers.Length; i++)
         {
-            Baller defenseBaller = ballers1[i];
+            Baller defenseBaller = ownBallers[i];
             float currentDistance = currentBaller.disBetweenTwoPoints(defenseBaller.transform.position, new Vector3(0, 0, posSpace * GM.current.field.Length * 0.5f));
             if (currentDistance < distance)
             {
@@ -57,13 +57,13 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
         for (int i = 1; i < possessingBaller.theOtherTeam.ballers.Length; i++)
         {
             Baller defenseBaller = possessingBaller.theOtherTeam.ballers[i];
-            float distance1 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, defenseBaller.transform.position);
+            float blockerDistance = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, defenseBaller.transform.position);
             // Local-space position of the opponent; Atan2(x, z) is the angle from the holder's
             // facing direction, so 60 means a 120-degree cone in front. An opponent inside that
             // cone and within 5 units blocks the pass.
             Vector3 point = currentBaller.transform.InverseTransformPoint(defenseBaller.transform.position);
             float angle = Mathf.Atan2(point.x, point.z) * 180 / Mathf.PI;
-            if (Mathf.Abs(angle) <= 60 && distance1 < 5)
+            if (Mathf.Abs(angle) <= 60 && blockerDistance < 5)
             {
                 willOffline = true;
                 goalDefenseBaller = defenseBaller;
@@ -467,9 +467,9 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             Baller othereBestDefender = currentBaller.theOtherTeam.myTeamBestDefender;
             if (currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.myTeamBestDefender.transform.position) <= 2)
             {
-                float per = DribblingSuccessRate(currentBaller);
+                float successRate = DribblingSuccessRate(currentBaller);
                 // Roll 0.01..1.00 against the rate; a rate of 1 or more always succeeds.
-                isSuccess = UnityEngine.Random.Range(1, 101) / 100f < per;
+                isSuccess = UnityEngine.Random.Range(1, 101) / 100f < successRate;
                 if (isForceSuccess)
                 {
                     isSuccess = true;
@@ -534,9 +534,9 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             return 1;
         }
         float skillPassPer = currentBaller.data.skillPassPer / 100f;
-        float expr1 = (currentBaller.dataRevise.dribbling / currBaller.dataRevise.tackle) / 2.0f;
-        float expr2 = expr1 * (1 + skillPassPer);
-        return expr2;
+        float dribbleToTackle = (currentBaller.dataRevise.dribbling / currBaller.dataRevise.tackle) / 2.0f;
+        float successRate = dribbleToTackle * (1 + skillPassPer);
+        return successRate;
     }
 
     public void openShootCamera(float timeScale = 0.15f, float delay = 3f)
