@@ -55,7 +55,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 
     private IEnumerator trainLongPassBallFootballTakeDown()
     {
-        GuideStepMatchButtonMask uigsmbm = CMM.current.ui.show<GuideStepMatchButtonMask>();
+        GuideStepMatchButtonMask buttonMask = CMM.current.ui.show<GuideStepMatchButtonMask>();
         GM.current.playerClub.resetLongPassBallGame();
 
         GuideCommonMatchSpeak ui = CMM.current.ui.show<GuideCommonMatchSpeak>();
@@ -78,7 +78,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         }
 
         matchState = MatchState.TrainLongPassBall;
-        DestroyImmediate(uigsmbm.gameObject);
+        DestroyImmediate(buttonMask.gameObject);
 
         CMM.current.soundEffect.volume = 1;
         CMM.current.playSoundEffect("Audio/_11RefereeLongWhistle");
@@ -90,11 +90,11 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
     {
         // Calls resetBlock on every frame for about two seconds of game time, so whatever it
         // resets stays pinned while the splash is shown.
-        float p = 0;
-        while (p < 2f)
+        float timer = 0;
+        while (timer < 2f)
         {
             resetBlock();
-            p += Time.deltaTime;
+            timer += Time.deltaTime;
             yield return new WaitForEndOfFrame();
         }
     }
@@ -109,7 +109,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 
         // The button mask stays up until the match state switches to TrainLongPassBall, which
         // keeps the player from acting during the dialogue and the reset.
-        GuideStepMatchButtonMask uigsmbm = CMM.current.ui.show<GuideStepMatchButtonMask>();
+        GuideStepMatchButtonMask buttonMask = CMM.current.ui.show<GuideStepMatchButtonMask>();
         GuideCommonMatchSpeak ui = CMM.current.ui.show<GuideCommonMatchSpeak>();
 
         ui.loadData(ids);
@@ -131,15 +131,15 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         // seconds so the state change happens after the splash ends.
         StartCoroutine(repeatDuringSplash(() => resetLongPassBallGame()));
 
-        float t = 0;
-        while (t < 2.0f)
+        float timer = 0;
+        while (timer < 2.0f)
         {
-            t += Time.deltaTime;
+            timer += Time.deltaTime;
             yield return new WaitForEndOfFrame();
         }
 
         matchState = MatchState.TrainLongPassBall;
-        DestroyImmediate(uigsmbm.gameObject);
+        DestroyImmediate(buttonMask.gameObject);
         CMM.current.backgroudMusic.Stop();
         CMM.current.soundEffect.volume = 1;
         CMM.current.playSoundEffect("Audio/_11RefereeLongWhistle");
