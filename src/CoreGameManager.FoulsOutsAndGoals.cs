@@ -118,9 +118,9 @@ public partial class CoreGameManager : MonoBehaviour
         FootballField footballField = GM.current.field;
         // Direction from the defending goal centre to the ball, flattened to the ground plane, so
         // the angle below ignores height.
-        Vector3 hckisckDir = football.transform.position - currentBaller.theOtherTeam.goalmouthCenterPoint;
-        hckisckDir.y = 0;
-        hckisckDir = hckisckDir.normalized;
+        Vector3 goalToBallDir = football.transform.position - currentBaller.theOtherTeam.goalmouthCenterPoint;
+        goalToBallDir.y = 0;
+        goalToBallDir = goalToBallDir.normalized;
         // Only the x offset between ball and goal centre survives here, so this is the sideways
         // axis across the goal mouth. A ball level with a post gives a small angle; a ball
         // straight in front of goal gives 90 degrees.
@@ -128,7 +128,7 @@ public partial class CoreGameManager : MonoBehaviour
         refVector.y = 0;
         refVector = refVector.normalized;
 
-        float fangle = Vector3.Angle(hckisckDir, refVector);//hckisckDir和refVector之间的夹角
+        float fangle = Vector3.Angle(goalToBallDir, refVector);//goalToBallDir和refVector之间的夹角
 
         float wallBallerBase = 3f;//基数
         float wallBallerIndex = 0.35f;//削弱量
@@ -244,7 +244,7 @@ public partial class CoreGameManager : MonoBehaviour
                     posx = (opponent.formationPosition.x - 34) * 0.8f;
                     posx += 34;
                 }
-                float zfx = opponent.transform.position.z / Mathf.Abs(opponent.transform.position.z);
+                float zSign = opponent.transform.position.z / Mathf.Abs(opponent.transform.position.z);
                 if (opponent.positionType == CardPostionMini.ST)
                 {
                     // Strikers go 25 units past the ball towards goal, with the depth clamped to
@@ -268,8 +268,8 @@ public partial class CoreGameManager : MonoBehaviour
                     if (wallTempIndex > 0)
                     {
                         wallTempIndex -= 1;
-                        float daix = 0.65f * (wallBallerNumber+ wallTempIndex);
-                        opponent.transform.position = targetWallBallerBasePosition + targetWallBallerDir * daix;
+                        float backWallX = 0.65f * (wallBallerNumber+ wallTempIndex);
+                        opponent.transform.position = targetWallBallerBasePosition + targetWallBallerDir * backWallX;
                     }
 
                 }
@@ -280,15 +280,15 @@ public partial class CoreGameManager : MonoBehaviour
                 // half a unit further out in z.
                 if (opponent.transform.position.x > 1)
                 {
-                    temptargPos = new Vector3(opponent.transform.position.x - 0.5f, opponent.transform.position.y, opponent.transform.position.z + 0.5f * zfx);
+                    temptargPos = new Vector3(opponent.transform.position.x - 0.5f, opponent.transform.position.y, opponent.transform.position.z + 0.5f * zSign);
                 }
                 else if (opponent.transform.position.x <= 1 && opponent.transform.position.x > -1)
                 {
-                    temptargPos = new Vector3(opponent.transform.position.x, opponent.transform.position.y, opponent.transform.position.z + 0.5f * zfx);
+                    temptargPos = new Vector3(opponent.transform.position.x, opponent.transform.position.y, opponent.transform.position.z + 0.5f * zSign);
                 }
                 else if (opponent.transform.position.x <= -1)
                 {
-                    temptargPos = new Vector3(opponent.transform.position.x + 0.5f, opponent.transform.position.y, opponent.transform.position.z + 0.5f * zfx);
+                    temptargPos = new Vector3(opponent.transform.position.x + 0.5f, opponent.transform.position.y, opponent.transform.position.z + 0.5f * zSign);
                 }
 
                 // Markers are paired with attackers in loop order. When there are more attackers
@@ -645,14 +645,14 @@ public partial class CoreGameManager : MonoBehaviour
         }
         // Each factor is the sign of a z value, +1 or -1. The team whose own goal shares the
         // ball's sign has conceded, so the other team scores.
-        int tgoalFactor = (int)(teamA.goalmouthCenterPoint.z / Mathf.Abs(teamA.goalmouthCenterPoint.z));
-        int geoalFactor2 = (int)(teamB.goalmouthCenterPoint.z / Mathf.Abs(teamB.goalmouthCenterPoint.z));
-        int goalFactor3 = (int)(football.transform.position.z / Mathf.Abs(football.transform.position.z));
-        if (tgoalFactor == goalFactor3)
+        int teamAGoalSign = (int)(teamA.goalmouthCenterPoint.z / Mathf.Abs(teamA.goalmouthCenterPoint.z));
+        int teamBGoalSign = (int)(teamB.goalmouthCenterPoint.z / Mathf.Abs(teamB.goalmouthCenterPoint.z));
+        int ballSign = (int)(football.transform.position.z / Mathf.Abs(football.transform.position.z));
+        if (teamAGoalSign == ballSign)
         {
             lastGoalTeam = teamB;//那么B队进攻，A队是被进球的队伍
         }
-        if (geoalFactor2 == goalFactor3)
+        if (teamBGoalSign == ballSign)
         {
             lastGoalTeam = teamA;
         }
