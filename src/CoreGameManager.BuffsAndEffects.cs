@@ -347,7 +347,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				{
 					// The radius digits are squared before the call, so code 1405 passes 25 as the
 					// upper bound.
-					List<Baller> teammatesInRadius = currentBaller.team.findNearbyBallers(currentBaller.transform.position, 0f, (float)(num3 * num3));
+					List<Baller> teammatesInRadius = currentBaller.team.findNearbyBallers(currentBaller.transform.position, 0f, num3 * num3);
 					list.AddRange(teammatesInRadius);
 				}
 			}
@@ -449,7 +449,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				}
 				else if (selectorGroup == 4)
 				{
-					List<Baller> opponentsInRadius = currentBaller.theOtherTeam.findNearbyBallers(currentBaller.transform.position, 0f, (float)(num3 * num3));
+					List<Baller> opponentsInRadius = currentBaller.theOtherTeam.findNearbyBallers(currentBaller.transform.position, 0f, num3 * num3);
 					list.AddRange(opponentsInRadius);
 				}
 			}

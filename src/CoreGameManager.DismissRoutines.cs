@@ -1019,8 +1019,8 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 					else
 					{
 						// Integer statistics are stored unscaled.
-						valueA = (float)manager.teamA.teamStatisticData.getValue<int>(key);
-						valueB = (float)manager.teamB.teamStatisticData.getValue<int>(key);
+						valueA = manager.teamA.teamStatisticData.getValue<int>(key);
+						valueB = manager.teamB.teamStatisticData.getValue<int>(key);
 					}
 					valuesA.Add((int)valueA);
 					valuesB.Add((int)valueB);

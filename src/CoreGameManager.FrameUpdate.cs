@@ -12,7 +12,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
     {
         // Commentary clips are queued and played one at a time, each only after the previous clip
         // has finished.
-        if((bool)GM.current && (bool)CMM.current.commentary && CMM.current.AudioNameList != null && !CMM.current.commentary.isPlaying)
+        if(GM.current && CMM.current.commentary && CMM.current.AudioNameList != null && !CMM.current.commentary.isPlaying)
         {
             // On Timeout, queued clips are dropped so stale commentary does not play after the
             // whistle.

@@ -171,7 +171,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher {
             if (teamA.teamStatisticData.isType<float>(item)) {
                 itemValue = teamA.teamStatisticData.getValue<float>(item) * 100;
             } else {
-                itemValue = (float)teamA.teamStatisticData.getValue<int>(item);
+                itemValue = teamA.teamStatisticData.getValue<int>(item);
             }
             returnFloatValue.Add(itemValue);
         }
