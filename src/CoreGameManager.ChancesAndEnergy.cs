@@ -106,8 +106,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         }
         else
         {
-            var breakthrowCamera = CMM.current.ui.show<BreakthrowSkillCamera>(CMM.current.ui.transform.parent);
-            breakthrowCamera_ = breakthrowCamera;
+            breakthrowCamera_ = CMM.current.ui.show<BreakthrowSkillCamera>(CMM.current.ui.transform.parent);
         }
         var breakthrowController = breakthrowCamera_.gameObject.GetComponent<BreakthrowCameraController>();
         breakthrowController.correctCamera();
