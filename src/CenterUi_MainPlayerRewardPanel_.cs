@@ -1,5 +1,5 @@
 /// <summary>
-/// PVP奖励结算面板 (CoreGameManager.6).
+/// PVP奖励结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_MainPlayerRewardPanel_ : CenterUiMatchResultPanel
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// 竞技场结算面板 (CoreGameManager.6).
+/// 竞技场结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_ArenaMatchResultPanel_ : CenterUiMatchResultPanel
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// 战队杯正式赛结算面板 (CoreGameManager.6).
+/// 战队杯正式赛结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_CupMatchGuildGropResultPanel_ : CenterUiMatchResultPanel
 {

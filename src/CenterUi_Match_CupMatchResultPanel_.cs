@@ -1,5 +1,5 @@
 /// <summary>
-/// 杯赛训练赛结算面板 (CoreGameManager.6).
+/// 杯赛训练赛结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_CupMatchResultPanel_ : CenterUiMatchResultPanel
 {

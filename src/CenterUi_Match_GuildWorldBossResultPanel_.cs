@@ -1,5 +1,5 @@
 /// <summary>
-/// 战队世界BOSS结算面板 (CoreGameManager.6).
+/// 战队世界BOSS结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_GuildWorldBossResultPanel_ : CenterUiMatchResultPanel
 {

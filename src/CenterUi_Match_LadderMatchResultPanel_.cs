@@ -1,5 +1,5 @@
 /// <summary>
-/// 天梯赛结算面板 (CoreGameManager.6).
+/// 天梯赛结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_LadderMatchResultPanel_ : CenterUiMatchResultPanel
 {

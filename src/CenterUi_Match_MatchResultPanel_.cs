@@ -1,5 +1,5 @@
 /// <summary>
-/// 职业生涯结算面板 (CoreGameManager.6).
+/// 职业生涯结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_MatchResultPanel_ : CenterUiMatchResultPanel
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// PK对决结算面板 (CoreGameManager.6).
+/// PK对决结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_PKMatchResultPanel_ : CenterUiMatchResultPanel
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// PVP结算面板 (CoreGameManager.6).
+/// PVP结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_PVPMatchResultPanel_ : CenterUiMatchResultPanel
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// 帕塔结算面板 (CoreGameManager.6).
+/// 帕塔结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_PataMatchResultPanel_ : CenterUiMatchResultPanel
 {

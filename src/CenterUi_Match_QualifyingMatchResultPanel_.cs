@@ -1,5 +1,5 @@
 /// <summary>
-/// 修行赛结算面板 (CoreGameManager.6).
+/// 修行赛结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_QualifyingMatchResultPanel_ : CenterUiMatchResultPanel
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// 主教练结算面板 (CoreGameManager.6).
+/// 主教练结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_TacticianMatchResultPanel_ : CenterUiMatchResultPanel
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// 巅峰7000结算面板 (CoreGameManager.6).
+/// 巅峰7000结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_TopspeedMatchResultPanel_ : CenterUiMatchResultPanel
 {

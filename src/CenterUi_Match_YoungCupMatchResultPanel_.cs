@@ -1,5 +1,5 @@
 /// <summary>
-/// 育成杯结算面板 (CoreGameManager.6).
+/// 育成杯结算面板 (CoreGameManager.BreaksAndResultPanels).
 /// </summary>
 public class CenterUi_Match_YoungCupMatchResultPanel_ : CenterUiMatchResultPanel
 {

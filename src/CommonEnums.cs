@@ -159,7 +159,7 @@ public enum BuffType
 {
     Formation = 1,
     Guild = 2,
-    // 训练赛加成 (training drills, CoreGameManager.4)
+    // 训练赛加成 (training drills, CoreGameManager.DrillResetsAndGameStart)
     LargeAttack = 3,
     LargePass = 4,
     LargeMiss = 5,

@@ -531,7 +531,7 @@ public class Football : MonoBehaviour
     }
 
     /// <summary>
-    /// 传球的目标队友; cleared while the ball is steered back to a hand (CoreGameManager.4).
+    /// 传球的目标队友; cleared while the ball is steered back to a hand (CoreGameManager.DrillResetsAndGameStart).
     /// </summary>
     public Baller teamMate;
 

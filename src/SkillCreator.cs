@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// 技能表: the skill and skill-buff rows the timed tactics (CoreGameManager.6) look buffs up in,
+/// 技能表: the skill and skill-buff rows the timed tactics (CoreGameManager.BreaksAndResultPanels) look buffs up in,
 /// read once from the game's own CardSkill and Buff tables.
 /// </summary>
 public class SkillCreator

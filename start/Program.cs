@@ -394,7 +394,7 @@ namespace Start
                 new[] { "PRIVORASellCardItemBoard", "privoRaLineupBoard" }, new[] { "PRIVORAChooseRewardBoard", "privoRaLineupBoard" },
                 new[] { "PRIVORALineupCardTip", "privoRaLineupBoard" }, new[] { "PRIVORAPropChangeCard", "privoRaLineupBoard_" } })
                 EngineHost.EmptyInPrefab(holder[0], holder[1]);
-            // A card's tip shows its four items (three armors and a skill book, PRIVORAPlayerClubData.8.cs:242), a slot each.
+            // A card's tip shows its four items (three armors and a skill book, PRIVORAPlayerClubData.ClubLineups.cs:242), a slot each.
             EngineHost.SizeInPrefab("PRIVORALineupCardTip", "privoRaLineupCardTipItems", 4);
             // So does a card on another club's lineup board (PRIVORARankCardItem.loadArmorImage), a background and a picture each.
             foreach (string slots in new[] { "armorBgImg", "armorImg" }) EngineHost.SizeInPrefab("PRIVORARankCardItem", slots, 4);

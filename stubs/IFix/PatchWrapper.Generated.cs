@@ -24,7 +24,7 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 5 call sites: Baller.3.cs, CMM.cs
+        // 5 call sites: Baller.Setup.cs, CMM.cs
         public bool __Gen_Wrap_5(object self)
         {
             throw NotLoaded();
@@ -42,7 +42,7 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 1 call site: Baller.3.cs
+        // 1 call site: Baller.Setup.cs
         public global::Baller __Gen_Wrap_12(object self)
         {
             throw NotLoaded();
@@ -54,13 +54,13 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 11 call sites: AddOurTeamSkillPointAI.cs, AddOurTeamSkillPointNoComsumeAI.cs, Baller.3.cs, ...
+        // 11 call sites: AddOurTeamSkillPointAI.cs, AddOurTeamSkillPointNoComsumeAI.cs, Baller.Setup.cs, ...
         public void __Gen_Wrap_28(object self, object arg1, object arg2)
         {
             throw NotLoaded();
         }
 
-        // 10 call sites: AirRaidWarningAI.cs, Baller.3.cs, PRIVORAFlipShootSkillAI.cs, ...
+        // 10 call sites: AirRaidWarningAI.cs, Baller.Setup.cs, PRIVORAFlipShootSkillAI.cs, ...
         public bool __Gen_Wrap_30(object self, object arg1)
         {
             throw NotLoaded();
@@ -72,7 +72,7 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 2 call sites: Baller.3.cs, CMM.cs
+        // 2 call sites: Baller.Setup.cs, CMM.cs
         public string __Gen_Wrap_45(object self, object arg1)
         {
             throw NotLoaded();
@@ -90,7 +90,7 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 6 call sites: Baller.3.cs, GuildRankingsBoard.cs, PRIVORAGuideClickCoachBtn.cs, ...
+        // 6 call sites: Baller.Setup.cs, GuildRankingsBoard.cs, PRIVORAGuideClickCoachBtn.cs, ...
         public void __Gen_Wrap_51(object self, bool arg1)
         {
             throw NotLoaded();
@@ -234,13 +234,13 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 2 call sites: Baller.3.cs
+        // 2 call sites: Baller.Setup.cs
         public float __Gen_Wrap_131(object self, object arg1)
         {
             throw NotLoaded();
         }
 
-        // 1 call site: Baller.3.cs
+        // 1 call site: Baller.Setup.cs
         public UnityEngine.Vector3 __Gen_Wrap_154(object self)
         {
             throw NotLoaded();
@@ -258,7 +258,7 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 2 call sites: Baller.3.cs
+        // 2 call sites: Baller.Setup.cs
         public void __Gen_Wrap_223(object self, object arg1)
         {
             throw NotLoaded();
@@ -288,7 +288,7 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 1 call site: Baller.3.cs
+        // 1 call site: Baller.Setup.cs
         public bool __Gen_Wrap_412(object self, float arg1)
         {
             throw NotLoaded();
@@ -330,13 +330,13 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 1 call site: Baller.3.cs
+        // 1 call site: Baller.Setup.cs
         public void __Gen_Wrap_662(object self, object arg1, object arg2, object arg3)
         {
             throw NotLoaded();
         }
 
-        // 1 call site: Baller.3.cs
+        // 1 call site: Baller.Setup.cs
         public void __Gen_Wrap_690(object self, object arg1, bool arg2, string arg3)
         {
             throw NotLoaded();
@@ -354,7 +354,7 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 3 call sites: Baller.3.cs
+        // 3 call sites: Baller.Setup.cs
         public void __Gen_Wrap_773(object self, object arg1, object arg2, object arg3, bool arg4)
         {
             throw NotLoaded();
@@ -378,7 +378,7 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 2 call sites: Baller.3.cs
+        // 2 call sites: Baller.Setup.cs
         public float[] __Gen_Wrap_802(object self, object arg1)
         {
             throw NotLoaded();
@@ -396,7 +396,7 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 1 call site: Baller.3.cs
+        // 1 call site: Baller.Setup.cs
         public void __Gen_Wrap_838(object self, object arg1, object arg2, object arg3)
         {
             throw NotLoaded();
@@ -408,25 +408,25 @@ namespace IFix
             throw NotLoaded();
         }
 
-        // 1 call site: Baller.3.cs
+        // 1 call site: Baller.Setup.cs
         public void __Gen_Wrap_918(object self, object arg1, float arg2, float arg3, object arg4, bool arg5)
         {
             throw NotLoaded();
         }
 
-        // 2 call sites: Baller.3.cs
+        // 2 call sites: Baller.Setup.cs
         public global::SaveType __Gen_Wrap_1057(object self)
         {
             throw NotLoaded();
         }
 
-        // 1 call site: Baller.3.cs
+        // 1 call site: Baller.Setup.cs
         public void __Gen_Wrap_1059(object self, object arg1, object arg2, object arg3, object arg4, bool arg5)
         {
             throw NotLoaded();
         }
 
-        // 1 call site: Baller.3.cs
+        // 1 call site: Baller.Setup.cs
         public void __Gen_Wrap_1061(object self, object arg1, float arg2)
         {
             throw NotLoaded();

@@ -11,7 +11,7 @@ using Xunit;
 // button loads the CoreGame scene with the drill set and the two training teams (NPCTeamTrain 8003, 8004).
 public class KofDrillTests
 {
-    // The guides that the pass drill sets when it ends (CoreGameManager.10.cs): a club that has not passed it.
+    // The guides that the pass drill sets when it ends (CoreGameManager.SplashesAndDrillGuides.cs): a club that has not passed it.
     static readonly long[] DrillGuides = { 51, 52, 53, 54, 55, 60, 61, 62, 63, 64, 65, 560, 561, 562, 563 };
 
     static void NotDrilled(JsonObject club)

@@ -118,7 +118,7 @@ public class MatchTests : IDisposable
         }
     }
 
-    // The guide match's end keeps the wide camera view for the account (PRIVORACoreGameManager.10.cs:175); the next match
+    // The guide match's end keeps the wide camera view for the account (PRIVORACoreGameManager.MatchEnd.cs:175); the next match
     // starts on that view, whose controller places the camera at the kick-off.
     [Fact]
     public void TheMatchAfterTheGuideMatchStartsOnTheCameraViewItKeptAndKicksOff()

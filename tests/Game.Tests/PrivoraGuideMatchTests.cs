@@ -64,7 +64,7 @@ public class PrivoraGuideMatchTests
     public void TheFetterGuideMatchStopsForTheLineupsFetterLessonAndEndsOnTheResultBoard()
     {
         // The lesson starts at the opponent's first tackle (10401) if it comes before a goal (the guide's side always
-        // scores, PRIVORABaller.4.cs:356) and the tackled side does not fall first (10402). Whether it comes is the play's:
+        // scores, PRIVORABaller.ShotResults.cs:356) and the tackled side does not fall first (10402). Whether it comes is the play's:
         // the engine's random numbers (seeded from the clock at the start, as the player's) and the clock at the kick-off
         // (the frames run while the stand-in's replies to the login and the menu come in real time; the AIs' think gates
         // compare Time.time differences, whose rounding moves with it). So the clock is set to a whole thousand seconds
