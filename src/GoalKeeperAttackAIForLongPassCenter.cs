@@ -33,44 +33,44 @@ public class GoalKeeperAttackAIForLongPassCenter : DefenseScopeAI {
 		}
 		// 999 is a sentinel larger than any pitch distance, so the first player in the goal area
 		// always replaces it.
-		float num = 999f;
-		Baller baller = null;
+		float closestDistance = 999f;
+		Baller closestBaller = null;
 		if (CoreGameManager.current.possessingBaller != null)
 		{
 			Baller[] ballers = CoreGameManager.current.teamA.ballers;
-			foreach (Baller baller2 in ballers)
+			foreach (Baller candidate in ballers)
 			{
 				// Both teams are scanned, so the closest player to goal may be a teammate; the
 				// keeper itself is skipped.
-				if (!(baller2 == currentBaller))
+				if (!(candidate == currentBaller))
 				{
-					float num2 = Vector3.Distance(baller2.transform.position, currentBaller.team.goalmouthCenterPoint);
-					if (num2 < num && currentBaller.team.isInGoalArea(baller2.transform.position))
+					float distanceToGoal = Vector3.Distance(candidate.transform.position, currentBaller.team.goalmouthCenterPoint);
+					if (distanceToGoal < closestDistance && currentBaller.team.isInGoalArea(candidate.transform.position))
 					{
-						num = num2;
-						baller = baller2;
+						closestDistance = distanceToGoal;
+						closestBaller = candidate;
 					}
 				}
 			}
 			ballers = CoreGameManager.current.teamB.ballers;
-			foreach (Baller baller2 in ballers)
+			foreach (Baller candidate in ballers)
 			{
-				if (!(baller2 == currentBaller))
+				if (!(candidate == currentBaller))
 				{
-					float num2 = Vector3.Distance(baller2.transform.position, currentBaller.team.goalmouthCenterPoint);
-					if (num2 < num && currentBaller.team.isInGoalArea(baller2.transform.position))
+					float distanceToGoal = Vector3.Distance(candidate.transform.position, currentBaller.team.goalmouthCenterPoint);
+					if (distanceToGoal < closestDistance && currentBaller.team.isInGoalArea(candidate.transform.position))
 					{
-						num = num2;
-						baller = baller2;
+						closestDistance = distanceToGoal;
+						closestBaller = candidate;
 					}
 				}
 			}
 		}
-		if (baller != null&&CoreGameManager.current.possessingBaller!=null)
+		if (closestBaller != null&&CoreGameManager.current.possessingBaller!=null)
 		{
 			// The keeper engages only if the holder is the player closest to goal, or the holder
 			// is nearer the goal centre than the keeper is.
-			if (baller == CoreGameManager.current.possessingBaller || Vector3.Distance(CoreGameManager.current.possessingBaller.transform.position, currentBaller.team.goalmouthCenterPoint) < Vector3.Distance(currentBaller.transform.position, currentBaller.team.goalmouthCenterPoint))
+			if (closestBaller == CoreGameManager.current.possessingBaller || Vector3.Distance(CoreGameManager.current.possessingBaller.transform.position, currentBaller.team.goalmouthCenterPoint) < Vector3.Distance(currentBaller.transform.position, currentBaller.team.goalmouthCenterPoint))
 			{
 				currentBaller.team.GKAttackToTheOtherTeamBaller = CoreGameManager.current.possessingBaller;
 				return true;
@@ -102,16 +102,16 @@ public class GoalKeeperAttackAIForLongPassCenter : DefenseScopeAI {
 		}
 		Baller receivingBaller = CoreGameManager.current.receivingBaller;
 		Vector3 passPosition = football.passPosition;
-		Vector3 vector = receivingBaller.transform.position - passPosition;
-		Vector3 vector2 = currentBaller.transform.position - passPosition;
+		Vector3 receiverToTarget = receivingBaller.transform.position - passPosition;
+		Vector3 keeperToTarget = currentBaller.transform.position - passPosition;
 		// Squared distance over squared speed gives the square of the time to reach the pass
 		// target, which is enough for comparing the two times. The keeper's time uses his maximum
 		// speed; a receiver standing still gives division by zero, which in float yields infinity.
-		float num = vector.sqrMagnitude / receivingBaller.GetComponent<Rigidbody>().velocity.sqrMagnitude;
-		float num2 = vector2.sqrMagnitude / (goalKeeper.getMaxVelocity() * goalKeeper.getMaxVelocity());
+		float receiverTimeSquared = receiverToTarget.sqrMagnitude / receivingBaller.GetComponent<Rigidbody>().velocity.sqrMagnitude;
+		float keeperTimeSquared = keeperToTarget.sqrMagnitude / (goalKeeper.getMaxVelocity() * goalKeeper.getMaxVelocity());
 		// True when the ball will land in the goal area and the keeper's time is shorter than the
 		// receiver's.
-		if (goalKeeper.isFallPointInGoalArea(passPosition) && num > num2)
+		if (goalKeeper.isFallPointInGoalArea(passPosition) && receiverTimeSquared > keeperTimeSquared)
 		{
 			return true;
 		}
@@ -149,12 +149,12 @@ public class GoalKeeperAttackAIForLongPassCenter : DefenseScopeAI {
 	/// </summary>
 	protected Vector3 getCrossPoint(Vector3 A, Vector3 ADir, Vector3 B)
 	{
-		Vector3 rhs = ADir;
-		Vector3 rhs2 = B - A;
-		float num = Vector3.Dot(rhs, rhs2);
-		float num2 = Vector3.Dot(rhs, rhs);
-		num /= num2;
-		return A + num * rhs;
+		Vector3 lineDir = ADir;
+		Vector3 aToB = B - A;
+		float projection = Vector3.Dot(lineDir, aToB);
+		float dirLengthSquared = Vector3.Dot(lineDir, lineDir);
+		projection /= dirLengthSquared;
+		return A + projection * lineDir;
 	}
 
 	protected bool isKeeperNearBall(Baller currentBaller)
@@ -167,11 +167,11 @@ public class GoalKeeperAttackAIForLongPassCenter : DefenseScopeAI {
 			return false;
 		}
 		Baller frontestBaller = currentBaller.theOtherTeam.frontestBaller;
-		float num = currentBaller.disBetweenTwoPoints(frontestBaller.transform.position, position);
-		float num2 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, position);
+		float frontestToBall = currentBaller.disBetweenTwoPoints(frontestBaller.transform.position, position);
+		float keeperToBall = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, position);
 		// Near only when the opponents' frontmost player is more than twice as far from the ball
 		// as the keeper.
-		if (!(num > num2 * 2f))
+		if (!(frontestToBall > keeperToBall * 2f))
 		{
 			return false;
 		}

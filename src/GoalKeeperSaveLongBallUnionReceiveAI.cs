@@ -80,30 +80,30 @@ public class GoalKeeperSaveLongBallUnionReceiveAI : GoalKeeperShootBallUnionRece
 				// Offset grows with the fourth root of the distance: at 16 units it is 2/2 - 0.6 =
 				// 0.4.
 				float t = Mathf.Pow(Mathf.Pow(passPosition.x - currentBaller.team.goalmouthCenterPoint.x, 2f) + Mathf.Pow(passPosition.z - currentBaller.team.goalmouthCenterPoint.z, 2f), 0.25f) / 2f - 0.6f;
-				float num2 = Mathf.Sqrt(Mathf.Pow(passPosition.x - currentBaller.team.goalmouthCenterPoint.x, 2f) + Mathf.Pow(passPosition.z - currentBaller.team.goalmouthCenterPoint.z, 2f));
-				Vector3 zero = Vector3.zero;
+				float landingDistance = Mathf.Sqrt(Mathf.Pow(passPosition.x - currentBaller.team.goalmouthCenterPoint.x, 2f) + Mathf.Pow(passPosition.z - currentBaller.team.goalmouthCenterPoint.z, 2f));
+				Vector3 arcPoint = Vector3.zero;
 				// Point on the line from goal centre toward the landing spot, a quarter goal
 				// length plus t out from the centre; a landing spot exactly on the goal centre
-				// makes num2 zero.
-				zero.x = currentBaller.team.goalmouthCenterPoint.x + (GM.current.field.GoalmouthLength / 4f + t) * (passPosition.x - currentBaller.team.goalmouthCenterPoint.x) / num2;
-				zero.z = currentBaller.team.goalmouthCenterPoint.z + (GM.current.field.GoalmouthLength / 4f + t) * (passPosition.z - currentBaller.team.goalmouthCenterPoint.z) / num2;
-				zero.y = 0f;
-				Vector3 coraption2 = zero;
-				if (Mathf.Abs(coraption2.x) > 19f)
+				// makes landingDistance zero.
+				arcPoint.x = currentBaller.team.goalmouthCenterPoint.x + (GM.current.field.GoalmouthLength / 4f + t) * (passPosition.x - currentBaller.team.goalmouthCenterPoint.x) / landingDistance;
+				arcPoint.z = currentBaller.team.goalmouthCenterPoint.z + (GM.current.field.GoalmouthLength / 4f + t) * (passPosition.z - currentBaller.team.goalmouthCenterPoint.z) / landingDistance;
+				arcPoint.y = 0f;
+				Vector3 waitPoint = arcPoint;
+				if (Mathf.Abs(waitPoint.x) > 19f)
 				{
-					float t2 = Mathf.Abs(coraption2.x) / coraption2.x;
-					coraption2.x = t2 * 19f;
+					float sideSign = Mathf.Abs(waitPoint.x) / waitPoint.x;
+					waitPoint.x = sideSign * 19f;
 				}
 				// The wait point is pushed back to |z| 38 on the keeper's own goal side so he
 				// never waits outside the box line.
-				if (Mathf.Abs(coraption2.z) < 38f)
+				if (Mathf.Abs(waitPoint.z) < 38f)
 				{
-					float t3 = Mathf.Abs(goalkeeper.team.goalmouthCenterPoint.z) / goalkeeper.team.goalmouthCenterPoint.z;
-					coraption2.z = t3 * 38f;
+					float goalSide = Mathf.Abs(goalkeeper.team.goalmouthCenterPoint.z) / goalkeeper.team.goalmouthCenterPoint.z;
+					waitPoint.z = goalSide * 38f;
 				}
-				while (goalkeeper.disBetweenTwoPoints(goalkeeper.transform.position, coraption2) > 1f)
+				while (goalkeeper.disBetweenTwoPoints(goalkeeper.transform.position, waitPoint) > 1f)
 				{
-					goalkeeper.ForwardToWithVelocity(coraption2, 6f, coraption2);
+					goalkeeper.ForwardToWithVelocity(waitPoint, 6f, waitPoint);
 					// The ball already past |z| 38 ends positioning early so he can go for it.
 					if (Mathf.Abs(football.transform.position.z) > 38f)
 					{
@@ -123,13 +123,13 @@ public class GoalKeeperSaveLongBallUnionReceiveAI : GoalKeeperShootBallUnionRece
 				}
 				goalkeeper.setTempVelocity(Vector3.zero, 0f, 0f);
 				goalkeeper.RotateTo(football.transform.position);
-				int num3 = (int)(goalkeeper.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(goalkeeper.theOtherTeam.goalmouthCenterPoint.z));
-				int num4 = (int)(football.transform.position.z / Mathf.Abs(football.transform.position.z));
+				int attackSide = (int)(goalkeeper.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(goalkeeper.theOtherTeam.goalmouthCenterPoint.z));
+				int ballSide = (int)(football.transform.position.z / Mathf.Abs(football.transform.position.z));
 				// Waits while the ball is short of |z| 38 or on the opponent goal's side, so he
 				// only runs once it is deep in his own end.
-				while (Mathf.Abs(football.transform.position.z) < 38f || num3 == num4)
+				while (Mathf.Abs(football.transform.position.z) < 38f || attackSide == ballSide)
 				{
-					num4 = (int)(football.transform.position.z / Mathf.Abs(football.transform.position.z));
+					ballSide = (int)(football.transform.position.z / Mathf.Abs(football.transform.position.z));
 					if (CoreGameManager.current.possessingBaller != null)
 					{
 						stopThisAi(goalkeeper);
@@ -143,10 +143,10 @@ public class GoalKeeperSaveLongBallUnionReceiveAI : GoalKeeperShootBallUnionRece
 					yield return new WaitForEndOfFrame();
 				}
 				goalkeeper.resetTempVelocity(0f, 0f);
-				int num5 = 8;
+				int chaseSpeed = 8;
 				while (goalkeeper.disBetweenTwoPoints(goalkeeper.transform.position, football.transform.position) > 1f)
 				{
-					goalkeeper.ForwardToWithVelocity(football.transform.position, num5, football.transform.position);
+					goalkeeper.ForwardToWithVelocity(football.transform.position, chaseSpeed, football.transform.position);
 					if (CoreGameManager.current.possessingBaller != null)
 					{
 						stopThisAi(goalkeeper);
@@ -165,7 +165,7 @@ public class GoalKeeperSaveLongBallUnionReceiveAI : GoalKeeperShootBallUnionRece
 					}
 					yield return new WaitForEndOfFrame();
 				}
-				coraption2 = default(Vector3);
+				waitPoint = default(Vector3);
 			}
 			CoreGameManager.current.lastHoldingBaller = goalkeeper;
 			football.setColliderEnabled(true);

@@ -44,30 +44,30 @@ public class GoalKeeperScopeAI : SingleMatchNoramlAI
 		GoalKeeper goalKeeper = currentBaller as GoalKeeper;
 		goalKeeper.setKeeperSideMoveAmountBool(false);
 		float max = goalKeeper.getMaxVelocity();
-		Vector3 zero = Vector3.zero;
+		Vector3 target = Vector3.zero;
 		// Offset rises with the fourth root of ball distance, plus 1.5 when the ball is in the
 		// keeper's half and 6 when it is in the other half.
-		float num = Mathf.Pow(Mathf.Pow(football.transform.position.x - currentBaller.team.goalmouthCenterPoint.x, 2f) + Mathf.Pow(football.transform.position.z - currentBaller.team.goalmouthCenterPoint.z, 2f), 0.25f) / 2f - 0.6f;
-		float num2 = Mathf.Sqrt(Mathf.Pow(football.transform.position.x - currentBaller.team.goalmouthCenterPoint.x, 2f) + Mathf.Pow(football.transform.position.z - currentBaller.team.goalmouthCenterPoint.z, 2f));
+		float offset = Mathf.Pow(Mathf.Pow(football.transform.position.x - currentBaller.team.goalmouthCenterPoint.x, 2f) + Mathf.Pow(football.transform.position.z - currentBaller.team.goalmouthCenterPoint.z, 2f), 0.25f) / 2f - 0.6f;
+		float ballDistance = Mathf.Sqrt(Mathf.Pow(football.transform.position.x - currentBaller.team.goalmouthCenterPoint.x, 2f) + Mathf.Pow(football.transform.position.z - currentBaller.team.goalmouthCenterPoint.z, 2f));
 		if (football.transform.position.z * goalKeeper.transform.position.z > 0f)
 		{
-			num += 1.5f;
+			offset += 1.5f;
 		}
 		else
 		{
-			num += 6f;
+			offset += 6f;
 		}
-		// A ball exactly on the goal centre makes num2 zero.
-		zero.x = currentBaller.team.goalmouthCenterPoint.x + (GM.current.field.GoalmouthLength / 4f + num) * (football.transform.position.x - currentBaller.team.goalmouthCenterPoint.x) / num2;
-		zero.z = currentBaller.team.goalmouthCenterPoint.z + (GM.current.field.GoalmouthLength / 4f + num) * (football.transform.position.z - currentBaller.team.goalmouthCenterPoint.z) / num2;
-		zero.y = 0f;
+		// A ball exactly on the goal centre makes ballDistance zero.
+		target.x = currentBaller.team.goalmouthCenterPoint.x + (GM.current.field.GoalmouthLength / 4f + offset) * (football.transform.position.x - currentBaller.team.goalmouthCenterPoint.x) / ballDistance;
+		target.z = currentBaller.team.goalmouthCenterPoint.z + (GM.current.field.GoalmouthLength / 4f + offset) * (football.transform.position.z - currentBaller.team.goalmouthCenterPoint.z) / ballDistance;
+		target.y = 0f;
 		// Speed is scaled from max velocity: 0.8 when far from the target with the ball in his
 		// half, 0.4 when within 2 units, 0.3 when the ball is in the other half.
-		if (Vector3.Distance(zero, goalKeeper.transform.position) > 2f && football.transform.position.z * goalKeeper.transform.position.z > 0f)
+		if (Vector3.Distance(target, goalKeeper.transform.position) > 2f && football.transform.position.z * goalKeeper.transform.position.z > 0f)
 		{
 			max *= 0.8f;
 		}
-		else if (Vector3.Distance(zero, goalKeeper.transform.position) <= 2f && football.transform.position.z * goalKeeper.transform.position.z > 0f)
+		else if (Vector3.Distance(target, goalKeeper.transform.position) <= 2f && football.transform.position.z * goalKeeper.transform.position.z > 0f)
 		{
 			max *= 0.4f;
 		}
@@ -76,15 +76,15 @@ public class GoalKeeperScopeAI : SingleMatchNoramlAI
 			max *= 0.3f;
 		}
 		// Target clamped to at least |z| 35 on his own goal side and at most |x| 19.
-		if (Mathf.Abs(zero.z) < 35f)
+		if (Mathf.Abs(target.z) < 35f)
 		{
-			int num3 = (int)(goalKeeper.team.goalmouthCenterPoint.z / Mathf.Abs(goalKeeper.team.goalmouthCenterPoint.z));
-			zero.z = 35 * num3;
+			int goalSide = (int)(goalKeeper.team.goalmouthCenterPoint.z / Mathf.Abs(goalKeeper.team.goalmouthCenterPoint.z));
+			target.z = 35 * goalSide;
 		}
-		if (Mathf.Abs(zero.x) > 19f)
+		if (Mathf.Abs(target.x) > 19f)
 		{
-			int num4 = (int)(zero.x / Mathf.Abs(zero.x));
-			zero.x = 19 * num4;
+			int xSide = (int)(target.x / Mathf.Abs(target.x));
+			target.x = 19 * xSide;
 		}
 		// Sinking below the ground is snapped back to y 0.
 		if (goalKeeper.transform.position.y < 0f)
@@ -93,7 +93,7 @@ public class GoalKeeperScopeAI : SingleMatchNoramlAI
 		}
 		goalKeeper.checkGKInOtherField();
 		goalKeeper.lookTarget = football.transform;
-		goalKeeper.ForwardToWithVelocity(zero, max, football.transform.position);
+		goalKeeper.ForwardToWithVelocity(target, max, football.transform.position);
 		yield return new WaitForEndOfFrame();
 	}
 
