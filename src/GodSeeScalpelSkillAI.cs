@@ -35,8 +35,8 @@ public class GodSeeScalpelSkillAI: PassAI {
 		float fAngle = Vector3.Angle(v3Kicker, v3Receiver);
 
 		float zValue = CoreGameManager.current.getOutLineZ ();
-		// flag is the sign of the out-line z, which picks the attacked end.
-		float flag = Mathf.Abs (zValue) / zValue;
+		// endSign is the sign of the out-line z, which picks the attacked end.
+		float endSign = Mathf.Abs (zValue) / zValue;
 
 		float offsetZ = 2;
 		if (Mathf.Abs (zValue) > 36) {
@@ -48,7 +48,7 @@ public class GodSeeScalpelSkillAI: PassAI {
 
 		// The z gap is divided by cos(angle) so the slanted pass covers that gap in z. At angle 0
 		// the length equals the gap.
-		float fLength = Mathf.Abs (((Mathf.Abs(zValue)+offsetZ) * flag) - nextBaller.transform.position.z) / Mathf.Cos(fAngle * 0.01745329252f);
+		float fLength = Mathf.Abs (((Mathf.Abs(zValue)+offsetZ) * endSign) - nextBaller.transform.position.z) / Mathf.Cos(fAngle * 0.01745329252f);
 
 		return nextBaller.transform.position + v3Kicker.normalized * Mathf.Abs(fLength);
 	}
