@@ -90,26 +90,26 @@ public class GoldedAwardsMatchProgress : MonoBehaviour {
                 StartCoroutine(waitTime());
             }
         }
-        int num = 0;
+        int goldenTotal = 0;
         // Example: a base of 100 with lead 2, plusRate_ 5 and rote 1.5 gives 100 + 15 = 115, or
         // 100 + 30 = 130 when doubled. Only the bonus part is doubled, and the cast truncates the
         // result.
         if (CCGlobalVariable.notifyDoubleGoldenAwards) {
             if (goldenRote_ != null) {
-                num = (int)(GM.current.playerClub.goldenAwardsNumber + (result * plusRate_ * goldenRote_.rote) * 2);
+                goldenTotal = (int)(GM.current.playerClub.goldenAwardsNumber + (result * plusRate_ * goldenRote_.rote) * 2);
             } else {
-                num = (int)(GM.current.playerClub.goldenAwardsNumber + (result * plusRate_ ) * 2);
+                goldenTotal = (int)(GM.current.playerClub.goldenAwardsNumber + (result * plusRate_ ) * 2);
             }
 
         } else {
             if (goldenRote_ != null) {
-                num = (int)(GM.current.playerClub.goldenAwardsNumber + (result * plusRate_ * goldenRote_.rote));
+                goldenTotal = (int)(GM.current.playerClub.goldenAwardsNumber + (result * plusRate_ * goldenRote_.rote));
             } else {
-                num = (int)(GM.current.playerClub.goldenAwardsNumber + (result * plusRate_));
+                goldenTotal = (int)(GM.current.playerClub.goldenAwardsNumber + (result * plusRate_));
             }
         }
 
-        progressText_.text = num + "";
+        progressText_.text = goldenTotal + "";
     }
 
     IEnumerator waitTime() {

@@ -26,10 +26,10 @@ public class GuideYongCupWin : GuideMatch
         CoreGameManager.current.teamA.gameObject.SetActive(false);
         CoreGameManager.current.teamB.gameObject.SetActive(false);
 
-        GameObject obj = GameObject.Find("FootballField");
-        if (obj != null)
+        GameObject footballField = GameObject.Find("FootballField");
+        if (footballField != null)
         {
-            obj.gameObject.SetActive(false);
+            footballField.gameObject.SetActive(false);
         }
 
         this.changeDressing();
@@ -49,13 +49,13 @@ public class GuideYongCupWin : GuideMatch
 
         for (int i = 0; i < ballers.Length; i++)
         {
-            GameObject obj1 = ballers[i].gameObject;
+            GameObject ballerObject = ballers[i].gameObject;
             // Index 0 of the lineup is passed as the goalkeeper. The cards array must hold at
             // least as many entries as there are MainBaller children, or cards[i] throws.
-            this.loadBallerData(obj1, cards[i], i == 0, cards[i].id == GM.current.playerClub.lineup.captainCardId);
+            this.loadBallerData(ballerObject, cards[i], i == 0, cards[i].id == GM.current.playerClub.lineup.captainCardId);
             // Pose numbers start at 1 and follow child order, so reordering the children in the
             // scene changes which player strikes which pose.
-            obj1.GetComponent<Animator>().SetInteger("pose", i + 1);
+            ballerObject.GetComponent<Animator>().SetInteger("pose", i + 1);
         }
 
         int[] cardIds = new int[] { 141, 149, 175, 224, 187, 229, 264, 322, 285, 251, 319, 264, 208, 175, 118 };
