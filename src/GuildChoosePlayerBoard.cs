@@ -170,7 +170,7 @@ public class GuildChoosePlayerBoard : CCMaskBehaviour
 			base.StartCoroutine(this.IECupConfirm());
 			return;
 		}
-		int num = 0;
+		int ticketCost = 0;
 		// Same max rule as the display, but with a float compare: below the minimum, the balance
 		// is checked against the minimum itself, not the scaled sum.
 		if (this.needReputationPoints * this.CostConstant < (float)this.minReputationPoints)
@@ -180,7 +180,7 @@ public class GuildChoosePlayerBoard : CCMaskBehaviour
 				CMM.current.ui.showSingletonMessage(string.Format("公会战报名最少需要{0}参赛券", this.minReputationPoints), 1.5f);
 				return;
 			}
-			num = this.minReputationPoints;
+			ticketCost = this.minReputationPoints;
 		}
 		else
 		{
@@ -189,10 +189,10 @@ public class GuildChoosePlayerBoard : CCMaskBehaviour
 				CMM.current.ui.showSingletonMessage("参赛券不足", 1.5f);
 				return;
 			}
-			num = (int)Math.Ceiling((double)(this.needReputationPoints * this.CostConstant));
+			ticketCost = (int)Math.Ceiling((double)(this.needReputationPoints * this.CostConstant));
 		}
 
-		ControllableConfirmBoard board = CMM.current.ui.show<ControllableConfirmBoard>("Prefabs/UI/DynamicReading/", string.Format(l.localize("报名需要消耗{0}点参赛券，是否确认？"), num), "<color=red>注意：1.参赛队员确认后，则无法再次修改。\n    2.本周日23：59前无法解散公会！</color>");
+		ControllableConfirmBoard board = CMM.current.ui.show<ControllableConfirmBoard>("Prefabs/UI/DynamicReading/", string.Format(l.localize("报名需要消耗{0}点参赛券，是否确认？"), ticketCost), "<color=red>注意：1.参赛队员确认后，则无法再次修改。\n    2.本周日23：59前无法解散公会！</color>");
 		board.OnConfirm = delegate()
 		{
 			base.StartCoroutine(this.IEConfirm(board));
@@ -278,8 +278,8 @@ public class GuildChoosePlayerBoard : CCMaskBehaviour
 		{
 			this.needReputationPoints -= highest;
 		}
-		int num = (this.minReputationPoints > (int)Math.Ceiling((double)(this.needReputationPoints * this.CostConstant))) ? this.minReputationPoints : ((int)Math.Ceiling((double)(this.needReputationPoints * this.CostConstant)));
-		this.NeedReputationPoints_.text = "消耗参赛券：" + num;
+		int ticketCost = (this.minReputationPoints > (int)Math.Ceiling((double)(this.needReputationPoints * this.CostConstant))) ? this.minReputationPoints : ((int)Math.Ceiling((double)(this.needReputationPoints * this.CostConstant)));
+		this.NeedReputationPoints_.text = "消耗参赛券：" + ticketCost;
 	}
 
 	[SerializeField]

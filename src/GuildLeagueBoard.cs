@@ -59,20 +59,20 @@ public class GuildLeagueBoard : MonoBehaviour
             {
                 // Sign-up stays visible unless some team has reached stage 3 or beyond, with stage
                 // 6 treated like the sign-up stages; no teams keeps sign-up.
-                bool flag = true;
+                bool showSignUp = true;
                 if (wrapper.teams != null && wrapper.teams.Length > 0)
                 {
                     for (int i = 0, imax = wrapper.teams.Length; i < imax; ++i)
                     {
                         if (wrapper.teams[i].curStage >= 3 && wrapper.teams[i].curStage != 6)
                         {
-                            flag = false;
+                            showSignUp = false;
                             break;
                         }
                     }
                 }
-                GuildLeagueSignUp_.gameObject.SetActive(flag);
-                GuildLeagueBattle_.gameObject.SetActive(!flag);
+                GuildLeagueSignUp_.gameObject.SetActive(showSignUp);
+                GuildLeagueBattle_.gameObject.SetActive(!showSignUp);
             }
 
             // Data is loaded only into whichever panel ended up active, so the inactive one is

@@ -44,8 +44,8 @@ public class GuildRankItem : MonoBehaviour
 			// A rank with no reward entry yields null and leaves the reward area empty.
 			if (itemGroupItemByRank != null)
 			{
-				int num = itemGroupItemByRank.Length;
-				for (int i = 0; i < num; i++)
+				int itemCount = itemGroupItemByRank.Length;
+				for (int i = 0; i < itemCount; i++)
 				{
 					ItemGroupItem itemGroupItem = itemGroupItemByRank[i];
 					CMM.current.ui.show<RewardItem>(this.reward_).loadData(itemGroupItem, true);

@@ -192,8 +192,8 @@ public class GuildRentAskItem : MonoBehaviour
     /// </summary>
     public void loadCard(Card card, bool showCover = false) {
         UIExtend.CCRemoveAllChildren(CardTrans_);
-        GameObject obj = CMM.current.ui.createPrefab<ShowCardItem>();
-        CMM.current.ui.show<ShowCardItem>(CardTrans_, obj).loadData(card,showCover);
+        GameObject cardItemObject = CMM.current.ui.createPrefab<ShowCardItem>();
+        CMM.current.ui.show<ShowCardItem>(CardTrans_, cardItemObject).loadData(card,showCover);
     }
 
     private void askClick(){

@@ -17,9 +17,9 @@ public class GuildSelectedPlayerItem : GuildMemberItem {
 		// Ranks 0 to 2 count as privileged here, so the check below is true for any rank under 3.
 		base.loadData (societyClub, 0);
 		//0:社长  1:副社长  2:队员
-		bool flag = GM.current.playerClub.societyPrivilegeId < 3;
+		bool isPrivileged = GM.current.playerClub.societyPrivilegeId < 3;
 		//是否显示按钮
-		buttonMail_.gameObject.SetActive(flag && societyClub_.id != GM.current.playerClub.id);
+		buttonMail_.gameObject.SetActive(isPrivileged && societyClub_.id != GM.current.playerClub.id);
 	}
 
 	//发送邮件

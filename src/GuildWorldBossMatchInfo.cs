@@ -151,30 +151,30 @@ public class GuildWorldBossMatchInfo : CCMaskBehaviour {
 			string resName="Prefabs/Border/"+30;
 			// The highest-id buff whose goal is reached by the guild score wins. For example, with
 			// goals 10, 20 and 30 and a score of 25, the buff with goal 20 applies.
-			var array=bossBuffs.Where(a=>a.goalNumber<=info_.guildScore).OrderByDescending(a=>a.id).ToArray();
-			if (array.Length != 0)
+			var reachedBuffs=bossBuffs.Where(a=>a.goalNumber<=info_.guildScore).OrderByDescending(a=>a.id).ToArray();
+			if (reachedBuffs.Length != 0)
 			{   
 				// Strength is increased by allBuffNumber percent, so 1000 with 15 shows 1150.
-				boosCombat_.text = string.Format("{0}<color=green>(+{1}%)</color>", goldenInfo_.strength * (1 + (array[0].allBuffNumber * 0.01f)),array[0].allBuffNumber);
+				boosCombat_.text = string.Format("{0}<color=green>(+{1}%)</color>", goldenInfo_.strength * (1 + (reachedBuffs[0].allBuffNumber * 0.01f)),reachedBuffs[0].allBuffNumber);
 				// The chosen buff is stored on the player club so later screens read the same
 				// value. It is cleared when no goal is reached.
-				GM.current.playerClub.worldBossAllBuff = array[0];
-				if(array[0].goalMultiple>1){
-					boosBuff_.text = string.Format("进球数达<color=yellow>{0}</color>球，BOSS战力提升<color=yellow>{1}</color>%,公会积分翻<color=yellow>{2}</color>倍",array[0].goalNumber, array[0].allBuffNumber,array[0].goalMultiple);
+				GM.current.playerClub.worldBossAllBuff = reachedBuffs[0];
+				if(reachedBuffs[0].goalMultiple>1){
+					boosBuff_.text = string.Format("进球数达<color=yellow>{0}</color>球，BOSS战力提升<color=yellow>{1}</color>%,公会积分翻<color=yellow>{2}</color>倍",reachedBuffs[0].goalNumber, reachedBuffs[0].allBuffNumber,reachedBuffs[0].goalMultiple);
 				}else{
-					boosBuff_.text = string.Format("进球数达<color=yellow>{0}</color>球，BOSS战力提升<color=yellow>{1}</color>%",array[0].goalNumber, array[0].allBuffNumber);
+					boosBuff_.text = string.Format("进球数达<color=yellow>{0}</color>球，BOSS战力提升<color=yellow>{1}</color>%",reachedBuffs[0].goalNumber, reachedBuffs[0].allBuffNumber);
 				}
-				resName="Prefabs/Border/"+array[0].borderId;
+				resName="Prefabs/Border/"+reachedBuffs[0].borderId;
 				// goalMultiple is used as an index into bgSprite_, so the array needs an entry for
 				// every multiple in the buff table.
-				bgImg_.sprite=bgSprite_[array[0].goalMultiple];
+				bgImg_.sprite=bgSprite_[reachedBuffs[0].goalMultiple];
 			}else{
 				bgImg_.sprite=bgSprite_[0];
 				GM.current.playerClub.worldBossAllBuff=null;
 			}
 
-			GameObject obj=ZalsaRexManager.loadAsset<GameObject>(resName);
-			clubBorder=Instantiate(obj);
+			GameObject borderPrefab=ZalsaRexManager.loadAsset<GameObject>(resName);
+			clubBorder=Instantiate(borderPrefab);
 			clubBorder.transform.SetParent(clubBorderTrans.transform,false);
 			BorderAvter avter=clubBorder.GetComponent<BorderAvter>();
 			avter.load((goldenInfo_.resId + 1000), MatchType.GuildWorldBoss, false, false, true);
