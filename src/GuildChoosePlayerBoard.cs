@@ -106,8 +106,7 @@ public class GuildChoosePlayerBoard : CCMaskBehaviour
 			// One item is built per frame; SelectDefaultPlayer runs only after the whole list
 			// exists.
 			yield return null;
-			int num = j;
-			j = num + 1;
+			j++;
 		}
 		// Preselecting fires each item's toggle handler, which fills SelectNumber, SelectClubIDs
 		// and needReputationPoints, so the labels below are written only after this call.
