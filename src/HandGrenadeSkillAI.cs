@@ -115,12 +115,12 @@ public class HandGrenadeSkillAI : LineBallEightDirectionAI
 			}
 		}
 
-		Baller[] array = listGoalDirection.ToArray();
-		if (array.Length == 1)
+		Baller[] goalAreaBallers = listGoalDirection.ToArray();
+		if (goalAreaBallers.Length == 1)
 		{
-			passedBaller = array[0];
+			passedBaller = goalAreaBallers[0];
 		}
-		else if (array.Length == 0)
+		else if (goalAreaBallers.Length == 0)
 		{
 			passedBaller = maxBallerGoalDirtection;
 		}
@@ -130,36 +130,36 @@ public class HandGrenadeSkillAI : LineBallEightDirectionAI
 			// forward wins if none or several have it.
 			List<Baller> listShotSkill = new List<Baller>();
 			Baller maxBallerShotSkill = null;
-			for (int i = 0, length = array.Length; i < length; i++)
+			for (int i = 0, length = goalAreaBallers.Length; i < length; i++)
 			{
-				if (array[i].data.skills[0].skillType == 5)
+				if (goalAreaBallers[i].data.skills[0].skillType == 5)
 				{
-					listShotSkill.Add(array[i]);
+					listShotSkill.Add(goalAreaBallers[i]);
 				}
 
-				if (maxBallerShotSkill == null || array[i].transform.position.z* f > maxBallerShotSkill.transform.position.z * f)
+				if (maxBallerShotSkill == null || goalAreaBallers[i].transform.position.z* f > maxBallerShotSkill.transform.position.z * f)
 				{
-					maxBallerShotSkill = array[i];
+					maxBallerShotSkill = goalAreaBallers[i];
 				}
 			}
 
-			Baller[] array2 = listShotSkill.ToArray();
-			if (array2.Length == 1)
+			Baller[] shotSkillBallers = listShotSkill.ToArray();
+			if (shotSkillBallers.Length == 1)
 			{
-				passedBaller = array2[0];
+				passedBaller = shotSkillBallers[0];
 			}
-			else if (array2.Length == 0)
+			else if (shotSkillBallers.Length == 0)
 			{
 				passedBaller = maxBallerShotSkill;
 			}
 			else
 			{
 				Baller maxBaller3 = null;
-				for (int i = 0, length = array2.Length; i < length; i++)
+				for (int i = 0, length = shotSkillBallers.Length; i < length; i++)
 				{
-					if (maxBaller3 == null || array2[i].transform.position.z * f > maxBaller3.transform.position.z * f)
+					if (maxBaller3 == null || shotSkillBallers[i].transform.position.z * f > maxBaller3.transform.position.z * f)
 					{
-						maxBaller3 = array2[i];
+						maxBaller3 = shotSkillBallers[i];
 					}
 				}
 				passedBaller = maxBaller3;

@@ -221,8 +221,8 @@ public class HeadingPassSkillAI: UnionReceiveAI
 			ballPos.y = passStandardPosition.y;
 			Vector3 normalWithNormal = passStandardPosition - ballPos;
 			Vector3 normalWithNormalNormalined = normalWithNormal.normalized;
-			float num9 = UnityEngine.Random.Range(15f, 20f);
-			passStandardPosition = ballPos + normalWithNormalNormalined * num9;
+			float passLength = UnityEngine.Random.Range(15f, 20f);
+			passStandardPosition = ballPos + normalWithNormalNormalined * passLength;
 			currentBaller.disBetweenTwoPoints(football.transform.position, passStandardPosition);
 		}
 

@@ -32,25 +32,25 @@ public class HeadingReceiveAI : TakePassAI
         this.param = AnimatorParam.ChestingBack;
         // Time left before the ball lands, minus the animation's hit time, is the budget for
         // running and waiting; e.g. flyTime 1.5, elapsed 0.3, hitTime 0.4 leaves 0.8 s.
-        float num = football.flyTime - CoreGameManager.current.getKineticElapsedtime();
+        float timeToLand = football.flyTime - CoreGameManager.current.getKineticElapsedtime();
         float hitTime = this.param.hitTime;
-        float num2 = num - hitTime;
+        float moveBudget = timeToLand - hitTime;
         // Large start value so the first distance check never counts as the ball moving away.
         this.currentMagnitude = 999999f;
         float t = 0f;
         while (!currentBaller.IsEnterArea(target, 0.2f))
         {
-            float num3 = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
+            float ballToTarget = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
             // A growing distance from ball to pass point means the ball is already past its
             // target, so the receive is abandoned.
-            if (currentBaller.stopAI || num3 > this.currentMagnitude || t > num2 || currentBaller != CoreGameManager.current.lastHoldingBaller || CoreGameManager.current.possessingBaller == currentBaller || CoreGameManager.current.notNormalGame())
+            if (currentBaller.stopAI || ballToTarget > this.currentMagnitude || t > moveBudget || currentBaller != CoreGameManager.current.lastHoldingBaller || CoreGameManager.current.possessingBaller == currentBaller || CoreGameManager.current.notNormalGame())
             {
                 this.stopThisAi(currentBaller);
                 yield break;
             }
             currentBaller.ForwardTo(target, currentBaller.getMaxVelocity(), target);
             yield return new WaitForEndOfFrame();
-            this.currentMagnitude = num3;
+            this.currentMagnitude = ballToTarget;
             t += GM.current.deltaTime;
         }
         // Face the ball's tick position before the body collider is switched off and the wait
@@ -61,28 +61,28 @@ public class HeadingReceiveAI : TakePassAI
         currentBaller.setBodyColliderEnabled(false);
         currentBaller.animator.SetInteger("HighReceiveAmount", 1);
         // Only the part of the budget not used while running is spent waiting.
-        float num4 = num2 - t;
-        float num5 = 0f;
-        while (num5 <= num4)
+        float waitBudget = moveBudget - t;
+        float waitedTime = 0f;
+        while (waitedTime <= waitBudget)
         {
-            float num3 = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
-            if (currentBaller.stopAI || num3 > this.currentMagnitude || currentBaller != CoreGameManager.current.lastHoldingBaller || CoreGameManager.current.possessingBaller == currentBaller || CoreGameManager.current.notNormalGame())
+            float ballToTarget = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
+            if (currentBaller.stopAI || ballToTarget > this.currentMagnitude || currentBaller != CoreGameManager.current.lastHoldingBaller || CoreGameManager.current.possessingBaller == currentBaller || CoreGameManager.current.notNormalGame())
             {
                 currentBaller.animator.SetInteger("HighReceiveAmount", 0);
                 this.stopThisAi(currentBaller);
                 yield break;
             }
             yield return new WaitForEndOfFrame();
-            this.currentMagnitude = num3;
-            num5 += GM.current.deltaTime;
+            this.currentMagnitude = ballToTarget;
+            waitedTime += GM.current.deltaTime;
         }
         currentBaller.animator.SetInteger("HighReceiveAmount", 0);
         this.onBeforeRealExecute(currentBaller, null);
-        string text = this.param.stateName;
+        string sideStateName = this.param.stateName;
         // The goal's side in local space picks the R or L variant of the state name.
-        Vector3 vector = currentBaller.transform.InverseTransformPoint(currentBaller.theOtherTeam.goalmouthCenterPoint);
-        text += ((vector.x >= 0f) ? "R" : "L");
-        string stateName = text;
+        Vector3 goalLocal = currentBaller.transform.InverseTransformPoint(currentBaller.theOtherTeam.goalmouthCenterPoint);
+        sideStateName += ((goalLocal.x >= 0f) ? "R" : "L");
+        string stateName = sideStateName;
         currentBaller.isHeadIKEnabled = false;
         currentBaller.setTempVelocity(Vector3.zero, 0f, 0f);
         currentBaller.useRootMotionBySkill = true;
@@ -91,8 +91,8 @@ public class HeadingReceiveAI : TakePassAI
         // Update(0) applies the new state this frame, so root motion starts from its first pose.
         currentBaller.animator.Update(0f);
         t = 0f;
-        float num6 = this.param.hitTime;
-        while (t < num6)
+        float phaseTime = this.param.hitTime;
+        while (t < phaseTime)
         {
             if (currentBaller.stopAI || currentBaller != CoreGameManager.current.lastHoldingBaller || CoreGameManager.current.notNormalGame())
             {
@@ -112,9 +112,9 @@ public class HeadingReceiveAI : TakePassAI
             yield return new WaitForEndOfFrame();
         }
         CoreGameManager.current.footBallAnimatorController.playStateName(currentBaller, stateName);
-        int num7 = UnityEngine.Random.Range(1, 3);
+        int soundIndex = UnityEngine.Random.Range(1, 3);
         CMM.current.soundEffect.volume = 1f;
-        if (num7 == 1)
+        if (soundIndex == 1)
         {
             CMM.current.playSoundEffect("Audio/_21KickBall1");
         }
@@ -123,8 +123,8 @@ public class HeadingReceiveAI : TakePassAI
             CMM.current.playSoundEffect("Audio/_21KickBall2");
         }
         t = 0f;
-        num6 = this.param.waitingTimeWhenEnding;
-        while (t <= num6)
+        phaseTime = this.param.waitingTimeWhenEnding;
+        while (t <= phaseTime)
         {
             if (currentBaller.stopAI || currentBaller != CoreGameManager.current.lastHoldingBaller || CoreGameManager.current.notNormalGame())
             {
@@ -155,24 +155,24 @@ public class HeadingReceiveAI : TakePassAI
     /// </summary>
     private AnimatorParam getParam(Baller currentBaller, Football football)
     {
-        Vector3 a = new Vector3(football.tickPosition.x, 0f, football.tickPosition.z);
-        Vector3 lhs = new Vector3(football.passPosition.x, 0f, football.passPosition.z);
-        Vector3 rhs = new Vector3(currentBaller.theOtherTeam.goalmouthCenterPoint.x, 0f, currentBaller.theOtherTeam.goalmouthCenterPoint.z);
-        Vector3 a2 = new Vector3(currentBaller.transform.position.x, 0f, currentBaller.transform.position.z);
-        Vector3 normalized = (a - lhs).normalized;
-        Vector3 normalized2 = (rhs - a2).normalized;
-        normalized.y = 0f;
-        normalized2.y = 0f;
-        float num = Vector3.Angle(normalized, normalized2);
-        if (num <= 62.5f)
+        Vector3 tickPoint = new Vector3(football.tickPosition.x, 0f, football.tickPosition.z);
+        Vector3 passPoint = new Vector3(football.passPosition.x, 0f, football.passPosition.z);
+        Vector3 goalPoint = new Vector3(currentBaller.theOtherTeam.goalmouthCenterPoint.x, 0f, currentBaller.theOtherTeam.goalmouthCenterPoint.z);
+        Vector3 ballerPoint = new Vector3(currentBaller.transform.position.x, 0f, currentBaller.transform.position.z);
+        Vector3 ballDirection = (tickPoint - passPoint).normalized;
+        Vector3 goalDirection = (goalPoint - ballerPoint).normalized;
+        ballDirection.y = 0f;
+        goalDirection.y = 0f;
+        float angle = Vector3.Angle(ballDirection, goalDirection);
+        if (angle <= 62.5f)
         {
             return AnimatorParam.ChestingSide45;
         }
-        if (num <= 112.5f)
+        if (angle <= 112.5f)
         {
             return AnimatorParam.ChestingSide;
         }
-        if (num <= 157.5f)
+        if (angle <= 157.5f)
         {
             return AnimatorParam.ChestingSide135;
         }

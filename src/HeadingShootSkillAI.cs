@@ -40,25 +40,25 @@ public class HeadingShootSkillAI : ShootWhileHoldingAI
     {
         Football football = CoreGameManager.current.football;
         Vector3 passPosition = football.passPosition;
-        Vector3 vector = passPosition;
-        vector.y = 0f;
+        Vector3 landSpot = passPosition;
+        landSpot.y = 0f;
         football.needChangeVelicity = false;
         // Seconds of ball flight left; everything after is budgeted against this.
-        float num = football.flyTime - CoreGameManager.current.getKineticElapsedtime();
+        float timeToLand = football.flyTime - CoreGameManager.current.getKineticElapsedtime();
         this.param = getParam(currentBaller.theOtherTeam.goalmouthCenterPoint);
         // Latest moment the run may end and still leave hitTime for the animation before the ball
         // lands.
-        float num2 = num - this.param.hitTime;
+        float moveBudget = timeToLand - this.param.hitTime;
         currentBaller.resetTempVelocity(0f, 0f);
         this.currentMagnitude = 999999f;
-        float num3 = 0f;
+        float moveTime = 0f;
         // Run phase. Aborts when the ball starts moving away from the pass point (distance grows
         // versus last frame), when this baller gains possession or stops being the last holder, or
-        // when the run eats the budget in num2.
-        while (!currentBaller.IsEnterArea(vector, 0.2f))
+        // when the run eats the budget in moveBudget.
+        while (!currentBaller.IsEnterArea(landSpot, 0.2f))
         {
-            float num4 = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
-            if (num4 > this.currentMagnitude || CoreGameManager.current.possessingBaller == currentBaller || currentBaller != CoreGameManager.current.lastHoldingBaller || num3 > num2)
+            float ballToTarget = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
+            if (ballToTarget > this.currentMagnitude || CoreGameManager.current.possessingBaller == currentBaller || currentBaller != CoreGameManager.current.lastHoldingBaller || moveTime > moveBudget)
             {
                 stopThisAi(currentBaller);
                 yield break;
@@ -68,15 +68,15 @@ public class HeadingShootSkillAI : ShootWhileHoldingAI
                 stopThisAi(currentBaller);
                 yield break;
             }
-            currentBaller.ForwardTo(vector, currentBaller.getMaxVelocity(), vector);
+            currentBaller.ForwardTo(landSpot, currentBaller.getMaxVelocity(), landSpot);
             yield return new WaitForEndOfFrame();
             // Stored after the yield, so the next frame compares against this frame's distance.
-            this.currentMagnitude = num4;
-            num3 += GM.current.deltaTime;
+            this.currentMagnitude = ballToTarget;
+            moveTime += GM.current.deltaTime;
         }
         // Face the opponents' goal so the header goes goalward.
-        Vector3 vector2 = currentBaller.theOtherTeam.goalmouthCenterPoint;
-        currentBaller.TurnToAtOnce(vector2);
+        Vector3 goalCenter = currentBaller.theOtherTeam.goalmouthCenterPoint;
+        currentBaller.TurnToAtOnce(goalCenter);
         currentBaller.setTempVelocity(Vector3.zero, 2.5f, 0f);
         // Reset so the waiting loop's first frame does not compare against the run loop's last
         // distance.
@@ -86,13 +86,13 @@ public class HeadingShootSkillAI : ShootWhileHoldingAI
         currentBaller.setBodyColliderEnabled(false);
         // Remaining wait so the strike lands on arrival; e.g. 1.5 s left, hitTime 0.4, run 0.7
         // gives 0.4 s of waiting.
-        float num5 = num - this.param.hitTime - num3;
-        float num6 = 0f;
-        while (num6 <= num5)
+        float waitBudget = timeToLand - this.param.hitTime - moveTime;
+        float waitedTime = 0f;
+        while (waitedTime <= waitBudget)
         {
-            float num7 = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
-            // num3 no longer changes here, so num3 > num2 only repeats the run-phase verdict.
-            if (num7 > this.currentMagnitude || CoreGameManager.current.possessingBaller == currentBaller || currentBaller != CoreGameManager.current.lastHoldingBaller || num3 > num2)
+            float ballToTarget = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
+            // moveTime no longer changes here, so moveTime > moveBudget only repeats the run-phase verdict.
+            if (ballToTarget > this.currentMagnitude || CoreGameManager.current.possessingBaller == currentBaller || currentBaller != CoreGameManager.current.lastHoldingBaller || moveTime > moveBudget)
             {
                 stopThisAi(currentBaller);
                 yield break;
@@ -102,10 +102,10 @@ public class HeadingShootSkillAI : ShootWhileHoldingAI
                 stopThisAi(currentBaller);
                 yield break;
             }
-            currentBaller.ForwardTo(vector, currentBaller.getMaxVelocity(), CoreGameManager.current.football.transform.position);
+            currentBaller.ForwardTo(landSpot, currentBaller.getMaxVelocity(), CoreGameManager.current.football.transform.position);
             yield return new WaitForEndOfFrame();
-            this.currentMagnitude = num7;
-            num6 += GM.current.deltaTime;
+            this.currentMagnitude = ballToTarget;
+            waitedTime += GM.current.deltaTime;
         }
         playSoundAndFXEffect(currentBaller);
         if (currentBaller.isLastHoldingBallerStealed)
@@ -127,15 +127,15 @@ public class HeadingShootSkillAI : ShootWhileHoldingAI
         }
         currentBaller.useRootMotionBySkill = true;
         // Goal to the baller's local left picks the "L" variant of the state, otherwise "R".
-        bool flag = currentBaller.transform.InverseTransformPoint(currentBaller.theOtherTeam.goalmouthCenterPoint).x < 0f;
-        string arg = this.param.stateName + (flag ? "L" : "R");
-        currentBaller.animator.Play(arg, 0, 0f);
+        bool goalOnLeft = currentBaller.transform.InverseTransformPoint(currentBaller.theOtherTeam.goalmouthCenterPoint).x < 0f;
+        string sideStateName = this.param.stateName + (goalOnLeft ? "L" : "R");
+        currentBaller.animator.Play(sideStateName, 0, 0f);
         // Update(0) applies the new state at once instead of on the next animator tick.
         currentBaller.animator.Update(0f);
-        float num8 = 0f;
-        while (num8 < this.param.hitTime)
+        float elapsed = 0f;
+        while (elapsed < this.param.hitTime)
         {
-            num8 += GM.current.deltaTime;
+            elapsed += GM.current.deltaTime;
             if (currentBaller != CoreGameManager.current.lastHoldingBaller || currentBaller.stopAI || CoreGameManager.current.notNormalGame())
             {
                 stopThisAi(currentBaller);
@@ -162,11 +162,11 @@ public class HeadingShootSkillAI : ShootWhileHoldingAI
             currentBaller.headShootBall(headShootResult, -1f);
             CoreGameManager.current.football.isFx = true;
         }
-        num8 = 0f;
+        elapsed = 0f;
         // Lets the animation finish before the baller's state is restored.
-        while (num8 < this.param.waitingTimeWhenEnding)
+        while (elapsed < this.param.waitingTimeWhenEnding)
         {
-            num8 += GM.current.deltaTime;
+            elapsed += GM.current.deltaTime;
             if (currentBaller.stopAI || CoreGameManager.current.notNormalGame())
             {
                 stopThisAi(currentBaller);
@@ -195,16 +195,16 @@ public class HeadingShootSkillAI : ShootWhileHoldingAI
         {
             currentBaller.tryInvokingPassiveSkill("ShootingFlowAICondition");
         }
-        int num = 0;
+        int defendersInGoalArea = 0;
         for (int i = 0; i < currentBaller.theOtherTeam.ballers.Length; i++)
         {
             if (currentBaller.theOtherTeam.isInGoalArea(currentBaller.theOtherTeam.ballers[i].transform.position))
             {
-                num++;
+                defendersInGoalArea++;
             }
         }
         // Fires when at least five opponents stand in their own goal area.
-        if (num >= 5)
+        if (defendersInGoalArea >= 5)
         {
             currentBaller.tryInvokingPassiveSkill("ShootingOtherGreat5AICondition");
         }
@@ -218,25 +218,25 @@ public class HeadingShootSkillAI : ShootWhileHoldingAI
     protected virtual AnimatorParam getParam(Vector3 targetDirection)
     {
         AnimatorParam result = param;
-        Vector3 vector = base.transform.InverseTransformPoint(targetDirection);
-        float num = Mathf.Atan2(vector.x, vector.z);
-        float num2 = Mathf.Abs(vector.x);
-        float num3 = Mathf.Abs(vector.z);
+        Vector3 localTarget = base.transform.InverseTransformPoint(targetDirection);
+        float angle = Mathf.Atan2(localTarget.x, localTarget.z);
+        float absX = Mathf.Abs(localTarget.x);
+        float absZ = Mathf.Abs(localTarget.z);
         // A target on top of this object gives no usable direction, so it is treated as straight
         // ahead.
-        if (num2 >= 0f && num2 < 0.01f && num3 >= 0f && num3 < 0.01f)
+        if (absX >= 0f && absX < 0.01f && absZ >= 0f && absZ < 0.01f)
         {
-            num = 0f;
+            angle = 0f;
         }
         // Radians to degrees; the absolute value folds left and right together.
-        float num4 = num * 57.29578f;
-        num4 = Mathf.Abs(num4);
-        if (num4 <= 60f)
+        float angleDegrees = angle * 57.29578f;
+        angleDegrees = Mathf.Abs(angleDegrees);
+        if (angleDegrees <= 60f)
         {
             result = AnimatorParam.HeadingFace;
             playSoundTime = 0.04f;
         }
-        else if (num4 <= 120f)
+        else if (angleDegrees <= 120f)
         {
             result = AnimatorParam.HeadingSide;
             playSoundTime = 0.32f;

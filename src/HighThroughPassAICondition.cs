@@ -20,8 +20,8 @@ public class HighThroughPassAICondition : ThroughPassAICondition
 		Baller resultBaller = null;
 		var noneOffLineBallers = CoreGameManager.current.getNoneOffLineBallers(currentBaller.team.ballers, currentBaller);
 		Baller otherGKBaller = currentBaller.theOtherTeam.GKBaller;
-		Vector3 vector = currentBaller.theOtherTeam.goalmouthCenterPoint;
-		float moreDistanse = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, vector);
+		Vector3 goalCenter = currentBaller.theOtherTeam.goalmouthCenterPoint;
+		float moreDistanse = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, goalCenter);
 
 		// Strikers only, and each must also be outside the keeper's scope; there is no fallback to
 		// other positions.
@@ -33,7 +33,7 @@ public class HighThroughPassAICondition : ThroughPassAICondition
 			for (int i = 0; i < length; i++)
 			{
 				Baller baller = orderedBallers[i];
-				if ((currentBaller.disBetweenTwoPoints(baller.transform.position, vector) <= moreDistanse) && inDistanseLinmit(currentBaller, baller))
+				if ((currentBaller.disBetweenTwoPoints(baller.transform.position, goalCenter) <= moreDistanse) && inDistanseLinmit(currentBaller, baller))
 				{
 					resultBaller = baller;
 					flag_found = true;

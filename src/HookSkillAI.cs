@@ -31,34 +31,34 @@ public class HookSkillAI : HeadingShootSkillAI
     protected override Vector3 getForwardPoint(Baller currentBaller, Vector3 shootPoint)
     {
         Vector3 goalmouthCenterPoint = currentBaller.theOtherTeam.goalmouthCenterPoint;
-        Vector3 a = new Vector3(goalmouthCenterPoint.x, 0f, goalmouthCenterPoint.z);
-        Vector3 b = new Vector3(shootPoint.x, 0f, shootPoint.z);
-        Vector3 normalized = (b - a).normalized;
+        Vector3 goalFlat = new Vector3(goalmouthCenterPoint.x, 0f, goalmouthCenterPoint.z);
+        Vector3 shootFlat = new Vector3(shootPoint.x, 0f, shootPoint.z);
+        Vector3 awayFromGoal = (shootFlat - goalFlat).normalized;
         Football football = CoreGameManager.current.football;
-        Vector3 a2 = currentBaller.transform.position - football.tickPosition;
-        Vector3 normalized2 = a2.normalized;
-        float d = 1f;
-        float d2 = 0.6f;
-        return b + normalized * d + normalized2 * d2;
+        Vector3 ballToBaller = currentBaller.transform.position - football.tickPosition;
+        Vector3 towardBaller = ballToBaller.normalized;
+        float pastDistance = 1f;
+        float towardBallerDistance = 0.6f;
+        return shootFlat + awayFromGoal * pastDistance + towardBaller * towardBallerDistance;
     }
 
     protected override IEnumerator execute(Baller currentBaller)
     {
         Football football = CoreGameManager.current.football;
         Vector3 passPosition = football.passPosition;
-        Vector3 vector = passPosition;
-        vector.y = 0f;
+        Vector3 landSpot = passPosition;
+        landSpot.y = 0f;
         football.needChangeVelicity = false;
-        float num = football.flyTime - CoreGameManager.current.getKineticElapsedtime();
+        float timeToLand = football.flyTime - CoreGameManager.current.getKineticElapsedtime();
         this.param = getParam(currentBaller.theOtherTeam.goalmouthCenterPoint);
-        float num2 = num - this.param.hitTime;
+        float moveBudget = timeToLand - this.param.hitTime;
         currentBaller.resetTempVelocity(0f, 0f);
         this.currentMagnitude = 999999f;
-        float num3 = 0f;
-        while (!currentBaller.IsEnterArea(vector, 0.2f))
+        float moveTime = 0f;
+        while (!currentBaller.IsEnterArea(landSpot, 0.2f))
         {
-            float num4 = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
-            if (num4 > this.currentMagnitude || CoreGameManager.current.possessingBaller == currentBaller || currentBaller != CoreGameManager.current.lastHoldingBaller || num3 > num2)
+            float ballToTarget = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
+            if (ballToTarget > this.currentMagnitude || CoreGameManager.current.possessingBaller == currentBaller || currentBaller != CoreGameManager.current.lastHoldingBaller || moveTime > moveBudget)
             {
                 stopThisAi(currentBaller);
                 yield break;
@@ -68,23 +68,23 @@ public class HookSkillAI : HeadingShootSkillAI
                 stopThisAi(currentBaller);
                 yield break;
             }
-            currentBaller.ForwardTo(vector, currentBaller.getMaxVelocity(), vector);
+            currentBaller.ForwardTo(landSpot, currentBaller.getMaxVelocity(), landSpot);
             yield return new WaitForEndOfFrame();
-            this.currentMagnitude = num4;
-            num3 += GM.current.deltaTime;
+            this.currentMagnitude = ballToTarget;
+            moveTime += GM.current.deltaTime;
         }
         // Faces the baller's own goal, so the back is to the target goal for the overhead kick.
-        Vector3 vector2 = currentBaller.team.goalmouthCenterPoint;
-        currentBaller.TurnToAtOnce(vector2);
+        Vector3 ownGoalCenter = currentBaller.team.goalmouthCenterPoint;
+        currentBaller.TurnToAtOnce(ownGoalCenter);
         currentBaller.setTempVelocity(Vector3.zero, 2.5f, 0f);
         this.currentMagnitude = 999999f;
         currentBaller.setBodyColliderEnabled(false);
-        float num5 = num - this.param.hitTime - num3;
-        float num6 = 0f;
-        while (num6 <= num5)
+        float waitBudget = timeToLand - this.param.hitTime - moveTime;
+        float waitedTime = 0f;
+        while (waitedTime <= waitBudget)
         {
-            float num7 = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
-            if (num7 > this.currentMagnitude || CoreGameManager.current.possessingBaller == currentBaller || currentBaller != CoreGameManager.current.lastHoldingBaller || num3 > num2)
+            float ballToTarget = currentBaller.disBetweenTwoPoints(football.transform.position, passPosition);
+            if (ballToTarget > this.currentMagnitude || CoreGameManager.current.possessingBaller == currentBaller || currentBaller != CoreGameManager.current.lastHoldingBaller || moveTime > moveBudget)
             {
                 stopThisAi(currentBaller);
                 yield break;
@@ -94,10 +94,10 @@ public class HookSkillAI : HeadingShootSkillAI
                 stopThisAi(currentBaller);
                 yield break;
             }
-            currentBaller.ForwardTo(vector, currentBaller.getMaxVelocity(), CoreGameManager.current.football.transform.position);
+            currentBaller.ForwardTo(landSpot, currentBaller.getMaxVelocity(), CoreGameManager.current.football.transform.position);
             yield return new WaitForEndOfFrame();
-            this.currentMagnitude = num7;
-            num6 += GM.current.deltaTime;
+            this.currentMagnitude = ballToTarget;
+            waitedTime += GM.current.deltaTime;
         }
         playSoundAndFXEffect(currentBaller);
         if (currentBaller.isLastHoldingBallerStealed)
@@ -118,14 +118,14 @@ public class HookSkillAI : HeadingShootSkillAI
         currentBaller.useRootMotionBySkill = true;
         // Side is chosen from the ball, not the goal, and the suffix is mirrored relative to the
         // heading shot: ball on the left plays "R".
-        bool flag = currentBaller.transform.InverseTransformPoint(football.transform.position).x < 0f;
-        string arg = this.param.stateName + (flag ? "R" : "L");
-        currentBaller.animator.Play(arg, 0, 0f);
+        bool ballOnLeft = currentBaller.transform.InverseTransformPoint(football.transform.position).x < 0f;
+        string sideStateName = this.param.stateName + (ballOnLeft ? "R" : "L");
+        currentBaller.animator.Play(sideStateName, 0, 0f);
         currentBaller.animator.Update(0f);
-        float num8 = 0f;
-        while (num8 < this.param.hitTime)
+        float elapsed = 0f;
+        while (elapsed < this.param.hitTime)
         {
-            num8 += GM.current.deltaTime;
+            elapsed += GM.current.deltaTime;
             if (currentBaller != CoreGameManager.current.lastHoldingBaller || currentBaller.stopAI || CoreGameManager.current.notNormalGame())
             {
                 stopThisAi(currentBaller);
@@ -149,10 +149,10 @@ public class HookSkillAI : HeadingShootSkillAI
             currentBaller.headShootBall(headShootResult, -1f);
             CoreGameManager.current.football.isFx = true;
         }
-        num8 = 0f;
-        while (num8 < this.param.waitingTimeWhenEnding)
+        elapsed = 0f;
+        while (elapsed < this.param.waitingTimeWhenEnding)
         {
-            num8 += GM.current.deltaTime;
+            elapsed += GM.current.deltaTime;
             if (currentBaller.stopAI || CoreGameManager.current.notNormalGame())
             {
                 stopThisAi(currentBaller);
