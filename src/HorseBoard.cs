@@ -50,8 +50,8 @@ public class HorseBoard : MonoBehaviour
                     // The "NickName" placeholder in the club name is replaced with a name picked
                     // at random.
                     string[] names = {"铁卫", "足球之夜", "红魔", "三剑客", "足球小将", "上帝之手", "MSN", "格子军团", "桑巴", "我们是冠军"};
-                    int num = Random.Range(0, names.Length);
-                    string name = names[num];
+                    int nameIndex = Random.Range(0, names.Length);
+                    string name = names[nameIndex];
                     cName = cName.Replace("NickName", name);
                     string pre = mChat.message;
                     if (pre.Length > 4)

@@ -16,14 +16,14 @@ public class HttpTool : MonoBehaviour
         {
             if (!instance_)
             {
-                GameObject obj = GameObject.Find(OBJ_NAME);
-                if (!obj)
+                GameObject toolObject = GameObject.Find(OBJ_NAME);
+                if (!toolObject)
                 {
-                    obj = new GameObject(OBJ_NAME);
-                    obj.hideFlags = HideFlags.HideAndDontSave;
-                    DontDestroyOnLoad(obj);
+                    toolObject = new GameObject(OBJ_NAME);
+                    toolObject.hideFlags = HideFlags.HideAndDontSave;
+                    DontDestroyOnLoad(toolObject);
                 }
-                instance_ = obj.AddComponent<HttpTool>();
+                instance_ = toolObject.AddComponent<HttpTool>();
             }
             return instance_;
         }

@@ -359,12 +359,12 @@ public class ItemBagBaller : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
 		
 		int newExp = exp+ addExp;
 		
-		CardLevel[] array = CCEntityFactory.createBySource<CardLevel>();
+		CardLevel[] cardLevels = CCEntityFactory.createBySource<CardLevel>();
 
 		CardLevel cardLevel_UpLevel = null;
 		if (level < maxLevel_) {
 
-			CardLevel curentCardLevel = array.FirstOrDefault(a => a.id == level);
+			CardLevel curentCardLevel = cardLevels.FirstOrDefault(a => a.id == level);
 			//升级
 			if (newExp >= curentCardLevel.levelUpExp) { 
 				// Adds the card's experience inside its level to that level's cumulative total,
@@ -373,9 +373,9 @@ public class ItemBagBaller : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
 				
 				// Picks the last level whose cumulative total does not exceed the new total; e.g.
 				// totals 0,100,250 with a total of 260 give the third level, with 10 left over.
-				for (int i = 0, max = array.Length; i < max; i++) {//查找最大等级
+				for (int i = 0, max = cardLevels.Length; i < max; i++) {//查找最大等级
 					
-					CardLevel cLevel = array [i];
+					CardLevel cLevel = cardLevels [i];
 					if (cLevel.totalExp > totalExp) {
 						break;
 					}
@@ -389,7 +389,7 @@ public class ItemBagBaller : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
 					// Past the maximum level, experience is clamped to that level's levelUpExp.
 					if(cardLevel_UpLevel.id > maxLevel_ ){
 						nextLevel_ = maxLevel_;
-						cardLevel_UpLevel = array.FirstOrDefault (a => a.id == maxLevel_);
+						cardLevel_UpLevel = cardLevels.FirstOrDefault (a => a.id == maxLevel_);
 						var tempCardExp = totalExp - cardLevel_UpLevel.totalExp;
 						if(tempCardExp > cardLevel_UpLevel.levelUpExp){
 							nextExp_ = cardLevel_UpLevel.levelUpExp;
@@ -419,7 +419,7 @@ public class ItemBagBaller : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
 			
 		}else if(level == maxLevel_ ){
 			
-			CardLevel curentCardLevel = array.FirstOrDefault(a => a.id == level);
+			CardLevel curentCardLevel = cardLevels.FirstOrDefault(a => a.id == level);
 
 			if(newExp < curentCardLevel.levelUpExp){
 				
