@@ -104,8 +104,8 @@ public class ImmidiateForwardAI : UnionReceiveAI
     protected virtual Vector3 generateNewPoint(float xOffsetAngle, float yOffsetAngle, float distance)
     {
         Quaternion rotation = Quaternion.Euler(base.transform.rotation.eulerAngles.x + xOffsetAngle, base.transform.rotation.eulerAngles.y + yOffsetAngle, base.transform.rotation.eulerAngles.z);
-        Vector3 vector = base.transform.position + rotation * Vector3.forward * distance;
+        Vector3 newPoint = base.transform.position + rotation * Vector3.forward * distance;
         // Abs keeps the generated point from going below the ground.
-        return new Vector3(vector.x, Mathf.Abs(vector.y), vector.z);
+        return new Vector3(newPoint.x, Mathf.Abs(newPoint.y), newPoint.z);
     }
 }

@@ -22,13 +22,13 @@ public class KeeperAITestController : BallerController {
 		}
 
 		// Index 0 of team B's starting lineup is used, with the last flag true in changeModel.
-		int num = 0;
-		CardData cardData = CoreGameManager.current.teamB.data.lineup.cardStarting[num];
+		int lineupIndex = 0;
+		CardData cardData = CoreGameManager.current.teamB.data.lineup.cardStarting[lineupIndex];
 		int resId = cardData.resId;
 		GM.current.changeModel(base.gameObject, resId, CoreGameManager.current.teamB.data, 1, true);
 		this.baller.syncData(cardData);
 		this.baller.team = CoreGameManager.current.teamB;
-		CoreGameManager.current.teamB.ballers[num] = this.baller;
+		CoreGameManager.current.teamB.ballers[lineupIndex] = this.baller;
 
 		this.baller.setInitPosition(base.transform.position);
 		this.baller.syncRealData();
