@@ -847,11 +847,11 @@ public class JoystickButtons : MonoBehaviour
 				buttonShoot_.logicEnable = false;
 				skillButton_.logicEnable = false;
 			}
-			bool flag = false;
+			bool skillReady = false;
 			if (selectedBaller_ != null)
 			{
 				AI<Baller> aI = selectedBaller_.findSkillAI();
-				bool flag2 = selectedBaller_.isUnLock(1);
+				bool isUnlocked = selectedBaller_.isUnLock(1);
 				CardSkill cardSkill = selectedBaller_.data.skills[0];
 				BallerAICondition tapAICondition = cardSkill.tapAICondition;
 				if (tapAICondition != null)
@@ -861,23 +861,23 @@ public class JoystickButtons : MonoBehaviour
 					// skill cooldown has passed, and the team has enough points. For example, a
 					// skill costing 5 points is blocked when the team has 4. If tapAICondition is
 					// null, the skill is never ready.
-					flag = flag2 && tapAICondition.ready(selectedBaller_, aI, null) && selectedBaller_.hardTime <= 0f && Time.time - selectedBaller_.lastTapSkillTime > selectedBaller_.SkillCountDownTime && !(selectedBaller_.data.activeSkillPoints > selectedBaller_.team.data.points);
+					skillReady = isUnlocked && tapAICondition.ready(selectedBaller_, aI, null) && selectedBaller_.hardTime <= 0f && Time.time - selectedBaller_.lastTapSkillTime > selectedBaller_.SkillCountDownTime && !(selectedBaller_.data.activeSkillPoints > selectedBaller_.team.data.points);
 				}
 				// Skill types 1, 2 and 4 need the selected player to hold the ball while teamA
 				// attacks. The meaning of the type numbers is defined elsewhere.
-				if (flag && (cardSkill.skillType == 2 || cardSkill.skillType == 1 || cardSkill.skillType == 4) && ((CoreGameManager.current.currentAttackingTeam == CoreGameManager.current.teamA && !CoreGameManager.current.isCornerKick && CoreGameManager.current.possessingBaller != selectedBaller_) || (CoreGameManager.current.currentAttackingTeam == CoreGameManager.current.teamA && CoreGameManager.current.isCornerKick && CoreGameManager.current.lastHoldingBaller != selectedBaller_)))
+				if (skillReady && (cardSkill.skillType == 2 || cardSkill.skillType == 1 || cardSkill.skillType == 4) && ((CoreGameManager.current.currentAttackingTeam == CoreGameManager.current.teamA && !CoreGameManager.current.isCornerKick && CoreGameManager.current.possessingBaller != selectedBaller_) || (CoreGameManager.current.currentAttackingTeam == CoreGameManager.current.teamA && CoreGameManager.current.isCornerKick && CoreGameManager.current.lastHoldingBaller != selectedBaller_)))
 				{
-					flag = false;
+					skillReady = false;
 				}
 			}
 			// Shoot-style skill types are also blocked while skill shots are globally disabled.
-			// This line relies on flag being false whenever selectedBaller_ is null, which keeps
+			// This line relies on skillReady being false whenever selectedBaller_ is null, which keeps
 			// the dereference safe.
-			if (flag && !CoreGameManager.current.canPressSkillShoot && (selectedBaller_.data.skills[0].skillType == 2 || selectedBaller_.data.skills[0].skillType == 5 || selectedBaller_.data.skills[0].skillType == 6 || selectedBaller_.data.skills[0].skillType == 7 || selectedBaller_.data.skills[0].skillType == 9))
+			if (skillReady && !CoreGameManager.current.canPressSkillShoot && (selectedBaller_.data.skills[0].skillType == 2 || selectedBaller_.data.skills[0].skillType == 5 || selectedBaller_.data.skills[0].skillType == 6 || selectedBaller_.data.skills[0].skillType == 7 || selectedBaller_.data.skills[0].skillType == 9))
 			{
-				flag = false;
+				skillReady = false;
 			}
-			if (flag)
+			if (skillReady)
 			{
 				if (selectedBaller_.data.skills[0].skillType == 5 || selectedBaller_.data.skills[0].skillType == 6 || selectedBaller_.data.skills[0].skillType == 7)
 				{
@@ -886,13 +886,13 @@ public class JoystickButtons : MonoBehaviour
 					// even after the player leaves the range.
 					if ((selectedBaller_.data.skills[0].skillType == 5 && selectedBaller_.data.skills[0].id == 1173) || (selectedBaller_.data.skills[0].skillType == 5 && selectedBaller_.data.skills[0].id == 1193))
 					{
-						float num = 0.2f;
-						float num2 = selectedBaller_.disBetweenTwoPoints(selectedBaller_.transform.position, selectedBaller_.theOtherTeam.goalmouthCenterPoint);
+						float rangeFactor = 0.2f;
+						float distanceToGoal = selectedBaller_.disBetweenTwoPoints(selectedBaller_.transform.position, selectedBaller_.theOtherTeam.goalmouthCenterPoint);
 						// The green effect for range-based skills appears only within the distance
 						// given by getDistanseByExpression2 with the factor 0.2. It is measured
 						// from the player to the centre of the other team's goal mouth.
-						float distanseByExpression = CoreGameManager.current.getDistanseByExpression2(selectedBaller_, num);
-						if (num2 <= distanseByExpression && (bool)skillFxGreen_ && !skillFxGreen_.activeSelf)
+						float distanseByExpression = CoreGameManager.current.getDistanseByExpression2(selectedBaller_, rangeFactor);
+						if (distanceToGoal <= distanseByExpression && (bool)skillFxGreen_ && !skillFxGreen_.activeSelf)
 						{
 							skillFxGreen_.gameObject.SetActive(true);
 						}
@@ -904,10 +904,10 @@ public class JoystickButtons : MonoBehaviour
 				}
 				else if (selectedBaller_.data.skills[0].skillType == 2)
 				{
-					float num3 = 0.2f;
-					float num4 = selectedBaller_.disBetweenTwoPoints(selectedBaller_.transform.position, selectedBaller_.theOtherTeam.goalmouthCenterPoint);
-					float distanseByExpression2 = CoreGameManager.current.getDistanseByExpression2(selectedBaller_, num3);
-					if (num4 <= distanseByExpression2)
+					float rangeFactor = 0.2f;
+					float distanceToGoal = selectedBaller_.disBetweenTwoPoints(selectedBaller_.transform.position, selectedBaller_.theOtherTeam.goalmouthCenterPoint);
+					float distanseByExpression2 = CoreGameManager.current.getDistanseByExpression2(selectedBaller_, rangeFactor);
+					if (distanceToGoal <= distanseByExpression2)
 					{
 						if ((bool)skillFxGreen_ && !skillFxGreen_.activeSelf)
 						{
