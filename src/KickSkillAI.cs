@@ -51,14 +51,14 @@ public class KickSkillAI : TackleSkillAI
 		}
 		Transform leftFootTransform = currentBaller.leftFootTransform;
 		Transform rightFootTransform = currentBaller.rightFootTransform;
-		GameObject gameObject = CoreGameManager.current.showSkillEffect(rightFootTransform, 106);
-		string path2 = "Audio/skillAudio/";
-		string soundEffectId2 = currentBaller.data.skills[0].soundEffectId;
-		CMM.current.playSoundEffectBackup1(path2 + soundEffectId2);
-		Vector3 vector = currentBaller.transform.InverseTransformPoint(target.transform.position);
+		GameObject skillEffect = CoreGameManager.current.showSkillEffect(rightFootTransform, 106);
+		string audioPath = "Audio/skillAudio/";
+		string soundEffectId = currentBaller.data.skills[0].soundEffectId;
+		CMM.current.playSoundEffectBackup1(audioPath + soundEffectId);
+		Vector3 targetLocal = currentBaller.transform.InverseTransformPoint(target.transform.position);
 		// A negative local x means the target is on this baller's left, so the left-foot clip is
 		// chosen; exactly zero counts as right.
-		string text = ((!(vector.x < 0f)) ? KickR : KickL);
+		string kickState = ((!(targetLocal.x < 0f)) ? KickR : KickL);
 		float duration = 1.7199999f;
 		target.lastGrabOrSlideBaller = currentBaller;
 		doPassiveSkill(currentBaller, target);
@@ -91,48 +91,48 @@ public class KickSkillAI : TackleSkillAI
 			CoreGameManager.current.addBuffDelay(target, currentBaller);
 		}
 		bool valueReturn = true;
-		Vector3 position2 = currentBaller.transform.position;
-		currentBaller.animator.Play(text, 0, 0f);
+		Vector3 startPosition = currentBaller.transform.position;
+		currentBaller.animator.Play(kickState, 0, 0f);
 		// Update(0) applies the new clip at once so the foot transforms are posed before the
 		// effect is parented to them.
 		currentBaller.animator.Update(0f);
-		bool flag = vector.x < 0f;
-		if ((bool)gameObject)
+		bool targetOnLeft = targetLocal.x < 0f;
+		if ((bool)skillEffect)
 		{
-			if (flag)
+			if (targetOnLeft)
 			{
-				gameObject.transform.SetParent(leftFootTransform);
+				skillEffect.transform.SetParent(leftFootTransform);
 			}
 			else
 			{
-				gameObject.transform.SetParent(rightFootTransform);
+				skillEffect.transform.SetParent(rightFootTransform);
 			}
-			gameObject.transform.localPosition = Vector3.zero;
+			skillEffect.transform.localPosition = Vector3.zero;
 		}
-		if ((bool)gameObject)
+		if ((bool)skillEffect)
 		{
-			showOrHideEffect(gameObject, true);
+			showOrHideEffect(skillEffect, true);
 		}
 		ConsumeEnergy(target, currentBaller);
 		if (isSlide)
 		{
 			CoreGameManager.current.consumeExtEnergy(target);
 		}
-		float num = 2f;
+		float tackleDistance = 2f;
 		// Tackle end point lies 2 units from this baller toward the aim point, measured from where
 		// it stood when the kick began.
-		Vector3 latestMovePoint = currentBaller.transform.position + (position - position2).normalized * num;
+		Vector3 latestMovePoint = currentBaller.transform.position + (position - startPosition).normalized * tackleDistance;
 		doSideTackle(currentBaller, target, isSlide, valueReturn, latestMovePoint, true, true);
-		float num2 = 0f;
+		float elapsed = 0f;
 		// Holds the skill for the full clip length, with no early exit on match state.
-		while (num2 < duration)
+		while (elapsed < duration)
 		{
-			num2 += GM.current.deltaTime;
+			elapsed += GM.current.deltaTime;
 			yield return new WaitForEndOfFrame();
 		}
-		if ((bool)gameObject)
+		if ((bool)skillEffect)
 		{
-			showOrHideEffect(gameObject, false);
+			showOrHideEffect(skillEffect, false);
 		}
 		stopThisAi(currentBaller);
 	}

@@ -155,10 +155,10 @@ public class KingSkillAI : LongBallSkillAI
 			shootingPoint = currentBaller.getShootingPoint(shootResult);
 		}
 		currentBaller.shootBallByResult(shootResult, shootingPoint);
-		float num = 0f;
-		while (num < hitTime2)
+		float elapsed = 0f;
+		while (elapsed < hitTime2)
 		{
-			num += GM.current.deltaTime;
+			elapsed += GM.current.deltaTime;
 			if (currentBaller.stopAI || CoreGameManager.current.matchState != MatchState.Normal)
 			{
 				currentBaller.animator.Play("Waiting");

@@ -40,8 +40,8 @@ public class KuangFengSkillAI : DribblingAI
 				currentEffect1.transform.position = currentBaller.transform.position;
 				currentEffect1.gameObject.GetComponent<GuZhuYiZhi>().setParent(currentBaller.transform);
 			}
-			int num = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + (float)currentBaller.data.addPointSpeedPer / 100f));
-			currentBaller.team.addTeamPoint(num);
+			int addedPoints = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + (float)currentBaller.data.addPointSpeedPer / 100f));
+			currentBaller.team.addTeamPoint(addedPoints);
 		}
 		isCutIn = false;
 		isExe8m = false;
@@ -49,36 +49,36 @@ public class KuangFengSkillAI : DribblingAI
 		// Half the field length, used as the goal-line distance along z.
 		float Width = GM.current.field.Length * 0.5f;
 		// Sign of the opposing goal's z, +1 or -1; a goal at z 0 would divide by zero.
-		float num2 = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
+		float goalSide = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
 		Football football = CoreGameManager.current.football;
 		float z = currentBaller.team.attackForward.z;
-		float num3 = currentBaller.transform.position.x;
-		float num4 = 0f;
+		float laneX = currentBaller.transform.position.x;
+		float laneOuter = 0f;
 		// Wide midfielders pick a random lane 26..33 units from centre on their own side of the
 		// pitch.
 		if (currentBaller.formationPosInfo.cardPosition == CardPostion.LM)
 		{
-			float num5 = -26f * z;
-			num4 = -33f * z;
-			num3 = UnityEngine.Random.Range(num5, num4);
+			float laneInner = -26f * z;
+			laneOuter = -33f * z;
+			laneX = UnityEngine.Random.Range(laneInner, laneOuter);
 		}
 		else if (currentBaller.formationPosInfo.cardPosition == CardPostion.RM)
 		{
-			float num6 = 26f * z;
-			num4 = 33f * z;
-			num3 = UnityEngine.Random.Range(num6, num4);
+			float laneInner = 26f * z;
+			laneOuter = 33f * z;
+			laneX = UnityEngine.Random.Range(laneInner, laneOuter);
 		}
-		Vector3 latestMovePoint = new Vector3(num3, 0f, currentBaller.team.attackForward.z * 52.5f);
+		Vector3 latestMovePoint = new Vector3(laneX, 0f, currentBaller.team.attackForward.z * 52.5f);
 		currentBaller.TurnToAtOnce(latestMovePoint);
 		CoreGameManager.current.stopKinetic();
 		currentBaller.removeFaLaoZuZhouBuff();
-		string path2 = "Audio/skillAudio/";
-		string soundEffectId2 = currentBaller.data.skills[0].soundEffectId;
-		CMM.current.playSoundEffectBackup1(path2 + soundEffectId2);
+		string audioPath = "Audio/skillAudio/";
+		string soundEffectId = currentBaller.data.skills[0].soundEffectId;
+		CMM.current.playSoundEffectBackup1(audioPath + soundEffectId);
 		CoreGameManager.current.footBallAnimatorController.playDaiQiu(currentBaller, out dribblingTimeLimit);
-		float num7 = 0f;
-		float num8 = 0.5f;
-		float num9 = 0.1f;
+		float elapsed = 0f;
+		float passDelay = 0.5f;
+		float lianShiPassDelay = 0.1f;
 		while (currentBaller.isSkillKuangFeng())
 		{
 			if (!isMatchNormal())
@@ -90,24 +90,24 @@ public class KuangFengSkillAI : DribblingAI
 			// cutting and dribbling run.
 			if (CoreGameManager.current.playMode == PlayMode.AutoPlay || currentBaller.team == CoreGameManager.current.teamB)
 			{
-				bool flag = canShoot(currentBaller);
-				bool flag2 = canPass(currentBaller);
-				if (flag2)
+				bool wantShoot = canShoot(currentBaller);
+				bool wantPass = canPass(currentBaller);
+				if (wantPass)
 				{
-					num8 -= GM.current.deltaTime;
+					passDelay -= GM.current.deltaTime;
 					// Wide midfielders with a pass available never shoot and pass once the 0.5 s
 					// delay expires.
 					if (currentBaller.formationPosInfo.cardPosition == CardPostion.RM || currentBaller.formationPosInfo.cardPosition == CardPostion.LM)
 					{
-						flag = false;
+						wantShoot = false;
 					}
 				}
-				if (flag)
+				if (wantShoot)
 				{
 					stopThisAi(currentBaller);
 					yield break;
 				}
-				if (flag2 && num8 < 0f)
+				if (wantPass && passDelay < 0f)
 				{
 					stopThisAi(currentBaller);
 					currentBaller.isDribblingThinkPassOK = true;
@@ -117,27 +117,27 @@ public class KuangFengSkillAI : DribblingAI
 				// half passes after about 0.1 s.
 				if (currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint) > 24f && currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0f && currentBaller.isSkillLianShiFangShou())
 				{
-					if (num9 < 0f)
+					if (lianShiPassDelay < 0f)
 					{
 						stopThisAi(currentBaller);
 						currentBaller.isDribblingThinkPassOK = true;
 						yield break;
 					}
-					num9 -= GM.current.deltaTime;
+					lianShiPassDelay -= GM.current.deltaTime;
 				}
 			}
 			if (!isCutIn)
 			{
-				float num10 = currentBaller.transform.position.z;
-				float num11 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, new Vector3(0f, 0f, num2 * 52.5f));
-				num10 = Mathf.Abs(num10);
+				float ballerAbsZ = currentBaller.transform.position.z;
+				float distanceToGoal = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, new Vector3(0f, 0f, goalSide * 52.5f));
+				ballerAbsZ = Mathf.Abs(ballerAbsZ);
 				// Within 4 units of the goal line always cut in; within 8 a coin flip decides once,
 				// as isExe8m is then set.
-				if (Width - num10 <= 4f)
+				if (Width - ballerAbsZ <= 4f)
 				{
 					isCutIn = true;
 				}
-				else if (Width - num10 <= 8f && !isExe8m)
+				else if (Width - ballerAbsZ <= 8f && !isExe8m)
 				{
 					isExe8m = true;
 					if (CCMath.Randaom1_101() > 50)
@@ -145,15 +145,15 @@ public class KuangFengSkillAI : DribblingAI
 						isCutIn = true;
 					}
 				}
-				else if (num11 <= 20f && currentBaller.theOtherTeam.myTeamBestDefender != null)
+				else if (distanceToGoal <= 20f && currentBaller.theOtherTeam.myTeamBestDefender != null)
 				{
-					float num12 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.myTeamBestDefender.transform.position);
-					Vector3 from = new Vector3(0f, 0f, num2 * 52.5f) - transform.position;
+					float defenderDistance = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.myTeamBestDefender.transform.position);
+					Vector3 from = new Vector3(0f, 0f, goalSide * 52.5f) - transform.position;
 					Vector3 to = currentBaller.theOtherTeam.myTeamBestDefender.transform.position - transform.position;
-					float num13 = Vector3.Angle(from.normalized, to.normalized);
+					float defenderAngle = Vector3.Angle(from.normalized, to.normalized);
 					// Cut in near goal when the best defender is over 5 units away and more than
 					// 60 degrees off the line to goal.
-					if (num12 > 5f && num13 > 60f)
+					if (defenderDistance > 5f && defenderAngle > 60f)
 					{
 						isCutIn = true;
 					}
@@ -161,7 +161,7 @@ public class KuangFengSkillAI : DribblingAI
 				if (isCutIn)
 				{
 					// Aims half a unit behind the goal line at its centre.
-					latestMovePoint = new Vector3(0f, 0f, (Width + 0.5f) * num2);
+					latestMovePoint = new Vector3(0f, 0f, (Width + 0.5f) * goalSide);
 					currentBaller.TurnToAtOnce(latestMovePoint);
 				}
 			}
@@ -183,7 +183,7 @@ public class KuangFengSkillAI : DribblingAI
 			}
 			currentBaller.ForwardTo(latestMovePoint, currentBaller.getMaxVelocity(), latestMovePoint);
 			yield return new WaitForEndOfFrame();
-			num7 += GM.current.deltaTime;
+			elapsed += GM.current.deltaTime;
 		}
 		stopThisAi(currentBaller);
 	}
