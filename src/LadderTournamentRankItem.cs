@@ -51,9 +51,9 @@ public class LadderTournamentRankItem : CCMaskBehaviour
         GameObject origin = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/" + GM.current.playerClub.GetBorderId(superArenaData.borderId,superArenaData.clubId,superArenaData.areaId));
         this.clubBorder_ = (GameObject)UnityEngine.Object.Instantiate(origin);
         this.clubBorder_.transform.SetParent(this.clubBorderTrans_.transform, false);
-        BorderAvter component = this.clubBorder_.GetComponent<BorderAvter>();
-        component.load(superArenaData.badgeId, MatchType.None, false, true,true);
-        component.loadWorldRank(superArenaData.clubId, superArenaData.areaId);
+        BorderAvter borderAvter = this.clubBorder_.GetComponent<BorderAvter>();
+        borderAvter.load(superArenaData.badgeId, MatchType.None, false, true,true);
+        borderAvter.loadWorldRank(superArenaData.clubId, superArenaData.areaId);
         this.clubName_.text = superArenaData.clubName;
         this.server_.text = superArenaData.serverName;
         this.cupServer_.text = superArenaData.serverName;
@@ -67,10 +67,10 @@ public class LadderTournamentRankItem : CCMaskBehaviour
             case HotspotRankType.LadderTournamentRank:
                 // Ranks start at 1 and the reward list is indexed from 0, so rank 1 reads entry 0.
                 // A rank of 0 or below gives a negative index that the length check does not stop.
-                int num = superArenaData.rank - 1;
-                if (GM.current.playerClub.rewardList != null && GM.current.playerClub.rewardList.Length > num)
+                int rewardIndex = superArenaData.rank - 1;
+                if (GM.current.playerClub.rewardList != null && GM.current.playerClub.rewardList.Length > rewardIndex)
                 {
-                     ShowReward(GM.current.playerClub.rewardList[num]);
+                     ShowReward(GM.current.playerClub.rewardList[rewardIndex]);
                 }
                 break;
             case HotspotRankType.TacticianRank:

@@ -439,7 +439,7 @@ public class LadderTournamentResultBoard : MonoBehaviour
         }
         if (oldCards != null)
         {
-            Vector2 vector2 = new Vector2(226.4f, -22);
+            Vector2 firstPosition = new Vector2(226.4f, -22);
             Vector2 spaceVector2 = new Vector2(448, -28f);
             int maxCount = 2;
             GameObject gameResultCardItemPrefab = CMM.current.ui.createPrefab<GameResultCardItem>();
@@ -493,7 +493,7 @@ public class LadderTournamentResultBoard : MonoBehaviour
                     var itemTransform = item.transform as RectTransform;
                     // Two-column grid. Column i % 2 shifts x by 448 and row i / 2 shifts y by -28.
                     // For example, i = 3 lands at (674.4, -50).
-                    itemTransform.anchoredPosition = vector2
+                    itemTransform.anchoredPosition = firstPosition
                         + new Vector2(i % maxCount * spaceVector2.x, i / maxCount * spaceVector2.y);
                     UIExtend.CCSetAllAlpha(itemTransform, 0.0f);
                     itemTransform.runAction(new CCFadeAllTo(1f, 0.1f));
@@ -501,14 +501,14 @@ public class LadderTournamentResultBoard : MonoBehaviour
                     yield return new WaitForSeconds(0.05f);
                 }
             }
-            vector2 = Vector2.zero;
+            firstPosition = Vector2.zero;
             spaceVector2 = Vector2.zero;
             gameResultCardItemPrefab = null;
         }
         //显示选中的
         if (GM.current.playerClub.nowCardIds.Count > 0)
         {
-            Vector2 vector2 = new Vector2(226.4f, -22);
+            Vector2 firstPosition = new Vector2(226.4f, -22);
             Vector2 spaceVector2 = new Vector2(448, -28f);
             int maxCount = 2;
             GameObject gameResultCardItemPrefab = CMM.current.ui.createPrefab<GameResultCardItem>();
@@ -535,7 +535,7 @@ public class LadderTournamentResultBoard : MonoBehaviour
                     var itemTransform = item.transform as RectTransform;
                     // Slots continue after the lineup cards' slots above.
                     int slot = i + (oldCards != null ? oldCards.Length : 0);
-                    itemTransform.anchoredPosition = vector2
+                    itemTransform.anchoredPosition = firstPosition
                         + new Vector2(slot % maxCount * spaceVector2.x, slot / maxCount * spaceVector2.y);
                     UIExtend.CCSetAllAlpha(itemTransform, 0.0f);
                     itemTransform.runAction(new CCFadeAllTo(1f, 0.1f));
@@ -543,7 +543,7 @@ public class LadderTournamentResultBoard : MonoBehaviour
                 }
                 i++;
             }
-            vector2 = Vector2.zero;
+            firstPosition = Vector2.zero;
             spaceVector2 = Vector2.zero;
             gameResultCardItemPrefab = null;
         }
@@ -568,7 +568,7 @@ public class LadderTournamentResultBoard : MonoBehaviour
         isLoadAnalysisData_ = true;
         if (our_ != null && their_ != null)
         {
-            Vector2 vector2 = new Vector2(0f, 111f);
+            Vector2 firstPosition = new Vector2(0f, 111f);
             Vector2 spaceVector2 = new Vector2(0, -37);
             int maxCount = 1;
 
@@ -618,7 +618,7 @@ public class LadderTournamentResultBoard : MonoBehaviour
                 }
                 var itemTransform = item.transform as RectTransform;
                 // Single column: row i sits at y = 111 - 37 * i, so row 3 sits at y = 0.
-                itemTransform.anchoredPosition = vector2
+                itemTransform.anchoredPosition = firstPosition
                     + new Vector2(i % maxCount * spaceVector2.x, i / maxCount * spaceVector2.y);
                 UIExtend.CCSetAllAlpha(itemTransform, 0.0f);
                 itemTransform.runAction(new CCFadeAllTo(1f, 0.1f));

@@ -63,10 +63,10 @@ public class LeagueClubList : MonoBehaviour
 
 
 		CareerBig careerBig = CCEntityFactory.create<CareerBig>(leagueId);
-		bool flag = true;
+		bool isLevelOpen = true;
 		if (GM.current.playerClub.level < careerBig.clubLevel)
 		{
-			flag = false;
+			isLevelOpen = false;
 			CMM.current.ui.showSingletonMessage(careerBig.clubLevel + l.localize("级开启当前关卡比赛!"), 1.5f);
 		}
 
@@ -86,7 +86,7 @@ public class LeagueClubList : MonoBehaviour
 			//设置是否出现开启特效
 			if (i == tmpItems.Length - 1)
 			{
-				lci.getFlagOfOpenBigCareer(flag, careerBig.clubLevel);
+				lci.getFlagOfOpenBigCareer(isLevelOpen, careerBig.clubLevel);
 			}
 			lci.loadData(item);
 		}

@@ -56,8 +56,8 @@ public class LeagueHorseBoard : MonoBehaviour
 
                     string name = mChat.getClubName();
                     string[] names = { "铁卫", "足球之夜", "红魔", "三剑客", "足球小将", "上帝之手", "MSN", "格子军团", "桑巴", "我们是冠军" };
-                    int num = Random.Range(0, names.Length);
-                    string name2 = names[num];
+                    int nameIndex = Random.Range(0, names.Length);
+                    string name2 = names[nameIndex];
                     name = name.Replace("NickName", name2);
                     mHorn.display(name + stringMessage);
 

@@ -837,11 +837,11 @@ public class LeagueMatchPage : MonoBehaviour
                     string[] localFashion = diskData.localSecretaryFashionCloths.Split(',');
                     for (int k = 0; k < secFashion.Length; k++)
                     {
-                        SecretaryFashionCloth item2 = secFashion[k];
+                        SecretaryFashionCloth cloth = secFashion[k];
                         bool hasExist = false;
                         for (int l = 0; l < localFashion.Length; l++)
                         {
-                            if (localFashion[l].Equals(item2.id.ToString()))
+                            if (localFashion[l].Equals(cloth.id.ToString()))
                             {
                                 hasExist = true;
                                 break;
