@@ -27,8 +27,7 @@ public class LeagueMatchRewardItem : MonoBehaviour
 			this.fxObj_.SetActive(asyncActivities.state == ActiveState.getted);
 			// Once a reward is complete, the gray sprite material is applied. Nothing here puts
 			// the original material back, so a reused row keeps the gray look.
-			bool flag = asyncActivities.state == ActiveState.complete;
-			if (flag)
+			if (asyncActivities.state == ActiveState.complete)
 			{
 				Material material = new Material(Shader.Find("Sprites/Gray"));
 				this.rewardItem_.itemImage_.material = material;
@@ -60,8 +59,7 @@ public class LeagueMatchRewardItem : MonoBehaviour
 		{
 			// Only a task in the getted state is sent to the server. Clicks on rows in any other
 			// state do nothing.
-			bool flag = this.asyncActivities_.state == ActiveState.getted;
-			if (flag)
+			if (this.asyncActivities_.state == ActiveState.getted)
 			{
 				base.StartCoroutine(this.receive());
 			}
