@@ -56,16 +56,16 @@ public class LevelRankItem : MonoBehaviour
 				this.badge_ = Instantiate<GameObject>(original);
 				this.badge_.transform.SetParent(this.badgeRect_, false);
 			}
-			BorderAvter component = this.badge_.GetComponent<BorderAvter>();
-			component.load(rankData.badgeId, MatchType.None, false, false, true);
+			BorderAvter borderAvter = this.badge_.GetComponent<BorderAvter>();
+			borderAvter.load(rankData.badgeId, MatchType.None, false, false, true);
 			// -99 is passed here as in GetBorderId above.
-			component.loadWorldRank(rankData.clubId, -99);
+			borderAvter.loadWorldRank(rankData.clubId, -99);
 			UIExtend.CCRemoveAllChildren(this.reward_);
 			ItemGroupItem[] itemGroupItemByRank = GM.current.playerClub.GetItemGroupItemByRank(rankData.rank, GM.current.playerClub.levelRankRewardData);
 			if (itemGroupItemByRank != null)
 			{
-				int num = itemGroupItemByRank.Length;
-				for (int i = 0; i < num; i++)
+				int itemCount = itemGroupItemByRank.Length;
+				for (int i = 0; i < itemCount; i++)
 				{
 					ItemGroupItem itemGroupItem = itemGroupItemByRank[i];
 					CMM.current.ui.show<RewardItem>(this.reward_).loadData(itemGroupItem, true);
