@@ -62,8 +62,7 @@ public class LevelRankBoard : MonoBehaviour
 			rankRewardWrapper.syncToMemory();
 		}
 		// When the end-time type is 1 the period is hidden instead of being printed.
-		bool flag = GM.current.playerClub.levelRankRewordendTimeType == 1;
-		if (flag)
+		if (GM.current.playerClub.levelRankRewordendTimeType == 1)
 		{
 			this.timeText_.gameObject.SetActive(false);
 		}

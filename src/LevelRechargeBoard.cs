@@ -66,8 +66,7 @@ public class LevelRechargeBoard : MonoBehaviour
 			yield break;
 		}
 		rechargeWrapper.syncToMemory();
-		bool flag = rechargeWrapper.endTimeType == 1;
-		if (flag)
+		if (rechargeWrapper.endTimeType == 1)
 		{
 			this.monoText_.gameObject.SetActive(false);
 		}

@@ -66,8 +66,7 @@ public class LevelUpAwardBoard : MonoBehaviour
 			yield break;
 		}
 		levelUpWrapper.syncToMemory();
-		bool flag = levelUpWrapper.endTimeType == 1;
-		if (flag)
+		if (levelUpWrapper.endTimeType == 1)
 		{
 			this.monoText_.gameObject.SetActive(false);
 		}

@@ -6,16 +6,14 @@ public class LineRendererPrefab : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		bool flag = CoreGameManager.current == null;
-		if (flag)
+		if (CoreGameManager.current == null)
 		{
 			Debug.Log("LineRendererPrefab    CoreGameManager.current == null");
 		}
 		else
 		{
 			Baller selectedBaller = CoreGameManager.current.selectedBaller;
-			bool flag2 = selectedBaller == null;
-			if (flag2)
+			if (selectedBaller == null)
 			{
 				Debug.Log("LineRendererPrefab    selectedBaller == null");
 			}
