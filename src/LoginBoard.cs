@@ -199,11 +199,11 @@ public class LoginBoard : CCMaskBehaviour
 		if (!DFCbusy)
 		{
 			DFCbusy = true;
-			bool flag = false;
+			bool inMaintenance = false;
 			CMServerState state = CMM.current.privoraServer.state;
 			if (state == CMServerState.Maintenance)
 			{
-				flag = true;
+				inMaintenance = true;
 				CMM.current.ui.showPRIVORAScale<PRIVORAOnlyConfirmBoard>("Prefabs/Common/", string.Format(l.localize("{0}"), CMM.current.privoraServer.meno), "").OnConfirm = delegate
 				{
 					DFCbusy = false;
@@ -211,7 +211,7 @@ public class LoginBoard : CCMaskBehaviour
 			}
 			// The flag is cleared right after the maintenance box opens, so a later tap can start
 			// a new attempt even before the box is confirmed.
-			if (flag)
+			if (inMaintenance)
 			{
 				DFCbusy = false;
 				yield break;
@@ -371,17 +371,17 @@ public class LoginBoard : CCMaskBehaviour
 		if (!busy)
 		{
 			busy = true;
-			bool flag = false;
+			bool inMaintenance = false;
 			CMServerState state = CMM.current.server.state;
 			if (state == CMServerState.Maintenance)
 			{
-				flag = true;
+				inMaintenance = true;
 				CMM.current.ui.show<TipsBoard>("Prefabs/UI/DynamicReading/", string.Format(l.localize("{0}"), CMM.current.server.meno), "").OnConfirm = delegate
 				{
 					busy = false;
 				};
 			}
-			if (flag)
+			if (inMaintenance)
 			{
 				busy = false;
 				yield break;
@@ -655,7 +655,7 @@ public class LoginBoard : CCMaskBehaviour
 		{
 			CMUserDiskLoginData cMUserDiskLoginData = CMDiskDataFactory.createFromDisk<CMUserDiskLoginData>("CMUserDiskLoginData");
 			Queue<CMLoginData> queue = new Queue<CMLoginData>();
-			bool flag = true;
+			bool isNewLogin = true;
 			if (cMUserDiskLoginData != null && cMUserDiskLoginData.loginData != null)
 			{
 				// Existing entries are copied in their stored order. An entry whose name or phone
@@ -675,7 +675,7 @@ public class LoginBoard : CCMaskBehaviour
 						DateTime dateTime = new DateTime(Convert.ToInt64(cMLoginData.time));
 						CMM.current.isFirstForGM = (DateTime.Now.Day != dateTime.Day);
 						cMLoginData.time = DateTime.Now.Ticks.ToString();
-						flag = false;
+						isNewLogin = false;
 					}
 					if (CMM.current.loginType == CMLoginType.Phone && cMLoginData.phoneNumber.Equals(CMM.current.channelPhoneData.phoneNumber))
 					{
@@ -685,11 +685,11 @@ public class LoginBoard : CCMaskBehaviour
 						DateTime dateTime2 = new DateTime(Convert.ToInt64(cMLoginData.time));
 						CMM.current.isFirstForGM = (DateTime.Now.Day != dateTime2.Day);
 						cMLoginData.time = DateTime.Now.Ticks.ToString();
-						flag = false;
+						isNewLogin = false;
 					}
 					queue.Enqueue(cMLoginData);
 				}
-				if (flag)
+				if (isNewLogin)
 				{
 					CMLoginData cMLoginData2 = new CMLoginData();
 					if (CMM.current.loginType == CMLoginType.Account)
