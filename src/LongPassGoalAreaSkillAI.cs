@@ -123,7 +123,7 @@ using UnityEngine.UI;
 			Vector3 position = currentBaller.transform.position;
 			Vector3 otherTeamGoalCenter = nextBaller.theOtherTeam.goalmouthCenterPoint;
 			float disLimit = 0f;
-			float num2 = currentBaller.disBetweenTwoPoints(nextBaller.transform.position, otherTeamGoalCenter);
+			float receiverToGoal = currentBaller.disBetweenTwoPoints(nextBaller.transform.position, otherTeamGoalCenter);
 			Vector3 targetPos = default(Vector3);
 			if (nextBaller.transform.position.z *nextBaller.team.attackForward.z > 36f)
 			{

@@ -17,16 +17,16 @@ public class LongPassLMAndRMReceiveAI : TakePassAI
     protected override IEnumerator execute(Baller currentBaller)
     {
         currentBaller.resetTempVelocity(0f, 0f);
-        Vector3 vector = new Vector3(currentBaller.transform.position.x, 0f, currentBaller.theOtherTeam.goalmouthCenterPoint.z) - currentBaller.transform.position;
-        Vector3 vector2 = currentBaller.transform.position + vector.normalized * 10f;
-        while (!currentBaller.IsEnterArea(vector2, 1f))
+        Vector3 towardGoalLine = new Vector3(currentBaller.transform.position.x, 0f, currentBaller.theOtherTeam.goalmouthCenterPoint.z) - currentBaller.transform.position;
+        Vector3 runTarget = currentBaller.transform.position + towardGoalLine.normalized * 10f;
+        while (!currentBaller.IsEnterArea(runTarget, 1f))
         {
             if (currentBaller.stopAI || CoreGameManager.current.possessingBaller == currentBaller || currentBaller != CoreGameManager.current.lastHoldingBaller || CoreGameManager.current.notNormalGame())
             {
                 this.stopThisAi(currentBaller);
                 yield break;
             }
-            currentBaller.ForwardTo(vector2, currentBaller.getMaxVelocity(), vector2);
+            currentBaller.ForwardTo(runTarget, currentBaller.getMaxVelocity(), runTarget);
             yield return new WaitForEndOfFrame();
         }
         this.stopThisAi(currentBaller);

@@ -45,11 +45,11 @@ public class LvYinJingLingSkillAI : DribblingAI
         string soundEffectId = currentBaller.data.skills[0].soundEffectId;
         CMM.current.playSoundEffectBackup1("Audio/skillAudio/"+soundEffectId);
         CoreGameManager.current.footBallAnimatorController.playDaiQiu(currentBaller, out dribblingTimeLimit);
-        float num = 0f;
+        float animationTime = 0f;
         float time = 0f;
         // 0.1 second countdown. Once the pass conditions have held for that long, the dribble
         // hands over to the pass logic.
-        float num3 = 0.1f;
+        float passDelay = 0.1f;
         while (currentBaller.isSkillLvYinJingLing())
         {
             if (!isMatchNormal())
@@ -80,13 +80,13 @@ public class LvYinJingLingSkillAI : DribblingAI
                 // whichever way the team attacks.
                 if (currentBaller.disBetweenTwoPoints(currentBaller.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint) > 24f && currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0f && currentBaller.isSkillLianShiFangShou())
                 {
-                    if (num3 < 0f)
+                    if (passDelay < 0f)
                     {
                         this.stopThisAi(currentBaller);
                         currentBaller.isDribblingThinkPassOK = true;
                         yield break;
                     }
-                    num3 -= GM.current.deltaTime;
+                    passDelay -= GM.current.deltaTime;
                 }
             }
             // Attacking depth of 35 or more, within 20 of the centre line. The flag makes
@@ -120,7 +120,7 @@ public class LvYinJingLingSkillAI : DribblingAI
                     isPlayAnimation = true;
                     CoreGameManager.current.tryPassSkillGrabUnionReceiveAI(currentBaller, true);
                     currentBaller.stopTickMoveTo = true;
-                    num = 0f;
+                    animationTime = 0f;
                     // The int overload excludes the upper bound, so the index is 0 to 2. The
                     // animations and animationsDurtion arrays must keep the same length and order.
                     currentIndex = UnityEngine.Random.Range(0, animations.Length);
@@ -156,8 +156,8 @@ public class LvYinJingLingSkillAI : DribblingAI
                 {
                     // Counts time in the move until that move's length is reached, for example 2.7
                     // seconds for index 0. Then normal dribbling resumes.
-                    num += GM.current.deltaTime;
-                    if (num >= animationsDurtion[currentIndex])
+                    animationTime += GM.current.deltaTime;
+                    if (animationTime >= animationsDurtion[currentIndex])
                     {
                         isPlayAnimation = false;
                         isHasOtherBaller = false;
