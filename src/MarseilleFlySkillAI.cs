@@ -147,9 +147,9 @@ public class MarseilleFlySkillAI : DribblingAI
             currentBaller.setFootIK(true);
             currentBaller.team.lastPassBaller = currentBaller;
             // The int overload gives 1 or 2, which picks one of the two kick sounds.
-            int num = UnityEngine.Random.Range(1, 3);
+            int soundIndex = UnityEngine.Random.Range(1, 3);
             CMM.current.soundEffect.volume = 1f;
-            if (num == 1)
+            if (soundIndex == 1)
             {
                 CMM.current.playSoundEffect("Audio/_21KickBall1");
             }
@@ -198,18 +198,18 @@ public class MarseilleFlySkillAI : DribblingAI
             }
         }
 		// float.MaxValue, so the first candidate always wins the first comparison.
-		float num = 3.4028235E+38f;
+		float closestDistance = 3.4028235E+38f;
 		// Sign of the goal's z, either 1 or -1. This places the goal line at plus or minus half
 		// the field length.
-		float d = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
+		float goalSide = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);
 		for (int j = 0; j < list.Count; j++)
 		{
-			Baller baller2 = list[j];
-			float num2 = currentBaller.disBetweenTwoPoints(baller2.transform.position, new Vector3(0f, 0f, d * GM.current.field.Length * 0.5f));
-			if (num2 < num)
+			Baller candidate = list[j];
+			float distanceToGoalLine = currentBaller.disBetweenTwoPoints(candidate.transform.position, new Vector3(0f, 0f, goalSide * GM.current.field.Length * 0.5f));
+			if (distanceToGoalLine < closestDistance)
 			{
-				num = num2;
-				result = baller2;
+				closestDistance = distanceToGoalLine;
+				result = candidate;
 			}
 		}
 		return result;
@@ -235,21 +235,21 @@ public class MarseilleFlySkillAI : DribblingAI
 	/// </summary>
 	protected AnimatorParam getParam(Baller currentBaller, Vector3 newPositionForBall)
 	{
-		Vector3 normalized = currentBaller.transform.forward.normalized;
-		Vector3 normalized2 = (newPositionForBall - currentBaller.transform.position).normalized;
-		normalized.y = 0f;
-		normalized2.y = 0f;
-		float num = Vector3.Angle(normalized, normalized2);
+		Vector3 facing = currentBaller.transform.forward.normalized;
+		Vector3 toBall = (newPositionForBall - currentBaller.transform.position).normalized;
+		facing.y = 0f;
+		toBall.y = 0f;
+		float angle = Vector3.Angle(facing, toBall);
 		AnimatorParam result;
-		if (num <= 62.5f)
+		if (angle <= 62.5f)
 		{
 			result = AnimatorParam.TurnPassBall45;
 		}
-		else if (num <= 112.5f)
+		else if (angle <= 112.5f)
 		{
 			result = AnimatorParam.TurnPassBall90;
 		}
-		else if (num <= 157.5f)
+		else if (angle <= 157.5f)
 		{
 			result = AnimatorParam.TurnPassBall135;
 		}

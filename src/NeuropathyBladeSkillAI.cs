@@ -126,7 +126,7 @@ public class NeuropathyBladeSkillAI : ShootWhileHoldingAI
             CoreGameManager.current.openShootCamera(0.15f, 3);
         }
         this.onAnimationExecuting(currentBaller);
-        float num3 = 0f;
+        float elapsed = 0f;
         Transform transform = isleft ? currentBaller.ballInstelLTranform : currentBaller.ballInstelRTranform;
         // Waits until the kicking foot is within 0.3 of the ball, or at most hitTime seconds,
         // before the ball is struck.
@@ -137,11 +137,11 @@ public class NeuropathyBladeSkillAI : ShootWhileHoldingAI
                 this.stopThisAi(currentBaller);
                 yield break;
             }
-            if (num3 >= this.param.hitTime)
+            if (elapsed >= this.param.hitTime)
             {
                 break;
             }
-            num3 += GM.current.deltaTime;
+            elapsed += GM.current.deltaTime;
             yield return new WaitForEndOfFrame();
         }
         this.onBeforeRealExecute(currentBaller, null);
@@ -154,15 +154,15 @@ public class NeuropathyBladeSkillAI : ShootWhileHoldingAI
             this.shootBallMoveing(currentBaller);
             currentBaller.shootBallByResult(saveType, shootingPoint);
         }
-        float num4 = this.param.waitingTimeWhenEnding;
-        while (num4 > 0f)
+        float remaining = this.param.waitingTimeWhenEnding;
+        while (remaining > 0f)
         {
             if (currentBaller.stopAI)
             {
                 this.stopThisAi(currentBaller);
                 yield break;
             }
-            num4 -= GM.current.deltaTime;
+            remaining -= GM.current.deltaTime;
             yield return new WaitForEndOfFrame();
         }
         this.stopThisAi(currentBaller);
@@ -190,8 +190,8 @@ public class NeuropathyBladeSkillAI : ShootWhileHoldingAI
     /// </summary>
     protected override Vector3 getFootballPos(Baller currentBaller)
     {
-        Vector3 vector = (base.genDirData(currentBaller, CoreGameManager.current.football).dir > 0f) ? Vector3.left : Vector3.right;
-        return currentBaller.transform.TransformPoint(Vector3.forward * 0.3f + Vector3.up * 0.11f + vector * 0.4f);
+        Vector3 sideDirection = (base.genDirData(currentBaller, CoreGameManager.current.football).dir > 0f) ? Vector3.left : Vector3.right;
+        return currentBaller.transform.TransformPoint(Vector3.forward * 0.3f + Vector3.up * 0.11f + sideDirection * 0.4f);
     }
 
     /// <summary>
