@@ -75,9 +75,9 @@ public class MatchGuildMemberItem : MonoBehaviour {
 
             // The id is cast to ushort before the range check, so only the low 16 bits count
             // toward the 1 to 4 test.
-            int num = (ushort) societyClub_.societyPrivilegeId;
-            if (num > 0 && num <= 4) {
-                JobText_.text = jobs[num - 1];
+            int privilegeId = (ushort) societyClub_.societyPrivilegeId;
+            if (privilegeId > 0 && privilegeId <= 4) {
+                JobText_.text = jobs[privilegeId - 1];
             }
             CombatText_.text = societyClub_.strength.ToString ();
             ClubLvlText_.text = societyClub_.level.ToString ();

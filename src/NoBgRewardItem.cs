@@ -90,20 +90,20 @@ public class NoBgRewardItem : MonoBehaviour
 			this.itemGroupItem_ = itemGroupItem;
 			this.clubTeamLogo_ = null;
 			Text text = this.numberText_;
-			string text2;
+			string numberString;
 			// A count of 1 is hidden, e.g. number 1 shows nothing while number 5 shows "5";
 			// isShowNum false hides any count.
 			if (itemGroupItem.number != 1 && isShowNum)
 			{
-				text2 = itemGroupItem.number.ToString();
+				numberString = itemGroupItem.number.ToString();
 			}
 			else
 			{
 				// Clears the field directly and also yields the empty string for the assignment
 				// below.
-				text2 = (this.numberText_.text = string.Empty);
+				numberString = (this.numberText_.text = string.Empty);
 			}
-			text.text = text2;
+			text.text = numberString;
 			ClassType type = itemGroupItem.type;
 			switch (type)
 			{
