@@ -106,7 +106,7 @@ public class NormalShoot2SkillAI : ShootWhileHoldingAI
             CoreGameManager.current.openShootCamera(0.15f, 3);
         }
         this.loadFx(currentBaller);
-        float num3 = 0f;
+        float hitElapsed = 0f;
         Transform transform = isLeft? currentBaller.ballInstelLTranform : currentBaller.ballInstelRTranform;
         while (currentBaller.disBetweenTwoPoints(transform.position, tempFootball.transform.position) > 0.3f)
         {
@@ -115,11 +115,11 @@ public class NormalShoot2SkillAI : ShootWhileHoldingAI
                 this.stopThisAi(currentBaller);
                 yield break;
             }
-            if (num3 >= this.param.hitTime)
+            if (hitElapsed >= this.param.hitTime)
             {
                 break;
             }
-            num3 += GM.current.deltaTime;
+            hitElapsed += GM.current.deltaTime;
             yield return new WaitForEndOfFrame();
         }
         CoreGameManager.current.lastShootBaller = currentBaller;
@@ -138,8 +138,8 @@ public class NormalShoot2SkillAI : ShootWhileHoldingAI
             }
             currentBaller.shootBallByResult(saveType, shootingPoint);
         }
-        float num4 = 0f;
-        while (num4 < this.param.waitingTimeWhenEnding)
+        float endElapsed = 0f;
+        while (endElapsed < this.param.waitingTimeWhenEnding)
         {
             if (currentBaller.stopAI)
             {
@@ -147,7 +147,7 @@ public class NormalShoot2SkillAI : ShootWhileHoldingAI
                 yield break;
             }
             yield return new WaitForEndOfFrame();
-            num4 += GM.current.deltaTime;
+            endElapsed += GM.current.deltaTime;
         }
         this.stopThisAi(currentBaller);
         yield break;
@@ -186,36 +186,36 @@ public class NormalShoot2SkillAI : ShootWhileHoldingAI
         tempGameObject.transform.position = currentBaller.transform.position;
         rotateTo(currentBaller, tempGameObject);
         Quaternion quaternion = Quaternion.Euler(tempGameObject.transform.rotation.eulerAngles.x + xOffsetAngle, tempGameObject.transform.rotation.eulerAngles.y + yOffsetAngle, tempGameObject.transform.rotation.eulerAngles.z);
-        Vector3 vector = tempGameObject.transform.position + quaternion * Vector3.forward * distance;
+        Vector3 newPoint = tempGameObject.transform.position + quaternion * Vector3.forward * distance;
         // The height is made non-negative so the point never ends up below the pitch.
-        vector = new Vector3(vector.x, Mathf.Abs(vector.y), vector.z);
+        newPoint = new Vector3(newPoint.x, Mathf.Abs(newPoint.y), newPoint.z);
         UnityEngine.Object.DestroyImmediate(tempGameObject);
-        return vector;
+        return newPoint;
     }
 
     protected virtual void setFootballPosition(Baller currentBaller, Football football, Vector3 face)
     {
         // Puts the ball 0.75 units from the face point, in the direction of the opposing goal.
-        Vector3 vector = currentBaller.theOtherTeam.goalmouthCenterPoint - face;
-        football.transform.position = face + vector.normalized * 0.75f;
+        Vector3 toGoal = currentBaller.theOtherTeam.goalmouthCenterPoint - face;
+        football.transform.position = face + toGoal.normalized * 0.75f;
     }
 
     protected void rotateTo(Baller currentBaller, GameObject tempObj)
     {
-        Vector3 vector = currentBaller.theOtherTeam.goalmouthCenterPoint;
-        Vector3 vector2 = tempObj.transform.InverseTransformPoint(vector);
-        float num = Mathf.Atan2(vector2.x, vector2.z);
-        float num2 = Mathf.Abs(vector2.x);
-        float num3 = Mathf.Abs(vector2.z);
+        Vector3 goalCenter = currentBaller.theOtherTeam.goalmouthCenterPoint;
+        Vector3 localGoal = tempObj.transform.InverseTransformPoint(goalCenter);
+        float angle = Mathf.Atan2(localGoal.x, localGoal.z);
+        float absX = Mathf.Abs(localGoal.x);
+        float absZ = Mathf.Abs(localGoal.z);
         // When the goal is within 0.01 of the object on both axes, Atan2 gives no stable angle, so
         // no turn is applied.
-        if (num2 >= 0f && num2 < 0.01f && num3 >= 0f && num3 < 0.01f)
+        if (absX >= 0f && absX < 0.01f && absZ >= 0f && absZ < 0.01f)
         {
-            num = 0f;
+            angle = 0f;
         }
         // Converts radians to degrees; 57.29578 is 180 divided by pi.
-        float d = num * 57.29578f;
-        tempObj.transform.Rotate(0f, d, 0f);
+        float angleDegrees = angle * 57.29578f;
+        tempObj.transform.Rotate(0f, angleDegrees, 0f);
     }
 
     protected override void shootBallMoveing(Baller currentBaller)

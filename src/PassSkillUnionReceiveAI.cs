@@ -41,11 +41,11 @@ public class PassSkillUnionReceiveAI : UnionReceiveAI
         currentBaller.TurnToAtOnce(football.transform.position);
         // The index returned here is used for both arrays, so it must stay inside their six
         // entries.
-        int num = CoreGameManager.current.random6Index();
-        currentBaller.animator.Play(this.Obstructs[num], 0, 0f);
+        int obstructIndex = CoreGameManager.current.random6Index();
+        currentBaller.animator.Play(this.Obstructs[obstructIndex], 0, 0f);
         currentBaller.animator.Update(0f);
         float t = 0f;
-        float maxTime = this.ObstructTimes[num];
+        float maxTime = this.ObstructTimes[obstructIndex];
         // Waits for the clip's full length unless play stops being normal.
         while (t <= maxTime)
         {
