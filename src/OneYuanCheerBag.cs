@@ -432,8 +432,8 @@ public class OneYuanCheerBag : MonoBehaviour
         small.SetActive(false);
         // This needs a LeagueMatchPage among the parents, so its tip can refresh once the reward
         // is claimed.
-        LeagueMatchPage component = UIExtend.CCFindInParents<LeagueMatchPage>(this);
-        component.refreshTip();
+        LeagueMatchPage leagueMatchPage = UIExtend.CCFindInParents<LeagueMatchPage>(this);
+        leagueMatchPage.refreshTip();
 
         CMM.current.ui.show<SevenDaysItemConfirm>().loadData(oneYuan.itemGroup, 1);
         yield return new WaitForEndOfFrame();

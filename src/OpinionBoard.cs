@@ -28,17 +28,17 @@ public class OpinionBoard : CCMaskBehaviour {
             CMM.current.playSoundEffect("Audio/waringEffect");
             return;
         }
-        bool flag = true;
+        bool isClean = true;
         // Any single forbidden word found in the trimmed text blocks sending; the loop keeps
         // scanning but the result stays false.
         foreach (var forbidWord in CCEntityFactory.createBySource<ForbidWord>())
         {
             if (inputText_.text.Trim().Contains(forbidWord.character))
             {
-                flag = false;
+                isClean = false;
             }
         }
-        if (flag)
+        if (isClean)
         {
             StartCoroutine(OnConformButtonClick());
         }
