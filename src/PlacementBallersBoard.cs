@@ -265,10 +265,10 @@ public class PlacementBallersBoard : CCMaskBehaviour
 		// minValue and at most maxValue, so with bands 0–50 and 50–80 a sum of 50 falls in the
 		// first. If bands overlap, the last match wins. If none match, the text keeps its previous
 		// value.
-		DataToGrade[] array = (from a in dataToGrades
+		DataToGrade[] strengthBands = (from a in dataToGrades
 		where a.type == dataType.shootStrength
 		select a).ToArray();
-		DataToGrade[] array2 = array;
+		DataToGrade[] array2 = strengthBands;
 		foreach (DataToGrade val in array2)
 		{
 			if (attributeSum > val.minValue && attributeSum <= val.maxValue)
@@ -345,10 +345,10 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			// passBall.
 			freeKickPassText_.text = card.getAttributeSum("shoot").ToString();
 			int attributeSum = card.getAttributeSum("shootStrength");
-			DataToGrade[] array = (from a in dataToGrades
+			DataToGrade[] strengthBands = (from a in dataToGrades
 			where a.type == dataType.shootStrength
 			select a).ToArray();
-			DataToGrade[] array2 = array;
+			DataToGrade[] array2 = strengthBands;
 			foreach (DataToGrade val2 in array2)
 			{
 				if (attributeSum > val2.minValue && attributeSum <= val2.maxValue)
@@ -410,10 +410,10 @@ public class PlacementBallersBoard : CCMaskBehaviour
 		// onload but never displayed.
 		CornerKickPassText_.text = card.getAttributeSum("passBall").ToString();
 		int attributeSum = card.getAttributeSum("shootStrength");
-		DataToGrade[] array = (from a in dataToGrades
+		DataToGrade[] strengthBands = (from a in dataToGrades
 		where a.type == dataType.shootStrength
 		select a).ToArray();
-		DataToGrade[] array2 = array;
+		DataToGrade[] array2 = strengthBands;
 		foreach (DataToGrade val in array2)
 		{
 			if (attributeSum > val.minValue && attributeSum <= val.maxValue)
@@ -497,10 +497,10 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			rightLineBallSkillText_.gameObject.SetActive(false);
 			rightLineBallPassText_.text = card.getAttributeSum("passBall").ToString();
 			int attributeSum = card.getAttributeSum("shootStrength");
-			DataToGrade[] array = (from a in dataToGrades
+			DataToGrade[] strengthBands = (from a in dataToGrades
 			where a.type == dataType.shootStrength
 			select a).ToArray();
-			DataToGrade[] array2 = array;
+			DataToGrade[] array2 = strengthBands;
 			foreach (DataToGrade val2 in array2)
 			{
 				if (attributeSum > val2.minValue && attributeSum <= val2.maxValue)
@@ -529,10 +529,10 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			leftLineBallSkillText_.gameObject.SetActive(false);
 			leftLineBallPassText_.text = card.getAttributeSum("passBall").ToString();
 			int attributeSum = card.getAttributeSum("shootStrength");
-			DataToGrade[] array = (from a in dataToGrades
+			DataToGrade[] strengthBands = (from a in dataToGrades
 			where a.type == dataType.shootStrength
 			select a).ToArray();
-			DataToGrade[] array2 = array;
+			DataToGrade[] array2 = strengthBands;
 			foreach (DataToGrade val2 in array2)
 			{
 				if (attributeSum > val2.minValue && attributeSum <= val2.maxValue)
