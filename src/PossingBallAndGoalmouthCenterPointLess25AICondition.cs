@@ -5,16 +5,16 @@ public class PossingBallAndGoalmouthCenterPointLess25AICondition : TapAIConditio
 {
 	public override bool ready(Baller currentBaller, AI<Baller> ai, object arg)
 	{
-		var flag = false;
-		var num1 = 0.2f;
-		var num2 = currentBaller.disBetweenTwoPoints(currentBaller.transform.position,
+		var inRange = false;
+		var rangeFactor = 0.2f;
+		var distanceToGoal = currentBaller.disBetweenTwoPoints(currentBaller.transform.position,
 			currentBaller.theOtherTeam.goalmouthCenterPoint);
 		// Same range as the king skill test, 0.2 minus 2; the 25 in the name is not used.
-		var distanseByExpression2 = CoreGameManager.current.getDistanseByExpression2(currentBaller, num1) - 2f;
-		if ((double)num2 <= (double)distanseByExpression2)
-			flag = true;
+		var distanseByExpression2 = CoreGameManager.current.getDistanseByExpression2(currentBaller, rangeFactor) - 2f;
+		if ((double)distanceToGoal <= (double)distanseByExpression2)
+			inRange = true;
 		return base.ready(currentBaller, ai, arg) && CoreGameManager.current.possessingBaller == currentBaller &&
-		       currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0.0f && flag &&
+		       currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0.0f && inRange &&
 		       CoreGameManager.current.matchState != MatchState.FreeKick;
 	}
 }

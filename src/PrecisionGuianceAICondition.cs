@@ -15,8 +15,8 @@ public class PrecisionGuianceAICondition : ThroughPassAICondition
 	{
 		bool flag_found = false;
 			var noneOffLineBallers = CoreGameManager.current.getNoneOffLineBallers(currentBaller.team.ballers, currentBaller);
-			Vector3 vector = currentBaller.theOtherTeam.goalmouthCenterPoint;
-			float moreDistanse = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, vector);
+			Vector3 goalCenter = currentBaller.theOtherTeam.goalmouthCenterPoint;
+			float moreDistanse = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, goalCenter);
 
 			// Only teammates beyond attack-z 24 count, tried farthest first, so the deepest runner
 			// is checked before nearer ones.
@@ -28,7 +28,7 @@ public class PrecisionGuianceAICondition : ThroughPassAICondition
 				for (int i = 0; i < length; i++)
 				{
 					Baller baller = orderedBallers[i];
-					if ((currentBaller.disBetweenTwoPoints(baller.transform.position, vector) <= moreDistanse) && inDistanseLinmit(currentBaller, baller))
+					if ((currentBaller.disBetweenTwoPoints(baller.transform.position, goalCenter) <= moreDistanse) && inDistanseLinmit(currentBaller, baller))
 					{
 						flag_found = true;
 						break;
@@ -46,7 +46,7 @@ public class PrecisionGuianceAICondition : ThroughPassAICondition
 					for (int k = 0; k < length_others; k++)
 					{
 						Baller baller = otherBallers[k];
-						if ((currentBaller.disBetweenTwoPoints(baller.transform.position, vector) <= moreDistanse) && inDistanseLinmit(currentBaller, baller))
+						if ((currentBaller.disBetweenTwoPoints(baller.transform.position, goalCenter) <= moreDistanse) && inDistanseLinmit(currentBaller, baller))
 						{
 							flag_found = true;
 							break;
