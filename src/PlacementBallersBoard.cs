@@ -268,8 +268,7 @@ public class PlacementBallersBoard : CCMaskBehaviour
 		DataToGrade[] strengthBands = (from a in dataToGrades
 		where a.type == dataType.shootStrength
 		select a).ToArray();
-		DataToGrade[] array2 = strengthBands;
-		foreach (DataToGrade val in array2)
+		foreach (DataToGrade val in strengthBands)
 		{
 			if (attributeSum > val.minValue && attributeSum <= val.maxValue)
 			{
@@ -348,8 +347,7 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			DataToGrade[] strengthBands = (from a in dataToGrades
 			where a.type == dataType.shootStrength
 			select a).ToArray();
-			DataToGrade[] array2 = strengthBands;
-			foreach (DataToGrade val2 in array2)
+			foreach (DataToGrade val2 in strengthBands)
 			{
 				if (attributeSum > val2.minValue && attributeSum <= val2.maxValue)
 				{
@@ -413,8 +411,7 @@ public class PlacementBallersBoard : CCMaskBehaviour
 		DataToGrade[] strengthBands = (from a in dataToGrades
 		where a.type == dataType.shootStrength
 		select a).ToArray();
-		DataToGrade[] array2 = strengthBands;
-		foreach (DataToGrade val in array2)
+		foreach (DataToGrade val in strengthBands)
 		{
 			if (attributeSum > val.minValue && attributeSum <= val.maxValue)
 			{
@@ -500,8 +497,7 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			DataToGrade[] strengthBands = (from a in dataToGrades
 			where a.type == dataType.shootStrength
 			select a).ToArray();
-			DataToGrade[] array2 = strengthBands;
-			foreach (DataToGrade val2 in array2)
+			foreach (DataToGrade val2 in strengthBands)
 			{
 				if (attributeSum > val2.minValue && attributeSum <= val2.maxValue)
 				{
@@ -532,8 +528,7 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			DataToGrade[] strengthBands = (from a in dataToGrades
 			where a.type == dataType.shootStrength
 			select a).ToArray();
-			DataToGrade[] array2 = strengthBands;
-			foreach (DataToGrade val2 in array2)
+			foreach (DataToGrade val2 in strengthBands)
 			{
 				if (attributeSum > val2.minValue && attributeSum <= val2.maxValue)
 				{
