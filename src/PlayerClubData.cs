@@ -2227,15 +2227,15 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 		{
 			// Counts daily society tasks whose state value is below 3. A null list counts as 0.
 			if(taskSocietyDailys == null)return 0;
-			int num = 0;
+			int unfinishedCount = 0;
 			for(int i = 0;i < taskSocietyDailys.Length;i++)
 			{
 				if((int)taskSocietyDailys[i].state < 3)
 				{
-					num++;
+					unfinishedCount++;
 				}
 			}
-			return num;
+			return unfinishedCount;
 		}
 	}
 
@@ -5494,16 +5494,16 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 				for(int i = 0;i < tempTasks.Length;i++)
 				{
 					AsyncTaskMain temp = tempTasks[i];
-					bool flag = false;
+					bool alreadySaved = false;
 					for(int j = 0;j < ids.Length;j++)
 					{
 						if(ids[j].Equals(temp.taskId.ToString()))
 						{
-							flag = true;
+							alreadySaved = true;
 							break;
 						}
 					}
-					if(!flag)
+					if(!alreadySaved)
 					{
 						userLocalDiskData.newTaskMains = userLocalDiskData.newTaskMains + "," + temp.taskId.ToString();
 					}
@@ -5555,16 +5555,16 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 				for(int i = 0;i < tempTasks.Length;i++)
 				{
 					AsyncTaskDaily temp = tempTasks[i];
-					bool flag = false;
+					bool alreadySaved = false;
 					for(int j = 0;j < ids.Length;j++)
 					{
 						if(ids[j].Equals(temp.taskId.ToString()))
 						{
-							flag = true;
+							alreadySaved = true;
 							break;
 						}
 					}
-					if(!flag)
+					if(!alreadySaved)
 					{
 						userLocalDiskData.newTaskRewardDailys = userLocalDiskData.newTaskRewardDailys + "," + temp.taskId.ToString();
 					}
@@ -5618,16 +5618,16 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 				for(int i = 0;i < tempTasks.Length;i++)
 				{
 					AsyncTaskDaily temp = tempTasks[i];
-					bool flag = false;
+					bool alreadySaved = false;
 					for(int j = 0;j < ids.Length;j++)
 					{
 						if(ids[j].Equals(temp.taskId.ToString()))
 						{
-							flag = true;
+							alreadySaved = true;
 							break;
 						}
 					}
-					if(!flag)
+					if(!alreadySaved)
 					{
 						userLocalDiskData.newTaskDailys = userLocalDiskData.newTaskDailys + "," + temp.taskId.ToString();
 					}
@@ -5803,14 +5803,14 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 				string[] ids = userLocalDiskData.localSecretaryCloths.Split (',');
 				for (int i = 0; i < items.Length; i++) {
 					int temp = items [i];
-					bool flag = false;
+					bool alreadySaved = false;
 					for (int j = 0; j < ids.Length; j++) {
 						if (ids [j].Equals (temp.ToString ())) {
-							flag = true;
+							alreadySaved = true;
 							break;
 						}
 					}
-					if (!flag) {
+					if (!alreadySaved) {
 						userLocalDiskData.localSecretaryCloths = userLocalDiskData.localSecretaryCloths + "," + temp.ToString ();
 					}
 				}
@@ -5850,16 +5850,16 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 				for(int i = 0;i < items3.Length;i++)
 				{
 					int temp = items3[i];
-					bool flag = false;
+					bool alreadySaved = false;
 					for(int j = 0;j < ids.Length;j++)
 					{
 						if(ids[j].Equals(temp.ToString()))
 						{
-							flag = true;
+							alreadySaved = true;
 							break;
 						}
 					}
-					if(!flag)
+					if(!alreadySaved)
 					{
 						userLocalDiskData.localSecretaryBoyCloths = userLocalDiskData.localSecretaryBoyCloths + "," + temp.ToString();
 					}
