@@ -134,22 +134,22 @@ public class QualifyMatchResultBoard : MonoBehaviour
         //比赛进下球
         foreach (float timer in CoreGameManager.current.matchScoreTimeTeamA)
         {
-            GameBall a = CMM.current.ui.show<GameBall>(line);
-            a.transform.SetParent(line);
+            GameBall goalMarker = CMM.current.ui.show<GameBall>(line);
+            goalMarker.transform.SetParent(line);
             // Goal-time markers: a goal at time t sits at x = t / showGameTime * 500 - 195, so a
             // 500-unit span from -195 to 305. Example: with showGameTime 90, a goal at 45 lands at
             // x = 55. Team A markers sit at y = 12.5, team B at -12.5.
             float x = timer / (float)CoreGameManager.current.showGameTime * 500f + 110f - 305;
             Vector3 position = new Vector3(x, 12.5f, 0);
-            a.transform.localPosition = position;
+            goalMarker.transform.localPosition = position;
         }
         foreach (float timer in CoreGameManager.current.matchScoreTimeTeamB)
         {
-            GameBall b = CMM.current.ui.show<GameBall>(line);
-            b.transform.SetParent(line);
+            GameBall goalMarker = CMM.current.ui.show<GameBall>(line);
+            goalMarker.transform.SetParent(line);
             float x = timer / (float)CoreGameManager.current.showGameTime * 500f + 110f - 305;
             Vector3 position = new Vector3(x, -12.5f, 0);
-            b.transform.localPosition = position;
+            goalMarker.transform.localPosition = position;
         }
 
         //球员升星物品判断
@@ -517,10 +517,10 @@ public class QualifyMatchResultBoard : MonoBehaviour
                     int count = originalCardIds.Count;
                     for (int j = 0; j < count; j++)
                     {
-                        int num = originalCardIds[j];
-                        if (num == wrapperItem.id && CoreGameManager.current.teamA.dicMatchStatisticsData_.ContainsKey(num))
+                        int cardId = originalCardIds[j];
+                        if (cardId == wrapperItem.id && CoreGameManager.current.teamA.dicMatchStatisticsData_.ContainsKey(cardId))
                         {
-                            goals = CoreGameManager.current.teamA.dicMatchStatisticsData_[num].goalCount;
+                            goals = CoreGameManager.current.teamA.dicMatchStatisticsData_[cardId].goalCount;
                         }
                     }
                 }

@@ -88,10 +88,10 @@ public class QualifyingChallengeCell : CCMaskBehaviour
 		GameObject original = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/" + GM.current.playerClub.GetBorderId(clud.borderId, clud.clubID, -99));
 		clubBorder = UnityEngine.Object.Instantiate(original);
 		clubBorder.transform.SetParent(clubBorderTrans.transform, false);
-		BorderAvter component = clubBorder.GetComponent<BorderAvter>();
-		component.load(clud.badgeId, MatchType.None, false, true, true);
-		component.loadWorldRank(clud.clubID, -99);
-		component.changImg(0.75f, 1.2f);
+		BorderAvter borderAvter = clubBorder.GetComponent<BorderAvter>();
+		borderAvter.load(clud.badgeId, MatchType.None, false, true, true);
+		borderAvter.loadWorldRank(clud.clubID, -99);
+		borderAvter.changImg(0.75f, 1.2f);
 	}
 
 	protected void click()

@@ -136,14 +136,14 @@ public class RankWorldBossBoard : MonoBehaviour
 	/// </summary>
 	private void scheduleonInitializeItems(GameObject go, int dataIndex)
 	{
-		RankWorldBossInfo component = go.transform.GetComponent<RankWorldBossInfo>();
+		RankWorldBossInfo bossInfo = go.transform.GetComponent<RankWorldBossInfo>();
 		if (this.isGuild_)
 		{
-			component.load(this.worldBossGuildInfo_[dataIndex], null, this.isGuild_);
+			bossInfo.load(this.worldBossGuildInfo_[dataIndex], null, this.isGuild_);
 		}
 		else
 		{
-			component.load(null, this.worldBossBossInfo_[dataIndex], this.isGuild_);
+			bossInfo.load(null, this.worldBossBossInfo_[dataIndex], this.isGuild_);
 		}
 	}
 

@@ -47,8 +47,8 @@ public class RankWorldBossInfo : MonoBehaviour
 		if (this.worldBossGuildInfo_.reward != null && this.worldBossGuildInfo_.reward.groupItems.Length != 0)
 		{
 			int i = 0;
-			int num = this.worldBossGuildInfo_.reward.groupItems.Length;
-			while (i < num)
+			int itemCount = this.worldBossGuildInfo_.reward.groupItems.Length;
+			while (i < itemCount)
 			{
 				ItemGroupItem itemGroupItem = this.worldBossGuildInfo_.reward.groupItems[i];
 				DisplayItem displayItem = CMM.current.ui.show(typeof(CupMatchBoardItem), this.reward) as DisplayItem;
@@ -71,10 +71,10 @@ public class RankWorldBossInfo : MonoBehaviour
 		GameObject original = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/" + GM.current.playerClub.GetBorderId(this.wrldBossBossInfo_.borderId, this.wrldBossBossInfo_.clubId, this.wrldBossBossInfo_.areaId));
 		this.clubBorder = UnityEngine.Object.Instantiate<GameObject>(original);
 		this.clubBorder.transform.SetParent(this.clubBorderTrans.transform, false);
-		BorderAvter component = this.clubBorder.GetComponent<BorderAvter>();
-		component.load(this.wrldBossBossInfo_.badgeId, MatchType.None, false, true, true);
-		component.loadWorldRank(this.wrldBossBossInfo_.clubId, this.wrldBossBossInfo_.areaId);
-		component.changImg(0.6f, 1.2f);
+		BorderAvter borderAvter = this.clubBorder.GetComponent<BorderAvter>();
+		borderAvter.load(this.wrldBossBossInfo_.badgeId, MatchType.None, false, true, true);
+		borderAvter.loadWorldRank(this.wrldBossBossInfo_.clubId, this.wrldBossBossInfo_.areaId);
+		borderAvter.changImg(0.6f, 1.2f);
 		// A club counts as the player's own only when both the club id and the area match.
 		this.Bg_.sprite = ((this.wrldBossBossInfo_.clubId == GM.current.playerClub.id && this.wrldBossBossInfo_.areaId == CMM.current.user.areaId) ? this.bgGroup_[1] : this.bgGroup_[0]);
 		this.star_.SetActive(this.wrldBossBossInfo_.clubId == GM.current.playerClub.id && this.wrldBossBossInfo_.areaId == CMM.current.user.areaId);
@@ -82,8 +82,8 @@ public class RankWorldBossInfo : MonoBehaviour
 		if (this.wrldBossBossInfo_.reward != null && this.wrldBossBossInfo_.reward.groupItems.Length != 0)
 		{
 			int i = 0;
-			int num = this.wrldBossBossInfo_.reward.groupItems.Length;
-			while (i < num)
+			int itemCount = this.wrldBossBossInfo_.reward.groupItems.Length;
+			while (i < itemCount)
 			{
 				ItemGroupItem itemGroupItem = this.wrldBossBossInfo_.reward.groupItems[i];
 				DisplayItem displayItem = CMM.current.ui.show(typeof(CupMatchBoardItem), this.reward) as DisplayItem;

@@ -35,8 +35,8 @@ public class RankWorldRankInfo : CCMaskBehaviour
 	{
 		// All top-three medals are hidden first. Only ranks 1 to 3 turn one back on.
 		int i = 0;
-		int num = this.Img.Length;
-		while (i < num)
+		int imgCount = this.Img.Length;
+		while (i < imgCount)
 		{
 			this.Img[i].gameObject.SetActive(false);
 			i++;
@@ -106,24 +106,24 @@ public class RankWorldRankInfo : CCMaskBehaviour
 		GameObject original = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Border/" + GM.current.playerClub.GetBorderId(clud.borderId, clud.clubId, clud.areaId));
 		this.clubBorder = UnityEngine.Object.Instantiate<GameObject>(original);
 		this.clubBorder.transform.SetParent(this.clubBorderTrans.transform, false);
-		BorderAvter component = this.clubBorder.GetComponent<BorderAvter>();
-		component.load(clud.badgeId, MatchType.None, false, true, true);
+		BorderAvter borderAvter = this.clubBorder.GetComponent<BorderAvter>();
+		borderAvter.load(clud.badgeId, MatchType.None, false, true, true);
 		if (isServer)
 		{
-			component.loadWorldRank(clud.clubId, clud.areaId);
+			borderAvter.loadWorldRank(clud.clubId, clud.areaId);
 		}
 		else
 		{
 			// Outside the server list, -99 is passed as the area instead of the club's own.
-			component.loadWorldRank(clud.clubId, -99);
+			borderAvter.loadWorldRank(clud.clubId, -99);
 		}
-		component.changImg(0.65f, 1.2f);
+		borderAvter.changImg(0.65f, 1.2f);
 		UIExtend.CCRemoveAllChildren(this.reward);
 		if (clud.rewards != null && clud.rewards.Length != 0)
 		{
 			int j = 0;
-			int num2 = clud.rewards.Length;
-			while (j < num2)
+			int rewardCount = clud.rewards.Length;
+			while (j < rewardCount)
 			{
 				this.rankWorldItem_ = clud.rewards[j];
 				ItemGroupItem itemGroupItem = new ItemGroupItem();
