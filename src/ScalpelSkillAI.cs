@@ -125,18 +125,18 @@ public class ScalpelSkillAI : PassAI
             yield return new WaitForFixedUpdate();
         }
 
-        var num = UnityEngine.Random.Range(1, 4);
+        var soundIndex = UnityEngine.Random.Range(1, 4);
         CMM.current.soundEffect.volume = 1;
-        string soundEffectFile = "Audio/_21KickBall" + num;
+        string soundEffectFile = "Audio/_21KickBall" + soundIndex;
         CMM.current.playSoundEffect(soundEffectFile);
         onAnimationExecuting(currentBaller);
         currentBaller.setFootIK(true);
         isKickWhenExecute = true;
         onBeforeRealExecute(currentBaller, nextBaller_);
         currentBaller.team.lastPassBaller = currentBaller;
-        num = UnityEngine.Random.Range(1, 3);
+        soundIndex = UnityEngine.Random.Range(1, 3);
         CMM.current.soundEffect.volume = 1;
-        if (num == 1)
+        if (soundIndex == 1)
         {
             CMM.current.playSoundEffect("Audio/_21KickBall1");
         }
@@ -189,10 +189,10 @@ public class ScalpelSkillAI : PassAI
         {
             for (var i = 0; i < length; i++)
             {
-                var b = findRoles[i];
-                if (currentBaller.disBetweenTwoPoints(b.transform.position, goalPosition) <= distance && inDistanseLinmit(currentBaller, b))
+                var candidate = findRoles[i];
+                if (currentBaller.disBetweenTwoPoints(candidate.transform.position, goalPosition) <= distance && inDistanseLinmit(currentBaller, candidate))
                 {
-                    nextBaller_ = b;
+                    nextBaller_ = candidate;
                     ret = true;
                     break;
                 }
@@ -207,10 +207,10 @@ public class ScalpelSkillAI : PassAI
             {
                 for (var i = 0; i < length; i++)
                 {
-                    var b = findRoles[i];
-                    if (currentBaller.disBetweenTwoPoints(b.transform.position, goalPosition) <= distance && inDistanseLinmit(currentBaller, b))
+                    var candidate = findRoles[i];
+                    if (currentBaller.disBetweenTwoPoints(candidate.transform.position, goalPosition) <= distance && inDistanseLinmit(currentBaller, candidate))
                     {
-                        nextBaller_ = b;
+                        nextBaller_ = candidate;
                         ret = true;
                         break;
                     }

@@ -78,29 +78,29 @@ public class ShootOverBearingCEOAI : LongBallSkillAI
         mBall.resetRigidbodyVelocity();
         mBall.setRigiboadyfalse();
         mBall.transform.position = this.setFootballPoint(currentBaller);
-        float num1 = 12f;
-        float num2 = currentBaller.disBetweenTwoPoints(mBall.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
+        float cameraMinDistance = 12f;
+        float distanceToGoal = currentBaller.disBetweenTwoPoints(mBall.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint);
         SaveType shootResult = currentBaller.getShootResult();
         Vector3 shootingPoint = currentBaller.getShootingPoint(shootResult);
         // The local x is relative to the player, so its sign gives the side for either team.
-        bool flag1 = currentBaller.transform.InverseTransformPoint(shootingPoint).x < 0f;
-        bool flag2 = false;
+        bool shotOnLeft = currentBaller.transform.InverseTransformPoint(shootingPoint).x < 0f;
+        bool onTarget = false;
         // These results count as on target. They grant one second of steal protection and allow
         // the shoot camera.
         if (shootResult == SaveType.HasPushed || shootResult == SaveType.HasSaved || shootResult == SaveType.GoalIn)
         {
             currentBaller.skillShootAIForbitStealTime = 1f;
-            flag2 = true;
+            onTarget = true;
         }
         // The shoot camera is used only for teamA shots taken from more than 12 units from the
         // goal centre.
-        if (flag2 && num2 > num1 && currentBaller.team == CoreGameManager.current.teamA)
+        if (onTarget && distanceToGoal > cameraMinDistance && currentBaller.team == CoreGameManager.current.teamA)
         {
             CoreGameManager.current.tryShootOtherShowUnionReceiveAI(currentBaller);
             CoreGameManager.current.AnimKeyTime = this.param.hitTime;
             CoreGameManager.current.openShootCamera(0.15f, 3f);
         }
-        string str = flag1 ? this.L : this.R;
+        string str = shotOnLeft ? this.L : this.R;
         currentBaller.animator.Play(str, 0, 0.0f);
         currentBaller.animator.Update(0.0f);
         // Two wind-up phases, 0.17 and then 0.752 seconds of game time, before contact. The effect
@@ -182,16 +182,16 @@ public class ShootOverBearingCEOAI : LongBallSkillAI
     /// </summary>
     protected virtual Vector3 generateNewPoint(Baller currentBaller, float xOffsetAngle, float yOffsetAngle, float distance)
     {
-        GameObject gameObject = new GameObject();
-        gameObject.name = "tempGameObject";
-        gameObject.transform.rotation = currentBaller.transform.rotation;
-        gameObject.transform.position = currentBaller.transform.position;
-        Quaternion quaternion = Quaternion.Euler(gameObject.transform.rotation.eulerAngles.x + xOffsetAngle, gameObject.transform.rotation.eulerAngles.y + yOffsetAngle, gameObject.transform.rotation.eulerAngles.z);
-        Vector3 position = gameObject.transform.position;
-        Vector3 vector3 = (position + quaternion * Vector3.forward * distance);
+        GameObject tempGameObject = new GameObject();
+        tempGameObject.name = "tempGameObject";
+        tempGameObject.transform.rotation = currentBaller.transform.rotation;
+        tempGameObject.transform.position = currentBaller.transform.position;
+        Quaternion quaternion = Quaternion.Euler(tempGameObject.transform.rotation.eulerAngles.x + xOffsetAngle, tempGameObject.transform.rotation.eulerAngles.y + yOffsetAngle, tempGameObject.transform.rotation.eulerAngles.z);
+        Vector3 position = tempGameObject.transform.position;
+        Vector3 forwardPoint = (position + quaternion * Vector3.forward * distance);
         // y is made non-negative so the point never goes below the pitch.
-        Vector3 newPoint = new Vector3(vector3.x, Mathf.Abs(vector3.y), vector3.z);
-        Object.DestroyImmediate(gameObject);
+        Vector3 newPoint = new Vector3(forwardPoint.x, Mathf.Abs(forwardPoint.y), forwardPoint.z);
+        Object.DestroyImmediate(tempGameObject);
         return newPoint;
     }
 

@@ -191,12 +191,12 @@ public abstract class SingleAI : AI<Baller>
 				executeState = AIExecuteState.ReadyForDisplay;
 				// Equal points count as affordable. For example, a cost of 3 with 3 team points
 				// passes.
-				bool flag = currentBaller.data.activeSkillPoints <= currentBaller.team.data.points;
+				bool canAfford = currentBaller.data.activeSkillPoints <= currentBaller.team.data.points;
 				if (isConsumeGamePoint)
 				{
 					// A move that consumes points but can't be paid for ends as AllOver without
 					// running.
-					executeState = ((!flag) ? AIExecuteState.AllOver : AIExecuteState.ReadyForExecuting);
+					executeState = ((!canAfford) ? AIExecuteState.AllOver : AIExecuteState.ReadyForExecuting);
 				}
 				else
 				{
@@ -336,8 +336,8 @@ public abstract class SingleAI : AI<Baller>
 
 	protected void singleScopeAI(Baller currentBaller)
 	{
-		Vector3 vector = currentBaller.dynamicFormationPosition - currentBaller.transform.position;
-		float sqrMagnitude = vector.sqrMagnitude;
+		Vector3 toFormation = currentBaller.dynamicFormationPosition - currentBaller.transform.position;
+		float sqrMagnitude = toFormation.sqrMagnitude;
 		// Beyond about 0.32 units the player runs to the formation spot. Otherwise they stop and
 		// face the ball.
 		if (sqrMagnitude > 0.1f)
