@@ -228,8 +228,8 @@ public class ShareBoard : CCMaskBehaviour {
 		} 
 		int borderId = GM.current.playerClub.GetBorderId(clubData.borderId, clubData.id, clubData.clubAreaId);
 		string str = "Prefabs/Border/"+borderId;
-		GameObject obj =ZalsaRexManager.loadAsset<GameObject>(str);
-		clubBorder_ = Instantiate( obj );
+		GameObject borderPrefab =ZalsaRexManager.loadAsset<GameObject>(str);
+		clubBorder_ = Instantiate( borderPrefab );
 		clubBorder_.transform.SetParent(clubBorderTrans_.transform,false);
 		// This must run after the border prefab is parented here, so that the border's particle
 		// systems are among the children collected.

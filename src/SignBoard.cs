@@ -104,7 +104,7 @@ public class SignBoard : MonoBehaviour {
 		contentTrans_.CCRemoveAllChildren ();
 		bool isNewGroup = true;
 
-		int num = 0;
+		int itemsInGroup = 0;
 		RectTransform itemTrans = new RectTransform();
 		for (int i = 0, len = signClocks.Length; i < len; ++i) {
 			SignClock signClock = signClocks[i];
@@ -116,9 +116,9 @@ public class SignBoard : MonoBehaviour {
 					isNewGroup = false;
 				}
 				CMM.current.ui.show<SignItem>(itemTrans).loadData(signClock);
-				if (++num > 4) {
+				if (++itemsInGroup > 4) {
 					isNewGroup = true;
-					num = 0;
+					itemsInGroup = 0;
 				}
 				yield return new WaitForEndOfFrame ();
 			}
