@@ -56,33 +56,33 @@ public class PRIVORAAutoScalpelPossingBallAICondition : PRIVORATapAICondition
 		//优先找左右边锋和中锋
 		for (int j = 0; j < noneOffLineBallersLength; ++j)
 		{
-			PRIVORABaller b = noneOffLineBallers[j];
+			PRIVORABaller teammate = noneOffLineBallers[j];
 
-			if (b.formationPosInfo.cardPosition == PRIVORACardPostion.LW || b.formationPosInfo.cardPosition == PRIVORACardPostion.RW || b.formationPosInfo.cardPosition == PRIVORACardPostion.ST)
+			if (teammate.formationPosInfo.cardPosition == PRIVORACardPostion.LW || teammate.formationPosInfo.cardPosition == PRIVORACardPostion.RW || teammate.formationPosInfo.cardPosition == PRIVORACardPostion.ST)
 			{
 
-				if (b != currentBaller)
+				if (teammate != currentBaller)
 				{
-					noneOffLineBallersList.Add(b);
+					noneOffLineBallersList.Add(teammate);
 				}
 			}
 		}
 		// Candidates are sorted nearest-first to the carrier, so the first one that qualifies is
 		// the closest. OrderBy is stable, so tied distances keep the order of the non-offline
 		// list.
-		PRIVORABaller[] array1 = noneOffLineBallersList.OrderBy(a => currentBaller.disBetweenTwoPoints(a.transform.position, currentBaller.transform.position)).ToArray();
-		int len1 = array1.Length;
+		PRIVORABaller[] forwardsByDistance = noneOffLineBallersList.OrderBy(a => currentBaller.disBetweenTwoPoints(a.transform.position, currentBaller.transform.position)).ToArray();
+		int len1 = forwardsByDistance.Length;
 		if (len1 > 0)
 		{
 			for (int i = 0; i < len1; ++i)
 			{
 				// A teammate qualifies when he is no farther from the goal centre than the carrier
 				// and within distanseLimit of him. Equal distance to goal still counts.
-				PRIVORABaller b = array1[i];
+				PRIVORABaller teammate = forwardsByDistance[i];
 				//采用相对距离,找到一个离球门比自己近且在距离限制内的队友
-				if (currentBaller.disBetweenTwoPoints(b.transform.position, goalmouthCenterPoint) <= disBetweenPersonAndGoal && inDistanseLinmit(currentBaller, b))
+				if (currentBaller.disBetweenTwoPoints(teammate.transform.position, goalmouthCenterPoint) <= disBetweenPersonAndGoal && inDistanseLinmit(currentBaller, teammate))
 				{
-					currentBaller.team.thinkScalpelNextBaller = b;
+					currentBaller.team.thinkScalpelNextBaller = teammate;
 					ret = true;
 					break;
 				}
@@ -99,24 +99,24 @@ public class PRIVORAAutoScalpelPossingBallAICondition : PRIVORATapAICondition
 			noneOffLineBallersList.Clear();
 			for (int j = 0; j < noneOffLineBallersLength; ++j)
 			{
-				PRIVORABaller b = noneOffLineBallers[j];
+				PRIVORABaller teammate = noneOffLineBallers[j];
 
-				if (b.formationPosInfo.cardPosition != PRIVORACardPostion.GK && b != currentBaller)
+				if (teammate.formationPosInfo.cardPosition != PRIVORACardPostion.GK && teammate != currentBaller)
 				{
-					noneOffLineBallersList.Add(b);
+					noneOffLineBallersList.Add(teammate);
 				}
 			}
-			PRIVORABaller[] array = noneOffLineBallersList.OrderBy(a => currentBaller.disBetweenTwoPoints(a.transform.position, currentBaller.transform.position)).ToArray();
-			int len = array.Length;
+			PRIVORABaller[] teammatesByDistance = noneOffLineBallersList.OrderBy(a => currentBaller.disBetweenTwoPoints(a.transform.position, currentBaller.transform.position)).ToArray();
+			int len = teammatesByDistance.Length;
 			if (len > 0)
 			{
 				for (int i = 0; i < len; ++i)
 				{
-					PRIVORABaller b = array[i];
+					PRIVORABaller teammate = teammatesByDistance[i];
 					//采用相对距离,找到一个离球门比自己近且在距离限制内的队友
-					if (currentBaller.disBetweenTwoPoints(b.transform.position, goalmouthCenterPoint) <= disBetweenPersonAndGoal && inDistanseLinmit(currentBaller, b))
+					if (currentBaller.disBetweenTwoPoints(teammate.transform.position, goalmouthCenterPoint) <= disBetweenPersonAndGoal && inDistanseLinmit(currentBaller, teammate))
 					{
-						currentBaller.team.thinkScalpelNextBaller = b;
+						currentBaller.team.thinkScalpelNextBaller = teammate;
 						ret = true;
 						break;
 					}
@@ -272,30 +272,30 @@ public class PRIVORAAutoGodSeeScalpelPossingBallAICondition : PRIVORATapAICondit
 		//优先找左右边锋和中锋
 		for (int j = 0; j < noneOffLineBallersLength; ++j)
 		{
-			PRIVORABaller b = noneOffLineBallers[j];
+			PRIVORABaller teammate = noneOffLineBallers[j];
 
-			if (b.formationPosInfo.cardPosition == PRIVORACardPostion.LW || b.formationPosInfo.cardPosition == PRIVORACardPostion.RW || b.formationPosInfo.cardPosition == PRIVORACardPostion.ST)
+			if (teammate.formationPosInfo.cardPosition == PRIVORACardPostion.LW || teammate.formationPosInfo.cardPosition == PRIVORACardPostion.RW || teammate.formationPosInfo.cardPosition == PRIVORACardPostion.ST)
 			{
 
-				if (b != currentBaller)
+				if (teammate != currentBaller)
 				{
-					noneOffLineBallersList.Add(b);
+					noneOffLineBallersList.Add(teammate);
 				}
 			}
 		}
-		PRIVORABaller[] array1 = noneOffLineBallersList.OrderBy(a => currentBaller.disBetweenTwoPoints(a.transform.position, currentBaller.transform.position)).ToArray();
-		int len1 = array1.Length;
+		PRIVORABaller[] forwardsByDistance = noneOffLineBallersList.OrderBy(a => currentBaller.disBetweenTwoPoints(a.transform.position, currentBaller.transform.position)).ToArray();
+		int len1 = forwardsByDistance.Length;
 		if (len1 > 0)
 		{
 			for (int i = 0; i < len1; ++i)
 			{
-				PRIVORABaller b = array1[i];
+				PRIVORABaller teammate = forwardsByDistance[i];
 				//采用相对距离,找到一个离球门比自己近且在距离限制内的队友
-				if (currentBaller.disBetweenTwoPoints(b.transform.position, goalmouthCenterPoint) <= disBetweenPersonAndGoal && inDistanseLinmit(currentBaller, b))
+				if (currentBaller.disBetweenTwoPoints(teammate.transform.position, goalmouthCenterPoint) <= disBetweenPersonAndGoal && inDistanseLinmit(currentBaller, teammate))
 				{
 					// The chosen teammate is written onto the team, separately from the scalpel
 					// choice.
-					currentBaller.team.thinkGodSeeNextBaller = b;
+					currentBaller.team.thinkGodSeeNextBaller = teammate;
 					ret = true;
 					break;
 				}
@@ -308,24 +308,24 @@ public class PRIVORAAutoGodSeeScalpelPossingBallAICondition : PRIVORATapAICondit
 			noneOffLineBallersList.Clear();
 			for (int j = 0; j < noneOffLineBallersLength; ++j)
 			{
-				PRIVORABaller b = noneOffLineBallers[j];
+				PRIVORABaller teammate = noneOffLineBallers[j];
 
-				if (b.formationPosInfo.cardPosition != PRIVORACardPostion.GK && b != currentBaller)
+				if (teammate.formationPosInfo.cardPosition != PRIVORACardPostion.GK && teammate != currentBaller)
 				{
-					noneOffLineBallersList.Add(b);
+					noneOffLineBallersList.Add(teammate);
 				}
 			}
-			PRIVORABaller[] array = noneOffLineBallersList.OrderBy(a => currentBaller.disBetweenTwoPoints(a.transform.position, currentBaller.transform.position)).ToArray();
-			int len = array.Length;
+			PRIVORABaller[] teammatesByDistance = noneOffLineBallersList.OrderBy(a => currentBaller.disBetweenTwoPoints(a.transform.position, currentBaller.transform.position)).ToArray();
+			int len = teammatesByDistance.Length;
 			if (len > 0)
 			{
 				for (int i = 0; i < len; ++i)
 				{
-					PRIVORABaller b = array[i];
+					PRIVORABaller teammate = teammatesByDistance[i];
 					//采用相对距离,找到一个离球门比自己近且在距离限制内的队友
-					if (currentBaller.disBetweenTwoPoints(b.transform.position, goalmouthCenterPoint) <= disBetweenPersonAndGoal && inDistanseLinmit(currentBaller, b))
+					if (currentBaller.disBetweenTwoPoints(teammate.transform.position, goalmouthCenterPoint) <= disBetweenPersonAndGoal && inDistanseLinmit(currentBaller, teammate))
 					{
-						currentBaller.team.thinkGodSeeNextBaller = b;
+						currentBaller.team.thinkGodSeeNextBaller = teammate;
 						ret = true;
 						break;
 					}
@@ -366,11 +366,11 @@ public class PRIVORAAutoDirectPossingBallAICondition : PRIVORAHoldingBallAICondi
 		int sign = currentBaller.theOtherTeam.goalmouthCenterPoint.z > 0 ? 1 : -1;
 		bool isDefFeldBaller = currentBaller.transform.position.z / Mathf.Abs(currentBaller.transform.position.z) == sign;
 
-		PRIVORABaller[] array = currentBaller.team.ballers;
+		PRIVORABaller[] teamBallers = currentBaller.team.ballers;
 		bool isFound = false;
-		for (int i = 0; i < array.Length; ++i)
+		for (int i = 0; i < teamBallers.Length; ++i)
 		{
-			PRIVORABaller t = array[i];
+			PRIVORABaller t = teamBallers[i];
 			// 忽略守门员
 			if (t == currentBaller.team.GKBaller)
 			{
