@@ -62,12 +62,12 @@ public class TackleRepeatSkillAI : TackleSkillAI
         currentBaller.useRootMotionBySkill = true;
         // The roll is 0.01 to 0.99 because the upper int bound is excluded. Dribble protection or
         // certain skills force a miss.
-        int num = Random.Range(1, 100);
-        bool flag = num / 100f < this.SideTackleSuccessRate(currentBaller, this.lastDefinder_, false);
+        int roll = Random.Range(1, 100);
+        bool isSlide = roll / 100f < this.SideTackleSuccessRate(currentBaller, this.lastDefinder_, false);
         if (lastDefinderLocal.skillDribblingAIForbitStealTime > 0f)
-            flag = false;
+            isSlide = false;
         if (lastDefinderLocal.isSkillXiaoFeiXiao() || lastDefinderLocal.isSkillKuangFeng() || lastDefinderLocal.isSkillLvYinJingLing())
-            flag = false;
+            isSlide = false;
         // A 49 in 99 chance to trigger the counter effect against that skill, independent of the
         // tackle roll.
         if (lastDefinderLocal.isSkillMessiLighting() && Random.Range(1, 100) < 50)
@@ -91,13 +91,13 @@ public class TackleRepeatSkillAI : TackleSkillAI
         if ((bool)gameObject)
             this.showOrHideEffect(gameObject, true);
         this.ConsumeEnergy(lastDefinderLocal, currentBaller);
-        if (flag)
+        if (isSlide)
             CoreGameManager.current.consumeExtEnergy(lastDefinderLocal);
-        float num1 = 1.5f;
+        float tackleDistance = 1.5f;
         // Slide target is 1.5 units from the current position toward the look target as seen from
         // the start point.
-        Vector3 v_target = currentBaller.transform.position + (lookTarget - position).normalized * num1;
-        this.doSideTackle(currentBaller, lastDefinderLocal, flag, false, v_target, false, true);
+        Vector3 v_target = currentBaller.transform.position + (lookTarget - position).normalized * tackleDistance;
+        this.doSideTackle(currentBaller, lastDefinderLocal, isSlide, false, v_target, false, true);
         float checkUsesScaleTimer = 0.0f;
         // The clip is about 1.07 seconds long, measured in scaled game time.
         while (checkUsesScaleTimer < clipLength)
@@ -109,7 +109,7 @@ public class TackleRepeatSkillAI : TackleSkillAI
             this.showOrHideEffect(gameObject, false);
         // Unlike the Shaolin skill, temp velocity and root motion are not reset before chasing the
         // ball. That is left to stopThisAi.
-        if (flag)
+        if (isSlide)
         {
             this.followTimeLimit = 0.5f;
             while (currentBaller.disBetweenTwoPoints(currentBaller.transform.position, mBall.transform.position) > 1f && this.followTimeLimit > 0f)
