@@ -88,15 +88,15 @@ public class SysMailItemConfirmAccessory : CCMaskBehaviour {
         case ClassType.FreeArmorMaterial:
             // The cast gives null if the factory returns something other than an Item, and the
             // next line then throws.
-            Item item1 = (CCEntityFactory.create(accessory.type, accessory.id)) as Item;
-            qualityAvatar_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item1.qualityId);
-            itemAvatar_.sprite = CMM.current.ui.createSprite(item1.type, item1.resId);
-            debirsAvatar_.sprite = CMM.current.ui.createSprite(ClassType.DebrisColor, item1.qualityId);
+            Item accessoryItem = (CCEntityFactory.create(accessory.type, accessory.id)) as Item;
+            qualityAvatar_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, accessoryItem.qualityId);
+            itemAvatar_.sprite = CMM.current.ui.createSprite(accessoryItem.type, accessoryItem.resId);
+            debirsAvatar_.sprite = CMM.current.ui.createSprite(ClassType.DebrisColor, accessoryItem.qualityId);
             if (accessory.type == ClassType.ArmorDebris || accessory.type == ClassType.CardSoulStone ||
                 accessory.type == ClassType.ConsumeItemDebris || accessory.type == ClassType.DesignScrollDebris || accessory.type == ClassType.FreeArmorDebris) {
                 debirsAvatar_.gameObject.SetActive(true);
                 // A soul stone with id 99999 shows no debris frame.
-                if (accessory.type == ClassType.CardSoulStone && item1.id == 99999) {
+                if (accessory.type == ClassType.CardSoulStone && accessoryItem.id == 99999) {
                     debirsAvatar_.gameObject.SetActive(false);
                     soulStoneAvatar_.gameObject.SetActive(false);
                 }
@@ -108,16 +108,16 @@ public class SysMailItemConfirmAccessory : CCMaskBehaviour {
                 debirsAvatar_.gameObject.SetActive(false);
                 soulStoneAvatar_.gameObject.SetActive(false);
                 if (accessory.type == ClassType.FetterLevelUpDebris) {
-                    fetterImage_.sprite = CMM.current.ui.createSprite<FetterLevelUpDebris>(item1.qualityId);
+                    fetterImage_.sprite = CMM.current.ui.createSprite<FetterLevelUpDebris>(accessoryItem.qualityId);
                     // A fetter debris with id 99999 shows neither fetter image.
-                    fetterImage_.gameObject.SetActive(item1.id != 99999);
-                    fetterIconImage_.gameObject.SetActive(item1.id != 99999);
+                    fetterImage_.gameObject.SetActive(accessoryItem.id != 99999);
+                    fetterIconImage_.gameObject.SetActive(accessoryItem.id != 99999);
                 }
             }
             break;
         case ClassType.Badge:
-            ClubTeamLogo item2 = CCEntityFactory.create<ClubTeamLogo>(accessory.id);
-            itemAvatar_.sprite = CMM.current.ui.createSprite((ClassType)item2.resType, item2.resId);
+            ClubTeamLogo teamLogo = CCEntityFactory.create<ClubTeamLogo>(accessory.id);
+            itemAvatar_.sprite = CMM.current.ui.createSprite((ClassType)teamLogo.resType, teamLogo.resId);
 
             qualityAvatar_.gameObject.SetActive(true);
             // Badges always use quality frame 5.
@@ -126,28 +126,28 @@ public class SysMailItemConfirmAccessory : CCMaskBehaviour {
             debirsAvatar_.gameObject.SetActive(false);
             break;
         case ClassType.SecretaryCloth:
-            AssistantJersey item3 = CCEntityFactory.create<AssistantJersey>(accessory.id);
-            itemAvatar_.sprite = CMM.current.ui.createSprite<AssistantJersey>(item3.badgeId);
+            AssistantJersey assistantJersey = CCEntityFactory.create<AssistantJersey>(accessory.id);
+            itemAvatar_.sprite = CMM.current.ui.createSprite<AssistantJersey>(assistantJersey.badgeId);
 
             qualityAvatar_.gameObject.SetActive(true);
-            qualityAvatar_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item3.qualityId);
+            qualityAvatar_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, assistantJersey.qualityId);
             soulStoneAvatar_.gameObject.SetActive(false);
             debirsAvatar_.gameObject.SetActive(false);
             break;
         case ClassType.Jersey:
-            CardJersey item5 = CCEntityFactory.create<CardJersey>(accessory.id);
-            itemAvatar_.sprite = CMM.current.ui.createSprite<CardJersey>(item5.resId);
+            CardJersey cardJersey = CCEntityFactory.create<CardJersey>(accessory.id);
+            itemAvatar_.sprite = CMM.current.ui.createSprite<CardJersey>(cardJersey.resId);
 
             qualityAvatar_.gameObject.SetActive(false);
             soulStoneAvatar_.gameObject.SetActive(false);
             debirsAvatar_.gameObject.SetActive(false);
             break;
         case ClassType.SecretaryFashionCloth:
-            AssistantJerseyFashion item4 = CCEntityFactory.create<AssistantJerseyFashion>(accessory.id);
-            itemAvatar_.sprite = CMM.current.ui.createSprite<AssistantJerseyFashion>(item4.badgeId);
+            AssistantJerseyFashion jerseyFashion = CCEntityFactory.create<AssistantJerseyFashion>(accessory.id);
+            itemAvatar_.sprite = CMM.current.ui.createSprite<AssistantJerseyFashion>(jerseyFashion.badgeId);
 
             qualityAvatar_.gameObject.SetActive(true);
-            qualityAvatar_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item4.qualityId);
+            qualityAvatar_.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, jerseyFashion.qualityId);
             soulStoneAvatar_.gameObject.SetActive(false);
             debirsAvatar_.gameObject.SetActive(false);
             break;

@@ -50,7 +50,7 @@ public class TacticianSellCardBoard : CCMaskBehaviour
 	private void sellClick()
 	{
 		int i = 0;
-		int num = 0;
+		int totalPrice = 0;
 		// Count and price come from the isSell flags, not from sellCardLists, so the shown total
 		// matches what IESell sends.
 		for (int j = 0; j < this.tacticianCardPrices_.Length; j++)
@@ -58,7 +58,7 @@ public class TacticianSellCardBoard : CCMaskBehaviour
 			if (this.tacticianCardPrices_[j].isSell)
 			{
 				i++;
-				num += this.tacticianCardPrices_[j].cardPrice;
+				totalPrice += this.tacticianCardPrices_[j].cardPrice;
 			}
 		}
 		// With nothing flagged, a message is shown and no confirm board opens.
@@ -70,7 +70,7 @@ public class TacticianSellCardBoard : CCMaskBehaviour
 		{
 			CMM.current.playSoundEffect("Audio/hitButton");
 			// The template is localized before the amount is formatted in, so the lookup key holds no number.
-			string textToConvert = string.Format(l.localize("是否确定出售这些球员换取{0}战术币？"), num);
+			string textToConvert = string.Format(l.localize("是否确定出售这些球员换取{0}战术币？"), totalPrice);
 			ControllableConfirmBoard controllableConfirmBoard = CMM.current.ui.show<ControllableConfirmBoard>("Prefabs/UI/DynamicReading/", textToConvert, "");
 			controllableConfirmBoard.OnConfirm = delegate()
 			{
@@ -170,17 +170,17 @@ public class TacticianSellCardBoard : CCMaskBehaviour
 			Card card = this.allCards_[k];
 			if (!this.notOKCardIds.Contains(card.id))
 			{
-				bool flag = false;
+				bool hasPrice = false;
 				// A card is sellable only when it is not a starter and has a price entry.
 				for (int l = 0; l < this.tacticianCardPrices_.Length; l++)
 				{
 					if (this.tacticianCardPrices_[l].cardId == card.id)
 					{
-						flag = true;
+						hasPrice = true;
 						break;
 					}
 				}
-				if (flag)
+				if (hasPrice)
 				{
 					this.sellCardLists.Add(card);
 				}

@@ -70,9 +70,9 @@ public class Task7DayAwardItem : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = this.state_ == SevendayTaskDailyState.CanGet;
+		bool canGet = this.state_ == SevendayTaskDailyState.CanGet;
 		CMM.current.playSoundEffect("Audio/hitButton");
-		if (flag)
+		if (canGet)
 		{
 			base.StartCoroutine(this.IEGet(itemGroup, teskId));
 			return;
