@@ -420,36 +420,36 @@ public class TaskBoard : CCTabs
             if (getAnswerWrapper.hasServerError)
                 yield break;
             getAnswerWrapper.syncToMemory();
-            int num = 0;
+            int quizIndex = 0;
             if (asyncTaskDailys != null)
             {
                 for (int i = 0, iMax = asyncTaskDailys.Length; i < iMax; i++)
                 {
                     var atd = asyncTaskDailys[i];
-                    // num ends one past the last week-package or month-card entry. The riddle quiz
+                    // quizIndex ends one past the last week-package or month-card entry. The riddle quiz
                     // is then inserted right after that block, or first when no such entry exists.
-                    // Example: with those types at indexes 0 and 2 of 5 tasks, num is 3 and the
+                    // Example: with those types at indexes 0 and 2 of 5 tasks, quizIndex is 3 and the
                     // quiz goes before task 3.
                     if (atd.taskDailyTabs.reachType == TaskDailyType.limitWeekPackage ||
                         atd.taskDailyTabs.reachType == TaskDailyType.MonthCard)
                     {
-                        num = i + 1;
+                        quizIndex = i + 1;
                     }
                 }
                 for (int i = 0, iMax = asyncTaskDailys.Length; i < iMax; i++)
                 {
                     var tm = asyncTaskDailys[i];
-                    if (num == i && getAnswerWrapper.award == 0)
+                    if (quizIndex == i && getAnswerWrapper.award == 0)
                     {
                         CMM.current.ui.show<AnswerDailyItem>(contentTrans_).load(getAnswerWrapper, AnswerType.LanternRiddles);
                     }
                     CMM.current.ui.show<TaskDailyItem>(contentTrans_).loadData(tm, false);
                     yield return new WaitForEndOfFrame();
                 }
-                // When the last such entry is the final task, num equals the length and the loop
+                // When the last such entry is the final task, quizIndex equals the length and the loop
                 // never inserts the quiz, so it is appended here. award 0 means the quiz reward
                 // has not been claimed yet.
-                if (num >= asyncTaskDailys.Length && getAnswerWrapper.award == 0)
+                if (quizIndex >= asyncTaskDailys.Length && getAnswerWrapper.award == 0)
                 {
                     CMM.current.ui.show<AnswerDailyItem>(contentTrans_).load(getAnswerWrapper, AnswerType.LanternRiddles);
                 }

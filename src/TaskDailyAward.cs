@@ -230,7 +230,7 @@ public class TaskDailyAward : MonoBehaviour
 	private void setItemInfo(ItemGroupItem itemGroupItem, Image img_, Text text_, Image qualityImg, Image debrisImg)
 	{
 		// Card table loaded so soul-stone rewards can find the card art by item id.
-		Card[] array = CCEntityFactory.createBySource<Card>();
+		Card[] cards = CCEntityFactory.createBySource<Card>();
 		int resId = 0;
 		// Default label is the quantity, e.g. "x50"; secretary outfits replace it with the outfit
 		// name.
@@ -256,11 +256,11 @@ public class TaskDailyAward : MonoBehaviour
 		case ClassType.CardSoulStone:
 		{
 			Item item = CCEntityFactory.create(itemGroupItem.type, itemGroupItem.id) as Item;
-			for (int j = 0; j < array.Length; j++)
+			for (int j = 0; j < cards.Length; j++)
 			{
 				// The result is the same on every pass; if no card matches the id, FirstOrDefault
 				// yields null and reading resId throws.
-				resId = array.FirstOrDefault((Card a) => a.id == itemGroupItem.id).resId;
+				resId = cards.FirstOrDefault((Card a) => a.id == itemGroupItem.id).resId;
 			}
 			qualityImg.sprite = CMM.current.ui.createSprite(ClassType.ItemColor, item.qualityId);
 			// Soul stones take their art from the matching card's resId rather than the item id.
@@ -307,9 +307,9 @@ public class TaskDailyAward : MonoBehaviour
 					// and picks the soul-stone sprite set.
 					itemGroupItem.type = ClassType.CardSoulStone;
 				}
-				for (int j = 0; j < array.Length; j++)
+				for (int j = 0; j < cards.Length; j++)
 				{
-					resId = array.FirstOrDefault((Card a) => a.id == itemGroupItem.id).resId;
+					resId = cards.FirstOrDefault((Card a) => a.id == itemGroupItem.id).resId;
 				}
 				img_.sprite = CMM.current.ui.createSprite(itemGroupItem.type, resId);
 			}

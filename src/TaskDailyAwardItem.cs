@@ -137,11 +137,11 @@ public class TaskDailyAwardItem : CCMaskBehaviour
             Item item = CCEntityFactory.create(type, taskDaily.taskDailyTabs.itemGroup.groupItems[0].id) as Item;
             if (this.rewardGroupImage1_ == null)
             {
-                foreach (Image item2 in this.transform.GetComponentsInChildren<Image>(true))
+                foreach (Image childImage in this.transform.GetComponentsInChildren<Image>(true))
                 {
-                    if (item2.gameObject.name.Equals("TaskDailyAward1Image"))
+                    if (childImage.gameObject.name.Equals("TaskDailyAward1Image"))
                     {
-                        this.rewardGroupImage1_ = item2;
+                        this.rewardGroupImage1_ = childImage;
                         break;
                     }
                 }

@@ -182,10 +182,10 @@ public class TaskDailyItemConfirm : CCMaskBehaviour
             // takes 2 s and 0.6 units takes 0.08 s.
             float time = 1.0f;
             Vector3 JBPos = jinbiFx_.transform.position;
-            Transform obj = GameObject.Find("MoneyBar").transform.Find("Icon");
-            if (obj != null)
+            Transform iconTrans = GameObject.Find("MoneyBar").transform.Find("Icon");
+            if (iconTrans != null)
             {
-                Vector3 bar = obj.transform.position;
+                Vector3 bar = iconTrans.transform.position;
                 Vector3 JBDir = bar - JBPos;
                 float dis = Vector3.Distance(JBPos, bar);
             
@@ -215,10 +215,10 @@ public class TaskDailyItemConfirm : CCMaskBehaviour
             zuanshiFx_.gameObject.transform.localPosition = position[1];
             float time = 1.0f;
             Vector3 JBPos = zuanshiFx_.transform.position;
-            Transform obj = GameObject.Find("DiamondBar").transform.Find("Icon");
-            if (obj != null)
+            Transform iconTrans = GameObject.Find("DiamondBar").transform.Find("Icon");
+            if (iconTrans != null)
             {
-                Vector3 bar = obj.transform.position;
+                Vector3 bar = iconTrans.transform.position;
                 Vector3 JBDir = bar - JBPos;
                 float dis = Vector3.Distance(JBPos, bar);
 
@@ -246,10 +246,10 @@ public class TaskDailyItemConfirm : CCMaskBehaviour
             tiliFx_.gameObject.transform.localPosition = position[2];
             float time = 1.0f;
             Vector3 JBPos = tiliFx_.transform.position;
-            Transform obj = GameObject.Find("EnergyBar").transform.Find("Icon");
-            if (obj != null)
+            Transform iconTrans = GameObject.Find("EnergyBar").transform.Find("Icon");
+            if (iconTrans != null)
             {
-                Vector3 bar = obj.transform.position;
+                Vector3 bar = iconTrans.transform.position;
                 Vector3 JBDir = bar - JBPos;
                 float dis = Vector3.Distance(JBPos, bar);
             
