@@ -721,17 +721,17 @@ public class Team : MonoBehaviour
     /// <returns></returns>
     public bool isHasYellowCard(Baller baller)
     {
-        bool flag = false;
+        bool hasYellowCard = false;
 
         if (baller != null)
         {
             if (dicYellowCardData_.ContainsKey(baller.data.id))
             {
-                flag = true;
+                hasYellowCard = true;
             }
         }
 
-        return flag;
+        return hasYellowCard;
     }
 
     /// <summary>
@@ -741,17 +741,17 @@ public class Team : MonoBehaviour
     /// <returns></returns>
     public bool isHasYellowCardAndNotShow(Baller baller)
     {
-        bool flag = false;
+        bool notShown = false;
 
         if (baller != null)
         {
             if (dicYellowCardData_.ContainsKey(baller.data.id))
             {
-                flag = dicYellowCardData_[baller.data.id];
+                notShown = dicYellowCardData_[baller.data.id];
             }
         }
 
-        return flag;
+        return notShown;
     }
 
     /// <summary>

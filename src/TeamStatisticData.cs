@@ -380,8 +380,8 @@ public class TeamStatisticData : MonoBehaviour
 		// The label comes from the star type entry named by field 0. Unknown rule numbers fall to
 		// the default case and leave both the text and the effect unchanged.
 		string matchMemo = CCEntityFactory.create<CareerSmallStarType>(int.Parse(condition[0])).matchMemo;
-		int num = int.Parse(condition[0]);
-		switch (num)
+		int ruleId = int.Parse(condition[0]);
+		switch (ruleId)
 		{
 		// Rule 1 needs team A to be ahead.
 		case 1:
@@ -462,8 +462,8 @@ public class TeamStatisticData : MonoBehaviour
 		// negative, as in "(-1/2)".
 		case 5:
 			this.flagOfRule5_ = true;
-			int num2 = this.oldTeamAScore - this.oldTeamBScore;
-			if (num2 >= int.Parse(condition[1]))
+			int goalLead = this.oldTeamAScore - this.oldTeamBScore;
+			if (goalLead >= int.Parse(condition[1]))
 			{
 				if (!starFx.gameObject.activeSelf)
 				{
@@ -477,7 +477,7 @@ public class TeamStatisticData : MonoBehaviour
 				starFx.gameObject.SetActive(false);
 				this.flagOfConditionSkip_ = true;
 			}
-			starText.text = matchMemo + string.Format("({0}/{1})", num2, int.Parse(condition[1]));
+			starText.text = matchMemo + string.Format("({0}/{1})", goalLead, int.Parse(condition[1]));
 			return;
 		// ballRate is a fraction compared against a percentage threshold. For example, 0.62 shows
 		// as "(62%/60%)" and meets 60.
