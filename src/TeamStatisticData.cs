@@ -326,46 +326,34 @@ public class TeamStatisticData : MonoBehaviour
 			// Each starConditionN string is split on commas. Field 0 must parse as an int, and
 			// rules 3–11 also need field 1, otherwise int.Parse or the index throws.
 			CareerSmall careerSmall = CCEntityFactory.create<CareerSmall>(GM.current.getDelivery<CareerMatchInputWrapper>().careerSmallId);
-			string[] array = careerSmall.starCondition1.Split(new char[]{','});
-			this.setStarInfo(array, this.starConditionsText_[0], this.starFx_[0]);
-			string[] array2 = careerSmall.starCondition2.Split(new char[]{','});
-			this.setStarInfo(array2, this.starConditionsText_[1], this.starFx_[1]);
-			string[] array3 = careerSmall.starCondition3.Split(new char[]{','});
-			this.setStarInfo(array3, this.starConditionsText_[2], this.starFx_[2]);
+			this.setStarInfo(careerSmall.starCondition1.Split(new char[]{','}), this.starConditionsText_[0], this.starFx_[0]);
+			this.setStarInfo(careerSmall.starCondition2.Split(new char[]{','}), this.starConditionsText_[1], this.starFx_[1]);
+			this.setStarInfo(careerSmall.starCondition3.Split(new char[]{','}), this.starConditionsText_[2], this.starFx_[2]);
 			return;
 		}
 		if (CoreGameManager.currentMatchType == MatchType.EliteCarrer)
 		{
 			EliteCareerSmall eliteCareerSmall = CCEntityFactory.create<EliteCareerSmall>(GM.current.getDelivery<EliteCareerMatchInputWrapper>().careerSmallId);
-			string[] array4 = eliteCareerSmall.starCondition1.Split(new char[]{','});
-			this.setStarInfo(array4, this.starConditionsText_[0], this.starFx_[0]);
-			string[] array5 = eliteCareerSmall.starCondition2.Split(new char[]{','});
-			this.setStarInfo(array5, this.starConditionsText_[1], this.starFx_[1]);
-			string[] array6 = eliteCareerSmall.starCondition3.Split(new char[]{','});
-			this.setStarInfo(array6, this.starConditionsText_[2], this.starFx_[2]);
+			this.setStarInfo(eliteCareerSmall.starCondition1.Split(new char[]{','}), this.starConditionsText_[0], this.starFx_[0]);
+			this.setStarInfo(eliteCareerSmall.starCondition2.Split(new char[]{','}), this.starConditionsText_[1], this.starFx_[1]);
+			this.setStarInfo(eliteCareerSmall.starCondition3.Split(new char[]{','}), this.starConditionsText_[2], this.starFx_[2]);
 			return;
 		}
 		if (CoreGameManager.currentMatchType == MatchType.YoungCup)
 		{
 			CupMatchSmall cupMatchSmall = CCEntityFactory.create<CupMatchSmall>(GM.current.getDelivery<YoungCupMatchWrapper>().careerSmallId);
-			string[] array7 = cupMatchSmall.starCondition1.Split(new char[]{','});
-			this.setStarInfo(array7, this.starConditionsText_[0], this.starFx_[0]);
-			string[] array8 = cupMatchSmall.starCondition2.Split(new char[]{','});
-			this.setStarInfo(array8, this.starConditionsText_[1], this.starFx_[1]);
-			string[] array9 = cupMatchSmall.starCondition3.Split(new char[]{','});
-			this.setStarInfo(array9, this.starConditionsText_[2], this.starFx_[2]);
+			this.setStarInfo(cupMatchSmall.starCondition1.Split(new char[]{','}), this.starConditionsText_[0], this.starFx_[0]);
+			this.setStarInfo(cupMatchSmall.starCondition2.Split(new char[]{','}), this.starConditionsText_[1], this.starFx_[1]);
+			this.setStarInfo(cupMatchSmall.starCondition3.Split(new char[]{','}), this.starConditionsText_[2], this.starFx_[2]);
 			return;
 		}
 		if (CoreGameManager.currentMatchType == MatchType.Guide &&
 		    GM.current.playerClub.isNewClub())
 		{
 			CupMatchSmall cupMatchSmall2 = CCEntityFactory.create<CupMatchSmall>(999);
-			string[] array10 = cupMatchSmall2.starCondition1.Split(new char[]{','});
-			this.setStarInfo(array10, this.starConditionsText_[0], this.starFx_[0]);
-			string[] array11 = cupMatchSmall2.starCondition2.Split(new char[]{','});
-			this.setStarInfo(array11, this.starConditionsText_[1], this.starFx_[1]);
-			string[] array12 = cupMatchSmall2.starCondition3.Split(new char[]{','});
-			this.setStarInfo(array12, this.starConditionsText_[2], this.starFx_[2]);
+			this.setStarInfo(cupMatchSmall2.starCondition1.Split(new char[]{','}), this.starConditionsText_[0], this.starFx_[0]);
+			this.setStarInfo(cupMatchSmall2.starCondition2.Split(new char[]{','}), this.starConditionsText_[1], this.starFx_[1]);
+			this.setStarInfo(cupMatchSmall2.starCondition3.Split(new char[]{','}), this.starConditionsText_[2], this.starFx_[2]);
 		}
 	}
 
