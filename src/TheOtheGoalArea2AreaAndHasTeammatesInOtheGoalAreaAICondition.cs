@@ -7,7 +7,7 @@ public class TheOtheGoalArea2AreaAndHasTeammatesInOtheGoalAreaAICondition : Poss
 			return IFix.WrappersManagerImpl.GetPatch(18438).__Gen_Wrap_99(this, currentBaller, ai, arg);
 		}
 		Baller[] ballers = currentBaller.team.ballers;
-		bool flag = false;
+		bool teammateNearGoal = false;
 		foreach (Baller baller in ballers)
 		{
 			// The keeper and the carrier themselves are skipped.
@@ -18,16 +18,16 @@ public class TheOtheGoalArea2AreaAndHasTeammatesInOtheGoalAreaAICondition : Poss
 				// the teammate's.
 				if (currentBaller.team.attackForward.z * currentBaller.transform.position.z > 0f && baller.disBetweenTwoPoints(new global::UnityEngine.Vector3(0f, 0f, (GM.current.field.Length * 0.5f - 8f) * currentBaller.team.attackForward.z), baller.transform.position) < 10f)
 				{
-					flag = true;
+					teammateNearGoal = true;
 					break;
 				}
 			}
 		}
-		float num = global::UnityEngine.Mathf.Abs(currentBaller.transform.position.x);
-		float num2 = global::UnityEngine.Mathf.Abs(currentBaller.transform.position.z);
+		float absX = global::UnityEngine.Mathf.Abs(currentBaller.transform.position.x);
+		float absZ = global::UnityEngine.Mathf.Abs(currentBaller.transform.position.z);
 		// The carrier must be wide of the goal area and within GoalAreaWidth of the goal line,
 		// while some teammate is near goal.
-		return base.ready(currentBaller, ai, arg) && currentBaller.team.attackForward.z * currentBaller.transform.position.z > 0f && num > GM.current.field.GoalAreaLength * 0.5f && num < GM.current.field.Width * 0.5f && num2 > GM.current.field.Length * 0.5f - GM.current.field.GoalAreaWidth && num2 < GM.current.field.Length * 0.5f && flag;
+		return base.ready(currentBaller, ai, arg) && currentBaller.team.attackForward.z * currentBaller.transform.position.z > 0f && absX > GM.current.field.GoalAreaLength * 0.5f && absX < GM.current.field.Width * 0.5f && absZ > GM.current.field.Length * 0.5f - GM.current.field.GoalAreaWidth && absZ < GM.current.field.Length * 0.5f && teammateNearGoal;
 	}
 
 	public bool qjq(Baller currentBaller, AI<Baller> ai, object arg)

@@ -20,8 +20,8 @@ public class ThroughPassAICondition : TapAICondition
 
 		bool flag_found = false;
 		var noneOffLineBallers = CoreGameManager.current.getNoneOffLineBallers(currentBaller.team.ballers, currentBaller);
-		Vector3 vector = currentBaller.theOtherTeam.goalmouthCenterPoint;
-		float moreDistanse = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, vector);
+		Vector3 goalCenter = currentBaller.theOtherTeam.goalmouthCenterPoint;
+		float moreDistanse = currentBaller.disBetweenTwoPoints(currentBaller.transform.position, goalCenter);
 
 		// Strikers are tried first, nearest to the holder first; the first one that is no farther
 		// from goal than the holder and within range wins.
@@ -33,7 +33,7 @@ public class ThroughPassAICondition : TapAICondition
 			for (int i = 0; i < length; i++)
 			{
 				Baller baller = orderedBallers[i];
-				if ((currentBaller.disBetweenTwoPoints(baller.transform.position, vector) <= moreDistanse) && inDistanseLinmit(currentBaller, baller))
+				if ((currentBaller.disBetweenTwoPoints(baller.transform.position, goalCenter) <= moreDistanse) && inDistanseLinmit(currentBaller, baller))
 				{
 					flag_found = true;
 					break;
@@ -52,7 +52,7 @@ public class ThroughPassAICondition : TapAICondition
 				for (int k = 0; k < length_others; k++)
 				{
 					Baller baller = otherBallers[k];
-					if ((currentBaller.disBetweenTwoPoints(baller.transform.position, vector) <= moreDistanse) && inDistanseLinmit(currentBaller, baller))
+					if ((currentBaller.disBetweenTwoPoints(baller.transform.position, goalCenter) <= moreDistanse) && inDistanseLinmit(currentBaller, baller))
 					{
 						flag_found = true;
 						break;
