@@ -145,8 +145,8 @@ public class TopspeedMatchBoard : CCMaskBehaviour {
 		}
 		// The week is zero-based, so week 0 gives card 1; the cards repeat in a cycle of four, and
 		// weeks outside 0 to 6 leave the text unchanged.
-		int num = wrapper.week + 1;
-		switch(num)
+		int weekNumber = wrapper.week + 1;
+		switch(weekNumber)
         {
 		case 1:
 			memoInfoText_.text = "前锋训练卡";
