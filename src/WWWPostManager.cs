@@ -24,15 +24,15 @@ public class WWWPostManager : MonoBehaviour
         get
         {
             if (!current_) {
-                var obj = GameObject.Find(OBJ_NAME);
-                if (!obj) {
-                    obj = new GameObject(OBJ_NAME);
+                var managerObject = GameObject.Find(OBJ_NAME);
+                if (!managerObject) {
+                    managerObject = new GameObject(OBJ_NAME);
                     // Hidden from the hierarchy and never saved with the scene. DontDestroyOnLoad
                     // keeps it alive across loads.
-                    obj.hideFlags = HideFlags.HideAndDontSave;
-                    DontDestroyOnLoad(obj);
+                    managerObject.hideFlags = HideFlags.HideAndDontSave;
+                    DontDestroyOnLoad(managerObject);
                 }
-                current_ = obj.AddComponent<WWWPostManager>();
+                current_ = managerObject.AddComponent<WWWPostManager>();
             }
             return current_;
         }

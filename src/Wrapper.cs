@@ -453,28 +453,28 @@ public class ItemGroup : CCAsyncNetEntity
                 // A trailing ';' leaves an empty last element, which is dropped. For example,
                 // "1,5,10;2,7,3;" splits into 3 parts and yields 2 items, while "1,5,10;2,7,3"
                 // yields 2 items as well.
-                int num2 = strArray.Length - 1;
-                if (strArray[num2] != "")
+                int itemCount = strArray.Length - 1;
+                if (strArray[itemCount] != "")
                 {
-                    num2 = strArray.Length;
+                    itemCount = strArray.Length;
                 }
-                this.groupItems_ = new ItemGroupItem[num2];
-                for (int i = 0; i < num2; i++)
+                this.groupItems_ = new ItemGroupItem[itemCount];
+                for (int i = 0; i < itemCount; i++)
 				{
-					string[] array = strArray[i].Split(new char[]
+					string[] fields = strArray[i].Split(new char[]
 					{
 						','
 					});
 					// Entries without exactly three fields leave a null slot in the array, so
 					// callers must null-check each element. int.Parse throws on non-numeric
 					// fields.
-					if (array.Length == 3)
+					if (fields.Length == 3)
 					{
 						this.groupItems_[i] = new ItemGroupItem
 						{
-							type = (ClassType)int.Parse(array[0]),
-							id = int.Parse(array[1]),
-							number = int.Parse(array[2])
+							type = (ClassType)int.Parse(fields[0]),
+							id = int.Parse(fields[1]),
+							number = int.Parse(fields[2])
 						};
 					}
 				}
@@ -524,8 +524,8 @@ public class SellCardWrapper : SyncToMemoryObject
 		// The sold card is removed locally by id only after the base sync runs. If no card matches
 		// cardIndex, the card list stays unchanged, but a new array is still assigned.
 		base.syncToMemory();
-		var a = GM.current.playerClub.cards;
-		GM.current.playerClub.cards = a.Where(x =>
+		var ownedCards = GM.current.playerClub.cards;
+		GM.current.playerClub.cards = ownedCards.Where(x =>
 		{
 			return !(x.id == cardIndex);
 		}).ToArray();

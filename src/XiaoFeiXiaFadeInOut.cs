@@ -6,25 +6,25 @@ public class XiaoFeiXiaFadeInOut : MonoBehaviour
 	private void Start()
 	{
 		this.startTime = Time.time;
-		MeshRenderer component = base.GetComponent<MeshRenderer>();
+		MeshRenderer meshRenderer = base.GetComponent<MeshRenderer>();
 		// With no renderer or material the component disables itself, so the object is neither
 		// faded nor destroyed.
-		bool flag = !component || !component.material;
+		bool flag = !meshRenderer || !meshRenderer.material;
 		if (flag)
 		{
 			base.enabled = false;
 		}
 		else
 		{
-			this.mat = component.material;
+			this.mat = meshRenderer.material;
 			this.ReplaceSharder();
 		}
 	}
 
 	private void Update()
 	{
-		float num = Time.time - this.startTime;
-		bool flag = num > this.lifeCycle;
+		float elapsed = Time.time - this.startTime;
+		bool flag = elapsed > this.lifeCycle;
 		if (flag)
 		{
 			UnityEngine.Object.DestroyImmediate(base.gameObject);
@@ -32,12 +32,12 @@ public class XiaoFeiXiaFadeInOut : MonoBehaviour
 		else
 		{
 			// Alpha falls linearly from 1 to 0: with lifeCycle 2, alpha is 0.75 at 0.5 s.
-			float num2 = (this.lifeCycle - num) / this.lifeCycle;
+			float alpha = (this.lifeCycle - elapsed) / this.lifeCycle;
 			bool flag2 = this.mat;
 			if (flag2)
 			{
 				Color color = this.mat.GetColor("_Color");
-				color.a = num2;
+				color.a = alpha;
 				this.mat.SetColor("_Color", color);
 			}
 		}
