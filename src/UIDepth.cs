@@ -5,12 +5,10 @@ public class UIDepth : MonoBehaviour
 {
 	private void Start()
 	{
-		bool flag = this.isUI;
-		if (flag)
+		if (this.isUI)
 		{
 			Canvas canvas = base.GetComponent<Canvas>();
-			bool flag2 = canvas == null;
-			if (flag2)
+			if (canvas == null)
 			{
 				canvas = base.gameObject.AddComponent<Canvas>();
 			}
@@ -18,13 +16,11 @@ public class UIDepth : MonoBehaviour
 			// canvas's.
 			canvas.overrideSorting = true;
 			canvas.sortingOrder = this.order;
-			bool flag3 = this.isGraphic;
-			if (flag3)
+			if (this.isGraphic)
 			{
 				// A nested canvas with overridden sorting needs its own GraphicRaycaster for its
 				// graphics to receive input.
-				bool flag4 = base.GetComponent<GraphicRaycaster>() == null;
-				if (flag4)
+				if (base.GetComponent<GraphicRaycaster>() == null)
 				{
 					base.gameObject.AddComponent<GraphicRaycaster>();
 				}
@@ -47,22 +43,18 @@ public class UIDepth : MonoBehaviour
 	public void SetUI(int order1)
 	{
 		this.order = order1;
-		bool flag = this.isUI;
-		if (flag)
+		if (this.isUI)
 		{
 			Canvas canvas = base.GetComponent<Canvas>();
-			bool flag2 = canvas == null;
-			if (flag2)
+			if (canvas == null)
 			{
 				canvas = base.gameObject.AddComponent<Canvas>();
 			}
 			canvas.overrideSorting = true;
 			canvas.sortingOrder = this.order;
-			bool flag3 = this.isGraphic;
-			if (flag3)
+			if (this.isGraphic)
 			{
-				bool flag4 = base.GetComponent<GraphicRaycaster>() == null;
-				if (flag4)
+				if (base.GetComponent<GraphicRaycaster>() == null)
 				{
 					base.gameObject.AddComponent<GraphicRaycaster>();
 				}

@@ -55,8 +55,7 @@ public partial class UVAnimActive : MonoBehaviour
 		for (;;)
 		{
 			this.countTime += Time.unscaledDeltaTime;
-			bool flag = this.countTime < this.second;
-			if (flag)
+			if (this.countTime < this.second)
 			{
 				// lifeTime is spread across all tiles: 1 s over 8 tiles gives 0.125 s per frame,
 				// plus the JianGeTime wait.
@@ -76,8 +75,7 @@ public partial class UVAnimActive : MonoBehaviour
 			else
 			{
 				this.countTime = 0f;
-				bool flag2 = this.textureOffset.x == 0f;
-				if (flag2)
+				if (this.textureOffset.x == 0f)
 				{
 					// After `second` seconds (8) the timer restarts, and waits DengDaiTime when
 					// back at column 0.
@@ -90,8 +88,7 @@ public partial class UVAnimActive : MonoBehaviour
 
 	private void Update()
 	{
-		bool flag = this.autoDestoy && Application.isPlaying;
-		if (flag)
+		if (this.autoDestoy && Application.isPlaying)
 		{
 			base.gameObject.SetActive(false);
 		}

@@ -9,8 +9,7 @@ public class XiaoFeiXiaFadeInOut : MonoBehaviour
 		MeshRenderer meshRenderer = base.GetComponent<MeshRenderer>();
 		// With no renderer or material the component disables itself, so the object is neither
 		// faded nor destroyed.
-		bool flag = !meshRenderer || !meshRenderer.material;
-		if (flag)
+		if (!meshRenderer || !meshRenderer.material)
 		{
 			base.enabled = false;
 		}
@@ -24,8 +23,7 @@ public class XiaoFeiXiaFadeInOut : MonoBehaviour
 	private void Update()
 	{
 		float elapsed = Time.time - this.startTime;
-		bool flag = elapsed > this.lifeCycle;
-		if (flag)
+		if (elapsed > this.lifeCycle)
 		{
 			UnityEngine.Object.DestroyImmediate(base.gameObject);
 		}
@@ -33,8 +31,7 @@ public class XiaoFeiXiaFadeInOut : MonoBehaviour
 		{
 			// Alpha falls linearly from 1 to 0: with lifeCycle 2, alpha is 0.75 at 0.5 s.
 			float alpha = (this.lifeCycle - elapsed) / this.lifeCycle;
-			bool flag2 = this.mat;
-			if (flag2)
+			if (this.mat)
 			{
 				Color color = this.mat.GetColor("_Color");
 				color.a = alpha;

@@ -26,8 +26,7 @@ public class YiFuDangGuan : MonoBehaviour
 
 	private void Update()
 	{
-		bool flag = this.parent;
-		if (flag)
+		if (this.parent)
 		{
 			this.trans.position = this.parent.transform.position;
 		}
