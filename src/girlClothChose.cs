@@ -170,9 +170,9 @@ public class girlClothChose : MonoBehaviour
         {
             // actions and actionsTime are parallel arrays, so one index selects both the clip and
             // its duration.
-            int num = UnityEngine.Random.Range(0, actions.Length);
+            int actionIndex = UnityEngine.Random.Range(0, actions.Length);
             BabyFace face = babyFaces_.FirstOrDefault(a=>a.id==10);
-            StartCoroutine(exeAnimator(actions[num], actionsTime[num],0,face));
+            StartCoroutine(exeAnimator(actions[actionIndex], actionsTime[actionIndex],0,face));
         }
         else if(gameResult== -1)
         {

@@ -193,8 +193,8 @@ public class zhujiemian : MonoBehaviour
 
         var currentAssistantMemos = assistantMemos_.Where(a => a.type == typeId).ToArray();
         // If no tip has the chosen type, the array is empty and indexing it throws.
-        var num = UnityEngine.Random.Range(0, currentAssistantMemos.Length);
-        var currentAssistantMemo = currentAssistantMemos[num];
+        var memoIndex = UnityEngine.Random.Range(0, currentAssistantMemos.Length);
+        var currentAssistantMemo = currentAssistantMemos[memoIndex];
         leagueMatchPage_.load3DText(currentAssistantMemo);
         loadData(currentAssistantMemo);
     }
