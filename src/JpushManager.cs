@@ -36,14 +36,14 @@ public class JpushManager : MonoBehaviour
 		{
 			if (!current_)
 			{
-				GameObject gameObject = GameObject.Find(OBJ_NAME);
-				if (!gameObject)
+				GameObject managerObject = GameObject.Find(OBJ_NAME);
+				if (!managerObject)
 				{
-					gameObject = new GameObject(OBJ_NAME);
-					gameObject.hideFlags = HideFlags.HideAndDontSave;
-					DontDestroyOnLoad(gameObject);
+					managerObject = new GameObject(OBJ_NAME);
+					managerObject.hideFlags = HideFlags.HideAndDontSave;
+					DontDestroyOnLoad(managerObject);
 				}
-				current_ = gameObject.AddComponent<JpushManager>();
+				current_ = managerObject.AddComponent<JpushManager>();
 			}
 			return current_;
 		}
