@@ -48,7 +48,7 @@ public class GodSeeScalpelSkillAI: PassAI {
 
 		// The z gap is divided by cos(angle) so the slanted pass covers that gap in z. At angle 0
 		// the length equals the gap.
-		float fLength = Mathf.Abs (((Mathf.Abs(zValue)+offsetZ) * endSign) - nextBaller.transform.position.z) / Mathf.Cos(fAngle * 0.01745329252f);
+		float fLength = Mathf.Abs (((Mathf.Abs(zValue)+offsetZ) * endSign) - nextBaller.transform.position.z) / Mathf.Cos(fAngle * Mathf.Deg2Rad);
 
 		return nextBaller.transform.position + v3Kicker.normalized * Mathf.Abs(fLength);
 	}

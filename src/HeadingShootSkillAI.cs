@@ -229,7 +229,7 @@ public class HeadingShootSkillAI : ShootWhileHoldingAI
             angle = 0f;
         }
         // Radians to degrees; the absolute value folds left and right together.
-        float angleDegrees = angle * 57.29578f;
+        float angleDegrees = angle * Mathf.Rad2Deg;
         angleDegrees = Mathf.Abs(angleDegrees);
         if (angleDegrees <= 60f)
         {

@@ -198,7 +198,7 @@ public class MarseilleFlySkillAI : DribblingAI
             }
         }
 		// float.MaxValue, so the first candidate always wins the first comparison.
-		float closestDistance = 3.4028235E+38f;
+		float closestDistance = float.MaxValue;
 		// Sign of the goal's z, either 1 or -1. This places the goal line at plus or minus half
 		// the field length.
 		float goalSide = currentBaller.theOtherTeam.goalmouthCenterPoint.z / Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z);

@@ -214,7 +214,7 @@ public class NormalShoot2SkillAI : ShootWhileHoldingAI
             angle = 0f;
         }
         // Converts radians to degrees; 57.29578 is 180 divided by pi.
-        float angleDegrees = angle * 57.29578f;
+        float angleDegrees = angle * Mathf.Rad2Deg;
         tempObj.transform.Rotate(0f, angleDegrees, 0f);
     }
 
