@@ -15,13 +15,12 @@ public class MyMask : Mask
 		float y2 = corners[2].y;
 		foreach (ParticleSystem particleSystem in componentsInChildren)
 		{
-			Component component = particleSystem;
 			// The bounds go on the shared material, so every renderer using it clips to this same
 			// rectangle.
-			component.GetComponent<Renderer>().sharedMaterial.SetFloat("_MinX", x);
-			component.GetComponent<Renderer>().sharedMaterial.SetFloat("_MinY", y);
-			component.GetComponent<Renderer>().sharedMaterial.SetFloat("_MaxX", x2);
-			component.GetComponent<Renderer>().sharedMaterial.SetFloat("_MaxY", y2);
+			particleSystem.GetComponent<Renderer>().sharedMaterial.SetFloat("_MinX", x);
+			particleSystem.GetComponent<Renderer>().sharedMaterial.SetFloat("_MinY", y);
+			particleSystem.GetComponent<Renderer>().sharedMaterial.SetFloat("_MaxX", x2);
+			particleSystem.GetComponent<Renderer>().sharedMaterial.SetFloat("_MaxY", y2);
 		}
 	}
 
