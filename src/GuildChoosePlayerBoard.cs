@@ -114,7 +114,7 @@ public class GuildChoosePlayerBoard : CCMaskBehaviour
 		this.LastNum_.text = string.Format("剩余参赛人数{0}/{1}", this.TotalSelectNumber - this.SelectNumber, this.TotalSelectNumber);
 		// Shown cost is the larger of minReputationPoints and ceil(needReputationPoints *
 		// CostConstant); e.g. 950 * 1.5 = 1425, min 1200, so 1425 is shown.
-		int needReputationPoints = (this.minReputationPoints > (int)Math.Ceiling((double)(this.needReputationPoints * this.CostConstant))) ? this.minReputationPoints : ((int)Math.Ceiling((double)(this.needReputationPoints * this.CostConstant)));
+		int needReputationPoints = (this.minReputationPoints > (int)Math.Ceiling(this.needReputationPoints * this.CostConstant)) ? this.minReputationPoints : ((int)Math.Ceiling(this.needReputationPoints * this.CostConstant));
 		this.NeedReputationPoints_.text = "消耗参赛券：" + needReputationPoints;
 		this.TotalReputationPoints_.text = "参赛券:" + GM.current.playerClub.society.reputationPoints;
 		if (this.isCup_)
@@ -172,7 +172,7 @@ public class GuildChoosePlayerBoard : CCMaskBehaviour
 		int ticketCost = 0;
 		// Same max rule as the display, but with a float compare: below the minimum, the balance
 		// is checked against the minimum itself, not the scaled sum.
-		if (this.needReputationPoints * this.CostConstant < (float)this.minReputationPoints)
+		if (this.needReputationPoints * this.CostConstant < this.minReputationPoints)
 		{
 			if (this.minReputationPoints > GM.current.playerClub.society.reputationPoints)
 			{
@@ -183,12 +183,12 @@ public class GuildChoosePlayerBoard : CCMaskBehaviour
 		}
 		else
 		{
-			if (this.needReputationPoints * this.CostConstant > (float)GM.current.playerClub.society.reputationPoints)
+			if (this.needReputationPoints * this.CostConstant > GM.current.playerClub.society.reputationPoints)
 			{
 				CMM.current.ui.showSingletonMessage("参赛券不足", 1.5f);
 				return;
 			}
-			ticketCost = (int)Math.Ceiling((double)(this.needReputationPoints * this.CostConstant));
+			ticketCost = (int)Math.Ceiling(this.needReputationPoints * this.CostConstant);
 		}
 
 		ControllableConfirmBoard board = CMM.current.ui.show<ControllableConfirmBoard>("Prefabs/UI/DynamicReading/", string.Format(l.localize("报名需要消耗{0}点参赛券，是否确认？"), ticketCost), "<color=red>注意：1.参赛队员确认后，则无法再次修改。\n    2.本周日23：59前无法解散公会！</color>");
@@ -277,7 +277,7 @@ public class GuildChoosePlayerBoard : CCMaskBehaviour
 		{
 			this.needReputationPoints -= highest;
 		}
-		int ticketCost = (this.minReputationPoints > (int)Math.Ceiling((double)(this.needReputationPoints * this.CostConstant))) ? this.minReputationPoints : ((int)Math.Ceiling((double)(this.needReputationPoints * this.CostConstant)));
+		int ticketCost = (this.minReputationPoints > (int)Math.Ceiling(this.needReputationPoints * this.CostConstant)) ? this.minReputationPoints : ((int)Math.Ceiling(this.needReputationPoints * this.CostConstant));
 		this.NeedReputationPoints_.text = "消耗参赛券：" + ticketCost;
 	}
 

@@ -40,7 +40,7 @@ public class KuangFengSkillAI : DribblingAI
 				currentEffect1.transform.position = currentBaller.transform.position;
 				currentEffect1.gameObject.GetComponent<GuZhuYiZhi>().setParent(currentBaller.transform);
 			}
-			int addedPoints = Mathf.FloorToInt((float)currentBaller.data.skillPoint * (1f + (float)currentBaller.data.addPointSpeedPer / 100f));
+			int addedPoints = Mathf.FloorToInt(currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
 			currentBaller.team.addTeamPoint(addedPoints);
 		}
 		isCutIn = false;

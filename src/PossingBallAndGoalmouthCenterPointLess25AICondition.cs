@@ -11,7 +11,7 @@ public class PossingBallAndGoalmouthCenterPointLess25AICondition : TapAIConditio
 			currentBaller.theOtherTeam.goalmouthCenterPoint);
 		// Same range as the king skill test, 0.2 minus 2; the 25 in the name is not used.
 		var distanseByExpression2 = CoreGameManager.current.getDistanseByExpression2(currentBaller, rangeFactor) - 2f;
-		if ((double)distanceToGoal <= (double)distanseByExpression2)
+		if (distanceToGoal <= distanseByExpression2)
 			inRange = true;
 		return base.ready(currentBaller, ai, arg) && CoreGameManager.current.possessingBaller == currentBaller &&
 		       currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0.0f && inRange &&

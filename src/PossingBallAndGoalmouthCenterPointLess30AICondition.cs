@@ -11,7 +11,7 @@ public class PossingBallAndGoalmouthCenterPointLess30AICondition : TapAIConditio
 			currentBaller.theOtherTeam.goalmouthCenterPoint);
 		// Range with 0.2, reduced by 3; the 30 in the name is not used.
 		var distanseByExpression2 = CoreGameManager.current.getDistanseByExpression2(currentBaller, rangeFactor) - 3f;
-		if ((double)distanceToGoal <= (double)distanseByExpression2)
+		if (distanceToGoal <= distanseByExpression2)
 			inRange = true;
 		return base.ready(currentBaller, ai, arg) && CoreGameManager.current.possessingBaller == currentBaller &&
 		       currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0.0f && inRange &&
