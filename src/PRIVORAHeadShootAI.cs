@@ -324,7 +324,7 @@ public class PRIVORAHeadShootAI : PRIVORAUnionReceiveAI
             prevDir = 0f;
         }
         // add zero prevDir position deviation -----------------------
-		float resultDir = prevDir * 57.29578f;
+		float resultDir = prevDir * Mathf.Rad2Deg;
 		resultDir = Mathf.Abs(resultDir);
 		if (resultDir <= 60)
 		{			

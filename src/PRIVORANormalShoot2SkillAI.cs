@@ -274,7 +274,7 @@ public class PRIVORANormalShoot2SkillAI : PRIVORAShootWhileHoldingAI
 			yawRad = 0f;
 		}
 		// Converts radians to degrees; Transform.Rotate expects degrees.
-		float angle = yawRad * 57.29578f;
+		float angle = yawRad * Mathf.Rad2Deg;
 		tempObj.transform.Rotate(0f, angle, 0f);
 	}
 	protected override void shootBallMoveing(PRIVORABaller currentBaller)

@@ -189,8 +189,8 @@ public class TestDribblingAI : HoldingBallAI
         float distance = (target - currentBaller.transform.position).magnitude;
         // 57.29578 is degrees per radian; the side point is always 5 units away at trunAngle from
         // local forward.
-        float localPositionX = Mathf.Sin(trunAngle / 57.29578f) * distance;
-        float localPositionZ = Mathf.Cos(trunAngle / 57.29578f) * distance;
+        float localPositionX = Mathf.Sin(trunAngle / Mathf.Rad2Deg) * distance;
+        float localPositionZ = Mathf.Cos(trunAngle / Mathf.Rad2Deg) * distance;
         Vector3 localPosition = new Vector3(localPositionX, 0, localPositionZ);
         return currentBaller.transform.TransformPoint(localPosition.normalized * 5f);
     }
