@@ -9,7 +9,7 @@ public class PassToGoalAreaThinkAICondition : PossingBallAICondition
 		// the opposing half when isSkillLongPassGoalArea holds.
 		return currentBaller == CoreGameManager.current.receivingBaller &&
 		       currentBaller.theOtherTeam.isInGoalArea(currentBaller.transform.position) &&
-		       (double)CoreGameManager.current.football.transform.position.y > 1.20000004768372 ||
+		       CoreGameManager.current.football.transform.position.y > 1.2f ||
 		       currentBaller == CoreGameManager.current.receivingBaller &&
 		       CoreGameManager.current.isFlying() &&
 		       currentBaller.transform.position.z * currentBaller.team.attackForward.z > 0.0f &&

@@ -10,6 +10,6 @@ public class
 		// opposing goal area.
 		return currentBaller == CoreGameManager.current.receivingBaller &&
 		       currentBaller.theOtherTeam.isInGoalArea(currentBaller.transform.position) &&
-		       (double)CoreGameManager.current.football.transform.position.y > 1.20000004768372;
+		       CoreGameManager.current.football.transform.position.y > 1.2f;
 	}
 }
