@@ -139,7 +139,7 @@ public class CCPomeloManager : MonoBehaviour
                 SimpleJson.JsonObject msg = null;
                 if (code == 200)
                 {
-                    string m = ((object)jo["msg"]).ToString();
+                    string m = jo["msg"].ToString();
                     msg = DecryptDES(m);
                 }
                 else
@@ -371,7 +371,7 @@ public class CCPomeloManager : MonoBehaviour
         SimpleJson.JsonObject msg = null;
         if (code == 200)
         {
-            string m = ((object)jo["msg"]).ToString();
+            string m = jo["msg"].ToString();
             msg = DecryptDES(m);
         }
         else

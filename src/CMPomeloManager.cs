@@ -140,7 +140,7 @@ public class CMPomeloManager : MonoBehaviour
                 SimpleJson.JsonObject msg = null;
                 if (code == 200)
                 {
-                    string m = ((object)jo["msg"]).ToString();
+                    string m = jo["msg"].ToString();
                     msg = DecryptDES(m);
                 }
                 else
@@ -368,7 +368,7 @@ public class CMPomeloManager : MonoBehaviour
         SimpleJson.JsonObject msg = null;
         if (code == 200)
         {
-            string m = ((object)jo["msg"]).ToString();
+            string m = jo["msg"].ToString();
             msg = DecryptDES(m);
         }
         else

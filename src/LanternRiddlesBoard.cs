@@ -3,7 +3,7 @@ using IFix.Core;
 public class LanternRiddlesBoard : AnswerBoard {
 	public override void load(AnswerType answerType) {
 		if(IFix.WrappersManagerImpl.IsPatched(35358)){IFix.WrappersManagerImpl.GetPatch(35358).__Gen_Wrap_1395(this,answerType);return;}
-		((Component)((Component)this.item_).transform.parent).gameObject.SetActive(false);
+		this.item_.transform.parent.gameObject.SetActive(false);
 		this.answerType_ = answerType;
 		LanternRiddlesBoard lanternRiddlesBoard = this;
 		Answer[] answers_ = CCEntityFactory.createBySource<LanternRiddles>();

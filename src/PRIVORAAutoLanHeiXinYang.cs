@@ -4,7 +4,7 @@ public class PRIVORAAutoLanHeiXinYang : PRIVORATapAICondition
 	{
 		// Either the player holds the ball, or his team is defending against a ball the opponents
 		// hold.
-		if ((bool)(PRIVORACoreGameManager.current.possessingBaller == currentBaller) || (currentBaller.team == PRIVORACoreGameManager.current.currentDefensingTeam && PRIVORACoreGameManager.current.lastHoldingBaller != null && PRIVORACoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam && PRIVORACoreGameManager.current.possessingBaller != null))
+		if (PRIVORACoreGameManager.current.possessingBaller == currentBaller || (currentBaller.team == PRIVORACoreGameManager.current.currentDefensingTeam && PRIVORACoreGameManager.current.lastHoldingBaller != null && PRIVORACoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam && PRIVORACoreGameManager.current.possessingBaller != null))
 		{
 			return true;
 		}

@@ -158,9 +158,9 @@ public partial class PRIVORABaller : PRIVORACharacter
                 newSkinnedMeshMaterial_.SetTexture("_node_1481", oldBodyTexture);
                 // Renderer.materials returns a copy of the array, so the edited array has to be
                 // assigned back for the swap to apply.
-                Material[] bodyMaterials = ((Component)bodySkinnedMeshRenderer).GetComponent<Renderer>().materials;
+                Material[] bodyMaterials = bodySkinnedMeshRenderer.GetComponent<Renderer>().materials;
                 bodyMaterials[0] = newSkinnedMeshMaterial_;
-                ((Component)bodySkinnedMeshRenderer).GetComponent<Renderer>().materials = bodyMaterials;
+                bodySkinnedMeshRenderer.GetComponent<Renderer>().materials = bodyMaterials;
                 skinSwapPending_ = true;
                 skinSwapId_++;
                 StartCoroutine(recoverySkinnedMeshMaterial(t));
@@ -183,9 +183,9 @@ public partial class PRIVORABaller : PRIVORACharacter
             yield break;
         }
 
-        Material[] bodyMaterials = ((Component)bodySkinnedMeshRenderer).GetComponent<Renderer>().materials;
+        Material[] bodyMaterials = bodySkinnedMeshRenderer.GetComponent<Renderer>().materials;
         bodyMaterials[0] = oldSkinnedMeshMaterial_;
-        ((Component)bodySkinnedMeshRenderer).GetComponent<Renderer>().materials = bodyMaterials;
+        bodySkinnedMeshRenderer.GetComponent<Renderer>().materials = bodyMaterials;
         skinSwapPending_ = false;
     }
    

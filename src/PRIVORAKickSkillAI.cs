@@ -61,7 +61,7 @@ public class PRIVORAKickSkillAI : PRIVORATackleSkillAI
         CMM.current.playSoundEffectBackup1("Audio/skillAudio/" + clothsId);
 
         Vector3 targetLocalPosition =
-            ((Component) currentBaller).transform.InverseTransformPoint(lastDefinder.transform.position);
+            currentBaller.transform.InverseTransformPoint(lastDefinder.transform.position);
         string stateName = targetLocalPosition.x < 0 ? KickL : KickR;
         float offTime = 1.7199999f;
         float playedTime = 0;
@@ -71,10 +71,10 @@ public class PRIVORAKickSkillAI : PRIVORATackleSkillAI
         // When both players run roughly the same way (direction dot product above -0.5) the aim
         // leads 0.6 ahead along the target's velocity; head-on, it aims at where the target stands
         // now.
-        if (Vector3.Dot(((Component) currentBaller).GetComponent<Rigidbody>().velocity.normalized,
-                ((Component) lastDefinder).GetComponent<Rigidbody>().velocity.normalized) > -0.5)
+        if (Vector3.Dot(currentBaller.GetComponent<Rigidbody>().velocity.normalized,
+                lastDefinder.GetComponent<Rigidbody>().velocity.normalized) > -0.5)
         {
-            lookAtPos = lastDefinder.transform.position + ((Component) lastDefinder).GetComponent<Rigidbody>().velocity.normalized *0.6f;
+            lookAtPos = lastDefinder.transform.position + lastDefinder.GetComponent<Rigidbody>().velocity.normalized *0.6f;
         }
         currentBaller.TurnToAtOnce(lookAtPos);
         currentBaller.setTempVelocity(Vector3.zero);

@@ -455,7 +455,7 @@ public class PRIVORAPomeloManager : MonoBehaviour
         int code = Convert.ToInt32(jo["code"]);
         if (code == 200)
         {
-            msg.result = DecryptDES(((object)jo["msg"]).ToString());
+            msg.result = DecryptDES(jo["msg"].ToString());
         }
         else
         {

@@ -26,9 +26,9 @@ public class PRIVORASwitchCameras : PRIVORASwitchEnableObject
 
   public void activeOrInactiveCamera(bool active)
   {
-    if (!(bool) ((Object) this.current))
+    if (!this.current)
     {
-      Debug.Log((object) "当前相机 current == null");
+      Debug.Log("当前相机 current == null");
     }
     else
     {

@@ -89,6 +89,6 @@ public class PRIVORATacticsSettingCoreGameBorad : PRIVORATacticsSettingBorad
       PRIVORACoreGameManager.current.teamA.data.lineup.newTacticsDefendId = settingCoreGameBorad.defenseType;
     // The board is destroyed only after the choices are written, so no saving code may follow this
     // line.
-    Object.DestroyImmediate((Object) settingCoreGameBorad.gameObject);
+    Object.DestroyImmediate(settingCoreGameBorad.gameObject);
   }
 }

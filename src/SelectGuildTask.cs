@@ -346,7 +346,7 @@ public class SelectGuildTask : MonoBehaviour {
 
                 // After rewards are granted, the enclosing guild info board is refreshed so counts
                 // and task states reload.
-                var guildInfoBoard = ((Component) this).transform.CCFindInParents<GuildInfoBoard> ();
+                var guildInfoBoard = this.transform.CCFindInParents<GuildInfoBoard> ();
                 guildInfoBoard.RefreshAll ();
             } else {
                 CMM.current.ui.showSingletonMessage (string.Format (l.localize ("这个任务已过期!")), 1.5f);

@@ -65,7 +65,7 @@ public class TeamStatisticData : MonoBehaviour
 		// increments it once.
 		GM.current.playerClub.youngStars = 0;
 		if (this.conditionSkipButton_ != null)
-			((Component)this.conditionSkipButton_).gameObject.SetActive(false);
+			this.conditionSkipButton_.gameObject.SetActive(false);
 		// Only tutorial, career, elite career and youth cup matches show the panel. Every other
 		// type moves it off-screen instead of deactivating it.
 		if (CoreGameManager.currentMatchType == MatchType.Guide ||
@@ -81,7 +81,7 @@ public class TeamStatisticData : MonoBehaviour
 			this.loadStarLimitInfo();
 		this.hideButton_.onClick.AddListener(new UnityEngine.Events.UnityAction(this.hide));
 		this.showButton_.onClick.AddListener(new UnityEngine.Events.UnityAction(this.show));
-		((Component)((Component)this.showButton_).transform).gameObject.SetActive(false);
+		this.showButton_.transform.gameObject.SetActive(false);
 		// Star images start black. Earned stars are shown by toggling the matching starFx object,
 		// not by recolouring these images.
 		for (int i = 0, count = this.starConditionsImg_.Length; i < count; i++)
@@ -264,13 +264,13 @@ public class TeamStatisticData : MonoBehaviour
 						    CoreGameManager.current.willShowBreakthrowCamera)
 						{
 							if (this.conditionSkipButton_ != null &&
-							    ((Component)this.conditionSkipButton_).gameObject.activeSelf)
-								((Component)this.conditionSkipButton_).gameObject.SetActive(false);
+							    this.conditionSkipButton_.gameObject.activeSelf)
+								this.conditionSkipButton_.gameObject.SetActive(false);
 						}
 						else if (this.conditionSkipButton_ != null &&
-						         !((Component)this.conditionSkipButton_).gameObject.activeSelf)
+						         !this.conditionSkipButton_.gameObject.activeSelf)
 						{
-							((Component)this.conditionSkipButton_).gameObject.SetActive(true);
+							this.conditionSkipButton_.gameObject.SetActive(true);
 							// Moved to the last sibling so it draws above the other UI.
 							this.conditionSkipButton_.transform.SetAsLastSibling();
 						}
@@ -594,8 +594,8 @@ public class TeamStatisticData : MonoBehaviour
 			return;
 		CMM.current.playSoundEffect("Audio/hitButton");
 		TransformExtend.stopAllAction(base.transform);
-		((Component)((Component)this.hideButton_).transform).gameObject.SetActive(true);
-		((Component)((Component)this.showButton_).transform).gameObject.SetActive(false);
+		this.hideButton_.transform.gameObject.SetActive(true);
+		this.showButton_.transform.gameObject.SetActive(false);
 		this.isShow_ = true;
 		TransformExtend.runAction(base.transform, new CCEaseExponentialOut(new CCMoveToAP(this.endPos, 0.5f)));
 	}
@@ -614,8 +614,8 @@ public class TeamStatisticData : MonoBehaviour
 			new CCEaseExponentialOut(new CCMoveToAP(this.startPos, 0.5f)),
 			new CCCallFunc((CCVoidFunc)delegate
 			{
-				((Component)((Component)this.hideButton_).transform).gameObject.SetActive(false);
-				((Component)((Component)this.showButton_).transform).gameObject.SetActive(true);
+				this.hideButton_.transform.gameObject.SetActive(false);
+				this.showButton_.transform.gameObject.SetActive(true);
 			})
 		}));
 	}
@@ -626,7 +626,7 @@ public class TeamStatisticData : MonoBehaviour
 	private void notCareerHide()
 	{
 		base.transform.localPosition = this.hidePos;
-		((Component)this.hideButton_.transform).gameObject.SetActive(false);
-		((Component)this.showButton_.transform).gameObject.SetActive(false);
+		this.hideButton_.transform.gameObject.SetActive(false);
+		this.showButton_.transform.gameObject.SetActive(false);
 	}
 }
