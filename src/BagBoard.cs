@@ -44,7 +44,7 @@ public class BagBoard : CCTabs
         CMM.current.playSoundEffect("Audio/hitButton");
         // Tab 4 releases CardSoulStone items; every other tab releases FetterCard items, though
         // the button only shows on tabs 4 and 5.
-        ClassType classType = num == 4 ? ClassType.CardSoulStone : ClassType.FetterLevelUpDebris;
+        ClassType classType = selectedTab == 4 ? ClassType.CardSoulStone : ClassType.FetterLevelUpDebris;
         float money = 0;
         List<int> idList = new List<int>();
         List<int> numberList = new List<int>();
@@ -74,7 +74,7 @@ public class BagBoard : CCTabs
                 numberList.Add(number);
             }
         }
-        string message = "没有可解约的" + ( num == 4 ? "合约!" : "默契卡!");
+        string message = "没有可解约的" + ( selectedTab == 4 ? "合约!" : "默契卡!");
         if (idList.Count <= 0)
         {
             CMM.current.ui.showSingletonMessage(message, 1.5f);
@@ -108,30 +108,30 @@ public class BagBoard : CCTabs
         reload();
     }
 
-    int num;
+    int selectedTab;
     /// <summary>
     /// 用于重新载入
     /// </summary>
     public void reload()
     {
-        // Tab index 0 is used when no tab data is set; num picks the selected highlight and the
+        // Tab index 0 is used when no tab data is set; selectedTab picks the selected highlight and the
         // layout.
-        num = data_ == null ? 0 : data_.showSelect();
+        selectedTab = data_ == null ? 0 : data_.showSelect();
 
         // On the first reload there is no earlier highlight, so the current one stands in before
         // it is switched off.
         if (lastBtnSelect_ == null)
         {
-            lastBtnSelect_ = btnSelects_[num];
+            lastBtnSelect_ = btnSelects_[selectedTab];
         }
         lastBtnSelect_.SetActive(false);
-        lastBtnSelect_ = btnSelects_[num];
+        lastBtnSelect_ = btnSelects_[selectedTab];
         lastBtnSelect_.SetActive(true);
 
         // Tabs 4 and 5 reduce the view height from 386 to 346 to make room for the batch-release
         // button.
-        showTrans_.sizeDelta = num == 4 || num == 5 ? new Vector2(showTrans_.sizeDelta.x,346) : new Vector2(showTrans_.sizeDelta.x,386);
-        btnBatchRelease_.gameObject.SetActive(num == 4 || num == 5);
+        showTrans_.sizeDelta = selectedTab == 4 || selectedTab == 5 ? new Vector2(showTrans_.sizeDelta.x,346) : new Vector2(showTrans_.sizeDelta.x,386);
+        btnBatchRelease_.gameObject.SetActive(selectedTab == 4 || selectedTab == 5);
 
         //隐藏掉未知
         List<Item> items = new List<Item>();

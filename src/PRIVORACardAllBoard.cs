@@ -108,7 +108,7 @@ public class PRIVORACardAllBoard : PRIVORATabs
     private IEnumerator loadPRIVORACardIEnumerator_; //球员加载
     private IEnumerator loadDDFCItemIEnumerator_; //道具加载
     private PRIVORACardAllItem cardAllItem_; //当前选中的单元
-    private int num; //选中的标签序号
+    private int selectedTab; //选中的标签序号
     #endregion
 
     #region private method
@@ -756,20 +756,20 @@ public class PRIVORACardAllBoard : PRIVORATabs
         if (data != null && data != data_)
         {
             data_ = data;
-            // data_ was just assigned a non-null value, so num always comes from showSelect here.
+            // data_ was just assigned a non-null value, so selectedTab always comes from showSelect here.
             // It indexes btnSelects_ and must be within its length.
-            num = data_ == null? 0 : data_.showSelect();
+            selectedTab = data_ == null? 0 : data_.showSelect();
             typeTxt_.text = data_.showSelectName();
 
             if (lastBtnSelect_ == null)
             {
-                lastBtnSelect_ = btnSelects_[num];
+                lastBtnSelect_ = btnSelects_[selectedTab];
             }
 
             // Exactly one tab-selection marker stays active: the old one is hidden before the new
             // one is shown.
             lastBtnSelect_.SetActive(false);
-            lastBtnSelect_ = btnSelects_[num];
+            lastBtnSelect_ = btnSelects_[selectedTab];
             lastBtnSelect_.SetActive(true);
             if (reloadAllItems_ != null)
             {

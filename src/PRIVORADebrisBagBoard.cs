@@ -140,14 +140,14 @@ public class PRIVORADebrisBagBoard : PRIVORATabs
     public void reload()
     {
         // Without a tab, index 0 is used and the list is built from club items and free armor.
-        num = data_ == null ? 0 : data_.showSelect();
+        selectedTab = data_ == null ? 0 : data_.showSelect();
         // On the first reload the button being switched off is the same one switched back on.
         if (lastBtnSelect_ == null)
         {
-            lastBtnSelect_ = btnSelects_[num];
+            lastBtnSelect_ = btnSelects_[selectedTab];
         }
         lastBtnSelect_.SetActive(false);
-        lastBtnSelect_ = btnSelects_[num];
+        lastBtnSelect_ = btnSelects_[selectedTab];
         lastBtnSelect_.SetActive(true);
 		Text type = lastBtnSelect_.GetComponentInChildren<Text>();
 		if (type != null)
@@ -156,9 +156,9 @@ public class PRIVORADebrisBagBoard : PRIVORATabs
         }
 
         // Decompose is offered only for tabs 4 and 1; SetDecomPoseBtnAvtive uses the same rule.
-        decomPoseBtn.gameObject.SetActive( num == 4 || num == 1);
+        decomPoseBtn.gameObject.SetActive( selectedTab == 4 || selectedTab == 1);
 
-        showTrans_.sizeDelta = num == 4 || num == 5 ? new Vector2(showTrans_.sizeDelta.x, 346f) : new Vector2(showTrans_.sizeDelta.x, 386f);
+        showTrans_.sizeDelta = selectedTab == 4 || selectedTab == 5 ? new Vector2(showTrans_.sizeDelta.x, 346f) : new Vector2(showTrans_.sizeDelta.x, 386f);
 
         List<PRIVORAItem> allMaterialsList = new List<PRIVORAItem>();
         if (data_ == null)
@@ -315,11 +315,11 @@ public class PRIVORADebrisBagBoard : PRIVORATabs
 
     public void SetDecomPoseBtnAvtive()
     {
-        decomPoseBtn.gameObject.SetActive(num == 4 || num == 1);
+        decomPoseBtn.gameObject.SetActive(selectedTab == 4 || selectedTab == 1);
     }
     PRIVORAUpGrageBoard privoRaUpGrageBoard;
 
-    int num = 0;
+    int selectedTab = 0;
     private void rushRedPoint()
     {
         UIDFCExtend.PRIVORAClose(transform);

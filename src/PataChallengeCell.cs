@@ -11,7 +11,7 @@ using UnityEngine.UI;
 public class PataChallengeCell : CCMaskBehaviour
 {
     /// <summary>
-    /// Direction of the opponent-name rotation: true counts num up, false counts it down.
+    /// Direction of the opponent-name rotation: true counts shownNameIndex up, false counts it down.
     /// </summary>
     private bool isZheng = true;
 
@@ -28,7 +28,7 @@ public class PataChallengeCell : CCMaskBehaviour
     [SerializeField] protected GameObject Suo;
     private int Seconds;
     private int index_;
-    private int num;
+    private int shownNameIndex;
     private float times;
     private float time_;
     protected QualifyChallengersClub qualifyClubClub_;
@@ -46,7 +46,7 @@ public class PataChallengeCell : CCMaskBehaviour
         GiftBtn.onClick.AddListener(GiftClick);
         BoxBtn.onClick.AddListener(BoxClick);
 
-        loadItem(num);
+        loadItem(shownNameIndex);
         StartCoroutine(delaySetValue());
         getGift.SetActive(state_ == GiftState.complete);
     }
@@ -86,16 +86,16 @@ public class PataChallengeCell : CCMaskBehaviour
 
     System.Collections.IEnumerator delaySetValue()
     {
-        // Floor 1 never loops, so its name stays at num 0; otherwise the loop runs as long as the
+        // Floor 1 never loops, so its name stays at shownNameIndex 0; otherwise the loop runs as long as the
         // object lives.
         while (index_ > 1)
         {
-            // num bounces between 0 and index_ - 1; on floor 3 it goes 0,1,2,1,0,...
-            if (num >= index_ - 1)
+            // shownNameIndex bounces between 0 and index_ - 1; on floor 3 it goes 0,1,2,1,0,...
+            if (shownNameIndex >= index_ - 1)
             {
                 isZheng = false;
             }
-            if (num <= 0)
+            if (shownNameIndex <= 0)
             {
                 isZheng = true;
             }
@@ -105,14 +105,14 @@ public class PataChallengeCell : CCMaskBehaviour
             {
                 if (isZheng)
                 {
-                    num = num + 1;
+                    shownNameIndex = shownNameIndex + 1;
                 }
                 else
                 {
-                    num = num - 1;
+                    shownNameIndex = shownNameIndex - 1;
                 }
 
-                loadItem(num);
+                loadItem(shownNameIndex);
                 Seconds = 0;
             }
             else
