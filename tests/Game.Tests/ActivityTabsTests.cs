@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The activity boards' tabs beyond the seven days, sign-in and growth fund (MenuJobsGroup3Tests) that the stand-in
+// The activity boards' tabs beyond the seven days, sign-in and growth fund (MenuShopRechargeActivityTaskAndCodeJobsTests) that the stand-in
 // switches on: from the menu's button to the tab, what the stand-in sent on it, and one claim that reaches the
 // stand-in and comes back shown.
 public class ActivityTabsTests

@@ -97,7 +97,7 @@ public class KofBoardMatchTests
     {
         using (var p = new MenuPlayer(CMServerType.KOF))
         {
-            long other = MenuJobsGroup4Tests.Befriended(p, CMServerType.KOF);
+            long other = MenuMailFriendChatNoticeAndSettingsJobsTests.Befriended(p, CMServerType.KOF);
             p.Click("BtnFriend");
             p.Shown<FriendBoard>();
             p.Wait(() => MenuPlayer.Find("FriendItem(Clone)/buttonChallenge_") != null);

@@ -7,7 +7,7 @@ using Xunit;
 
 // The lineup, card and coach jobs of the main menus, from their menu buttons against the game-server stand-in:
 // the board shows what the stand-in sent, and one action goes to the stand-in and comes back shown.
-public class MenuJobsGroup1Tests
+public class MenuLineupCardAndCoachJobsTests
 {
     static JsonObject Club(MenuPlayer p, Stack mode) { return p.Server.Store.Clubs(mode).Single().club; }
 

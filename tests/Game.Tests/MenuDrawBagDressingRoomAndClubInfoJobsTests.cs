@@ -7,7 +7,7 @@ using Xunit;
 
 // The scouting, draw and turntable, bag and compose, dressing room and club info jobs of each mode's main menu,
 // tapped from the menu's own buttons against the game-server stand-in; and the PRIVORA turntable's sprite names.
-public class MenuJobsGroup2Tests
+public class MenuDrawBagDressingRoomAndClubInfoJobsTests
 {
     // What a text on screen shows (null: not on screen).
     static string Shown(string name)

@@ -9,7 +9,7 @@ using Xunit;
 // The mail, friends, chat, notices and share, and settings jobs of each mode's main menu, tapped from the menu's
 // own buttons against the game-server stand-in; and the opening calls that passed a message where show<T> takes
 // the prefab's folder.
-public class MenuJobsGroup4Tests
+public class MenuMailFriendChatNoticeAndSettingsJobsTests
 {
     static JsonObject J(params object[] kv) { return PomeloServer.Json(kv); }
 

@@ -9,7 +9,7 @@ using Xunit;
 // QQ hall's too), tasks with sign-in and quiz, and gift codes of each mode's main menu, against the game-server
 // stand-in: from the menu's button to the board, what the stand-in sent on it, and one action that reaches the
 // stand-in and comes back shown.
-public class MenuJobsGroup3Tests
+public class MenuShopRechargeActivityTaskAndCodeJobsTests
 {
     static string Text(string name) { var o = MenuPlayer.Find(name); if (o == null) throw new System.Exception(name + " not on screen:\n" + Start.Player.Screen()); return o.GetComponent<Text>().text; }
 

@@ -11,7 +11,7 @@ using Xunit;
 // info, its members and its log, and its guild in the rank board's guild list; the rank button opens the rank
 // board, whose lists (its cup and city match tabs too) show the stand-in's clubs; a rule board of each mode shows its
 // text and closes. Then the PRIVORA way back to the qualifying board.
-public class MenuJobsGroup5Tests
+public class MenuGuildRankAndQualifyingJobsTests
 {
     const string Guild = "本地公会", Club = "本地一队", Other = "第二队";
 
