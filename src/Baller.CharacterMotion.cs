@@ -76,12 +76,12 @@ public partial class Baller : Character
 	{
 		// These are sign values, +1 or -1. A z of exactly 0 gives 0/0, which is NaN, and the int
 		// cast of NaN makes the comparison unreliable.
-		int goalSide = (int)(team.goalmouthCenterPoint.z / Mathf.Abs(team.goalmouthCenterPoint.z));
-		int ownSide = (int)(base.transform.position.z / Mathf.Abs(base.transform.position.z));
-		if (goalSide != ownSide)
+		int ownGoalSide = (int)(team.goalmouthCenterPoint.z / Mathf.Abs(team.goalmouthCenterPoint.z));
+		int keeperSide = (int)(base.transform.position.z / Mathf.Abs(base.transform.position.z));
+		if (ownGoalSide != keeperSide)
 		{
 			// Puts the keeper back on its own half at |z| = 51.5, keeping x and setting y to 0.
-			base.transform.position = new Vector3(base.transform.position.x, 0f, 51.5f * goalSide);
+			base.transform.position = new Vector3(base.transform.position.x, 0f, 51.5f * ownGoalSide);
 		}
 	}
 
