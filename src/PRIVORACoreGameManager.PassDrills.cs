@@ -112,7 +112,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour,IDFCFixedUpdateDispa
 		MasterAudio.PlaylistController.MusicFadeTime = fadeduration;
 		MasterAudio.PlaylistController.MusicDuckingAmount = duckingPercentage;
 		MasterAudio.PlaylistController.MusicVolume = volume;
-		// ballers[8] is hidden only after OnBallerReceived has used it as the baller.
+		// ballers[8] is hidden only after OnBallerReceived has used it as the passer.
 		teamA.ballers[8].gameObject.SetActive(false);
 		while (time > 0f)
 		{
