@@ -93,13 +93,13 @@ public class ShaoLinSkillAI : TackleSkillAI
         // over 0.01 to 0.99. A success rate of 1.0 therefore always wins, and 0.01 or less never
         // does.
         int roll = Random.Range(1, 100);
-        bool isSlide = roll / 100f < this.SideTackleSuccessRate(currentBaller, this.lastDefinder_, false);
+        bool slideStealSuccess = roll / 100f < this.SideTackleSuccessRate(currentBaller, this.lastDefinder_, false);
         // Active dribble protection or certain dribble skills on the target override the roll and
         // force a miss.
         if (lastDefinderLocal.skillDribblingAIForbitStealTime > 0f)
-            isSlide = false;
+            slideStealSuccess = false;
         if (lastDefinderLocal.isSkillXiaoFeiXiao() || lastDefinderLocal.isSkillKuangFeng() || lastDefinderLocal.isSkillLvYinJingLing())
-            isSlide = false;
+            slideStealSuccess = false;
         // Against that skill there is a 49 in 99 chance of the counter effect. This roll is
         // independent of the tackle roll.
         if (lastDefinderLocal.isSkillMessiLighting() && Random.Range(1, 100) < 50)
@@ -117,13 +117,13 @@ public class ShaoLinSkillAI : TackleSkillAI
         else
             this.showOrHideEffect(rightEffect, true);
         this.ConsumeEnergy(lastDefinderLocal, currentBaller);
-        if (isSlide)
+        if (slideStealSuccess)
             CoreGameManager.current.consumeExtEnergy(lastDefinderLocal);
         float tackleDistance = 1.5f;
         // Slide target is 1.5 units from the current position along the direction from the start
         // point to the look target, e.g. start (0,0,0), look (3,0,4) gives (0.9,0,1.2).
         Vector3 v_target = currentBaller.transform.position + (lookTarget - position).normalized * tackleDistance;
-        this.doSideTackle(currentBaller, lastDefinderLocal, isSlide, false, v_target, false, true);
+        this.doSideTackle(currentBaller, lastDefinderLocal, slideStealSuccess, false, v_target, false, true);
         float checkUsesScaleTimer = 0.0f;
         // Wait out the clip length in scaled game time before hiding the effect.
         while (checkUsesScaleTimer < clipLength)
@@ -135,7 +135,7 @@ public class ShaoLinSkillAI : TackleSkillAI
             this.showOrHideEffect(leftEffect, false);
         else
             this.showOrHideEffect(rightEffect, false);
-        if (isSlide)
+        if (slideStealSuccess)
         {
             currentBaller.resetTempVelocity(0.0f, 0.0f);
             currentBaller.useRootMotionBySkill = false;

@@ -63,11 +63,11 @@ public class TackleRepeatSkillAI : TackleSkillAI
         // The roll is 0.01 to 0.99 because the upper int bound is excluded. Dribble protection or
         // certain skills force a miss.
         int roll = Random.Range(1, 100);
-        bool isSlide = roll / 100f < this.SideTackleSuccessRate(currentBaller, this.lastDefinder_, false);
+        bool slideStealSuccess = roll / 100f < this.SideTackleSuccessRate(currentBaller, this.lastDefinder_, false);
         if (lastDefinderLocal.skillDribblingAIForbitStealTime > 0f)
-            isSlide = false;
+            slideStealSuccess = false;
         if (lastDefinderLocal.isSkillXiaoFeiXiao() || lastDefinderLocal.isSkillKuangFeng() || lastDefinderLocal.isSkillLvYinJingLing())
-            isSlide = false;
+            slideStealSuccess = false;
         // A 49 in 99 chance to trigger the counter effect against that skill, independent of the
         // tackle roll.
         if (lastDefinderLocal.isSkillMessiLighting() && Random.Range(1, 100) < 50)
@@ -91,13 +91,13 @@ public class TackleRepeatSkillAI : TackleSkillAI
         if ((bool)gameObject)
             this.showOrHideEffect(gameObject, true);
         this.ConsumeEnergy(lastDefinderLocal, currentBaller);
-        if (isSlide)
+        if (slideStealSuccess)
             CoreGameManager.current.consumeExtEnergy(lastDefinderLocal);
         float tackleDistance = 1.5f;
         // Slide target is 1.5 units from the current position toward the look target as seen from
         // the start point.
         Vector3 v_target = currentBaller.transform.position + (lookTarget - position).normalized * tackleDistance;
-        this.doSideTackle(currentBaller, lastDefinderLocal, isSlide, false, v_target, false, true);
+        this.doSideTackle(currentBaller, lastDefinderLocal, slideStealSuccess, false, v_target, false, true);
         float checkUsesScaleTimer = 0.0f;
         // The clip is about 1.07 seconds long, measured in scaled game time.
         while (checkUsesScaleTimer < clipLength)
@@ -109,7 +109,7 @@ public class TackleRepeatSkillAI : TackleSkillAI
             this.showOrHideEffect(gameObject, false);
         // Unlike the Shaolin skill, temp velocity and root motion are not reset before chasing the
         // ball. That is left to stopThisAi.
-        if (isSlide)
+        if (slideStealSuccess)
         {
             this.followTimeLimit = 0.5f;
             while (currentBaller.disBetweenTwoPoints(currentBaller.transform.position, mBall.transform.position) > 1f && this.followTimeLimit > 0f)
