@@ -205,10 +205,10 @@ public class MarseilleFlySkillAI : DribblingAI
 		for (int j = 0; j < list.Count; j++)
 		{
 			Baller candidate = list[j];
-			float distanceToGoalLine = currentBaller.disBetweenTwoPoints(candidate.transform.position, new Vector3(0f, 0f, goalSide * GM.current.field.Length * 0.5f));
-			if (distanceToGoalLine < closestDistance)
+			float distanceToGoalCenter = currentBaller.disBetweenTwoPoints(candidate.transform.position, new Vector3(0f, 0f, goalSide * GM.current.field.Length * 0.5f));
+			if (distanceToGoalCenter < closestDistance)
 			{
-				closestDistance = distanceToGoalLine;
+				closestDistance = distanceToGoalCenter;
 				result = candidate;
 			}
 		}

@@ -579,10 +579,10 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         for (int i = 0; i < baller.team.ballers.Length; i++)
         {
             var teammate = baller.team.ballers[i];
-            var goalLineDis = currentBaller.disBetweenTwoPoints(teammate.transform.position, new Vector3(0, 0, goalSide * DFCGM.current.field.Length * 0.5f));
-            if (goalLineDis < dis)
+            var goalCenterDis = currentBaller.disBetweenTwoPoints(teammate.transform.position, new Vector3(0, 0, goalSide * DFCGM.current.field.Length * 0.5f));
+            if (goalCenterDis < dis)
             {
-                dis = goalLineDis;
+                dis = goalCenterDis;
                 nearBaller = teammate;
             }
         }
