@@ -2227,15 +2227,15 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 		{
 			// Counts daily society tasks whose state value is below 3. A null list counts as 0.
 			if(taskSocietyDailys == null)return 0;
-			int unfinishedCount = 0;
+			int unrewardedCount = 0;
 			for(int i = 0;i < taskSocietyDailys.Length;i++)
 			{
 				if((int)taskSocietyDailys[i].state < 3)
 				{
-					unfinishedCount++;
+					unrewardedCount++;
 				}
 			}
-			return unfinishedCount;
+			return unrewardedCount;
 		}
 	}
 
