@@ -60,19 +60,19 @@ public class AddOurTeamSkillPointAI : SingleMatchNoramlAI
 		currentBaller.team.addTeamPoint(addedPoints);
 	}
 
-	private void playBloodFly(Baller currentBaller, GameObject obj)
+	private void playBloodFly(Baller currentBaller, GameObject iconEffect)
 	{
-		if (IFix.WrappersManagerImpl.IsPatched(19861)) { IFix.WrappersManagerImpl.GetPatch(19861).__Gen_Wrap_28(this, currentBaller, obj); return; }
-		StartCoroutine(fly(currentBaller, obj));
+		if (IFix.WrappersManagerImpl.IsPatched(19861)) { IFix.WrappersManagerImpl.GetPatch(19861).__Gen_Wrap_28(this, currentBaller, iconEffect); return; }
+		StartCoroutine(fly(currentBaller, iconEffect));
 	}
 
-	private IEnumerator fly(Baller currentBaller, GameObject obj)
+	private IEnumerator fly(Baller currentBaller, GameObject iconEffect)
 	{
-		if (IFix.WrappersManagerImpl.IsPatched(19862)) { return IFix.WrappersManagerImpl.GetPatch(19862).__Gen_Wrap_93(this, currentBaller, obj); }
-		return flyRoutine(currentBaller, obj);
+		if (IFix.WrappersManagerImpl.IsPatched(19862)) { return IFix.WrappersManagerImpl.GetPatch(19862).__Gen_Wrap_93(this, currentBaller, iconEffect); }
+		return flyRoutine(currentBaller, iconEffect);
 	}
 
-	private IEnumerator flyRoutine(Baller currentBaller, GameObject obj)
+	private IEnumerator flyRoutine(Baller currentBaller, GameObject iconEffect)
 	{
 		Vector3 v = CoreGameManager.current.convertToCanvasPosition(currentBaller.headTranform.position + Vector3.up * 0.55f);
 		// Off-camera ballers get the start point clamped 40 px inside the sides and 20 px inside
@@ -97,9 +97,9 @@ public class AddOurTeamSkillPointAI : SingleMatchNoramlAI
 			}
 		}
 		GamePoint gamePoint = CoreGameManager.current.gamePoint;
-		Vector3 woldPosFromScreen = CMM.current.ui.getWoldPosFromScreen(v, obj.transform as RectTransform);
-		obj.transform.position = woldPosFromScreen;
-		RectTransform rectTransform = obj.transform as RectTransform;
+		Vector3 woldPosFromScreen = CMM.current.ui.getWoldPosFromScreen(v, iconEffect.transform as RectTransform);
+		iconEffect.transform.position = woldPosFromScreen;
+		RectTransform rectTransform = iconEffect.transform as RectTransform;
 		RectTransform iconTran = gamePoint.getIconTran();
 		float time = 1f;
 		// The offset is taken once, so the icon heads for where the score icon was at the start

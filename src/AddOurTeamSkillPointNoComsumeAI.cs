@@ -48,19 +48,19 @@ public class AddOurTeamSkillPointNoComsumeAI : SingleMatchNoramlAI
 	/// <summary>
 	/// Nothing in this class calls this, so the fly animation never runs from here.
 	/// </summary>
-	private void playBloodFly(Baller currentBaller, GameObject obj)
+	private void playBloodFly(Baller currentBaller, GameObject iconEffect)
 	{
-		if (IFix.WrappersManagerImpl.IsPatched(19884)) { IFix.WrappersManagerImpl.GetPatch(19884).__Gen_Wrap_28(this, currentBaller, obj); return; }
-		StartCoroutine(fly(currentBaller, obj));
+		if (IFix.WrappersManagerImpl.IsPatched(19884)) { IFix.WrappersManagerImpl.GetPatch(19884).__Gen_Wrap_28(this, currentBaller, iconEffect); return; }
+		StartCoroutine(fly(currentBaller, iconEffect));
 	}
 
-	private IEnumerator fly(Baller currentBaller, GameObject obj)
+	private IEnumerator fly(Baller currentBaller, GameObject iconEffect)
 	{
-		if (IFix.WrappersManagerImpl.IsPatched(19885)) { return IFix.WrappersManagerImpl.GetPatch(19885).__Gen_Wrap_93(this, currentBaller, obj); }
-		return flyRoutine(currentBaller, obj);
+		if (IFix.WrappersManagerImpl.IsPatched(19885)) { return IFix.WrappersManagerImpl.GetPatch(19885).__Gen_Wrap_93(this, currentBaller, iconEffect); }
+		return flyRoutine(currentBaller, iconEffect);
 	}
 
-	private IEnumerator flyRoutine(Baller currentBaller, GameObject obj)
+	private IEnumerator flyRoutine(Baller currentBaller, GameObject iconEffect)
 	{
 		Vector3 v = CoreGameManager.current.convertToCanvasPosition(currentBaller.headTranform.position + Vector3.up * 0.55f);
 		// Clamps off-camera start points to 40 px from the sides and 20 px from the top and
@@ -85,9 +85,9 @@ public class AddOurTeamSkillPointNoComsumeAI : SingleMatchNoramlAI
 			}
 		}
 		GamePoint gamePoint = CoreGameManager.current.gamePoint;
-		Vector3 woldPosFromScreen = CMM.current.ui.getWoldPosFromScreen(v, obj.transform as RectTransform);
-		obj.transform.position = woldPosFromScreen;
-		RectTransform rectTransform = obj.transform as RectTransform;
+		Vector3 woldPosFromScreen = CMM.current.ui.getWoldPosFromScreen(v, iconEffect.transform as RectTransform);
+		iconEffect.transform.position = woldPosFromScreen;
+		RectTransform rectTransform = iconEffect.transform as RectTransform;
 		RectTransform iconTran = gamePoint.getIconTran();
 		float time = 1f;
 		Vector3 offset = iconTran.transform.position - rectTransform.transform.position;

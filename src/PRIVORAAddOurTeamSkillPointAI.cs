@@ -46,11 +46,11 @@ public class PRIVORAAddOurTeamSkillPointAI : PRIVORASingleMatchNoramlAI
         int addPoint = Mathf.FloorToInt(currentBaller.data.skillPoint * (1f + currentBaller.data.addPointSpeedPer / 100f));
         currentBaller.team.addTeamPoint(addPoint);
     }
-    private void playBloodFly(PRIVORABaller currentBaller, GameObject obj)
+    private void playBloodFly(PRIVORABaller currentBaller, GameObject iconEffect)
     {
-        base.StartCoroutine(fly(currentBaller, obj));
+        base.StartCoroutine(fly(currentBaller, iconEffect));
     }
-    private IEnumerator fly(PRIVORABaller currentBaller, GameObject obj)
+    private IEnumerator fly(PRIVORABaller currentBaller, GameObject iconEffect)
     {
         // The start point is 0.55 units above the head. Off-camera ballers are clamped 40 px in
         // from the sides and 20 px in from top and bottom, so the effect starts on screen.
@@ -75,9 +75,9 @@ public class PRIVORAAddOurTeamSkillPointAI : PRIVORASingleMatchNoramlAI
             }
         }
         PRIVORAGamePoint gamePoint = PRIVORACoreGameManager.current.gamePoint;
-        Vector3 woldPosFromScreen = CMM.current.ui.getWoldPosFromScreen(canvasPos, (RectTransform)obj.transform);
-        obj.transform.position = woldPosFromScreen;
-        RectTransform rectTransform = obj.transform as RectTransform;
+        Vector3 woldPosFromScreen = CMM.current.ui.getWoldPosFromScreen(canvasPos, (RectTransform)iconEffect.transform);
+        iconEffect.transform.position = woldPosFromScreen;
+        RectTransform rectTransform = iconEffect.transform as RectTransform;
         RectTransform iconTran = gamePoint.getIconTran();
         float duration = 1f;
         Vector3 offset = iconTran.transform.position - rectTransform.transform.position;

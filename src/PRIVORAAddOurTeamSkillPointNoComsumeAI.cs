@@ -50,11 +50,11 @@ public class PRIVORAAddOurTeamSkillPointNoComsumeAI : PRIVORASingleMatchNoramlAI
         currentBaller.team.addTeamPoint(point);
     }
 
-    private void playBloodFly(PRIVORABaller currentBaller, GameObject obj)
+    private void playBloodFly(PRIVORABaller currentBaller, GameObject iconEffect)
     {
-        base.StartCoroutine(fly(currentBaller, obj));
+        base.StartCoroutine(fly(currentBaller, iconEffect));
     }
-    private IEnumerator fly(PRIVORABaller currentBaller, GameObject obj)
+    private IEnumerator fly(PRIVORABaller currentBaller, GameObject iconEffect)
     {
         // Screen position is taken 0.55 units above the head; the z component is treated as the
         // vertical screen axis below.
@@ -81,9 +81,9 @@ public class PRIVORAAddOurTeamSkillPointNoComsumeAI : PRIVORASingleMatchNoramlAI
             }
         }
         PRIVORAGamePoint gp = PRIVORACoreGameManager.current.gamePoint;
-        Vector3 worldPos = CMM.current.ui.getWoldPosFromScreen(screenPos, obj.transform as RectTransform);
-        obj.transform.position = worldPos;
-        var rectTransform = obj.transform as RectTransform;
+        Vector3 worldPos = CMM.current.ui.getWoldPosFromScreen(screenPos, iconEffect.transform as RectTransform);
+        iconEffect.transform.position = worldPos;
+        var rectTransform = iconEffect.transform as RectTransform;
         var target = gp.getIconTran();
         float t = 1f;
         var target2 = target.transform.position - rectTransform.transform.position;
