@@ -159,9 +159,9 @@ public class CupMatchWinBorad : CCMaskBehaviour
         
     }
 
-    private void loadBallerData(GameObject obj, Card card, bool isGoalKeeper, bool isCaptain)
+    private void loadBallerData(GameObject ballerModel, Card card, bool isGoalKeeper, bool isCaptain)
     {
-        GM.current.changeModel (obj, card.resId, GM.current.playerClub, 1, isGoalKeeper, isCaptain);
+        GM.current.changeModel (ballerModel, card.resId, GM.current.playerClub, 1, isGoalKeeper, isCaptain);
         float ratio = 1f;
         // Height is offset from 180: each unit scales by 0.5/180, capped at ±0.05. For example,
         // 198 gives 18*0.5/180 = 0.05, so ratio becomes 1.05.

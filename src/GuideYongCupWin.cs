@@ -95,9 +95,9 @@ public class GuideYongCupWin : GuideMatch
     /// <param name="card">Card.</param>
     /// <param name="isGoalKeeper">If set to <c>true</c> is goal keeper.</param>
     /// <param name="isCaptain">If set to <c>true</c> is captain.</param>
-    private void loadBallerData(GameObject obj, Card card, bool isGoalKeeper, bool isCaptain)
+    private void loadBallerData(GameObject ballerModel, Card card, bool isGoalKeeper, bool isCaptain)
     {
-        GM.current.changeModel(obj, card.resId, (TeamData)GM.current.playerClub, 1, isGoalKeeper, isCaptain);
+        GM.current.changeModel(ballerModel, card.resId, (TeamData)GM.current.playerClub, 1, isGoalKeeper, isCaptain);
 
         float scale = 1f;
         // The 180 here is a reference height. If the card is missing from the club's cards,

@@ -117,9 +117,9 @@ public class LeagueLevelUpBoard : CCMaskBehaviour
         ranking_ = ranking;
     }
 
-    void loadBallerData(GameObject obj, Card card, bool isGoalKeeper, bool isCaptain)
+    void loadBallerData(GameObject ballerModel, Card card, bool isGoalKeeper, bool isCaptain)
     {
-        GM.current.changeModel(obj, card.resId, GM.current.playerClub, 1, isGoalKeeper, isCaptain);
+        GM.current.changeModel(ballerModel, card.resId, GM.current.playerClub, 1, isGoalKeeper, isCaptain);
 
         // The scale follows height around 180, capped at ±0.05; for example, a height of 198 gives
         // 1 + min(0.05, 18*0.5/180) = 1.05. The value is computed here but never applied.

@@ -171,9 +171,9 @@ public class PRIVORACupMatchWin : PRIVORAMaskBehaviour {
 		
 	}
 
-	private void loadBallerData (GameObject obj, PRIVORACard card, bool isGoalKeeper, bool isCaptain)
+	private void loadBallerData (GameObject ballerModel, PRIVORACard card, bool isGoalKeeper, bool isCaptain)
 	{	
-		DFCGM.current.changeModel (obj, card.resId, DFCGM.current.PRIVORAPlayerClub, PRIVORABallerMatchAxisOpration.D, isGoalKeeper, isCaptain);
+		DFCGM.current.changeModel (ballerModel, card.resId, DFCGM.current.PRIVORAPlayerClub, PRIVORABallerMatchAxisOpration.D, isGoalKeeper, isCaptain);
 
 	}
 

@@ -36,12 +36,12 @@ public class PRIVORAShare3D : MonoBehaviour
         }
     }
 
-    private void loadData(GameObject obj, PRIVORACard card, bool isGoalKeeper, bool isCaptain)
+    private void loadData(GameObject ballerModel, PRIVORACard card, bool isGoalKeeper, bool isCaptain)
     {
         // Legendary cards keep their own kit; only standard figures get the club jersey and
         // captain marking.
         if (card.godModel.Equals("0"))
-            DFCGM.current.changeModel(obj, card.resId, teamData_, 1, isGoalKeeper, isCaptain);
+            DFCGM.current.changeModel(ballerModel, card.resId, teamData_, 1, isGoalKeeper, isCaptain);
 
         var scl = 1.0f;
         // Height is measured against 180; each unit of difference changes scale by 0.5/180, capped
@@ -51,7 +51,7 @@ public class PRIVORAShare3D : MonoBehaviour
             scl += Mathf.Min(0.05f, offset * 0.5f / 180f);
         else
             scl -= Mathf.Min(0.05f, -offset * 0.5f / 180f);
-        obj.transform.localScale = new Vector3(scl, scl, scl);
+        ballerModel.transform.localScale = new Vector3(scl, scl, scl);
     }
 
     private IEnumerator reCapture()

@@ -78,10 +78,10 @@ public class Share3D : MonoBehaviour
     /// 根据人物模型设计不同大小的放大系数
     /// </summary>
     /// <param name="obj"></param>
-    private void loadData(GameObject obj,Card card, bool isGoalKeeper, bool isCaptain)
+    private void loadData(GameObject ballerModel,Card card, bool isGoalKeeper, bool isCaptain)
     {
         if (card.godModel.Equals("0"))
-            GM.current.changeModel(obj, card.resId, teamData_, 1, isGoalKeeper, isCaptain);
+            GM.current.changeModel(ballerModel, card.resId, teamData_, 1, isGoalKeeper, isCaptain);
         float tmp = 1.0f ;
         // Height is compared with 180 and the scale is clamped to 0.95–1.05; for example 198 gives
         // 1 + min(0.05, 18 × 0.5 / 180) = 1.05.
@@ -91,7 +91,7 @@ public class Share3D : MonoBehaviour
         else
             tmp -= Mathf.Min(0.05f,-tmp1*0.5f/ 180.0f);
 
-        obj.transform.localScale = new Vector3(tmp, tmp, tmp);
+        ballerModel.transform.localScale = new Vector3(tmp, tmp, tmp);
     }
 
     private bool b_flagOfLoad = true;
