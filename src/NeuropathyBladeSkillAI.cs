@@ -127,10 +127,10 @@ public class NeuropathyBladeSkillAI : ShootWhileHoldingAI
         }
         this.onAnimationExecuting(currentBaller);
         float elapsed = 0f;
-        Transform transform = isleft ? currentBaller.ballInstelLTranform : currentBaller.ballInstelRTranform;
+        Transform ballSlot = isleft ? currentBaller.ballInstelLTranform : currentBaller.ballInstelRTranform;
         // Waits until the kicking foot is within 0.3 of the ball, or at most hitTime seconds,
         // before the ball is struck.
-        while (currentBaller.disBetweenTwoPoints(transform.position, tempFootball.transform.position) > 0.3f)
+        while (currentBaller.disBetweenTwoPoints(ballSlot.position, tempFootball.transform.position) > 0.3f)
         {
             if (currentBaller.stopAI || CoreGameManager.current.matchState == MatchState.Fouls || CoreGameManager.current.matchState == MatchState.Fouling || CoreGameManager.current.matchState == MatchState.TrainGameBeforeStart)
             {

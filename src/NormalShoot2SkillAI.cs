@@ -107,8 +107,8 @@ public class NormalShoot2SkillAI : ShootWhileHoldingAI
         }
         this.loadFx(currentBaller);
         float hitElapsed = 0f;
-        Transform transform = isLeft? currentBaller.ballInstelLTranform : currentBaller.ballInstelRTranform;
-        while (currentBaller.disBetweenTwoPoints(transform.position, tempFootball.transform.position) > 0.3f)
+        Transform ballSlot = isLeft? currentBaller.ballInstelLTranform : currentBaller.ballInstelRTranform;
+        while (currentBaller.disBetweenTwoPoints(ballSlot.position, tempFootball.transform.position) > 0.3f)
         {
             if (currentBaller.stopAI || CoreGameManager.current.matchState == MatchState.Fouls || CoreGameManager.current.matchState == MatchState.Fouling || CoreGameManager.current.matchState == MatchState.TrainGameBeforeStart)
             {

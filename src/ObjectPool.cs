@@ -215,11 +215,11 @@ public class ObjectPool : MonoBehaviour
 
         pool.Clear();
 
-        Transform transform = rootContent_.transform;
+        Transform rootTransform = rootContent_.transform;
 
-        for (int i = transform.childCount - 1; i >= 0; i--)
+        for (int i = rootTransform.childCount - 1; i >= 0; i--)
         {
-            DestroyImmediate(transform.GetChild(i).gameObject);
+            DestroyImmediate(rootTransform.GetChild(i).gameObject);
         }
 
     }
@@ -228,11 +228,11 @@ public class ObjectPool : MonoBehaviour
     {
         poolCurrent.Clear();
 
-        Transform transform = currentRootContent_.transform;
+        Transform currentRootTransform = currentRootContent_.transform;
 
-        for (int i = transform.childCount - 1; i >= 0; i--)
+        for (int i = currentRootTransform.childCount - 1; i >= 0; i--)
         {
-            DestroyImmediate(transform.GetChild(i).gameObject);
+            DestroyImmediate(currentRootTransform.GetChild(i).gameObject);
         }
     }
 

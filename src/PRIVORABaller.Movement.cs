@@ -472,8 +472,8 @@ public partial class PRIVORABaller : PRIVORACharacter
         base.UpdateAnimator();
         if (this.onGround)
         {
-            Transform transform = this.currentFrontFoot();
-            this.animator.SetFloat("Leg", (transform == this.rightFootTransform) ? 1f : -1f);
+            Transform frontFoot = this.currentFrontFoot();
+            this.animator.SetFloat("Leg", (frontFoot == this.rightFootTransform) ? 1f : -1f);
         }
         else
         {

@@ -23,40 +23,40 @@ public class PRIVORAFollowCameraController : PRIVORACameraBaseController
 	/// </summary>
 	public override Transform getLookTarget()
 	{
-		Transform transform;
+		Transform lookTarget;
 		if ((bool)PRIVORACoreGameManager.current.possessingBaller)
 		{
-			transform = PRIVORACoreGameManager.current.possessingBaller.transform;
+			lookTarget = PRIVORACoreGameManager.current.possessingBaller.transform;
 		}
 		else if (PRIVORACoreGameManager.current.isUseKinetic())
 		{
-			transform = PRIVORACoreGameManager.current.kFootball.transform;
+			lookTarget = PRIVORACoreGameManager.current.kFootball.transform;
 		}
 		else
 		{
-			transform = PRIVORACoreGameManager.current.football.transform;
+			lookTarget = PRIVORACoreGameManager.current.football.transform;
 		}
 		if (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.GoalKick)
 		{
-			transform = PRIVORACoreGameManager.current.lastHoldingBaller.transform;
+			lookTarget = PRIVORACoreGameManager.current.lastHoldingBaller.transform;
 		}
 		else if (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Celebrate)
 		{
-			transform = PRIVORACoreGameManager.current.lastShootBaller.transform;
+			lookTarget = PRIVORACoreGameManager.current.lastShootBaller.transform;
 		}
 		else if (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Fouling)
 		{
 			// A foul with no recorded fouler falls back to the ball.
 			if ((bool)PRIVORACoreGameManager.current.foulBaller)
 			{
-				transform = PRIVORACoreGameManager.current.foulBaller.transform;
+				lookTarget = PRIVORACoreGameManager.current.foulBaller.transform;
 			}
 			else
 			{
-				transform = PRIVORACoreGameManager.current.football.transform;
+				lookTarget = PRIVORACoreGameManager.current.football.transform;
 			}
 		}
-		return transform;
+		return lookTarget;
 	}
 
 	public override void correctCamera()

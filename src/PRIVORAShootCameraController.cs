@@ -26,12 +26,12 @@ public class PRIVORAShootCameraController : PRIVORACameraBaseController
 
 	public override void correctCamera()
 	{
-		Transform transform = PRIVORACoreGameManager.current.lastHoldingBaller.transform;
+		Transform shooter = PRIVORACoreGameManager.current.lastHoldingBaller.transform;
 		// Direction from the opposing goal centre to the shooter. The camera is placed
 		// |initLocalPos.z| units (6) further back along it, at a height of 2.
-		Vector3 normalized = (transform.position - PRIVORACoreGameManager.current.lastHoldingBaller.theOtherTeam.goalmouthCenterPoint).normalized;
-		Vector3 p = transform.position + normalized * Mathf.Abs(initLocalPos.z);
-		Vector3 p2 = new Vector3(transform.position.x, 2f, transform.position.z);
+		Vector3 normalized = (shooter.position - PRIVORACoreGameManager.current.lastHoldingBaller.theOtherTeam.goalmouthCenterPoint).normalized;
+		Vector3 p = shooter.position + normalized * Mathf.Abs(initLocalPos.z);
+		Vector3 p2 = new Vector3(shooter.position.x, 2f, shooter.position.z);
 		base.transform.position = new Vector3(p.x, 2f, p.z);
 		base.transform.LookAt(p2);
 	}

@@ -27,9 +27,9 @@ public class PRIVORAShootCameraLateralController : PRIVORAShootCameraController
 		{
 			initLocalPos = new Vector3(8f, 2f, 0f);
 		}
-		Transform transform = PRIVORACoreGameManager.current.lastHoldingBaller.transform;
-		Vector3 p = transform.transform.TransformPoint(initLocalPos);
-		Vector3 p2 = new Vector3(transform.transform.position.x, 2f, transform.transform.position.z);
+		Transform shooter = PRIVORACoreGameManager.current.lastHoldingBaller.transform;
+		Vector3 p = shooter.transform.TransformPoint(initLocalPos);
+		Vector3 p2 = new Vector3(shooter.transform.position.x, 2f, shooter.transform.position.z);
 		base.transform.position = new Vector3(p.x, 2f, p.z);
 		base.transform.LookAt(p2);
 	}

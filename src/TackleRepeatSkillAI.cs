@@ -45,7 +45,7 @@ public class TackleRepeatSkillAI : TackleSkillAI
         Transform rightFootTransform = currentBaller.rightFootTransform;
         // The effect is spawned under the right foot. It is re-parented after the side is known
         // and is only shown or hidden, never destroyed here.
-        GameObject gameObject = CoreGameManager.current.showSkillEffect(rightFootTransform, 107);
+        GameObject tackleFx = CoreGameManager.current.showSkillEffect(rightFootTransform, 107);
         string soundEffectId = currentBaller.data.skills[0].soundEffectId;
         CMM.current.playSoundEffectBackup1("Audio/skillAudio/" + soundEffectId);
         Vector3 localTarget = currentBaller.transform.InverseTransformPoint(lastDefinderLocal.transform.position);
@@ -79,17 +79,17 @@ public class TackleRepeatSkillAI : TackleSkillAI
         currentBaller.animator.Play(animationName, 0, 0.0f);
         currentBaller.animator.Update(0.0f);
         bool isLeft = localTarget.x < 0f;
-        if ((bool)gameObject)
+        if ((bool)tackleFx)
         {
             if (isLeft)
-                gameObject.transform.SetParent(leftFootTransform);
+                tackleFx.transform.SetParent(leftFootTransform);
             else
-                gameObject.transform.SetParent(rightFootTransform);
+                tackleFx.transform.SetParent(rightFootTransform);
             // Snap the effect onto the new foot's origin after re-parenting.
-            gameObject.transform.localPosition = Vector3.zero;
+            tackleFx.transform.localPosition = Vector3.zero;
         }
-        if ((bool)gameObject)
-            this.showOrHideEffect(gameObject, true);
+        if ((bool)tackleFx)
+            this.showOrHideEffect(tackleFx, true);
         this.ConsumeEnergy(lastDefinderLocal, currentBaller);
         if (slideStealSuccess)
             CoreGameManager.current.consumeExtEnergy(lastDefinderLocal);
@@ -105,8 +105,8 @@ public class TackleRepeatSkillAI : TackleSkillAI
             checkUsesScaleTimer += GM.current.deltaTime;
             yield return new WaitForEndOfFrame();
         }
-        if ((bool)gameObject)
-            this.showOrHideEffect(gameObject, false);
+        if ((bool)tackleFx)
+            this.showOrHideEffect(tackleFx, false);
         // Unlike the Shaolin skill, temp velocity and root motion are not reset before chasing the
         // ball. That is left to stopThisAi.
         if (slideStealSuccess)
