@@ -251,19 +251,19 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 			// anyway.
 			int side = buffWrapper.target / 1000;
 			int selectorGroup = buffWrapper.target % 1000 / 100;
-			int num3 = buffWrapper.target % 1000 % 100;
+			int selector = buffWrapper.target % 1000 % 100;
 			if (side == 1)
 			{
 				if (selectorGroup == 1)
 				{
-					if (num3 == 1)
+					if (selector == 1)
 					{
 						if (nextBaller != null)
 						{
 							list.Add(nextBaller);
 						}
 					}
-					else if (num3 == 2)
+					else if (selector == 2)
 					{
 						if (lastHoldingBaller != null)
 						{
@@ -273,30 +273,30 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 							list.Add(nearbyTeammates[1]);
 						}
 					}
-					else if (num3 == 3)
+					else if (selector == 3)
 					{
 						list.AddRange(currentBaller.team.ballers);
 					}
-					else if (num3 == 4)
+					else if (selector == 4)
 					{
 						list.AddRange(from a in currentBaller.team.ballers
 						where a.positionType != CardPostionMini.GK
 						select a);
 					}
-					else if (num3 == 5)
+					else if (selector == 5)
 					{
 						list.AddRange(from a in currentBaller.team.ballers
 						where a.positionType != CardPostionMini.GK && a.data.skillId1 != 1156
 						select a);
 					}
-					else if (num3 == 6)
+					else if (selector == 6)
 					{
 						if (currentBaller.team.myTeamBestDefender != null)
 						{
 							list.Add(currentBaller.team.myTeamBestDefender);
 						}
 					}
-					else if (num3 == 7)
+					else if (selector == 7)
 					{
 						list.Add(currentBaller);
 						list.AddRange(from a in currentBaller.team.ballers
@@ -306,23 +306,23 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				}
 				else if (selectorGroup == 2)
 				{
-					if (num3 == 1)
+					if (selector == 1)
 					{
 						list.Add(currentBaller.team.GKBaller);
 					}
-					else if (num3 == 2)
+					else if (selector == 2)
 					{
 						list.AddRange(from a in currentBaller.team.ballers
 						where a.positionType == CardPostionMini.B
 						select a);
 					}
-					else if (num3 == 3)
+					else if (selector == 3)
 					{
 						list.AddRange(from a in currentBaller.team.ballers
 						where a.positionType == CardPostionMini.M
 						select a);
 					}
-					else if (num3 == 4)
+					else if (selector == 4)
 					{
 						list.AddRange(from a in currentBaller.team.ballers
 						where a.positionType == CardPostionMini.ST
@@ -335,19 +335,19 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				}
 				else if (selectorGroup == 3)
 				{
-					if (num3 < 1 || num3 > 12)
+					if (selector < 1 || selector > 12)
 					{
 						Debug.LogError(string.Format("CoreGameManager::getBuffBallers: buff({0}) in SkillData({1})'s value error!", buffWrapper.buff.id, cardSkill.id));
 					}
 					list.AddRange(from a in currentBaller.team.ballers
-					where (int)a.data.footballerPosition1 == num3
+					where (int)a.data.footballerPosition1 == selector
 					select a);
 				}
 				else if (selectorGroup == 4)
 				{
 					// The radius digits are squared before the call, so code 1405 passes 25 as the
 					// upper bound.
-					List<Baller> teammatesInRadius = currentBaller.team.findNearbyBallers(currentBaller.transform.position, 0f, num3 * num3);
+					List<Baller> teammatesInRadius = currentBaller.team.findNearbyBallers(currentBaller.transform.position, 0f, selector * selector);
 					list.AddRange(teammatesInRadius);
 				}
 			}
@@ -355,7 +355,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 			{
 				if (selectorGroup == 1)
 				{
-					if (num3 == 1)
+					if (selector == 1)
 					{
 						if (this.possessingBaller != null && this.possessingBaller.team == currentBaller.theOtherTeam)
 						{
@@ -376,7 +376,7 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 							}
 						}
 					}
-					else if (num3 == 2)
+					else if (selector == 2)
 					{
 						if (lastHoldingBaller != null)
 						{
@@ -384,23 +384,23 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 							list.Add(nearbyOpponents[1]);
 						}
 					}
-					else if (num3 == 3)
+					else if (selector == 3)
 					{
 						list.AddRange(currentBaller.theOtherTeam.ballers);
 					}
-					else if (num3 == 4)
+					else if (selector == 4)
 					{
 						list.AddRange(from a in currentBaller.theOtherTeam.ballers
 						where a.positionType != CardPostionMini.GK
 						select a);
 					}
-					else if (num3 == 5)
+					else if (selector == 5)
 					{
 						list.AddRange(from a in currentBaller.theOtherTeam.ballers
 						where a.positionType != CardPostionMini.GK && a.data.skillId1 != 1156
 						select a);
 					}
-					else if (num3 == 6)
+					else if (selector == 6)
 					{
 						if (currentBaller.theOtherTeam.myTeamBestDefender != null)
 						{
@@ -410,23 +410,23 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				}
 				else if (selectorGroup == 2)
 				{
-					if (num3 == 1)
+					if (selector == 1)
 					{
 						list.Add(currentBaller.theOtherTeam.GKBaller);
 					}
-					else if (num3 == 2)
+					else if (selector == 2)
 					{
 						list.AddRange(from a in currentBaller.theOtherTeam.ballers
 						where a.positionType == CardPostionMini.B
 						select a);
 					}
-					else if (num3 == 3)
+					else if (selector == 3)
 					{
 						list.AddRange(from a in currentBaller.theOtherTeam.ballers
 						where a.positionType == CardPostionMini.M
 						select a);
 					}
-					else if (num3 == 4)
+					else if (selector == 4)
 					{
 						list.AddRange(from a in currentBaller.theOtherTeam.ballers
 						where a.positionType == CardPostionMini.ST
@@ -439,17 +439,17 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 				}
 				else if (selectorGroup == 3)
 				{
-					if (num3 < 1 || num3 > 12)
+					if (selector < 1 || selector > 12)
 					{
 						Debug.LogError(string.Format("CoreGameManager::getBuffBallers: buff({0}) in SkillData({1})'s value error!", buffWrapper.buff.id, cardSkill.id));
 					}
 					list.AddRange(from a in currentBaller.theOtherTeam.ballers
-					where (int)a.data.footballerPosition1 == num3
+					where (int)a.data.footballerPosition1 == selector
 					select a);
 				}
 				else if (selectorGroup == 4)
 				{
-					List<Baller> opponentsInRadius = currentBaller.theOtherTeam.findNearbyBallers(currentBaller.transform.position, 0f, num3 * num3);
+					List<Baller> opponentsInRadius = currentBaller.theOtherTeam.findNearbyBallers(currentBaller.transform.position, 0f, selector * selector);
 					list.AddRange(opponentsInRadius);
 				}
 			}
@@ -473,17 +473,17 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 		return list.ToArray();
 	}
 	
-    public void AddGameObject(string key, GameObject obj)
+    public void AddGameObject(string key, GameObject pooledObject)
     {
         if (this.gameObjectPool.ContainsKey(key))
         {
-            this.gameObjectPool[key].Add(obj);
+            this.gameObjectPool[key].Add(pooledObject);
         }
         else
         {
             this.gameObjectPool[key] = new ArrayList
             {
-                obj
+                pooledObject
             };
         }
     }
@@ -516,12 +516,12 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
         }
     }
 
-    public GameObject showSkillEffect(Transform transform, int fxId)
+    public GameObject showSkillEffect(Transform parent, int fxId)
 	{
 		GameObject prefab = ZalsaRexManager.loadAsset<GameObject>("Prefabs/Skill_Effect/NewSkill/Active_Skill/" + fxId);
 		// The pool key must match Unity's instantiated name, "<fxId>(Clone)", so popped objects
 		// are matched to their prefab.
-		GameObject effect = GM.current.objectPool.pop(fxId + "(Clone)", prefab, transform);
+		GameObject effect = GM.current.objectPool.pop(fxId + "(Clone)", prefab, parent);
 		CCFXAutoTime autoTime = effect.transform.GetAnyComponent<CCFXAutoTime>();
 		if (autoTime != null)
 		{
@@ -533,14 +533,14 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 		return effect;
 	}
 
-	public void removeSkillEffect(Transform transform)
+	public void removeSkillEffect(Transform parent)
 	{
 		string tag = "Buff_Skill_Tag";
-		for (int i = 0; i < transform.childCount; i++)
+		for (int i = 0; i < parent.childCount; i++)
 		{
-			if (i < transform.childCount)
+			if (i < parent.childCount)
 			{
-				Transform child = transform.GetChild(i);
+				Transform child = parent.GetChild(i);
 				if (child != null && child.CompareTag(tag))
 				{
 					child.gameObject.SetActive(false);

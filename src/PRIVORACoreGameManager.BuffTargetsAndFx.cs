@@ -272,15 +272,15 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
     /// <summary>
     /// Objects are grouped by key. The first object under a key creates that key's list.
     /// </summary>
-    public void AddGameObject(string key, GameObject obj)
+    public void AddGameObject(string key, GameObject pooledObject)
     {
         if (gameObjectPool.ContainsKey(key))
         {
-            this.gameObjectPool[key].Add(obj);
+            this.gameObjectPool[key].Add(pooledObject);
         }
         else
         {
-            gameObjectPool[key] = new ArrayList { obj };
+            gameObjectPool[key] = new ArrayList { pooledObject };
         }
     }
 
@@ -309,13 +309,13 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         }
     }
 
-    public GameObject showSkillEffect(Transform transform, int fxId)
+    public GameObject showSkillEffect(Transform parent, int fxId)
     {
         var sfxRoot = "Prefabs/PRIVORACoreGame/PRIVORASkillEffect/PRIVORASkill/" + fxId;
         // Each call creates a new instance from the prefab path built from fxId. Passing false to
         // SetParent keeps the prefab's local position, rotation and scale under the new parent.
         GameObject skillFx = GameObject.Instantiate(PRIVORAGameManager.loadAsset<GameObject>(sfxRoot));
-        skillFx.transform.SetParent(transform, false);
+        skillFx.transform.SetParent(parent, false);
         DFCFXAutoTime fxAutotime = skillFx.transform.PRIVORAGetAnyComponent<DFCFXAutoTime>();
         if (fxAutotime != null)
         {
@@ -325,14 +325,14 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
         }
         return skillFx;
     }
-    public void removeSkillEffect(Transform transform)
+    public void removeSkillEffect(Transform parent)
     {
         var buffSkillTag = "Buff_Skill_Tag";
-        for (int i = 0, max = transform.childCount; i < max; i++)
+        for (int i = 0, max = parent.childCount; i < max; i++)
         {
-            if (i < transform.childCount)
+            if (i < parent.childCount)
             {
-                var child = transform.GetChild(i);
+                var child = parent.GetChild(i);
                 if (child != null && child.CompareTag(buffSkillTag))
                 {
                     child.gameObject.SetActive(false);
