@@ -124,20 +124,20 @@ public class PlacementBallersBoard : CCMaskBehaviour
 		// Every slot's index must be a valid position in cardStartingIds. The card shown is the
 		// one whose id matches that starter.
 		int penaltyKickCardId = cardStartingIds[penaltyKickIndex];
-		Card val = cards.FirstOrDefault(a => a.id == penaltyKickCardId);
-		setPenaltyKickText(val);
+		Card penaltyKickTaker = cards.FirstOrDefault(a => a.id == penaltyKickCardId);
+		setPenaltyKickText(penaltyKickTaker);
 		int freeKickCardId = cardStartingIds[freeKickIndex];
-		Card val2 = cards.FirstOrDefault(a => a.id == freeKickCardId);
-		setFreeKickText(val2);
+		Card freeKickTaker = cards.FirstOrDefault(a => a.id == freeKickCardId);
+		setFreeKickText(freeKickTaker);
 		int rightCornerKickCardId = cardStartingIds[rightCornerKickIndex];
-		Card val3 = cards.FirstOrDefault(a => a.id == rightCornerKickCardId);
-		setRightCornerKickText(val3);
+		Card rightCornerKickTaker = cards.FirstOrDefault(a => a.id == rightCornerKickCardId);
+		setRightCornerKickText(rightCornerKickTaker);
 		int rightLineThrowCardId = cardStartingIds[rightLineThrowIndex];
-		Card val4 = cards.FirstOrDefault(a => a.id == rightLineThrowCardId);
-		setRightLineThrowText(val4);
+		Card rightLineThrowTaker = cards.FirstOrDefault(a => a.id == rightLineThrowCardId);
+		setRightLineThrowText(rightLineThrowTaker);
 		int leftLineThrowCardId = cardStartingIds[leftLineThrowIndex];
-		Card val5 = cards.FirstOrDefault(a => a.id == leftLineThrowCardId);
-		setLeftLineThrowText(val5);
+		Card leftLineThrowTaker = cards.FirstOrDefault(a => a.id == leftLineThrowCardId);
+		setLeftLineThrowText(leftLineThrowTaker);
 	}
 
     /// <summary>
@@ -206,8 +206,8 @@ public class PlacementBallersBoard : CCMaskBehaviour
 		}
 		else
 		{
-			CaptainSkill val = CCEntityFactory.create<CaptainSkill>(captain.captainSkill);
-			captainText_.text = val.memo;
+			CaptainSkill captainSkill = CCEntityFactory.create<CaptainSkill>(captain.captainSkill);
+			captainText_.text = captainSkill.memo;
 		}
 		captiainRoleCardItem_.loadData(captain);
 	}
@@ -225,16 +225,16 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			penaltyKickIndex = cardStartingIds.Length - 1;
 		}
 		int penaltyKickCardId = cardStartingIds[penaltyKickIndex];
-		Card val = cards.FirstOrDefault(a => a.id == penaltyKickCardId);
+		Card penaltyKickTaker = cards.FirstOrDefault(a => a.id == penaltyKickCardId);
 		// A starter whose first position is GK is skipped by stepping again in the same direction.
 		// The search repeats until it lands on a non-keeper.
-		if (val.footballerPosition1 == CardPostion.GK)
+		if (penaltyKickTaker.footballerPosition1 == CardPostion.GK)
 		{
 			penaltyKickGoLeft();
 		}
 		else
 		{
-			setPenaltyKickText(val);
+			setPenaltyKickText(penaltyKickTaker);
 		}
 	}
 
@@ -247,14 +247,14 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			penaltyKickIndex = 0;
 		}
 		int penaltyKickCardId = cardStartingIds[penaltyKickIndex];
-		Card val = cards.FirstOrDefault(a => a.id == penaltyKickCardId);
-		if (val.footballerPosition1 == CardPostion.GK)
+		Card penaltyKickTaker = cards.FirstOrDefault(a => a.id == penaltyKickCardId);
+		if (penaltyKickTaker.footballerPosition1 == CardPostion.GK)
 		{
 			penaltyKickGoRight();
 		}
 		else
 		{
-			setPenaltyKickText(val);
+			setPenaltyKickText(penaltyKickTaker);
 		}
 	}
 
@@ -268,11 +268,11 @@ public class PlacementBallersBoard : CCMaskBehaviour
 		DataToGrade[] strengthBands = (from a in dataToGrades
 		where a.type == dataType.shootStrength
 		select a).ToArray();
-		foreach (DataToGrade val in strengthBands)
+		foreach (DataToGrade band in strengthBands)
 		{
-			if (attributeSum > val.minValue && attributeSum <= val.maxValue)
+			if (attributeSum > band.minValue && attributeSum <= band.maxValue)
 			{
-				penaltyKickStrengthText_.text = $"{val.memo}";
+				penaltyKickStrengthText_.text = $"{band.memo}";
 			}
 		}
 		// The shoot figure is shown as the raw attribute sum, with no grading.
@@ -293,14 +293,14 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			freeKickIndex = cardStartingIds.Length - 1;
 		}
 		int freeKickCardId = cardStartingIds[freeKickIndex];
-		Card val = cards.FirstOrDefault(a => a.id == freeKickCardId);
-		if (val.footballerPosition1 == CardPostion.GK)
+		Card freeKickTaker = cards.FirstOrDefault(a => a.id == freeKickCardId);
+		if (freeKickTaker.footballerPosition1 == CardPostion.GK)
 		{
 			freeKickGoLeft();
 		}
 		else
 		{
-			setFreeKickText(val);
+			setFreeKickText(freeKickTaker);
 		}
 	}
 
@@ -313,27 +313,27 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			freeKickIndex = 0;
 		}
 		int freeKickCardId = cardStartingIds[freeKickIndex];
-		Card val = cards.FirstOrDefault(a => a.id == freeKickCardId);
-		if (val.footballerPosition1 == CardPostion.GK)
+		Card freeKickTaker = cards.FirstOrDefault(a => a.id == freeKickCardId);
+		if (freeKickTaker.footballerPosition1 == CardPostion.GK)
 		{
 			freeKickGoRight();
 		}
 		else
 		{
-			setFreeKickText(val);
+			setFreeKickText(freeKickTaker);
 		}
 	}
 
     private void setFreeKickText(Card card)
 	{
-		CardSkill val = CCEntityFactory.create<CardSkill>(card.skillId1);
+		CardSkill skill = CCEntityFactory.create<CardSkill>(card.skillId1);
 		// A first skill of type 6 replaces the pass and strength figures with the skill's name.
-		if (val.skillType == 6)
+		if (skill.skillType == 6)
 		{
 			freeKickPassText_.gameObject.SetActive(false);
 			freeKickStrengthText_.gameObject.SetActive(false);
 			freeKickSkillText_.gameObject.SetActive(true);
-			freeKickSkillText_.text = val.name;
+			freeKickSkillText_.text = skill.name;
 		}
 		else
 		{
@@ -347,11 +347,11 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			DataToGrade[] strengthBands = (from a in dataToGrades
 			where a.type == dataType.shootStrength
 			select a).ToArray();
-			foreach (DataToGrade val2 in strengthBands)
+			foreach (DataToGrade band in strengthBands)
 			{
-				if (attributeSum > val2.minValue && attributeSum <= val2.maxValue)
+				if (attributeSum > band.minValue && attributeSum <= band.maxValue)
 				{
-					freeKickStrengthText_.text = $"{val2.memo}";
+					freeKickStrengthText_.text = $"{band.memo}";
 				}
 			}
 		}
@@ -371,14 +371,14 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			rightCornerKickIndex = cardStartingIds.Length - 1;
 		}
 		int rightCornerKickCardId = cardStartingIds[rightCornerKickIndex];
-		Card val = cards.FirstOrDefault(a => a.id == rightCornerKickCardId);
-		if (val.footballerPosition1 == CardPostion.GK)
+		Card rightCornerKickTaker = cards.FirstOrDefault(a => a.id == rightCornerKickCardId);
+		if (rightCornerKickTaker.footballerPosition1 == CardPostion.GK)
 		{
 			rightCornerKickGoLeft();
 		}
 		else
 		{
-			setRightCornerKickText(val);
+			setRightCornerKickText(rightCornerKickTaker);
 		}
 	}
 
@@ -391,14 +391,14 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			rightCornerKickIndex = 0;
 		}
 		int rightCornerKickCardId = cardStartingIds[rightCornerKickIndex];
-		Card val = cards.FirstOrDefault(a => a.id == rightCornerKickCardId);
-		if (val.footballerPosition1 == CardPostion.GK)
+		Card rightCornerKickTaker = cards.FirstOrDefault(a => a.id == rightCornerKickCardId);
+		if (rightCornerKickTaker.footballerPosition1 == CardPostion.GK)
 		{
 			rightCornerKickGoRight();
 		}
 		else
 		{
-			setRightCornerKickText(val);
+			setRightCornerKickText(rightCornerKickTaker);
 		}
 	}
 
@@ -411,11 +411,11 @@ public class PlacementBallersBoard : CCMaskBehaviour
 		DataToGrade[] strengthBands = (from a in dataToGrades
 		where a.type == dataType.shootStrength
 		select a).ToArray();
-		foreach (DataToGrade val in strengthBands)
+		foreach (DataToGrade band in strengthBands)
 		{
-			if (attributeSum > val.minValue && attributeSum <= val.maxValue)
+			if (attributeSum > band.minValue && attributeSum <= band.maxValue)
 			{
-				CornerKickStrengthText_.text = $"{val.memo}";
+				CornerKickStrengthText_.text = $"{band.memo}";
 			}
 		}
 		CornerRoleCardItem_.loadData(card);
@@ -439,14 +439,14 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			rightLineThrowIndex = 0;
 		}
 		int rightLineThrowCardId = cardStartingIds[rightLineThrowIndex];
-		Card val = cards.FirstOrDefault(a => a.id == rightLineThrowCardId);
-		if (val.footballerPosition1 == CardPostion.GK)
+		Card rightLineThrowTaker = cards.FirstOrDefault(a => a.id == rightLineThrowCardId);
+		if (rightLineThrowTaker.footballerPosition1 == CardPostion.GK)
 		{
 			rightThrowButton_click();
 		}
 		else
 		{
-			setRightLineThrowText(val);
+			setRightLineThrowText(rightLineThrowTaker);
 		}
 	}
 
@@ -464,28 +464,28 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			leftLineThrowIndex = 0;
 		}
 		int leftLineThrowCardId = cardStartingIds[leftLineThrowIndex];
-		Card val = cards.FirstOrDefault(a => a.id == leftLineThrowCardId);
-		if (val.footballerPosition1 == CardPostion.GK)
+		Card leftLineThrowTaker = cards.FirstOrDefault(a => a.id == leftLineThrowCardId);
+		if (leftLineThrowTaker.footballerPosition1 == CardPostion.GK)
 		{
 			leftThrowButton_click();
 		}
 		else
 		{
-			setLeftLineThrowText(val);
+			setLeftLineThrowText(leftLineThrowTaker);
 		}
 	}
 
     private void setRightLineThrowText(Card card)
 	{
-		CardSkill val = CCEntityFactory.create<CardSkill>(card.skillId1);
+		CardSkill skill = CCEntityFactory.create<CardSkill>(card.skillId1);
 		// A first skill of type 9 replaces the pass and strength figures with the skill's name.
 		// The left-throw panel uses the same rule.
-		if (val.skillType == 9)
+		if (skill.skillType == 9)
 		{
 			rightLineBallPassText_.gameObject.SetActive(false);
 			rightLineBallStrengthText_.gameObject.SetActive(false);
 			rightLineBallSkillText_.gameObject.SetActive(true);
-			rightLineBallSkillText_.text = val.name;
+			rightLineBallSkillText_.text = skill.name;
 		}
 		else
 		{
@@ -497,11 +497,11 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			DataToGrade[] strengthBands = (from a in dataToGrades
 			where a.type == dataType.shootStrength
 			select a).ToArray();
-			foreach (DataToGrade val2 in strengthBands)
+			foreach (DataToGrade band in strengthBands)
 			{
-				if (attributeSum > val2.minValue && attributeSum <= val2.maxValue)
+				if (attributeSum > band.minValue && attributeSum <= band.maxValue)
 				{
-					rightLineBallStrengthText_.text = $"{val2.memo}";
+					rightLineBallStrengthText_.text = $"{band.memo}";
 				}
 			}
 		}
@@ -510,13 +510,13 @@ public class PlacementBallersBoard : CCMaskBehaviour
 
     private void setLeftLineThrowText(Card card)
 	{
-		CardSkill val = CCEntityFactory.create<CardSkill>(card.skillId1);
-		if (val.skillType == 9)
+		CardSkill skill = CCEntityFactory.create<CardSkill>(card.skillId1);
+		if (skill.skillType == 9)
 		{
 			leftLineBallPassText_.gameObject.SetActive(false);
 			leftLineBallStrengthText_.gameObject.SetActive(false);
 			leftLineBallSkillText_.gameObject.SetActive(true);
-			leftLineBallSkillText_.text = val.name;
+			leftLineBallSkillText_.text = skill.name;
 		}
 		else
 		{
@@ -528,11 +528,11 @@ public class PlacementBallersBoard : CCMaskBehaviour
 			DataToGrade[] strengthBands = (from a in dataToGrades
 			where a.type == dataType.shootStrength
 			select a).ToArray();
-			foreach (DataToGrade val2 in strengthBands)
+			foreach (DataToGrade band in strengthBands)
 			{
-				if (attributeSum > val2.minValue && attributeSum <= val2.maxValue)
+				if (attributeSum > band.minValue && attributeSum <= band.maxValue)
 				{
-					leftLineBallStrengthText_.text = $"{val2.memo}";
+					leftLineBallStrengthText_.text = $"{band.memo}";
 				}
 			}
 		}
