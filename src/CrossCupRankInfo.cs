@@ -209,30 +209,30 @@ public class CrossCupRankInfo : CCMaskBehaviour {
     /// <summary>
     /// Maps 0 to 5 to E, D, C, B, A, S; any other value falls back to "E".
     /// </summary>
-    string leagueLevel(int num)//联盟等级
+    string leagueLevel(int levelIndex)//联盟等级
     {
         string str = "E";
-        if (num == 0)
+        if (levelIndex == 0)
         {
             str = "E";
         }
-        if (num == 1)
+        if (levelIndex == 1)
         {
             str = "D";
         }
-        if (num == 2)
+        if (levelIndex == 2)
         {
             str = "C";
         }
-        if (num == 3)
+        if (levelIndex == 3)
         {
             str = "B";
         }
-        if (num == 4)
+        if (levelIndex == 4)
         {
             str = "A";
         }
-        if (num == 5)
+        if (levelIndex == 5)
         {
             str = "S";
         }

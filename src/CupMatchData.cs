@@ -15,11 +15,11 @@ public class CupMatchData
 }
 public static class CupMatchRound//杯赛对阵轮次列表
 {
-    public static string GetCupMatchRound(int total, int num)
+    public static string GetCupMatchRound(int total, int round)
     {
-        // total picks the row and num the round column; both must be 0–4. An empty string marks a
+        // total picks the row and round the column; both must be 0–4. An empty string marks a
         // round that row's bracket never plays.
-        return cupMatchRound[total, num];
+        return cupMatchRound[total, round];
     }
     static string[,] cupMatchRound = {
     {"第一轮", "第二轮", "第三轮", "半决赛", "决赛"}, 

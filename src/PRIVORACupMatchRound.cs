@@ -18,14 +18,14 @@ public static class PRIVORACupMatchRound
                  }
             ;
 
-    public static string GetCupMatchRound(int total, int num)
+    public static string GetCupMatchRound(int total, int round)
     {
         //輸入竟然會有負值, 因為 0 - 1 , 乾脆都調整成同一種方式
-        if (total > 5 || total < 0 || num > 5 || num < 0)
+        if (total > 5 || total < 0 || round > 5 || round < 0)
         {
             return DFCI.MatchCodelocalize("比赛轮次错误");
         }
-        return DFCI.MatchCodelocalize(cupMatchRound[total, num]);
+        return DFCI.MatchCodelocalize(cupMatchRound[total, round]);
 
     }
 }

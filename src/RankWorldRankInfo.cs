@@ -160,30 +160,30 @@ public class RankWorldRankInfo : CCMaskBehaviour
 	/// <summary>
 	/// Maps 0 to 5 onto E, D, C, B, A, S. Any other value, negative included, yields "E".
 	/// </summary>
-	private string leagueLevel(int num)
+	private string leagueLevel(int levelIndex)
 	{
 		string result = "E";
-		if (num == 0)
+		if (levelIndex == 0)
 		{
 			result = "E";
 		}
-		if (num == 1)
+		if (levelIndex == 1)
 		{
 			result = "D";
 		}
-		if (num == 2)
+		if (levelIndex == 2)
 		{
 			result = "C";
 		}
-		if (num == 3)
+		if (levelIndex == 3)
 		{
 			result = "B";
 		}
-		if (num == 4)
+		if (levelIndex == 4)
 		{
 			result = "A";
 		}
-		if (num == 5)
+		if (levelIndex == 5)
 		{
 			result = "S";
 		}
