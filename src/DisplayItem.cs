@@ -183,9 +183,9 @@ public class DisplayItem : CCMaskBehaviour {
     }
 
     //0/number用 不改字数
-    public void ChangeTxt(int num)
+    public void ChangeTxt(int count)
     {
-        this.count_.text = num + "/" + itemGroupItem_.number; 
+        this.count_.text = count + "/" + itemGroupItem_.number; 
     }
 
     //不改字数

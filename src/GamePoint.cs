@@ -216,13 +216,13 @@ public class GamePoint : MonoBehaviour
 		}
 	}
 
-	public IEnumerator floatingTextAnimation(int num, string operators = "-", float waitTime = 0.5f)
+	public IEnumerator floatingTextAnimation(int amount, string operators = "-", float waitTime = 0.5f)
 	{
 		if (rootTrans_ == null)
 		{
 			rootTrans_ = transform.GetComponent<RectTransform>();
 		}
-		string changeText = operators + num.ToString();
+		string changeText = operators + amount.ToString();
 		// One NumberFlyFX is created lazily and reused for every popup.
 		if (numberFX_ == null)
 		{

@@ -49,7 +49,7 @@ public class InputBase : MonoBehaviour
         }
     }
 
-    protected virtual void doSomething(QualitySetData qualitySetData, float num)
+    protected virtual void doSomething(QualitySetData qualitySetData, float value)
     {
     }
 

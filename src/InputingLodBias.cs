@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class InputingLodBias : InputBase
 {
-    protected override void doSomething(QualitySetData qualitySetData, float num)
+    protected override void doSomething(QualitySetData qualitySetData, float value)
     {
-        qualitySetData.lodBias = num;
-        QualitySettings.lodBias = num;
+        qualitySetData.lodBias = value;
+        QualitySettings.lodBias = value;
     }
 }

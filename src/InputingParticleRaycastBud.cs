@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class InputingParticleRaycastBud : InputBase
 {
-    protected override void doSomething(QualitySetData qualitySetData, float num)
+    protected override void doSomething(QualitySetData qualitySetData, float value)
     {
-        var uintNum = (int)num;
+        var uintNum = (int)value;
         qualitySetData.particleRaycastBudget = uintNum;
         QualitySettings.particleRaycastBudget = uintNum;
     }

@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class InputingPixelLight : InputBase
 {
-    protected override void doSomething(QualitySetData qualitySetData, float num)
+    protected override void doSomething(QualitySetData qualitySetData, float value)
     {
-        qualitySetData.timeScale = num;
-        Time.timeScale = num;//改时间比例
+        qualitySetData.timeScale = value;
+        Time.timeScale = value;//改时间比例
     }
 }

@@ -53,9 +53,9 @@ public class NoBgRewardItem : MonoBehaviour
 			this.canClick_ = canClick;
 		}
 
-		public void ShowSpecialNum(string num)
+		public void ShowSpecialNum(string number)
 		{
-			this.numberText_.text = num;
+			this.numberText_.text = number;
 		}
 
 		public void changeNumScale(Vector3 scale)

@@ -140,11 +140,11 @@ public class PKMatchRankBorad : MonoBehaviour
     /// Maps a deposit amount to its toggle index. An amount not in ballnums falls back to index 0,
     /// i.e. 20 coins.
     /// </summary>
-    int Gettooglestnum(int num)
+    int Gettooglestnum(int amount)
     {
         for (int i = 0; i < 5; i++)
         {
-            if (ballnums[i] == num)
+            if (ballnums[i] == amount)
                 return i;
         }
         return 0;

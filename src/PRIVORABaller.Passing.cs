@@ -643,9 +643,9 @@ public partial class PRIVORABaller : PRIVORACharacter
     /// 是否在某个值范围内
     /// </summary>
     /// <returns></returns>
-    private bool inRange(float num, float mMin, float mMax)
+    private bool inRange(float value, float mMin, float mMax)
     {
-        if (num >= mMin && num <= mMax)
+        if (value >= mMin && value <= mMax)
         {
             return true;
         }

@@ -210,13 +210,13 @@ public class PRIVORAGamePoint : MonoBehaviour
     /// The fly-number effect is created once and reused; it is re-placed 40 units above the counter
     /// and restarted on each call.
     /// </summary>
-    public IEnumerator floatingTextAnimation(int num, string operators = "-", float waitTime = 0.5f)
+    public IEnumerator floatingTextAnimation(int amount, string operators = "-", float waitTime = 0.5f)
     {
         if (this.rootTrans_ == null)
         {
             this.rootTrans_ = this.transform.GetComponent<RectTransform>();
         }
-        var text = operators + num;
+        var text = operators + amount;
         if (this.numberFX_ == null)
         {
             this.numberFX_ = CMM.current.ui.show<PRIVORANumberFlyFX>(

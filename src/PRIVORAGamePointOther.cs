@@ -192,12 +192,12 @@ public class PRIVORAGamePointOther : MonoBehaviour {
 	/// <summary>
 	/// The coroutine only yields once, so stopping it early never cuts the fly animation short.
 	/// </summary>
-	public IEnumerator floatingTextAnimation(int num,string operators="-",float waitTime=0.5f){
+	public IEnumerator floatingTextAnimation(int amount,string operators="-",float waitTime=0.5f){
 		if (this.rootTrans_ == null) {
 			this.rootTrans_ = transform.GetComponent<RectTransform>();
 		}
 		
-		string str = operators + num.ToString();
+		string str = operators + amount.ToString();
 		
 		// The number effect is created once and reused afterwards.
 		if (this.numberFX_ == null) {

@@ -30,10 +30,10 @@ public class PRIVORAGuildTaskTopItem : MonoBehaviour
 	/// <summary>
 	/// Must be called before a click, since the tip uses the stored type and id.
 	/// </summary>
-	public void LoadData(PRIVORAClassType classType, int itemId, int num)
+	public void LoadData(PRIVORAClassType classType, int itemId, int count)
 	{
 		classType_ = classType;
 		itemId_ = itemId;
-		num_.text = num.ToString();
+		num_.text = count.ToString();
 	}
 }

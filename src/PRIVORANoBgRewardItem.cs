@@ -52,9 +52,9 @@ public class PRIVORANoBgRewardItem : MonoBehaviour
     {
         this.canClick_ = canClick;
     }
-    public void ShowSpecialNum(string num)
+    public void ShowSpecialNum(string number)
     {
-        this.numberText_.text = num;
+        this.numberText_.text = number;
     }
     public void changeNumScale(Vector3 scale)
     {

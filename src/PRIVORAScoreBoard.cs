@@ -249,13 +249,13 @@ public class PRIVORAScoreBoard : MonoBehaviour
 
 
     /// <summary>
-    /// Adds the background seconds to a running total and grants num/3 + 1 seconds of 5x catch-up;
+    /// Adds the background seconds to a running total and grants elapsedSeconds/3 + 1 seconds of 5x catch-up;
     /// e.g. 30 s away gives 11 s of speedup.
     /// </summary>
-    private void Daojishi_HT(int num)
+    private void Daojishi_HT(int elapsedSeconds)
     {
-        gameHTAlltime = gameHTAlltime + num;
-        speedupTime = speedupTime + (float)num/3 +1.0f;
+        gameHTAlltime = gameHTAlltime + elapsedSeconds;
+        speedupTime = speedupTime + (float)elapsedSeconds/3 +1.0f;
         // The exit threshold is random in 30..39 seconds, because the int Range excludes its upper
         // bound.
         int t = UnityEngine.Random.Range(30, 40);

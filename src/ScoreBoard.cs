@@ -212,9 +212,9 @@ public class ScoreBoard : MonoBehaviour {
             }
 	    }
     }
-    private void Daojishi_HT(int num)
+    private void Daojishi_HT(int elapsedSeconds)
     {
-        timecount_ -= num;
+        timecount_ -= elapsedSeconds;
         timeCountdown_.text = CCMath.TimeSecondToMMSS(timecount_);
         // Moves countdow back so that the wall-clock formula in Update gives the reduced
         // timecount_. For example, with 300 seconds left, countdow becomes now − 120.
