@@ -135,7 +135,7 @@ public class PRIVORASecondHalfEnd : MonoBehaviour
     /// <summary>
     /// Same effect and sound as loadData, but without the delayed board text.
     /// </summary>
-    public void topSpeedLoadData(int scoreNumber, PRIVORAMatchType matchType, int flag)
+    public void topSpeedLoadData(int scoreNumber, PRIVORAMatchType matchType, int resultState)
     {
         matchType_ = matchType;
         if (scoreNumber > 0)

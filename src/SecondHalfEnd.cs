@@ -85,7 +85,7 @@ public class SecondHalfEnd : MonoBehaviour {
     }
 
 	
-    public void topSpeedLoadData(int scoreNumber, MatchType matchType, int flag) {
+    public void topSpeedLoadData(int scoreNumber, MatchType matchType, int resultState) {
         matchType_ = matchType;
         if (scoreNumber > 0) {
             resultFx_[0].gameObject.SetActive(true);
@@ -97,15 +97,15 @@ public class SecondHalfEnd : MonoBehaviour {
             resultFx_[2].gameObject.SetActive(true);
             CMM.current.playSoundEffectBackup1("Audio/gameOverLose");
         }
-        StartCoroutine(topSpeedLoadText(scoreNumber,flag));
+        StartCoroutine(topSpeedLoadText(scoreNumber,resultState));
     }
 
-    private IEnumerator topSpeedLoadText(int scoreNumber, int flag) {
+    private IEnumerator topSpeedLoadText(int scoreNumber, int resultState) {
         yield return new WaitForSeconds(1f);
         board_.SetActive(true);
-        // When flag is 1, any Topspeed win uses group 9. Otherwise groups 8 to 5 follow the same
+        // When resultState is 1, any Topspeed win uses group 9. Otherwise groups 8 to 5 follow the same
         // order as loadText.
-        if(scoreNumber > 0 && flag ==1)
+        if(scoreNumber > 0 && resultState ==1)
         {
             exeGameResult(9);
         }

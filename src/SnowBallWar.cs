@@ -295,9 +295,9 @@ public class SnowBallWar : CCMaskBehaviour
     }
 
     /// <summary>
-    ///obj 正确的 missobj miss的, index_ ID值 speed 速度 delayTime 延时
+    ///prizeSlot 正确的 missobj miss的, index_ ID值 speed 速度 delayTime 延时
     /// </summary>
-    public void exeAnimator(GameObject obj,GameObject missobj, int index_, float speed, float delayTime,int actionIndex)
+    public void exeAnimator(GameObject prizeSlot,GameObject missobj, int index_, float speed, float delayTime,int actionIndex)
     {
         var openObj = CMM.current.ui.show<SnowBallWarConfirmBoard>();
         // The confirm board gets the normal cost item, the crit price and the free and total try
@@ -314,7 +314,7 @@ public class SnowBallWar : CCMaskBehaviour
                 return;
             }
             CMM.current.playSoundEffectBackup5("Audio/SnowBall/touqiu2");
-            StartCoroutine(IEShoot(obj, missobj, index_, speed, delayTime, false,actionIndex));
+            StartCoroutine(IEShoot(prizeSlot, missobj, index_, speed, delayTime, false,actionIndex));
         };
         openObj.OnCritConfirm = delegate ()
         {
@@ -327,10 +327,10 @@ public class SnowBallWar : CCMaskBehaviour
                 return;
             }
             CMM.current.playSoundEffectBackup5("Audio/SnowBall/baoji");
-            StartCoroutine(IEShoot(obj, missobj, index_, speed, delayTime, true, actionIndex));
+            StartCoroutine(IEShoot(prizeSlot, missobj, index_, speed, delayTime, true, actionIndex));
         };
     }
-    IEnumerator IEShoot(GameObject obj, GameObject missobj, int index_, float speed, float delayTime,bool isCarit,int actionIndex)
+    IEnumerator IEShoot(GameObject prizeSlot, GameObject missobj, int index_, float speed, float delayTime,bool isCarit,int actionIndex)
     {
         setMask(true);
         // Clears the peek marker so the reload after this throw does not replay the reveal.
@@ -362,7 +362,7 @@ public class SnowBallWar : CCMaskBehaviour
         if (wrapper.isSuccess == 1)
         {
              actionIndex = Random.Range(1, 7);
-            parabola_.shoot(obj, speed, 0, 35f);
+            parabola_.shoot(prizeSlot, speed, 0, 35f);
         }
         else
         {
@@ -377,25 +377,25 @@ public class SnowBallWar : CCMaskBehaviour
         babydress.SetInteger("action", 0);
         if (wrapper.isSuccess == 1)
         {
-            // Animator values are 1-based (val + 1) because 0 means idle; the text arrays and the
+            // Animator values are 1-based (textIndex + 1) because 0 means idle; the text arrays and the
             // animator states must stay the same length.
-            int val = Random.Range(0, awradTxt.Length);
-            babydress.SetInteger("awrad", val + 1);
-            context_.text = awradTxt[val];
+            int textIndex = Random.Range(0, awradTxt.Length);
+            babydress.SetInteger("awrad", textIndex + 1);
+            context_.text = awradTxt[textIndex];
 
-            Vector3 toupos = obj.gameObject.transform.localPosition;
+            Vector3 toupos = prizeSlot.gameObject.transform.localPosition;
 
             // Shakes the won slot by 10 units left and back, 20 times over about 4 seconds; it is
             // stopped below once the reward board opens.
-            TransformExtend.runAction(obj.gameObject.transform, new CCSequence(new CCFiniteTimeAction[] {new CCRepeat(new CCSequence
+            TransformExtend.runAction(prizeSlot.gameObject.transform, new CCSequence(new CCFiniteTimeAction[] {new CCRepeat(new CCSequence
             (new CCFiniteTimeAction[]{ new CCMoveTo(toupos + Vector3.left*10, 0.2f),
             new CCMoveTo(toupos, 0f)} ), 20) }));
         }
         else
         {
-            int val = Random.Range(0, missTxt.Length);
-            babydress.SetInteger("miss", val + 1);
-            context_.text = missTxt[val];
+            int textIndex = Random.Range(0, missTxt.Length);
+            babydress.SetInteger("miss", textIndex + 1);
+            context_.text = missTxt[textIndex];
         }
        
         yield return new WaitForSeconds(1f);
@@ -405,7 +405,7 @@ public class SnowBallWar : CCMaskBehaviour
         if(wrapper.isSuccess == 1)
         {
             yield return new WaitForSeconds(1f);
-            TransformExtend.stopAllAction(obj.gameObject.transform); 
+            TransformExtend.stopAllAction(prizeSlot.gameObject.transform); 
             CMM.current.playSoundEffectBackup5("Audio/SnowBall/dejiang");
             var cmp = CMM.current.ui.show<BuySoulStoneBoxCommonConfirmBoard>();
             StartCoroutine(cmp.loadData(wrapper.itemGroup));
@@ -437,9 +437,9 @@ public class SnowBallWar : CCMaskBehaviour
         setMask(true);
         yield return new WaitForSeconds(0.8f);
         CMM.current.playSoundEffectBackup5("Audio/SnowBall/zaren");
-        int val = Random.Range(0, babyTxt.Length);
-        babydress.SetInteger("baby", val + 1);
-        context_.text = babyTxt[val];
+        int textIndex = Random.Range(0, babyTxt.Length);
+        babydress.SetInteger("baby", textIndex + 1);
+        context_.text = babyTxt[textIndex];
         yield return new WaitForSeconds(0.8f);
         CMM.current.playSoundEffectBackup5("Audio/SnowBall/tanqi");
         babydress.SetInteger("baby",0);

@@ -33,12 +33,12 @@ public class TopspeedMatchItem : CCMaskBehaviour {
 		suo_.gameObject.SetActive(!isOpen);
 	}
 
-	public void isOpenFx(bool flag)
+	public void isOpenFx(bool showFx)
     {
-		itemInfoAnimator_.enabled = flag;
+		itemInfoAnimator_.enabled = showFx;
 		// The info animator object is hidden while the effect plays and reappears at 2.2 seconds.
-		itemInfoAnimator_.gameObject.SetActive(!flag);
-		itemFx_.gameObject.SetActive(flag);
+		itemInfoAnimator_.gameObject.SetActive(!showFx);
+		itemFx_.gameObject.SetActive(showFx);
 		// The coroutine runs for locked and unlocked stages alike; it is the only place that sets
 		// flagOfFx_.
 		StartCoroutine(isOpenFxIe());
