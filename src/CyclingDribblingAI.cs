@@ -33,11 +33,11 @@ public class CyclingDribblingAI : MarseilleTurnDribblingAI
 		CMM.current.playSoundEffectBackup1(string.Concat("Audio/skillAudio/", value));
 		currentBaller.isHeadIKEnabled = false;
 		string hAnimationName = leftStateName;
-		bool flag = false;
+		bool isSkillUnion = false;
 		// When this succeeds, the breakthrough camera opens and steal protection is set, and the
 		// loop below lets the player be stopped only once that protection has run out.
-		flag = CoreGameManager.current.tryPassSkillGrabUnionReceiveAI(currentBaller, false);
-		if (flag)
+		isSkillUnion = CoreGameManager.current.tryPassSkillGrabUnionReceiveAI(currentBaller, false);
+		if (isSkillUnion)
 		{
 			CoreGameManager.current.openBreakthrowCamera(0.2f, 3f, new Vector3(-5f, 2f, 6f), new Vector3(5, 2, 6));
 			currentBaller.resetSkillDribblingAIForbitStealTime();
@@ -68,7 +68,7 @@ public class CyclingDribblingAI : MarseilleTurnDribblingAI
 				stopThisAi(currentBaller);
 				yield break;
 			}
-			if (flag)
+			if (isSkillUnion)
 			{
 				// Steal protection counts down on Time.deltaTime while the loop timer uses
 				// GM.current.deltaTime.

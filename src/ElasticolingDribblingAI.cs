@@ -89,10 +89,10 @@ public class ElasticolingDribblingAI : MarseilleTurnDribblingAI
 		}
 		else
 		{
-			// num is the sign of the goal's z, for example -1 for a goal at z = -52; a goal at z =
+			// goalSide is the sign of the goal's z, for example -1 for a goal at z = -52; a goal at z =
 			// 0 divides zero by zero.
-			float num = Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z) / currentBaller.theOtherTeam.goalmouthCenterPoint.z;
-			currentBaller.TurnToAtOnce(new Vector3(currentBaller.transform.position.x, 0f, 52f * num));
+			float goalSide = Mathf.Abs(currentBaller.theOtherTeam.goalmouthCenterPoint.z) / currentBaller.theOtherTeam.goalmouthCenterPoint.z;
+			currentBaller.TurnToAtOnce(new Vector3(currentBaller.transform.position.x, 0f, 52f * goalSide));
 		}
 		if (needHeading)
 		{

@@ -620,20 +620,20 @@ public class PRIVORADribblingAIForDownPassCenter : PRIVORAHoldingBallAI
         var bollers = currentBaller.team.ballers.Where(a => a.formationPosInfo.cardPosition == currentBaller.formationPosInfo.cardPosition).OrderBy(a => a.tableFormationPosition.x).ToArray();
 
         var count = bollers.Length;
-        var num = 0;
+        var sliceIndex = 0;
         for (int i = 0; i < bollers.Length; i++)
         {
             if (currentBaller.tableFormationPosition.x == bollers[i].tableFormationPosition.x)
             {
-                num = i;
+                sliceIndex = i;
                 break;
             }
         }
         // count is at least 1 when the current baller is in its own team's list. The slice is
         // mirrored by fz for the attacking direction.
         var offset = (currentBaller.attackScope.X2 - currentBaller.attackScope.X1) / count * fz;
-        var n1 = currentBaller.attackScope.X1 * fz + offset * num;
-        var n2 = currentBaller.attackScope.X1 * fz + offset * (num + 1);
+        var n1 = currentBaller.attackScope.X1 * fz + offset * sliceIndex;
+        var n2 = currentBaller.attackScope.X1 * fz + offset * (sliceIndex + 1);
         var x = UnityEngine.Random.Range(n1, n2);
         // The 55.384617 offset shifts the scope's Y1 before it is mirrored by the attack
         // direction.

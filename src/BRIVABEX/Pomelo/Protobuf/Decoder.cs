@@ -47,9 +47,9 @@ namespace BRIVABEX.Pomelo.Protobuf
 				return IFix.WrappersManagerImpl.GetPatch (39103).__Gen_Wrap_1 (bytes);
 			}
 			{ var n = decodeUInt32(bytes);
-			var flag = n % 2 == 1 ? -1 : 1;
+			var sign = n % 2 == 1 ? -1 : 1;
 			// Zigzag mapping, where odd n is negative: 3 gives -2 and 4 gives 2.
-			return System.Convert.ToInt32((n % 2 + n) / 2 * flag); }
+			return System.Convert.ToInt32((n % 2 + n) / 2 * sign); }
         }
 
 	}
