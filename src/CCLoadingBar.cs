@@ -68,8 +68,8 @@ public class CCLoadingBar : MonoBehaviour
     public void setValueMask(float current, float all)
     {
         setText(string.Format("{0}/{1}", (int)current, (int)all));
-        float val = current / all;
-        top_.GetComponent<Image>().fillAmount = val;
+        float fillRatio = current / all;
+        top_.GetComponent<Image>().fillAmount = fillRatio;
     }
 
     public void setStoneValue(float current, float all)
@@ -163,15 +163,15 @@ public class CCLoadingBar : MonoBehaviour
             current = 100;
         }
         setText(current.ToString() + " %");
-        float val = current / all;
-        top_.GetComponent<Image>().fillAmount = val;
+        float fillRatio = current / all;
+        top_.GetComponent<Image>().fillAmount = fillRatio;
         // Index 2 is the second child after this object; it is used as a marker that follows the
         // fill edge.
         RectTransform images = GetComponentsInChildren<RectTransform>()[2];
 
         Vector3 pos = new Vector3(0, 35, 0);
         // The marker sits 30 pixels left of the fill edge, at a fixed height of 35.
-        pos.x = val * top_.sizeDelta.x - 30;
+        pos.x = fillRatio * top_.sizeDelta.x - 30;
         images.GetComponent<RectTransform>().localPosition = pos;
     }
 }

@@ -223,20 +223,20 @@ public class RankCardItem : MonoBehaviour
 		// formation order.
 		int index = getLineupFormationIndex();
 		Formation formation = CCEntityFactory.create<Formation>(formationId);
-		float val = card_.getPositionCutByFormation(formation, index);
+		float positionCut = card_.getPositionCutByFormation(formation, index);
 		yellowArrows_.gameObject.SetActive(value: false);
 		orangeArrows_.gameObject.SetActive(value: false);
 		redArrows_.gameObject.SetActive(value: false);
 		PositionCutImageRange pos_cut_range = CCEntityFactory.create<PositionCutImageRange>(1);
-		if (val <= pos_cut_range.level1)
+		if (positionCut <= pos_cut_range.level1)
 		{
 			redArrows_.gameObject.SetActive(value: true);
 		}
-		else if (val > pos_cut_range.level1 && val <= pos_cut_range.level2)
+		else if (positionCut > pos_cut_range.level1 && positionCut <= pos_cut_range.level2)
 		{
 			orangeArrows_.gameObject.SetActive(value: true);
 		}
-		else if (val > pos_cut_range.level2 && val < pos_cut_range.level3)
+		else if (positionCut > pos_cut_range.level2 && positionCut < pos_cut_range.level3)
 		{
 			yellowArrows_.gameObject.SetActive(value: true);
 		}

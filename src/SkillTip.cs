@@ -77,8 +77,8 @@ public class SkillTip : CCMaskBehaviour
                     Buff buff = CCEntityFactory.create<Buff>(int.Parse(target));
                     // Value grows linearly per level, e.g. seed 10, factor 2.5, level 3 gives 10 +
                     // 2.5 * 2 = 15.
-                    float val = buff.seed + buff.factor *(skillLevel-1);
-                    memo = memo.Replace("[id" + target + "]", "" + val);
+                    float buffValue = buff.seed + buff.factor *(skillLevel-1);
+                    memo = memo.Replace("[id" + target + "]", "" + buffValue);
                 }
             }
 
