@@ -628,11 +628,11 @@ public class CupMatchGroupInfoBorad : CCMaskBehaviour
     CupMatchGroupPlayerInfo[] item_2;
     Text[] typeTxt;
 
-    private CupMatchGroupPlayerInfo[] GetItemChildren(GameObject obj)
+    private CupMatchGroupPlayerInfo[] GetItemChildren(GameObject panel)
     {
         // The order of the rows follows the hierarchy order under the panel, which must match the
         // order of the server's club array.
-        return obj.GetComponentsInChildren<CupMatchGroupPlayerInfo>();        
+        return panel.GetComponentsInChildren<CupMatchGroupPlayerInfo>();        
     }
 
 

@@ -515,11 +515,11 @@ public class CupMatchGuildGroupInfoBorad : CCMaskBehaviour {
 	/// 获取组件底下倒数两级的子物体
 	/// </summary>
 	/// <returns>The item children.</returns>
-	/// <param name="obj">Object.</param>
-	CupMatchGroupPlayerInfo[] GetItemChildren(GameObject obj)
+	/// <param name="panel">Object.</param>
+	CupMatchGroupPlayerInfo[] GetItemChildren(GameObject panel)
 	{
 		// Rows come back in hierarchy order, which sets their pairing with the group array.
-		return obj.GetComponentsInChildren<CupMatchGroupPlayerInfo>();
+		return panel.GetComponentsInChildren<CupMatchGroupPlayerInfo>();
 	}
 }
 
