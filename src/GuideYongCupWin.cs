@@ -91,7 +91,7 @@ public class GuideYongCupWin : GuideMatch
     /// <summary>
     /// 载入球员相关信息
     /// </summary>
-    /// <param name="obj">Object.</param>
+    /// <param name="ballerModel">Object.</param>
     /// <param name="card">Card.</param>
     /// <param name="isGoalKeeper">If set to <c>true</c> is goal keeper.</param>
     /// <param name="isCaptain">If set to <c>true</c> is captain.</param>

@@ -77,7 +77,7 @@ public class Share3D : MonoBehaviour
     /// <summary>
     /// 根据人物模型设计不同大小的放大系数
     /// </summary>
-    /// <param name="obj"></param>
+    /// <param name="ballerModel"></param>
     private void loadData(GameObject ballerModel,Card card, bool isGoalKeeper, bool isCaptain)
     {
         if (card.godModel.Equals("0"))
