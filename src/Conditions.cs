@@ -86,7 +86,7 @@ public class TianShenXiaFanCondition : TapAICondition
 	{
 		bool result = false;
 		// The team's best defender triggers once the last holder was an opponent.
-		if ((bool)CoreGameManager.current.lastHoldingBaller && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam && currentBaller == currentBaller.team.myTeamBestDefender)
+		if (CoreGameManager.current.lastHoldingBaller && CoreGameManager.current.lastHoldingBaller.team == currentBaller.theOtherTeam && currentBaller == currentBaller.team.myTeamBestDefender)
 		{
 			result = true;
 		}

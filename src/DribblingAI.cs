@@ -736,7 +736,7 @@ public class DribblingAI : HoldingBallAI {
 
         currentBaller.consumeEnergy(attaclerHP, isMyselfTeam);
         Baller defender = currentBaller.lastDefenseBaller;
-        if ((bool)defender)
+        if (defender)
             defender.consumeEnergy(defenderHP, isMyselfTeam);
 
     }

@@ -526,7 +526,7 @@ public class DribblingAIForLongPassBall : HoldingBallAI
         currentBaller.consumeEnergy(holderCost, isSprint);
         var defender = currentBaller.lastDefenseBaller;
         // Unity's bool conversion also skips a destroyed defender.
-        if ((bool)defender)
+        if (defender)
         {
             defender.consumeEnergy(defenderCost, isSprint);
         }

@@ -283,7 +283,7 @@ public class JoystickButtons : MonoBehaviour
 	/// </summary>
 	public void showTrainGameDownPassCenterFX()
 	{
-		if ((bool)skillFxGreen_ && !skillFxGreen_.activeSelf)
+		if (skillFxGreen_ && !skillFxGreen_.activeSelf)
 		{
 			isUseTrainGameDownPassCenter = true;
 			skillFxGreen_.gameObject.SetActive(true);
@@ -292,7 +292,7 @@ public class JoystickButtons : MonoBehaviour
 
 	public void closeTrainGameDownPassCenterFX()
 	{
-		if ((bool)skillFxGreen_ && skillFxGreen_.activeSelf)
+		if (skillFxGreen_ && skillFxGreen_.activeSelf)
 		{
 			skillFxGreen_.gameObject.SetActive(false);
 		}
@@ -300,7 +300,7 @@ public class JoystickButtons : MonoBehaviour
 
 	public void showTrainGameDownPassCenterPassFX()
 	{
-		if ((bool)passFxGreen_ && !passFxGreen_.activeSelf)
+		if (passFxGreen_ && !passFxGreen_.activeSelf)
 		{
 			passFxGreen_.gameObject.SetActive(true);
 		}
@@ -308,7 +308,7 @@ public class JoystickButtons : MonoBehaviour
 
 	public void closeTrainGameDownPassCenterPassFX()
 	{
-		if ((bool)passFxGreen_ && passFxGreen_.activeSelf)
+		if (passFxGreen_ && passFxGreen_.activeSelf)
 		{
 			passFxGreen_.gameObject.SetActive(false);
 		}
@@ -451,7 +451,7 @@ public class JoystickButtons : MonoBehaviour
 			// and pass. Otherwise the player gets tackle, steal and switch.
 			if (currentTeam_ == CoreGameManager.current.teamA)
 			{
-				if ((bool)selectedBaller_)
+				if (selectedBaller_)
 				{
 					// Shoot is blocked when any of these is true: the player stands in their own
 					// half (position z times attack direction z is 0 or less), the player is
@@ -671,7 +671,7 @@ public class JoystickButtons : MonoBehaviour
 			if (CoreGameManager.current.teamA == CoreGameManager.current.currentAttackingTeam)
 			{
 				buttonSwitch_.logicEnable = false;
-				if ((bool)selectedBaller_)
+				if (selectedBaller_)
 				{
 					// Unlike the check at 388, the non-corner case tests lastHoldingBaller too, which
 					// a pass sets to its receiver, so the receiver can shoot a ball still in flight.
@@ -892,12 +892,12 @@ public class JoystickButtons : MonoBehaviour
 						// given by getDistanseByExpression2 with the factor 0.2. It is measured
 						// from the player to the centre of the other team's goal mouth.
 						float distanseByExpression = CoreGameManager.current.getDistanseByExpression2(selectedBaller_, rangeFactor);
-						if (distanceToGoal <= distanseByExpression && (bool)skillFxGreen_ && !skillFxGreen_.activeSelf)
+						if (distanceToGoal <= distanseByExpression && skillFxGreen_ && !skillFxGreen_.activeSelf)
 						{
 							skillFxGreen_.gameObject.SetActive(true);
 						}
 					}
-					else if ((bool)skillFxGreen_ && !skillFxGreen_.activeSelf)
+					else if (skillFxGreen_ && !skillFxGreen_.activeSelf)
 					{
 						skillFxGreen_.gameObject.SetActive(true);
 					}
@@ -909,17 +909,17 @@ public class JoystickButtons : MonoBehaviour
 					float distanseByExpression2 = CoreGameManager.current.getDistanseByExpression2(selectedBaller_, rangeFactor);
 					if (distanceToGoal <= distanseByExpression2)
 					{
-						if ((bool)skillFxGreen_ && !skillFxGreen_.activeSelf)
+						if (skillFxGreen_ && !skillFxGreen_.activeSelf)
 						{
 							skillFxGreen_.gameObject.SetActive(true);
 						}
 					}
-					else if ((bool)skillFxGreen_ && skillFxGreen_.activeSelf && !isUseTrainGameDownPassCenter)
+					else if (skillFxGreen_ && skillFxGreen_.activeSelf && !isUseTrainGameDownPassCenter)
 					{
 						skillFxGreen_.gameObject.SetActive(false);
 					}
 				}
-				else if ((bool)skillFxGreen_ && skillFxGreen_.activeSelf && !isUseTrainGameDownPassCenter)
+				else if (skillFxGreen_ && skillFxGreen_.activeSelf && !isUseTrainGameDownPassCenter)
 				{
 					skillFxGreen_.gameObject.SetActive(false);
 				}
@@ -955,7 +955,7 @@ public class JoystickButtons : MonoBehaviour
 			}
 			else
 			{
-				if ((bool)skillFxGreen_ && skillFxGreen_.activeSelf && !isUseTrainGameDownPassCenter)
+				if (skillFxGreen_ && skillFxGreen_.activeSelf && !isUseTrainGameDownPassCenter)
 				{
 					skillFxGreen_.gameObject.SetActive(false);
 				}
@@ -1004,7 +1004,7 @@ public class JoystickButtons : MonoBehaviour
 		}
 		// For corner states before the corner itself is active, everything is locked. The panel
 		// alpha is set to 1 so the dimmed buttons stay readable.
-		if ((matchState_ == MatchState.CornerKick || matchState_ == MatchState.CornerKickNext) && (bool)selectedBaller_ && !CoreGameManager.current.isCornerKick)
+		if ((matchState_ == MatchState.CornerKick || matchState_ == MatchState.CornerKickNext) && selectedBaller_ && !CoreGameManager.current.isCornerKick)
 		{
 			canvasGroup_.alpha = 1f;
 			if (selectedBaller_.team == CoreGameManager.current.currentAttackingTeam)
@@ -1050,7 +1050,7 @@ public class JoystickButtons : MonoBehaviour
 		}
 		// While a shot is in progress, all inputs are locked for both sides so that no second
 		// action can start mid-shot.
-		if ((isShootStarting_ || CoreGameManager.current.football.isTapShootButton) && (bool)selectedBaller_)
+		if ((isShootStarting_ || CoreGameManager.current.football.isTapShootButton) && selectedBaller_)
 		{
 			canvasGroup_.alpha = 1f;
 			if (selectedBaller_.team == CoreGameManager.current.currentAttackingTeam)
@@ -1094,7 +1094,7 @@ public class JoystickButtons : MonoBehaviour
 			buttonSteal_.logicEnable = false;
 			buttonDefense_.logicEnable = false;
 		}
-		if (matchState_ == MatchState.KickStart && (bool)selectedBaller_)
+		if (matchState_ == MatchState.KickStart && selectedBaller_)
 		{
 			canvasGroup_.alpha = 1f;
 			if (selectedBaller_.team == CoreGameManager.current.currentAttackingTeam)
@@ -1138,7 +1138,7 @@ public class JoystickButtons : MonoBehaviour
 			buttonSteal_.logicEnable = false;
 			buttonDefense_.logicEnable = false;
 		}
-		if (matchState_ == MatchState.KickOff && (bool)selectedBaller_)
+		if (matchState_ == MatchState.KickOff && selectedBaller_)
 		{
 			canvasGroup_.alpha = 1f;
 			if (selectedBaller_.team == CoreGameManager.current.currentAttackingTeam)
@@ -1182,7 +1182,7 @@ public class JoystickButtons : MonoBehaviour
 			buttonSteal_.logicEnable = false;
 			buttonDefense_.logicEnable = false;
 		}
-		if (isCornerKick_ && (bool)selectedBaller_ && selectedBaller_.team == CoreGameManager.current.currentAttackingTeam)
+		if (isCornerKick_ && selectedBaller_ && selectedBaller_.team == CoreGameManager.current.currentAttackingTeam)
 		{
 			if (playMode_ == PlayMode.HalfAutoPlay)
 			{
@@ -1201,7 +1201,7 @@ public class JoystickButtons : MonoBehaviour
 		}
 		// An attacking player without the ball cannot pass. This runs after the corner block, so
 		// during a corner it locks pass unless the selected player is the current possessor.
-		if ((bool)selectedBaller_ && selectedBaller_.team == CoreGameManager.current.currentAttackingTeam && selectedBaller_ != CoreGameManager.current.possessingBaller)
+		if (selectedBaller_ && selectedBaller_.team == CoreGameManager.current.currentAttackingTeam && selectedBaller_ != CoreGameManager.current.possessingBaller)
 		{
 			if (playMode_ == PlayMode.HalfAutoPlay)
 			{
@@ -1229,7 +1229,7 @@ public class JoystickButtons : MonoBehaviour
 		}
 		// The final override: whenever a goalkeeper was the last holder, every input is locked.
 		// Only the alphas differ, depending on whether that keeper belongs to the defending side.
-		if ((bool)lastHoldingBaller_ && lastHoldingBaller_.positionType == CardPostionMini.GK)
+		if (lastHoldingBaller_ && lastHoldingBaller_.positionType == CardPostionMini.GK)
 		{
 			canvasGroup_.alpha = 1f;
 			if (lastHoldingBaller_.team == CoreGameManager.current.currentDefensingTeam)

@@ -28,7 +28,7 @@ public class KickSkillAI : TackleSkillAI
 		lastDefinder_ = getLastDefinder(currentBaller);
 		// Gives up when there is no target, or it is the rival goalkeeper, this baller itself, or a
 		// teammate.
-		if (!lastDefinder_ || lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || (bool)lastDefinder_ && lastDefinder_.team == currentBaller.team)
+		if (!lastDefinder_ || lastDefinder_ == currentBaller.theOtherTeam.GKBaller || lastDefinder_ == currentBaller || lastDefinder_ && lastDefinder_.team == currentBaller.team)
 		{
 			yield break;
 		}
@@ -97,7 +97,7 @@ public class KickSkillAI : TackleSkillAI
 		// effect is parented to them.
 		currentBaller.animator.Update(0f);
 		bool targetOnLeft = targetLocal.x < 0f;
-		if ((bool)skillEffect)
+		if (skillEffect)
 		{
 			if (targetOnLeft)
 			{
@@ -109,7 +109,7 @@ public class KickSkillAI : TackleSkillAI
 			}
 			skillEffect.transform.localPosition = Vector3.zero;
 		}
-		if ((bool)skillEffect)
+		if (skillEffect)
 		{
 			showOrHideEffect(skillEffect, true);
 		}
@@ -130,7 +130,7 @@ public class KickSkillAI : TackleSkillAI
 			elapsed += GM.current.deltaTime;
 			yield return new WaitForEndOfFrame();
 		}
-		if ((bool)skillEffect)
+		if (skillEffect)
 		{
 			showOrHideEffect(skillEffect, false);
 		}

@@ -94,7 +94,7 @@ public class KingSkillAI : LongBallSkillAI
 		// Effect is spawned under the manager and moved by hand, so it follows root motion via
 		// deltaPosition instead of being parented.
 		GameObject skillEffect = CoreGameManager.current.showSkillEffect(GM.current.transform, 118);
-		if ((bool)skillEffect)
+		if (skillEffect)
 		{
 			skillEffect.transform.position = currentBaller.transform.position;
 			skillEffect.transform.rotation = currentBaller.transform.rotation;
@@ -116,7 +116,7 @@ public class KingSkillAI : LongBallSkillAI
 		{
 			if (!currentBaller.stopAI && CoreGameManager.current.matchState == MatchState.Normal)
 			{
-				if ((bool)skillEffect)
+				if (skillEffect)
 				{
 					skillEffect.transform.position += currentBaller.animator.deltaPosition;
 				}
@@ -148,7 +148,7 @@ public class KingSkillAI : LongBallSkillAI
 		shootBallMoveing(currentBaller);
 		// In guide state 115, before 116 is closed, the shot is forced to score and 116 is closed
 		// so this happens once.
-		if ((bool)CoreGameManager.current.guideState && GM.current.playerClub.needGuide(115) && !GM.current.playerClub.needGuide(116))
+		if (CoreGameManager.current.guideState && GM.current.playerClub.needGuide(115) && !GM.current.playerClub.needGuide(116))
 		{
 			GM.current.playerClub.closeGuide(116);
 			shootResult = SaveType.GoalIn;

@@ -35,7 +35,7 @@ public class KuangFengSkillAI : DribblingAI
 			float consumerEnergyValue = currentBaller.hpMaxValue * currentBaller.data.energyAddPer / 100f;
 			currentBaller.consumeEnergyForAddOurTeamSkillPoint(consumerEnergyValue, true);
 			GameObject currentEffect1 = CoreGameManager.current.showSkillEffect(GM.current.transform, 2191);
-			if ((bool)currentEffect1)
+			if (currentEffect1)
 			{
 				currentEffect1.transform.position = currentBaller.transform.position;
 				currentEffect1.gameObject.GetComponent<GuZhuYiZhi>().setParent(currentBaller.transform);

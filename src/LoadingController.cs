@@ -59,7 +59,7 @@ public class LoadingController : MonoBehaviour
 		var old = GameObject.Find("_PRIVORA_GM");
 		// DestroyImmediate removes the old object in this frame, before any caching starts, rather
 		// than at the end of the frame.
-		if ((bool)old)
+		if (old)
 			DestroyImmediate(old);
 
 		if (!GM.current.loadingTxt)

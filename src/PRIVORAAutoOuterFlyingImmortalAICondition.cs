@@ -15,7 +15,7 @@ public class PRIVORAAutoOuterFlyingImmortalAICondition : PRIVORATapAICondition
 		}
 		// A positive product of z and attackForward.z means the player stands on the attacking
 		// side of the pitch's z-centre line.
-		if ((bool)base.ready(currentBaller, ai, arg) && PRIVORACoreGameManager.current.possessingBaller == currentBaller && (currentBaller.transform.position.z * currentBaller.team.attackForward.z) > 0f && isInRange)
+		if (base.ready(currentBaller, ai, arg) && PRIVORACoreGameManager.current.possessingBaller == currentBaller && (currentBaller.transform.position.z * currentBaller.team.attackForward.z) > 0f && isInRange)
 		{
 			// Every other check has passed, so a free kick state alone still blocks the skill.
 			return PRIVORACoreGameManager.current.matchState != PRIVORAMatchState.FreeKick;

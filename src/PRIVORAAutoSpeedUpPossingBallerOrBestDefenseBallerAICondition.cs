@@ -10,7 +10,7 @@ public class PRIVORAAutoSpeedUpPossingBallerOrBestDefenseBallerAICondition : PRI
 		}
 		// A projected z of at least 13 means the player is at least 13 units into the attacking
 		// half.
-		if ((bool)base.ready(currentBaller, ai, arg) && (currentBaller.transform.position.z * currentBaller.team.attackForward.z) >= 13f && isNotShooting)
+		if (base.ready(currentBaller, ai, arg) && (currentBaller.transform.position.z * currentBaller.team.attackForward.z) >= 13f && isNotShooting)
 		{
 			return true;
 		}

@@ -107,7 +107,7 @@ public class PRIVORADisplayBallerHeadText : MonoBehaviour {
             var headText = nameList_[i];
             // Labels are hidden entirely for an inactive baller and while the "F" or "3DCamera"
             // camera is live.
-            if ((bool) baller && baller.gameObject.activeSelf &&
+            if (baller && baller.gameObject.activeSelf &&
                 PRIVORACoreGameManager.current.switchCameras.current.name != "F" &&
                 PRIVORACoreGameManager.current.switchCameras.current.name != "3DCamera") {
                 var haveToShow = false;

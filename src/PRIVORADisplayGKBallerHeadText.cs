@@ -29,7 +29,7 @@ public class PRIVORADisplayGKBallerHeadText : MonoBehaviour
             var baller = ballerList_[i];
             // A null keeper is skipped here and removed after the loop, so nameList_ and
             // ballerList_ line up by index.
-            if ((bool)baller)
+            if (baller)
             {
                 var trans = Instantiate(prefab);
                 trans.name = baller.name;
@@ -99,7 +99,7 @@ public class PRIVORADisplayGKBallerHeadText : MonoBehaviour
             var headText = nameList_[i];
             // Labels are also hidden on the skill and shot cameras, unlike the field player
             // labels.
-            if ((bool)baller && baller.gameObject.activeSelf &&
+            if (baller && baller.gameObject.activeSelf &&
                 PRIVORACoreGameManager.current.switchCameras.current.name != "F" &&
                 PRIVORACoreGameManager.current.switchCameras.current.name != "3DCamera" &&
                 PRIVORACoreGameManager.current.switchCameras.current.name != "PRIVORABreakthrowSkillCamera(Clone)" &&

@@ -61,7 +61,7 @@ public class PRIVORADisplayGKHeadText : MonoBehaviour {
         for (int i = 0, imax = nameList_.Count; i < imax; i++) {
             var baller = ballerList_[i];
             var headText = nameList_[i];
-            if ((bool)baller && baller.gameObject.activeSelf &&
+            if (baller && baller.gameObject.activeSelf &&
                 PRIVORACoreGameManager.current.switchCameras.current.name != "F" &&
                 PRIVORACoreGameManager.current.switchCameras.current.name != "3DCamera" &&
                 PRIVORACoreGameManager.current.switchCameras.current.name !=

@@ -24,7 +24,7 @@ public class PRIVORAFollowCameraController : PRIVORACameraBaseController
 	public override Transform getLookTarget()
 	{
 		Transform lookTarget;
-		if ((bool)PRIVORACoreGameManager.current.possessingBaller)
+		if (PRIVORACoreGameManager.current.possessingBaller)
 		{
 			lookTarget = PRIVORACoreGameManager.current.possessingBaller.transform;
 		}
@@ -47,7 +47,7 @@ public class PRIVORAFollowCameraController : PRIVORACameraBaseController
 		else if (PRIVORACoreGameManager.current.matchState == PRIVORAMatchState.Fouling)
 		{
 			// A foul with no recorded fouler falls back to the ball.
-			if ((bool)PRIVORACoreGameManager.current.foulBaller)
+			if (PRIVORACoreGameManager.current.foulBaller)
 			{
 				lookTarget = PRIVORACoreGameManager.current.foulBaller.transform;
 			}

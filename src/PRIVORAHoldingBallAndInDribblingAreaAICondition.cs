@@ -5,7 +5,7 @@ public class PRIVORAHoldingBallAndInDribblingAreaAICondition : PRIVORAPossingBal
 	public override bool ready(PRIVORABaller currentBaller, DFCAI<PRIVORABaller> ai, object arg)
 	{
 		// Dribbling area means |z| under 34 on either half.
-		if ((bool)base.ready(currentBaller, ai, arg) && Mathf.Abs(currentBaller.transform.position.z) < 34f)
+		if (base.ready(currentBaller, ai, arg) && Mathf.Abs(currentBaller.transform.position.z) < 34f)
 		{
 			return true;
 		}

@@ -6,9 +6,9 @@ public class PRIVORAHoldingBallAndInDribblingAreaWithDefenderAICondition : PRIVO
 	{
 		// Unity's bool conversion on lastDefenseBaller guards against a destroyed or missing
 		// defender before the distance is read.
-		bool hasCloseDefender = (bool)currentBaller.lastDefenseBaller && Vector3.Distance(currentBaller.transform.position, currentBaller.lastDefenseBaller.transform.position) <= 5f;
+		bool hasCloseDefender = currentBaller.lastDefenseBaller && Vector3.Distance(currentBaller.transform.position, currentBaller.lastDefenseBaller.transform.position) <= 5f;
 		// The projected z must lie between 12 and 36 on the attacking side.
-		if ((bool)base.ready(currentBaller, ai, arg) && (currentBaller.team.attackForward.z * currentBaller.transform.position.z) < 36f && (currentBaller.team.attackForward.z * currentBaller.transform.position.z) > 12f && hasCloseDefender)
+		if (base.ready(currentBaller, ai, arg) && (currentBaller.team.attackForward.z * currentBaller.transform.position.z) < 36f && (currentBaller.team.attackForward.z * currentBaller.transform.position.z) > 12f && hasCloseDefender)
 		{
 			return true;
 		}

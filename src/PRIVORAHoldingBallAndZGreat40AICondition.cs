@@ -8,7 +8,7 @@ public class PRIVORAHoldingBallAndZGreat40AICondition : PRIVORAPossingBallAICond
 		bool isInOpponentHalf = (currentBaller.transform.position.z / Mathf.Abs(currentBaller.transform.position.z)) == (float)goalDirection;
 		// Also requires this player to be the receiver of an active trajectory whose high point
 		// lies above 1.2, with |z| beyond 40.
-		if ((bool)base.ready(currentBaller, ai, arg) && isInOpponentHalf && Mathf.Abs(currentBaller.transform.position.z) > 40f && (PRIVORACoreGameManager.current.receivingBaller == currentBaller && PRIVORACoreGameManager.current.football.trajectory.enable && PRIVORACoreGameManager.current.football.trajectory.highPoint.y > 1.2f))
+		if (base.ready(currentBaller, ai, arg) && isInOpponentHalf && Mathf.Abs(currentBaller.transform.position.z) > 40f && (PRIVORACoreGameManager.current.receivingBaller == currentBaller && PRIVORACoreGameManager.current.football.trajectory.enable && PRIVORACoreGameManager.current.football.trajectory.highPoint.y > 1.2f))
 		{
 			return true;
 		}

@@ -9,7 +9,7 @@ public class PRIVORAHoldingBallAndZGreat40AsFreeKickBallerAICondition : PRIVORAP
 		// z of 0 gives NaN, which never equals plus or minus 1.
 		bool isInOpponentHalf = (currentBaller.transform.position.z / Mathf.Abs(currentBaller.transform.position.z)) == (float)goalDirection;
 		// The threshold is 45 despite the name.
-		if ((bool)base.ready(currentBaller, ai, arg) && isInOpponentHalf && Mathf.Abs(currentBaller.transform.position.z) > 45f)
+		if (base.ready(currentBaller, ai, arg) && isInOpponentHalf && Mathf.Abs(currentBaller.transform.position.z) > 45f)
 		{
 			return true;
 		}

@@ -5,7 +5,7 @@ public class PRIVORAHoldingBallAndZLess15AICondition : PRIVORAPossingBallAICondi
 	public override bool ready(PRIVORABaller currentBaller, DFCAI<PRIVORABaller> ai, object arg)
 	{
 		// The same check as the 25-unit version, with a tighter 15-unit band.
-		if ((bool)base.ready(currentBaller, ai, arg) && (currentBaller == PRIVORACoreGameManager.current.lastHoldingBaller && Mathf.Abs(currentBaller.transform.position.z) < 15f))
+		if (base.ready(currentBaller, ai, arg) && (currentBaller == PRIVORACoreGameManager.current.lastHoldingBaller && Mathf.Abs(currentBaller.transform.position.z) < 15f))
 		{
 			return true;
 		}

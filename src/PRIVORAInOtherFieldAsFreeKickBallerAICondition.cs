@@ -9,7 +9,7 @@ public class PRIVORAInOtherFieldAsFreeKickBallerAICondition : PRIVORAPossingBall
 		// At z of 0 the division yields NaN, so the half test fails there.
 		bool isInOpponentHalf = (currentBaller.transform.position.z / Mathf.Abs(currentBaller.transform.position.z)) == (float)goalDirection;
 		// Requires |z| above 45 in the opponent's half.
-		if ((bool)base.ready(currentBaller, ai, arg) && isInOpponentHalf && Mathf.Abs(currentBaller.transform.position.z) > 45f)
+		if (base.ready(currentBaller, ai, arg) && isInOpponentHalf && Mathf.Abs(currentBaller.transform.position.z) > 45f)
 		{
 			return true;
 		}

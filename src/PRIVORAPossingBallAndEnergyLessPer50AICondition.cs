@@ -4,7 +4,7 @@ public class PRIVORAPossingBallAndEnergyLessPer50AICondition : PRIVORAPossingBal
 	{
 		// Float division, so a player below half of data.energy triggers, for example 40 out of
 		// 100 gives 0.4.
-		if ((bool)base.ready(currentBaller, ai, arg) && currentBaller.hpValue / currentBaller.data.energy < 0.5f)
+		if (base.ready(currentBaller, ai, arg) && currentBaller.hpValue / currentBaller.data.energy < 0.5f)
 		{
 			return true;
 		}

@@ -14,7 +14,7 @@ public class PRIVORAPossingBallAndGoalmouthCenterPointLess25AICondition : PRIVOR
 			isInRange = true;
 		}
 		// Needs possession, a position in the attacking half and the range test all at once.
-		if ((bool)base.ready(currentBaller, ai, arg) && PRIVORACoreGameManager.current.possessingBaller == currentBaller && (currentBaller.transform.position.z * currentBaller.team.attackForward.z) > 0f && isInRange)
+		if (base.ready(currentBaller, ai, arg) && PRIVORACoreGameManager.current.possessingBaller == currentBaller && (currentBaller.transform.position.z * currentBaller.team.attackForward.z) > 0f && isInRange)
 		{
 			// Even when everything else holds, no trigger is made during a free kick.
 			return PRIVORACoreGameManager.current.matchState != PRIVORAMatchState.FreeKick;

@@ -6,7 +6,7 @@ public class PRIVORAPossingBallAndGoalmouthCenterPointLess33AICondition : PRIVOR
 	{
 		// Uses a fixed 33-unit radius from the goalmouth centre rather than an expression-based
 		// range, and needs possession in the attacking half.
-		if ((bool)base.ready(currentBaller, ai, arg) && PRIVORACoreGameManager.current.possessingBaller == currentBaller && (currentBaller.transform.position.z * currentBaller.team.attackForward.z) > 0f && Vector3.Distance(currentBaller.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint) <= 33f)
+		if (base.ready(currentBaller, ai, arg) && PRIVORACoreGameManager.current.possessingBaller == currentBaller && (currentBaller.transform.position.z * currentBaller.team.attackForward.z) > 0f && Vector3.Distance(currentBaller.transform.position, currentBaller.theOtherTeam.goalmouthCenterPoint) <= 33f)
 		{
 			return PRIVORACoreGameManager.current.matchState != PRIVORAMatchState.FreeKick;
 		}

@@ -684,7 +684,7 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 				PRIVORAGlobalVariable.notifyBuyLineupOnKey = false;
 				UpdateLineupDiskData();
 				PRIVORAGuideQualify_10206 componentInChildren = CMM.current.ui.transform.GetComponentInChildren<PRIVORAGuideQualify_10206>();
-				if ((bool)componentInChildren)
+				if (componentInChildren)
 				{
 					UIDFCExtend.PRIVORAClose(componentInChildren.transform, true);
 				}
@@ -692,7 +692,7 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 			// Any open guide 10206 is closed after a one-tap change, whether or not the flag above
 			// was cleared.
 			PRIVORAGuideQualify_10206 componentInChildren2 = CMM.current.ui.transform.GetComponentInChildren<PRIVORAGuideQualify_10206>();
-			if ((bool)componentInChildren2)
+			if (componentInChildren2)
 			{
 				UIDFCExtend.PRIVORAClose(componentInChildren2.transform, true);
 			}
@@ -920,7 +920,7 @@ public class PRIVORATacticAndFormationArea : PRIVORABaseLeftAnimationBehaviour
 		if (CMM.current.ui != null)
 		{
 			PRIVORAGuideQualify_10206 componentInChildren = CMM.current.ui.transform.GetComponentInChildren<PRIVORAGuideQualify_10206>();
-			if ((bool)componentInChildren)
+			if (componentInChildren)
 			{
 				UIDFCExtend.PRIVORAClose(componentInChildren.transform, true);
 			}

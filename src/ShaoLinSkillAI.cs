@@ -24,7 +24,7 @@ public class ShaoLinSkillAI : TackleSkillAI
         Football mBall = CoreGameManager.current.football;
         this.lastDefinder_ = this.getLastDefinder(currentBaller);
         // Never tackle without a defender, nor the opposing keeper, oneself or a teammate.
-        if (!this.lastDefinder_ || this.lastDefinder_ == currentBaller.theOtherTeam.GKBaller || this.lastDefinder_ == currentBaller || ((bool)this.lastDefinder_ && this.lastDefinder_.team == currentBaller.team))
+        if (!this.lastDefinder_ || this.lastDefinder_ == currentBaller.theOtherTeam.GKBaller || this.lastDefinder_ == currentBaller || (this.lastDefinder_ && this.lastDefinder_.team == currentBaller.team))
             yield break;
         Baller lastDefinderLocal = this.lastDefinder_;
         this.followTimeLimit = 20f;

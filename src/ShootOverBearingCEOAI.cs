@@ -57,7 +57,7 @@ public class ShootOverBearingCEOAI : LongBallSkillAI
         // player, so it does not inherit the player's transform.
         GM.current.ScaleTimeTemporarily(0.5f, 0.5f);
         GameObject skillEffectObj = CoreGameManager.current.showSkillEffect(GM.current.transform, 118);
-        if ((bool)skillEffectObj)
+        if (skillEffectObj)
         {
             skillEffectObj.transform.position = currentBaller.transform.position;
             skillEffectObj.transform.rotation = currentBaller.transform.rotation;
@@ -112,7 +112,7 @@ public class ShootOverBearingCEOAI : LongBallSkillAI
                 this.stopThisAi(currentBaller);
                 yield break;
             }
-            if ((bool)skillEffectObj)
+            if (skillEffectObj)
                 skillEffectObj.transform.position += currentBaller.animator.deltaPosition;
             yield return new WaitForEndOfFrame();
         }
@@ -123,7 +123,7 @@ public class ShootOverBearingCEOAI : LongBallSkillAI
                 this.stopThisAi(currentBaller);
                 yield break;
             }
-            if ((bool)skillEffectObj)
+            if (skillEffectObj)
                 skillEffectObj.transform.position += currentBaller.animator.deltaPosition;
             yield return new WaitForEndOfFrame();
         }
@@ -145,7 +145,7 @@ public class ShootOverBearingCEOAI : LongBallSkillAI
                 this.stopThisAi(currentBaller);
                 yield break;
             }
-            if ((bool)skillEffectObj)
+            if (skillEffectObj)
                 skillEffectObj.transform.position += currentBaller.animator.deltaPosition;
             yield return new WaitForEndOfFrame();
         }

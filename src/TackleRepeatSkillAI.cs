@@ -24,7 +24,7 @@ public class TackleRepeatSkillAI : TackleSkillAI
         Football mBall = CoreGameManager.current.football;
         this.lastDefinder_ = this.getLastDefinder(currentBaller);
         // Never tackle without a defender, nor the opposing keeper, oneself or a teammate.
-        if (!this.lastDefinder_ || this.lastDefinder_ == currentBaller.theOtherTeam.GKBaller || this.lastDefinder_ == currentBaller || ((bool)this.lastDefinder_ && this.lastDefinder_.team == currentBaller.team))
+        if (!this.lastDefinder_ || this.lastDefinder_ == currentBaller.theOtherTeam.GKBaller || this.lastDefinder_ == currentBaller || (this.lastDefinder_ && this.lastDefinder_.team == currentBaller.team))
             yield break;
         Baller lastDefinderLocal = this.lastDefinder_;
         this.followTimeLimit = 20f;
@@ -79,7 +79,7 @@ public class TackleRepeatSkillAI : TackleSkillAI
         currentBaller.animator.Play(animationName, 0, 0.0f);
         currentBaller.animator.Update(0.0f);
         bool isLeft = localTarget.x < 0f;
-        if ((bool)tackleFx)
+        if (tackleFx)
         {
             if (isLeft)
                 tackleFx.transform.SetParent(leftFootTransform);
@@ -88,7 +88,7 @@ public class TackleRepeatSkillAI : TackleSkillAI
             // Snap the effect onto the new foot's origin after re-parenting.
             tackleFx.transform.localPosition = Vector3.zero;
         }
-        if ((bool)tackleFx)
+        if (tackleFx)
             this.showOrHideEffect(tackleFx, true);
         this.ConsumeEnergy(lastDefinderLocal, currentBaller);
         if (slideStealSuccess)
@@ -105,7 +105,7 @@ public class TackleRepeatSkillAI : TackleSkillAI
             checkUsesScaleTimer += GM.current.deltaTime;
             yield return new WaitForEndOfFrame();
         }
-        if ((bool)tackleFx)
+        if (tackleFx)
             this.showOrHideEffect(tackleFx, false);
         // Unlike the Shaolin skill, temp velocity and root motion are not reset before chasing the
         // ball. That is left to stopThisAi.
