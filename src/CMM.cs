@@ -1306,13 +1306,17 @@ public class CMM : CMMBaseManager
         if (www.isHttpError || www.isNetworkError)
         {
             Debug.Log(www.error);
+            isLoadCDNError = true;
         }
         else
         {
             string path = Application.persistentDataPath + "/";
             string password = "ZIP_PASSWORD_PLACEHOLDER";
 
-            ZipUtility.UnzipFile(www.downloadHandler.data, path, password, null);
+            if (!ZipUtility.UnzipFile(www.downloadHandler.data, path, password, null))
+            {
+                isLoadCDNError = true;
+            }
         }
         yield return null;
     }
