@@ -76,7 +76,13 @@ public class UpgradeAppController : MonoBehaviour
 					
 					platform = version.iosCDN;
 					
+					CMM.current.isLoadCDNError = false;
 					yield return StartCoroutine (CMM.current.downloadUpdateFiles (slider_, version.host, platform));
+					// A package that did not download or unpack is not saved as applied, nor any after
+					// it, so the next start fetches it again.
+					if (CMM.current.isLoadCDNError) {
+						break;
+					}
 					slider_.value = 1f;
 
 					// The version is saved after each package, so later entries compare against
