@@ -36,7 +36,9 @@ public class BootTests : System.IDisposable
         {
             cdn.PointGameConfigHere();
             cdn.Files["/launcher/AccountServerList.txt"] = AccountList;
-            cdn.Files["/launcher/Version.txt"] = BootCdn.Table("majorVer\tminorVer\tcodeVer\tresVer\thost\tiosCDN", "1\t0\t0\t0\t127.0.0.1\t");
+            // A newer version whose update package the CDN does not hold.
+            cdn.Files["/launcher/Version.txt"] = BootCdn.Table("majorVer\tminorVer\tcodeVer\tresVer\thost\tiosCDN", "1\t0\t0\t0\t127.0.0.1\t",
+                "1\t0\t0\t99\t127.0.0.1:" + cdn.Port + "\tlauncher/Update.zip");
             cdn.Files["/launcher/OpenState.txt"] = BootCdn.Table("FestivalOpenState\tLogGuiYin\tLegalState", "0\t0\t" + (int)OpenState.State.UnLegal);
             cdn.Files["/kof/KOFServerList.txt"] = BootCdn.Table(ServerColumns, "7\tKOF-7\t1\t127.0.0.1\t1\t0\t3");
             cdn.Files["/privora/PRIVORAServerList.txt"] = BootCdn.Table(ServerColumns, "9\tPRIVORA-9\t1\t127.0.0.1\t1\t1\t3");
@@ -59,6 +61,8 @@ public class BootTests : System.IDisposable
             Assert.True(CMM.current.getDebugState());
             Assert.Subset(new HashSet<string>(cdn.Requested), new HashSet<string>(cdn.Files.Keys));
             Assert.Empty(CMM.current.ui.GetComponentsInChildren<CMServerErrorBoard>());
+            // The package that failed to download is not saved as applied, so the next start fetches it again.
+            Assert.NotEqual(99, CMM.current.currentVersion.resVer);
             // The stay canvas is kept from the Splash into the Logon scene.
             Assert.True(stay);
             Assert.Same(stay, CMM.current.uiStay);
