@@ -174,12 +174,13 @@ public class DisplayGKBallerHeadText : MonoBehaviour
                     }
                 }
                 Vector3 pos = CMM.current.ui.getWoldPosFromScreen(headPos, name.rectTrans);
-                // Only moves when within 2 units (squared distance under 4); a bigger jump leaves
-                // the label where it was.
+                // Small moves (under 2 units) are eased halfway each frame to damp jitter; larger
+                // jumps snap straight to the target.
                 if ((pos - name.transform.parent.transform.position).sqrMagnitude < 4)
                 {
-                    name.transform.parent.transform.position = pos;
+                    pos = Vector3.Slerp(name.transform.parent.transform.position, pos, .5f);
                 }
+                name.transform.parent.transform.position = pos;
 
                 // The label is hidden if the keeper or either of its two parents is inactive.
                 if (baller.gameObject.activeSelf && baller.transform.parent.gameObject.activeSelf && baller.transform.parent.parent.gameObject.activeSelf)
