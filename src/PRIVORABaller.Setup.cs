@@ -553,15 +553,15 @@ public partial class PRIVORABaller : PRIVORACharacter
         float valueToSet = actValue;
 
         //体力值最少会保留最少1点（扣血）
-        if (bloodChangeType == PRIVORABloodChangeType.DECREASE && data.lowHPPer > 0)
+        if (bloodChangeType == PRIVORABloodChangeType.DECREASE && baller.data.lowHPPer > 0)
         {
 //           消除上限对效果的影响
             float lowHPPer = baller.data.lowHPPer / 100;
             float minHpValue = baller.data.energy * lowHPPer;
             float offsetValue = Mathf.Abs(valueToSet);
-            if (hpValue - offsetValue < minHpValue)
+            if (baller.hpValue - offsetValue < minHpValue)
             {
-                valueToSet = hpValue - minHpValue;
+                valueToSet = baller.hpValue - minHpValue;
                 if (valueToSet < 0)
                 {
                     valueToSet = 0;
