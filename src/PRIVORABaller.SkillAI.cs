@@ -156,8 +156,7 @@ public partial class PRIVORABaller : PRIVORACharacter
         DFCAI<PRIVORABaller> skillAI_ = null;
         if (bc != null && (data.teamSkills != null && data.teamSkills.Length > 0))
         {
-            // The result of findAI is not stored, so this always returns null.
-            bc.findAI(className);
+            skillAI_ = bc.findAI(className);
         }
         return skillAI_;
     }
