@@ -27,10 +27,10 @@ public class PRIVORABlockTackleUnionReceiveAI : PRIVORAUnionReceiveAI
 	{
 		PRIVORAFootball football = PRIVORACoreGameManager.current.football;
 		currentBaller.setTempVelocity(Vector3.zero, 0, 0);
-		currentBaller.TurnToAtOnce(football.transform.position);
-        // Turning first makes this test measure the ball relative to the new facing; a negative
+        // The side is taken before the turn, which puts the ball straight ahead; a negative
         // local x means the ball is on the left.
         bool isLeft = currentBaller.transform.InverseTransformPoint(football.transform.position).x < 0;
+		currentBaller.TurnToAtOnce(football.transform.position);
 
         currentBaller.useRootMotionBySkill = true;
         // The animator must hold both an L and an R variant of every stateName.
