@@ -354,10 +354,10 @@ public class BlockTackleUnionReceiveAI : UnionReceiveAI
     {
         Football football = CoreGameManager.current.football;
         currentBaller.setTempVelocity(Vector3.zero, 0, 0f);
-        currentBaller.TurnToAtOnce(football.transform.position);
         // Here the sign is the reverse of setParams: a negative x means the ball is on the
-        // defender's left.
+        // defender's left. It is taken before the turn, which puts the ball straight ahead.
         bool isLeft = currentBaller.transform.InverseTransformPoint(football.transform.position).x < 0;
+        currentBaller.TurnToAtOnce(football.transform.position);
         currentBaller.useRootMotionBySkill = true;
         string str = isLeft ? (this.stateName + "L") : (this.stateName + "R");
         currentBaller.animator.Play(str, 0, 0);
