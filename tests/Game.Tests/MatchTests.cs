@@ -345,6 +345,28 @@ public class MatchTests : IDisposable
         }
     }
 
+    // A defender told to block a beaten dribbler's flick (as the block tackle tells him) plays the block on the side
+    // of him that the ball lies on.
+    [Fact]
+    public void ADefendersBlockIsPlayedOnTheSideTheBallLiesOn()
+    {
+        using (var match = new MatchScene(20f))
+        {
+            PRIVORACoreGameManager m = match.Manager;
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal, 300));
+            m.pauseAI = true;
+            TestEngine.RunFrames(1);
+            PRIVORABaller defender = match.TeamB.ballers[5];
+            defender.transform.position = new Vector3(0f, 0f, 10f);
+            defender.transform.rotation = Quaternion.identity;
+            m.football.transform.position = new Vector3(-1f, 0.11f, 12f);
+
+            defender.tryInvokingReceiveAI<PRIVORABlockTackleUnionReceiveAI>();
+            Assert.True(defender.findControllerAI<PRIVORABlockTackleUnionReceiveAI>().tick(defender));
+            Assert.True(defender.animator.GetCurrentAnimatorStateInfo(0).IsName("Obstruct4ForBlockTackleL"));
+        }
+    }
+
     [Fact]
     public void EachBallersAIsTickInPriorityThenLevelThenRatioOrder()
     {
