@@ -167,6 +167,28 @@ public class KofMatchTests : IDisposable
         }
     }
 
+    // A defender told to block a beaten dribbler's flick (as the block tackle tells him) plays the block on the side
+    // of him that the ball lies on.
+    [Fact]
+    public void ADefendersBlockIsPlayedOnTheSideTheBallLiesOn()
+    {
+        using (var match = new KofMatchScene(60f))
+        {
+            CoreGameManager m = match.Manager;
+            Assert.True(TestEngine.RunUntil(() => m.matchState == MatchState.Normal, 600));
+            m.pauseAI = true;
+            TestEngine.RunFrames(1);
+            Baller defender = m.teamB.ballers[5];
+            defender.transform.position = new Vector3(0f, 0f, 10f);
+            defender.transform.rotation = Quaternion.identity;
+            m.football.transform.position = new Vector3(-1f, 0.11f, 12f);
+
+            defender.tryInvokingReceiveAI<BlockTackleUnionReceiveAI>(null);
+            Assert.True(defender.findControllerAI<BlockTackleUnionReceiveAI>().tick(defender));
+            Assert.True(defender.animator.GetCurrentAnimatorStateInfo(0).IsName("Obstruct4ForBlockTackleL"));
+        }
+    }
+
     // A new club's first match ends with the guide's end board instead: its steps are clicked through, the last
     // reports the opening guide done to the server and returns to the main menu. The next match kicks off on the camera
     // view that the guide match saved (its full time's view 0, the far one).
