@@ -252,14 +252,14 @@ public class ClubInfoSysSet : CCMaskBehaviour
     /// </summary>
     protected void arenaMatchOpenClick()
     {
-        sysDiskData.flagOfArenaMatch = 0;
+        sysDiskData.flagOfArenaMatch = 1;
         sysDiskData.saveResponse(soleStr);
         arenaMatchOpen_.gameObject.SetActive(false);
         arenaMatchClose_.gameObject.SetActive(true);
     }
     protected void arenaMatchCloseClick()
     {
-        sysDiskData.flagOfArenaMatch = 1;
+        sysDiskData.flagOfArenaMatch = 0;
         sysDiskData.saveResponse(soleStr);
         arenaMatchOpen_.gameObject.SetActive(true);
         arenaMatchClose_.gameObject.SetActive(false);
