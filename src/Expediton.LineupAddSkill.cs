@@ -50,12 +50,11 @@ public class LineupAddSkill : MonoBehaviour
     }
 
     /// <summary>
-    /// Each handler toggles a text other than its name suggests: outside toggles the captain text,
-    /// captain toggles the outside text.
+    /// Each handler toggles the text its button names.
     /// </summary>
     void outsideSkillClick()
     {
-        captionText_.gameObject.SetActive(!captionText_.gameObject.activeSelf);
+        outsideText_.gameObject.SetActive(!outsideText_.gameObject.activeSelf);
     }
 
     void assistantLoveClick()
@@ -65,6 +64,6 @@ public class LineupAddSkill : MonoBehaviour
 
     void captionSkillClick()
     {
-        outsideText_.gameObject.SetActive(!outsideText_.gameObject.activeSelf);
+        captionText_.gameObject.SetActive(!captionText_.gameObject.activeSelf);
     }
 }
