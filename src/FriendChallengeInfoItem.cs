@@ -51,8 +51,8 @@ public class FriendChallengeInfoItem : MonoBehaviour
 
 		var ourClubBadge = CCEntityFactory.create<ClubTeamLogo>(challengeMatchLogInfo.ourClubBadgeId);
 		ourBadgeImage_.sprite = CMM.current.ui.createSprite((ClassType)ourClubBadge.resType, ourClubBadge.resId);
-		var opponentClubBadge = CCEntityFactory.create<ClubTeamLogo>(challengeMatchLogInfo.ourClubBadgeId);
-		opponentBadgeImage_.sprite = CMM.current.ui.createSprite((ClassType)ourClubBadge.resType, opponentClubBadge.resId);
+		var opponentClubBadge = CCEntityFactory.create<ClubTeamLogo>(challengeMatchLogInfo.awayClubBadgeId);
+		opponentBadgeImage_.sprite = CMM.current.ui.createSprite((ClassType)opponentClubBadge.resType, opponentClubBadge.resId);
 		ourClubName_.text = challengeMatchLogInfo.ourClubName;
 		opponentClubName_.text = challengeMatchLogInfo.awayClubName;
 		ourClubLevel_.text = challengeMatchLogInfo.ourClubLevel.ToString();
