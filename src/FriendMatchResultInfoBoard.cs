@@ -104,8 +104,8 @@ public class FriendMatchResultInfoBoard : MonoBehaviour
 		ClubTeamLogo team = CCEntityFactory.create<ClubTeamLogo>(challengeMatchLogInfo.ourClubBadgeId);
 		ourBadgeImage_.sprite = CMM.current.ui.createSprite((ClassType)team.resType,team.resId);
 		//对方球队标记
-		ClubTeamLogo teamLogo = CCEntityFactory.create<ClubTeamLogo>(challengeMatchLogInfo.ourClubBadgeId);
-		opponentBadgeImage_.sprite = CMM.current.ui.createSprite((ClassType)team.resType,teamLogo.resId);
+		ClubTeamLogo teamLogo = CCEntityFactory.create<ClubTeamLogo>(challengeMatchLogInfo.awayClubBadgeId);
+		opponentBadgeImage_.sprite = CMM.current.ui.createSprite((ClassType)teamLogo.resType,teamLogo.resId);
 		//我方球队名字
 		ourClubName_.text = challengeMatchLogInfo.ourClubName;
 		//对方球队名字
