@@ -516,6 +516,8 @@ public partial class GoldenAwardsMatchResultBoard : MonoBehaviour {
 				if (newLevel != oldLevel) {
 					fromValue = 0;
 				}
+			} else if (newLevel != oldLevel) {
+				fromValue = 0;
 			}
 			yield return StartCoroutine(loadingBar.setAnimationValue(current, fromValue, currentEntiyLevel.levelUpExp));
 
@@ -573,6 +575,8 @@ public partial class GoldenAwardsMatchResultBoard : MonoBehaviour {
 				if (newLevel != oldLevel) {
 					fromValue = 0;
 				}
+			} else if (newLevel != oldLevel) {
+				fromValue = 0;
 			}
 			yield return StartCoroutine(loadingBar.setAnimationValue(current, fromValue, currentEntiyLevel.levelUpExp));
 
