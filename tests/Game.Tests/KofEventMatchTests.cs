@@ -118,4 +118,36 @@ public class KofEventMatchTests : IDisposable
             Assert.Equal(1, server_.Requests.Count(r => r.route == "game.goldenHandler.settlementMatch"));
         }
     }
+
+    // A golden awards match that takes the club from level 1 with 40 exp to level 2 with 10 exp: its result board's club
+    // bar fills level 1 from 40, then fills level 2 from empty (not from the old level's 40).
+    [Fact]
+    public void AGoldenAwardsLevelUpFillsTheNewLevelsBarFromEmpty()
+    {
+        server_ = new PomeloTestServer((route, m) => route == "gate.gateHandler.queryEntry" ? server_.Gate()
+            : PomeloTestServer.Sealed(route == "game.goldenHandler.settlementMatch" ? PomeloTestServer.Json("level", 2L, "exp", 10L) : new JsonObject()));
+        CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
+        CMM.current.server = new KOFServerList { host = server_.Host, port = server_.Port, debug = CMDebugState.ASync };
+        CCPomeloManager.current.ConnectGate(server_.Host, server_.Port);
+        Assert.True(TestEngine.RunUntilAnswered(GM.current.getConnectGateState, 500));
+        using (var match = new KofMatchScene(10f))
+        {
+            GM.current.playerClub.level = 1;
+            GM.current.playerClub.exp = 40;
+            CoreGameManager.currentMatchType = MatchType.GoldenAwards;
+            GM.current.setDelivery(new GoldenAwardsMatchWrapper { goldenAwardsTeamId = 1 });
+            match.Manager.skipTimeOut();
+            GoldenAwardsMatchResultBoard board = null;
+            float lowest = 1;   // the lowest the bar shows once it has shown the old 40
+            Assert.True(TestEngine.RunUntil(() =>
+            {
+                board = board ?? UnityEngine.Object.FindObjectOfType<GoldenAwardsMatchResultBoard>();
+                if (board == null) return false;
+                float v = ScreensSetup.Field<CCLoadingBar>(board, "clubExps_").value;
+                if (v >= 0.4f || lowest < 1) lowest = Math.Min(lowest, v);
+                return ScreensSetup.Field<UnityEngine.UI.Text>(board, "clubLV_").text == "LV2" && v == 0.1f;
+            }, 1500));
+            Assert.Equal(0f, lowest);
+        }
+    }
 }
