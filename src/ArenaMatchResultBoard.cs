@@ -399,6 +399,8 @@ public class ArenaMatchResultBoard : MonoBehaviour {
                         if (newLevel != oldLevel) {
                             fromExps = 0;
                         }
+                    } else if (newLevel != oldLevel) {
+                        fromExps = 0;
                     }
                     yield return StartCoroutine(loadingBar.setAnimationValue(curExp, fromExps, currentEntiyLevel.levelUpExp));
                 }
@@ -451,6 +453,8 @@ public class ArenaMatchResultBoard : MonoBehaviour {
                         if (newLevel != oldLevel) {
                             fromExps = 0;
                         }
+                    } else if (newLevel != oldLevel) {
+                        fromExps = 0;
                     }
                     yield return StartCoroutine(loadingBar.setAnimationValue(curExp, fromExps, currentEntiyLevel.levelUpExp));
                 }
