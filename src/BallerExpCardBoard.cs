@@ -473,6 +473,10 @@ public class BallerExpCardBoard : MonoBehaviour
                     }
                         
                 }
+                else if (newLevel != oldLevel)
+                {
+                    _oldExp = 0;
+                }
             
                 setAnimationValueIEnumerator_ = loadingBar.setAnimationValue(_currentExp, _oldExp, currentEntiyLevel.levelUpExp);
                 yield return StartCoroutine(setAnimationValueIEnumerator_);
