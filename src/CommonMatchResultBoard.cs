@@ -386,6 +386,8 @@ public class CommonMatchResultBoard : MonoBehaviour {
                 if (newLevel != oldLevel) {
                     oldExp2 = 0;
                 }
+            } else if (newLevel != oldLevel) {
+                oldExp2 = 0;
             }
             yield return StartCoroutine(loadingBar.setAnimationValue(currentExp2, oldExp2,
                 currentEntiyLevel.levelUpExp));
@@ -443,6 +445,8 @@ public class CommonMatchResultBoard : MonoBehaviour {
                 if (newLevel != oldLevel) {
                     oldExp2 = 0;
                 }
+            } else if (newLevel != oldLevel) {
+                oldExp2 = 0;
             }
             yield return StartCoroutine(loadingBar.setAnimationValue(currentExp2, oldExp2,
                 currentEntiyLevel.levelUpExp));
