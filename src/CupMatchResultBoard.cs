@@ -549,6 +549,8 @@ public class CupMatchResultBoard : MonoBehaviour
                 if (newLevel != oldLevel)
                     o = 0;
             }
+            else if (newLevel != oldLevel)
+                o = 0;
             yield return StartCoroutine(loadingBar.setAnimationValue(c, o, currentEntiyLevel.levelUpExp));
             i++;
         } while (currentLevel > newLevel);
@@ -606,6 +608,8 @@ public class CupMatchResultBoard : MonoBehaviour
                 if (newLevel != oldLevel)
                     o = 0;
             }
+            else if (newLevel != oldLevel)
+                o = 0;
 
             yield return StartCoroutine(loadingBar.setAnimationValue(c, o, currentEntiyLevel.levelUpExp));
             i++;
