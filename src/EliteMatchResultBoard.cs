@@ -366,7 +366,8 @@ public class EliteMatchResultBoard : MonoBehaviour
             var current = currentExp;
             var old = oldExp;
             // Each intermediate level fills to its full threshold. Levels after the first start
-            // from 0. The final level animates between the passed oldExp and currentExp as given.
+            // from 0. The final level animates to currentExp, from oldExp only when it is also the
+            // first.
             if (newLevel < currentLevel)
             {
                 current = currentEntiyLevel.levelUpExp;
@@ -374,6 +375,10 @@ public class EliteMatchResultBoard : MonoBehaviour
                 {
                     old = 0;
                 }
+            }
+            else if (newLevel != oldLevel)
+            {
+                old = 0;
             }
             yield return StartCoroutine(loadingBar.setAnimationValue(current, old, currentEntiyLevel.levelUpExp));
             i++;
@@ -430,6 +435,10 @@ public class EliteMatchResultBoard : MonoBehaviour
                 {
                     old = 0;
                 }
+            }
+            else if (newLevel != oldLevel)
+            {
+                old = 0;
             }
             yield return StartCoroutine(loadingBar.setAnimationValue(current, old, currentEntiyLevel.levelUpExp));
             i++;
