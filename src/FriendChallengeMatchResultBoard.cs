@@ -530,6 +530,10 @@ public class FriendChallengeMatchResultBoard : MonoBehaviour
                     oldExpPlus = 0;
                 }
             }
+            else if (newLevel != oldLevel)
+            {
+                oldExpPlus = 0;
+            }
 
             yield return StartCoroutine(loadingBar.setAnimationValue(currentExpPlus, oldExpPlus, currentEntiyLevel.levelUpExp));
 
@@ -601,6 +605,10 @@ public class FriendChallengeMatchResultBoard : MonoBehaviour
                 {
                     oldExpPlus = 0;
                 }
+            }
+            else if (newLevel != oldLevel)
+            {
+                oldExpPlus = 0;
             }
 
             yield return StartCoroutine(loadingBar.setAnimationValue(currentExpPlus, oldExpPlus, currentEntiyLevel.levelUpExp));
