@@ -615,6 +615,10 @@ a => a.abilityValue
                     fromOldExp = 0;
                 }
             }
+            else if (newLevel != oldLevel)
+            {
+                fromOldExp = 0;
+            }
             yield return StartCoroutine(loadingBar.setAnimationValueMask( fromExp, fromOldExp, currentEntiyLevel.levelUpExp));
             // Stops once the walk reaches the target level. If currentLevel is below oldLevel,
             // this breaks after one pass.
@@ -670,6 +674,10 @@ a => a.abilityValue
                 {
                     fromOldExp = 0;
                 }
+            }
+            else if (newLevel != oldLevel)
+            {
+                fromOldExp = 0;
             }
             yield return StartCoroutine(loadingBar.setAnimationValueMask( fromExp, fromOldExp, currentEntiyLevel.levelUpExp));
 
