@@ -193,6 +193,10 @@ public class GuildLeagueResultLeft : MonoBehaviour {
 					origin = 0;
 				}
 			}
+			else if(newLevel != oldLevel)
+			{
+				origin = 0;
+			}
 
 			yield return StartCoroutine(loadingBar.setAnimationValue(target, origin, currentEntiyLevel.levelUpExp));
 
