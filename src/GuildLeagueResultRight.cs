@@ -222,6 +222,10 @@ public class GuildLeagueResultRight : MonoBehaviour {
 					origin = 0;
 				}
 			}
+			else if(newLevel != oldLevel)
+			{
+				origin = 0;
+			}
 
 			yield return StartCoroutine(loadingBar.setAnimationValue(target, origin, currentEntiyLevel.levelUpExp));
 			i = i + 1;
