@@ -584,6 +584,8 @@ public class ItemBagBaller : MonoBehaviour,IPointerDownHandler,IPointerUpHandler
 					tempOldExp = 0;
 				}
 				
+			} else if(newLevel != oldLevel){
+				tempOldExp = 0;
 			}
 
 			setAnimationValueIEnumerator_ = loadingBar.setAnimationValue(curentExp,tempOldExp,currentEntiyLevel.levelUpExp);
