@@ -686,6 +686,10 @@ public class LadderTournamentResultBoard : MonoBehaviour
                     currentOldExp = 0;
                 }
             } 
+            else if(newLevel != oldLevel)
+            {
+                currentOldExp = 0;
+            }
 
             // Each level's fill completes before the next level starts.
             yield return StartCoroutine(loadingBar.setAnimationValue(newExp, currentOldExp, currentEntiyLevel.levelUpExp));
@@ -750,6 +754,10 @@ public class LadderTournamentResultBoard : MonoBehaviour
                 {
                     currentOldExp = 0;
                 }
+            }
+            else if (newLevel != oldLevel)
+            {
+                currentOldExp = 0;
             }
 
             yield return StartCoroutine(loadingBar.setAnimationValue(newExp, currentOldExp, currentEntiyLevel.levelUpExp));
