@@ -390,6 +390,10 @@ public class LeagueGameResultBoard : MonoBehaviour
                     tmpOldExp = 0;
                 }
             }
+            else if (newLevel != oldLevel)
+            {
+                tmpOldExp = 0;
+            }
             yield return this.StartCoroutine(loadingBar.setAnimationValue(tmpCurrentExp, tmpOldExp, currentEntiyLevel.levelUpExp));
             symbol++;
         }
@@ -447,6 +451,10 @@ public class LeagueGameResultBoard : MonoBehaviour
                 {
                     tmpOldExp = 0;
                 }
+            }
+            else if (newLevel != oldLevel)
+            {
+                tmpOldExp = 0;
             }
             yield return this.StartCoroutine(loadingBar.setAnimationValue(tmpCurrentExp, tmpOldExp, currentEntiyLevel.levelUpExp));
             symbol++;
