@@ -630,6 +630,10 @@ public class PRIVORACommonResultBoard : MonoBehaviour, DFCIResultPanel
                     nextOldExp = 0;
                 }
             }
+            else if (newLevel != oldLevel)
+            {
+                nextOldExp = 0;
+            }
 
             yield return StartCoroutine(loadingBar.setAnimationValue(nextCurrentExp, nextOldExp, currentEntiyLevel.levelUpExp));
 
@@ -708,6 +712,10 @@ public class PRIVORACommonResultBoard : MonoBehaviour, DFCIResultPanel
                 {
                     nextOldExp = 0;
                 }
+            }
+            else if (newLevel != oldLevel)
+            {
+                nextOldExp = 0;
             }
 
             yield return StartCoroutine(loadingBar.setAnimationValue(nextCurrentExp, nextOldExp, currentEntiyLevel.levelUpExp));
