@@ -534,6 +534,8 @@ public class PVPMatchResultBoard : MonoBehaviour
                 if (newLevel != oldLevel)
                     fromExp = 0;
             }
+            else if (newLevel != oldLevel)
+                fromExp = 0;
             yield return StartCoroutine(loadingBar.setAnimationValue(toExp, fromExp, currentEntiyLevel.levelUpExp));
             i++;
         } while (currentLevel > newLevel);
@@ -585,6 +587,8 @@ public class PVPMatchResultBoard : MonoBehaviour
                 if (newLevel != oldLevel)
                     fromExp = 0;
             }
+            else if (newLevel != oldLevel)
+                fromExp = 0;
             yield return StartCoroutine(loadingBar.setAnimationValue(toExp, fromExp, currentEntiyLevel.levelUpExp));
             i++;
         } while (currentLevel > newLevel);
