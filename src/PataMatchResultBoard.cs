@@ -586,6 +586,10 @@ public class PataMatchResultBoard : MonoBehaviour
                     tempOldExp = 0;
                 }
             }
+            else if (newLevel != oldLevel)
+            {
+                tempOldExp = 0;
+            }
             yield return StartCoroutine(loadingBar.setAnimationValue(tempCurrentExp, tempOldExp, currentEntiyLevel.levelUpExp));
 
             i++;
@@ -647,6 +651,10 @@ public class PataMatchResultBoard : MonoBehaviour
                 {
                     tempOldExp = 0;
                 }
+            }
+            else if (newLevel != oldLevel)
+            {
+                tempOldExp = 0;
             }
             yield return StartCoroutine(loadingBar.setAnimationValue(tempCurrentExp, tempOldExp, currentEntiyLevel.levelUpExp));
 
