@@ -298,8 +298,8 @@ public class QualifyMatchResultBoard : MonoBehaviour
     /// <summary>
     /// Plays a level bar from the old level up to the new one, one configured level per loop pass.
     /// Levels passed on the way animate from that level's levelUpExp down to 0. The old level
-    /// animates from currentExp to oldExp. The final level animates from currentExp to oldExp. A
-    /// value of -99 for currentExp is read as 0.
+    /// animates from currentExp to oldExp. The final level animates from currentExp to oldExp, or
+    /// to 0 when it is not the old level. A value of -99 for currentExp is read as 0.
     /// </summary>
     IEnumerator startProgressAnimation<T>(CCLoadingBar loadingBar, Text lvText, float currentExp, float oldExp, int currentLevel, int oldLevel) where T : UpgradeLevel, new()
     {
@@ -356,6 +356,10 @@ public class QualifyMatchResultBoard : MonoBehaviour
                 {
                     to = 0;
                 }
+            }
+            else if (newLevel != oldLevel)
+            {
+                to = 0;
             }
 
             yield return StartCoroutine(loadingBar.setAnimationValue(from, to, currentEntiyLevel.levelUpExp));
@@ -420,6 +424,10 @@ public class QualifyMatchResultBoard : MonoBehaviour
                 {
                     to = 0;
                 }
+            }
+            else if (newLevel != oldLevel)
+            {
+                to = 0;
             }
 
             yield return StartCoroutine(loadingBar.setAnimationValue(from, to, currentEntiyLevel.levelUpExp));
