@@ -593,6 +593,10 @@ public class TopspeedMatchResultBoard : MonoBehaviour {
 					addOldExp = 0;
 				}
 			}
+			else if (newLevel != oldLevel)
+			{
+				addOldExp = 0;
+			}
 			
 			yield return StartCoroutine(loadingBar.setAnimationValue(currentAddExp, addOldExp, currentEntiyLevel.levelUpExp));
 
@@ -660,6 +664,10 @@ public class TopspeedMatchResultBoard : MonoBehaviour {
 				{
 					addOldExp = 0;
 				}
+			}
+			else if (newLevel != oldLevel)
+			{
+				addOldExp = 0;
 			}
 			
 			yield return StartCoroutine(loadingBar.setAnimationValue(currentAddExp, addOldExp, currentEntiyLevel.levelUpExp));
