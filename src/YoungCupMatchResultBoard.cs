@@ -499,6 +499,10 @@ public class YoungCupMatchResultBoard : MonoBehaviour
                     old = 0f;
                 }
             }
+            else if (newLevel != oldLevel)
+            {
+                old = 0f;
+            }
 
             yield return StartCoroutine(loadingBar.setAnimationValue(current, old, currentEntiyLevel.levelUpExp));
             i++;
@@ -556,6 +560,10 @@ public class YoungCupMatchResultBoard : MonoBehaviour
                 {
                     old = 0f;
                 }
+            }
+            else if (newLevel != oldLevel)
+            {
+                old = 0f;
             }
 
             yield return StartCoroutine(loadingBar.setAnimationValue(current, old, currentEntiyLevel.levelUpExp));
