@@ -197,6 +197,15 @@ public class ScreensTests : System.IDisposable
         ScreensSetup.Field<Button>(board, "physicsButton").onClick.Invoke();
         Assert.True(physicsPage.activeSelf && !uiPage.activeSelf);
 
+        // The physics page's maximum LOD level field (its component as the prefab holds it): 2 entered sets that level.
+        InputField lodField = ScreensSetup.Children(physicsPage.transform, 1, typeof(RectTransform), typeof(InputField), typeof(InputingMaximumLODLevel))[0].GetComponent<InputField>();
+        TestEngine.RunFrames(1);
+        float lodBias = QualitySettings.lodBias;
+        lodField.onEndEdit.Invoke("2");
+        Assert.Equal(2, QualitySettings.maximumLODLevel);
+        Assert.Equal(lodBias, QualitySettings.lodBias);
+        QualitySettings.maximumLODLevel = 0;
+
         ScreensSetup.Field<Button>(board, "soundClose_").onClick.Invoke();
         Assert.False(CMM.current.backgroudMusic.enabled);
         Assert.True(ScreensSetup.Field<GameObject>(board, "soundTegClose").activeSelf);
@@ -206,6 +215,24 @@ public class ScreensTests : System.IDisposable
 
         ScreensSetup.Field<Button>(board, "soundOpen_").onClick.Invoke();
         Assert.True(CMM.current.backgroudMusic.enabled);
+        Object.DestroyImmediate(board.gameObject);
+    }
+
+    // The club info's reminder panel: the arena reminder switched on (its open button pressed shows the close button)
+    // is still on when the panel opens again.
+    [Fact]
+    public void KofArenaReminderSwitchedOnIsShownOnWhenThePanelOpensAgain()
+    {
+        ScreensSetup.SignedIn();
+        PlayerPrefs.DeleteKey(ScreensSetup.Player + "_SysDiskData");
+        ClubInfoSysSet board = CMM.current.ui.show<ClubInfoSysSet>(CMM.current.ui.transform);
+        ScreensSetup.Field<Button>(board, "arenaMatchOpen_").onClick.Invoke();
+        Assert.True(ScreensSetup.Field<Button>(board, "arenaMatchClose_").gameObject.activeSelf);
+        Object.DestroyImmediate(board.gameObject);
+
+        board = CMM.current.ui.show<ClubInfoSysSet>(CMM.current.ui.transform);
+        Assert.True(ScreensSetup.Field<Button>(board, "arenaMatchClose_").gameObject.activeSelf);
+        Assert.False(ScreensSetup.Field<Button>(board, "arenaMatchOpen_").gameObject.activeSelf);
         Object.DestroyImmediate(board.gameObject);
     }
 }
