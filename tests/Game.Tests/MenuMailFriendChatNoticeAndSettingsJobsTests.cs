@@ -68,6 +68,24 @@ public class MenuMailFriendChatNoticeAndSettingsJobsTests
         }
     }
 
+    // The friend challenges' log: a row against a club with another badge (ClubTeamLogo 1001) shows that badge on the
+    // opponent's side, on the row and on the result board that the row's button opens.
+    [Fact]
+    public void KofFriendChallengeLogShowsTheOpponentsBadge()
+    {
+        JsonArray logs = new JsonArray { J("ourClubName", "本地一队", "awayClubName", "远方球队", "ourClubBadgeId", 1L, "awayClubBadgeId", 1001L, "result", 1L) };
+        using (var p = new MenuPlayer(CMServerType.KOF, c => c["specifiedLogs"] = logs))
+        {
+            p.Click("BtnFriendChallengeInfo");
+            p.Wait(() => Shown("FriendChallengeInfoItem(Clone)/opponentClubName_") == "远方球队");
+            Assert.Equal("Common1", MenuPlayer.Find("FriendChallengeInfoItem(Clone)/ourBadgeImage_").GetComponent<Image>().sprite.name);
+            Assert.Equal("Common1001", MenuPlayer.Find("FriendChallengeInfoItem(Clone)/opponentBadgeImage_").GetComponent<Image>().sprite.name);
+            p.Click("FriendChallengeInfoItem(Clone)/resultInfoButton_");
+            p.Shown<FriendMatchResultInfoBoard>();
+            Assert.Equal("Common1001", MenuPlayer.Find("FriendMatchResultInfoBoard(Clone)/opponentBadgeImage_").GetComponent<Image>().sprite.name);
+        }
+    }
+
     // The other club of the store: a second account's (it logs in by its name and password), named, its guide done.
     static long OtherClub(MenuPlayer p, Stack stack)
     {
