@@ -30,8 +30,7 @@ public class PRIVORAChatBigSocletyMatchPart : MonoBehaviour
 		avter_.sprite = CMM.current.ui.createSprite<PRIVORASocietyIcons>(icon.societyResId);
 		score.text = msg.societyScore.ToString();
 
-		// The opponent name is filled from societyName, the same field used for the first side.
-		nameVs_.text = msg.societyName;
+		nameVs_.text = msg.societyNameVs;
 		icon = PRIVORAEntityFactory.create<PRIVORASocietyIcons>(msg.supportClubIdVs);
 		avterVs_.sprite = CMM.current.ui.createSprite<PRIVORASocietyIcons>(icon.societyResId);
 		scoreVs_.text = msg.societyScoreVs.ToString();
