@@ -372,6 +372,21 @@ public class MenuMailFriendChatNoticeAndSettingsJobsTests
         }
     }
 
+    // A guild match result posted to the world chat shows each side's own name: the club's guild, then the opponent.
+    [Fact]
+    public void PrivoraGuildMatchResultInTheChatShowsTheOpponentsName()
+    {
+        using (var p = new MenuPlayer(CMServerType.PRIVORA, c => c["level"] = 20L))
+        {
+            p.Click("btnShowBigChat_");
+            DFCGM.current.chatManager.SendChatInfo("", PRIVORAChatChannel.World, PRIVORAChatType.SocietyMatch, 0, null, null,
+                new PRIVORAChatSocietyMatchMsg { societyName = "本会", societyNameVs = "对手会", societyScore = 3, societyScoreVs = 1, supportClubId = 1, supportClubIdVs = 1 });
+            PRIVORAChatBigSocletyMatchPart part = null;
+            p.Wait(() => (part = Object.FindObjectsOfType<PRIVORAChatBigSocletyMatchPart>().FirstOrDefault(m => ScreensSetup.Field<Text>(m, "name_").text == "本会")) != null);
+            Assert.Equal("对手会", ScreensSetup.Field<Text>(part, "nameVs_").text);
+        }
+    }
+
     // Sound effects switched off in the settings that the club info opens stay off when they open again (saved for
     // the account); switched on again at the end.
     [Fact]
