@@ -49,7 +49,7 @@ public class LevelRankBoard : MonoBehaviour
 	{
 		// The reward data is fetched only once and then stays cached on the player club. Later
 		// opens reuse the cached start and end times.
-		if (GM.current.playerClub.guildRankRewardData == null)
+		if (GM.current.playerClub.levelRankRewardData == null)
 		{
 			RankRewardWrapper rankRewardWrapper = new RankRewardWrapper();
 			rankRewardWrapper.type = 1;
