@@ -26,9 +26,9 @@ public class PRIVORALevelRankBoard : MonoBehaviour
 
 	IEnumerator received()
 	{
-		// The server is asked only while the cached guildRankRewardData is null. After that the
+		// The server is asked only while the cached levelRankRewardData is null. After that the
 		// period comes from the values cached in memory.
-		if (DFCGM.current.PRIVORAPlayerClub.guildRankRewardData == null)
+		if (DFCGM.current.PRIVORAPlayerClub.levelRankRewardData == null)
 		{
 			PRIVORARankRewardWrapper syncData2 = new PRIVORARankRewardWrapper();
 			syncData2.type = 1;
