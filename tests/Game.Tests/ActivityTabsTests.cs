@@ -55,6 +55,23 @@ public class ActivityTabsTests
         }
     }
 
+    // The level ranking tab fetches the level reward tiers that its rows show while it holds none, even when the guild
+    // ranking's tiers are held (the stand-in's sign-in sends both; the level ones are dropped here).
+    [Fact]
+    public void TheKofLevelRankingFetchesItsRewardsWhileTheGuildRankingsAreHeld()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            Assert.NotNull(GM.current.playerClub.guildRankRewardData);
+            GM.current.playerClub.levelRankRewardData = null;
+            GM.current.playerClub.activeType = 10;
+            p.Click("BtnAllActivity");
+            p.Shown<LevelRankBoard>();
+            p.Wait(() => p.Requests("game.rankHandler.getDifferentRankByType") == 1);
+            Assert.Equal(1, p.Requests("game.rankHandler.getRankAward"));
+        }
+    }
+
     [Fact]
     public void ThePrivoraActivitiesClaimALevelUpAward()
     {
