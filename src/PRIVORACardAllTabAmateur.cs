@@ -43,6 +43,14 @@ public class PRIVORACardAllTabAmateur : PRIVORATabButton,DFCICardAllData
 		/*所有卡牌数*/
 		public int allCardsLength()
 		{
+			switch (DFCGM.current.PRIVORAPlayerClub.cardAllChannel) {
+			case PRIVORACardAllChannel.ToggleArmor:
+			case PRIVORACardAllChannel.ToggleProp:
+			case PRIVORACardAllChannel.ToggleSkillBook:
+				return getItems().Length;
+			case PRIVORACardAllChannel.ToggleCoachSkill:
+				return getCoachSkills().Length;
+			}
 			if(allCards==null)
 			{
 				allCards=PRIVORAEntityFactory.createBySource<PRIVORACard>();
