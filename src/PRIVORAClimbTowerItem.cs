@@ -102,7 +102,7 @@ using UnityEngine.UI;
 			return;
 		}
 
-		if (info_.state == 0) //已经结束
+		if (info_.state == 2) //已经结束
 		{
 			CMM.current.ui.showSingletonMessage(DFCI.DFClocalize("比赛已经结束！"), 1.5f);
 			return;
