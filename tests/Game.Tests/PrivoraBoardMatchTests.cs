@@ -68,6 +68,15 @@ public class PrivoraBoardMatchTests
             p.Shown<PRIVORAClimbTowerBoard>();
             p.Wait(() => p.Requests("game.towerMatchHandler.getStepInfo") == 1);
             TestEngine.RunUntil(() => false, 20);
+            // Were the event ended (its state 2), a tap on the floor would say the match is over and open no lineup.
+            PRIVORAMatchItemInfo info = ScreensSetup.Field<PRIVORAMatchItemInfo>(MenuPlayer.Find("PRIVORAClimbTowerBoard(Clone)/ContentTrans_/step1").GetComponent<PRIVORAClimbTowerItem>(), "info_");
+            int state = info.state;
+            info.state = 2;
+            p.Click("PRIVORAClimbTowerBoard(Clone)/ContentTrans_/step1/btnLevel_");
+            p.Wait(() => UnityEngine.Object.FindObjectOfType<FloatMessage>()?.message == "比赛已经结束！");
+            TestEngine.RunUntil(() => false, 20);
+            Assert.Null(MenuPlayer.Find("PRIVORALineupBoard(Clone)"));
+            info.state = state;
             p.Click("PRIVORAClimbTowerBoard(Clone)/ContentTrans_/step1/btnLevel_");
             p.Shown<PRIVORALineupBoard>();
             p.Click("PRIVORALineupBoard(Clone)/towerBattleBoard_/btnBattle_");
