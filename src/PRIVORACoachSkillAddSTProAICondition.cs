@@ -5,8 +5,8 @@ public class PRIVORACoachSkillAddSTProAICondition : PRIVORATapAICondition
 
     public override bool ready(PRIVORABaller currentBaller, DFCAI<PRIVORABaller> ai, object arg)
     {
-        // Fires only while teamA trails; the current baller's team is not consulted.
-        if (PRIVORACoreGameManager.current.teamA.score < PRIVORACoreGameManager.current.teamB.score)
+        // Fires only while the current baller's team trails.
+        if (currentBaller.team.score < currentBaller.theOtherTeam.score)
         {
             return true;
         }
