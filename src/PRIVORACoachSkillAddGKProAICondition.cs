@@ -5,8 +5,8 @@ public class PRIVORACoachSkillAddGKProAICondition : PRIVORATapAICondition
 
     public override bool ready(PRIVORABaller currentBaller, DFCAI<PRIVORABaller> ai, object arg)
     {
-        // Fires only while teamA leads; a draw never fires.
-        if (PRIVORACoreGameManager.current.teamA.score > PRIVORACoreGameManager.current.teamB.score)
+        // Fires only while the current baller's team leads; a draw never fires.
+        if (currentBaller.team.score > currentBaller.theOtherTeam.score)
         {
             return true;
         }
