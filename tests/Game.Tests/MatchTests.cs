@@ -367,6 +367,23 @@ public class MatchTests : IDisposable
         }
     }
 
+    // The coach skills' score conditions, asked (as each team's coach-skill button asks them) for a player of the team
+    // whose button it is: the striker skill's is met for the team behind, the keeper skill's for the team ahead.
+    [Fact]
+    public void TheCoachSkillsScoreConditionsAreMetForTheTeamBehindOrAheadWhicheverTeamAsks()
+    {
+        using (var match = new MatchScene(20f))
+        {
+            match.TeamA.score = 2;
+            match.TeamB.score = 1;
+            PRIVORABaller a = match.TeamA.ballers[0], b = match.TeamB.ballers[0];
+            var st = new PRIVORACoachSkillAddSTProAICondition();
+            var gk = new PRIVORACoachSkillAddGKProAICondition();
+            Assert.Equal(new[] { false, true }, new[] { st.ready(a, a.currentExeAI, null), st.ready(b, b.currentExeAI, null) });
+            Assert.Equal(new[] { true, false }, new[] { gk.ready(a, a.currentExeAI, null), gk.ready(b, b.currentExeAI, null) });
+        }
+    }
+
     [Fact]
     public void EachBallersAIsTickInPriorityThenLevelThenRatioOrder()
     {
