@@ -63,13 +63,21 @@ public class PRIVORACardAllTabNormal : PRIVORATabButton ,DFCICardAllData
     /// <returns></returns>
     public int allCardsLength()
     {
+        switch (DFCGM.current.PRIVORAPlayerClub.cardAllChannel)
+        {
+            case PRIVORACardAllChannel.ToggleArmor:
+            case PRIVORACardAllChannel.ToggleProp:
+            case PRIVORACardAllChannel.ToggleSkillBook:
+                return getItems().Length;
+            case PRIVORACardAllChannel.ToggleCoachSkill:
+                return getCoachSkills().Length;
+        }
         //缓存了全部卡牌，如果没有的话从核心玩法模块只获取一次全部卡牌
         if (allCards == null)
         {
             allCards = PRIVORAEntityFactory.createBySource<PRIVORACard>();
         }
-        // Always counts cards, whatever the current channel, and refreshes selectedCards that
-        // currentCardsLength depends on.
+        // In the card channel it refreshes selectedCards, which currentCardsLength depends on.
         selectedCards = allCards.Where(a => a.displayLevelLimit == 1 && a.FIFAAbilityEnumValue == DFCFIFAAbilityEnum.Normal).ToArray();
 
         return selectedCards.Length;
