@@ -385,14 +385,13 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			dt = Random.Range(0.5f, 0.8f);
 			if (Vector3.Distance(shootPoint, PRIVORACoreGameManager.current.lastHoldingBaller.theOtherTeam.goalmouthCenterPoint) < 20f)
 			{
+				dt = AnimKeyTime;
 				if (currentTimeScale != 0f)
 				{
-					// This divides AnimKeyTime itself, not a copy, so the stored value keeps
-					// shrinking on each near-goal shot while the time scale stays below 1. With
-					// AnimKeyTime 0.6 and a scale of 0.5, it becomes 1.2 and dt becomes 2.4.
-					AnimKeyTime /= currentTimeScale;
+					// A copy is divided, so the stored key time stays as the skill set it. With
+					// AnimKeyTime 0.6 and a scale of 0.5, dt becomes 1.2 and then 2.4.
+					dt /= currentTimeScale;
 				}
-				dt = AnimKeyTime;
 				dt *= 2f;
 			}
 			else
