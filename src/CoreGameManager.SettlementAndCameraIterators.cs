@@ -503,18 +503,17 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 					// scale 0.5 becomes 1.2, then 2.1.
 					waitTime = UnityEngine.Random.Range(0.5f, 0.8f);
 					// A shot taken within 20 units of the goalmouth uses the animation key time
-					// instead. That value is divided by the time scale and written back to
-					// AnimKeyTime, so it stays scaled for later reads, and it is then doubled for
-					// the wait.
+					// instead. A copy of it is divided by the time scale, so AnimKeyTime stays as
+					// the skill set it, and it is then doubled for the wait.
 					if (Vector3.Distance(cGM.shootPoint, CoreGameManager.current.lastHoldingBaller.theOtherTeam.goalmouthCenterPoint) < 20f)
 					{
+						waitTime = cGM.AnimKeyTime;
 						// Dividing by a zero time scale is skipped, and the unscaled value is used
 						// instead.
 						if (cGM.currentTimeScale != 0f)
 						{
-							cGM.AnimKeyTime = cGM.AnimKeyTime / cGM.currentTimeScale;
+							waitTime = waitTime / cGM.currentTimeScale;
 						}
-						waitTime = cGM.AnimKeyTime;
 						waitTime *= 2f;
 					}
 					else
