@@ -342,6 +342,7 @@ public class PRIVORAGoalKeeperAttackAIForLongPassCenter : PRIVORADefenseScopeAI
         keeper.animator.SetLayerWeight(1, 0);
         keeper.animator.Play("Waiting");
         keeper.animator.Update(0);
+        keeper.resetTempVelocity(0, 0);
         keeper.useRootMotionBySkill = false;
     }
 }
