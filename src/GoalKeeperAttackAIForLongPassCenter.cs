@@ -298,6 +298,7 @@ public class GoalKeeperAttackAIForLongPassCenter : DefenseScopeAI {
 		keeper.animator.SetLayerWeight(1, 0.0f);
 		keeper.animator.Play("Waiting");
 		keeper.animator.Update(0f);
+		keeper.resetTempVelocity(0f, 0f);
 		keeper.useRootMotionBySkill = false;
 	}
 }
