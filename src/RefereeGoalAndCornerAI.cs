@@ -77,11 +77,11 @@ public class RefereeGoalAndCornerAI : SingleMatchNoramlAI
         if (CoreGameManager.current.matchState == MatchState.CornerKick && useForCornerKickExeOnceTime_)
         {
 
-            // The corner flag is on the side opposite the ball's x, 0.2 inside the touchline. Z
-            // scales with the ball's z; it is not just its sign.
+            // The corner flag is on the side opposite the ball's x, 0.2 inside the touchline, at
+            // the end line on the ball's side of the halfway line.
             Vector3 cornerPos = new Vector3((GM.current.field.Width * 0.5f - 0.2f) 
                 * (football.transform.position.x < 0 ?  1f : -1f),0f,(GM.current.field.Length * 0.5f - 0.2f)
-                * football.transform.position.z);
+                * (football.transform.position.z < 0 ? -1f : 1f));
 
             rBaller.TurnToAtOnce(cornerPos);
             // A ball at negative x selects blend value 0.1, otherwise 0.3.
