@@ -93,7 +93,7 @@ public class PRIVORARefereeGoalAndCornerAI : PRIVORASingleMatchNoramlAI
 		{
 			// The facing target is mirrored in x: a ball at x ≥ 0 gives a target on the negative
 			// touchline. It is pulled 0.2 inside the field half-width.
-			var faceTarget = new Vector3((DFCGM.current.field.Width * 0.5f - 0.2f) * ((dfcfootball.transform.position.x >= 0f) ? -1f : 1f), 0f, (DFCGM.current.field.Length * 0.5f - 0.2f) * dfcfootball.transform.position.z);
+			var faceTarget = new Vector3((DFCGM.current.field.Width * 0.5f - 0.2f) * ((dfcfootball.transform.position.x >= 0f) ? -1f : 1f), 0f, (DFCGM.current.field.Length * 0.5f - 0.2f) * ((dfcfootball.transform.position.z >= 0f) ? 1f : -1f));
 			referee.TurnToAtOnce(faceTarget);
 			// The blend value follows the same x-sign rule as the facing target: 0.3 for x ≥ 0,
 			// 0.1 otherwise.
