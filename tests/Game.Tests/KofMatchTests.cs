@@ -189,6 +189,31 @@ public class KofMatchTests : IDisposable
         }
     }
 
+    // A ball cleared over his own end line by a defender, wide of the post, is a corner; the referee signals it facing
+    // the far corner flag of that end line.
+    [Fact]
+    public void ABallClearedOverItsOwnEndLineIsACornerWhichTheRefereeSignalsFacingTheFarFlagOfThatLine()
+    {
+        using (var match = new KofMatchScene(60f))
+        {
+            CoreGameManager m = match.Manager;
+            Assert.True(TestEngine.RunUntil(() => m.matchState == MatchState.Normal && m.lastHoldingBaller && !m.refereeBaller.AIBusy, 600));
+            m.pauseAI = true;
+            Baller holder = m.lastHoldingBaller;
+            float end = -holder.team.attackForward.z;
+            holder.transform.position = new Vector3(15f, 0f, 44.5f * end);
+            m.football.transform.position = new Vector3(15f, 0.11f, 45f * end);
+            holder.kineticShootBall(new Vector3(25f, 1f, 56f * end));
+            Assert.True(TestEngine.RunUntil(() => m.matchState == MatchState.CornerKick, 120), "stopped at " + m.matchState);
+            m.pauseAI = false;
+            Baller referee = m.refereeBaller;
+            BallerController ran = referee.GetComponent<BallerController>();
+            Assert.True(TestEngine.RunUntil(() => ran.lastTickAI == typeof(RefereeGoalAndCornerAI).Name, 120), ran.lastlastTickAI);
+            Vector3 flag = new Vector3(-GM.current.field.Width * 0.5f + 0.2f, 0f, (GM.current.field.Length * 0.5f - 0.2f) * end) - referee.transform.position;
+            Assert.True(Vector3.Angle(referee.transform.forward, flag) < 2f, referee.transform.position + " faces " + referee.transform.forward);
+        }
+    }
+
     // A new club's first match ends with the guide's end board instead: its steps are clicked through, the last
     // reports the opening guide done to the server and returns to the main menu. The next match kicks off on the camera
     // view that the guide match saved (its full time's view 0, the far one).

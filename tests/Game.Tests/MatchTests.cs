@@ -309,6 +309,32 @@ public class MatchTests : IDisposable
         }
     }
 
+    // A ball cleared over his own end line by a defender, wide of the post, is a corner; the referee signals it facing
+    // the far corner flag of that end line.
+    [Fact]
+    public void ABallClearedOverItsOwnEndLineIsACornerWhichTheRefereeSignalsFacingTheFarFlagOfThatLine()
+    {
+        using (var match = new MatchScene(20f))
+        {
+            PRIVORACoreGameManager m = match.Manager;
+            // The referee has walked out ahead of the teams.
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal && m.lastHoldingBaller && !m.refereeBaller.AIBusy, 600));
+            m.pauseAI = true;
+            PRIVORABaller holder = m.lastHoldingBaller;
+            float end = -holder.team.attackForward.z;
+            holder.transform.position = new Vector3(15f, 0f, 44.5f * end);
+            m.football.transform.position = new Vector3(15f, 0.11f, 45f * end);
+            holder.kineticShootBall(new Vector3(25f, 1f, 56f * end));
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.CornerKick, 120), "stopped at " + m.matchState);
+            m.pauseAI = false;
+            PRIVORABaller referee = m.refereeBaller;
+            PRIVORABallerController ran = referee.GetComponent<PRIVORABallerController>();
+            Assert.True(Run(() => ran.lastTickAI == typeof(PRIVORARefereeGoalAndCornerAI).Name, 120), ran.lastlastTickAI);
+            Vector3 flag = new Vector3(-DFCGM.current.field.Width * 0.5f + 0.2f, 0f, (DFCGM.current.field.Length * 0.5f - 0.2f) * end) - referee.transform.position;
+            Assert.True(Vector3.Angle(referee.transform.forward, flag) < 2f, referee.transform.position + " faces " + referee.transform.forward);
+        }
+    }
+
     [Fact]
     public void ShotIsWideBeyondRangeScoresPastAKeeperOffHisLineAndIsUpToTheKeeperAndDiceInRange()
     {
