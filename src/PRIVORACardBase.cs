@@ -1842,15 +1842,14 @@ public class PRIVORACardBase : PRIVORABaseTipData
     {
         get
         {
-            // -99 means "not set" and is reset to 1. The lookup always uses star 1, not the card's
-            // current star.
+            // -99 means "not set" and is reset to 1. The lookup uses the card's current star.
             if (star == -99)
             {
                 star = 1;
             }
-            if (cardStar_ == null || cardStar_.star != 1)
+            if (cardStar_ == null || cardStar_.star != star)
             {
-                cardStar_ = cardStars.FirstOrDefault(cardStarItem => cardStarItem.star == 1);
+                cardStar_ = cardStars.FirstOrDefault(cardStarItem => cardStarItem.star == star);
             }
             return cardStar_;
         }
