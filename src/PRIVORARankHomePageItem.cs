@@ -137,10 +137,10 @@ public class PRIVORARankHomePageItem : MonoBehaviour
             if(homePageRankData.clubName != null)
             {
                 Name_.text = homePageRankData.clubName.ToString();
-            }
-            if(oneOnOneRankInfo_ != null)
-            {
-                oneOnOneRankInfo_.LoadRankData(homePageRankData.clubId);
+                if(oneOnOneRankInfo_ != null)
+                {
+                    oneOnOneRankInfo_.LoadRankData(homePageRankData.clubId);
+                }
             }
             else
             {
