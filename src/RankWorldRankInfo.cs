@@ -66,11 +66,11 @@ public class RankWorldRankInfo : CCMaskBehaviour
 			this.namebgImg.gameObject.SetActive(false);
 			this.islocal = false;
 		}
+		this.isServer_ = isServer;
 		// Server mode is applied after the self and champion branches, so its background overrides
 		// the one set for isSelf.
 		if (isServer)
 		{
-			this.isServer_ = isServer;
 			this.IconBg.sprite = this.nameBg[3];
 			this.namebgImg.gameObject.SetActive(false);
 			if (clud.clubId == GM.current.playerClub.id && clud.areaId == CMM.current.user.areaId)
