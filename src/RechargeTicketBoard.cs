@@ -40,9 +40,8 @@ public class RechargeTicketBoard : CCMaskBehaviour
         if (sync.hasServerError == true)
             yield break;
         sync.syncToMemory();
-        // Unlike the gold-award board, load never calls reload here, so the VIP sprite, bar and
-        // text stay as set in the scene.
         StartCoroutine(reloadBtn());
+        reload(GM.current.playerClub.vipLevel, GM.current.playerClub.rechargeDiamond);
     }
 
     protected void reload(int vipLevel, int diamondExp)
