@@ -195,7 +195,8 @@ public class MenuShopRechargeActivityTaskAndCodeJobsTests
     }
 
     // A VIP 5 club (level 5, for the money counter): the recharge board shows what VIP 6 needs, the privileges open on
-    // level 5 and the arrow browses them up to level 25, where it hides; the money exchange reads the club's VIP row.
+    // level 5 and the arrow browses them up to level 25, where it hides; the money exchange reads the club's VIP row. The
+    // card fragments' turntable (switched on here) opens the ticket board, which shows what VIP 6 needs too.
     [Fact]
     public void AKofVip5ClubBrowsesThePrivilegesToLevel25AndOpensTheMoneyExchange()
     {
@@ -217,6 +218,13 @@ public class MenuShopRechargeActivityTaskAndCodeJobsTests
             p.Click("MoneyController/btn_");
             var exchange = p.Shown<MoneyExchangeBoard>();
             p.Wait(() => Under(exchange, "usableTab_").GetComponent<Text>().text == "（今日可用 10/10）");
+            exchange.transform.CCClose();
+            CCGlobalVariable.activeTurntableCardDebris = true;
+            p.Wait(() => MenuPlayer.Find("BtnAllActivity") != null);
+            p.Click("BtnAllActivity");
+            p.Click("AllActivityBoard(Clone)/selectButton_ (31)");
+            p.Click("TurntableCardDebrisBoard(Clone)/addButton_");
+            p.Wait(() => Text("RechargeTicketBoard(Clone)/topRightExpsText_").EndsWith("VIP.6</color>"));
         }
     }
 
