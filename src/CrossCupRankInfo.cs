@@ -110,9 +110,9 @@ public class CrossCupRankInfo : CCMaskBehaviour {
             islocal = false;  
         }
 
+        isServer_ = isServer;
         if(isServer)
         {
-            isServer_ = isServer;
             IconBg.sprite = nameBg[3];
             namebgImg.gameObject.SetActive(false);
             // Both club id and area id must match, since club ids can repeat across servers.
