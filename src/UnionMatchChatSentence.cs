@@ -35,8 +35,7 @@ public class UnionMatchChatSentence : MonoBehaviour
         avter_.sprite = CMM.current.ui.createSprite<SocietyIcons>(clubicon.societyResId);
         score.text = msg.societyScore.ToString();
 
-        // Both name fields read msg.societyName.
-        nameVs_.text = msg.societyName;
+        nameVs_.text = msg.societyNameVs;
         SocietyIcons clubiconVs = CCEntityFactory.create<SocietyIcons>(msg.supportClubIdVs);
         avterVs_.sprite = CMM.current.ui.createSprite<SocietyIcons>(clubiconVs.societyResId);
         scoreVs_.text = msg.societyScoreVs.ToString();
