@@ -1,13 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Despite the class name, this changes the time scale. A value of 0 pauses scaled time.
+/// Sets the pixel light count both in the stored data and at runtime. The float is cast to int,
+/// so 2.7 becomes 2.
 /// </summary>
 public class InputingPixelLight : InputBase
 {
     protected override void doSomething(QualitySetData qualitySetData, float value)
     {
-        qualitySetData.timeScale = value;
-        Time.timeScale = value;//改时间比例
+        qualitySetData.pixelLightCount = (int)value;
+        QualitySettings.pixelLightCount = (int)value;
     }
 }
