@@ -699,6 +699,8 @@ public class BigChatBoard : SmallChatBoard {
 		}
 		w.syncToMemory ();
 		UIExtend.CCRemoveAllChildren(friendContent_);
+		// The offline section is hidden once per list; a row that turns out to be offline shows it again.
+		offLineRect_.gameObject.SetActive(false);
 		// The first friend becomes the default chat target and title. With an empty list the
 		// previous target stays.
 		if (w.friends.Length > 0) {

@@ -39,9 +39,6 @@ public class ChatFriendItem : MonoBehaviour {
         avatarImage_.sprite = CMM.current.ui.createSprite((ClassType)badge.resType, badge.resId);
         nameText_.text = asyncFriend.clubName;
         clubLevelText_.text = asyncFriend.clubLevel.ToString();
-        // Loading any row hides the board's offline section first, and it is shown again only if
-        // some row turns out to be offline.
-        parentBoard_.GetComponent<BigChatBoard>().offLineRect_.gameObject.SetActive(false);
         onLineOffLine();
     }
 
