@@ -205,6 +205,13 @@ public class ScreensTests : System.IDisposable
         Assert.Equal(2, QualitySettings.maximumLODLevel);
         Assert.Equal(lodBias, QualitySettings.lodBias);
         QualitySettings.maximumLODLevel = 0;
+        // Its pixel light count field: 0 entered sets no pixel lights and leaves the game running.
+        InputField pixelField = ScreensSetup.Children(physicsPage.transform, 1, typeof(RectTransform), typeof(InputField), typeof(InputingPixelLight))[0].GetComponent<InputField>();
+        TestEngine.RunFrames(1);
+        pixelField.onEndEdit.Invoke("0");
+        Assert.Equal(0, QualitySettings.pixelLightCount);
+        Assert.Equal(1f, Time.timeScale);
+        QualitySettings.pixelLightCount = 4;
 
         ScreensSetup.Field<Button>(board, "soundClose_").onClick.Invoke();
         Assert.False(CMM.current.backgroudMusic.enabled);
