@@ -582,7 +582,7 @@ public class LeagueGameResultBoard : MonoBehaviour
         PlayerClubData playerSelfdata = GM.current.playerClub;
 
         //卡片经验条---出场球员
-        Card[] lineupCards = GM.current.playerClub.getLineupCards();
+        Card[] lineupCards = wrapper.cards;
         if (lineupCards != null)
         {
             Vector2 firstItemPosition = new Vector2(226.4f, -22f);
