@@ -23,7 +23,7 @@ public class KofMatchTests : IDisposable
     void Serve(Func<JsonObject, JsonObject> answer)
     {
         server_ = new PomeloTestServer((route, m) => route == "gate.gateHandler.queryEntry" ? server_.Gate()
-            : route == "game.matchHandler.settlementMatch" ? answer(m)
+            : route == "game.matchHandler.settlementMatch" || route == "game.leagueMatchHandler.finishLeagueMatch" ? answer(m)
             : route == "game.leagueMatchHandler.startLeagueMatch" ? PomeloTestServer.Sealed(new JsonObject())
             : route == "game.playerHandler.updateNotForceGuide" ? Guides(m) : PomeloTestServer.Sealed(new JsonObject()));
         CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
@@ -242,11 +242,11 @@ public class KofMatchTests : IDisposable
 
     // The league schedule's match item starts the match on the server, then plays it in the CoreGame scene
     // against the league's current opponent: its club, lineup and cards, in the backup jersey where the kits
-    // clash.
+    // clash. Its end shows the result board, whose card bars rise to the levels the finish replied.
     [Fact]
     public void ALeagueMatchItemStartsTheMatchAgainstTheLeaguesOpponent()
     {
-        Serve(m => null);
+        Serve(m => PomeloTestServer.Sealed(PomeloTestServer.Json("cards", new JsonArray { PomeloTestServer.Json("id", 1, "exp", 10, "level", 2) })));
         using (var match = new KofMatchScene(10f))
         {
             PlayerClubData club = GM.current.playerClub;
@@ -273,6 +273,11 @@ public class KofMatchTests : IDisposable
             Assert.Equal(2, m.teamB.data.jerseyId);
             Assert.Equal(club.teamDataB.lineup.cardStartingIds, m.teamB.ballers.Select(b => b.data.id).ToArray());
             Assert.Equal(club.lineup.cardStartingIds, m.teamA.ballers.Select(b => b.data.id).ToArray());
+
+            club.cards[0].level = 1;
+            m.skipTimeOut();
+            GameResultCardItem row = null;
+            Assert.True(TestEngine.RunUntil(() => (row = UnityEngine.Object.FindObjectOfType<GameResultCardItem>()) != null && row.LV.text == "LV2", 1500), row?.LV.text);
         }
     }
 
