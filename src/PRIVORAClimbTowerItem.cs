@@ -61,13 +61,13 @@ using UnityEngine.UI;
 		buffArray_ = buffArray;
 		useCardArray_ = useCardArray;
 		towerArmorInfos_ = towerArmorInfos;
+		towerInfo_ = towerInfo;
+		towerData_ = towerData;
 		// Without floor data, no visuals or badge are changed.
 		if (towerInfo == null || towerData == null)
 		{
 			return;
 		}
-		towerInfo_ = towerInfo;
-		towerData_ = towerData;
 		// Floor 1 as the current step gets its own marker. Later current floors show the fly
 		// marker, plus the normal or five-time-buff look.
 		one_.SetActive(towerInfo_.currentStep == 1 && towerInfo_.id == 1);
