@@ -69,7 +69,17 @@ public class PrivoraBoardMatchTests
             p.Wait(() => p.Requests("game.towerMatchHandler.getStepInfo") == 1);
             TestEngine.RunUntil(() => false, 20);
             // Were the event ended (its state 2), a tap on the floor would say the match is over and open no lineup.
-            PRIVORAMatchItemInfo info = ScreensSetup.Field<PRIVORAMatchItemInfo>(MenuPlayer.Find("PRIVORAClimbTowerBoard(Clone)/ContentTrans_/step1").GetComponent<PRIVORAClimbTowerItem>(), "info_");
+            PRIVORAClimbTowerItem floor = MenuPlayer.Find("PRIVORAClimbTowerBoard(Clone)/ContentTrans_/step1").GetComponent<PRIVORAClimbTowerItem>();
+            PRIVORAMatchItemInfo info = ScreensSetup.Field<PRIVORAMatchItemInfo>(floor, "info_");
+            // Loaded again as the board loads a floor its step list no longer has, a tap says the floor is wrong.
+            floor.LoadData(null, null, null, null, info, null, null, null);
+            p.Click("PRIVORAClimbTowerBoard(Clone)/ContentTrans_/step1/btnLevel_");
+            p.Wait(() => UnityEngine.Object.FindObjectOfType<FloatMessage>()?.message == "关卡信息错误");
+            TestEngine.RunUntil(() => false, 20);
+            Assert.Null(MenuPlayer.Find("PRIVORALineupBoard(Clone)"));
+            MenuPlayer.Find("PRIVORAClimbTowerBoard(Clone)").GetComponent<PRIVORAClimbTowerBoard>().LoadData(info);
+            p.Wait(() => p.Requests("game.towerMatchHandler.getStepInfo") == 2);
+            TestEngine.RunUntil(() => false, 20);
             int state = info.state;
             info.state = 2;
             p.Click("PRIVORAClimbTowerBoard(Clone)/ContentTrans_/step1/btnLevel_");
