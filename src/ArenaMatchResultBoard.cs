@@ -258,13 +258,13 @@ public class ArenaMatchResultBoard : MonoBehaviour {
 		var accept = GM.current.getDelivery<ArenaSettlementWrapper>();
 		var club = GM.current.playerClub;
 
-		if (GM.current.playerClub.getLineupCards() != null) {
+		if (accept.cards != null) {
 			Vector2 basicPos = new Vector2(226.4f, -22);
 			Vector2 span = new Vector2(448, -28);
 			var numRow = 2;
 			var cardItemPrefab = CMM.current.ui.createPrefab<GameResultCardItem>();
-			for (int i = 0; i < GM.current.playerClub.getLineupCards().Length; i++) {
-				var card = GM.current.playerClub.getLineupCards()[i];
+			for (int i = 0; i < accept.cards.Length; i++) {
+				var card = accept.cards[i];
 				// Goals come from the live baller first. A player no longer on the pitch falls
 				// back to the statistics kept under the original card ids.
 				var playerInArena = CoreGameManager.current.teamA.ballers.FirstOrDefault(a => a.data.id == card.id);
@@ -307,7 +307,7 @@ public class ArenaMatchResultBoard : MonoBehaviour {
 			var numRow = 2;
 			var cardItemPrefab = CMM.current.ui.createPrefab<GameResultCardItem>();
 
-			var lineupCards = GM.current.playerClub.getLineupCards();
+			var lineupCards = accept.cards;
 			var rowOffset = lineupCards != null ? lineupCards.Length : 0;
 
 			for (int i = 0, count = GM.current.playerClub.nowCardIds.Count; i < count; i++) {
