@@ -303,9 +303,9 @@ public class FriendChallengeMatchResultBoard : MonoBehaviour
         #region 球员卡信息
 
 
-        // Cards from the lineup animate from the delivery's exp/level up to the club's current
+        // Cards from the lineup animate from the club's current exp/level up to the delivery's
         // values; cards in nowCardIds below are shown at their current values with no change.
-        var wrapperItems = GM.current.playerClub.getLineupCards();
+        var wrapperItems = delivery.cards;
         if (wrapperItems != null)
         {
             Vector2 position = new Vector2(226.4f, -22);
