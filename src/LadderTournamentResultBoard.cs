@@ -435,7 +435,7 @@ public class LadderTournamentResultBoard : MonoBehaviour
         }
         else
         {
-            oldCards = GM.current.playerClub.getLineupCards();
+            oldCards = superArenaSettlementWrapper_.cards;
         }
         if (oldCards != null)
         {
