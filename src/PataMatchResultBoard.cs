@@ -359,7 +359,7 @@ public class PataMatchResultBoard : MonoBehaviour
 
 
         #region 球队球员
-        var cards = playerClub.getLineupCards();
+        var cards = resultData.cards;
         if (cards != null)
         {
             var cardLocation = new Vector2(226.4f, -22.0f);
