@@ -498,7 +498,7 @@ public class QualifyMatchResultBoard : MonoBehaviour
         var matchResult = GM.current.getDelivery<GetLaunchQualifyChallengeResult>();
 
         var playerClub = GM.current.playerClub;
-        var playerClubCards = GM.current.playerClub.getLineupCards();
+        var playerClubCards = matchResult.cards;
         if (playerClubCards != null)
         {
             // Items are laid out two to a row. Item i is placed at (226.4 + (i % 2) * 448, -22 -
