@@ -256,7 +256,7 @@ public class YoungCupMatchResultBoard : MonoBehaviour
         isLoadOutputData_ = true;
         YoungCupMatchOutputWrapper youngCupMatchOutputWrapper = GM.current.getDelivery<YoungCupMatchOutputWrapper>();
         PlayerClubData playerClubData = GM.current.playerClub;
-        Card[] teamALineupCards = GM.current.playerClub.getTeamALineupCards();
+        Card[] teamALineupCards = youngCupMatchOutputWrapper.cards;
 
         if (teamALineupCards != null)
         {
@@ -267,7 +267,7 @@ public class YoungCupMatchResultBoard : MonoBehaviour
             for (int i = 0; i < teamALineupCards.Length; i++)
             {
                 Card wrapperItem = teamALineupCards[i];
-                // When the lineup holds card id 242, 233 or 285 and the club does not own it, that
+                // When the result holds card id 242, 233 or 285 and the club does not own it, that
                 // card is listed among the rewards instead of getting an experience row.
                 if (playerClubData.cards.FirstOrDefault(a => a.id == 242) == null && wrapperItem.id == 242
                     || (playerClubData.cards.FirstOrDefault(a => a.id == 233) == null && wrapperItem.id == 233
