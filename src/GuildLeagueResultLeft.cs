@@ -26,7 +26,7 @@ public class GuildLeagueResultLeft : MonoBehaviour {
 		guildLeagueResultBoard_.isLoadCardsExpsData_ = true;
 
 		PlayerClubData playerClub = GM.current.playerClub;
-		var defualtCards = GM.current.playerClub.getTeamALineupCards ();
+		var defualtCards = GM.current.getDelivery<FinishSocietyMatchWrapper> ().cards;
 
 		//球员的数据
 		if(defualtCards != null)
@@ -71,9 +71,9 @@ public class GuildLeagueResultLeft : MonoBehaviour {
 
 				var item = CMM.current.ui.show<GameResultCardItem>(cardExpsRealContent_, prefabAnalysisItem);
 				item.loadData (card, goalCounts);
-				// wrapperItem holds the values before the match and card the values after, so the
+				// card holds the values before the match and wrapperItem the values after, so the
 				// bar runs from the old exp and level to the new ones.
-				StartCoroutine (startProgressAnimation<CardLevel>(item, item.expsLoadingBar, item.LV, card.exp, wrapperItem.exp,  card.level, wrapperItem.level));
+				StartCoroutine (startProgressAnimation<CardLevel>(item, item.expsLoadingBar, item.LV, wrapperItem.exp, card.exp,  wrapperItem.level, card.level));
 
 				var pos = item.transform as RectTransform;
 				// Two columns: i=0 at (226.4, -22), i=1 at (674.4, -22), i=2 at (226.4, -50);
