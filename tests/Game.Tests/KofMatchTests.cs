@@ -10,7 +10,8 @@ using Xunit;
 // the walk-out ceremony the AIs play it through a foul and its set piece, half time and the second half to full
 // time, the game's own end routine settles it with the stand-in and shows the arena result board, whose confirm
 // button returns to the main menu. Then, in the CoreGame scene with the club data set (a loopback server), the foul
-// and set-piece rules, the career end's error path, the first match's end and the league's start.
+// and set-piece rules, the career end's error path, the first match's end, the league's start and each mode's result
+// board's card bars.
 public class KofMatchTests : IDisposable
 {
     readonly TestStage stage_ = new TestStage();
@@ -23,7 +24,7 @@ public class KofMatchTests : IDisposable
     void Serve(Func<JsonObject, JsonObject> answer)
     {
         server_ = new PomeloTestServer((route, m) => route == "gate.gateHandler.queryEntry" ? server_.Gate()
-            : route == "game.matchHandler.settlementMatch" || route == "game.leagueMatchHandler.finishLeagueMatch" ? answer(m)
+            : Ends.Contains(route) ? answer(m)
             : route == "game.leagueMatchHandler.startLeagueMatch" ? PomeloTestServer.Sealed(new JsonObject())
             : route == "game.playerHandler.updateNotForceGuide" ? Guides(m) : PomeloTestServer.Sealed(new JsonObject()));
         CCPomeloManager.current.setUseDebugState(CMDebugState.ASync);
@@ -31,6 +32,12 @@ public class KofMatchTests : IDisposable
         CCPomeloManager.current.ConnectGate(server_.Host, server_.Port);
         Assert.True(TestEngine.RunUntilAnswered(GM.current.getConnectGateState, 500));
     }
+
+    // The settlements that answer gives: the career's (and the young cup's), the league's, the arena's, a friend's
+    // challenge's, the ladder's, the tower's, the qualifying's and the guild league's.
+    static readonly string[] Ends = { "game.matchHandler.settlementMatch", "game.leagueMatchHandler.finishLeagueMatch", "game.arenaHandler.settlement",
+        "game.friendHandler.finishMatch", "game.superArenaHandler.superArenaSettlement", "game.pataMatchHandler.LaunchPataMatchChallengeResult",
+        "game.qualifyHandler.getLaunchQualifyChallengeResult", "game.societyHandler.finishSocietyMatch" };
 
     // The guide steps reported done, as the server keeps them: each one's state is 1.
     static JsonObject Guides(JsonObject reported)
@@ -276,6 +283,40 @@ public class KofMatchTests : IDisposable
 
             club.cards[0].level = 1;
             m.skipTimeOut();
+            GameResultCardItem row = null;
+            Assert.True(TestEngine.RunUntil(() => (row = UnityEngine.Object.FindObjectOfType<GameResultCardItem>()) != null && row.LV.text == "LV2", 1500), row?.LV.text);
+        }
+    }
+
+    // A match of each mode with its own result board ends on that board, whose card bars rise to the levels its
+    // settlement replied.
+    [Theory]
+    [InlineData(MatchType.Arena)]
+    [InlineData(MatchType.FriendChallenge)]
+    [InlineData(MatchType.LadderTournament)]
+    [InlineData(MatchType.Pata)]
+    [InlineData(MatchType.Qualifying)]
+    [InlineData(MatchType.YoungCup)]
+    [InlineData(MatchType.GuildBattle)]
+    public void AMatchsResultBoardShowsItsLineupCardsBarAtTheLevelTheSettlementReplied(MatchType type)
+    {
+        Serve(m => PomeloTestServer.Sealed(PomeloTestServer.Json("cards", new JsonArray { PomeloTestServer.Json("id", 1, "exp", 10, "level", 2) })));
+        using (var match = new KofMatchScene(10f))
+        {
+            PlayerClubData club = GM.current.playerClub;
+            club.cards[0].level = 1;
+            // What each mode's start left: the opponent it challenged.
+            var rival = new SuperArenaClub { id = 1, clubName = "rival", badgeId = 1, borderId = 25 };
+            club.arenaClubs = new ArenaClub[] { rival };
+            club.qualifyChallengers = new QualifyChallengersClub { clubName = "rival", clubID = 1, badgeId = 1, borderId = 25 };
+            club.challengeFriendBadgeId = 1;
+            club.opponentClub = new OpponentSocietyClub { matchSocietyClub = new MatchSocietyClub { name = "rival", badgeId = 1, borderId = 25 } };
+            GM.current.setDelivery<SyncToMemoryObject>(type == MatchType.Arena ? new ChallengeClubWrapper { arenaClubId = 1 }
+                : type == MatchType.LadderTournament ? new SuperArenaChallengeWrapper { superArenaClub = rival }
+                : type == MatchType.YoungCup ? new YoungCupMatchWrapper { careerSmallId = 1 }
+                : type == MatchType.GuildBattle ? new StartSocietyMatchWrapper { opponentClub = club.opponentClub } : null);
+            CoreGameManager.currentMatchType = type;
+            match.Manager.skipTimeOut();
             GameResultCardItem row = null;
             Assert.True(TestEngine.RunUntil(() => (row = UnityEngine.Object.FindObjectOfType<GameResultCardItem>()) != null && row.LV.text == "LV2", 1500), row?.LV.text);
         }
