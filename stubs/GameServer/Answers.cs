@@ -1372,7 +1372,7 @@ namespace GameServer
         }
 
         // A match's end: its result stored in the club (lastMatch, matchRecord, PRIVORA's qualifying score and
-        // streaks) and its rewards added; the changed club members go back as deltas.
+        // streaks) and its rewards added; the changed club members go back as deltas, and KOF's lineup cards with them.
         void Settle(Call c)
         {
             JsonObject club = c.Club;
@@ -1388,6 +1388,7 @@ namespace GameServer
             record[key] = Schema.Long(record[key]) + 1;
             club["matchRecord"] = record;
             c.Reply["matchStar"] = new[] { 3L, 1L, 0L }[result];
+            if (c.Stack == Stack.Kof) c.Reply["cards"] = Seed.LineupCards(club, "lineup");   // the lineup's cards, as they stand: no card gains experience here
             if (c.Stack != Stack.Privora || c.Route != "game.matchHandler.settlementMatch") return;
 
             JsonObject q = club.TryGetValue("gameQualify", out object g) && g is JsonObject go ? go : new JsonObject();
