@@ -20,11 +20,11 @@ public class RefereeInGoalAreaAI : RefereeBallerAI
     protected override IEnumerator execute(Baller currentBaller)
     {
         Vector3 target = CoreGameManager.current.football.transform.position;
-        // Clamps the target depth to 31 toward teamA's attack end, whichever end the ball is at.
+        // Clamps the target depth to 31 at the ball's end.
         if (Mathf.Abs(target.z) > 31f)
         {
             target.z = 31f 
-                * CoreGameManager.current.teamA.attackForward.z;
+                * Mathf.Sign(target.z);
         }
         // Keeps the referee 5 to 15 units to the side, pushed outward from the centre line. Closer
         // than 5 in x moves the target 5 further out; farther than 15 moves it 15 out.
