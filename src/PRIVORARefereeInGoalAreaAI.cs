@@ -36,11 +36,10 @@ public class PRIVORARefereeInGoalAreaAI : PRIVORARefereeBallerAI
 	private IEnumerator executeRoutine(PRIVORABaller currentBaller)
 	{
 		Vector3 runTarget = PRIVORACoreGameManager.current.football.transform.position;
-		// The target z is clamped to ±31, with the sign taken from teamA's attack direction rather
-		// than the ball's.
+		// The target z is clamped to ±31, at the ball's end.
 		if (Mathf.Abs(runTarget.z) > 31f)
 		{
-			runTarget.z = 31f * PRIVORACoreGameManager.current.teamA.attackForward.z;
+			runTarget.z = 31f * Mathf.Sign(runTarget.z);
 		}
 		// Keeps the referee 5 to 15 units sideways from the ball. The offset is pushed outward,
 		// away from x = 0, and applied only when the current gap falls outside that band.
