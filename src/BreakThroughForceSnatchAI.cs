@@ -444,11 +444,11 @@ public class BreakThroughForceSnatchAI : BreakThroughForwardAI
         }
         else
         {
-            // This branch compares the holder's tackle, not dribbling, against the challenger's
-            // tackle. Example: holder dribbling 80 and challenger tackle 20 give (min(80/21, 4) -
+            // Without a core person the holder's dribbling is compared with the challenger's
+            // tackle alone. Example: holder dribbling 80 and challenger tackle 20 give (min(80/21, 4) -
             // 1) * 0.2 ≈ 0.562. The ratio is capped at 4, so the result stays between -0.6 and
             // 0.6.
-            rate = lastHoldingBaller.dataRevise.tackle < currentBaller.dataRevise.tackle ? ((Mathf.Max((currentBaller.dataRevise.tackle) / (lastHoldingBaller.dataRevise.dribbling + 1) * -1, max * -1) + 1) * space) : ((Mathf.Min(lastHoldingBaller.dataRevise.dribbling / (currentBaller.dataRevise.tackle + 1), max) - 1) * space);
+            rate = lastHoldingBaller.dataRevise.dribbling < currentBaller.dataRevise.tackle ? ((Mathf.Max((currentBaller.dataRevise.tackle) / (lastHoldingBaller.dataRevise.dribbling + 1) * -1, max * -1) + 1) * space) : ((Mathf.Min(lastHoldingBaller.dataRevise.dribbling / (currentBaller.dataRevise.tackle + 1), max) - 1) * space);
         }
 
         return rate;
