@@ -193,7 +193,7 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             int firstLastCount;
             int firstCount = firstLastCount = firstTeam.TeamName.Count;
             firstTeam.TeamName.Count = 0;
-            halfTimeText = halfTimeText.Replace("[0]", firstName).Replace("[1]", firstLastScored + firstScored + "");
+            halfTimeText = halfTimeText.Replace("[0]", firstName).Replace("[1]", firstScored + "");
             /////////////
             Team secondTeam = this.teamB;
 
@@ -204,14 +204,14 @@ public partial class CoreGameManager : MonoBehaviour,ICCFixedUpdateDispatcher
             int secondLastCount;
             int secondCount = secondLastCount = secondTeam.TeamName.Count;
             secondTeam.TeamName.Count = 0;
-            halfTimeText = halfTimeText.Replace("[2]", secondName).Replace("[3]", secondLastScored + secondScored + "");
+            halfTimeText = halfTimeText.Replace("[2]", secondName).Replace("[3]", secondScored + "");
 
             string[] lines = new string[]
             {
                 CurrentLanguageLoader.getCurrentLanguageLoader().getText("Ui_Talk_Rundata_Ball"),
-                (firstCount + firstLastCount +
+                (firstCount +
                 CurrentLanguageLoader.getCurrentLanguageLoader().getText("Ui_Talk_Rundata_Ball1")),
-                (secondCount + secondLastCount +
+                (secondCount +
                 CurrentLanguageLoader.getCurrentLanguageLoader().getText("Ui_Talk_rundata_Ball2"))
             };
 
