@@ -1747,14 +1747,14 @@ public class CardBase:BaseTipData
 				}
 			}
 		}				
-		// This mode multiplies by fetterAttsB / 100 with no leading 1, so with no active percent
-		// bond the base part is 0 and only flat bond values remain.
+		// Of the bonuses this mode counts only the bonds: base and armor raised by the percent
+		// bonds, plus the flat bond values.
 		return (int)Mathf.Floor(
 			(
 				getAttribute(propName)
 				+getAttributeArmor(propName)
 			)
-			* (fetterAttsB/100)
+			* (1+fetterAttsB/100)
 			+fetterAttsA
 		);
 	}
