@@ -221,6 +221,28 @@ public class KofMatchTests : IDisposable
         }
     }
 
+    // A referee deep in the goal area of the end that team A defends, with the ball deep in that half, steps out to 31
+    // from the centre line at that end, beside the ball.
+    [Fact]
+    public void ARefereeDeepInAGoalAreaStepsOutAtTheBallsEnd()
+    {
+        using (var match = new KofMatchScene(60f))
+        {
+            CoreGameManager m = match.Manager;
+            Assert.True(TestEngine.RunUntil(() => m.matchState == MatchState.Normal && m.possessingBaller, 900), "stopped at " + m.matchState);
+            m.pauseAI = true;
+            float end = -m.teamA.attackForward.z;
+            Baller referee = m.refereeBaller;
+            referee.transform.position = new Vector3(10f, 0f, 45f * end);
+            m.possessingBaller.transform.position = new Vector3(0f, 0f, 39.5f * end);
+            m.football.transform.position = new Vector3(0f, 0.11f, 40f * end);
+            m.pauseAI = false;
+            BallerController ran = referee.GetComponent<BallerController>();
+            Assert.True(TestEngine.RunUntil(() => ran.lastTickAI == typeof(RefereeInGoalAreaAI).Name, 120), ran.lastlastTickAI);
+            Assert.Equal(31f * end, referee.moveTarget.z);
+        }
+    }
+
     // A new club's first match ends with the guide's end board instead: its steps are clicked through, the last
     // reports the opening guide done to the server and returns to the main menu. The next match kicks off on the camera
     // view that the guide match saved (its full time's view 0, the far one).
