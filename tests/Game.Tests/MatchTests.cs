@@ -335,6 +335,28 @@ public class MatchTests : IDisposable
         }
     }
 
+    // A referee deep in the goal area of the end that team A defends, with the ball deep in that half, steps out to 31
+    // from the centre line at that end, beside the ball.
+    [Fact]
+    public void ARefereeDeepInAGoalAreaStepsOutAtTheBallsEnd()
+    {
+        using (var match = new MatchScene(20f))
+        {
+            PRIVORACoreGameManager m = match.Manager;
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal && m.possessingBaller, 900), "stopped at " + m.matchState);
+            m.pauseAI = true;
+            float end = -m.teamA.attackForward.z;
+            PRIVORABaller referee = m.refereeBaller;
+            referee.transform.position = new Vector3(10f, 0f, 45f * end);
+            m.possessingBaller.transform.position = new Vector3(0f, 0f, 39.5f * end);
+            m.football.transform.position = new Vector3(0f, 0.11f, 40f * end);
+            m.pauseAI = false;
+            PRIVORABallerController ran = referee.GetComponent<PRIVORABallerController>();
+            Assert.True(Run(() => ran.lastTickAI == typeof(PRIVORARefereeInGoalAreaAI).Name, 120), ran.lastlastTickAI);
+            Assert.Equal(31f * end, referee.moveTarget.z);
+        }
+    }
+
     [Fact]
     public void ShotIsWideBeyondRangeScoresPastAKeeperOffHisLineAndIsUpToTheKeeperAndDiceInRange()
     {
