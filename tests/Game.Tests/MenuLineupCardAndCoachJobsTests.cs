@@ -49,6 +49,23 @@ public class MenuLineupCardAndCoachJobsTests
         }
     }
 
+    // KOF lineup: the capture-the-flag total counts the starters' own attributes where no bond is on (none of the
+    // stand-in's cards has one): each attribute is the card's base and armor, and the total shown is not zero.
+    [Fact]
+    public void TheKofLineupsCaptureTheFlagTotalCountsTheCardsOwnAttributesWithNoBondOn()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF))
+        {
+            p.Click("BtnLineup");
+            p.Shown<LineupBoard>();
+            p.Wait(() => MenuPlayer.Find("tactics/tacticAndFormationArea/totalAbility_").GetComponent<Text>().text != "");
+            foreach (Card card in Under<CardItem, LineupArea>().Select(c => c.getBagCard()))
+                foreach (string name in CardBase.AttributeNames)
+                    Assert.Equal(card.getAttribute(name) + card.getAttributeArmor(name), card.getAttributeSumMoQi(name));
+            Assert.NotEqual("0", MenuPlayer.Find("tactics/tacticAndFormationArea/totalAbilityMoQi_").GetComponent<Text>().text);
+        }
+    }
+
     // KOF lineup tabs: each tab the board shows, tapped in turn, switches the bench list; then the midfielders' tab lists
     // the bench's midfielder (card 16).
     [Fact]
