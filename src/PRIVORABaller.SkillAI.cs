@@ -256,9 +256,8 @@ public partial class PRIVORABaller : PRIVORACharacter
         
         if (skill_.currentExeBehavior == null) //大招无behvior时
         {
-            // Sound comes from the first book skill, not from the team skill passed in, so this
-            // needs bookSkills to hold at least one entry.
-            string sid = data.bookSkills[0].soundEffectId;
+            // The sound comes from the team skill passed in, as for the coach skill below.
+            string sid = teamSkill.soundEffectId;
             CMM.current.playSoundEffectBackup1("Audio/skillAudio/" + sid);
         }
         DFCBUFFWrapper[] wrappers_ = skill_.buffs;
@@ -301,8 +300,8 @@ public partial class PRIVORABaller : PRIVORACharacter
 
         if (skill_.currentExeBehavior == null) //大招无behvior时
         {
-            // Unlike the team skill path, the sound here comes from the skill passed in, and no
-            // name pop-up is shown.
+            // As in the team skill path, the sound here comes from the skill passed in; unlike it,
+            // no name pop-up is shown.
             string sid = teamSkill.soundEffectId;
             CMM.current.playSoundEffectBackup1("Audio/skillAudio/" + sid);
         }
