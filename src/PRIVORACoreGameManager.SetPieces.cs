@@ -141,14 +141,14 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
                     if (ballerTmp.formationPosition.x > 0)
                     {
                         // Squeezes formation x 20% toward the nearest touchline, taking the
-                        // half-width as 34: x = 10 becomes (44 * 0.8) - 34 = 1.2.
-                        ST_M_B_position_x_fixed = (ballerTmp.formationPosition.x + 34f) * 0.8f;
-                        ST_M_B_position_x_fixed -= 34f;
+                        // half-width as 34: x = 10 becomes (-24 * 0.8) + 34 = 14.8.
+                        ST_M_B_position_x_fixed = (ballerTmp.formationPosition.x - 34f) * 0.8f;
+                        ST_M_B_position_x_fixed += 34f;
                     }
                     else
                     {
-                        ST_M_B_position_x_fixed = (ballerTmp.formationPosition.x - 34f) * 0.8f;
-                        ST_M_B_position_x_fixed += 34f;
+                        ST_M_B_position_x_fixed = (ballerTmp.formationPosition.x + 34f) * 0.8f;
+                        ST_M_B_position_x_fixed -= 34f;
                     }
 
                     // Gives NaN when a player stands exactly on z = 0, and the NaN then reaches
