@@ -231,18 +231,18 @@ public partial class CoreGameManager : MonoBehaviour
                     opponent.TurnToAtOnce(football.transform.position);
                     continue;
                 }
-                // Formation x is pulled 20% towards the centre line around ±34. For example, x =
-                // 10 gives (10 + 34) * 0.8 - 34 = 1.2, and x = -20 gives (-20 - 34) * 0.8 + 34 =
-                // -9.2.
+                // Formation x is pulled 20% towards the near touchline at ±34. For example, x =
+                // 10 gives (10 - 34) * 0.8 + 34 = 14.8, and x = -20 gives (-20 + 34) * 0.8 - 34 =
+                // -22.8.
                 if (opponent.formationPosition.x > 0)
-                {
-                    posx = (opponent.formationPosition.x + 34) * 0.8f;
-                    posx -= 34;
-                }
-                else
                 {
                     posx = (opponent.formationPosition.x - 34) * 0.8f;
                     posx += 34;
+                }
+                else
+                {
+                    posx = (opponent.formationPosition.x + 34) * 0.8f;
+                    posx -= 34;
                 }
                 float zSign = opponent.transform.position.z / Mathf.Abs(opponent.transform.position.z);
                 if (opponent.positionType == CardPostionMini.ST)
