@@ -97,11 +97,11 @@ public class PRIVORAGoalKeeperAttackAI : PRIVORADefenseScopeAI {
         // rolling ball soonest at this point.
         Vector3 crossPoint = getCrossPoint(football.transform.position, football.GetComponent<Rigidbody>().velocity, currentBaller.transform.position);
         Vector3 newPoint = football.passPosition;
-        // Times are distance over current speed. A body at rest gives zero speed, so the time
-        // becomes infinity or NaN, and every comparison with NaN is false.
-        GKToCrossPointTime = (goalKeeper.transform.position - crossPoint).magnitude / goalKeeper.GetComponent<Rigidbody>().velocity.magnitude;
+        // Times are distance over speed: the keeper's top speed, as he would run there, and the
+        // ball's current speed.
+        GKToCrossPointTime = (goalKeeper.transform.position - crossPoint).magnitude / goalKeeper.getMaxVelocity();
         BallToCrossPointTime = (football.transform.position - crossPoint).magnitude / football.GetComponent<Rigidbody>().velocity.magnitude;
-        GKToNewPointTime = (goalKeeper.transform.position - newPoint).magnitude / goalKeeper.GetComponent<Rigidbody>().velocity.magnitude;
+        GKToNewPointTime = (goalKeeper.transform.position - newPoint).magnitude / goalKeeper.getMaxVelocity();
         BallToNewPointTime = (football.transform.position - newPoint).magnitude / football.GetComponent<Rigidbody>().velocity.magnitude;
 
         if (goalKeeper.isFallPointInGoalArea(crossPoint)) {
