@@ -110,11 +110,11 @@ public class PRIVORAGoalKeeperAttackAIForDownPassCenter:PRIVORADefenseScopeAI {
 		Vector3 crossPoint=getCrossPoint(football.transform.position, football.GetComponent<Rigidbody>().velocity, keeper.transform.position);
 		Vector3 passPos=football.passPosition;
 		// These four times feed only the test below and are stored in fields, so each call
-		// overwrites them. A keeper or ball at rest divides by zero speed and yields Infinity, or
-		// NaN when the distance is also zero.
-		GKToCrossPointTime = (keeper.transform.position-crossPoint).magnitude / keeper.GetComponent<Rigidbody>().velocity.magnitude;
+		// overwrites them. The keeper is timed at his top speed; a ball at rest divides by zero
+		// speed and yields Infinity, or NaN when the distance is also zero.
+		GKToCrossPointTime = (keeper.transform.position-crossPoint).magnitude / keeper.getMaxVelocity();
 		BallToCrossPointTime = (football.transform.position-crossPoint).magnitude / football.GetComponent<Rigidbody>().velocity.magnitude;
-		GKToNewPointTime = (keeper.transform.position-passPos).magnitude / keeper.GetComponent<Rigidbody>().velocity.magnitude;
+		GKToNewPointTime = (keeper.transform.position-passPos).magnitude / keeper.getMaxVelocity();
 		BallToNewPointTime = (football.transform.position-passPos).magnitude / football.GetComponent<Rigidbody>().velocity.magnitude;
 		
 		if(keeper.isFallPointInGoalArea(crossPoint))
