@@ -132,12 +132,12 @@ public class PRIVORAGoalKeeperAttackAIForLongPassCenter : PRIVORADefenseScopeAI
         Vector3 footballCrossPoint = getCrossPoint(football.transform.position, football.GetComponent<Rigidbody>().velocity, currentBaller.transform.position);
         Vector3 targetPoint = football.passPosition;
 
-        // Times are distance over current speed; a keeper standing still gets infinity and fails
-        // the timing checks.
-        GKToCrossPointTime = (keeper.transform.position - footballCrossPoint).magnitude / keeper.GetComponent<Rigidbody>().velocity.magnitude;
+        // Times are distance over speed: the keeper's top speed, as he would run there, and the
+        // ball's current speed.
+        GKToCrossPointTime = (keeper.transform.position - footballCrossPoint).magnitude / keeper.getMaxVelocity();
         BallToCrossPointTime = (football.transform.position - footballCrossPoint).magnitude / football.GetComponent<Rigidbody>().velocity.magnitude;
 
-        GKToNewPointTime = (keeper.transform.position - targetPoint).magnitude / keeper.GetComponent<Rigidbody>().velocity.magnitude;
+        GKToNewPointTime = (keeper.transform.position - targetPoint).magnitude / keeper.getMaxVelocity();
         BallToNewPointTime = (football.transform.position - targetPoint).magnitude / football.GetComponent<Rigidbody>().velocity.magnitude;
 
         if (keeper.isFallPointInGoalArea(footballCrossPoint))
