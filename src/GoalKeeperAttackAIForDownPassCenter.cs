@@ -138,9 +138,9 @@ public class GoalKeeperAttackAIForDownPassCenter : DefenseScopeAI
         //計算交會點在球門區內，如果都不在球門區則不取此守門員
         Vector3 endPoint = getCrossPoint(football.transform.position, football.GetComponent<Rigidbody>().velocity, currentBaller.transform.position);
         Vector3 nextPoint = football.passPosition;
-        GKToCrossPointTime = (keeper.transform.position - endPoint).magnitude / keeper.GetComponent<Rigidbody>().velocity.magnitude;
+        GKToCrossPointTime = (keeper.transform.position - endPoint).magnitude / keeper.getMaxVelocity();
         BallToCrossPointTime = (football.transform.position - endPoint).magnitude / football.GetComponent<Rigidbody>().velocity.magnitude;
-        GKToNewPointTime = (keeper.transform.position - nextPoint).magnitude / keeper.GetComponent<Rigidbody>().velocity.magnitude;
+        GKToNewPointTime = (keeper.transform.position - nextPoint).magnitude / keeper.getMaxVelocity();
         BallToNewPointTime = (football.transform.position - nextPoint).magnitude / football.GetComponent<Rigidbody>().velocity.magnitude;
 
         if (keeper.isFallPointInGoalArea(endPoint))
