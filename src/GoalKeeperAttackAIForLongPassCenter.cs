@@ -126,9 +126,9 @@ public class GoalKeeperAttackAIForLongPassCenter : DefenseScopeAI {
 		// where the keeper can cut the pass.
 		Vector3 crossPoint = getCrossPoint(football.transform.position, football.GetComponent<Rigidbody>().velocity, currentBaller.transform.position);
 		Vector3 passPosition = football.passPosition;
-		GKToCrossPointTime = (goalKeeper.transform.position - crossPoint).magnitude / goalKeeper.GetComponent<Rigidbody>().velocity.magnitude;
+		GKToCrossPointTime = (goalKeeper.transform.position - crossPoint).magnitude / goalKeeper.getMaxVelocity();
 		BallToCrossPointTime = (football.transform.position - crossPoint).magnitude / football.GetComponent<Rigidbody>().velocity.magnitude;
-		GKToNewPointTime = (goalKeeper.transform.position - passPosition).magnitude / goalKeeper.GetComponent<Rigidbody>().velocity.magnitude;
+		GKToNewPointTime = (goalKeeper.transform.position - passPosition).magnitude / goalKeeper.getMaxVelocity();
 		BallToNewPointTime = (football.transform.position - passPosition).magnitude / football.GetComponent<Rigidbody>().velocity.magnitude;
 		if (goalKeeper.isFallPointInGoalArea(crossPoint))
 		{
