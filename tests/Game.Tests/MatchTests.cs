@@ -212,9 +212,11 @@ public class MatchTests : IDisposable
             Assert.Equal(PRIVORAMatchState.Fouls, m.matchState);
 
             var states = new List<PRIVORAMatchState> { m.matchState };
+            var placed = new Dictionary<PRIVORABaller, Vector3>();
             Assert.True(Run(() =>
             {
                 if (states.Last() != m.matchState) states.Add(m.matchState);
+                if (m.matchState == PRIVORAMatchState.FreeKick) foreach (PRIVORABaller b in match.TeamA.ballers) placed[b] = b.transform.position;
                 return m.matchState == PRIVORAMatchState.Normal;
             }, 600));
             Assert.Equal(new[] { PRIVORAMatchState.Fouls, PRIVORAMatchState.Fouling, kick, PRIVORAMatchState.Normal }, states);
@@ -222,6 +224,11 @@ public class MatchTests : IDisposable
             if (kick == PRIVORAMatchState.PenaltyKick) Assert.Same(a.penaltyBaller, m.lastShootBaller);
             else if (z > 26f) Assert.Same(a.freeShootBaller, m.lastShootBaller);
             else Assert.Same(a.freeKickBaller, m.lastPassingBaller);
+            // For the free kick (near team B's goal) team A's midfielders and strikers stood on their formation's side,
+            // moved toward its touchline.
+            if (kick == PRIVORAMatchState.FreeKick)
+                foreach (PRIVORABaller b in a.ballers.Where(b => b != a.freeKickBaller && b != a.freeShootBaller && (b.positionType == PRIVORACardPostionMini.M || b.positionType == PRIVORACardPostionMini.ST)))
+                    Assert.True(placed[b].x * b.formationPosition.x > 0f && Mathf.Abs(placed[b].x) > Mathf.Abs(b.formationPosition.x), b.name + " at " + placed[b] + " for " + b.formationPosition);
         }
     }
 
@@ -390,6 +397,32 @@ public class MatchTests : IDisposable
             }
             Assert.DoesNotContain(PRIVORASaveType.UnSave, outcomes);
             Assert.True(outcomes.Count > 1);
+        }
+    }
+
+    // A ball rolling from outside his box toward his goal area while team A's keeper stands still on his line: he comes
+    // out for it, as he reaches where it is going well before it does.
+    [Fact]
+    public void AKeeperStandingStillComesOutForABallRollingIntoHisGoalArea()
+    {
+        using (var match = new MatchScene(20f))
+        {
+            PRIVORACoreGameManager m = match.Manager;
+            Assert.True(Run(() => m.matchState == PRIVORAMatchState.Normal, 300));
+            m.pauseAI = true;
+            TestEngine.RunFrames(1);
+            PRIVORABaller keeper = match.TeamA.GKBaller;
+            float end = -match.TeamA.attackForward.z;
+            keeper.StopRigibodyMove();
+            keeper.transform.position = new Vector3(0f, 0f, 51f * end);
+            m.stopKinetic();
+            m.possessingBaller = null;
+            m.receivingBaller = null;
+            m.football.transform.position = new Vector3(0f, 0.11f, 30f * end);
+            m.football.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 12f * end);
+            m.football.passPosition = new Vector3(0f, 0f, 48f * end);
+
+            Assert.True(keeper.findControllerAI<PRIVORAGoalKeeperAttackAI>().pThink(keeper));
         }
     }
 
