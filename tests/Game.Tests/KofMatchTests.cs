@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using SimpleJson;
@@ -165,7 +166,17 @@ public class KofMatchTests : IDisposable
             Assert.True(TestEngine.RunUntil(() => m.matchState == setPiece, 600), "stopped at " + m.matchState);
             Baller taker = m.lastHoldingBaller;
             Assert.Same(fouled.team, taker.team);
-            Assert.True(TestEngine.RunUntil(() => m.matchState != setPiece, 900), "the set piece was not taken");
+            var placed = new Dictionary<Baller, Vector3>();
+            Assert.True(TestEngine.RunUntil(() =>
+            {
+                foreach (Baller b in taker.team.ballers) placed[b] = b.transform.position;
+                return m.matchState != setPiece;
+            }, 900), "the set piece was not taken");
+            // For a free kick (near the goal) the taker's midfielders and strikers stood on their formation's side, moved
+            // toward its touchline.
+            if (setPiece == MatchState.FreeKick)
+                foreach (Baller b in taker.team.ballers.Where(b => b != taker && (b.positionType == CardPostionMini.M || b.positionType == CardPostionMini.ST)))
+                    Assert.True(placed[b].x * b.formationPosition.x > 0f && Mathf.Abs(placed[b].x) > Mathf.Abs(b.formationPosition.x), b.name + " at " + placed[b] + " for " + b.formationPosition);
             BallerController ran = taker.GetComponent<BallerController>();
             Assert.Contains(":" + taken.Name + ":", ran.lastlastTickAI + ":" + ran.lastTickAI + ":");
             Assert.Equal(1, fouler.team.teamStatisticData.ruleBreakNumber);
@@ -193,6 +204,32 @@ public class KofMatchTests : IDisposable
             defender.tryInvokingReceiveAI<BlockTackleUnionReceiveAI>(null);
             Assert.True(defender.findControllerAI<BlockTackleUnionReceiveAI>().tick(defender));
             Assert.True(defender.animator.GetCurrentAnimatorStateInfo(0).IsName("Obstruct4ForBlockTackleL"));
+        }
+    }
+
+    // A ball rolling from outside his box toward his goal area while team A's keeper stands still on his line: he comes
+    // out for it, as he reaches where it is going well before it does.
+    [Fact]
+    public void AKeeperStandingStillComesOutForABallRollingIntoHisGoalArea()
+    {
+        using (var match = new KofMatchScene(60f))
+        {
+            CoreGameManager m = match.Manager;
+            Assert.True(TestEngine.RunUntil(() => m.matchState == MatchState.Normal, 600));
+            m.pauseAI = true;
+            TestEngine.RunFrames(1);
+            Baller keeper = m.teamA.GKBaller;
+            float end = -m.teamA.attackForward.z;
+            keeper.StopRigibodyMove();
+            keeper.transform.position = new Vector3(0f, 0f, 51f * end);
+            m.stopKinetic();
+            m.possessingBaller = null;
+            m.receivingBaller = null;
+            m.football.transform.position = new Vector3(0f, 0.11f, 30f * end);
+            m.football.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 12f * end);
+            m.football.passPosition = new Vector3(0f, 0f, 48f * end);
+
+            Assert.True(keeper.findControllerAI<GoalKeeperAttackAI>().pThink(keeper));
         }
     }
 
