@@ -54,6 +54,7 @@ public class PataBattleReportCell : CCMaskBehaviour
     public void load(PataMeterClub clud)
     {
         pataMeterClub = clud;
+        homeoraway = clud.homeOrAway;
         if (pataMeterClub.homeOrAway == 0)
         {
             ClubName.text = clud.enemyClubName;
@@ -100,7 +101,7 @@ public class PataBattleReportCell : CCMaskBehaviour
             clubBorderAvater.changImg(0.75f, 1.2f);
             scoreText.text = clud.homeGoal + ":" + clud.enemyGoal;
 
-            if (pataMeterClub.homeGoal > pataMeterClub.enemyGoal)
+            if (pataMeterClub.enemyGoal > pataMeterClub.homeGoal)
             {
                 SetData(img[1], false, "胜利", "", true, "客");
             }
@@ -210,8 +211,7 @@ public class PataBattleReportCell : CCMaskBehaviour
         // NPC opponents get area -99; real clubs take the local user's area, not the opponent's
         // area id.
         arenaClub.clubAreaId = pataMeterClub.NpcId > 0 ? -99 : CMM.current.user.areaId;
-        // homeoraway is never assigned in this class, so it stays 0 and lineupCards is always
-        // chosen.
+        // homeoraway is the record's homeOrAway, so a guest row shows the guest lineup's cards.
         Card[] cards = homeoraway > 0 ? arenaQuery.lineupGuestCards : arenaQuery.lineupCards;
         ShareBoard shareboard = CMM.current.ui.show<ShareBoard>();
         shareboard.loadData(arenaClub, cards);
@@ -253,11 +253,11 @@ public class PataBattleReportCell : CCMaskBehaviour
 
         getPataMatchResultDetail.syncToMemory();
 
-        // selfScore and enemyScore are the opponent's and this side's goals respectively, the
-        // reverse of scoreText, since the table is built from the opponent's view.
-        leagueRaceTable_.selfScore = pataMeterClub.homeOrAway == 0 ? pataMeterClub.enemyGoal : pataMeterClub.homeGoal;
+        // selfScore is this side's goals and enemyScore the opponent's, whichever side the
+        // opponent is on.
+        leagueRaceTable_.selfScore = pataMeterClub.homeOrAway == 0 ? pataMeterClub.homeGoal : pataMeterClub.enemyGoal;
         leagueRaceTable_.enemyScore =
-            pataMeterClub.homeOrAway == 0 ? pataMeterClub.homeGoal : pataMeterClub.enemyGoal;
+            pataMeterClub.homeOrAway == 0 ? pataMeterClub.enemyGoal : pataMeterClub.homeGoal;
         leagueRaceTable_.clubId = pataMeterClub.homeOrAway == 0 ? pataMeterClub.enemy : pataMeterClub.homeClubId;
         leagueRaceTable_.borderId = pataMeterClub.homeOrAway == 0
             ? pataMeterClub.enemyClubBorderId
