@@ -500,15 +500,16 @@ public class LeagueMatchBoard : CCMaskBehaviour
         arenaClubInfo.badgeId = enemyClubInfo.badgeId;
         arenaClubInfo.formationId = enemyClubInfo.formationId;
         arenaClubInfo.commonAttribute = enemyClubInfo.commonAttribute;
+        arenaClubInfo.tmpTotalCardList = enemyClubInfo.tmpTotalCardList;
         arenaClubInfo.lineup = enemyClubInfo.lineup;
+        arenaClubInfo.lineupCards = enemyClubInfo.lineupCards;
 
         arenaClubInfo.cardStartingIds = enemyClubInfo.cardStartingIds;
         arenaClubInfo.captainCardId = enemyClubInfo.captainCardId;
 
         arenaClubInfo.clubAreaId = enemyClubInfo.clubAreaId;
 
-        // enemyCardInfos is never assigned in this class, so the share board receives null cards
-        // here.
+        enemyCardInfos = enemyClubInfo.lineupCards;
         CMM.current.ui.show<ShareBoard>().loadData(arenaClubInfo, enemyCardInfos);
     }
 
