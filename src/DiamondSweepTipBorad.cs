@@ -170,14 +170,15 @@ public class DiamondSweepTipBorad : CCMaskBehaviour
     }
 
     /// <summary>
-    /// Sweeps are always sent as career matches for careerSmall_.
+    /// Sweeps are sent for smallMatchData_ and matchType_ when the board was loaded with them, else
+    /// as career matches for careerSmall_.
     /// </summary>
     protected IEnumerator mopupGame()
     {
         SweepMatchWrapper wrapper = new SweepMatchWrapper();
         wrapper.sweepCount = this.sweepTimes_;
-        wrapper.matchSmallId = careerSmall_.id;
-        wrapper.matchType = MatchType.Carrer;
+        wrapper.matchSmallId = smallMatchData_ != null ? smallMatchData_.id : careerSmall_.id;
+        wrapper.matchType = matchType_;
         yield return StartCoroutine(wrapper.sync());
 
         if (wrapper.hasServerError) yield break;
@@ -185,7 +186,7 @@ public class DiamondSweepTipBorad : CCMaskBehaviour
         GM.current.setDelivery(wrapper);
 
         SweepReward reward = CMM.current.ui.show<SweepReward>();
-        reward.consumeEnergy(careerSmall_.consumeEnergy);
+        reward.consumeEnergy(smallMatchData_ != null ? smallMatchData_.consumeEnergy : careerSmall_.consumeEnergy);
         reward.loadData(sweepTimes_);
 
         
