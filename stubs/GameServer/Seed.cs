@@ -148,6 +148,7 @@ namespace GameServer
             club["lineup"] = lineup;   // also as its club card reads it, with its strength
             lineup["strength"] = club["strength"];
             club["lineupCards"] = A(OpponentStarting.Select(id => (object)J("id", id, "level", 1L, "star", 1L, "steps", 1L)).ToArray());
+            club["tmpTotalCardList"] = A();   // the total cards its lineup's cards add up with: none
             return club;
         }
 
