@@ -90,6 +90,41 @@ public class KofBoardMatchTests
         }
     }
 
+    // The tower board's war reports, from the player's side: a match he played as the guest (the other club came and won
+    // 2:1 at home) reads as a loss, its detail gives his 1 against the opponent's 2, and the opponent's card holds the
+    // cards of the guest lineup (the other club's own, in another order than his home lineup).
+    [Fact]
+    public void TheTowersReportOfAMatchPlayedAsTheGuestShowsItsLoss()
+    {
+        using (var p = new MenuPlayer(CMServerType.KOF, club =>
+        {
+            club["level"] = 40L;
+            club["pataMatchResultList"] = new JsonArray { PomeloServer.Json("resultId", 1L, "ctime", "2024-03-05 10:00:00", "homeClubId", 999L, "homeClubName", Other,
+                "homeClubBorderId", 25L, "homeClubBadgeId", 1L, "enemy", club["id"], "enemyClubName", "本地一队", "homeGoal", 2L, "enemyGoal", 1L, "homeOrAway", 1L) };
+            club["pataMatchDetail"] = "{\"returnValuesA\":\"[5,3,60,100,80,2,1,1]\",\"returnValuesB\":\"[3,1,40,80,70,1,2,1]\",\"scoreTimesA\":\"[600,1200]\","
+                + "\"scoreTimesB\":\"[3000]\",\"formationA\":\"442\",\"formationB\":\"433\"}";
+        }))
+        {
+            JsonObject other = p.Server.Store.Club(999, Stack.Kof);
+            other["name"] = Other;
+            ((JsonObject)other["lineupGuest"])["cardStartingIds"] = new JsonArray { 11L, 10L, 9L, 8L, 7L, 6L, 5L, 4L, 3L, 2L, 1L };
+            p.Server.Store.SaveClub(999, Stack.Kof);
+            p.Click("BtnPata");
+            p.Wait(() => MenuPlayer.Find("PataBattleReportCell(Clone)/ClubName")?.GetComponent<Text>().text == Other);
+            Assert.Equal("客", MenuPlayer.Find("PataBattleReportCell(Clone)/HostAndGuest").GetComponent<Text>().text);
+            Assert.Equal("失败", MenuPlayer.Find("PataBattleReportCell(Clone)/WinAndDefeat").GetComponent<Text>().text);
+            p.Click("PataBattleReportCell(Clone)/IconBtn");
+            ShareBoard card = p.Shown<ShareBoard>();
+            p.Wait(() => MenuPlayer.Find("ShareBoard(Clone)/name_").GetComponent<Text>().text == Other);
+            Assert.Equal(new[] { 11, 10, 9, 8, 7, 6, 5, 4, 3, 2, 1 }, ScreensSetup.Field<Card[]>(card, "cards_").Select(c => c.id).ToArray());
+            p.Click("ShareBoard(Clone)/backButton_");
+            p.Click("PataBattleReportCell(Clone)/ResultBtn");
+            p.Shown<LeagueFightDetailBoard>();
+            Assert.Equal("1", MenuPlayer.Find("LeagueFightDetailBoard(Clone)/scoreOur_").GetComponent<Text>().text);
+            Assert.Equal("2", MenuPlayer.Find("LeagueFightDetailBoard(Clone)/scoreVS_").GetComponent<Text>().text);
+        }
+    }
+
     // A friend of the friend list (a second club of the store, asked and agreed through the friend boards), challenged
     // and confirmed, is played.
     [Fact]
