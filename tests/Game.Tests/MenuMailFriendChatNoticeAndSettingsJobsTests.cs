@@ -532,8 +532,8 @@ public class MenuMailFriendChatNoticeAndSettingsJobsTests
         }
     }
 
-    // Another club's card: the league board's opponent (the stand-in's) with its level and strength, and its honour room's
-    // four levels.
+    // Another club's card: the league board's opponent (the stand-in's) with its level and strength, his lineup's cards
+    // (the stand-in's 1 and 12 to 21), shown on his lineup with a player's tip on a tap, and its honour room's four levels.
     [Fact]
     public void TheKofLeagueOpponentsCardShowsTheClubAndItsHonourRoom()
     {
@@ -545,6 +545,16 @@ public class MenuMailFriendChatNoticeAndSettingsJobsTests
             p.Wait(() => Shown("ShareBoard(Clone)/name_") == "本地对手");
             Assert.Equal("1", Shown("ShareBoard(Clone)/lv_"));
             Assert.Equal("100", Shown("ShareBoard(Clone)/abilityText_"));
+            int[] lineup = { 1, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21 };
+            Assert.Equal(lineup, ScreensSetup.Field<Card[]>(Object.FindObjectOfType<ShareBoard>(), "cards_").Select(c => c.id).ToArray());
+            p.Click("ShareBoard(Clone)/lineupButton_");
+            p.Shown<RankLineupBoard>();
+            Assert.Equal(lineup.Select(id => "Card " + id).OrderBy(n => n), Object.FindObjectsOfType<RankCardItem>().Select(c => c.name).OrderBy(n => n));
+            p.Click("RankLineupBoard(Clone)/lineupArea_/Card 12/button_");
+            p.Wait(() => Shown("LineupCardTip(Clone)/ballerName_") == "Card 12");
+            p.Click("LineupCardTip(Clone)/closeButton");
+            p.Click("RankLineupBoard(Clone)/closeButton");
+            p.Wait(() => MenuPlayer.Find("RankLineupBoard(Clone)") == null && Shown("ShareBoard(Clone)/name_") == "本地对手");
             p.Click("ShareBoard(Clone)/cupsRoomButton_");
             p.Wait(() => Shown("HonorRoomBoard(Clone)/countText_") == "0");
             Assert.Equal(4, Object.FindObjectsOfType<HonorRoomItem>().Count(i => i.transform.Find("countText_").GetComponent<Text>().text == "0"));
