@@ -92,7 +92,7 @@ public class ExchangeGoodsNumConfirm : CCMaskBehaviour {
             userHaveNumberText_.text = GM.current.playerClub.societyCount.ToString();
         }
         else if (itemType == ClassType.SocietyMoney) {
-            userHaveNumberText_.text = GM.current.playerClub.societyCount.ToString();
+            userHaveNumberText_.text = GM.current.playerClub.society != null ? GM.current.playerClub.society.societyMoney.ToString() : "0";
         }
 
         int length = exchangeInfo.itemGroup.groupItems.Length;
