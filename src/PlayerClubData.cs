@@ -3750,17 +3750,17 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 		TimeSpan span = this.loginTime - this.serverNowTime;
 		DateTime localTime = DateTime.Now - span;
 
-		// Each date component is compared on its own as a quick rejection before the exact test
-		// below.
+		// The year, the month and the day are each compared with the larger parts above them, as a
+		// quick rejection before the exact test below.
 		if (prohibitTalkStartTime.Year > localTime.Year)
 		{
 			return false;
 		}
-		if (prohibitTalkStartTime.Month > localTime.Month)
+		if (prohibitTalkStartTime.Year * 12 + prohibitTalkStartTime.Month > localTime.Year * 12 + localTime.Month)
 		{
 			return false;
 		}
-		if (prohibitTalkStartTime.Day > localTime.Day)
+		if (prohibitTalkStartTime.Date > localTime.Date)
 		{
 			return false;
 		}
@@ -3768,11 +3768,11 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 		if (prohibitTalkEndTime.Year < localTime.Year)
 		{
 			return false;		}
-		if (prohibitTalkEndTime.Month < localTime.Month)
+		if (prohibitTalkEndTime.Year * 12 + prohibitTalkEndTime.Month < localTime.Year * 12 + localTime.Month)
 		{
 			return false;
 		}
-		if (prohibitTalkEndTime.Day < localTime.Day)
+		if (prohibitTalkEndTime.Date < localTime.Date)
 		{
 			return false;
 		}
@@ -6335,14 +6335,15 @@ public class PlayerClubData : TeamData, ICCDataEventListener
 			TimeSpan t1 = new TimeSpan(enterGameTime.Ticks);//enterGameTime是当前客户端时间;  
 			TimeSpan t2 = new TimeSpan(serverCurrentTime.Ticks);//serverCurrentTime服务器发过来的时间   
 			string time = null;
-			// The gap is absolute. Hours and Minutes are components, so 1 h 30 m gives "刚刚" and 1
-			// h 3 m gives "在线". Two hours or more shows hours; 1 to 7 days shows days.
+			// The gap is absolute. Hours is a component, so 1 h 30 m gives "刚刚"; only a gap of five
+			// minutes or less in total gives "在线". Two hours or more shows hours; 1 to 7 days shows
+			// days.
 			TimeSpan t = t1.Subtract(t2).Duration();
 			if (t.Days < 1)
 			{
 				if (t.Hours <= 1)
 				{
-					if (t.Minutes <= 5)
+					if (t.TotalMinutes <= 5)
 					{
 						time="在线";
 					}else
