@@ -148,8 +148,8 @@ public class PRIVORAGuildNewRecommendItem : MonoBehaviour {
         PRIVORAGuildNewRecommendBoard board = transform.PRIVORAFindInParents<PRIVORAGuildNewRecommendBoard>();
         if (board != null)
         {
-            board.GetAllInviteState();
             board.RefreshRecommendClubs(recommendClub_.id);
+            board.GetAllInviteState();
         }
         isExe = false;
     }
