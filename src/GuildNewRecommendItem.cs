@@ -133,8 +133,8 @@ public class GuildNewRecommendItem : CCMaskBehaviour
         // The row may sit outside a GuildNewRecommendBoard, in which case no list refresh happens.
         if (arenaBoard != null)
         {
-            arenaBoard.GetAllInviteState();
             arenaBoard.RefreshRecommendClubs(recommendClub_.id);
+            arenaBoard.GetAllInviteState();
         }
         isExe = false;
     }
