@@ -3,7 +3,7 @@
 // name (its leader renames it), emblem, notice and QQ group, whether anyone may join (isApproval: KOF 2, PRIVORA 0,
 // else 1; its leader sets it), its dissolving pending (state 1, until cancelled), its members' club ids with their
 // rank in it (leader 1, vice leader 2, member 3: the leader sets them or hands the guild over), the clubs that have
-// applied to it, and its log.
+// applied to it, and its log. Its leader is offered the mode's other clubs with no guild to invite.
 // A club with no guild has societyId -1; it creates a guild (and leads it), joins one open to all or applies to one
 // (its leader or vice leaders, who see the applications, let it in or refuse it), and from then on every reply that
 // carries a society carries its guild, the members read from their clubs, until it leaves or is put out; every reply
@@ -99,6 +99,19 @@ namespace GameServer
                     break;
                 case "game.societyHandler.recommendSociety":
                     Set(c, "societys", A(List(c.Stack).Cast<JsonObject>().Select(g => (object)Society(c.Stack, g))));
+                    break;
+                case "game.societyInviteHandler.getCurrentRecommendList":
+                    // The clubs a guild may invite: the mode's other named clubs with no guild, none invited yet (an
+                    // invite is not kept), each with its last entry time where its club keeps one; and the server's time.
+                    Set(c, "recommendClubs", A(s_.Store.Clubs(c.Stack).Where(x => Schema.Long(x.club["id"]) != Schema.Long(c.Club["id"])
+                        && (Schema.Long(x.club.TryGetValue("societyId", out object g) ? g : null) ?? -1) <= 0).Select(x =>
+                        {
+                            JsonObject r = Row(x.club);
+                            r["invited"] = 0L;
+                            if (x.club.TryGetValue("enterGameTime", out object t)) r["enterGameTime"] = t;
+                            return r;
+                        }).Where(r => (string)r["name"] != "")));
+                    c.Reply["serverCurrentTime"] = Schema.Date(DateTime.Now);
                     break;
                 case "game.societyHandler.searchSocietyById":
                 case "game.societyHandler.searchSocietyByName":
