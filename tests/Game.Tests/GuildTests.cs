@@ -240,6 +240,35 @@ public class GuildTests
         }
     }
 
+    // The leader invites, from its approval tab's recommended clubs, the one club with no guild: invite-all has none left
+    // to invite, and says so with no second invite. A KOF row shows that club, last in the game an hour and three
+    // minutes ago, as just gone, not online.
+    [Theory]
+    [InlineData(CMServerType.KOF)]
+    [InlineData(CMServerType.PRIVORA)]
+    public void ALeaderWhoInvitedEachRecommendedClubHasNoneLeftToInviteAll(CMServerType mode)
+    {
+        string M = mode == CMServerType.KOF ? "" : "PRIVORA";
+        Stack stack = StackOf(mode);
+        using (var p = new MenuPlayer(mode, c => c["level"] = 15L))
+        {
+            long second = OtherClub(p, stack, "第二队");
+            p.Server.Store.Club(second, stack)["enterGameTime"] = Schema.Date(System.DateTime.Now.AddMinutes(-63));
+            p.Server.Store.SaveClub(second, stack);
+            MakesAGuild(p, (long)p.Server.Store.Account("device", CMM.current.deviceUniqueIdentifier)["id"], stack, "本地公会");
+            p.Click(M + "BtnSocietyBoard");
+            Shows(p, M + "GuildInfoBoard(Clone)/guildBoard_/guildName_", "本地公会");
+            p.Click(M + "GuildInfoBoard(Clone)/ApprovalButton_");
+            p.Click("guildApprovalBoard_/RecommendButton_");
+            if (mode == CMServerType.KOF) Shows(p, "GuildNewRecommendItem(Clone)/offLineText", "刚刚");
+            ClickIn(p, M + "GuildNewRecommendItem", "memberNameText_", "第二队", "inviteButton_");
+            p.Wait(() => Object.FindObjectOfType<FloatMessage>()?.message == "邀请成功！");   // the invite's reply read
+            p.Click(M + "GuildNewRecommendBoard(Clone)/btnAllInvite_");
+            p.Wait(() => Object.FindObjectOfType<FloatMessage>()?.message == "您已经全部邀请过了");
+            Assert.Equal(1, p.Requests("game.societyInviteHandler.inviteClub"));
+        }
+    }
+
     // A member's task tab from the guild board lists its guild's tasks as the stand-in sends them (the mode's task
     // table's) and shows one selected; the player takes it on: KOF accepts it, PRIVORA taps its slot, whose reward
     // (the club holds the item it asks for) is taken. Either way the day's remaining tasks count one fewer.
