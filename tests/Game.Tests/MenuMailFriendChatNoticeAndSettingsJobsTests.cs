@@ -308,6 +308,22 @@ public class MenuMailFriendChatNoticeAndSettingsJobsTests
         }
     }
 
+    // A club banned from talking from the last day of last year to the first day of next year: the world channel says
+    // so, to the ban's end, and offers no send.
+    [Fact]
+    public void KofWorldChatOfAClubBannedOverTheNewYearShowsTheBanAndNoSend()
+    {
+        int year = System.DateTime.Now.Year;
+        using (var p = new MenuPlayer(CMServerType.KOF, c => { c["prohibitTalkStartTime"] = (year - 1) + "-12-31 00:00:00"; c["prohibitTalkEndTime"] = (year + 1) + "-01-01 00:00:00"; }))
+        {
+            p.Click("ChatPanelSwitch/showBigChatPanelButton_");
+            p.Wait(() => Object.FindObjectOfType<BigChatBoard>() != null);
+            TestEngine.RunUntil(() => false, 30);   // the board's first channel set up
+            Assert.Equal("你已被禁言至" + (year + 1) + "-1-1 00:00:00", ScreensSetup.Field<Text>(Object.FindObjectOfType<BigChatBoard>(), "showTip_").text);
+            Assert.Null(MenuPlayer.Find("bigChatPanel_/sendButton_"));
+        }
+    }
+
     // The PRIVORA world chat (from level 20): the line goes to the stand-in, which pushes it to the clubs signed in,
     // and the big panel shows it as the player's own.
     [Fact]
