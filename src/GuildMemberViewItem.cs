@@ -38,12 +38,12 @@ public class GuildMemberViewItem : GuildMemberItem {
             // Duration() gives the absolute gap, so it does not matter which of the two times is
             // later.
             var span = videoRecentlyOnlineTime.Subtract(serverCurrentTime).Duration();
-            // The Hours and Minutes fields are tested separately, so 1h03m still counts as online.
-            // Under a day, 1h06m shows "just now" and 3h20m shows 3 hours. Gaps of 1 to 7 days
-            // show days, and anything longer shows over a week.
+            // Only a gap of five minutes or less in total counts as online. Under a day, 1h06m
+            // shows "just now" and 3h20m shows 3 hours. Gaps of 1 to 7 days show days, and
+            // anything longer shows over a week.
             if (span.Days < 1) {
                 if (span.Hours <= 1) {
-                    if (span.Minutes <= 5) {
+                    if (span.TotalMinutes <= 5) {
                         timeStr = "在线";
                         OfflineTime_.color = Color.white;
                     } else {
