@@ -66,4 +66,14 @@ public class PRIVORABuff : PRIVORATableEnity
 			return cardProperty_;
 		}
 	}
+
+	public PRIVORABuff ShallowCopy()
+	{
+		// The property's name and row are cached from cardPropertyId, so the copy looks them up
+		// again for its own id.
+		PRIVORABuff buff = (PRIVORABuff)this.MemberwiseClone();
+		buff.cardPropertyName_ = null;
+		buff.cardProperty_ = null;
+		return buff;
+	}
 }

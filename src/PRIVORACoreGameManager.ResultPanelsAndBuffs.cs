@@ -796,7 +796,7 @@ public partial class PRIVORACoreGameManager : MonoBehaviour, IDFCFixedUpdateDisp
 			// sharing the original buff's other values.
 			for (int j = 1; j <= 10; j++)
 			{
-				PRIVORABuff buff = buffWrapper.buff;
+				PRIVORABuff buff = buffWrapper.buff.ShallowCopy();
 				buff.cardPropertyId = j;
 				DFCBUFFWrapper wrapper = buffWrapper.clone();
 				wrapper.buff = buff;
