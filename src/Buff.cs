@@ -55,4 +55,13 @@ public class Buff : CCTableEnity {
 			return cardProperty_;
 		}	 
 	}
+
+	public Buff ShallowCopy() {
+		// The property's name and row are cached from cardPropertyId, so the copy looks them up
+		// again for its own id.
+		Buff buff = (Buff)this.MemberwiseClone();
+		buff.cardPropertyName_ = null;
+		buff.cardProperty_ = null;
+		return buff;
+	}
 }

@@ -114,12 +114,11 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 		int cardPropertyId = buffWrapper.buff.cardPropertyId;
 		if (cardPropertyId == 20)
 		{
-			// Property 20 fans out into ten buffs with property ids 1 to 10. The same Buff
-			// instance is reassigned each pass, so if Buff is a class, every wrapper ends up
-			// holding id 10 and the original buff is changed.
+			// Property 20 fans out into ten buffs with property ids 1 to 10, each on its own copy
+			// of the buff row.
 			for (int i = 1; i <= 10; i++)
 			{
-				Buff buff = buffWrapper.buff;
+				Buff buff = buffWrapper.buff.ShallowCopy();
 				buff.cardPropertyId = i;
 				BUFFWrapper buffwrapper = buffWrapper.clone();
 				buffwrapper.buff = buff;
@@ -167,8 +166,8 @@ public partial class CoreGameManager : MonoBehaviour, ICCFixedUpdateDispatcher
 						BUFFWrapper expandedWrapper = expandedWrappers[j];
 						baller.addBuff(expandedWrapper.clone());
 						baller.showBuffFlyingText(buffWrapper);
-						// The energy switch reads the original wrapper, whose id is 20 only when
-						// Buff is copied by value. This switch also runs once per expanded buff.
+						// The energy switch reads the original wrapper, whose id stays 20. This
+						// switch also runs once per expanded buff.
 						int originalPropertyId = buffWrapper.buff.cardPropertyId;
 						if (originalPropertyId != 21)
 						{
